@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Gong.Mechanism
+{
+	/// <summary>
+	/// Returns a world position.
+	/// </summary>
+	public delegate Vector3 GetPositionDelegate();
+}

@@ -1,0 +1,12 @@
+namespace Gong.Mechanism
+{
+	/// <summary>
+	/// Ordered from safe to tough to dynamic speed.
+	/// </summary>
+	public enum HIT_CATCH_SPEED_TYPE
+	{
+		SafeSpeed	,
+		ToughSpeed	,
+		DynamicSpeed
+	}
+}

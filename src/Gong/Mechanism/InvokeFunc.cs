@@ -1,0 +1,7 @@
+namespace Gong.Mechanism
+{
+	/// <summary>
+	/// Parameterless callback.
+	/// </summary>
+	public delegate void InvokeFunc();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Execute returns a value of the generic type.
+/// </summary>
+public interface ITendency<T>
+{
+    T Execute();
+}

@@ -1,0 +1,12 @@
+namespace InGameUI
+{
+	/// <summary>
+	/// In-game announcement kinds.
+	/// </summary>
+	public enum GameAnnounce
+	{
+		None,
+		PitcherStamina,
+		Hold
+	}
+}

@@ -1,0 +1,12 @@
+namespace League
+{
+	/// <summary>
+	/// Creation progress.
+	/// </summary>
+	public enum CreateState
+	{
+		NotCreate,
+		NowCreate,
+		WasCreated
+	}
+}

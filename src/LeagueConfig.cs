@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class LeagueConfig : MonoBehaviour
+{
+    #region [mono functions]
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+    #endregion
+}

@@ -1,0 +1,24 @@
+using Manage;
+using UnityEngine;
+
+public class LoginSeq_PatchComplete : LoginSceneSequenceState
+{
+    // ------------------------------------------------------------- 생성자 --
+    public LoginSeq_PatchComplete(TStateManager<LoginSequence> mgr, LoginScene scene) : base(mgr, scene)
+    { }
+
+    public override void Enter()
+    {
+        base.Enter();
+
+        // Existing data is destroyed and rebuilt so freshly patched files replace data loaded
+        // earlier.
+        if (AppData.isValid)
+            AppData.Destroy();
+
+        if (false == AppData.isValid)
+            AppData.Initialize();
+
+        sequenceMgr.ChangeState(LoginSequence.SEQ_CONNECT_SERVER);
+    }
+}

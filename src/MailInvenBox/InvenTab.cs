@@ -1,0 +1,13 @@
+namespace MailInvenBox
+{
+	/// <summary>
+	/// Inventory tabs.
+	/// </summary>
+	public enum InvenTab
+	{
+		All = 0,
+		MyClub,
+		League,
+		Common
+	}
+}

@@ -1,0 +1,11 @@
+namespace Match
+{
+	/// <summary>
+	/// Left is 0.
+	/// </summary>
+	public enum BuntType
+	{
+		Left = 0,
+		Right,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Match
+{
+	/// <summary>
+	/// Resettable object.
+	/// </summary>
+	public interface IForce
+	{
+		void Reset();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component that serves only as a marker.
+/// </summary>
+public class StadiumViewerItem : MonoBehaviour {
+}
