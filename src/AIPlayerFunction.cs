@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Gong.DataTable;
 using Match;
 
 public class AIPlayerFunction 

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 using Unit;
 using Manage;
-using Manage.EventManage;
 
 using Achievement;
 using DailyMission;

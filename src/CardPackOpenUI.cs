@@ -5,7 +5,6 @@ using TABLE;
 using System;
 using Unit;
 using System.Linq;
-using SQL;
 using Manage.Local;
 
 // == CardPackOpenUI

@@ -12,24 +12,6 @@ public enum ContainerID
     InGame_Camera,
 };
 
-public enum MsgID
-{
-	Location_Back,
-	Ingame_IngameAction_State,
-	Ingame_Monitoring_InningStart,  //Log MSg_Name - "Ingame_Monitoring"
-	Ingame_Monitoring_InningEnd,
-	Ingame_Monitoring_InningTableUpdate,
-    Ingame_ReplayEnd,
-    Ingame_CommentaryPlay,
-    Ingame_CommentaryStop,
-    Ingame_PitchEnd,
-    SeasonHomerun_GameEnd,
-    SeasonHomerun_ChangeTarget,
-    Ingame_RetiredPitcher,
-    Ingame_SimstatUpdate,
-	ServerEvent,
-};
-
 public delegate void dgEventFinish(IEvent _event);
 public delegate void dgMessage();
 public delegate void dgMsgInvoke(MsgID selMsgID);
@@ -49,6 +31,8 @@ public interface IEvent
 {
 	void Register(dgEventFinish OnEventFinish, IMessage inputMsg, IMessage outputMsg);	// 이벤트 일원화 //
 	void Start();
+	bool Active(dgEventFinish onFinish);
+	void Break();
 }
 
 

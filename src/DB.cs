@@ -99,12 +99,18 @@ public enum EClientDB
 	ClientDB =0,
 	EventDB,
 	
-	Max
+	Max,
+
+	TestDB = ClientDB,
+	InGameMissionDB = EventDB,
+	total = Max,
 }
 
 //--- interface ---
 public interface IClientDB
 {
+	event GenerateKeyHandler genkey;
+
 	/// <summary>
 	/// A flag of -1 stands for every flag group.
 	/// </summary>

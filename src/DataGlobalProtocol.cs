@@ -4,7 +4,6 @@ using System.Linq;
 using Manage;
 using User;
 using Lineup;
-using Guide;
 
 public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 {

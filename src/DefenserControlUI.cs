@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Match;
 using Manage;
 using Unit;
-using Defines;
 using Gong.Mechanism;
 
 /// <summary>

@@ -3,9 +3,6 @@ using Manage.Local;
 using Manage.Setting;
 using Manage.Databese;
 using Manage.Data.Tables;
-using Manage.Define;
-using DefinePlayer;
-using DefineTable.Equip;
 using Manage.Data;
 
 /// <summary>

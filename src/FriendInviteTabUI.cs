@@ -1,4 +1,3 @@
-using Define;
 using Manage.Emblem;
 using UnityEngine;
 

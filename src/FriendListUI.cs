@@ -1,6 +1,4 @@
-using Define;
 using Manage;
-using Monster;
 using UnityEngine;
 using UnityEngine.UI;
 

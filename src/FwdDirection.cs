@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Common.Constants;
 
 /// <summary>
 /// The negative axes start at 3, so value % 3 gives the axis index and value &gt;= 3 marks a

@@ -3,8 +3,6 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Stats;
-using XDATA;
 using Manage;
 using Manage.Localization;
 using Unit;

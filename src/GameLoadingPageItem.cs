@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 using Card;
 using Manage;
-using Manage.EventManage;
 using Unit;
 
 public class GameLoadingPageItem : UnitLoopScrollItem

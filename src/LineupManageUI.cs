@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using M2DFT;
 using UnityEngine;
 using UnityEngine.UI;
 using Table;

@@ -1,6 +1,4 @@
-using Facebook.Unity;
 using Gong.Platform;
-using Script;
 using UnityEngine;
 
 /// <summary>

@@ -5,7 +5,6 @@ using Manage;
 using System.Text;
 using Unit;
 using Manage.Web;
-using ShopButton;
 
 //--------------------------------------------------------------------------------------
 //

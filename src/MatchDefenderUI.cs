@@ -1,5 +1,4 @@
 using UnityEngine;
-using Defines;
 using Unit;
 using Manage;
 using Match;

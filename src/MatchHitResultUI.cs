@@ -3,7 +3,6 @@ using System;
 using Soccer;
 using Soccer.Mechanism;
 using Soccer.AI;
-using Base;
 using UnityEngine.UI;
 
 /// <summary>

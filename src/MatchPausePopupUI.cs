@@ -4,7 +4,6 @@ using System;
 using Soccer;
 using Soccer.Mechanism;
 using Soccer.AI;
-using Base;
 
 /// <summary>
 /// Pause popup. Closing it always resumes the game through OnPause(false).

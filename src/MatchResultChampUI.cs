@@ -1,6 +1,5 @@
 using Manage;
 using Manage.Localize;
-using Pad;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 
 using Soccer;
-using Base;
 using Unit;
 using Manage;
 

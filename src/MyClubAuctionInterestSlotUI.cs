@@ -1,4 +1,3 @@
-using SportsGame.Network;
 using UnityEngine.UI;
 
 using System;

@@ -3,7 +3,6 @@ using MyClub;
 using Manage.GoodsBox;
 using Manage.Data;
 using Gong.Database;
-using MyClub.Scout;
 
 
 // ---------------------------------------------------------------------------------------- //

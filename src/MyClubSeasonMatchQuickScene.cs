@@ -1,5 +1,4 @@
 using Net;
-using Schema;
 using LeagueSeason;
 
 /// <summary>

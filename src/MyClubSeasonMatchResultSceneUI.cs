@@ -4,7 +4,6 @@ using UnityEngine;
 using Match;
 
 using LeagueSeason;
-using Schema;
 
 public class MyClubSeasonMatchResultSceneUI : UIBase
 {

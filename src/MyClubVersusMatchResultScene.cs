@@ -1,6 +1,5 @@
 using System;
 using MyClub;
-using Common.Log;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using PacketDefine;
 
 /// <summary>
 /// Lazily built catalogue of every player card, filtered in memory by static Action calls.

@@ -1,4 +1,3 @@
-using Lighter.Protocol;
 using Manage;
 using Manage.Emblem;
 using Manage.Localization;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Unit;
-using NsOptimize.Data;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Unit;
 using MainMenu;
-using NsOptimize.Data;
 using UnityEngine.UI;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Unit;
-using NsOptimize.Data;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DB;
 using Manage;
 using UnityEngine;
 using UnityEngine.UI;

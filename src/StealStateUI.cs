@@ -2,7 +2,6 @@ using UnityEngine;
 using Unit;
 using Match;
 using Manage;
-using Defines;
 
 /// <summary>
 /// Steal panel: shows a steal marker and a button that cancels the steal and has the first baseman

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Unit;
 using TABLE;
 using Manage;
-using SQL;
 using System.Linq;
 
 /// <summary>

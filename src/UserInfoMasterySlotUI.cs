@@ -1,8 +1,6 @@
-using MEC;
 using Manage;
 using Manage.Localization;
 using Mastery;
-using Mastery.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Unit;
-using Log;
 
 // QuickMatch상태를 표시한다
 

@@ -1,4 +1,3 @@
-using Gong.Presentation;
 using UnityEngine;
 
 

@@ -4,7 +4,6 @@ using System;
 namespace League
 {
     using EventMode.Championship;
-    using Manage.Preference;
     using UnityEngine;
 
     public class AutoPlayer : Singleton<AutoPlayer>

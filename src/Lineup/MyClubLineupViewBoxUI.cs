@@ -1,9 +1,7 @@
 using Lineup;
 using UnityEngine;
 using Manage;
-using Manage.Server;
 using UnityEngine.Events;
-using Com.Proto;
 
 
 /// <summary>

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Manage;
-using Manage.Server;
 using UnityEngine.Events;
-using Com.Proto;
 using Lineup;
 using Unit;
 using MyClub;

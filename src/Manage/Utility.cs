@@ -5,7 +5,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.U2D;
-using UnityEngine.SocialPlatforms;
 
 namespace Manage
 {

@@ -1,4 +1,3 @@
-using Gong.Actor;
 using Gong.Mechanism;
 using Manage;
 using Manage.Database;

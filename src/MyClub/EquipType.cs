@@ -1,5 +1,3 @@
-using TcpProtocol;
-using TcpProtocol.MyClub;
 using UnityEngine;
 using UserInfo;
 

@@ -1,6 +1,3 @@
-using AxisUtility;
-using TableData;
-using TcpProtocol.MyClub;
 
 namespace MyClub
 {

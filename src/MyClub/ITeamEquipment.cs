@@ -1,8 +1,4 @@
-using AxisUtility;
 using Mission;
-using SystemData;
-using TcpProtocol;
-using TcpProtocol.MyClub;
 using UnityEngine;
 
 namespace MyClub

@@ -1,4 +1,3 @@
-using AxisUtility;
 
 namespace MyClub
 {

@@ -1,6 +1,4 @@
 using Manage;
-using RentaNex.TheBigshow;
-using RentaNex.TimeWizard;
 using System.Collections.Generic;
 
 namespace MyClub

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using RentaNex.TheBigshow;
 using Manage;
-using RentaNex.TimeWizard;
 
 namespace MyClub
 {

@@ -1,7 +1,4 @@
-using SystemData;
 using System;
-using TcpProtocol.MyClub;
-using TcpProtocol.Versus;
 using UnityEngine;
 using UserInfo;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
 using LitJson;
 using System.Collections.Generic;
 

@@ -1,11 +1,7 @@
 using League;
-using League.Option;
 using Manage;
 using Match;
-using Match.RecordFormat;
-using Package;
 using System.Collections.Generic;
-using Tutorial;
 using UnityEngine;
 using static League.LeagueManager;
 

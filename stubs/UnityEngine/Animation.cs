@@ -96,6 +96,13 @@ namespace UnityEngine
         public AnimatorControllerParameter[] parameters => new AnimatorControllerParameter[0];
         public int parameterCount => 0;
         public Vector3 deltaPosition => Vector3.zero;
+        // No root motion is played: the root stays where the transform is.
+        public Vector3 rootPosition => transform.position;
+        public Quaternion rootRotation => transform.rotation;
+        // The body (centre of mass) is moved by IK code; until then it is where the transform is.
+        Vector3? bodyPos; Quaternion? bodyRot;
+        public Vector3 bodyPosition { get => bodyPos ?? transform.position; set => bodyPos = value; }
+        public Quaternion bodyRotation { get => bodyRot ?? transform.rotation; set => bodyRot = value; }
         public Quaternion deltaRotation => Quaternion.identity;
         public bool keepAnimatorControllerStateOnDisable { get; set; }
 
@@ -175,6 +182,7 @@ namespace UnityEngine
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
         public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }

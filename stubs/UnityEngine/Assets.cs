@@ -301,6 +301,10 @@ namespace UnityEngine
 
     public class Light : Behaviour { public Color color { get; set; } = Color.white; public float intensity { get; set; } = 1f; public LightShadows shadows { get; set; } public float shadowStrength { get; set; } }
     public enum LightShadows { None, Hard, Soft }
+    public class Projector : Behaviour { public float orthographicSize { get; set; } = 10f; }
+    public static class Graphics { public static Rendering.GraphicsTier activeTier { get; set; } = Rendering.GraphicsTier.Tier3; }
+    // Immediate-mode debug drawing: nothing is drawn.
+    public static class GUI { public static void Label(Rect position, string text) { } }
     public class Collider : Component { public bool enabled { get; set; } = true; public bool isTrigger { get; set; } public Bounds bounds => new Bounds(transform.position, Vector3.one); }
     public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; public Vector3 center { get; set; } }
     public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; public Vector3 center { get; set; } }
@@ -335,6 +339,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => false;
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
         public static RaycastHit[] RaycastAll(Ray ray) => new RaycastHit[0];
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => new RaycastHit[0];
     }
@@ -424,7 +429,7 @@ namespace UnityEngine
 
     public static class Handheld { public static void Vibrate() { } }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F1 = 282 }
+    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F1 = 282, F5 = 286 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch { public int fingerId; public Vector2 position; public Vector2 deltaPosition; public TouchPhase phase; public int tapCount; }
     // No device: nothing is pressed unless the host feeds a click through the UI.
@@ -450,4 +455,5 @@ namespace UnityEngine.Rendering
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum BlendMode { Zero = 0, One = 1, SrcAlpha = 5, OneMinusSrcAlpha = 10 }
     public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
+    public enum GraphicsTier { Tier1 = 0, Tier2 = 1, Tier3 = 2 }
 }

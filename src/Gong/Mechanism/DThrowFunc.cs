@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Mechanism;
 using Common;
-using Network;
 
 namespace Gong.Mechanism
 {

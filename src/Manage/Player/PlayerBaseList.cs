@@ -1,7 +1,6 @@
 namespace Manage.Player
 {
     using System.Collections.Generic;
-    using Welvevio;
     using UnityEngine;
 
     using System;
