@@ -6,7 +6,6 @@ using UnityEngine.Events;
 
 using UnityEngine.UI.Extensions;
 
-using AuctionTwDataManager;
 using Unit;
 
 /// <summary>

@@ -3,7 +3,6 @@ using Manage.Local;
 using Manage.Record;
 using Match;
 using Net;
-using Random;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Unit;
 using Manage.Record;
 
-using Debug = UnityEngine.Debug;
 
 public class SeasonSeriesResultMVPUI : UIBase
 {

@@ -1,3 +1,4 @@
+using Gong.Actor;
 using Gong.Mechanism;
 using Manage;
 using Manage.Database;

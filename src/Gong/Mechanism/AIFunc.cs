@@ -2,7 +2,9 @@ using System;
 using UnityEngine;
 using Gong.Database;
 using Gong.Mechanism;
+using Gong.Const;
 using Gong.Util;
+using Gong.Enum;
 
 
 namespace Gong.Mechanism

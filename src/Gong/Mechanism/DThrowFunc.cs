@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Mechanism;
 using Common;
+using Network;
 
 namespace Gong.Mechanism
 {
