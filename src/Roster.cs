@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Smart;
+using Manage.Player;
 
 /// <summary>
 /// Holds one PlayerBaseList per RosterType plus a capacity per list; every method indexes both
