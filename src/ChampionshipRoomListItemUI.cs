@@ -1,6 +1,4 @@
 using UnityEngine;
-using TNetSdk;
-using TNetStatusCode;
 
 public class ChampionshipRoomListItemUI : UIBase 
 {

@@ -1,4 +1,3 @@
-using TNetSdk;
 
 public class EventModeChampionshipLobbyScene : EventModeSubScene, IScene
 {

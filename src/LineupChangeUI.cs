@@ -1,5 +1,4 @@
 using System;
-using Coffee.UIEffects;
 using Unit;
 using UnityEngine;
 using UnityEngine.SceneManagement;

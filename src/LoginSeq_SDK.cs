@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using Gong.Platform;
 using Script;
 using UnityEngine;

@@ -6,7 +6,6 @@ using Log = SDLog;
 using Module;
 using Unit;
 using Pritanor;
-using LitJson;
 
 /// <summary>
 /// Options popup. Changes are written to GameSetting as soon as each control moves, not when Apply

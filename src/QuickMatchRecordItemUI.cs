@@ -1,6 +1,5 @@
 using UnityEngine;
 using Unit;
-using NaCl;
 using NsOptimize.Data;
 using UnityEngine.UI;
 

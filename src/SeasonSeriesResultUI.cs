@@ -9,7 +9,6 @@ using Manage;
 using UnityEngine.UI;
 using SpriteExtensions;
 using DG.Tweening;
-using DG.TweeningExtensions;
 
 // wwwwwwwwwwwwwwwwwwwwwwwwwww 팀 랭킹 결과 UI 절 wwwwwwwwwwwwwwwwwwwwwwwwwww
 public class SeasonSeriesResultPRRankItemUI : UIBase

@@ -1,4 +1,3 @@
-using MEC;
 using Manage;
 using Manage.Localization;
 using Mastery;

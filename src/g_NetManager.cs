@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using DevionGames.InventorySystem;
 
 public class g_NetManager : MonoBehaviour 
 {

@@ -6,7 +6,6 @@ using Manage.Command;
 using Manage.Save;
 using Manage.PickUp;
 using Gong.PushNoti;
-using SimpleSQL;
 using Match;
 using Threads;
 using Manage.Local;

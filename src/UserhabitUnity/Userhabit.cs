@@ -31,7 +31,7 @@ namespace UserhabitUnity
         }
 
         /** * @brief 유저 정보 (Optional) * @details 아이디, 성별, 나이, 유저 타입 등을 받아오는 함수이다. */
-        public static void SetUserInfo(string userId, Int32 userType, Int32 gender, Int32 age)
+        public static void SetUserInfo(string userId, Int32 userType = 0, Int32 gender = 0, Int32 age = 0)
         {
             UHDataManager.Get.SetUserInfo(userId, userType, gender, age);
         }

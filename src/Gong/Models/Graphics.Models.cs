@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Rendering;
-using UnityEngine.Rendering.PostProcessing;
 using System.Collections.Generic;
 using LightType = UnityEngine.LightType;
 
