@@ -32,7 +32,7 @@ public class FormationViewUI : UIBase
     public class TeamInfoUI
     {
         public UnitTeamUI uiTeam;
-        public AtlasImage image_Grade;
+        public UnitImage image_Grade;
         public Text text_Defence;
 
         public void Apply(SetInfo setInfo)

@@ -89,11 +89,11 @@ public class QuickMatchRecordItemUI : UIBase
 			UIUtil.SetText( text_pitcherH, Manage.Utility.GetPlayerNameText(pitcherL));
 			UIUtil.SetText( text_pitcherA, Manage.Utility.GetPlayerNameText(pitcherW));
 
-			AtlasImage	atlas = image_pitcherH.gameObject.GetComponent<AtlasImage>();
+			UnitImage	atlas = image_pitcherH.gameObject.GetComponent<UnitImage>();
 			// These sprites are chosen by the same away-at-least-home test, so the icons always
 			// match the pitcher names above.
 			if( null != atlas ) atlas.spriteName = ( data.awayScore >= data.homeScore )? "S_IMG_011" : "S_IMG_010";
-			atlas = image_pitcherA.gameObject.GetComponent<AtlasImage>();
+			atlas = image_pitcherA.gameObject.GetComponent<UnitImage>();
 			if( null != atlas ) atlas.spriteName = ( data.awayScore >= data.homeScore )? "S_IMG_010" : "S_IMG_011";
 		}
 
