@@ -354,27 +354,27 @@ public class MyClubVersusRecordBoxUI : UIBase
         // This keeps exactly one toggle highlighted.
         if (null != toggle_Team)
         {
-            Unit.ColorSetterUtil.SetColorSetter(toggle_Team, Unit.ColorSetter.State.Custom0);
+            ColorSetterUtil.SetColorSetter(toggle_Team, ColorSetter.State.Custom0);
         }
         if (null != toggle_Pitcher)
         {
-            Unit.ColorSetterUtil.SetColorSetter(toggle_Pitcher, Unit.ColorSetter.State.Custom0);
+            ColorSetterUtil.SetColorSetter(toggle_Pitcher, ColorSetter.State.Custom0);
         }
         if (null != toggle_Batter)
         {
-            Unit.ColorSetterUtil.SetColorSetter(toggle_Batter, Unit.ColorSetter.State.Custom0);
+            ColorSetterUtil.SetColorSetter(toggle_Batter, ColorSetter.State.Custom0);
         }
         if (null != toggle_UserRank)
         {
-            Unit.ColorSetterUtil.SetColorSetter(toggle_UserRank, Unit.ColorSetter.State.Custom0);
+            ColorSetterUtil.SetColorSetter(toggle_UserRank, ColorSetter.State.Custom0);
         }
         if (null != toggle_Reward)
         {
-            Unit.ColorSetterUtil.SetColorSetter(toggle_Reward, Unit.ColorSetter.State.Custom0);
+            ColorSetterUtil.SetColorSetter(toggle_Reward, ColorSetter.State.Custom0);
         }
         if (null != toggle_Top5)
         {
-            Unit.ColorSetterUtil.SetColorSetter(toggle_Top5, Unit.ColorSetter.State.Custom0);
+            ColorSetterUtil.SetColorSetter(toggle_Top5, ColorSetter.State.Custom0);
         }
 
         switch (type)
@@ -383,7 +383,7 @@ public class MyClubVersusRecordBoxUI : UIBase
                 {
                     if (null != toggle_Team)
                     {
-                        Unit.ColorSetterUtil.SetColorSetter(toggle_Team, Unit.ColorSetter.State.Custom1);
+                        ColorSetterUtil.SetColorSetter(toggle_Team, ColorSetter.State.Custom1);
                     }
                 }
                 break;
@@ -392,7 +392,7 @@ public class MyClubVersusRecordBoxUI : UIBase
                 {
                     if (null != toggle_Pitcher)
                     {
-                        Unit.ColorSetterUtil.SetColorSetter(toggle_Pitcher, Unit.ColorSetter.State.Custom1);
+                        ColorSetterUtil.SetColorSetter(toggle_Pitcher, ColorSetter.State.Custom1);
                     }
                 }
                 break;
@@ -401,7 +401,7 @@ public class MyClubVersusRecordBoxUI : UIBase
                 {
                     if (null != toggle_Batter)
                     {
-                        Unit.ColorSetterUtil.SetColorSetter(toggle_Batter, Unit.ColorSetter.State.Custom1);
+                        ColorSetterUtil.SetColorSetter(toggle_Batter, ColorSetter.State.Custom1);
                     }
                 }
                 break;
@@ -410,7 +410,7 @@ public class MyClubVersusRecordBoxUI : UIBase
                 {
                     if (null != toggle_UserRank)
                     {
-                        Unit.ColorSetterUtil.SetColorSetter(toggle_UserRank, Unit.ColorSetter.State.Custom1);
+                        ColorSetterUtil.SetColorSetter(toggle_UserRank, ColorSetter.State.Custom1);
                     }
                 }
                 break;
@@ -419,7 +419,7 @@ public class MyClubVersusRecordBoxUI : UIBase
                 {
                     if (null != toggle_Reward)
                     {
-                        Unit.ColorSetterUtil.SetColorSetter(toggle_Reward, Unit.ColorSetter.State.Custom1);
+                        ColorSetterUtil.SetColorSetter(toggle_Reward, ColorSetter.State.Custom1);
                     }
                 }
                 break;
@@ -428,7 +428,7 @@ public class MyClubVersusRecordBoxUI : UIBase
                 {
                     if (null != toggle_Top5)
                     {
-                        Unit.ColorSetterUtil.SetColorSetter(toggle_Top5, Unit.ColorSetter.State.Custom1);
+                        ColorSetterUtil.SetColorSetter(toggle_Top5, ColorSetter.State.Custom1);
                     }
                 }
                 break;

@@ -5,9 +5,9 @@ namespace Unit
 {
 	public class UnitStatCompareUI : UIBase
 	{
-		[SerializeField] [HideInInspector] private ColorSetter.State	mHigh		= null;
-		[SerializeField] [HideInInspector] private ColorSetter.State	mLow		= null;
-		[SerializeField] [HideInInspector] private ColorSetter.State	mEqual		= null;
+		[SerializeField] [HideInInspector] private ColorSetter.State	mHigh;
+		[SerializeField] [HideInInspector] private ColorSetter.State	mLow;
+		[SerializeField] [HideInInspector] private ColorSetter.State	mEqual;
 
 		[SerializeField] [HideInInspector] private int mCreateCount;
 		[SerializeField] [HideInInspector] private List<UnitS.StatCompare>	mStats	= new List<UnitS.StatCompare>();

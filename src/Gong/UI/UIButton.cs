@@ -1,0 +1,6 @@
+namespace Gong.UI
+{
+    public class UIButton : UnityEngine.UI.Button
+    {
+    }
+}
