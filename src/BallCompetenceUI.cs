@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.U2D;
 using Manage;
-using Manage.Localization;
 using Gong.Mechanism;
 using MPConstant;
 using MPProtocol;

@@ -5,7 +5,6 @@ using EventMode.Championship;
 using UnityEngine;
 using UnityEngine.UI;
 using Unit;
-using Fighter;
 using System.Collections.Generic;
 
 /// <summary>

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Stats;
 using XDATA;
 using Manage;
-using Manage.Localization;
 using Unit;
 using UnitDefine = Unit.Define;
 using Match;

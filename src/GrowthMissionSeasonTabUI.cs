@@ -7,7 +7,6 @@ using Mission;
 
 using Manage;
 
-using UITool;
 
 using Gong;
 using Gong.UI;

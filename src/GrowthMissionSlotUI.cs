@@ -7,7 +7,7 @@ using Mission;
 
 using Manage;
 
-using UITool;
+using Unit;
 
 using Gong;
 using Gong.UI;

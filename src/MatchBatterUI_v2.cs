@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using Gong;
 using Gong.Mechanism;
 using Manage;
-using Manage.Localization;
 using XDATA;
 using Match;
 using MPConstant;

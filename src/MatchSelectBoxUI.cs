@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 
 using UnityEngine.UI;
 
-using Manage.Ticket;
 using Manage.Localize;
 
 using Gong.UI;

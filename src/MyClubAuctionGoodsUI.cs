@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Manage.Localization;
 using MyClub;
 
 public class MyClubAuctionGoodsUI : UIBase

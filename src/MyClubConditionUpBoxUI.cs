@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Lineup;
 using Unit;
 using Manage;
-using Manage.Localization;
 
 /// <summary>
 /// Popup for spending condition coupons: the player picks lineup cards and a target condition, and

@@ -1,4 +1,3 @@
-using Manage.Localization;
 using System;
 using System.Collections.Generic;
 using Unit;

@@ -1,5 +1,4 @@
 using Manage;
-using Manage.Localization;
 using MyClub;
 using System;
 using UnityEngine;

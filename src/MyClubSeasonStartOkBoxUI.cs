@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using UEnum;
 using Manage;
 using Manage.Local;
 using MyClub;
@@ -8,7 +7,6 @@ using System;
 using Unit;
 using UnityEngine.UI;
 using UnityEngine.U2D;
-using SpriteExtensions;
 
 /// <summary>
 /// Confirmation popup for starting a season: shows the chosen level, its game count and its

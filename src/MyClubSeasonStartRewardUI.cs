@@ -1,4 +1,3 @@
-using UEnum;
 using UnityEngine;
 using UnityEngine.UI;
 using MyClub;

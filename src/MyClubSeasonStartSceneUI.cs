@@ -1,11 +1,9 @@
 using UnityEngine;
 using MyClub;
 using Unit;
-using UEnum;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
-using SpriteExtensions;
 
 /// <summary>
 /// Difficulty list plus reward preview. Selection is passed to the confirm popup, whose result is

@@ -3,9 +3,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Gong.Localization;
 
-using Manage.Localization;
 using Manage.Data.Tables;
 using Manage;
 

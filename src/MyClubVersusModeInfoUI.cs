@@ -5,10 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Gong.UI;
-using Gong.Localization;
 
 using Manage;
-using Manage.Localization;
 using Manage.Data.Tables;
 using Unit;
 

@@ -3,10 +3,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Gong.Localization;
 
 using Manage;
-using Manage.Localization;
 using Manage.Data.Tables;
 using Unit;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Gong.Localization;
 
-using Manage.Localization;
 using Manage;
 using Manage.Data.Tables;
 using Unit;

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 using Manage;
 using Manage.Data.Tables;
-using Manage.Localization;
 
 /// <summary>
 /// One grade row of the grade range list, with name, point range and icon.

@@ -3,7 +3,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using Net;
-using Manage.Localization;
 
 /// <summary>
 /// Panel where the owner picks a skill slot, sees the cost and remaining skill points, and confirms

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Net;
-using Manage.Localization;
 
 /// <summary>
 /// Record panel with a real-life tab and an in-game club tab, each showing either the pitcher or

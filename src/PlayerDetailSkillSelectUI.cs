@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using Manage.Localization;
 
 /// <summary>
 /// One skill slot: a toggle that shows the level-up cost and success chance, and reports the pick

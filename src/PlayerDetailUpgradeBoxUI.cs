@@ -5,7 +5,6 @@ using Unit;
 using System;
 using DG.Tweening;
 using Manage;
-using AssetInfo;
 
 /// <summary>
 /// Popup for picking a normal (type 1) or special (type 2) promotion of one player, with each

@@ -3,7 +3,6 @@ using System;
 using Manage;
 using Net;
 using Match;
-using AssetInfo;
 using System.Globalization;
 using Manage.Skin;
 
@@ -91,7 +90,7 @@ public class QuickMatchModeSelectUI : UIBase
 
     public void OnClick_VS_AI()
     {
-        AppSound.PlayUISound(AssetInfo.UIEffectSound.Ok, true);
+        AppSound.PlayUISound(UIEffectSound.Ok, true);
 
         if (onClickModeSelect != null)
         {
@@ -101,7 +100,7 @@ public class QuickMatchModeSelectUI : UIBase
 
     public void OnClick_VS_Random()
     {
-        AppSound.PlayUISound(AssetInfo.UIEffectSound.Ok, true);
+        AppSound.PlayUISound(UIEffectSound.Ok, true);
 
         if (onClickModeSelect != null)
         {
@@ -111,7 +110,7 @@ public class QuickMatchModeSelectUI : UIBase
 
     public void OnClick_VS_Friend()
     {
-        AppSound.PlayUISound(AssetInfo.UIEffectSound.Ok, true);
+        AppSound.PlayUISound(UIEffectSound.Ok, true);
 
         if (onClickModeSelect != null)
         {

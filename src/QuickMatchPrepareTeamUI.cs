@@ -1,7 +1,6 @@
 using Lighter.Protocol;
 using Manage;
 using Manage.Emblem;
-using Manage.Localization;
 using QuickMatch;
 using System;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Unit;
 using Manage;
-using Manage.Localization;
 
 public class SeasonSeriesResultBoxUI : UIManager
 {

@@ -4,10 +4,8 @@ using MyClub;
 using LeagueSeason;
 using Unit;
 using Items;
-using UEnum;
 using Manage;
 using UnityEngine.UI;
-using SpriteExtensions;
 using DG.Tweening;
 using DG.TweeningExtensions;
 

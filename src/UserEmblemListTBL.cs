@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Manage.Localization;
 
 
 public class UserEmblemListTBL : Singleton<UserEmblemListTBL>, ITable

@@ -1,6 +1,5 @@
 using MEC;
 using Manage;
-using Manage.Localization;
 using Mastery;
 using Mastery.UI;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Manage.Localization;
 using System;
 using System.Collections.Generic;
 

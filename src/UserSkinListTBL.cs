@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Manage;
-using Manage.Localization;
 using User;
 
 /// ---------------------------------------------------

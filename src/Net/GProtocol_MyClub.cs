@@ -10,7 +10,6 @@ using SimpleSQL;
 using Match;
 using Threads;
 using Manage.Local;
-using Manage.Localization;
 using Gong.Sound;
 using EventMode;
 

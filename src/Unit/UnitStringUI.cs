@@ -8,6 +8,9 @@ namespace Unit
     [System.Serializable]
     public class UnitStringUI : UIBase
     {
+        /// <summary>글자 칸 번호</summary>
+        public enum Customs { Custom0, Custom1, Custom2, Custom3, Custom4 }
+
         public List<UnitS.String> strings { get { return mStrings; } }
 
         [UnityEngine.SerializeField, UnityEngine.HideInInspector] int mCreateCount;
