@@ -1,6 +1,5 @@
 using Manage;
 using Manage.Emblem;
-using Manage.Localization;
 using QuickMatch;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Manage;
-using Manage.Localization;
 using Mastery;
 using System;
 using System.Collections.Generic;

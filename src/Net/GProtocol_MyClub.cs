@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Manage;
 using Match;
 using Manage.Local;
-using Manage.Localization;
 using EventMode;
 
 namespace Net
