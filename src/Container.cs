@@ -12,23 +12,7 @@ public enum ContainerID
     InGame_Camera,
 };
 
-public enum MsgID
-{
-	Location_Back,
-	Ingame_IngameAction_State,
-	Ingame_Monitoring_InningStart,  //Log MSg_Name - "Ingame_Monitoring"
-	Ingame_Monitoring_InningEnd,
-	Ingame_Monitoring_InningTableUpdate,
-    Ingame_ReplayEnd,
-    Ingame_CommentaryPlay,
-    Ingame_CommentaryStop,
-    Ingame_PitchEnd,
-    SeasonHomerun_GameEnd,
-    SeasonHomerun_ChangeTarget,
-    Ingame_RetiredPitcher,
-    Ingame_SimstatUpdate,
-	ServerEvent,
-};
+// MsgID is one enum, in MessageDefine.cs, with the message ids joined to the message box results.
 
 public delegate void dgEventFinish(IEvent _event);
 public delegate void dgMessage();

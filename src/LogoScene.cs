@@ -1,5 +1,4 @@
 using Gong.Platform;
-using Protocols;
 using UnityEngine;
 
 /// <summary>

@@ -25,7 +25,7 @@ public class LogoSceneUI : UIManager
     #region Override
     public override void Init()
     {
-        NewBases(ui.LogScene);
+        NewBases(1);
 
         base.Init();
         uiCamera.clearFlags = CameraClearFlags.Color;

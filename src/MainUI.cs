@@ -96,11 +96,11 @@ public static class MainUI
 		// Each shared screen is created only once; a screen whose static reference is already set
 		// is kept as is.
 		if (null == MainTopUI.instance)
-			MainTopUI.instance			= UIManager.uiMainMgr.AddByMake<MainTopUI>				((int)MainLayerDepth.R0, (int)UI.MainTop,			new UIResc("In_Common", "MainTopUI") );
+			MainTopUI.instance			= UIManager.uiMainMgr.AddByMake<MainTopUI>				((int)MainLayerDepth.R0, (int)UI.MainTopUI,			new UIResc("In_Common", "MainTopUI") );
 		if (null == BroadcastUI.instance)
-			BroadcastUI.instance		= UIManager.uiMainMgr.AddByMake<BroadcastUI>			((int)MainLayerDepth.R1, (int)UI.Broadcast,			new UIResc("In_Common", "BroadcastUI") );
+			BroadcastUI.instance		= UIManager.uiMainMgr.AddByMake<BroadcastUI>			((int)MainLayerDepth.R1, (int)UI.BroadcastUI,			new UIResc("In_Common", "BroadcastUI") );
         if (null == AlarmBoxUI.instance)
-            AlarmBoxUI.instance         = UIManager.uiMainMgr.AddByMake<AlarmBoxUI>             ((int)MainLayerDepth.H0, (int)UI.AlarmBox,          new UIResc("In_Common", "AlarmBoxUI") );
+            AlarmBoxUI.instance         = UIManager.uiMainMgr.AddByMake<AlarmBoxUI>             ((int)MainLayerDepth.H0, (int)UI.AlarmBoxUI,          new UIResc("In_Common", "AlarmBoxUI") );
         if (null == TimerBoxUI.main)
 			TimerBoxUI.main				= UIManager.uiMainMgr.AddByMake<TimerBoxUI>				((int)MainLayerDepth.H0, (int)UI.TimerBox,			new UIResc("In_Common", "BoxUI", "TimerBoxUI") );
 		if (null == MessageBoxUI.main)
@@ -110,7 +110,7 @@ public static class MainUI
 		if (null == LongTouchUI.instance)
 			LongTouchUI.instance		= UIManager.uiMainMgr.AddByMake<LongTouchUI>			((int)MainLayerDepth.H1, (int)UI.LongTouch,			new UIResc("In_Common", "LongTouchUI"), null, true );
         if (null == MissionGuideUI.instance)
-            MissionGuideUI.instance     = UIManager.uiMainMgr.AddByMake<MissionGuideUI>         ((int)MainLayerDepth.R2, (int)UI.MissionGuide,      new UIResc("In_Common", "MissionGuideUI") );
+            MissionGuideUI.instance     = UIManager.uiMainMgr.AddByMake<MissionGuideUI>         ((int)MainLayerDepth.R2, (int)UI.MissionGuideUI,      new UIResc("In_Common", "MissionGuideUI") );
     }
 	
 	// ******************************************************************************************

@@ -10,6 +10,22 @@ public enum MsgID
     Ok,
     Cancel,
     Action,
+
+    // Messages between the match's parts (MsgCallBack).
+    Location_Back,
+    Ingame_IngameAction_State,
+    Ingame_Monitoring_InningStart,  //Log MSg_Name - "Ingame_Monitoring"
+    Ingame_Monitoring_InningEnd,
+    Ingame_Monitoring_InningTableUpdate,
+    Ingame_ReplayEnd,
+    Ingame_CommentaryPlay,
+    Ingame_CommentaryStop,
+    Ingame_PitchEnd,
+    SeasonHomerun_GameEnd,
+    SeasonHomerun_ChangeTarget,
+    Ingame_RetiredPitcher,
+    Ingame_SimstatUpdate,
+    ServerEvent,
 }
 
 /// <summary>

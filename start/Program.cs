@@ -1,0 +1,140 @@
+// The host's part of the game: it tells the stand-in engine which root component each scene
+// holds, loads LogoScene and runs frames, and reads commands on standard input, one a line:
+//   list              the active screens, with their texts, buttons, toggles and input fields
+//   click PATH        clicks the button or toggle at that object path
+//   type PATH TEXT    types TEXT into the input field at that object path
+//   frames N          runs N frames (30 a second of game time)
+//   quit
+// Each command's output ends with a line "ok" (or "error ..."), so scripts can drive it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+static class Program
+{
+	// Each scene's root class, by name, one line per scene (a class not in the build yet is left out).
+	static readonly Dictionary<SceneType, string> scenes = new Dictionary<SceneType, string>
+	{
+		{ SceneType.LogoScene, "LogoScene" },
+	};
+
+	static int Main()
+	{
+		foreach (KeyValuePair<SceneType, string> scene in scenes)
+		{
+			Type root = typeof(UIBase).Assembly.GetType(scene.Value);
+			if (root != null)
+				Engine.RegisterScene(scene.Key.ToString(), root);
+			else
+				Console.WriteLine("error " + scene.Value + " is not in the build");
+		}
+		Engine.SceneLoaded += name => Console.WriteLine("scene " + name);
+
+		try
+		{
+			Engine.LoadScene(SceneType.LogoScene.ToString());
+			Engine.Frame();
+			Console.WriteLine("ok");
+		}
+		catch (Exception ex)
+		{
+			Console.WriteLine("error " + ex.Message);
+		}
+
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				continue;
+			try
+			{
+				switch (words[0])
+				{
+					case "quit": return 0;
+					case "list": List(); break;
+					case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
+					case "click": Click(Find(words[1])); break;
+					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
+					default: throw new ArgumentException("unknown command " + words[0]);
+				}
+				Engine.FlushDestroys();
+				Console.WriteLine("ok");
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("error " + ex.Message);
+			}
+		}
+		return 0;
+	}
+
+	// A path names each object from its root down, "/" between; the n-th of same-named
+	// siblings after the first is "name#n".
+	static string Segment(Transform t)
+	{
+		if (t.parent == null)
+		{
+			int n = Engine.Roots().TakeWhile(g => g.transform != t).Count(g => g.name == t.name);
+			return n == 0 ? t.name : t.name + "#" + n;
+		}
+		int k = Enumerable.Range(0, t.GetSiblingIndex()).Count(i => t.parent.GetChild(i).name == t.name);
+		return k == 0 ? t.name : t.name + "#" + k;
+	}
+
+	static string PathOf(Transform t)
+	{
+		return t.parent == null ? Segment(t) : PathOf(t.parent) + "/" + Segment(t);
+	}
+
+	static GameObject Find(string path)
+	{
+		IEnumerable<Transform> level = Engine.Roots().Select(g => g.transform);
+		Transform found = null;
+		foreach (string segment in path.Split('/'))
+		{
+			found = level.FirstOrDefault(t => Segment(t) == segment);
+			if (found == null)
+				throw new ArgumentException("no object " + path);
+			level = Enumerable.Range(0, found.childCount).Select(i => found.GetChild(i));
+		}
+		return found.gameObject;
+	}
+
+	static void Click(GameObject go)
+	{
+		if (go.GetComponent<IPointerClickHandler>() == null)
+			throw new ArgumentException(go.name + " takes no click");
+		ExecuteEvents.Execute(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+	}
+
+	static void List()
+	{
+		foreach (GameObject root in Engine.Roots().ToArray())
+			Walk(root.transform);
+	}
+
+	static void Walk(Transform t)
+	{
+		GameObject go = t.gameObject;
+		if (!go.activeInHierarchy)
+			return;
+		string path = PathOf(t);
+		foreach (UIBase screen in go.GetComponents<UIBase>())
+			Console.WriteLine("screen " + path + " " + screen.GetType().Name);
+		Text text = go.GetComponent<Text>();
+		if (text != null && !string.IsNullOrEmpty(text.text))
+			Console.WriteLine("text " + path + " " + text.text.Replace("\n", "\\n"));
+		if (go.GetComponent<Button>() != null)
+			Console.WriteLine("button " + path + (go.GetComponent<Button>().interactable ? "" : " disabled"));
+		if (go.GetComponent<Toggle>() != null)
+			Console.WriteLine("toggle " + path + (go.GetComponent<Toggle>().isOn ? " on" : " off"));
+		if (go.GetComponent<InputField>() != null)
+			Console.WriteLine("input " + path + " " + go.GetComponent<InputField>().text);
+		for (int i = 0; i < t.childCount; i++)
+			Walk(t.GetChild(i));
+	}
+}
