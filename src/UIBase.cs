@@ -15,6 +15,15 @@ public class UIBase : MonoBehaviour
 	public bool isStatic { get; private set; }
 	public bool isActive { get { return gameObject.activeSelf; } }
 
+	public RectTransform rectTransform
+	{
+		get
+		{
+			RectTransform rt = GetComponent<RectTransform>();
+			return (null != rt) ? rt : gameObject.AddComponent<RectTransform>();
+		}
+	}
+
 	public virtual void Init()
 	{
 	}

@@ -17,27 +17,27 @@ public class UIManager : UIBase
 
 	public Camera uiCamera;
 
-	UIBase[] bases;
+	protected UIBase[] uiBases;
 
-	public bool isValid { get { return null != bases; } }
+	public bool isValid { get { return null != uiBases; } }
 
 	// ------------------------------------------------------------------------
 	public void NewBases(int count)
 	{
-		bases = new UIBase[count];
+		uiBases = new UIBase[count];
 	}
 
 	public override void Init()
 	{
 		base.Init();
-		if (null == bases)
-			bases = new UIBase[0];
+		if (null == uiBases)
+			uiBases = new UIBase[0];
 	}
 
 	public override void Clear()
 	{
-		if (null != bases)
-			for (int i = 0; i < bases.Length; i++)
+		if (null != uiBases)
+			for (int i = 0; i < uiBases.Length; i++)
 				Remove(i);
 		base.Clear();
 	}
@@ -45,9 +45,9 @@ public class UIManager : UIBase
 	/// <summary>The top active screen that handles the back key.</summary>
 	public override bool Shuts()
 	{
-		if (null == bases)
+		if (null == uiBases)
 			return false;
-		UIBase[] order = (UIBase[])bases.Clone();
+		UIBase[] order = (UIBase[])uiBases.Clone();
 		System.Array.Sort(order, (a, b) => Depth(b).CompareTo(Depth(a)));
 		foreach (UIBase ui in order)
 			if (null != ui && ui.isActive && ui.Shuts())
@@ -58,9 +58,9 @@ public class UIManager : UIBase
 	/// <summary>Asks every active screen to shut.</summary>
 	public void ShutsAll()
 	{
-		if (null == bases)
+		if (null == uiBases)
 			return;
-		foreach (UIBase ui in bases)
+		foreach (UIBase ui in uiBases)
 			if (null != ui && ui.isActive)
 				ui.Shuts();
 	}
@@ -105,7 +105,7 @@ public class UIManager : UIBase
 
 	bool IsSlot(int index)
 	{
-		if (null != bases && index >= 0 && index < bases.Length)
+		if (null != uiBases && index >= 0 && index < uiBases.Length)
 			return true;
 		Debug.LogErrorFormat("[UI] {0}: no slot {1}", name, index);
 		return false;
@@ -133,7 +133,7 @@ public class UIManager : UIBase
 		}
 		t.uiMgr = this;
 		t.uiIndex = index;
-		bases[index] = t;
+		uiBases[index] = t;
 		t.Init();
 		return t;
 	}
@@ -164,7 +164,7 @@ public class UIManager : UIBase
 			return null;
 		if (_make)
 			Remove(index);
-		T t = bases[index] as T;
+		T t = uiBases[index] as T;
 		if (null == t)
 		{
 			Remove(index);
@@ -178,9 +178,9 @@ public class UIManager : UIBase
 
 	public UIBase At(int index)
 	{
-		if (null == bases || index < 0 || index >= bases.Length)
+		if (null == uiBases || index < 0 || index >= uiBases.Length)
 			return null;
-		return bases[index];
+		return uiBases[index];
 	}
 
 	public T At<T>(int index) where T : UIBase
@@ -201,9 +201,9 @@ public class UIManager : UIBase
 	public void Remove(int index)
 	{
 		UIBase ui = At(index);
-		if (null == bases || index < 0 || index >= bases.Length)
+		if (null == uiBases || index < 0 || index >= uiBases.Length)
 			return;
-		bases[index] = null;
+		uiBases[index] = null;
 		if (null == ui)
 			return;
 		ui.Clear();
@@ -216,12 +216,20 @@ public class UIManager : UIBase
 		Remove(index);
 	}
 
+	/// <summary>Shows or hides the screen of the slot.</summary>
+	public void SetActive(bool value, int index)
+	{
+		UIBase ui = At(index);
+		if (null != ui)
+			ui.SetActive(value);
+	}
+
 	/// <summary>Shows or hides every screen in the slots, except the one given.</summary>
 	public void SetActiveAll(bool value, UIBase except = null)
 	{
-		if (null == bases)
+		if (null == uiBases)
 			return;
-		foreach (UIBase ui in bases)
+		foreach (UIBase ui in uiBases)
 			if (null != ui && ui != except)
 				ui.SetActive(value);
 	}

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// Where a screen's prefab is found: its contents folder, the path under it and its name, or a
@@ -22,19 +23,26 @@ public partial class UIResc
 		uiName = name;
 	}
 
-	public UIResc(string contents, string name, GameObject prefab = null)
+	public UIResc(string contents, string name, Object prefab = null)
 	{
 		uiContents = contents;
 		uiName = name;
-		this.prefab = prefab;
+		this.prefab = Prefab(prefab);
 	}
 
-	public UIResc(string contents, string path, string name, GameObject prefab = null)
+	public UIResc(string contents, string path, string name, Object prefab = null)
 	{
 		uiContents = contents;
 		uiPath = path;
 		uiName = name;
-		this.prefab = prefab;
+		this.prefab = Prefab(prefab);
+	}
+
+	/// <summary>A prefab may be given as its root object or as a component on it.</summary>
+	static GameObject Prefab(Object prefab)
+	{
+		Component c = prefab as Component;
+		return (null != c) ? c.gameObject : prefab as GameObject;
 	}
 
 	/// <summary>Resources path: UI/contents/path/name, empty parts left out.</summary>
