@@ -28,8 +28,7 @@ public class TimerBoxUI : UIBase
 
 	public override bool Shuts()
 	{
-		if (Time.time >= cancelTime)
-			OnClickCancel();
+		OnClickCancel();
 		return true;
 	}
 
@@ -48,7 +47,6 @@ public class TimerBoxUI : UIBase
 		if (null != main.text_Cancel)
 			main.text_Cancel.text = cancel ?? string.Empty;
 		main.SetActive(true);
-		main.transform.SetAsLastSibling();
 		main.Refresh();
 		return main;
 	}

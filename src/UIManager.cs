@@ -138,7 +138,7 @@ public class UIManager : UIBase
 		return t;
 	}
 
-	/// <summary>Makes the screen into its slot, replacing what the slot held.</summary>
+	/// <summary>Makes the screen into its slot, replacing what the slot held; an added screen is static (it stays when MainUI.CleanUIs removes the others).</summary>
 	public T AddByMake<T>(int index, UIResc resc, GameObject parent = null, bool _find = false, bool _make = false) where T : UIBase
 	{
 		return AddByMake<T>((int)UIGroup.Bases, index, resc, parent, _find, _make);
@@ -149,7 +149,10 @@ public class UIManager : UIBase
 		if (!IsSlot(index))
 			return null;
 		Remove(index);
-		return Make<T>(depth, index, resc, parent, _find);
+		T t = Make<T>(depth, index, resc, parent, _find);
+		if (null != t)
+			t.SetStatic(true);
+		return t;
 	}
 
 	/// <summary>Shows the screen of the slot, making it first if the slot is empty (or _make asks for a new one).</summary>

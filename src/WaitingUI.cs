@@ -19,7 +19,5 @@ public class WaitingUI : UIBase
 		if (null != main.text_Message)
 			main.text_Message.text = message ?? string.Empty;
 		main.SetActive(_active);
-		if (_active)
-			main.transform.SetAsLastSibling();
 	}
 }
