@@ -1,0 +1,29 @@
+/// <summary>
+/// The game's data: registers every table group with TableManager and loads them.
+/// </summary>
+public static class AppData
+{
+    public static bool isValid { get; private set; }
+
+    public static void Initialize()
+    {
+        TableRegister.OnCommonTBLs();
+        TableRegister.OnAccountTBLs();
+        TableRegister.OnQuickMatchTBLs();
+        TableRegister.OnMyClubTBLs();
+        TableRegister.OnGameModeCommonTBLs();
+        TableRegister.OnContentsMatchTBLs();
+        TableRegister.OnLeagueTBLs();
+        TableRegister.OnMissionTBLs();
+        TableRegister.OnEventModeTBLs();
+        TableRegister.OnChallengeTBLs();
+        TableRegister.OnMatchTBLs();
+        isValid = TableManager.Inst.Initialize();
+    }
+
+    public static void Destroy()
+    {
+        TableManager.Inst.Destroy();
+        isValid = false;
+    }
+}
