@@ -1,6 +1,4 @@
 using UnityEngine;
-using PacketDefine;
-using MessageCore;
 
 /// <summary>
 /// Routes three protocol families to one shared handler instance.

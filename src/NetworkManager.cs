@@ -576,9 +576,9 @@ public class NetworkManager : Singleton<NetworkManager>
             NetworkSend _send = NetworkSystemQ.Dequeue();
             if (null != _send)
             {
-                // Unlike the user queue, this only needs a socket that is not eCS_NONE. That lets
+                // Unlike the user queue, this only needs a socket that is not eCS_WAIT. That lets
                 // the handshake and heartbeats go out before auth and during a reconnect.
-                if (SocketNetwork(_send.serverType) == null || SocketNetwork(_send.serverType).ConnectStatus == CONNECTION_STATUS.eCS_NONE)
+                if (SocketNetwork(_send.serverType) == null || SocketNetwork(_send.serverType).ConnectStatus == CONNECTION_STATUS.eCS_WAIT)
                 {
                     NetworkSystemQ.Enqueue(_send);
                     break;
@@ -654,7 +654,7 @@ public class NetworkManager : Singleton<NetworkManager>
             if (_type == SERVER_TYPE.BSERVER)
                 continue;
 
-            if (SocketNetwork(_type) != null && SocketNetwork(_type).ConnectStatus != CONNECTION_STATUS.eCS_NONE)
+            if (SocketNetwork(_type) != null && SocketNetwork(_type).ConnectStatus != CONNECTION_STATUS.eCS_WAIT)
             {
                 if (IsReconnect(_type) == false)
                 {
@@ -712,7 +712,7 @@ public class NetworkManager : Singleton<NetworkManager>
             NetworkSend _send = NetworkSendQ.Dequeue();
             if (null != _send)
             {
-                if (SocketNetwork(_send.serverType) == null || SocketNetwork(_send.serverType).ConnectStatus == CONNECTION_STATUS.eCS_NONE || IsReconnect(_send.serverType) == true)
+                if (SocketNetwork(_send.serverType) == null || SocketNetwork(_send.serverType).ConnectStatus == CONNECTION_STATUS.eCS_WAIT || IsReconnect(_send.serverType) == true)
                 {
                     NetworkSendQ.Enqueue(_send);
                     break;

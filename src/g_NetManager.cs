@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using DevionGames.InventorySystem;
 
 public class g_NetManager : MonoBehaviour 
 {
@@ -138,12 +137,12 @@ public class g_NetManager : MonoBehaviour
 				break;
 			case NETWORK_ACTION.eNET_RECV_TCP:	//리시브 데이터 처리
                 {
-                    if( action.packetType == (ushort)PROTOCOL_SYSTEM.G_KEEPALIVE ||
-                        action.packetType == (ushort)PROTOCOL_SYSTEM.NET_RESPOND_RESUMECONNECTION )
+                    if( action.packetType == (ushort)PROTOCOL_SYSTEM.NET_USER_RECONNECT_RESULT ||
+                        action.packetType == (ushort)PROTOCOL_SYSTEM.NET_RESUME_CHECK_CONNECTION_RESULT )
                     {
                         OnRecvMessageSystem(action.packetType, action.ServerType, new PacketRead(action));
                     }
-                    else if (action.packetType == (ushort)PROTOCOL_SYSTEM.NET_G_ZONE_INFO)
+                    else if (action.packetType == (ushort)PROTOCOL_SYSTEM.NET_SERVER_CONNECT_RESULT)
                     {
                         OnRecvMessageSystem(action.packetType, action.ServerType, new PacketRead(action));
                     }
@@ -247,7 +246,7 @@ public class g_NetManager : MonoBehaviour
 
 				Debug.Log("AppCrash.RestartGame");
 				// 서버의 연결이 끊어졌습니다. 네트워크 상태를 확인해주세요.
-				MessageBoxUI.Open( MsgType.OK, AppCrash.RestartGame, string.Format( StringTBL.GetString(999999, 0), _ServerType.ToString() ), null );
+				MessageBoxUI.Open( MsgType.Ok, AppCrash.RestartGame, string.Format( StringTBL.GetString(999999, 0), _ServerType.ToString() ), null );
 			}
 			break;
 		}
@@ -291,7 +290,7 @@ public class g_NetManager : MonoBehaviour
 			}
 
 			Debug.Log("AppCrash.RestartGame");
-			MessageBoxUI.Open( MsgType.OK, AppCrash.RestartGame,
+			MessageBoxUI.Open( MsgType.Ok, AppCrash.RestartGame,
 				string.Format( StringTBL.GetString(999999, 0), _ServerType.ToString() ), null );
 		}
     }
@@ -306,7 +305,7 @@ public class g_NetManager : MonoBehaviour
 
 	void OnRecvMessageSystem(ushort pType, SERVER_TYPE _ServerType, PacketRead reader)
 	{
-        if(pType == (ushort)PROTOCOL_SYSTEM.G_KEEPALIVE)
+        if(pType == (ushort)PROTOCOL_SYSTEM.NET_USER_RECONNECT_RESULT)
         {
             byte result 	= reader.ReadByte();
             if(result == 0)
@@ -335,7 +334,7 @@ public class g_NetManager : MonoBehaviour
                 }
             }
         }
-        else if(pType == (ushort)PROTOCOL_SYSTEM.NET_G_ZONE_INFO)
+        else if(pType == (ushort)PROTOCOL_SYSTEM.NET_SERVER_CONNECT_RESULT)
         {
             byte result             = reader.ReadByte();
             _networkmanager.Disconnect(ConnectingServerType);
@@ -351,7 +350,7 @@ public class g_NetManager : MonoBehaviour
 				Debug.LogError(string.Format("###network G Server Not Exists!!! {0}", result));
 			}
         }
-        else if(pType == (ushort)PROTOCOL_SYSTEM.NET_RESPOND_RESUMECONNECTION)
+        else if(pType == (ushort)PROTOCOL_SYSTEM.NET_RESUME_CHECK_CONNECTION_RESULT)
         {
             bOnResumeConnectionStatus = false;
             Debug.LogWarning("ResumeConnectionStatus = " + bOnResumeConnectionStatus);

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Protocol;
 using MyClub;
-using Packet;
 using Net;
 using System.Collections.Generic;
 using System;
@@ -10,7 +8,7 @@ namespace Net
 {
 	public static partial class GProtocol
 	{
-		public static Result OnRecv_A_SEASON_MATCH_END(Protocol.PacketRead reader)
+		public static Result OnRecv_A_SEASON_MATCH_END(PacketRead reader)
 		{
 			// The lock is released and the waiting UI hidden before the result is checked, so an
 			// error reply does not leave the UI blocked.
@@ -203,7 +201,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_REWARD(Protocol.PacketRead reader, out LeagueSeason.SeriesType seriesType)
+		public static Result OnRecv_A_SEASON_REWARD(PacketRead reader, out LeagueSeason.SeriesType seriesType)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_REWARD);
 			WaitingUI.Active(false);
@@ -234,7 +232,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_POSTSEASON_INFO(Protocol.PacketRead reader)
+		public static Result OnRecv_A_SEASON_POSTSEASON_INFO(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
 			WaitingUI.Active(false);
@@ -421,7 +419,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_POSTSEASON_SIMULATION(Protocol.PacketRead reader)
+		public static Result OnRecv_A_SEASON_POSTSEASON_SIMULATION(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION);
 			WaitingUI.Active(false);
@@ -487,7 +485,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_POSTSEASON_MATCH_START(Protocol.PacketRead reader)
+		public static Result OnRecv_A_SEASON_POSTSEASON_MATCH_START(PacketRead reader)
 		{
 			Packet.Packet.Unlock (PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_START);
 			WaitingUI.Active(false);
@@ -643,7 +641,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_POSTSEASON_MATCH_END(Protocol.PacketRead reader)
+		public static Result OnRecv_A_SEASON_POSTSEASON_MATCH_END(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_END);
 			WaitingUI.Active(false);
@@ -734,7 +732,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_POSTSEASON_REWARD(Protocol.PacketRead reader)
+		public static Result OnRecv_A_SEASON_POSTSEASON_REWARD(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD);
 			WaitingUI.Active(false);
@@ -765,7 +763,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_SEASON_END(Protocol.PacketRead reader, out MyClubSeasonEndData endData)
+		public static Result OnRecv_A_SEASON_END(PacketRead reader, out MyClubSeasonEndData endData)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_END);
 			WaitingUI.Active(false);
@@ -808,7 +806,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_QUICKMATCH_INFO(Protocol.PacketRead reader)
+		public static Result OnRecv_A_QUICKMATCH_INFO(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_INFO);
 			WaitingUI.Active(false);
@@ -851,7 +849,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_QUICKMATCH_MAININFO(Protocol.PacketRead reader)
+		public static Result OnRecv_A_QUICKMATCH_MAININFO(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_MAININFO);
 
@@ -894,7 +892,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_QUICKMATCH_FAVORITTEAM_ADD(Protocol.PacketRead reader)
+		public static Result OnRecv_A_QUICKMATCH_FAVORITTEAM_ADD(PacketRead reader)
 		{
 			Packet.Packet.Unlock (PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_ADD);
 			WaitingUI.Active(false);
@@ -927,7 +925,7 @@ namespace Net
 			return (false == writer.SendPacketEx()) ? Result.Failed : Result.OK;
 		}
 
-		public static Result OnRecv_A_QUICKMATCH_FAVORITTEAM_REMOVE(Protocol.PacketRead reader)
+		public static Result OnRecv_A_QUICKMATCH_FAVORITTEAM_REMOVE(PacketRead reader)
 		{
 			Packet.Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_REMOVE);
 			WaitingUI.Active(false);

@@ -1,4 +1,3 @@
-using PlayFab.ClientModels;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
-using LitJson;
 using System.Collections.Generic;
 
 namespace Net

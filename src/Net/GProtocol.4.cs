@@ -1,13 +1,8 @@
 using League;
-using League.Option;
 using Manage;
 using Match;
-using Match.RecordFormat;
-using Package;
 using System.Collections.Generic;
-using Tutorial;
 using UnityEngine;
-using static League.LeagueManager;
 
 namespace Net
 {

@@ -5,7 +5,6 @@ using Match;
 using UnityEngine;
 
 using AI = Gong.Mechanism.AIFunc;
-using Casino.Package;
 
 
 namespace Net

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TBLDatas;
 using System;
 using MyClub;
-using NetDefines;
-using Playboard;
 using League;
-using NetHome;
 using Match;
 using EventMode;
-using EventMode.Tournament;
 
 namespace Net
 {

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PlayerData;
 using Manage;
-using Flow;
 using Match;
 using LeagueSeason;
-using Packets;
-using Weldalin.Packets;
 
 namespace Net
 {

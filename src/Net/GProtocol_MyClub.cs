@@ -2,16 +2,7 @@ using System.Linq;
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Command;
-using Manage.Save;
-using Manage.PickUp;
-using Gong.PushNoti;
-using SimpleSQL;
 using Match;
-using Threads;
-using Manage.Local;
-using Manage.Localization;
-using Gong.Sound;
 using EventMode;
 
 namespace Net
