@@ -3,7 +3,6 @@ using Manage;
 using Match;
 using System.Collections.Generic;
 using UnityEngine;
-using static League.LeagueManager;
 
 namespace Net
 {

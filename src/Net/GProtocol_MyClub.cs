@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Manage;
 using Match;
-using Manage.Local;
 using EventMode;
 
 namespace Net
