@@ -4,8 +4,6 @@ using UnityEngine.U2D;
 using Manage;
 using Manage.Localization;
 using Gong.Mechanism;
-using MPConstant;
-using MPProtocol;
 using Match;
 
 public class BallCompetenceUI : UIBase, Match.IGameStateUI

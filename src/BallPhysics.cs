@@ -1,6 +1,4 @@
 using UnityEngine;
-using Gong.Player;
-using Gong.Environment;
 
 /// <summary>
 /// Precomputes a ball's whole path at launch as a chain of bounce segments followed by roll

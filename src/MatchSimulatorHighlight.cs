@@ -1,4 +1,5 @@
 using Gong.Mechanism;
+using Mechanism = Gong.Mechanism;
 using Match;
 using System;
 using System.Collections.Generic;

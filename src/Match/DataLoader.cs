@@ -1,6 +1,5 @@
 namespace Match
 {
-	using PaperLike;
 	using System.Collections.Generic;
 	using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Gong.Match;
 using Gong.Mechanism;
 using Mechanism = Gong.Mechanism;
 using Action = System.Action;

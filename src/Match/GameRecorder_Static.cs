@@ -208,7 +208,7 @@ namespace Match
             }
         }
 
-        public static void OnSendRecord( int userID, int cardUID, int cardTID, Match.BatterRecord.Type recType, int recValue )
+        public static void OnSendRecord( int userID, int cardUID, int cardTID, BatterRecord.Type recType, int recValue )
         {
             if ( gameMgr != null && gameMgr.gameKeeper != null )
             {
@@ -216,7 +216,7 @@ namespace Match
             }
         }
 
-        public static void OnSendRecord( int userID, int cardUID, int cardTID, Match.PitcherRecord.Type recType, int recValue )
+        public static void OnSendRecord( int userID, int cardUID, int cardTID, PitcherRecord.Type recType, int recValue )
         {
             if ( gameMgr != null && gameMgr.gameKeeper != null )
             {
@@ -224,7 +224,7 @@ namespace Match
             }
         }
 
-        public static void OnSendRecord( int userID, int playerUID, Match.StreakRecord.Type recType, Match.StreakRecord.Value recValue )
+        public static void OnSendRecord( int userID, int playerUID, StreakRecord.Type recType, StreakRecord.Value recValue )
         {
             if ( gameMgr != null && gameMgr.gameKeeper != null )
             {

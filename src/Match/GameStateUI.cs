@@ -1,7 +1,6 @@
 namespace Match
 {
 	using System.Collections.Generic;
-	using Gong.Cs;
 
 	public class GameStateUI : IGameStateUI
 	{

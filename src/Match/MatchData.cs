@@ -1,9 +1,5 @@
 using System;
-using SystemData;
-using TableData;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
-using UnityEngine.XR.WSA;
 
 namespace Match
 {

@@ -2,7 +2,6 @@ using Gong;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
-using static Match.MatchDefine;
 
 namespace Match
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Gong.Mechanism;
-using AIDATA;
 
 namespace Match
 {

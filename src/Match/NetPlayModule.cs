@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Gong.Game3DUI;
 
 namespace Match
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Gong.Mechanism;
 
-using Gong.Game3DUI;
-using UiToolKit;
 
 namespace Match
 {

@@ -1,7 +1,5 @@
-using Gong.Actor;
 using Gong.Mechanism;
 using Manage;
-using Manage.Database;
 using UnityEngine;
 
 namespace Match

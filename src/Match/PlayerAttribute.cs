@@ -1,7 +1,5 @@
 using Gong.Mechanism;
-using Gong.Pitch;
 using Manage;
-using Manage.Database;
 using UnityEngine;
 
 namespace Match

@@ -1,5 +1,4 @@
 using Gong;
-using Schedule;
 using UnityEngine;
 using System.Collections.Generic;
 

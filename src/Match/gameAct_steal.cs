@@ -2,7 +2,6 @@ using System;
 
 using Gong;
 using Gong.Mechanism;
-using GongGlobal;
 using UnityEngine.UI;
 using DG.Tweening;
 

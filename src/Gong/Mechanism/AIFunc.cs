@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
-using Gong.Database;
 using Gong.Mechanism;
-using Gong.Const;
-using Gong.Util;
-using Gong.Enum;
 
 
 namespace Gong.Mechanism

@@ -1,5 +1,4 @@
 using UnityEngine;
-using gong;
 using System;
 
 namespace Gong.Mechanism

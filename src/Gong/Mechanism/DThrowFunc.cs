@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Mechanism;
-using Common;
-using Network;
 
 namespace Gong.Mechanism
 {

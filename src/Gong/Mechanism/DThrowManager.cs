@@ -1,6 +1,5 @@
 using System;
 using Gong.Mechanism;
-using Common;
 using UnityEngine;
 
 namespace Gong.Mechanism

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Gong.Util;
 
 namespace Gong.Mechanism
 {

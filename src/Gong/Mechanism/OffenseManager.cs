@@ -9,11 +9,11 @@ namespace Gong.Mechanism
 
         private RunnerAI[] runnerAI;
 
-        private Gong.Mechanism.E_PLAYER_POSITION[] JudgewaitScoreRunner;
+        private E_PLAYER_POSITION[] JudgewaitScoreRunner;
 
-        private Gong.Mechanism.E_PLAYER_POSITION[] onBaseRunner;
+        private E_PLAYER_POSITION[] onBaseRunner;
 
-        private Gong.Mechanism.E_PLAYER_POSITION[] aheadBaseRunner;
+        private E_PLAYER_POSITION[] aheadBaseRunner;
 
         public OffenseManager() { }
 
@@ -25,13 +25,13 @@ namespace Gong.Mechanism
                 this.runnerAI = new RunnerAI[4];
 
             if (this.JudgewaitScoreRunner == null)
-                this.JudgewaitScoreRunner = new Gong.Mechanism.E_PLAYER_POSITION[4];
+                this.JudgewaitScoreRunner = new E_PLAYER_POSITION[4];
 
             if (this.onBaseRunner == null)
-                this.onBaseRunner = new Gong.Mechanism.E_PLAYER_POSITION[4];
+                this.onBaseRunner = new E_PLAYER_POSITION[4];
 
             if (this.aheadBaseRunner == null)
-                this.aheadBaseRunner = new Gong.Mechanism.E_PLAYER_POSITION[4];
+                this.aheadBaseRunner = new E_PLAYER_POSITION[4];
 
             this.Reset();
         }
@@ -782,12 +782,12 @@ namespace Gong.Mechanism
             }
         }
 
-        public Gong.Mechanism.E_PLAYER_POSITION GetJudgewaitScoreRunner(int index)
+        public E_PLAYER_POSITION GetJudgewaitScoreRunner(int index)
         {
             return this.JudgewaitScoreRunner[index];
         }
 
-        public Gong.Mechanism.E_PLAYER_POSITION GetOnBaseRunner(MBaseType targetBase)
+        public E_PLAYER_POSITION GetOnBaseRunner(MBaseType targetBase)
         {
             return ((int)targetBase < this.onBaseRunner.Length) ?
                 this.onBaseRunner[(int)targetBase] : E_PLAYER_POSITION.ePP_NONE;
@@ -806,12 +806,12 @@ namespace Gong.Mechanism
             return -1;
         }
 
-        public Gong.Mechanism.E_PLAYER_POSITION GetRunnerAheadToBase(int targetBase)
+        public E_PLAYER_POSITION GetRunnerAheadToBase(int targetBase)
         {
             return GetRunnerAheadToBase((MBaseType)targetBase);
         }
 
-        public Gong.Mechanism.E_PLAYER_POSITION GetRunnerAheadToBase(MBaseType targetBase)
+        public E_PLAYER_POSITION GetRunnerAheadToBase(MBaseType targetBase)
         {
             if ((int)targetBase < this.aheadBaseRunner.Length)
             {

@@ -1,11 +1,9 @@
-using Lorrotix.MiniGame;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using ValdatorUtil.ValdatorTimer;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     /// <summary>
     /// One delayed callback, keyed by a string. It fires at most once: after it has fired or been

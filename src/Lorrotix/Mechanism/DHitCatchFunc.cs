@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Lorrotix.Util;
-using Lorrotix;
-using Lorrotix.Gbp;
-using Lorrotix.HitCatchMechanism;
-using Lorrotix.Mechanism;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     /// <summary>
     /// 捕球演出計算アルゴリズム群

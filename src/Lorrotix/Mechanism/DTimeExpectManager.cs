@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     /// <summary>
     /// Keeps one DBaseDefenseTimeInfo per base, indexed by (int)MBaseType, and picks which base the

@@ -1,7 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     /// <summary>
     /// Routes offense and defense events, keyed by an event-type enum plus an optional int, to the

@@ -1,6 +1,6 @@
 using DG.Tweening;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     using UnityEngine;
 

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Lorrotix.Mechanism;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     /// <summary>
     /// Static facade over one shared set of match state: the managers, both teams' actors by player

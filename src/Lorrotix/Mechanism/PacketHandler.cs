@@ -1,7 +1,6 @@
 using UnityEngine;
-using Lorrotix.Mechanism;
 
-namespace Lorrotix.Mechanism
+namespace Gong.Mechanism
 {
     /// <summary>
     /// Applies decoded network messages for fielders and runners to local state. Every handler

@@ -1,0 +1,60 @@
+namespace Match
+{
+	/// <summary>
+	/// A player as the match loads and saves him: card, lineup slots, stamina and the stats added
+	/// on top of the card by the club (one row of detail stats per MyClub.PlayerStatus layer).
+	/// BuildPlayer makes the PlayerBase the match plays with.
+	/// </summary>
+	public class xPlayerData
+	{
+		public int uniqueID;
+		public int cardTID;
+		public int condition;
+		public int batter_pos;
+		public int batter_idx = -1;
+		public int pitcher_pos;
+		public int pitcher_idx = -1;
+		public int useStamina;
+		public int fatigue;
+		public int[,] addStats = new int[(int)MyClub.PlayerStatus.Max, (int)PlayerDetailStat.EM_STAT_MAX];
+
+		public void SetAddStat(int status, int stat, int value)
+		{
+			addStats[status, stat] = value;
+		}
+
+		public int GetAddStat(int status, int stat)
+		{
+			return addStats[status, stat];
+		}
+
+		public PlayerBase BuildPlayer()
+		{
+			PlayerBase player = new PlayerBase(uniqueID, cardTID);
+			player.batterPosition = (PlayerPosition)batter_pos;
+			player.batterIndex = batter_idx;
+			player.pitcherPosition = (PlayerPosition)pitcher_pos;
+			player.pitcherIndex = pitcher_idx;
+			player.useStamina = useStamina;
+			player.fatigue = fatigue;
+			player.SetCondition((ConditionState)condition);
+
+			for (int s = 0; s < addStats.GetLength(0); ++s)
+			{
+				bool any = false;
+				for (int j = 0; j < addStats.GetLength(1); ++j)
+					any |= addStats[s, j] != 0;
+				if (!any)
+					continue;
+				if (player.myClubInfo == null)
+					player.MyClubInfoInit();
+				StatUnit layer = player.playerStatus[s];
+				if (layer == null)
+					continue;
+				for (int j = 0; j < addStats.GetLength(1); ++j)
+					layer.Set((PlayerDetailStat)j, addStats[s, j]);
+			}
+			return player;
+		}
+	}
+}
