@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Stats;
-using XDATA;
 using Manage;
 using Manage.Localization;
 using Unit;

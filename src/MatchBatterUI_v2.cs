@@ -6,10 +6,7 @@ using Gong;
 using Gong.Mechanism;
 using Manage;
 using Manage.Localization;
-using XDATA;
 using Match;
-using MPConstant;
-using MPProtocol;
 
 /// <summary>
 /// Batting screen root: loads each sub-panel into a slot keyed by MatchUI and forwards game-state

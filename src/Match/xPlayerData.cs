@@ -9,11 +9,15 @@ namespace Match
 	{
 		public int uniqueID;
 		public int cardTID;
+		public int exp;
+		public int trainingCount;
 		public int condition;
 		public int batter_pos;
 		public int batter_idx = -1;
 		public int pitcher_pos;
 		public int pitcher_idx = -1;
+		public int batter_order;	// 1 for a starter, then one more for each replacement
+		public int pitcher_order;
 		public int useStamina;
 		public int fatigue;
 		public int[,] addStats = new int[(int)MyClub.PlayerStatus.Max, (int)PlayerDetailStat.EM_STAT_MAX];
@@ -23,9 +27,9 @@ namespace Match
 			addStats[status, stat] = value;
 		}
 
-		public int GetAddStat(int status, int stat)
+		public void AddAddStat(int status, int stat, int value)
 		{
-			return addStats[status, stat];
+			addStats[status, stat] += value;
 		}
 
 		public PlayerBase BuildPlayer()

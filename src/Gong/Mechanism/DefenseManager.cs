@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using GameController = Gong.Mechanism;
 
 namespace Gong.Mechanism
 {
