@@ -6,7 +6,6 @@ using Manage.Data;
 using Manage.Databese;
 using Manage.Data.Tables;
 using Manage.Local;
-using Effect.Core;
 
 /// <summary>
 /// Maps bone names under a model's Root_Dummy to their objects, applies per-player bone transforms,

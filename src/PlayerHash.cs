@@ -2,9 +2,7 @@ using UnityEngine;
 
 using Manage;
 using Manage.Define;
-using DefineTable.Common;
 
-using Effect.Core;
 
 /// <summary>
 /// Pairs a card TID with its scene object.

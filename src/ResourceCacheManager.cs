@@ -3,20 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 
 using Gong.Models;
-using Gong.Models.Resource;
-using Gong.Models.Collision;
 using Gong.Models.Graphics;
-using Gong.Models.Rendering;
-using Gong.Models.FIGUA;
-using Gong.Models.Meta;
-using Gong.Models.NPR;
-using Gong.Models.Particle;
-using Gong.Models.Physics;
-using Gong.Models.Sound;
-using Gong.Models.System;
-using Gong.Models.Timeline;
-using Gong.Models.Video;
-using HIT.NX.CUST;
 
 using Match;
 
