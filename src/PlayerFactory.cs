@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Effect.Core;
 using Manage;
 using Manage.Local;
 using Manage.Setting;

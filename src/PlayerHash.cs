@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Manage;
 
-using Effect.Core;
 
 /// <summary>
 /// Pairs a card TID with its scene object.
