@@ -6,6 +6,9 @@ using Manage;
 using Match;
 using LeagueSeason;
 using League;
+using SetInfo = League.SetInfo;
+using Team = LeagueSeason.Team;
+using TeamManager = LeagueSeason.TeamManager;
 
 /// <summary>
 /// Singleton holding league mode state; schedule, team, roster and progress/match state all

@@ -7,9 +7,10 @@ using Manage;
 using LeagueSeason;
 using Match;
 
-using Cylatra;
 using Random = System.Random;
 using League;
+using Team = LeagueSeason.Team;
+using TeamManager = LeagueSeason.TeamManager;
 
 namespace League
 {

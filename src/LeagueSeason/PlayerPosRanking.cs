@@ -485,9 +485,9 @@ namespace LeagueSeason
         public int GetTopPlayerCount(int teamTID)
         {
             int count = 0;
-            // Iterates the enum from DH up to End and counts only positions that have a list and a
+            // Iterates the enum from DH up to Max and counts only positions that have a list and a
             // leader from teamTID.
-            for (PlayerPosition pos = PlayerPosition.DH; pos < PlayerPosition.End; ++pos)
+            for (PlayerPosition pos = PlayerPosition.DH; pos < PlayerPosition.Max; ++pos)
             {
                 PlayerPosInfo posInfo = FindPlayerPosInfo(pos);
                 if (posInfo != null)

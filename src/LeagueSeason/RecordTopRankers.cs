@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using static SurvivalPkmRank;
 using System.Linq;
 
 namespace LeagueSeason

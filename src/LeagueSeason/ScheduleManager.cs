@@ -1,8 +1,5 @@
 using Match;
-using Match.PlayWindow;
-using Ranking;
 using UnityEngine;
-using LanteTix.SMT.Rss.Type;
 
 namespace LeagueSeason
 {
@@ -282,7 +279,7 @@ namespace LeagueSeason
 		/// Counts only after Start has counted at least once, so Next on its own never starts the
 		/// play counter.
 		/// </summary>
-		public bool Next(SeriesType type, int round, bool isCount)
+		public bool Next(SeriesType type, int round, bool isCount = false)
 		{
 			if (isCount && 0 < playCount)
 				playCount += 1;
@@ -296,7 +293,7 @@ namespace LeagueSeason
 		/// are rebuilt only when the series type changes. Entering any post-season stage also
 		/// rebuilds the pennant race, and builds the post-season only if it is not already valid.
 		/// </summary>
-		public bool Reset(SeriesType type, int round, MatchState status)
+		public bool Reset(SeriesType type, int round = 0, MatchState status = MatchState.Waiting)
 		{
 			if (seriesType == type)
 			{

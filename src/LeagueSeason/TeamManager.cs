@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ranking;
 using Manage;
 using UnityEngine;
 
@@ -10,6 +9,15 @@ namespace LeagueSeason
 		private enum Value
 		{
 			MaxStarter = 5,
+		}
+
+		/// <summary>
+		/// The sort value a team is made with: the user's club before the computer's teams.
+		/// </summary>
+		public enum State
+		{
+			MyClub = 0,
+			AI = 1,
 		}
 
 		#region property
