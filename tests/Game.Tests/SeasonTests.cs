@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using LeagueSeason;
+using Xunit;
+
+public class SeasonTests
+{
+    [Fact]
+    public void ScheduleGivesEachRoundItsGamesAndTheUsersGame()
+    {
+        var schedule = new MatchSchedule();
+        schedule.Set(4);
+        schedule.Add(new MatchInfo(1, 1, 101, 102, true, 0, 0, 0));
+        schedule.Add(new MatchInfo(1, 2, 103, 104, false, 0, 0, 0));
+        schedule.Add(new MatchInfo(2, 1, 104, 101, true, 0, 0, 0));
+        schedule.Add(new MatchInfo(2, 2, 102, 103, false, 0, 0, 0));
+
+        var round2 = new List<MatchInfo>();
+        Assert.True(schedule.GatherRoundMatches(2, ref round2));
+        Assert.Equal(2, round2.Count);
+        Assert.True(schedule.GetRoundUserMatch(2, out MatchInfo user));
+        Assert.Equal(104, user.awayTeamID);
+        Assert.Equal(2, schedule.maxRoundNumber);
+        Assert.False(schedule.GetRoundUserMatch(3, out _));
+
+        MatchInfo game = schedule.FindRoundMatch(2, 102, 103);
+        game.Result(2, 5);
+        Assert.True(game.isMatchEnd);
+        Assert.Equal(103, game.winTeamID);
+        schedule.FindRoundMatch(1, 103, 104).Result(3, 3);
+        Assert.Equal(0, schedule.FindRoundMatch(1, 103, 104).winTeamID);
+    }
+
+    [Fact]
+    public void StandingsRankTiesAlikeAndCountGamesBehindTheLeader()
+    {
+        var ranking = new TeamRanking();
+        var leader = new TeamRankInfo(1, 1, 1, 0);
+        var second = new TeamRankInfo(2, 1, 1, 0);
+        var third = new TeamRankInfo(3, 1, 1, 0);
+        var idle = new TeamRankInfo(4, 1, 1, 0);
+        leader.ApplyTeamRecord(10, 4, 0, 0);
+        second.ApplyTeamRecord(7, 6, 1, 0);
+        third.ApplyTeamRecord(7, 6, 0, 0);
+        foreach (var team in new[] { leader, second, third, idle })
+            ranking.Add(team);
+
+        Assert.True(ranking.ApplyRanking());
+
+        Assert.Equal(1, leader.ranking);
+        Assert.Equal(2, second.ranking);
+        Assert.Equal(2, third.ranking);
+        Assert.Equal(-1, idle.ranking);
+        Assert.Equal(2.5f, second.gameBehind);
+    }
+
+    [Fact]
+    public void GameResultsKeepStreakAndLeaveDrawsOutOfTheWinRate()
+    {
+        var team = new TeamRankInfo(1, 1, 1, 0);
+        team.ApplyGameResult(-2);
+        team.ApplyGameResult(-1);
+        Assert.Equal(-2, team.winContinue);
+        team.ApplyGameResult(3);
+        Assert.Equal(1, team.winContinue);
+        team.ApplyGameResult(0);
+
+        Assert.Equal(0, team.winContinue);
+        Assert.Equal(4, team.gameCount);
+        Assert.Equal(1f / 3f, team.winRate);
+    }
+}
