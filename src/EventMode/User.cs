@@ -1,4 +1,3 @@
-using Manage.Preference;
 using System;
 
 namespace EventMode

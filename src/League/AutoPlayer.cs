@@ -3,8 +3,6 @@ using System;
 
 namespace League
 {
-    using EventMode.Championship;
-    using Manage.Preference;
     using UnityEngine;
 
     public class AutoPlayer : Singleton<AutoPlayer>

@@ -65,7 +65,7 @@ namespace LeagueSeason
 			if (play == null)
 				return false;
 
-			if (play.isAllStar && play.matchInfo.isUserMatch)
+			if (play.isAllStar)
 				return sMgr.ApplyAllStarTeams();
 
 			return Utility.BuildMatchTeams(sMgr, play);

@@ -279,7 +279,7 @@ namespace LeagueSeason
 		/// Counts only after Start has counted at least once, so Next on its own never starts the
 		/// play counter.
 		/// </summary>
-		public bool Next(SeriesType type, int round, bool isCount = false)
+		public bool Next(SeriesType type, int round = 0, bool isCount = false)
 		{
 			if (isCount && 0 < playCount)
 				playCount += 1;
@@ -649,7 +649,7 @@ namespace LeagueSeason
 			return NextRound.None;
 		}
 
-		public void ApplyPlayType(PlayType beginType, PlayType selType, PlayStyle selStyle)
+		public void ApplyPlayType(PlayType beginType, PlayType selType, PlayStyle selStyle = PlayStyle.All)
 		{
 			if (matchDataMgr != null)
 			{

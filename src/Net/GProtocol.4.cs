@@ -1,5 +1,4 @@
 using League;
-using League.Option;
 using Manage;
 using Match;
 using Match.RecordFormat;
@@ -7,7 +6,6 @@ using Package;
 using System.Collections.Generic;
 using Tutorial;
 using UnityEngine;
-using static League.LeagueManager;
 
 namespace Net
 {

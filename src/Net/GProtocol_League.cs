@@ -5,6 +5,8 @@ using Manage;
 using Flow;
 using Match;
 using LeagueSeason;
+using Team = LeagueSeason.Team;
+using TeamManager = LeagueSeason.TeamManager;
 using Packets;
 using Weldalin.Packets;
 
@@ -122,7 +124,7 @@ namespace Net
                 leagueMgr.leagueInfo.SetLeagueType((League.LeagueType)lType);
                 leagueMgr.leagueInfo.SetLeagueLevel(lLevel);
                 leagueMgr.leagueInfo.SetLeagueTeam(leagueTeamTID);
-                MatchState matchState = matchesCnt > (byte)0 ? MatchState.Ing : MatchState.None;
+                MatchState matchState = matchesCnt > (byte)0 ? MatchState.Playing : MatchState.Waiting;
                 
                 // Start runs before Reset and Result because it uses the team and level set on
                 // leagueInfo just above. Keep the SetLeague* calls ahead of it.
