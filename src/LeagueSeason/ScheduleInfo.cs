@@ -39,9 +39,9 @@ namespace LeagueSeason
 		public bool isMatchWaiting { get { return (MatchState.Waiting == this.matchState); } }
 		/// <summary>
 		/// This relies on the declaration order of SeriesType: every value up to and including
-		/// Playoff counts as pennant race.
+		/// PennantResult counts as pennant race.
 		/// </summary>
-		public bool isPennantRace { get { return  (this.seriesType <= SeriesType.Playoff); } }
+		public bool isPennantRace { get { return  (this.seriesType <= SeriesType.PennantResult); } }
 		public bool isPennantRaceResult { get { return (this.seriesType == SeriesType.PennantResult); } }
 		/// <summary>
 		/// The season is over once the queued series is SeriesResult, even while the current series
