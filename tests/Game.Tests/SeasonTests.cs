@@ -68,4 +68,25 @@ public class SeasonTests
         Assert.Equal(4, team.gameCount);
         Assert.Equal(1f / 3f, team.winRate);
     }
+
+    [Fact]
+    public void ScheduleStateMovesFromPennantRaceToTheSeasonResult()
+    {
+        var info = new ScheduleInfo();
+        info.Start(101, 2);
+        info.Reset(SeriesType.PennantRace, 5, MatchState.Waiting);
+        Assert.True(info.isPennantRace);
+        Assert.False(info.isSeasonResult);
+
+        info.Result(0, 3, true);
+        info.Result(2, 0, true);
+        Assert.Equal(2, info.seriesRank);
+        Assert.Equal(3, info.pennatRaceRank);
+
+        info.Reset(SeriesType.PostSeason_C, 1, MatchState.Waiting);
+        Assert.False(info.isPennantRace);
+        info.Next(SeriesType.SeriesResult, 1);
+        Assert.True(info.isSeasonResult);
+        Assert.Equal(SeriesType.PostSeason_C, info.seriesType);
+    }
 }
