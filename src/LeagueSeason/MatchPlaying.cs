@@ -28,7 +28,10 @@ namespace LeagueSeason
 		public int awayTeamTID { get { return matchInfo.awayTeamID; } }
 		public int homeTeamTID { get { return matchInfo.homeTeamID; } }
 		public bool isAllStar { get { return 0 < matchInfo.allStar; } }
-		public bool isPlayed { get { return matchResult != null && matchResult.isValid; } }
+		/// <summary>
+		/// A game whose score the schedule already holds (as the server reports it) counts as played.
+		/// </summary>
+		public bool isPlayed { get { return matchInfo.isMatchEnd || (matchResult != null && matchResult.isValid); } }
 
 		/// <summary>
 		/// Keeps a copy of the finished game's result and writes the score into the schedule.
@@ -133,8 +136,9 @@ namespace LeagueSeason
 
 				Team away = teamMgr.FindTeam(mp.awayTeamTID);
 				Team home = teamMgr.FindTeam(mp.homeTeamTID);
-				if (away != null) away.rankInfo.ApplyGameResult(mp.matchResult.awayDeltaScore);
-				if (home != null) home.rankInfo.ApplyGameResult(mp.matchResult.homeDeltaScore);
+				int awayDelta = mp.matchInfo.awayTeamScore - mp.matchInfo.homeTeamScore;
+				if (away != null) away.rankInfo.ApplyGameResult(awayDelta);
+				if (home != null) home.rankInfo.ApplyGameResult(-awayDelta);
 				mp.isRanked = true;
 			}
 			teamRanking.ApplyRanking();
@@ -150,7 +154,7 @@ namespace LeagueSeason
 			pitchers = new List<PitcherRecord>();
 			foreach (MatchPlay mp in roundMatches)
 			{
-				if (!mp.isPlayed || !mp.matchInfo.isUserMatch)
+				if (mp.matchResult == null || !mp.matchInfo.isUserMatch)
 					continue;
 				GatherRecords(mp.matchResult.awayTeamRecord, true, league, batters, pitchers);
 				GatherRecords(mp.matchResult.homeTeamRecord, true, league, batters, pitchers);
@@ -167,7 +171,7 @@ namespace LeagueSeason
 			pitchers = new List<PitcherRecord>();
 			foreach (MatchPlay mp in roundMatches)
 			{
-				if (!mp.isPlayed || mp.matchInfo.isUserMatch)
+				if (mp.matchResult == null || mp.matchInfo.isUserMatch)
 					continue;
 				GatherRecords(mp.matchResult.awayTeamRecord, false, league, batters, pitchers);
 				GatherRecords(mp.matchResult.homeTeamRecord, false, league, batters, pitchers);

@@ -77,8 +77,8 @@ namespace LeagueSeason
 		/// </summary>
 		public bool ApplyMatchResult(ScheduleManager sMgr)
 		{
-			MatchPlay play = (matchPlaying == null) ? null : matchPlaying.currentPlay;
-			if (play == null || !sMgr.matchDataMgr.gameResult.isValid)
+			MatchPlay play = (matchPlaying == null) ? null : (matchPlaying.currentPlay ?? matchPlaying.NextPlay());
+			if (play == null || play.matchResult != null || !sMgr.matchDataMgr.gameResult.isValid)
 				return false;
 
 			play.ApplyResult(sMgr.matchDataMgr);

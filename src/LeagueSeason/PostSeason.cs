@@ -79,11 +79,10 @@ namespace LeagueSeason
 				if (next == null || next.isEnable)
 					continue;
 
+				// The winner takes the slot no seed fills; with both open, nextSeriesSeedNo picks it.
 				Team winner = sMgr.teamMgr.FindTeam(prev.GetTeamIDByResult(true));
-				if (prev.nextSeriesSeedNo == 1)
-					next.firstTeam.SetTeam(winner);
-				else
-					next.secondTeam.SetTeam(winner);
+				bool isFirst = (next.firstTeamSeedNo <= 0) && (0 < next.secondTeamSeedNo || prev.nextSeriesSeedNo == 1);
+				(isFirst ? next.firstTeam : next.secondTeam).SetTeam(winner);
 
 				if (next.firstTeam.isValid && next.secondTeam.isValid && !next.ApplySchedule(sMgr))
 					return false;
@@ -129,8 +128,8 @@ namespace LeagueSeason
 		/// </summary>
 		public bool ApplyMatchResult(ScheduleManager sMgr)
 		{
-			MatchPlay play = (matchPlaying == null) ? null : matchPlaying.currentPlay;
-			if (play == null || !sMgr.matchDataMgr.gameResult.isValid)
+			MatchPlay play = (matchPlaying == null) ? null : (matchPlaying.currentPlay ?? matchPlaying.NextPlay());
+			if (play == null || play.matchResult != null || !sMgr.matchDataMgr.gameResult.isValid)
 				return false;
 
 			play.ApplyResult(sMgr.matchDataMgr);
