@@ -3,7 +3,6 @@ using System;
 
 namespace League
 {
-    using EventMode.Championship;
     using UnityEngine;
 
     public class AutoPlayer : Singleton<AutoPlayer>
