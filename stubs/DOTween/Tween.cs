@@ -67,7 +67,7 @@ namespace DG.Tweening
         {
             if (runner == null)
             {
-                var go = new GameObject("[DOTween]");
+                var go = new GameObject("[DOTween]") { hideFlags = HideFlags.HideAndDontSave };
                 DontDestroyOnLoad(go);
                 runner = go.AddComponent<TweenRunner>();
             }

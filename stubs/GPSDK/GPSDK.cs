@@ -140,7 +140,7 @@ namespace Gong.Platform
         {
             if (runner == null)
             {
-                var go = new GameObject("[GPSDK]");
+                var go = new GameObject("[GPSDK]") { hideFlags = HideFlags.HideAndDontSave };
                 DontDestroyOnLoad(go);
                 runner = go.AddComponent<SdkRunner>();
             }
