@@ -69,7 +69,6 @@ namespace Gong.Platform
                 {
                     key = Guid.NewGuid().ToString("N");
                     PlayerPrefs.SetString("GPSDK.platformUID", key);
-                    PlayerPrefs.Save();
                 }
                 user = new GPUser { platformUID = key, uid = key };
             }
