@@ -195,7 +195,7 @@ public class MyClubVersusSeasonRewardBoxUI : UIBase
             SetReward(data.item);
         }
 
-        private void SetReward(Net.ItemUnitEx item)
+        private void SetReward(ItemUnitEx item)
         {
             if (null != uiItem)
             {

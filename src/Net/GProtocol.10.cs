@@ -12,7 +12,7 @@ namespace Net
 		{
 			// The lock is released and the waiting UI hidden before the result is checked, so an
 			// error reply does not leave the UI blocked.
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_MATCH_END);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_MATCH_END);
 			WaitingUI.Active(false);
 			
 			Result retResult = new Result(reader);
@@ -162,11 +162,11 @@ namespace Net
 		{
 			// Lock returns false while the same request is still pending. In that case no packet
 			// is sent.
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_REWARD))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_SEASON_REWARD))
 			{
 				return Result.Locked;
 			}
-			Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_REWARD);
+			Packet.Lock(PROTOCOL_TYPE.R_SEASON_REWARD);
 			WaitingUI.Active(true);
 			//-----------------------------
 			LeagueSeason.ScheduleManager scheduleMgr = seasonMgr.scheduleMgr;
@@ -203,7 +203,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_REWARD(PacketRead reader, out LeagueSeason.SeriesType seriesType)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_REWARD);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_REWARD);
 			WaitingUI.Active(false);
 
 			seriesType = LeagueSeason.SeriesType.None;
@@ -224,7 +224,7 @@ namespace Net
 		{
 			// This request takes the lock without checking it. A second call while one is pending
 			// still sends.
-			Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
+			Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
 			WaitingUI.Active(true);
 			
 			PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO, PACKET_ENCRYPT_TYPE.pET_NONE);
@@ -234,7 +234,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_POSTSEASON_INFO(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
 			WaitingUI.Active(false);
 			
 			Result retResult = new Result(reader);
@@ -390,7 +390,7 @@ namespace Net
 				return new Result(0, (ushort)1002);
 			}
 			//----------------------------------------
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION))
 			{
 				return Result.Locked;
 			}
@@ -421,7 +421,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_POSTSEASON_SIMULATION(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION);
 			WaitingUI.Active(false);
 
 			Result retResult = new Result(reader);
@@ -467,7 +467,7 @@ namespace Net
 
 		public static Result OnSend_R_SEASON_POSTSEASON_MATCH_START(byte playType, int uniformTID, int awayTeamTID, int homeTeamTID, int itemUID)
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_START))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_START))
 			{
 				return Result.Locked;
 			}
@@ -487,7 +487,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_POSTSEASON_MATCH_START(PacketRead reader)
 		{
-			Packet.Packet.Unlock (PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_START);
+			Packet.Unlock (PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_START);
 			WaitingUI.Active(false);
 			
 			Result retResult = new Result(reader);
@@ -628,7 +628,7 @@ namespace Net
 
 		public static Result OnSend_R_SEASON_POSTSEASON_MATCH_END()
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_END))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_END))
 			{
 				return Result.Locked;
 			}
@@ -643,7 +643,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_POSTSEASON_MATCH_END(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_END);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCH_END);
 			WaitingUI.Active(false);
 			
 			Result retResult = new Result(reader);
@@ -721,7 +721,7 @@ namespace Net
 
 		public static Result OnSend_R_SEASON_POSTSEASON_REWARD()
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD))
 			{
 				return Result.Locked;
 			}
@@ -734,7 +734,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_POSTSEASON_REWARD(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD);
 			WaitingUI.Active(false);
 
 			Result retResult = new Result(reader);
@@ -752,7 +752,7 @@ namespace Net
 
 		public static Result OnSend_R_SEASON_END()
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_SEASON_END))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_SEASON_END))
 			{
 				return Result.Locked;
 			}
@@ -765,7 +765,7 @@ namespace Net
 
 		public static Result OnRecv_A_SEASON_END(PacketRead reader, out MyClubSeasonEndData endData)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_SEASON_END);
+			Packet.Unlock(PROTOCOL_TYPE.R_SEASON_END);
 			WaitingUI.Active(false);
 			
 			// endData stays null whenever the reply is not OK, so callers must check the result
@@ -795,7 +795,7 @@ namespace Net
 		#region 
 		public static Result OnSend_R_QUICKMATCH_INFO()
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_INFO))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_INFO))
 			{
 				return Result.Locked;
 			}
@@ -808,7 +808,7 @@ namespace Net
 
 		public static Result OnRecv_A_QUICKMATCH_INFO(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_INFO);
+			Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_INFO);
 			WaitingUI.Active(false);
 			
 			Result retResult = new Result(reader);
@@ -839,7 +839,7 @@ namespace Net
 		public static Result OnSend_R_QUICKMATCH_MAININFO()
 		{
 			// The main info request shows no waiting UI, so its reply only unlocks.
-			if(false == Packet.Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_MAININFO))
+			if(false == Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_MAININFO))
 			{
 				return Result.Locked;
 			}
@@ -851,7 +851,7 @@ namespace Net
 
 		public static Result OnRecv_A_QUICKMATCH_MAININFO(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_MAININFO);
+			Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_MAININFO);
 
 			Result retResult = new Result(reader);
 
@@ -880,7 +880,7 @@ namespace Net
 
 		public static Result OnSend_R_QUICKMATCH_FAVORITTEAM_ADD(int teamTID)
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_ADD))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_ADD))
 			{
 				return Result.Locked;
 			}
@@ -894,7 +894,7 @@ namespace Net
 
 		public static Result OnRecv_A_QUICKMATCH_FAVORITTEAM_ADD(PacketRead reader)
 		{
-			Packet.Packet.Unlock (PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_ADD);
+			Packet.Unlock (PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_ADD);
 			WaitingUI.Active(false);
 			
 			Result retResult = new Result(reader);
@@ -913,7 +913,7 @@ namespace Net
 
 		public static Result OnSend_R_QUICKMATCH_FAVORITTEAM_REMOVE(int teamTID)
 		{
-			if (false == Packet.Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_REMOVE))
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_REMOVE))
 			{
 				return Result.Locked;
 			}
@@ -927,7 +927,7 @@ namespace Net
 
 		public static Result OnRecv_A_QUICKMATCH_FAVORITTEAM_REMOVE(PacketRead reader)
 		{
-			Packet.Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_REMOVE);
+			Packet.Unlock(PROTOCOL_TYPE.R_QUICKMATCH_FAVORITTEAM_REMOVE);
 			WaitingUI.Active(false);
 
 			Result retResult = new Result(reader);
