@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: the host (start/) registers which root component
 // each scene holds, loads a scene and runs frames. Life-cycle calls (Awake, OnEnable, Start,
-// Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke and deferred Destroy run here.
+// FixedUpdate (once a frame), Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke and deferred Destroy run here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,6 +61,8 @@ namespace UnityEngine
             Time.Advance(FrameTime);
             foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started).ToArray())
                 if (Live(mb) && mb.isActiveAndEnabled && !mb.started) { mb.started = true; Call(mb, "Start"); }
+            foreach (MonoBehaviour mb in Behaviours().ToArray())
+                if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in Behaviours().ToArray())
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
             foreach (MonoBehaviour mb in Behaviours().ToArray())
