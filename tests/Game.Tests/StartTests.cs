@@ -38,4 +38,26 @@ public class StartTests
 			Engine.ThrowExceptions = false;
 		}
 	}
+
+	[Fact]
+	public void TheLogoScreenPlaysItsTwoClipsAndThenMovesOn()
+	{
+		UIManager mgr = new GameObject("ui").AddComponent<UIManager>();
+		mgr.NewBases(1);
+		LogoSceneUI logo = mgr.Active<LogoSceneUI>(0, new UIResc("Logo", "LogoSceneUI"));
+		int next = 0;
+		logo.onNextScene = () => next++;
+
+		Assert.True(logo.isActive);
+		Engine.Frames(40);
+		Assert.Equal(0, next);
+		Assert.True(logo.videoPlayer.isPlaying);
+		Engine.Frames(40);
+		Assert.Equal(1, next);
+
+		mgr.Clear();
+		UnityEngine.Object.Destroy(mgr.gameObject);
+		Engine.FlushDestroys();
+		Assert.True(logo == null);
+	}
 }
