@@ -65,18 +65,14 @@ public class UIManager : UIBase
 				ui.Shuts();
 	}
 
+	/// <summary>Drawing order: the depth layer the screen is under, then its place among its siblings.</summary>
 	static long Depth(UIBase ui)
 	{
 		if (null == ui)
 			return long.MinValue;
-		long depth = 0;
-		for (Transform t = ui.transform; null != t; t = t.parent)
-		{
-			DepthManager.Layer layer = t.GetComponent<DepthManager.Layer>();
-			if (null != layer)
-				return (long)layer.depth * 100000 + ui.transform.GetSiblingIndex();
-		}
-		return depth + ui.transform.GetSiblingIndex();
+		DepthManager.Layer layer = ui.GetComponentInParent<DepthManager.Layer>();
+		long depth = (null == layer) ? 0 : layer.depth;
+		return depth * 100000 + ui.transform.GetSiblingIndex();
 	}
 
 	// ------------------------------------------------------------------------
