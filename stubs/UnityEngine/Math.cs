@@ -186,7 +186,7 @@ namespace UnityEngine
             }
             set { this = Euler(value); }
         }
-        static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+        static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a + 0f; }
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
         public Quaternion normalized
         {
