@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage.Local;
-using Manage.Setting;
 using Manage.Databese;
 using Manage.Data.Tables;
 using Manage.Data;

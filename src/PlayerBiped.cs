@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Setting;
 using Manage.Data;
 using Manage.Databese;
 using Manage.Data.Tables;

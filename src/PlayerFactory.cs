@@ -4,9 +4,6 @@ using UnityEngine;
 using Effect.Core;
 using Manage;
 using Manage.Local;
-using Manage.Setting;
-using Manage.Data;
-using Manage.Data.Tables;
 using MyClub;
 
 public class PlayerFactory

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AssetInfo;
 
 using Manage.Skin;
 using UnityEngine.EventSystems;

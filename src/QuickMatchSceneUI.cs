@@ -2,13 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Character;
 using Match;
-using Match.Prepare;
-using Protocol;
-using SERVICE;
-using WithSCmonster.SPEvent;
-using EXTERNAL_DATA;
 using Net;
 
 public class QuickMatchSceneUI : UIManager

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Manage.Local;
-using Manage.Setting;
 using Manage.Data;
 using Manage.Databese;
 using Manage.Data.Tables;

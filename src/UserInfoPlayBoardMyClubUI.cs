@@ -1,5 +1,4 @@
 using Manage;
-using Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 
