@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class UiKitTests
+{
+    [Fact]
+    public void AtlasImageLoadsItsAtlasByNameAndKeepsADirectSpriteWithoutAName()
+    {
+        var image = new GameObject("grade").AddComponent<AtlasImage>();
+        image.SetSprite("PlayerCardIcon", "Grade_S");
+        Assert.Equal("PlayerCardIcon", image.spriteAtlas.name);
+        Assert.Equal("Grade_S", image.sprite.name);
+
+        // With no sprite name the sprite already set stays.
+        var direct = new GameObject("direct").AddComponent<AtlasImage>();
+        direct.sprite = Sprite.Create(new Texture2D(), new Rect(0, 0, 4, 4), Vector2.zero);
+        direct.spriteName = null;
+        direct.SetSprite();
+        Assert.NotNull(direct.sprite);
+    }
+
+    [Fact]
+    public void PoolGivesBackTheRowsUnderAParentAndReusesThem()
+    {
+        var prefab = new GameObject("row");
+        var host = new GameObject("list");
+        var content = new GameObject("content");
+        GameObjectPool pool = GameObjectPool.MakeComponent(host, prefab, 2, 1);
+
+        var first = new List<GameObject> { pool.AddChild(content), pool.AddChild(content), pool.AddChild(content) };
+        Assert.Equal(3, content.transform.childCount);
+
+        pool.Remove(content);
+        Assert.Equal(0, content.transform.childCount);
+        Assert.All(first, go => Assert.False(go.activeSelf));
+
+        // The third row was made by one step past the first two; nothing new is made now.
+        GameObject again = pool.AddChild(content);
+        Assert.Contains(again, first);
+        Assert.True(again.activeSelf);
+    }
+
+    [Fact]
+    public void InfiniteScrollRenumbersItsRowsFromTheScrollPosition()
+    {
+        var scroll = new GameObject("scroll").AddComponent<InfiniteScrollRect>();
+        scroll.content = new GameObject("content").AddComponent<RectTransform>();
+        for (int i = 0; i < 3; i++)
+            new GameObject("row" + i).AddComponent<RectTransform>().SetParent(scroll.content);
+
+        var updated = new List<int>();
+        scroll.OnStart(3, 10);
+        scroll.onItemUpdated.AddListener((row, index) => updated.Add(index));
+
+        scroll.verticalNormalizedPosition = 0f;     // bottom: the last three of ten
+        Assert.Equal(new[] { 7, 8, 9 }, updated);
+
+        updated.Clear();
+        scroll.verticalNormalizedPosition = 0.5f;   // halfway through the seven first positions
+        Assert.Equal(new[] { 4, 5, 6 }, updated);
+    }
+
+    [Fact]
+    public void SoundBreakStopsOnlyOneShotSoundsAndVolumeFollowsTheGroupVolume()
+    {
+        var sounds = new TSoundManager<CheerSoundType>();
+        Assert.True(sounds.Initialize(new GameObject("Cheer"), EqualityComparer<CheerSoundType>.Default));
+        sounds.Add(CheerSoundType.Hit_Home, new AudioClip(), 0.8f, true);
+        sounds.Add(CheerSoundType.Homerun_Home, new AudioClip(), 1f, true);
+
+        sounds.Play(CheerSoundType.Hit_Home, false);
+        sounds.Play(CheerSoundType.Homerun_Home, true);
+        sounds.Break();
+        Assert.True(sounds.IsPlaying(CheerSoundType.Hit_Home));
+        Assert.False(sounds.IsPlaying(CheerSoundType.Homerun_Home));
+
+        sounds.SetVolume(0.5f);
+        Assert.Equal(0.4f, sounds.goRoot.transform.Find("Hit_Home").GetComponent<AudioSource>().volume, 3);
+    }
+}
