@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.U2D;
 using Manage;
 using Gong.Mechanism;
-using MPConstant;
-using MPProtocol;
 using Match;
 
 public class BallCompetenceUI : UIBase, Match.IGameStateUI

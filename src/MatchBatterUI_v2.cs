@@ -5,10 +5,7 @@ using UnityEngine.EventSystems;
 using Gong;
 using Gong.Mechanism;
 using Manage;
-using XDATA;
 using Match;
-using MPConstant;
-using MPProtocol;
 
 /// <summary>
 /// Batting screen root: loads each sub-panel into a slot keyed by MatchUI and forwards game-state

@@ -7,7 +7,6 @@ using Items;
 using Manage;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.TweeningExtensions;
 
 // wwwwwwwwwwwwwwwwwwwwwwwwwww 팀 랭킹 결과 UI 절 wwwwwwwwwwwwwwwwwwwwwwwwwww
 public class SeasonSeriesResultPRRankItemUI : UIBase

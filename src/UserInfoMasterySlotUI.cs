@@ -1,7 +1,5 @@
-using MEC;
 using Manage;
 using Mastery;
-using Mastery.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

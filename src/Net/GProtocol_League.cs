@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PlayerData;
 using Manage;
-using Flow;
 using Match;
 using LeagueSeason;
-using Packets;
-using Weldalin.Packets;
 
 namespace Net
 {
@@ -122,7 +118,7 @@ namespace Net
                 leagueMgr.leagueInfo.SetLeagueType((League.LeagueType)lType);
                 leagueMgr.leagueInfo.SetLeagueLevel(lLevel);
                 leagueMgr.leagueInfo.SetLeagueTeam(leagueTeamTID);
-                MatchState matchState = matchesCnt > (byte)0 ? MatchState.Ing : MatchState.None;
+                MatchState matchState = matchesCnt > (byte)0 ? MatchState.Playing : MatchState.Waiting;
                 
                 // Start runs before Reset and Result because it uses the team and level set on
                 // leagueInfo just above. Keep the SetLeague* calls ahead of it.

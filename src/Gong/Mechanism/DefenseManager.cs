@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Gong.Util;
+using GameController = Gong.Mechanism;
 
 namespace Gong.Mechanism
 {
