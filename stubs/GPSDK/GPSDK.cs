@@ -69,7 +69,6 @@ namespace Gong.Platform
                 {
                     key = Guid.NewGuid().ToString("N");
                     PlayerPrefs.SetString("GPSDK.platformUID", key);
-                    PlayerPrefs.Save();
                 }
                 user = new GPUser { platformUID = key, uid = key };
             }
@@ -140,7 +139,7 @@ namespace Gong.Platform
         {
             if (runner == null)
             {
-                var go = new GameObject("[GPSDK]");
+                var go = new GameObject("[GPSDK]") { hideFlags = HideFlags.HideAndDontSave };
                 DontDestroyOnLoad(go);
                 runner = go.AddComponent<SdkRunner>();
             }
