@@ -1,8 +1,5 @@
 using UnityEngine;
 using Manage.Local;
-using Manage.Databese;
-using Manage.Data.Tables;
-using Manage.Data;
 
 public class AddStatData
 {

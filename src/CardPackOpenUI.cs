@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TABLE;
 using System;
 using Unit;
 using System.Linq;

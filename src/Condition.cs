@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using Manage.Local;
 using Manage.Setting;
-using Manage.Data;
-using Manage.Databese;
-using Manage.Data.Tables;
 
 /// <summary>
 /// Weekly form of one player: a table row gives the base state for each weekday, and addCount

@@ -1,12 +1,8 @@
 using UnityEngine;
 using Manage.Local;
 using Manage.Setting;
-using Manage.Databese;
-using Manage.Data.Tables;
 using Manage.Define;
 using DefinePlayer;
-using DefineTable.Equip;
-using Manage.Data;
 
 /// <summary>
 /// One equipment slot; an empty slot has equipID 0 and no data.

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Lineup         = Lineup.Define;
-using Unit           = TableCommon.Unit;
 
 /// <summary>
 /// Popup showing a championship team's lineup, formation and second lineup, one page at a time,

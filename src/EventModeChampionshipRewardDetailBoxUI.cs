@@ -1,7 +1,6 @@
 using Manage;
 using UnityEngine;
 using UnityEngine.UI;
-using Unit = TableCommon.Unit;
 
 /// <summary>
 /// Shows the championship prize pool and how it is split between the winner and the semifinalists.

@@ -1,7 +1,6 @@
 using Manage.Local;
 using UnityEngine;
 using UnityEngine.UI;
-using Unit = TableCommon.Unit;
 
 /// <summary>
 /// Lets the player filter the room list by cost, entry, inning and player type.

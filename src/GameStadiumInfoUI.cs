@@ -1,5 +1,4 @@
 using Manage;
-using Manage.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Gong.UI;
-using TABLE;
 using Unit;
 using Manage;
 

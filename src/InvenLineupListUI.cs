@@ -6,8 +6,6 @@ using UnityEngine.UI;
 using Manage;
 
 using Lineup;
-using Manage.Data;
-using Manage.Data.Tables;
 
 /// <summary>
 /// Lists spare (inventory) players as rows of three cards inside a recycling scroll; filtering and

@@ -2,7 +2,6 @@ using DG.Tweening;
 using Lineup;
 using System;
 using Manage;
-using Manage.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

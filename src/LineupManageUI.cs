@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using M2DFT;
 using UnityEngine;
 using UnityEngine.UI;
-using Table;
 
 /// <summary>
 /// Screen controller that owns the shared SetInfo and routes tab, selection, filter, sort and graph

@@ -1,7 +1,6 @@
 using Net;
 using System;
 using System.Collections.Generic;
-using TBLDataType;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Gong.UI;
 using Unit;
 using Mission;
-using Table;
 
 public class MissionGuideUI : UIBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using MyClub;
 using Manage.GoodsBox;
-using Manage.Data;
 using Gong.Database;
 using MyClub.Scout;
 

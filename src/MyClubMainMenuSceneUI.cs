@@ -6,7 +6,6 @@ using Scouts;
 using Gong.Database;
 using Unit;
 using Manage;
-using Manage.Data;
 using Manage.GoodsBox;
 using Manage.Local;
 using DataNetUtil;	// 광고 문구 획득 관련

@@ -7,7 +7,6 @@ using Gong.Localization;
 
 using Manage;
 using Manage.Localization;
-using Manage.Data.Tables;
 using Unit;
 
 /// <summary>

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Gong.Localization;
 
 using Manage.Localization;
-using Manage.Data.Tables;
 using Manage;
 
 /// <summary>

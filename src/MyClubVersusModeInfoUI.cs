@@ -9,7 +9,6 @@ using Gong.Localization;
 
 using Manage;
 using Manage.Localization;
-using Manage.Data.Tables;
 using Unit;
 
 /// <summary>

@@ -5,7 +5,6 @@ using Gong.Localization;
 
 using Manage.Localization;
 using Manage;
-using Manage.Data.Tables;
 using Unit;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Manage;
-using Manage.Data.Tables;
 using Manage.Localization;
 
 /// <summary>

@@ -89,7 +89,7 @@ public class MyClubVersusRecentMatchSlotUI : UIBase
             return;
         }
 
-        Manage.Data.Tables.TeamResourceData teamResData = Manage.Data.Tables.TeamResourceTBL.GetData(teamTID);
+        TeamResourceData teamResData = TeamResourceTBL.GetData(teamTID);
         if (teamResData == null)
         {
             UIUtil.SetImage(image_Emblem, Manage.Utility.GetAtlasTeamMark340(), "S_T_001");

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Manage;
 using Manage.Setting;
-using Manage.Data;
-using Manage.Databese;
-using Manage.Data.Tables;
 using Manage.Local;
 using Effect.Core;
 

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DefineTable.Common;
 using Effect.Core;
 using Manage;
 using Manage.Local;
 using Manage.Setting;
-using Manage.Data;
-using Manage.Data.Tables;
 using Manage.Option;
 using Manage.Define;
 using Manage.Database.SavePlayerInfo;

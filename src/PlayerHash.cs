@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Manage;
 using Manage.Define;
-using DefineTable.Common;
 
 using Effect.Core;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DRABETRO.Networks.Packets.TBL;
 using System.Linq;
 using System.Xml.Serialization;
 

@@ -1,4 +1,3 @@
-using DRABETRO.Networks.Packets.TBL;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using Manage.Local;
 using Manage.Setting;
-using Manage.Data;
-using Manage.Databese;
-using Manage.Data.Tables;
 
 /// <summary>
 /// Holds a player's detail stats, the main stats averaged from them, and eight pitch entries; the

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Unit;
-using TABLE;
 using Manage;
 using SQL;
 using System.Linq;

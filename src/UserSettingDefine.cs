@@ -2,25 +2,8 @@ using Manage;
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// Values are row indexes into the setting table, so they must follow the file's row order.
-/// </summary>
-public enum UserSettingDefineData : int
-{
-	default_team = 0,
-
-	default_control_type = 1,
-	default_play_bgm = 2,
-	default_play_sfx = 3,
-	default_commentary = 4,
-	volume_bgm = 5,
-	volume_sfx = 6,
-	volume_commentary = 7,
-	camera_mode = 8,
-	camera_sense = 9,
-	video_mode = 10
-}
-
+// UserSettingDefineData is the enum in ENUM.cs (the one its callers use); this file held a
+// second copy under the same name.
 /// ---------------------------------------------------
 /// Class : UserSettingDefineTBL
 /// ---------------------------------------------------

@@ -1,4 +1,3 @@
-using SimpleDB;
 using UnityEngine;
 
 namespace Challenge

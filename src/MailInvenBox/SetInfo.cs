@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Table;
 
 namespace MailInvenBox {
 	public class SetInfo {

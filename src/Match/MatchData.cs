@@ -1,6 +1,4 @@
 using System;
-using SystemData;
-using TableData;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
 using UnityEngine.XR.WSA;

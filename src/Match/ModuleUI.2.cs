@@ -1,5 +1,3 @@
-using SystemData;
-using TableData;
 using autoCompleteDIARY;
 using UnityEngine;
 using UnityEngine.UI;

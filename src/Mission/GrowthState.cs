@@ -2,7 +2,6 @@ using System;
 using Coffee.UIExtensions;
 using Mission;
 using MyClub;
-using SystemData;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

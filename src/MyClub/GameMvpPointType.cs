@@ -1,5 +1,4 @@
 using AxisUtility;
-using TableData;
 using TcpProtocol.MyClub;
 
 namespace MyClub

@@ -1,6 +1,5 @@
 using AxisUtility;
 using Mission;
-using SystemData;
 using TcpProtocol;
 using TcpProtocol.MyClub;
 using UnityEngine;

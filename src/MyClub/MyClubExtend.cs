@@ -1,5 +1,3 @@
-using SystemData;
-using TableData;
 
 namespace MyClub
 {

@@ -1,4 +1,3 @@
-using SystemData;
 using System;
 using TcpProtocol.MyClub;
 using TcpProtocol.Versus;

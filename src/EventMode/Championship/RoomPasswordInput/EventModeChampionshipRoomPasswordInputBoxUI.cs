@@ -7,7 +7,6 @@ using Manage.Local;
 
 using UnityEngine;
 using UnityEngine.UI;
-using TableCommon;
 
 namespace EventMode.Championship.RoomPasswordInput
 {
