@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using Gong.DB;
+using UnityEngine;
+using Xunit;
+
+public class TableTests
+{
+    static string TablePath(string file) => Path.Combine(Application.dataPath, "Resources", "TBL", file + ".txt");
+
+    /// <summary>
+    /// Replaces a shipped table file for the length of one action.
+    /// </summary>
+    static void WithFile(string file, string text, Action action)
+    {
+        string path = TablePath(file), keep = path + ".keep";
+        TableManager.Inst.Destroy();
+        File.Move(path, keep);
+        try
+        {
+            if (text != null) File.WriteAllText(path, text);
+            action();
+        }
+        finally
+        {
+            File.Delete(path);
+            File.Move(keep, path);
+            TableManager.Inst.Destroy();
+        }
+    }
+
+    // J23: every table the build holds loads from its shipped file through TableManager (once
+    // TableRegister compiles, its groups register the same tables).
+    [Fact]
+    public void EveryTableLoadsFromItsShippedFile()
+    {
+        var tables = typeof(ITable).Assembly.GetTypes()
+            .Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
+            .Select(t => (ITable)t.BaseType.GetProperty("Inst").GetValue(null))
+            .ToList();
+        Assert.True(tables.Count > 200);
+        tables.ForEach(t => { t.Destroy(); TableManager.Inst.Register(t); });
+
+        Assert.True(TableManager.Inst.Initialize());
+        Assert.Equal("라이온즈", StringTBL.GetString(TeamGroupTBL.GetData(TeamListTBL.GetData(101).teamGroupTID).teamNameFullNo));
+        Assert.Equal(ItemEffectType.Gold, ItemTBL.GetData(ItemTBL.goldTID).itemEffectType);
+    }
+
+    [Fact]
+    public void MissingFileFailsTheLoad()
+    {
+        WithFile("TeamDivision", null, () =>
+        {
+            TableManager.Inst.Register(TeamDivisionTBL.Inst);
+            Assert.False(TableManager.Inst.Initialize());
+        });
+    }
+
+    [Fact]
+    public void MalformedCellThrowsAndAWrongRowCountFails()
+    {
+        WithFile("TeamDivision", "1\tx\n", () =>
+        {
+            TableManager.Inst.Register(TeamDivisionTBL.Inst);
+            Assert.Throws<FormatException>(() => TableManager.Inst.Initialize());
+        });
+        string rows = string.Concat(Enumerable.Repeat("1\n", 67));
+        var table = new AddBatterTBL();
+        WithFile("AddBatter", rows, () => Assert.False(table.Initialize()));
+    }
+
+    // J22: a game record written to the local database and read back.
+    [Fact]
+    public void LocalDatabaseKeepsAGameRecord()
+    {
+        DataBaseManager db = DataBaseManager.Inst;
+        DataBaseWriter writer = db.ReadyCommand((ushort)DATABASE_KEY.CREATE_GAMERECORD);
+        db.UseDB("TableTests_" + Guid.NewGuid().ToString("N"));
+        writer.Line("CREATE TABLE GameRecord (CardUID INT NOT NULL PRIMARY KEY, Rec01 INT DEFAULT 0)");
+        db.ExecuteEx(true);
+
+        writer = db.ReadyCommand((ushort)DATABASE_KEY.UPDATE_GAMERECORD);
+        writer.Line("INSERT INTO GameRecord (CardUID, Rec01) VALUES ($uid, $win)");
+        writer.Param("$uid", 10101);
+        writer.Param("$win", 3);
+        db.ExecuteEx(true);
+
+        writer = db.ReadyCommand((ushort)DATABASE_KEY.SELECT_MYCLUB_SEASON_RECORD);
+        writer.Line("SELECT Rec01 FROM GameRecord WHERE CardUID = $uid");
+        writer.Param("$uid", 10101);
+        DataBaseReader reader = db.ExecuteEx(false);
+        Assert.True(reader.Read());
+        Assert.Equal(3, reader.GetInt(0));
+        reader.Close();
+    }
+}
