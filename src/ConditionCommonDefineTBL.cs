@@ -12,7 +12,7 @@ public class ConditionCommonDefineTBL : Singleton<ConditionCommonDefineTBL>, ITa
 
 	public ConditionCommonDefineTBL() : base()
 	{
-		data = new int[(int)ConditionCommonDefineData.max];
+		data = new int[(int)ConditionCommonDefineData.Max];
 	}
 
 	public new string ToString() { return string.Format("ConditionCommonDefineTBL({0})", data.Length); }

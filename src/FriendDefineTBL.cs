@@ -44,9 +44,9 @@ public class FriendDefineTBL : Singleton<FriendDefineTBL>, ITable
 
 		reader.Close();
 
-        // The row count must equal FriendDefineData.max exactly, otherwise everything is dropped
+        // The row count must equal FriendDefineData.Max exactly, otherwise everything is dropped
         // and loading fails.
-        if (data.Count != (int)FriendDefineData.max)
+        if (data.Count != (int)FriendDefineData.Max)
         {
             data.Clear();
             return false;

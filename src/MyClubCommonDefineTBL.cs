@@ -14,7 +14,7 @@ public class MyClubCommonDefineTBL : Singleton<MyClubCommonDefineTBL>, ITable {
 	// constructor & destructor
 	//-----------------------------------------------------------------------------
 	public MyClubCommonDefineTBL() {
-		data = new int[(int)MyClubCommonDefineData.DataCount];
+		data = new int[(int)MyClubCommonDefineData.Max];
 	}
 
 	//-----------------------------------------------------------------------------
@@ -52,7 +52,7 @@ public class MyClubCommonDefineTBL : Singleton<MyClubCommonDefineTBL>, ITable {
 		if (tr.ReadLine(out strTemp)) {
 			for(int i = 0; i < strTemp.Length; i++)
 			{
-				// Extra columns beyond DataCount are logged and skipped rather than failing the
+				// Extra columns beyond Max are logged and skipped rather than failing the
 				// load; a non-numeric cell still throws.
 				if(!AddData(i, int.Parse(strTemp[i])))
 				{
