@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MyClub;
-using Manage.Data;
 
 public class MyClubMainMenuPlaySelectScene : MyClubSubScene, IScene
 {

@@ -4,7 +4,6 @@ using System;
 using MyClub;
 using Unit;
 using Manage;
-using Manage.Data;
 using Manage.Local;
 
 // ---------------------------------------------------------------------------------------- //

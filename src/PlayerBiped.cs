@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Data;
-using Manage.Databese;
-using Manage.Data.Tables;
 using Manage.Local;
 
 /// <summary>
