@@ -742,7 +742,7 @@ public class BallPhysics : MonoBehaviour
         return m_BallBounceItem[index].CalcPosition(fTime);
     }
 
-    public Vector3 GetImpactPosition(int index)
+    public Vector3 GetImpactPosition(int index = 0)
     {
         return m_BallBounceItem[index].GetImpactPos();
     }
@@ -774,7 +774,7 @@ public class BallPhysics : MonoBehaviour
         return Match.MatchUtility.BallOutSide(GetPosition(this.GetLiveTime()));
     }
 
-    public float GetImpactTime(int index)
+    public float GetImpactTime(int index = 0)
     {
         if (m_BallBounceItem[index] == null) return 0.0f;
         return m_BallBounceItem[index].GetEndTime();

@@ -119,7 +119,12 @@ public enum batter_swing
     bunt_miss,
     bunt_out,
 
-    total
+    total,
+
+    foul_bunt = bunt_foul,
+    miss_bunt = bunt_miss,
+    miss_bunt1 = bunt_foul,
+    miss_bunt2 = bunt_out,
 }
 
 public enum strikezoneArea
@@ -273,6 +278,8 @@ public enum partsType
     b_footGuardR,
     b_batter_gloveL,
     b_batter_gloveR,
+    batterLeftHandShadow,
+    batterRightHandShadow,
 
     //runner
     r_runnerGloveL = 200,
@@ -553,7 +560,12 @@ public enum runner_reach
     base4_leg,
     base4_head_first,
     base4_normal,
+    base4_moonwalk,
+    base4_over_return,
     base4_total,
+
+    base_steal_success_to1to2 = 300,
+    base_steal_success_to3to4,
 }
 
 public enum shaderProperty

@@ -17,6 +17,7 @@ public enum E_PLAYER_POSITION
     ePP_3B = 5,         //3루수
     ePP_SS = 6,         //유격수
     ePP_LF = 7,         //좌익수
+    ePP_OUTFIELDER = ePP_LF,
     ePP_CF = 8,         //중견수
     ePP_RF = 9,         //우익수
     /// <summary>
@@ -27,6 +28,7 @@ public enum E_PLAYER_POSITION
 
     ePP_BATTER = 10,    //타자
     ePP_RUNNER_1B = 11, //1루 주자
+    FIRST = ePP_RUNNER_1B,
     ePP_RUNNER_2B = 12, //2루 주자
     ePP_RUNNER_3B = 13, //3루 주자
 

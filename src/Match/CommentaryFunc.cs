@@ -13,7 +13,7 @@ namespace Match
         {
             get
             {
-                return Mechanism.Instance.gameMgr;
+                return Instance.gameMgr;
             }
         }
 
@@ -40,7 +40,7 @@ namespace Match
             }
             else
             {
-                if ((int)Mechanism.Instance.dataMgr.setInfo.stadiumTID == (int)param)
+                if ((int)Instance.dataMgr.setInfo.stadiumTID == (int)param)
                 {
                     return true;
                 }
@@ -493,7 +493,7 @@ namespace Match
                 return true;
             }
 
-            if (gameMgr.gameInfo.pitchRelease == PitchRelease.Overhand && param == 7)
+            if (gameMgr.gameInfo.pitchRelease == PitchRelease.Fail && param == 7)
             {
                 return true;
             }

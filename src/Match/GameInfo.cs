@@ -1,3 +1,4 @@
+using Mechanism = Gong.Mechanism;
 using System.Collections.Generic;
 using UnityEngine;
 using Gong;

@@ -335,7 +335,7 @@ namespace Match
     public void OnBunt(bool force = false)
     {
       // Only normal balls can be bunted. A bunt already in swing is ignored unless force is set.
-      if (ballMgr.ballType != BallType.Normal)
+      if (ballMgr.ballType != BallType.PitchBall)
         return;
 
       if (!force && gameInfo.isSwing)
@@ -416,7 +416,7 @@ namespace Match
 
     public void OnSwing(bool force = false)
     {
-      if (ballMgr.ballType != BallType.Normal)
+      if (ballMgr.ballType != BallType.PitchBall)
         return;
 
       // Same guards as bunting, plus a pitch already judged Balls cannot be swung at.

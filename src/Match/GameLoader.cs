@@ -323,7 +323,7 @@ namespace Match
             }
             else
             {
-                gameMgr.SetGameState(isContinue ? GameStateType.PitchingReady : GameStateType.BattingReady_0, false);
+                gameMgr.SetGameState(isContinue ? GameStateType.Ready2Hit : GameStateType.BatterAdmission, false);
             }
 
             return true;

@@ -171,7 +171,7 @@ namespace Match
 				userPlayPattern = new UserPlayPattern ();
 							// The same ball manager is fetched again further down for callback
 							// registration, so that lookup works even in simulator mode.
-							ballMgr 	= Mechanism.Instance.BALL_MANAGER;
+							this.ballMgr 	= Mechanism.Instance.BALL_MANAGER;
 
 				gameDirection = new GameDirection();
 				gameDirection.Initialize();

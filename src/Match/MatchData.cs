@@ -17,7 +17,7 @@ namespace Match
         /// <summary> 매치 - 하이라이트 </summary>
         Highlight,
         /// <summary> 매치 - 통신 </summary>
-        [Obsolete("PlayModuleType 으로 분기하는게 좋을 것 같아서 추가만 해놨습니다. - 지훈", true)]
+        [Obsolete("PlayModuleType 으로 분기하는게 좋을 것 같아서 추가만 해놨습니다. - 지훈")]
         Quick,
         /// <summary> 매치 - 옵저버 </summary>
         Observer,

@@ -1464,8 +1464,8 @@ namespace Match
 			bool bAway = reader.ReadBoolean();
 			Team team = (bAway) ? gameMgr.awayTeam : gameMgr.homeTeam;
 			// The attacking field is the opposite of the side making the change. An away change
-			// uses AttackHost.
-			int groundValue = (bAway) ? (int)FieldType.AttackHost : (int)FieldType.AttackGuest;
+			// gives Home.
+			int groundValue = (bAway) ? (int)FieldType.Home : (int)FieldType.Away;
 			FieldType fieldType = (FieldType)groundValue;
 
 			if( 0 == type )

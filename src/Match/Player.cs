@@ -1,3 +1,4 @@
+using Mechanism = Gong.Mechanism;
 using Gong.Mechanism;
 using Manage;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using Mechanism = Gong.Mechanism;
 using Gong;
 using UnityEngine;
 using System.Collections.Generic;
@@ -357,15 +358,15 @@ namespace Match
                 if (outPlayer.isLineupPitcher)
                 {
                     defender[PlayerPosition.P] = inPlayer;
-                    // None and Max mean the incoming player had no fielding spot, so no position
+                    // Max means the incoming player had no fielding spot, so no position
                     // is handed back to outPlayer.
-                    if (inPlayer.batterPos != PlayerPosition.None && inPlayer.batterPos != PlayerPosition.Max)
+                    if (inPlayer.batterPos != PlayerPosition.Max)
                         defender[inPlayer.batterPos] = outPlayer;
                 }
                 else
                 {
                     defender[outPlayer.batterPos] = inPlayer;
-                    if (inPlayer.batterPos != PlayerPosition.None && inPlayer.batterPos != PlayerPosition.Max)
+                    if (inPlayer.batterPos != PlayerPosition.Max)
                         defender[inPlayer.batterPos] = outPlayer;
                 }
 

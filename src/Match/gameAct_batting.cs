@@ -435,7 +435,7 @@ namespace Match
             public bool OnBunt(float buntTiming, BallManager ball)
             {
                 // 공이 있는 상태
-                if (ball.ballType != BallType.Field)
+                if (ball.ballType != BallType.PitchBall)
                     return false;
 
                 // The swing flag is recorded before the hit-by-pitch check, so a bunt attempt on a
@@ -720,7 +720,7 @@ namespace Match
             public bool OnSwing(float swingTiming, BallManager ball)
             {
                 // 공이 있는 상태
-                if (ball.ballType != BallType.Field)
+                if (ball.ballType != BallType.PitchBall)
                     return false;
 
                 gameInfo.SetSwing(true);

@@ -162,7 +162,7 @@ namespace Match
                 float pitchTime         =  0f;
                 float throwTime         =  0f;
 
-                runTime                 =   AIFunc.CalcExpectedRunTime(runner.aiRunner, runner.model.GetPosition(), MatchUtility.GetBasePos(runner.aiRunner.currentBase + 1), false, false);
+                runTime                 =   AIFunc.CalcExpectedRunTime(runner.aiRunner, runner.model.GetPosition(), MatchUtility.GetBasePos((BaseType)(runner.aiRunner.currentBase + 1)), false, false);
                 runTime                 +=  DefaultRunnerConstTBL.GetData( DefaultRunnerConstType.Steal_Judgement_Delay );
 
                 Player pitcher          =   playerMgr.GetPlayer( E_PLAYER_POSITION.ePP_P );
@@ -178,7 +178,7 @@ namespace Match
                 Actor catcher           =   Gong.Mechanism.Instance.GetActor( E_PLAYER_POSITION.ePP_C );
                 if ( catcher != null )
                 {
-                    DThrowFunc.CalcThrowTime( catcher.dPlayer, catcher.dPlayer.FootStepPos, MatchUtility.GetBasePos( runner.aiRunner.startBase + 1 ),
+                    DThrowFunc.CalcThrowTime( catcher.dPlayer, catcher.dPlayer.FootStepPos, MatchUtility.GetBasePos( (BaseType)(runner.aiRunner.startBase + 1) ),
                                               (int)runner.aiRunner.startBase + 1, out throwTime, false );
 
                     throwTime           +=  DThrowFunc.CalcThrowMotionTime();

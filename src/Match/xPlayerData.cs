@@ -20,7 +20,7 @@ namespace Match
 		public int pitcher_order;
 		public int useStamina;
 		public int fatigue;
-		public int[,] addStats = new int[(int)MyClub.PlayerStatus.Max, (int)PlayerDetailStat.EM_STAT_MAX];
+		public int[,] addStats = new int[(int)MyClub.PlayerStatus.Max, (int)PlayerDetailStat.Max];
 
 		public void SetAddStat(int status, int stat, int value)
 		{

@@ -1532,7 +1532,7 @@ namespace Gong.Mechanism
             return startPos + direction * (baseDistance + addDistance);
         }
 
-        public static float CalcRunnerSpeed(RunnerAI runner, bool bRun, int expectedIndex = -1)
+        public static float CalcRunnerSpeed(RunnerAI runner, bool bRun = true, int expectedIndex = -1)
         {
             if (null == runner) { return 0.0f; }
 

@@ -303,6 +303,15 @@ namespace Gong.Mechanism
         /// <param name="ball"> item of BallPhysics </param>
         /// <param name="index"> index 為 0 則 時間為開始直接判斷 </param>
         /// <param name="playerPos">Player position.</param>
+        /// <summary>
+        /// The same point on the first flight; false when the ball never gets there.
+        /// </summary>
+        public static bool GetNearestPosition(BallPhysics ball, Vector3 playerPos, out Vector3 nearestPos, out float fballTime)
+        {
+            nearestPos = GetNearestPosition(ball, 0, playerPos, out fballTime);
+            return !float.IsNaN(fballTime) && fballTime >= 0f;
+        }
+
         public static Vector3 GetNearestPosition(BallPhysics ball, int index, Vector3 playerPos, out float fballTime)
         {
             Vector3 ballPos = ball.GetImpactPosition(index);

@@ -209,10 +209,10 @@ namespace Gong.Mechanism
                                 // TO_ZERO turns quickly toward the origin as the motion starts.
                                 // The next case turns over the full motion time instead.
                                 case HIT_CATCH_ROTATE_TYPE.TO_ZERO:
-                                    player.AddActRotation(fMotionStartTime, DDefine.Fast_Rotation_Time, vPos, Vector3.zero, slowRotation: true);
+                                    player.AddActRotation(fMotionStartTime, DDefine.Fast_Rotation_Time, vPos, Vector3.zero);
                                     break;
                                 case HIT_CATCH_ROTATE_TYPE.TO_ZERO_DURING_CATCH_MOTION:
-                                    player.AddActRotation(fMotionStartTime, CatchReactionTime, vPos, Vector3.zero, slowRotation: true);
+                                    player.AddActRotation(fMotionStartTime, CatchReactionTime, vPos, Vector3.zero);
                                     break;
                                 case HIT_CATCH_ROTATE_TYPE.TO_TARGET_90DEGREE:
                                     if (player.model != null)
@@ -287,7 +287,7 @@ namespace Gong.Mechanism
                             switch (data.RotateType)
                             {
                                 case 1:
-                                    player.AddActRotation(fTime - CatchReactionTime, CatchReactionTime, vPos, Vector3.zero, slowRotation: true);
+                                    player.AddActRotation(fTime - CatchReactionTime, CatchReactionTime, vPos, Vector3.zero);
                                     break;
                             }
                         }
@@ -420,7 +420,7 @@ namespace Gong.Mechanism
                         }
 
                         // The slow turn toward the origin starts 0.15s before arrival.
-                        player.AddActRotation(arrivalTime - 0.15f, DDefine.Fast_Rotation_Time, finalTargetPos, Vector3.zero, slowRotation: true);
+                        player.AddActRotation(arrivalTime - 0.15f, DDefine.Fast_Rotation_Time, finalTargetPos, Vector3.zero);
 
                         // Only infielders call for the ball, with a random call style from 0 to 3.
                         if (player.isInfielder && (callPlayLimitTime > (arrivalTime + 1f)))

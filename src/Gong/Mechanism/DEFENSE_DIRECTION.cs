@@ -16,6 +16,12 @@ namespace Gong.Mechanism
 		Front_ForeHand,
 		Front_BackHand,
 		Back_ForeHand,
-		Back_BackHand
+		Back_BackHand,
+		BasicRight,
+		BasicLeft,
+		RightCenterField,
+		LeftCenterField,
+		RightBackField,
+		LeftBackField
 	}
 }

@@ -13,8 +13,14 @@ namespace Gong.Mechanism
 		Slow = 10,
 		Normal = 20,
 		Fast = 30,
+		FastForeHand = 31,
+		FastBackHand = 32,
+		FastFront = 33,
+		FastBack = 34,
 		Step = 40,
 
 		PitcherFast = 130,
+		PitcherFastForeHand = 131,
+		PitcherFastBackHand = 132,
 	}
 }

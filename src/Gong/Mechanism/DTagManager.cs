@@ -135,7 +135,7 @@ namespace Gong.Mechanism
 				return;
 			}
 
-			RunnerAI vTarget = dManager.GetRunner( tagTargetPlayer );
+			RunnerAI vTarget = Instance.GetRunner( tagTargetPlayer );
 			if( vTarget == null )
 			{
 				return;

@@ -232,7 +232,7 @@ namespace Gong.Mechanism
 
                 Info.Player.ThrowCatchToThrowMotionEndTime = Info.ActionTime + DDefine.Throw_Catch_Delay;
 
-                Info.AttachType = Info.MotionInfo.AttachToHand ? BallAttachType.Hand : BallAttachType.Stand;
+                Info.AttachType = Info.MotionInfo.AttachToHand ? BallAttachType.Hand : BallAttachType.Glove;
             }
 
             //ThrowCatchType

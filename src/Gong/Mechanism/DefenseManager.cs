@@ -883,8 +883,7 @@ namespace Gong.Mechanism
 					Vector3 calcTarget = CalculateUtility.CalcAdjustXZPosition(
 						realSplineDirection, 
 						THROW_MANAGER.TargetPos, 
-						THROW_MANAGER.TargetPos, 
-						actualXAdjust);
+						actualXAdjust, 0f);
 					realSplineDirection = calcTarget - THROW_MANAGER.Player.ThrowHandPos;
 					realSplineDirection.y = 0f;
 
@@ -933,8 +932,7 @@ namespace Gong.Mechanism
 							calcTarget = CalculateUtility.CalcAdjustXZPosition(
 								realSplineDirection, 
 								THROW_CATCH_MANAGER.Player.FootStepPos, 
-								THROW_CATCH_MANAGER.Player.FootStepPos,
-								footAdjust);
+								footAdjust, 0f);
 							realSplineDirection = calcTarget - THROW_MANAGER.Player.ThrowHandPos;
 							realSplineDirection.y = 0f;
 							THROW_MANAGER.CalcDetailEvenSpeed(THROW_CATCH_MANAGER.Info.ReachTime - CurTime,
@@ -1140,7 +1138,7 @@ namespace Gong.Mechanism
 		public void OnHomeRun() {
 			// The home-run formation ID comes from the constants table. Every fielder is then
 			// reset to idle.
-			SetFormationShift((int)AIDefenseConstTBL.GetData(AIDefenseConstTBL.AIDefenseConstantsType.HomeRun_Formation_ID), true);
+			SetFormationShift((int)AIDefenseConstTBL.GetData(AIDefenseConstantsType.HomeRun_Formation_ID), true);
 
 			for (E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P; i <= E_PLAYER_POSITION.ePP_RF; i++) {
 				DPlayer player = GetDPlayer(i);

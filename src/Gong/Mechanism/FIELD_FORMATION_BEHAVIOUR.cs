@@ -32,6 +32,26 @@ namespace Gong.Mechanism
 		Ready_Defense_Position,
 		Idle_Stand,
 		Warm_Up,
-		Go_Dugout
+		Go_Dugout,
+
+		// The pitcher's variants of Look_Hit_Ball_Pitcher and Hustle_LineDrive_Pitcher, kept in the
+		// behaviour's parameter and played as the animator's DefenseReadyType.
+		Pitcher_Hustle_High = DEFENSE_READY_TYPE.Pitcher_LineDrive_Up1,
+		Pitcher_Hustle_High_Left = DEFENSE_READY_TYPE.Pitcher_LineDrive_Up2,
+		Pitcher_Hustle_Right = DEFENSE_READY_TYPE.Pitcher_LineDrive_Center1,
+		Pitcher_Hustle_Right_Step = DEFENSE_READY_TYPE.Pitcher_LineDrive_Center2,
+		Pitcher_Hustle_Left = DEFENSE_READY_TYPE.Pitcher_LineDrive_Center3,
+		Pitcher_Hustle_Low_Right = DEFENSE_READY_TYPE.Pitcher_LineDrive_Down1,
+		Pitcher_Hustle_Low_Left = DEFENSE_READY_TYPE.Pitcher_LineDrive_Down2,
+		Pitcher_Hustle_Low_Step = DEFENSE_READY_TYPE.Pitcher_LineDrive_Down3,
+		Pitcher_Look_Right_Start = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_R1,
+		Pitcher_Look_Right_End = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_R2,
+		Pitcher_Look_Right_Outfield_Start = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_R_FLY,
+		Pitcher_Look_Right_Start_Left = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_R_Default,
+		Pitcher_Look_Left_Start = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_L1,
+		Pitcher_Look_Left_End = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_L2,
+		Pitcher_Look_Outfield_Start = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_L_FLY,
+		Pitcher_Look_Outfield_Start_Right_Left = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_L_Default,
+		Pitcher_Turn_Back = DEFENSE_READY_TYPE.Pitcher_WatchHitBall_Front,
 	}
 }

@@ -10,7 +10,9 @@ namespace Gong.Mechanism
 		Base2,
 		Base3,
 		BaseH,
+		HomeBase = BaseH,
 		Relay,
+		NullBase = Relay,	// first value past the four bases
 		CutMan,
 		Max
 	}

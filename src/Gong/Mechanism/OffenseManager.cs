@@ -443,7 +443,7 @@ namespace Gong.Mechanism
                     //바로 이루로 출발하는 애가 있으면 넘김.
                     if (isAhead == false)
                     {
-                        runner.SetRunnerState(runnerState.run, bGoto: false);
+                        runner.SetRunnerState(runnerState.run);
 
                         if (motion != runner_reach.none)
                         {
@@ -455,7 +455,7 @@ namespace Gong.Mechanism
                     {
                         this.SetAheadBaseRunner(runner.playerRole, targetBase, false);
                         this.SetChangeToBase(runner.playerRole, isTurn, targetBase, MBaseType.None);
-                        runner.SetRunnerState(runnerState.turn, bGoto: false);
+                        runner.SetRunnerState(runnerState.turn);
                     }
                 }
             }
@@ -484,11 +484,11 @@ namespace Gong.Mechanism
                 {
                     this.SetAheadBaseRunner(eType, pRunner.targetBase, false);
                     this.SetChangeToBase(pRunner.playerRole, isTurn, pRunner.targetBase, MBaseType.None);
-                    pRunner.SetRunnerState(runnerState.turn, bGoto: false);
+                    pRunner.SetRunnerState(runnerState.turn);
                 }
                 else
                 {
-                    pRunner.SetRunnerState(runnerState.run, bGoto: false);
+                    pRunner.SetRunnerState(runnerState.run);
                 }
             }
         }
@@ -543,7 +543,7 @@ namespace Gong.Mechanism
 
                 if (AIFunc.IsStealStopState(runner, true))
                 {
-                    runner.SetRunnerState(runnerState.returnbase, bGoto: false);
+                    runner.SetRunnerState(runnerState.returnbase);
                 }
             }
         }
@@ -562,7 +562,7 @@ namespace Gong.Mechanism
                 return;
 
             //3개도 복귀 처리안함,
-            if (true == Instance.INFO_CONTAINER.outCount == 2)
+            if (Instance.INFO_CONTAINER.outCount == 2)
                 return;
 
             if (true == AIFunc.IsStealStopState(runner, /*tagupChk =*/true))
@@ -573,7 +573,7 @@ namespace Gong.Mechanism
             // base through SetBaseRun.
             if (runner.currState == runnerState.halfway)
             {
-                runner.SetRunnerState(runnerState.halfway_return, bGoto: false);
+                runner.SetRunnerState(runnerState.halfway_return);
             }
             else
             {

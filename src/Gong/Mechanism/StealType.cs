@@ -8,6 +8,7 @@ namespace Gong.Mechanism
 		Base1ToBase2	= 0,
 		Base2ToBase3	= 1,
 		Base3ToBaseH	= 2,
-		Max				= 3
+		Max				= 3,
+		COUNT			= Max
 	}
 }

@@ -18,6 +18,15 @@ namespace Gong.Mechanism
 		OnBase2B		= 10,
 		OnBase3B		= 11,
 		OnBaseH			= 12,
-		TOTAL			= 13
+		TOTAL			= 13,
+
+		// Running back a base: Return_RunToH + base gives the return to that base.
+		Return_RunToH	= RunToH,
+		Return_RunTo1B	= Return1B,
+		Return_RunTo2B	= Return2B,
+		Return_RunTo3B	= Return3B,
+		Base2_To_Base1	= Return1B,
+		Base3_To_Base2	= Return2B,
+		BaseH_To_Base3	= Return3B
 	}
 }

@@ -892,7 +892,7 @@ namespace Gong.Mechanism
         /// Only stores the request. The real rotation is built in Update once StartTime is reached,
         /// using the position at that moment.
         /// </summary>
-        public void ReserveRotate(Vector3 orig, Vector3 end, float fTime, float fStart, bool bThrow, bool bThrowLeft, bool bForceOrigPos)
+        public void ReserveRotate(Vector3 orig, Vector3 end, float fTime, float fStart, bool bThrow, bool bThrowLeft, bool bForceOrigPos = false)
         {
             Reserve = true;
             ReserveThrow = bThrow;

@@ -89,7 +89,7 @@ namespace Gong.Mechanism
         /// waiting on fake runs, lone-runner throws and tags, and finally the general search.
         /// Returning null means no throw for now.
         /// </summary>
-        public DBaseDefenseTimeInfo SelectBestDefense_Situation(bool userControl, MBaseType arriveBase)
+        public DBaseDefenseTimeInfo SelectBestDefense_Situation(bool userControl, MBaseType arriveBase = MBaseType.None)
         {
             BestDefense = MBaseType.None;
 

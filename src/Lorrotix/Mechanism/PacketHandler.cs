@@ -117,17 +117,9 @@ namespace Gong.Mechanism
             MBaseType toBase;
             float destPosX, destPosY, destPosZ;
             Vector3 destPos;
-            float ballStartTime;
-            float ballPlayTime;
-            float catcherReachTime;
-            float catcherMoveTime;
-            float baseScore;
-            bool perfect;
-            bool overRun;
-            bool doubleplay;
-            bool triplePlay;
-            int catcherSpeedType;
-            int throwNumber;
+            float throwStartTime, ballStartTime, ballReachTime, waitTime, throwAngle, throwSpeed;
+            bool throwWide, throwBound, onBaseCatch, runCatch;
+            int throwParameter, catchParameter;
 
             try
             {
@@ -139,17 +131,18 @@ namespace Gong.Mechanism
                 destPosZ = reader.ReadFloat();
                 destPos = new Vector3(destPosX, destPosY, destPosZ);
 
+                throwStartTime = reader.ReadFloat();
                 ballStartTime = reader.ReadFloat();
-                ballPlayTime = reader.ReadFloat();
-                catcherReachTime = reader.ReadFloat();
-                catcherMoveTime = reader.ReadFloat();
-                baseScore = reader.ReadFloat();
-                perfect = reader.ReadBoolean();
-                overRun = reader.ReadBoolean();
-                doubleplay = reader.ReadBoolean();
-                triplePlay = reader.ReadBoolean();
-                catcherSpeedType = reader.ReadInt32();
-                throwNumber = reader.ReadInt32();
+                ballReachTime = reader.ReadFloat();
+                waitTime = reader.ReadFloat();
+                throwAngle = reader.ReadFloat();
+                throwSpeed = reader.ReadFloat();
+                throwWide = reader.ReadBoolean();
+                throwBound = reader.ReadBoolean();
+                onBaseCatch = reader.ReadBoolean();
+                runCatch = reader.ReadBoolean();
+                throwParameter = reader.ReadInt32();
+                catchParameter = reader.ReadInt32();
             }
             catch (System.Exception e)
             {
@@ -189,18 +182,14 @@ namespace Gong.Mechanism
             Instance.DEFENSE_MANAGER.TIME_EXPECT_MANAGER.ExpectTime_Simple(player);
             Instance.DEFENSE_MANAGER.THROW_MANAGER.Setup_By_Network(
             actorPos, throwTo, toBase, destPos,
-            ballStartTime, ballPlayTime,
-            catcherReachTime, catcherMoveTime, baseScore,
-            perfect, overRun, doubleplay, triplePlay, throwNumber);
+            throwStartTime, ballStartTime, ballReachTime, waitTime, throwAngle, throwSpeed,
+            throwWide, throwBound, onBaseCatch, throwParameter);
 
             Instance.DEFENSE_MANAGER.ACT_MANAGER.ThrowAct(Instance.DEFENSE_MANAGER.THROW_MANAGER.Info);
 
-            // The catch is timed at ball start plus flight time. For example, a start at 2.0 with
-            // 0.8 in flight gives 2.8.
+            // The sender has no tag catch flag to send, so none is set here.
             Instance.DEFENSE_MANAGER.THROW_CATCH_MANAGER.Setup_By_Network(actorPos, throwTo, toBase,
-            ballStartTime + ballPlayTime,
-            perfect, overRun, doubleplay, triplePlay,
-            catcherSpeedType);
+            ballReachTime, throwWide, onBaseCatch, runCatch, false, catchParameter);
 
             // Ball release is delayed by its start time minus the local clock. The start time is
             // stored so later code can compare against it.
