@@ -14,6 +14,7 @@ public enum EffectSoundType
     InGameWin = 1012,
     InGameLose = 1013,
     InGamePlayerChange = 1014,
+    Max_InGame = 1015,
 
     CallBall = 1,
     CallBall2 = 2,

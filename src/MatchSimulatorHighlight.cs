@@ -320,7 +320,7 @@ public class MatchSimulatorHighlight : MatchSimulator
             // away team batting in the Top and leading 5-2, score is 3; trailing 2-5, -score is 3.
             int score = 0;
 
-            if (gameInfo.inningType == InningType.Top)
+            if (gameInfo.inningType == Match.InningType.Top)
             {
                 score = gameInfo.gameScore.awayScore - gameInfo.gameScore.homeScore;
             }
@@ -343,7 +343,7 @@ public class MatchSimulatorHighlight : MatchSimulator
         //DefaultHightlight
         if (MAX_OUT <= (gameInfo.outCount + outRunnerList.Count))
         {
-            float teamValue = (gameInfo.inningType == InningType.Top ? gameMgr.awayTeam.Overall : gameMgr.homeTeam.Overall);
+            float teamValue = (gameInfo.inningType == Match.InningType.Top ? gameMgr.awayTeam.Overall : gameMgr.homeTeam.Overall);
             float per = (teamValue / 100) * HighlightDefineTBL.GetData(HighlightDefineType.DefaultHighlightPer);
 
             if(MatchUtility.CheckRandomPer100(per))

@@ -110,7 +110,7 @@ namespace Match
             // Crowd cheering starts only at two strikes.
             if(gameInfo.strikeCount == 2)
             {
-                gameSound.PlayCheer((awayTeam == homeTeam) ? CheerSoundType.Change_Union : CheerSoundType.Change_Enemy);
+                gameSound.PlayCheer((awayTeam == homeTeam) ? CheerSoundType.StrikeOut_Home : CheerSoundType.StrikeOut_Away);
             }
         }
 
@@ -603,7 +603,7 @@ namespace Match
                 gameInfc.OnTurnResult(gameInfo.turnResult);
 
                 // 수비 아웃 사운드 연출 추가
-                gameSound.PlaySound(runner.targetBase == Gong.Mechanism.MBaseType.BaseH ? EffectSoundType.OutHome : EffectSoundType.DefenseFeedback_01);
+                gameSound.PlaySound(runner.targetBase == Gong.Mechanism.MBaseType.BaseH ? EffectSoundType.CallHomeOut : EffectSoundType.CallOut);
                 
                 // 주자 아웃 상황
                 int runnerDeadCount = Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.dead);
@@ -664,7 +664,7 @@ namespace Match
                 gameInfc.OnTurnResult(gameInfo.turnResult, player);
 
                 // 수비 세이프 사운드 연출 추가
-                gameSound.PlaySound(runner.targetBase == Gong.Mechanism.MBaseType.BaseH ? EffectSoundType.Safe_Home : EffectSoundType.DefenseFeedback_02);
+                gameSound.PlaySound(runner.targetBase == Gong.Mechanism.MBaseType.BaseH ? EffectSoundType.CallHomeSafe : EffectSoundType.CallSafe);
             }
 
             // The judge receives the runner's target base cast to BaseType. This relies on the two

@@ -630,11 +630,11 @@ namespace Match
             /// </summary>
             public void LoadCameraData()
             {
-                camData = new ICameraData[(int)CameraType.MAX];
+                camData = new ICameraData[(int)CameraType.Max];
                 autoCamData = new List<ICameraData>();
 
                 var tempCameData = new List<CameraData>() as List<CameraData>;
-                for (int i = 0; i < (int)CameraType.MAX; ++i)
+                for (int i = 0; i < (int)CameraType.Max; ++i)
                 {
                     if (!CameraDataTBL.GatherFromTBL((CameraType)i, camLevel, tempCameData))
                         continue;

@@ -14,6 +14,10 @@ namespace Match
 		Challenge,		// 0101
 		Max,			// 0110
 
-		Editor = 7
+		Editor = 7,
+
+		// Match kinds in the AI player-change table's mode column, where -1 means any.
+		Pvc = 8,		// against the computer (a local game)
+		Pvp = 9,		// against another user (a network game)
 	}
 }

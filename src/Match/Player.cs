@@ -1,3 +1,4 @@
+using Utility = Manage.Utility;
 using Mechanism = Gong.Mechanism;
 using Gong.Mechanism;
 using Manage;

@@ -100,7 +100,7 @@ namespace Match
 
             public void ChangePlayer( FieldType type, List<ChangeData> changeList, int[] runnerIDs )
             {
-                Team team = (FieldType.AWAY == type) ? gameMgr.awayTeam : gameMgr.homeTeam;
+                Team team = (FieldType.Away == type) ? gameMgr.awayTeam : gameMgr.homeTeam;
                 ChangePlayer( team, changeList, runnerIDs );
             }
 
