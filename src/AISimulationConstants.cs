@@ -1,7 +1,7 @@
 /// <summary>
 /// Every key pairs a MIN with the MAX right after it, with MIN on even values and MAX on odd ones.
 /// A pair's MAX is therefore its MIN plus one. Inserting a single unpaired key would flip that
-/// parity for every later pair. _MAX is the key count (62).
+/// parity for every later pair. _MAX is the key count (66).
 /// </summary>
 public enum AISimulationDataType
 {
@@ -26,6 +26,10 @@ public enum AISimulationDataType
     APM_OUT_O_RUN_TRY_PER_MAX,
     APM_OUT_O_RUN_SUC_PER_MIN,
     APM_OUT_O_RUN_SUC_PER_MAX,
+    APM_OUT_C_RUN_TRY_PER_MIN,
+    APM_OUT_C_RUN_TRY_PER_MAX,
+    APM_OUT_C_RUN_SUC_PER_MIN,
+    APM_OUT_C_RUN_SUC_PER_MAX,
 
     APM_OUT_O_HOME_TRY_PER_MIN,
     APM_OUT_O_HOME_TRY_PER_MAX,

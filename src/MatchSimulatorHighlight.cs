@@ -189,7 +189,7 @@ public class MatchSimulatorHighlight : MatchSimulator
             return SimulationTurnResult._GAME_END;
         }
 
-        if (MAX_OUT <= gameInfo.outCount)
+        if (3 <= gameInfo.outCount)
         {
             if (playableHighlight && null != lstHighlightData && 0 < lstHighlightData.Count)
             {
@@ -341,7 +341,7 @@ public class MatchSimulatorHighlight : MatchSimulator
         }
 
         //DefaultHightlight
-        if (MAX_OUT <= (gameInfo.outCount + outRunnerList.Count))
+        if (3 <= (gameInfo.outCount + outRunnerList.Count))
         {
             float teamValue = (gameInfo.inningType == Match.InningType.Top ? gameMgr.awayTeam.Overall : gameMgr.homeTeam.Overall);
             float per = (teamValue / 100) * HighlightDefineTBL.GetData(HighlightDefineType.DefaultHighlightPer);

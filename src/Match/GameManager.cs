@@ -514,7 +514,7 @@ namespace Match
 				// A None state is forced to Wait; if either side has already ended the match,
 				// InPlayEnd is reported first.
 				case GameStateType.None:
-					if(homeTeam.matchPlayerState == MatchPlayerState.MatchEnd || awayTeam.matchPlayerState == MatchPlayerState.MatchEnd)
+					if(homeTeam.matchPlayerState == MatchPlayerStatus.MatchEnd || awayTeam.matchPlayerState == MatchPlayerStatus.MatchEnd)
 						matchProtocol.OnSend_N_MATCH_STATUS(MatchStatus.InPlayEnd);
 					SetGameState(GameStateType.Wait, true);
 					break;

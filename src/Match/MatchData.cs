@@ -179,6 +179,8 @@ namespace Match
         Play,
         /// <summary> 관전 중. </summary>
         View,
+        /// <summary> 경기 종료. </summary>
+        MatchEnd,
         /// <summary> End. </summary>
         Max,
     }
