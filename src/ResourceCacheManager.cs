@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 
 using Gong.Models;
-using Gong.Models.Graphics;
 
 using Match;
 

@@ -1,5 +1,6 @@
-// Stand-in for the engine's editor-menu attribute that match components carry; the stand-in has
-// no editor, so it only records the menu path.
+// Stand-in for engine members that the match code calls and the rest of the stand-in lacks: the
+// editor-menu attribute of match components (there is no editor, so it only records the menu path)
+// and Vector2's formatted ToString, which the match writes into its logs.
 namespace UnityEngine
 {
     [System.AttributeUsage(System.AttributeTargets.Class)]
@@ -7,5 +8,10 @@ namespace UnityEngine
     {
         public AddComponentMenuAttribute(string menuName) { componentMenu = menuName; }
         public string componentMenu { get; }
+    }
+
+    public static class Vector2FormatExtensions
+    {
+        public static string ToString(this Vector2 v, string format) => $"({v.x.ToString(format)}, {v.y.ToString(format)})";
     }
 }
