@@ -171,7 +171,7 @@ namespace Match
 				userPlayPattern = new UserPlayPattern ();
 							// The same ball manager is fetched again further down for callback
 							// registration, so that lookup works even in simulator mode.
-							ballMgr 	= Mechanism.Instance.BALL_MANAGER;
+							this.ballMgr 	= Mechanism.Instance.BALL_MANAGER;
 
 				gameDirection = new GameDirection();
 				gameDirection.Initialize();
@@ -514,7 +514,7 @@ namespace Match
 				// A None state is forced to Wait; if either side has already ended the match,
 				// InPlayEnd is reported first.
 				case GameStateType.None:
-					if(homeTeam.matchPlayerState == MatchPlayerState.MatchEnd || awayTeam.matchPlayerState == MatchPlayerState.MatchEnd)
+					if(homeTeam.matchPlayerState == MatchPlayerStatus.MatchEnd || awayTeam.matchPlayerState == MatchPlayerStatus.MatchEnd)
 						matchProtocol.OnSend_N_MATCH_STATUS(MatchStatus.InPlayEnd);
 					SetGameState(GameStateType.Wait, true);
 					break;

@@ -1,3 +1,5 @@
+using Utility = Manage.Utility;
+using Mechanism = Gong.Mechanism;
 using Gong.Mechanism;
 using Manage;
 using UnityEngine;
