@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Common.Constants;
 
 /// <summary>
 /// 강제진루 타입
