@@ -12,6 +12,7 @@ public class TeamListData
     public int championshipCount;
 
     public TeamResourceData teamResourceData { get { return TeamResourceTBL.GetData(teamTID); } }
+    public TeamGroupData teamGroupData { get { return TeamGroupTBL.GetData(teamGroupTID); } }
 }
 
 /// <summary>
