@@ -10,23 +10,27 @@ public class TableTests
     static string TablePath(string file) => Path.Combine(Application.dataPath, "Resources", "TBL", file + ".txt");
 
     /// <summary>
-    /// Replaces a shipped table file for the length of one action.
+    /// Loads a table through a TableManager of its own while its file is missing (text null) or
+    /// replaced, then reloads it from the shipped file.
     /// </summary>
-    static void WithFile(string file, string text, Action action)
+    static bool LoadFrom(ITable table, string file, string text)
     {
         string path = TablePath(file), keep = path + ".keep";
-        TableManager.Inst.Destroy();
         File.Move(path, keep);
         try
         {
             if (text != null) File.WriteAllText(path, text);
-            action();
+            table.Destroy();
+            var manager = new TableManager();
+            manager.Register(table);
+            return manager.Initialize();
         }
         finally
         {
             File.Delete(path);
             File.Move(keep, path);
-            TableManager.Inst.Destroy();
+            table.Destroy();
+            table.Initialize();
         }
     }
 
@@ -50,24 +54,19 @@ public class TableTests
     [Fact]
     public void MissingFileFailsTheLoad()
     {
-        WithFile("TeamDivision", null, () =>
-        {
-            TableManager.Inst.Register(TeamDivisionTBL.Inst);
-            Assert.False(TableManager.Inst.Initialize());
-        });
+        Assert.False(LoadFrom(TeamDivisionTBL.Inst, "TeamDivision", null));
     }
 
     [Fact]
-    public void MalformedCellThrowsAndAWrongRowCountFails()
+    public void MalformedCellThrowsOutOfTheLoad()
     {
-        WithFile("TeamDivision", "1\tx\n", () =>
-        {
-            TableManager.Inst.Register(TeamDivisionTBL.Inst);
-            Assert.Throws<FormatException>(() => TableManager.Inst.Initialize());
-        });
-        string rows = string.Concat(Enumerable.Repeat("1\n", 67));
-        var table = new AddBatterTBL();
-        WithFile("AddBatter", rows, () => Assert.False(table.Initialize()));
+        Assert.Throws<FormatException>(() => LoadFrom(TeamDivisionTBL.Inst, "TeamDivision", "1\tx\n"));
+    }
+
+    [Fact]
+    public void ATableWithAFixedRowCountFailsOnAnother()
+    {
+        Assert.False(LoadFrom(AddBatterTBL.Inst, "AddBatter", string.Concat(Enumerable.Repeat("1\n", 67))));
     }
 
     // J22: a game record written to the local database and read back.
