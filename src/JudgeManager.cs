@@ -95,10 +95,10 @@ public class JudgeManager
         for (int i = 0; i < judges.Length; i++)
         {
             Judge judge = new Judge(gameMgr);
-            res_model modelID = res_model.psn_r_027_d07_001_lh; 
+            res_model modelID = res_model.judge_ch; 
             if (i != 0)
             {
-                modelID = res_model.psn_r_027_d20_001_lh; 
+                modelID = res_model.judge; 
             }
 
             GameObject obj = null; 

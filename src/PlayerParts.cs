@@ -410,7 +410,7 @@ public class PlayerParts
         ActiveParts(partsType.b_footGuardR, isLeftHand == true ? true : false);
 
         //パンツ切り替え
-        if (pantsType.off == playerParts.type_pants)
+        if (pantsType.normal == playerParts.type_pants)
         {
             //*左右反転させる場合は左右逆に*//
             pantsVar type = pantsVar.off;
@@ -454,7 +454,7 @@ public class PlayerParts
 
 
         //パンツ切り替え
-        if (pantsType.off == playerParts.type_pants)
+        if (pantsType.normal == playerParts.type_pants)
         {
             //パンツデフォ
             SwitchPants(pantsVar.off);
@@ -470,7 +470,7 @@ public class PlayerParts
         ActiveParts(partsType.handR, isLeftHand == true ? false : true);
 
         //パンツ切り替え
-        if (pantsType.off == playerParts.type_pants)
+        if (pantsType.normal == playerParts.type_pants)
         {
             //パンツデフォ
             SwitchPants(pantsVar.off);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.Rendering;
-using UnityEngine.Rendering.PostProcessing;
 using System.Collections.Generic;
-using LightType = UnityEngine.LightType;
 
 namespace Gong.Models
 {
