@@ -465,4 +465,13 @@ public enum GlobalConstType
     /// the middle shifts every later value by one.
     /// </summary>
     Max,
+
+    // The swing tables by the batter's own side: left of the plate is away from him (OUT), right
+    // is inside (IN).
+    Swing_LOCATION_LEFTUP = Swing_LOCATION_OUT_H,
+    Swing_LOCATION_LEFT = Swing_LOCATION_OUT_C,
+    Swing_LOCATION_LEFTDOWN = Swing_LOCATION_OUT_L,
+    Swing_LOCATION_RIGHTUP = Swing_LOCATION_IN_H,
+    Swing_LOCATION_RIGHT = Swing_LOCATION_IN_C,
+    Swing_LOCATION_RIGHTDOWN = Swing_LOCATION_IN_L,
 }

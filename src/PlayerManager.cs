@@ -81,14 +81,14 @@ public class PlayerManager
     {
         MakePlayerObjectHash(gameMgr.homeTeam, true);
         MakePlayerObjectHash(gameMgr.awayTeam, false);
-        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.PitchingReady, new Action(ActState.OnPitchingStart));
-        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.Pitching, new Action(ActState.OnPitching));
-        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.PitchingEnd, new Action(ActState.OnPitchingEnd));
-        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.Catch, new Action(ActState.OnCatcherCatch));
-        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.CatcherReturnPitcher, new Action(ActState.OnCatcherReturn));
+        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.ThrowStart, new Action(ActState.OnPitchingStart));
+        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.Throw, new Action(ActState.OnPitching));
+        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.ThrowEnd, new Action(ActState.OnPitchingEnd));
+        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.CatcherCatchReady, new Action(ActState.OnCatcherCatch));
+        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.CatcherReturn, new Action(ActState.OnCatcherReturn));
         PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.CatcherReturn1B, new Action(ActState.OnCatcherReturn1B));
         PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.CatcherReturn3B, new Action(ActState.OnCatcherReturn3B));
-        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.HitBall, new Action(ActState.OnHitBall));
+        PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.Hit, new Action(ActState.OnHitBall));
         PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.RunToFirstBase, new Action(ActState.OnRunToFirstBase));
         PlayerAnimation.AnimEvent.Register(AnimatorEvent.Type.AttachBall2Hand, new Action(Gong.Mechanism.Instance.EVENT_MANAGER.OnAttachBall2Hand));
         return true;

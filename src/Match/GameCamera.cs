@@ -191,7 +191,7 @@ namespace Match
             var pos = instance.TargetPos;
 
             //캐릭터 위치에서 약간 이동하여 타격이 일어난 지점으로 시점이동
-            if (Instance.Ball.ballType == Gong.Mechanism.BallType.HitBall)
+            if (Instance.Ball.ballType == BallType.HitBall)
             {
                 if (Instance.MatchInfo.hitResult == HitResult.Homerun)
                     pos = Instance.Ball.GetImpactPosition(0);

@@ -209,6 +209,23 @@ namespace Match
             /// is clamped to zero or more and then scaled by fatigue and the pitcher-versus-batter
             /// correction.
             /// </summary>
+            /// <summary>
+            /// The player's own pitch: a release not yet chosen is computed as for the AI, any
+            /// mistake makes the release a failure, and a center-pitch mistake lands in the middle
+            /// cell of the zone, like the CPU's center pitch.
+            /// </summary>
+            void AdjustPitching(CarelessPitchType _careless, ref int _pitchTID, ref Vector2 _pitchPos, ref PitchRelease _release)
+            {
+                if (_release == PitchRelease.Max)
+                    _release                    =   CalcAIPitchRelease();
+
+                if (_careless != CarelessPitchType.Max)
+                    _release                    =   PitchRelease.Fail;
+
+                if (_careless == CarelessPitchType.CenterPitch)
+                    _pitchPos                   =   pitcher.playerAttribute.GetRandomPitchPos(true);
+            }
+
             CarelessPitchType CalcCarelessPitch(Vector2 _pitchPos, bool alreadyFail = false)
             {   
                 float p                         =   pitcher.playerAttribute.GetStat(PlayerDetailStat.P_PitchControl);

@@ -60,7 +60,7 @@ namespace Gong.Mechanism
         //--------------------------------------------------------------
         public static bool IsHomeDugOut1B()
         {
-            DataManager dataMgr = Match.Instance.dataMgr;
+            Match.DataManager dataMgr = Match.Instance.dataMgr;
 
             StadiumData stadiumData = StadiumTBL.GetData(dataMgr.setInfo.stadiumTID);
             if (stadiumData != null)
