@@ -216,4 +216,24 @@ public enum RunnerMotionConstType
     /// Max is sixty five.
     /// </summary>
     Max,
+
+    // A normal swing's hit time by zone, for a right-handed and a left-handed batter.
+    time_hit_normal_top_left = time_top_left_swing_R,
+    time_hit_normal_top_left_left = time_top_left_swing_L,
+    time_hit_normal_top_center = time_top_center_swing_R,
+    time_hit_normal_top_center_left = time_top_center_swing_L,
+    time_hit_normal_top_right = time_top_right_swing_R,
+    time_hit_normal_top_right_left = time_top_right_swing_L,
+    time_hit_normal_mid_left = time_mid_left_swing_R,
+    time_hit_normal_mid_left_left = time_mid_left_swing_L,
+    time_hit_normal_mid_center = time_mid_center_swing_R,
+    time_hit_normal_mid_center_left = time_mid_center_swing_L,
+    time_hit_normal_mid_right = time_mid_right_swing_R,
+    time_hit_normal_mid_right_left = time_mid_right_swing_L,
+    time_hit_normal_bottom_left = time_bottom_left_swing_R,
+    time_hit_normal_bottom_left_left = time_bottom_left_swing_L,
+    time_hit_normal_bottom_center = time_bottom_center_swing_R,
+    time_hit_normal_bottom_center_left = time_bottom_center_swing_L,
+    time_hit_normal_bottom_right = time_bottom_right_swing_R,
+    time_hit_normal_bottom_right_left = time_bottom_right_swing_L,
 }

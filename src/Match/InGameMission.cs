@@ -107,7 +107,7 @@ namespace Match
         /// </summary>
         public class Terms : ITerms
         {
-            private GameManager gMgr { get { return Singleton<MyClubManager>.Inst.gameMgr; } }
+            private GameManager gMgr { get { return Instance.gameMgr; } }
             public TermType type { get; private set; }
             public int maxCount { get; private set; }
             public int count { get; private set; }

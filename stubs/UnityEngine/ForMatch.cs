@@ -1,6 +1,7 @@
 // Stand-in for engine members that the match code calls and the rest of the stand-in lacks: the
-// editor-menu attribute of match components (there is no editor, so it only records the menu path)
-// and Vector2's formatted ToString, which the match writes into its logs.
+// editor-menu attribute of match components (there is no editor, so it only records the menu path),
+// Vector2's formatted ToString, which the match writes into its logs, and the immediate-mode GUI
+// label of the runner-path debug view (nothing is drawn).
 namespace UnityEngine
 {
     [System.AttributeUsage(System.AttributeTargets.Class)]
@@ -13,5 +14,10 @@ namespace UnityEngine
     public static class Vector2FormatExtensions
     {
         public static string ToString(this Vector2 v, string format) => $"({v.x.ToString(format)}, {v.y.ToString(format)})";
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text) { }
     }
 }

@@ -140,7 +140,7 @@ namespace Gong.Mechanism
                 }
             }
 
-            AIFunc.SetBatterHitStep(Gong.Mechanism.batter_hitstep.swing);
+            AIFunc.SetBatterHitStep(batter_hitstep.swing);
             this.OnHitRunnerState(Instance.INFO_CONTAINER.isFoul);
         }
 
@@ -178,7 +178,7 @@ namespace Gong.Mechanism
 
             if (Instance.INFO_CONTAINER.isBuntReady)
             {
-                AIFunc.SetBatterHitStep(Gong.Mechanism.batter_hitstep.swing, false);
+                AIFunc.SetBatterHitStep(batter_hitstep.swing, false);
             }
         }
 
