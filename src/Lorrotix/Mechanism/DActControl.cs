@@ -1331,13 +1331,13 @@ namespace Gong.Mechanism
         {
             HUSTLE_CATCH_PARAMETA eMode = 0;
 
-            if (runType % 10 == (int)DEFENSE_PLAYER_RUN_TYPE.RUN_TYPE_ALL)
+            if (runType % 10 == (int)DEFENSE_RUN_TYPE_DIR_VALUE.Front_Ready)
             {
                 if (ballHeight < DDefine.Low_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FRONT_LOW;
                 else if (ballHeight < DDefine.Waist_Hight_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FRONT_CENTER;
                 else eMode = HUSTLE_CATCH_PARAMETA.FRONT_HIGH;
             }
-            else if (runType % 10 == (int)DEFENSE_PLAYER_RUN_TYPE.RUN_TYPE_FORE)
+            else if (runType % 10 == (int)DEFENSE_RUN_TYPE_DIR_VALUE.ForeHand)
             {
                 if (ballHeight < DDefine.Low_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FOREHAND_LOW;
                 else if (ballHeight < DDefine.Waist_Hight_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FOREHAND_CENTER;

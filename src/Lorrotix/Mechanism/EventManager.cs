@@ -316,9 +316,9 @@ namespace Gong.Mechanism
                     }
                     break;
                 case DEFENSE_EVENT_TYPE.PitcherThrowEnd:
-                    // Only a curve ball is put in the catcher's glove at the end of the throw;
+                    // Only a pitched ball is put in the catcher's glove at the end of the throw;
                     // other ball types are not attached here.
-                    if (Instance.DEFENSE_MANAGER.BALL_MANAGER.ballType == eBALLTYPE.eCURVE_BALL)
+                    if (Instance.DEFENSE_MANAGER.BALL_MANAGER.ballType == BallType.PitchBall)
                         Instance.DEFENSE_MANAGER.AttachBall(E_PLAYER_POSITION.ePP_C, BallAttachType.Glove);
                     break;
                 case DEFENSE_EVENT_TYPE.Pitching_Catcher_Return:
