@@ -52,6 +52,7 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Vector2 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => $"({x:F1}, {y:F1})";
+        public string ToString(string format) => $"({x.ToString(format)}, {y.ToString(format)})";
     }
 
     public struct Vector2Int
