@@ -132,11 +132,11 @@ public static class UIUtil
         SetImage(image, atlas, spriteName, false);
     }
 
-    /// <summary>이미지에 붙은 AtlasImage가 가진 아틀라스.</summary>
+    /// <summary>이미지에 붙은 UnitImage가 가진 아틀라스.</summary>
     public static SpriteAtlas GetAtlas(Image image)
     {
         if (null == image) return null;
-        AtlasImage atlasImage = image.GetComponent<AtlasImage>();
+        UnitImage atlasImage = image.GetComponent<UnitImage>();
         return null != atlasImage ? atlasImage.spriteAtlas : null;
     }
 

@@ -6,15 +6,15 @@ using Xunit;
 public class UiKitTests
 {
     [Fact]
-    public void AtlasImageLoadsItsAtlasByNameAndKeepsADirectSpriteWithoutAName()
+    public void UnitImageLoadsItsAtlasByNameAndKeepsADirectSpriteWithoutAName()
     {
-        var image = new GameObject("grade").AddComponent<AtlasImage>();
+        var image = new GameObject("grade").AddComponent<UnitImage>();
         image.SetSprite("PlayerCardIcon", "Grade_S");
         Assert.Equal("PlayerCardIcon", image.spriteAtlas.name);
         Assert.Equal("Grade_S", image.sprite.name);
 
         // With no sprite name the sprite already set stays.
-        var direct = new GameObject("direct").AddComponent<AtlasImage>();
+        var direct = new GameObject("direct").AddComponent<UnitImage>();
         direct.sprite = Sprite.Create(new Texture2D(), new Rect(0, 0, 4, 4), Vector2.zero);
         direct.spriteName = null;
         direct.SetSprite();

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Atlas에 있는 이미지 설정 유닛
 /// </summary>
-public class AtlasImage : Image
+public class UnitImage : Image
 {
     [SerializeField][HideInInspector]
     private SpriteAtlas mAtlas = null;
@@ -144,9 +144,9 @@ public class AtlasImage : Image
         if (null == target)
             return false;
 
-        // GetComponent gives null when the object has no AtlasImage, which makes the helper return
+        // GetComponent gives null when the object has no UnitImage, which makes the helper return
         // false.
-        var image = target.GetComponent<AtlasImage>();
+        var image = target.GetComponent<UnitImage>();
 
         return SetSprite(image, spriteName);
     }
@@ -156,7 +156,7 @@ public class AtlasImage : Image
         if (null == target)
             return false;
 
-        var image = target.GetComponent<AtlasImage>();
+        var image = target.GetComponent<UnitImage>();
 
         return SetSprite(image, atlas, spriteName);
     }
@@ -166,7 +166,7 @@ public class AtlasImage : Image
         if (null == target)
             return false;
 
-        var image = target.GetComponent<AtlasImage>();
+        var image = target.GetComponent<UnitImage>();
 
         return SetSprite(image, spriteName);
     }
@@ -176,7 +176,7 @@ public class AtlasImage : Image
         if (null == target)
             return false;
 
-        var image = target.GetComponent<AtlasImage>();
+        var image = target.GetComponent<UnitImage>();
 
         return SetSprite(image, atlas, spriteName);
     }
@@ -186,7 +186,7 @@ public class AtlasImage : Image
         if (null == target)
             return false;
 
-        var image = target.GetComponent<AtlasImage>();
+        var image = target.GetComponent<UnitImage>();
 
         return SetSprite(image, spriteName);
     }
@@ -196,16 +196,16 @@ public class AtlasImage : Image
         if (null == target)
             return false;
 
-        var image = target.GetComponent<AtlasImage>();
+        var image = target.GetComponent<UnitImage>();
 
         return SetSprite(image, atlas, spriteName);
     }
 
     /// <summary>
-    /// Returns false only when no AtlasImage is given; true once the call is made, whether or not
+    /// Returns false only when no UnitImage is given; true once the call is made, whether or not
     /// the sprite was found.
     /// </summary>
-    public static bool SetSprite(AtlasImage image, string spriteName)
+    public static bool SetSprite(UnitImage image, string spriteName)
     {
         if (null == image)
             return false;
@@ -214,7 +214,7 @@ public class AtlasImage : Image
         return true;
     }
 
-    public static bool SetSprite(AtlasImage image, SpriteAtlas atlas, string spriteName)
+    public static bool SetSprite(UnitImage image, SpriteAtlas atlas, string spriteName)
     {
         if (null == image)
             return false;
