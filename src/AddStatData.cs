@@ -1,5 +1,4 @@
 using UnityEngine;
-using Manage.Local;
 
 public class AddStatData
 {
@@ -13,9 +12,9 @@ public class AddStatData
     {
         get
         {
-            // Valid only when the type lies above EM_STAT_NONE and the value is positive; zero or
+            // Valid only when the type is a stat (the first is 0) and the value is positive; zero or
             // negative amounts are rejected.
-            return !((int) PlayerDetailStat.EM_STAT_NONE >= (int) statType || 0 >= statValue);
+            return !(0 > (int) statType || 0 >= statValue);
         }
     }
 
@@ -62,7 +61,7 @@ public class AddStatData
             return false;
         }
 
-        if (null == addStat || (int) PlayerDetailStat.EM_STAT_MAX != addStat.Length)
+        if (null == addStat || (int) PlayerDetailStat.Max != addStat.Length)
         {
             Debug.LogError("[AddStat] apply is failed");
             return false;

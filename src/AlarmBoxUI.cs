@@ -7,7 +7,6 @@ using Unit;
 using Manage;
 
 using Achievement;
-using DailyMission;
 /// <summary>
 /// ※ 정적 함수를 사용하려면 먼져 instance에 해당 오브젝트를 대입해야 한다.
 /// </summary>

@@ -10,11 +10,18 @@ public class ItemData
     public string icon;
     public ItemEffectType itemEffectType;
     public int itemEffectValue;
+    public ItemStorageCategory storageCategory;
+    public int itemKindTID;
+    public ItemUseMethod useMethod;
+    public string itemDesc;
+
+    public bool isUseable { get { return ItemUseMethod.Valid == useMethod; } }
 }
 
 /// <summary>
 /// Items. The money items are found by their effect type.
-/// Loaded from TBL/Item, one row each: TID, itemName, nameStringTID, itemIcon, icon, itemEffectType, itemEffectValue.
+/// Loaded from TBL/Item, one row each: TID, itemName, nameStringTID, itemIcon, icon, itemEffectType, itemEffectValue,
+/// storageCategory, itemKindTID, useMethod, itemDesc.
 /// </summary>
 public class ItemTBL : Singleton<ItemTBL>, ITable
 {
@@ -53,6 +60,10 @@ public class ItemTBL : Singleton<ItemTBL>, ITable
             data.icon = line[i++];
             data.itemEffectType = (ItemEffectType)int.Parse(line[i++]);
             data.itemEffectValue = int.Parse(line[i++]);
+            data.storageCategory = (ItemStorageCategory)int.Parse(line[i++]);
+            data.itemKindTID = int.Parse(line[i++]);
+            data.useMethod = (ItemUseMethod)int.Parse(line[i++]);
+            data.itemDesc = line[i++];
             dicData.Add(data.TID, data);
         }
 

@@ -4,7 +4,6 @@ using System;
 using Manage;
 using System.Text;
 using Unit;
-using Manage.Web;
 
 //--------------------------------------------------------------------------------------
 //

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// Holds a player's detail stats, the main stats averaged from them, and eight pitch entries; the
@@ -40,8 +39,8 @@ public class StatUnit
                 pitchStats[i].pitchTID    = statUnit.pitchStats[i].pitchTID;
                 // Pitch entries are copied into this unit's stats array through the source's
                 // movement and velocity values.
-                pitchStats[i].stats[(int)PitchStatType.EM_STAT_MOVEMENT] = statUnit.pitchStats[i].movement;
-                pitchStats[i].stats[(int)PitchStatType.EM_STAT_VELOCITY] = statUnit.pitchStats[i].velocity;
+                pitchStats[i].stats[(int)PitchStatType.Movement] = statUnit.pitchStats[i].movement;
+                pitchStats[i].stats[(int)PitchStatType.Velocity] = statUnit.pitchStats[i].velocity;
             }
         }
 
@@ -76,8 +75,8 @@ public class StatUnit
             if (pitchStats.Length > i)
             {
                 pitchStats[i].pitchTID = statUnit.pitchStats[i].pitchTID;
-                pitchStats[i].stats[(int)PitchStatType.EM_STAT_MOVEMENT] = statUnit.pitchStats[i].movement;
-                pitchStats[i].stats[(int)PitchStatType.EM_STAT_VELOCITY] = statUnit.pitchStats[i].velocity;
+                pitchStats[i].stats[(int)PitchStatType.Movement] = statUnit.pitchStats[i].movement;
+                pitchStats[i].stats[(int)PitchStatType.Velocity] = statUnit.pitchStats[i].velocity;
             }
         }
 
@@ -137,7 +136,7 @@ public class StatUnit
     /// </summary>
     public void Set(int value)
     {
-        for (int i = 0; i < (int)PlayerDetailStat.EM_STAT_MAX; ++i)
+        for (int i = 0; i < (int)PlayerDetailStat.Max; ++i)
         {
             Set((PlayerDetailStat)i, value);
         }
@@ -156,8 +155,8 @@ public class StatUnit
             return;
         }
 
-        pitchStats[(int)pitchType].stats[(int)PitchStatType.EM_STAT_MOVEMENT] = value;
-        pitchStats[(int)pitchType].stats[(int)PitchStatType.EM_STAT_VELOCITY] = value;
+        pitchStats[(int)pitchType].stats[(int)PitchStatType.Movement] = value;
+        pitchStats[(int)pitchType].stats[(int)PitchStatType.Velocity] = value;
     }
 
     public void Set(PitchType pitchType, PitchStatType statType, int value)
@@ -211,7 +210,7 @@ public class StatUnit
 
     public void Add(int value)
     {
-        for (int i = 0; i < (int)PlayerDetailStat.EM_STAT_MAX; ++i)
+        for (int i = 0; i < (int)PlayerDetailStat.Max; ++i)
         {
             Add((PlayerDetailStat)i, value);
         }
@@ -229,8 +228,8 @@ public class StatUnit
             return;
         }
 
-        pitchStats[(int)pitchType].stats[(int)PitchStatType.EM_STAT_MOVEMENT] += value;
-        pitchStats[(int)pitchType].stats[(int)PitchStatType.EM_STAT_VELOCITY] += value;
+        pitchStats[(int)pitchType].stats[(int)PitchStatType.Movement] += value;
+        pitchStats[(int)pitchType].stats[(int)PitchStatType.Velocity] += value;
     }
 
     public void Add(PitchType pitchType, PitchStatType statType, int value)
@@ -461,7 +460,7 @@ public class StatUnit
         }
 
         var statUnit            = new StatUnit();
-        statUnit.detailStats    = new int[(int)PlayerDetailStat.EM_STAT_MAX];
+        statUnit.detailStats    = new int[(int)PlayerDetailStat.Max];
         statUnit.stats          = new int[(int)PlayerStat.Max];
         statUnit.pitchStats     = new PlayerPitchStat[8];
 
@@ -487,7 +486,7 @@ public class StatUnit
         }
 
         var statUnit            = new StatUnit();
-        statUnit.detailStats    = new int[(int)PlayerDetailStat.EM_STAT_MAX];
+        statUnit.detailStats    = new int[(int)PlayerDetailStat.Max];
         statUnit.stats          = new int[(int)PlayerStat.Max];
         statUnit.pitchStats     = new PlayerPitchStat[8];
 
@@ -506,7 +505,7 @@ public class StatUnit
     public static StatUnit Build()
     {
         var statUnit            = new StatUnit();
-        statUnit.detailStats    = new int[(int)PlayerDetailStat.EM_STAT_MAX];
+        statUnit.detailStats    = new int[(int)PlayerDetailStat.Max];
         statUnit.stats          = new int[(int)PlayerStat.Max];
         statUnit.pitchStats     = new PlayerPitchStat[8];
 

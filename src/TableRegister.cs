@@ -40,6 +40,7 @@ public static class TableRegister
         TableManager.Inst.Register(ShopKindTBL.Inst);
         TableManager.Inst.Register(ShopCategoryTBL.Inst);
         TableManager.Inst.Register(ItemKindTBL.Inst);
+        TableManager.Inst.Register(EquipListTBL.Inst);
         TableManager.Inst.Register(ItemCategoryTBL.Inst);
         TableManager.Inst.Register(FriendDefineTBL.Inst);
         TableManager.Inst.Register(ConditionCommonDefineTBL.Inst);
