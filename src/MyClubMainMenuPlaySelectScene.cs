@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MyClub;
-using Gong.Database;
-using Manage.Data;
 
 public class MyClubMainMenuPlaySelectScene : MyClubSubScene, IScene
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Gong.Database;
 using Unit;
 
 // ---------------------------------------------------------------------------------------- //

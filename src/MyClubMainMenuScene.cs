@@ -1,8 +1,5 @@
 using UnityEngine;
 using MyClub;
-using Manage.GoodsBox;
-using Manage.Data;
-using Gong.Database;
 
 
 // ---------------------------------------------------------------------------------------- //

@@ -2,14 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using MyClub;
-using Scouts;
-using Gong.Database;
 using Unit;
 using Manage;
-using Manage.Data;
-using Manage.GoodsBox;
-using Manage.Local;
-using DataNetUtil;	// 광고 문구 획득 관련
 
 // ---------------------------------------------------------------------------------------- //
 // 내 구단 메인 메뉴 UI

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Gong.UI;
-using Gong.Database;
-using DataNetUtil;
 using Manage;
 
 /// <summary>

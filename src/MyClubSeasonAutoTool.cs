@@ -1,6 +1,7 @@
 using System;
 using MyClub;
 using MyClub.Auto;
+using Config = MyClub.Auto.Config;
 using UnityEngine;
 
 /// <summary>

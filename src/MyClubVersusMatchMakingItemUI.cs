@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Gong.UI;
 
 using Manage;
-using Manage.Data.Tables;
 
 /// <summary>
 /// One grade slot in the matchmaking search range. It shows the grade's name and icon and is

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 
 using Manage;
-using Manage.Data.Tables;
 using Unit;
 
 /// <summary>

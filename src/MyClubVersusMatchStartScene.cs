@@ -1,6 +1,5 @@
 using System;
 using MyClub;
-using Protocol;
 using UnityEngine;
 
 public class MyClubVersusMatchStartScene : MyClubSubScene, IScene

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-using Manage.Data.Tables;
 using Manage;
 
 /// <summary>

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using Gong.UI;
 
 using Manage;
-using Manage.Data.Tables;
 using Unit;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Manage;
-using Manage.Data.Tables;
 
 /// <summary>
 /// One grade row of the grade range list, with name, point range and icon.

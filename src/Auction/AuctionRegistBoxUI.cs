@@ -6,6 +6,7 @@ using Unit;
 using System.Collections.Generic;
 using Auction;
 using Auction.Regist;
+using SetInfo = Auction.Regist.SetInfo;
 using Utility = Manage.Utility;
 
 /// <summary>

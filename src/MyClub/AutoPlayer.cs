@@ -131,7 +131,7 @@ namespace MyClub
 
 namespace MyClub.Auto
 {
-    using Bit32Flag = Match.Bit32Flag;
+    using Bit32Flag = global::Bit32Flag;
 
     /// <summary>
     /// Bit positions in itemCheckFlag are PlayType values. They select the play types that consume

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UserInfo;
 
 namespace MyClub
 {

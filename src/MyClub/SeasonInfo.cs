@@ -1,6 +1,5 @@
 using Match;
 using System;
-using UserInfo;
 
 namespace MyClub
 {

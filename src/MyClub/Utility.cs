@@ -1,7 +1,6 @@
 namespace MyClub
 {
     using Manage;
-    using Manage.DB;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
