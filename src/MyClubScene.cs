@@ -9,9 +9,9 @@ public class MyClubScene : MonoBehaviour, IScene
 	/// <summary>Pages asked for from outside the scene, as AppScene.Load's sub-scene number.</summary>
 	public enum Type
 	{
-		VersusTeamAction = MyClubSubScene.Type.VersusAction,
-		VersusTeamHighlightMovie = MyClubSubScene.Type.VersusHighlight,
-		VersusMatchSeason = MyClubSubScene.Type.PlaySeason_Pennant,
+		VersusTeamAction = (int)MyClubSubScene.Type.VersusAction,
+		VersusTeamHighlightMovie = (int)MyClubSubScene.Type.VersusHighlight,
+		VersusMatchSeason = (int)MyClubSubScene.Type.PlaySeason_Pennant,
 	}
 
 	public MyClubSceneUI sceneUI { get; private set; }

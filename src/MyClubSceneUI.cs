@@ -20,6 +20,7 @@ public class MyClubSceneUI : UIManager
 		SeasonMatchResult,
 		SeasonSeriesResult,
 		SeasonResult,
+		VersusLobby,
 		VersusMatchStart,
 		VersusMatchResult,
 		AuctionRecruit,

@@ -1,8 +1,11 @@
 using System.Collections.Generic;
-using MyClub;
 
 namespace Manage.MyClub
 {
+	// The club's own types (a global Attribute, a mesh marker, would shadow a using).
+	using Attribute = global::MyClub.Attribute;
+	using Training = global::MyClub.Training;
+
 	/// <summary>A club card's own state: its training, its skill slots and the staff's effects on it.</summary>
 	public class MyClubInfo
 	{

@@ -5,7 +5,7 @@ using Card;
 /// <summary>
 /// Shows a large detail card for one player; a long press opens that player's stat details.
 /// </summary>
-public class AuctionRegistCardUI : UIBase
+public class AuctionPopupCardUI : UIBase
 {
     #region Serialize Unity Editor.
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Three bars (max, average, min) all scaled against the same max price.
 /// </summary>
-public class AuctionRegistGraphUI : UIBase
+public class AuctionBidGraphUI : UIBase
 {
     [System.Serializable]
     public class GraphUI

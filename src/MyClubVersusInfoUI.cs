@@ -13,7 +13,7 @@ using Unit;
 /// Mode info panel. Shows grade, points and rank, or the placement progress during placement
 /// matches. Inning choice is offered only in Action mode.
 /// </summary>
-public class MyClubVersusModeInfoUI : UIBase
+public class MyClubVersusInfoUI : UIBase
 {
     [Serializable]
     public class InningItem

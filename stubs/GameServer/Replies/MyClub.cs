@@ -1,0 +1,158 @@
+// Replies of my club (J11, J13): create the club from the chosen team group, the club's main menu
+// figures and its full info (cards, lineup, staff, equipment), the season's play info, the versus
+// lobby's info and the placement matches' results, each written in the order Net.GProtocol's
+// OnRecv_A_* reads it.
+using System.Collections.Generic;
+using System.Linq;
+using Net;
+
+namespace GameServer
+{
+    static class MyClubReplies
+    {
+        /// <summary> The club's own state, by account id (the shared State has only the created flag). </summary>
+        class Club
+        {
+            public int teamGroup;
+            public int rank, highestRank, gradeLv = 1;
+            /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
+            public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
+        }
+
+        class Placement
+        {
+            public int opTeamTID;
+            public byte result;     // Match.MatchResult: 0 win, 1 lose, 2 draw
+            public short awayScore, homeScore;
+        }
+
+        static List<Placement> PlacementsOf(Club c, int type)
+        {
+            if (!c.placements.TryGetValue(type, out List<Placement> list))
+                c.placements[type] = list = new List<Placement>();
+            return list;
+        }
+
+        static readonly Dictionary<int, Club> clubs = new Dictionary<int, Club>();
+
+        const int LineupSize = 9;
+        const short InvenMax = 100, StorageMax = 30;
+
+        static Club ClubOf(Account a)
+        {
+            if (!clubs.TryGetValue(a.id, out Club c))
+                clubs[a.id] = c = new Club { rank = a.id, highestRank = a.id };
+            return c;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_CREATE)]
+        static void Create(Session s, Req req)
+        {
+            int teamGroup = req.Byte();
+            Account a = s.account;
+            a.myClubCreated = true;
+            ClubOf(a).teamGroup = teamGroup;
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_CREATE, new Body().I32((int)ReturnCode.S_SUCCESS).U8(teamGroup));
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_MAININFO)]
+        static void MainInfo(Session s, Req req)
+        {
+            Account a = s.account;
+            Club c = ClubOf(a);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(c.gradeLv).I32(c.rank).I32(c.highestRank);
+            // The ranking and the growth ranking: the clubs ahead of this one, best first.
+            var ahead = s.state.accounts.Where(x => x.myClubCreated && x != a).Take(5).ToList();
+            for (int list = 0; list < 2; list++)
+            {
+                b.U8(ahead.Count);
+                for (int i = 0; i < ahead.Count; i++)
+                    b.I32(ahead[i].id).Str(ahead[i].name).I32(i + 1);
+            }
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_MAININFO, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_INFO)]
+        static void Info(Session s, Req req)
+        {
+            Account a = s.account;
+            if (a == null || !a.myClubCreated)
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, new Body().I32((int)ReturnCode.E_MYCLUB_NEED_CREATE));
+                return;
+            }
+            Club c = ClubOf(a);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
+                .I16(InvenMax).I16(StorageMax)
+                .I32(c.rank).I32(c.highestRank)                 // attack and defence ranks
+                .I32(a.patchTID).I32(a.uniformTID);
+            b.I16(a.cards.Count);
+            foreach (Card card in a.cards)
+            {
+                b.I32(card.itemTID).I32(card.playerTID)
+                 .U8(card.isNew ? 1 : 0).U8(0)                  // gain state, lock
+                 .I32(0).U8(card.trainLevel)                    // training sub id, level
+                 .I32(1).U8(0)                                  // condition, weight
+                 .U8(0).U8(0)                                   // stamina used, fatigue
+                 .I64(0);                                       // last update time (0.0)
+                for (int j = 0; j < 21; j++) b.U8(0);           // training stats
+                for (int j = 0; j < 3; j++) b.I32(0);           // three open skill slots
+            }
+            // The first cards make the lineup: a starting pitcher, then the fielders in order.
+            int lineup = System.Math.Min(LineupSize, a.cards.Count);
+            b.U8(lineup);
+            for (int i = 0; i < lineup; i++)
+                b.I32(a.cards[i].itemTID).U8(i == 0 ? (int)PlayerPositionSP : i + 1).U8(i == 0 ? 0 : i);
+            b.U8(0);                                            // storage
+            b.U8(0);                                            // staff
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
+        }
+
+        const int PlayerPositionSP = 10;
+
+        [Handles(PROTOCOL_TYPE.R_SEASON_PLAY_INFO)]
+        static void SeasonPlayInfo(Session s, Req req)
+        {
+            // No season in play: series None, no schedules.
+            s.Send(PROTOCOL_TYPE.A_SEASON_PLAY_INFO, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(0).U8(0).U8(0).U8(0).U8(0).U8(0));
+        }
+
+        [Handles(PROTOCOL_TYPE.R_VERSUS_LOBBY_INFO)]
+        static void VersusLobbyInfo(Session s, Req req)
+        {
+            int type = req.Byte();
+            Club c = ClubOf(s.account);
+            List<Placement> played = PlacementsOf(c, type);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(0).U8(0)                                    // no season change, no match to continue
+                .I32(1).U8(type)                                // season no, type
+                .I32(c.rank).I32(0)                             // rank, rank point
+                .I32(0).I32(0);
+            b.I32(played.Count(p => p.result == 0)).I32(played.Count(p => p.result == 2)).I32(played.Count(p => p.result == 1));
+            for (int i = 0; i < 5; i++) b.I32(0);
+            b.U8(0).U8(0).U8(0);                                // pitcher, batter and recent team records
+            b.U8(played.Count);
+            for (int i = 0; i < played.Count; i++)
+                b.I32(i + 1).U8(played[i].result).I32(played[i].opTeamTID).I16(played[i].awayScore).I16(played[i].homeScore);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_LOBBY_INFO, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_VERSUS_PLACEMENT_MATCH_END)]
+        static void PlacementMatchEnd(Session s, Req req)
+        {
+            int type = req.Byte();
+            int myField = req.I32();                            // FieldType: 0 away, 1 home
+            int opTeamTID = req.I32();
+            short away = req.I16(), home = req.I16();
+            int mine = myField == 0 ? away : home, theirs = myField == 0 ? home : away;
+            var p = new Placement { opTeamTID = opTeamTID, awayScore = away, homeScore = home,
+                                    result = (byte)(mine > theirs ? 0 : mine < theirs ? 1 : 2) };
+            List<Placement> played = PlacementsOf(ClubOf(s.account), type);
+            played.Add(p);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
+        }
+    }
+}
