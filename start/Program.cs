@@ -20,6 +20,7 @@ static class Program
 	{
 		{ SceneType.LogoScene, "LogoScene" },
 		{ SceneType.MainMenuScene, "MainMenuScene" },
+		{ SceneType.MyClubScene, "MyClubScene" },
 	};
 
 	static int Main()
