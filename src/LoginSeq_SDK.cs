@@ -9,4 +9,12 @@ public class LoginSeq_SDK : LoginSceneSequenceState
     // ------------------------------------------------------------- 생성자 --
     public LoginSeq_SDK(TStateManager<LoginSequence> mgr, LoginScene scene) : base(mgr, scene)
     { }
+
+    public override void Enter()
+    {
+        base.Enter();
+
+        FieldSDK.InitSDK();
+        sequenceMgr.ChangeState(LoginSequence.SEQ_ESSENTIAL_PATCH);
+    }
 }
