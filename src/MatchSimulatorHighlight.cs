@@ -189,7 +189,7 @@ public class MatchSimulatorHighlight : MatchSimulator
             return SimulationTurnResult._GAME_END;
         }
 
-        if (MAX_OUT <= gameInfo.outCount)
+        if (3 <= gameInfo.outCount)
         {
             if (playableHighlight && null != lstHighlightData && 0 < lstHighlightData.Count)
             {
@@ -320,7 +320,7 @@ public class MatchSimulatorHighlight : MatchSimulator
             // away team batting in the Top and leading 5-2, score is 3; trailing 2-5, -score is 3.
             int score = 0;
 
-            if (gameInfo.inningType == InningType.Top)
+            if (gameInfo.inningType == Match.InningType.Top)
             {
                 score = gameInfo.gameScore.awayScore - gameInfo.gameScore.homeScore;
             }
@@ -341,9 +341,9 @@ public class MatchSimulatorHighlight : MatchSimulator
         }
 
         //DefaultHightlight
-        if (MAX_OUT <= (gameInfo.outCount + outRunnerList.Count))
+        if (3 <= (gameInfo.outCount + outRunnerList.Count))
         {
-            float teamValue = (gameInfo.inningType == InningType.Top ? gameMgr.awayTeam.Overall : gameMgr.homeTeam.Overall);
+            float teamValue = (gameInfo.inningType == Match.InningType.Top ? gameMgr.awayTeam.Overall : gameMgr.homeTeam.Overall);
             float per = (teamValue / 100) * HighlightDefineTBL.GetData(HighlightDefineType.DefaultHighlightPer);
 
             if(MatchUtility.CheckRandomPer100(per))

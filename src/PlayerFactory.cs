@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Manage;
 using Manage.Local;
-using Manage.Setting;
-using Manage.Data;
-using Manage.Data.Tables;
 using MyClub;
 
 public class PlayerFactory

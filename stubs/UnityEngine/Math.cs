@@ -52,6 +52,7 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Vector2 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => $"({x:F1}, {y:F1})";
+        public string ToString(string format) => $"({x.ToString(format)}, {y.ToString(format)})";
     }
 
     public struct Vector2Int
@@ -186,7 +187,7 @@ namespace UnityEngine
             }
             set { this = Euler(value); }
         }
-        static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+        static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a + 0f; }
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
         public Quaternion normalized
         {

@@ -892,7 +892,7 @@ namespace Gong.Mechanism
         /// Only stores the request. The real rotation is built in Update once StartTime is reached,
         /// using the position at that moment.
         /// </summary>
-        public void ReserveRotate(Vector3 orig, Vector3 end, float fTime, float fStart, bool bThrow, bool bThrowLeft, bool bForceOrigPos)
+        public void ReserveRotate(Vector3 orig, Vector3 end, float fTime, float fStart, bool bThrow, bool bThrowLeft, bool bForceOrigPos = false)
         {
             Reserve = true;
             ReserveThrow = bThrow;
@@ -1331,13 +1331,13 @@ namespace Gong.Mechanism
         {
             HUSTLE_CATCH_PARAMETA eMode = 0;
 
-            if (runType % 10 == (int)DEFENSE_PLAYER_RUN_TYPE.RUN_TYPE_ALL)
+            if (runType % 10 == (int)DEFENSE_RUN_TYPE_DIR_VALUE.Front_Ready)
             {
                 if (ballHeight < DDefine.Low_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FRONT_LOW;
                 else if (ballHeight < DDefine.Waist_Hight_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FRONT_CENTER;
                 else eMode = HUSTLE_CATCH_PARAMETA.FRONT_HIGH;
             }
-            else if (runType % 10 == (int)DEFENSE_PLAYER_RUN_TYPE.RUN_TYPE_FORE)
+            else if (runType % 10 == (int)DEFENSE_RUN_TYPE_DIR_VALUE.ForeHand)
             {
                 if (ballHeight < DDefine.Low_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FOREHAND_LOW;
                 else if (ballHeight < DDefine.Waist_Hight_Catch_Height) eMode = HUSTLE_CATCH_PARAMETA.FOREHAND_CENTER;
