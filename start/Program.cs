@@ -21,6 +21,7 @@ static class Program
 		{ SceneType.LogoScene, "LogoScene" },
 		{ SceneType.MainMenuScene, "MainMenuScene" },
 		{ SceneType.MyClubScene, "MyClubScene" },
+		{ SceneType.LoginScene, "LoginScene" },
 	};
 
 	static int Main()
