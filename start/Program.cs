@@ -19,9 +19,14 @@ static class Program
 	static readonly Dictionary<SceneType, string> scenes = new Dictionary<SceneType, string>
 	{
 		{ SceneType.LogoScene, "LogoScene" },
+		{ SceneType.LoginScene, "LoginScene" },
 		{ SceneType.MainMenuScene, "MainMenuScene" },
 		{ SceneType.MyClubScene, "MyClubScene" },
-		{ SceneType.LoginScene, "LoginScene" },
+		{ SceneType.QuickMatchScene, "QuickMatchScene" },
+		{ SceneType.LeagueScene, "LeagueScene" },
+		{ SceneType.EventModeScene, "EventModeScene" },
+		{ SceneType.ChallengeScene, "ChallengeScene" },
+		{ SceneType.GamePlayScene, "GamePlayScene" },
 	};
 
 	static int Main()
