@@ -19,6 +19,7 @@ static class Program
 	static readonly Dictionary<SceneType, string> scenes = new Dictionary<SceneType, string>
 	{
 		{ SceneType.LogoScene, "LogoScene" },
+		{ SceneType.LeagueScene, "LeagueScene" },
 	};
 
 	static int Main()
