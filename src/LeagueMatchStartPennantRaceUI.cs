@@ -76,8 +76,8 @@ public class LeagueMatchStartPennantRaceUI : UIBase
 
   private void ApplyStartButton()
   {
-    // Any match state other than None picks the alternate start-button label.
-    int stringID = this.leagueMgr.matchState != LeagueSeason.ProgressState.None ? 940056 : 940028;
+    // Any match state other than Waiting picks the alternate start-button label.
+    int stringID = this.leagueMgr.matchState != LeagueSeason.MatchState.Waiting ? 940056 : 940028;
     UIUtil.SetText(this.text_StartButton, stringID);
   }
 

@@ -76,7 +76,7 @@ public class LeagueMatchStartPostSeasonUI : UIBase
   private void ApplyStartButton()
   {
     // Any match state other than None selects the alternate start-button label.
-    int stringID = this.leagueMgr.matchState != LeagueSeason.ProgressState.None ? 940056 : 940028;
+    int stringID = this.leagueMgr.matchState != LeagueSeason.MatchState.Waiting ? 940056 : 940028;
     UIUtil.SetText(this.text_StartButton, stringID);
   }
 

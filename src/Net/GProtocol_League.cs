@@ -3,6 +3,8 @@ using UnityEngine;
 using Manage;
 using Match;
 using LeagueSeason;
+using Team = LeagueSeason.Team;
+using TeamManager = LeagueSeason.TeamManager;
 
 namespace Net
 {
@@ -1210,7 +1212,7 @@ namespace Net
 
         #region 리그 타자/투수 교체 요청 및 응답
         //리그 타자/투수 교체를 서버에 요청
-        public static Result OnSend_R_LEAGUE_INGAME_PLAYER_CHANGE(Match.FieldType fieldType, List<Match.ChangeData> listData)
+        public static Result OnSend_R_LEAGUE_INGAME_PLAYER_CHANGE(FieldType fieldType, List<Match.ChangeData> listData)
         {       
             // Shares the common substitution sender, using the league protocol type.
             return OnSend_R_INGAME_PLAYER_CHANGE(PROTOCOL_TYPE.R_LEAGUE_INGAME_PLAYER_CHANGE, fieldType, listData);

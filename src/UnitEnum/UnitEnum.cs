@@ -13,8 +13,9 @@ namespace UnitEnum
         P_PRuns, P_PStrikeOut, P_Balls, P_BallD, P_SacrificeHit, P_Error, P_CG, P_SHO, P_QS, P_ERA, P_WHIP, P_OBA,
         P_PSaveRatio, P_QualityStart, P_OppSlugging,
 
-        TIL_AVG, TIL_HIT, TIL_HOMERUN, TIL_RBI, TIL_RUNS, TIL_OBP, TIL_SLG, TIL_STEAL_SUCCESS,
-        PIT_ERA, PIT_WIN, PIT_SAVE, PIT_HOLD, PIT_INNING, PIT_STRIKE_OUT, PIT_WHIP,
+        // the ranking items name the same records: the season's rankings sort and judge them as those
+        TIL_AVG = B_AVG, TIL_HIT = B_HIT, TIL_HOMERUN = B_Homerun, TIL_RBI = B_RBI, TIL_RUNS = B_Runs, TIL_OBP = B_OBP, TIL_SLG = B_SLG, TIL_STEAL_SUCCESS = B_SB,
+        PIT_ERA = P_ERA, PIT_WIN = P_Win, PIT_SAVE = P_Save, PIT_HOLD = P_Hold, PIT_INNING = P_Inning, PIT_STRIKE_OUT = P_PStrikeOut, PIT_WHIP = P_WHIP,
     }
 
     /// <summary>선수 능력치 (대분류와 그 세부 항목)</summary>
