@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System;
 using Unit;
 using System.Linq;
-using Manage.Local;
 
 // == CardPackOpenUI
 public class CardPackOpenUI : UIBase

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Data;
 using Manage;
-using Manage.Local;
 
 /// <summary>
 /// Bottom bar for match phases: headline and skip hint follow the state, and a networked skip swaps

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Manage.Local;
 
 // DTO에서 제거하지 못한 참조들 입니다.
 using Match;

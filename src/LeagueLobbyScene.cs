@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 
 using Net;
-using Manage.Local;
 
 #region LeagueLobbyScene
 /// <summary>

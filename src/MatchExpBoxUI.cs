@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Manage.Local;
 using Unit;
 using UnityEngine;
 using UnityEngine.UI;

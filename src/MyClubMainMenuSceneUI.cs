@@ -4,7 +4,6 @@ using System;
 using MyClub;
 using Unit;
 using Manage;
-using Manage.Local;
 
 // ---------------------------------------------------------------------------------------- //
 // 내 구단 메인 메뉴 UI

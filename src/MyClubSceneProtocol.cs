@@ -1,5 +1,4 @@
 using Manage;
-using Manage.Local;
 using Manage.Record;
 using Match;
 using Net;

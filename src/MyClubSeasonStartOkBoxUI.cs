@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Manage;
-using Manage.Local;
 using MyClub;
 using System;
 using Unit;

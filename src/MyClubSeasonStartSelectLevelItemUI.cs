@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.U2D;
 using MyClub;
 using System;
-using Manage.Local;
 
 /// <summary>
 /// One difficulty row in the season-start list. A row that is not yet open gets a lock overlay and

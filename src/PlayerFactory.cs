@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Local;
 using MyClub;
 
 public class PlayerFactory

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Unit;
-using Manage.Local;
 
 
 public class SecondLineupTopUI : UIBase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using Manage.Local;
 
 #region var
 namespace League
