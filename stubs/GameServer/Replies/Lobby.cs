@@ -1,6 +1,7 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
-// R_MISSION_DAILY_RECV_REWARD), read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*. Each account's
-// missions are kept here, seeded on its first request.
+// R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
+// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*). Each account's missions and
+// mails are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,8 +19,86 @@ namespace GameServer
         public bool ready => count >= goal && !rewarded;
     }
 
+    /// <summary> One mail: an amount of one item, kept remainSec more seconds. </summary>
+    public class Mail
+    {
+        public int uid, type, itemTID, remainSec;
+        public long count;
+    }
+
     static class LobbyReplies
     {
+        static readonly Dictionary<Account, List<Mail>> mails = new Dictionary<Account, List<Mail>>();
+
+        /// <summary> The account's mails: gold, condition recovery items and a card pack. </summary>
+        public static List<Mail> Mails(Account a)
+        {
+            if (!mails.TryGetValue(a, out List<Mail> list))
+            {
+                list = new List<Mail>
+                {
+                    new Mail { uid = 1, type = 1, itemTID = 1, count = 1000, remainSec = 7 * 86400 },
+                    new Mail { uid = 2, type = 1, itemTID = 52, count = 2, remainSec = 7 * 86400 },
+                    new Mail { uid = 3, type = 1, itemTID = 701, count = 1, remainSec = 3 * 86400 },
+                };
+                mails[a] = list;
+            }
+            return list;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MAILITEM_LIST)]
+        static void MailList(Session s, Req req)
+        {
+            // The index is 1-based: the page asked starts at the index-th mail.
+            int index = req.I32(), count = req.I32();
+            List<Mail> list = Mails(s.account);
+            List<Mail> page = list.Skip(Math.Max(0, index - 1)).Take(Math.Max(0, count)).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(index).I32(count).I32(list.Count).U8(page.Count);
+            foreach (Mail m in page)
+                b.I32(m.uid).U8(m.type).I32(m.itemTID).I64(m.count).I32(0).U8(0).I32(m.remainSec);
+            s.Send(PROTOCOL_TYPE.A_MAILITEM_LIST, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MAILITEM_RECV)]
+        static void MailReceive(Session s, Req req)
+        {
+            int n = req.Byte();
+            var asked = new List<int>();
+            for (int i = 0; i < n; i++) asked.Add(req.I32());
+            Account a = s.account;
+            List<Mail> list = Mails(a);
+            List<Mail> got = list.Where(m => asked.Contains(m.uid)).ToList();
+            List<int> failed = asked.Where(uid => !got.Any(m => m.uid == uid)).ToList();
+
+            long gold = 0, cash = 0, mileage = 0;
+            var items = new List<Mail>();
+            foreach (Mail m in got)
+            {
+                list.Remove(m);
+                Give(a, m.itemTID, m.count);
+                switch (m.itemTID)
+                {
+                    case 1: gold += m.count; break;
+                    case 2: cash += m.count; break;
+                    case 4: mileage += m.count; break;
+                    default: items.Add(m); break;
+                }
+            }
+
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS);
+            b.U8(got.Count); foreach (Mail m in got) b.I32(m.uid);
+            b.U8(failed.Count); foreach (int uid in failed) b.I32(uid);
+            b.I64(gold).I64(cash).I64(mileage).I32(0).I64(0).I32(0);
+            // An item stacks on the account's one stack of its row, whose UID is the row's TID.
+            b.U8(items.Count);
+            foreach (Mail m in items) b.I32(m.itemTID).I32(m.itemTID).I32((int)m.count).I32(0).I32(0);
+            b.U8(0);                                    // cards
+            b.U8(0);                                    // emblems
+            b.U8(0);                                    // UI skins
+            b.I64(a.gold).I64(a.cash).I64(a.mileage).I32(a.myClubSP).I64(a.myClubTP).I32(a.challengePoint);
+            s.Send(PROTOCOL_TYPE.A_MAILITEM_RECV, b);
+        }
+
         const int UserLevel = 1;
         static readonly Dictionary<Account, List<DailyMissionState>> dailyMissions = new Dictionary<Account, List<DailyMissionState>>();
 
