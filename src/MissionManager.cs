@@ -1,17 +1,20 @@
 using Mission;
 
 /// <summary>
-/// The account's missions, one part a kind: the daily missions and the growth missions.
+/// The account's missions, one part a kind: the daily missions, the growth missions and the
+/// achievements.
 /// </summary>
 public class MissionManager : Singleton<MissionManager>
 {
     public DailyMission dailyMission { get; private set; }
     public Growth gorwthMission { get; private set; }
+    public Achievement achievement { get; private set; }
 
     public MissionManager()
     {
         dailyMission = new DailyMission();
         gorwthMission = new Growth();
+        achievement = new Achievement();
     }
 
     public void Setting_Growth(int seasonTID, int tID, int count, bool isDone)
