@@ -1,7 +1,8 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
-// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*). Each account's missions and
-// mails are kept here, seeded on its first request.
+// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
+// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD). Each account's missions, mails and
+// achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,8 +27,77 @@ namespace GameServer
         public long count;
     }
 
+    /// <summary> One achievement group of an account: the steps rewarded and the count reached. </summary>
+    public class AchievementState
+    {
+        public int group, rewardStep, clearCount;
+    }
+
     static class LobbyReplies
     {
+        /// <summary> The count each step of a group asks for and its rewards, as the client's Achievement and AchievementReward rows give them. </summary>
+        static readonly Dictionary<(int group, int step), (int countMax, (int itemTID, long count)[] rewards)> achievementSteps =
+            new Dictionary<(int, int), (int, (int, long)[])>
+            {
+                { (1, 1), (10, new[] { (1, 1000L) }) },
+                { (1, 2), (50, new[] { (1, 3000L), (2, 20L) }) },
+                { (2, 1), (1, new[] { (1, 1000L) }) },
+            };
+        static readonly Dictionary<Account, List<AchievementState>> achievements = new Dictionary<Account, List<AchievementState>>();
+
+        public static List<AchievementState> Achievements(Account a)
+        {
+            if (!achievements.TryGetValue(a, out List<AchievementState> list))
+            {
+                list = new List<AchievementState>
+                {
+                    new AchievementState { group = 1, rewardStep = 0, clearCount = 12 },
+                    new AchievementState { group = 2, rewardStep = 0, clearCount = 0 },
+                };
+                achievements[a] = list;
+            }
+            return list;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_INFO)]
+        static void AchievementInfo(Session s, Req req)
+        {
+            List<AchievementState> list = Achievements(s.account);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(list.Count);
+            foreach (AchievementState x in list) b.I32(x.group).U8(x.rewardStep).I32(x.clearCount);
+            s.Send(PROTOCOL_TYPE.A_MISSION_ACHIEVEMENT_INFO, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_REWARD)]
+        static void AchievementReward(Session s, Req req)
+        {
+            int n = req.Byte();
+            var asked = new List<(int group, int step)>();
+            for (int i = 0; i < n; i++) asked.Add((req.I32(), req.Byte()));
+
+            // A step is rewarded when it is the group's next one and its count is reached.
+            var done = new List<(int group, int step)>();
+            var items = new List<(int itemTID, long count)>();
+            foreach ((int group, int step) in asked)
+            {
+                AchievementState x = Achievements(s.account).FirstOrDefault(a => a.group == group);
+                if (x == null || step != x.rewardStep + 1 || !achievementSteps.TryGetValue((group, step), out var row) || x.clearCount < row.countMax)
+                    continue;
+                x.rewardStep = step;
+                done.Add((group, step));
+                foreach ((int itemTID, long count) in row.rewards)
+                {
+                    Give(s.account, itemTID, count);
+                    items.Add((itemTID, count));
+                }
+            }
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(done.Count);
+            foreach ((int group, int step) in done) b.I32(group).U8(step);
+            b.U8(items.Count);
+            foreach ((int itemTID, long count) in items) b.I32(itemTID).I64(count);
+            s.Send(PROTOCOL_TYPE.A_MISSION_ACHIEVEMENT_REWARD, b);
+        }
+
         static readonly Dictionary<Account, List<Mail>> mails = new Dictionary<Account, List<Mail>>();
 
         /// <summary> The account's mails: gold, condition recovery items and a card pack. </summary>
