@@ -16,6 +16,9 @@ public class MyClubInventoryData {
 }
 
 public class MyClubInventoryTBL : Singleton<MyClubInventoryTBL>, ITable {
+	/// <summary>The inventory types the rows are keyed by.</summary>
+	public enum TYPE { INVENTORY = 1, STORAGE }
+
 	private Dictionary<int, MyClubInventoryData>	dicData;
 
 	//-----------------------------------------------------------------------------

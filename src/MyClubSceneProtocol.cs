@@ -3039,7 +3039,7 @@ public class MyClubSceneProtocol : IProtocol
 
     void OnRecv_E_NETOWRKMATCH_MATCH_ENTER(PacketRead reader)
     {
-        var serverResult = GProtocol.OnRecv_E_NETOWRKMATCH_MATCH_ENTER_MYCLUB(reader);
+        GProtocol.OnRecv_E_NETOWRKMATCH_MATCH_ENTER_MYCLUB(reader);
 
         // The match start screen opens whatever the parse result was.
         scene.ChangeSubScene(MyClubSubScene.Type.VersusMatchStart, false);
@@ -3049,7 +3049,7 @@ public class MyClubSceneProtocol : IProtocol
     {
         Net.MyClubVersusMatchResult matchResult;
 
-        var serverResult = GProtocol.OnRecv_E_MATCH_GAME_RESULT_MYCLUB(reader, out matchResult);
+        GProtocol.OnRecv_E_MATCH_GAME_RESULT_MYCLUB(reader, out matchResult);
 
         // The result screen is opened first, and the reward boxes are then layered over it.
         scene.ChangeSubScene(MyClubSubScene.Type.VersusMatchResult, false);

@@ -1,7 +1,6 @@
 using System;
 using MyClub;
 using MyClub.Auto;
-using Config = MyClub.Auto.Config;
 using UnityEngine;
 
 /// <summary>
@@ -26,9 +25,9 @@ public class MyClubSeasonAutoTool : MonoBehaviour, IControl
     /// isTest and testConfig read through gcAuto, so Active must have run before either is used.
     /// </summary>
     public static bool isTest { get { return gcAuto.isTesting; } }
-    public static Config testConfig { get { return gcAuto.autoConfig; } }
+    public static MyClub.Auto.Config testConfig { get { return gcAuto.autoConfig; } }
     [SerializeField] private bool isTesting = false;
-    [SerializeField] private Config autoConfig = new Config();
+    [SerializeField] private MyClub.Auto.Config autoConfig = new MyClub.Auto.Config();
 	
 	// Update is called once per frame
 	void Update () {
@@ -119,7 +118,7 @@ public class MyClubSeasonAutoTool : MonoBehaviour, IControl
         if(!scheduleMgr.isValid)
             return false;
 
-        Config config = gcAuto.autoConfig;
+        MyClub.Auto.Config config = gcAuto.autoConfig;
         config.seriesType = scheduleMgr.seriesType;
         // Outside test mode every option is overwritten here, so inspector values only take effect
         // while testing.

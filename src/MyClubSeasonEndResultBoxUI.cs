@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.U2D;
 using LeagueSeason;
+using Utility = Manage.Utility;
 using Manage;
 using Unit;
 

@@ -250,7 +250,7 @@ public class MyClubSeasonFinishScene : MyClubSubScene
             scheduleMgr.Reset(type, round++, LeagueSeason.MatchState.Waiting);
 
             if (false == scheduleMgr.ApplyNextRound()) return false;
-            if (false == scheduleMgr.ApplyRoundFinish(simul: false, random: isRandom)) return false;
+            if (false == scheduleMgr.ApplyRoundFinish(isUserMatch: false, isRandom: isRandom)) return false;
             if (false == scheduleMgr.ApplyRoundResult()) return false;
         }
 

@@ -215,7 +215,7 @@ public class MyClubSeasonLoadScene : MyClubSubScene
     {
         if(null != this.loadingUI)
         {
-            loadingUI.SetDone();
+            loadingUI.SetDone(true);
         }
 
         // OnNextRound's result picks the season scene; the mission guide hidden in Initialize is

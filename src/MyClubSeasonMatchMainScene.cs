@@ -174,7 +174,7 @@ public class MyClubSeasonMatchMainScene : MyClubSubScene
         // ○ 시즌 리셋 버튼 눌렀을 때. _r
         private void OnResetSeason()
         {
-            MessageBoxUI.Open(Net.MsgType.OkCancel, (MsgID id) =>
+            MessageBoxUI.Open(MsgType.OkCancel, (MsgID id) =>
             {
                 if (id == MsgID.Ok)
                 {

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using Unit;
 using Manage;
 using LeagueSeason;
+using Utility = Manage.Utility;
 
 public class MyClubSeasonResultSceneUI : UIBase
 {

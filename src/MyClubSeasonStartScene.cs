@@ -31,7 +31,7 @@ public class MyClubSeasonStartScene : MyClubSubScene
 
 		// If season data is not fully loaded, it is requested first and Refresh runs later;
 		// otherwise the UI is filled at once.
-		if(MyClub.LoadState.Complete != seasonMgr.loadState)
+		if(MyClub.SeasonLoadState.Complete != seasonMgr.loadState)
 			sceneProtocol.OnSend_R_SEASON_PLAY_INFO();
 		else
 			Refresh();

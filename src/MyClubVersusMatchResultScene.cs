@@ -55,7 +55,7 @@ public class MyClubVersusMatchResultScene : MyClubSubScene, IScene
 				sceneProtocol.OnSend_R_VERSUS_HIGHLIGHT_MATCH_END();
 		}
 
-		MainTopUI.Active(bPlay ? MyClub.Utility.GetString(930269) : MyClub.Utility.GetString(930267), null);
+		MainTopUI.Active(bPlay ? Manage.Utility.GetString(930269) : Manage.Utility.GetString(930267), null);
 		// The back button is hidden and Back() only shows a message, so OK is the way out of this
 		// screen.
 		MainTopUI.HideBackButton();

@@ -28,8 +28,8 @@ public class MyClubVersusMatchStartSceneUI : UIBase
 			UnityEngine.U2D.SpriteAtlas atlas = MyClub.Utility.GetMyClubAtlas();
 
 			// 우리팀,상대팀 반대로 보여야함!!
-			info.topDataTitle	= MyClub.Utility.GetString(930278);
-			info.botDataTitle	= MyClub.Utility.GetString(930279);
+			info.topDataTitle	= Manage.Utility.GetString(930278);
+			info.botDataTitle	= Manage.Utility.GetString(930279);
 			
 			// The grade icon is null when the MyClub atlas is missing.
 			info.awayEmblem		= null != atlas ? atlas.GetSprite(MyClub.Utility.GetVersusGradeIcon((int)matchInfo.versusType, matchInfo.awayTeam.rank.grade)) : null;
