@@ -276,7 +276,7 @@ public class AuctionBidBoxUI : UIBase
         // values unchanged.
         MessageBoxUI.Open(
             msgType: MsgType.OkCancel,
-            action: (msgID) =>
+            onMsg: (msgID) =>
             {
                 if (msgID == MsgID.Ok)
                 {
@@ -295,8 +295,8 @@ public class AuctionBidBoxUI : UIBase
                     OnClose();
                 }
             },
-            msgString: Utility.GetStringFormat( setInfo.sellType == MyClub.SellType.Bid ? 930917 : 930918 , setInfo.playerBase.year % 100, setInfo.playerBase.name),
-            okString: Utility.GetString( setInfo.sellType == MyClub.SellType.Bid ? 930913 : 930920 ));
+            msg: Utility.GetStringFormat( setInfo.sellType == MyClub.SellType.Bid ? 930917 : 930918 , setInfo.playerBase.year % 100, setInfo.playerBase.name),
+            ok: Utility.GetString( setInfo.sellType == MyClub.SellType.Bid ? 930913 : 930920 ));
     }
 
     //

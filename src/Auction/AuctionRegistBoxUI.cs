@@ -261,7 +261,7 @@ public class AuctionRegistBoxUI : UIBase
         else
         {
             MessageBoxUI.Open(MsgType.OkCancel,
-            action: (msgID) =>
+            onMsg: (msgID) =>
             {
                 if (msgID == MsgID.Ok)
                 {
@@ -277,8 +277,8 @@ public class AuctionRegistBoxUI : UIBase
                     OnClose();
                 }
             },
-            msgString: Utility.GetStringFormat(930491, setInfo.playerBase.year % 100, setInfo.playerBase.name),
-            okString: Utility.GetString(930408));
+            msg: Utility.GetStringFormat(930491, setInfo.playerBase.year % 100, setInfo.playerBase.name),
+            ok: Utility.GetString(930408));
         }
     }
 
