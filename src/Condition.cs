@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// Weekly form of one player: a table row gives the base state for each weekday, and addCount

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// One equipment slot; an empty slot has equipID 0 and no data.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Local;
 
 /// <summary>
 /// Maps bone names under a model's Root_Dummy to their objects, applies per-player bone transforms,

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// Holds a player's detail stats, the main stats averaged from them, and eight pitch entries; the

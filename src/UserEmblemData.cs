@@ -2,9 +2,9 @@ using Manage;
 using User;
 
 /// <summary>
-/// One emblem entry; filterType exposes kind to User.IFilter.
+/// One emblem entry; filterType exposes kind to Manage.IFilter.
 /// </summary>
-public class UserEmblemData : User.IFilter
+public class UserEmblemData : Manage.IFilter
 {
     public int TID;
     public int order;

@@ -1,4 +1,3 @@
-using Manage.Local;
 using Manage;
 using UnityEngine;
 using UnityEngine.UI;

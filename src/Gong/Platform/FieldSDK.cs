@@ -201,7 +201,7 @@ namespace Gong.Platform
 					valueText = string.Format(platformName + "(" + user.uid + ") 을 추가 연동하여\n게임데이터를 동일하게 사용할 수 있습니다.\n연동 계정으로 추가하시겠습니까?\n확인을 선택하시면 모든 창을 닫고 로그인 화면으로 이동합니다.");
 				}
 				GPSDK.PushLog("message : " + valueText);
-				MsgType type = MsgType.DUAL;
+				MsgType type = MsgType.OkCancel;
 				if (xs == null)
 				{
 					xs = delegate(MsgID msgID)
@@ -233,7 +233,7 @@ namespace Gong.Platform
 					valueText = string.Format(platformName + "(" + user.uid + ") 계정은\n" + user.platformUID + " 유저키의 게임 데이터를 사용 중인 \n계정이어서 연동이 불가합니다.\n\n" + platformName + "(" + user.uid + ")계정으로\n 게임을 이어서 플레이 하시겠습니까?\n확인을 선택하시면 모든 창을 닫고 로그인 화면으로 이동합니다.");
 				}
 				GPSDK.PushLog("message : " + valueText);
-				MsgType type2 = MsgType.DUAL;
+				MsgType type2 = MsgType.OkCancel;
 				if (xt == null)
 				{
 					xt = delegate(MsgID msgID)
