@@ -1,8 +1,6 @@
 using UnityEngine;
 using Gong.UI;
-using Definition;
-using Global;
-using Global.Manage;
+using Manage;
 
 /// <summary>
 /// 이닝대결, 연속이닝, 주말리그(팀대결) 공용 UI

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Global;
-using Definition;
 
 /// <summary>
 /// 씬 - 이닝 대결 매치 결과
@@ -50,8 +48,7 @@ public class ChallengeTieBreakDailyMatchResultScene : ChallengeSubScene, IScene
         {
             subSceneUI.Clear();
             subSceneUI = null;
-            // Deactivates by the lobby UI type and a generic type from another scene.
-            sceneUI.InactiveSubSceneUI<MyClubAuctionRecruitSceneUI>(ChallengeSceneUI.UIType.TieBreakDailySceneUI);
+            sceneUI.InactiveSubSceneUI<ChallengeTieBreakDailyMatchResultSceneUI>(ChallengeSceneUI.UIType.TieBreakDailyMatchResultSceneUI);
         }
 
         MissionGuideUI.Active();

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Gong.UI;
-using Definition;
-using Global;
 
 /// <summary>
 /// UI - 이닝 대결 매치 결과

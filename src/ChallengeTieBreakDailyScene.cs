@@ -1,6 +1,4 @@
 using UnityEngine;
-using Global;
-using Definition;
 
 /// <summary>
 /// 씬 - 이닝 대결 메인 (로비)
@@ -55,7 +53,7 @@ public class ChallengeTieBreakDailyScene : ChallengeSubScene, IScene
     {
         if (null != subSceneUI)
         { subSceneUI.Clear(); subSceneUI = null;
-        sceneUI.InactiveSubSceneUI<MyClubAuctionRecruitSceneUI>(ChallengeSceneUI.UIType.TieBreakDailySceneUI);
+        sceneUI.InactiveSubSceneUI<ChallengeTieBreakDailySceneUI>(ChallengeSceneUI.UIType.TieBreakDailySceneUI);
         }
 
         base.Exit();

@@ -56,7 +56,7 @@ public class ChallengeTieBreakWeeklyMatchResultScene : ChallengeSubScene, IScene
             subSceneUI.Clear();
             subSceneUI = null;
             
-            sceneUI.InactiveSubSceneUI<MyClubAuctionRecruitSceneUI>(ChallengeSceneUI.UIType.TieBreakDailySceneUI);
+            sceneUI.InactiveSubSceneUI<ChallengeTieBreakWeeklyMatchResultSceneUI>(ChallengeSceneUI.UIType.TieBreakWeeklyMatchResultSceneUI);
         }
         
         MissionGuideUI.Active();

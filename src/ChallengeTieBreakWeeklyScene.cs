@@ -69,7 +69,7 @@ public class ChallengeTieBreakWeeklyScene : ChallengeSubScene, IScene
         subSceneUI.Clear();
         subSceneUI = null;
         
-        sceneUI.InactiveSubSceneUI<MyClubAuctionRecruitSceneUI>(ChallengeSceneUI.UIType.TieBreakWeeklySceneUI);
+        sceneUI.InactiveSubSceneUI<ChallengeTieBreakWeeklySceneUI>(ChallengeSceneUI.UIType.TieBreakWeeklySceneUI);
         base.Exit();
     }
 

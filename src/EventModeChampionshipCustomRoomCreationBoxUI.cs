@@ -63,7 +63,7 @@ public class EventModeChampionshipCustomRoomCreationBoxUI : UIBase
     {
         if (setInfo == null) return null;
 
-        EventModeChampionshipCustomRoomCreationBoxUI ui = MainUI.ActiveUI(UI.EventModeChampionshipCustomRoomCreationBoxUI,
+        EventModeChampionshipCustomRoomCreationBoxUI ui = MainUI.ActiveUI<EventModeChampionshipCustomRoomCreationBoxUI>(UI.EventModeChampionshipCustomRoomCreationBoxUI,
                                           new UIResc("EventMode", "Championship", "EventModeChampionshipCustomRoomCreationBoxUI"),
                                           920, false, false);
         if (null != ui)
@@ -82,7 +82,7 @@ public class EventModeChampionshipCustomRoomCreationBoxUI : UIBase
     {
         if (setInfo == null) return null;
 
-        EventModeChampionshipCustomRoomCreationBoxUI ui = MainUI.ActiveUI(UI.EventModeChampionshipCustomRoomCreationBoxUI,
+        EventModeChampionshipCustomRoomCreationBoxUI ui = MainUI.ActiveUI<EventModeChampionshipCustomRoomCreationBoxUI>(UI.EventModeChampionshipCustomRoomCreationBoxUI,
                                           new UIResc("EventMode", "Championship", "EventModeChampionshipCustomRoomCreationBoxUI"),
                                           920, false, false);
         if (null != ui)

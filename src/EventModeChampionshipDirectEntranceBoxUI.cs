@@ -29,7 +29,7 @@ public class EventModeChampionshipDirectEntranceBoxUI : UIBase
     {
         if (setInfo == null) return null;
 
-        EventModeChampionshipDirectEntranceBoxUI ui = MainUI.ActiveUI(UI.EventModeChampionshipDirectEntranceBoxUI,
+        EventModeChampionshipDirectEntranceBoxUI ui = MainUI.ActiveUI<EventModeChampionshipDirectEntranceBoxUI>(UI.EventModeChampionshipDirectEntranceBoxUI,
                                           new UIResc("EventMode", "Championship", "EventModeChampionshipDirectEntranceBoxUI"),
                                           920, false, false);
         if (null != ui)

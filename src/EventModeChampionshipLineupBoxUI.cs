@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Lineup         = Lineup.Define;
-
 /// <summary>
 /// Popup showing a championship team's lineup, formation and second lineup, one page at a time,
 /// switched by the bottom tabs.

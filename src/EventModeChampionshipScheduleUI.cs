@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Unit;
-using Gong.UI.Extensions;
 using EventMode.Championship;
 
 /// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 using Net;
-using Common;
 using System.Collections.Generic;
-
-using static Common.Log;
 
 
 /// <summary>

@@ -19,6 +19,9 @@ static class Program
 	static readonly Dictionary<SceneType, string> scenes = new Dictionary<SceneType, string>
 	{
 		{ SceneType.LogoScene, "LogoScene" },
+		{ SceneType.QuickMatchScene, "QuickMatchScene" },
+		{ SceneType.EventModeScene, "EventModeScene" },
+		{ SceneType.ChallengeScene, "ChallengeScene" },
 	};
 
 	static int Main()

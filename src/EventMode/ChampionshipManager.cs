@@ -5,6 +5,9 @@ using Match;
 
 namespace EventMode
 {
+    using User = EventMode.Championship.User;
+    using Team = EventMode.Championship.Team;
+
     /// <summary>
     /// Client-side state for a single championship room; Initialize must run before use, since most
     /// members read roomInfo, memberList or schedule.

@@ -3,7 +3,6 @@ using EventMode.Championship;
 using System.Collections.Generic;
 
 using Manage;
-using Manage.Local;
 
 using UnityEngine;
 using UnityEngine.UI;

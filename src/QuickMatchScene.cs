@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// The quick match scene's root: its protocol takes the quick match packets, and its screen
+/// (QuickMatchSceneUI) shows the mode select, the prepare screen or the result, as the quick
+/// match manager stands.
+/// </summary>
+public class QuickMatchScene : MonoBehaviour, IScene
+{
+    /// <summary>How far the quick match has gone: Result when a played match comes back to show its result.</summary>
+    public enum Status
+    {
+        None,
+        Result,
+    }
+
+    public QuickMatchSceneUI        sceneUI         { get; private set; }
+    public QuickMatchSceneProtocol  sceneProtocol   { get; private set; }
+    public QuickMatchSceneManager   sceneMgr        { get; private set; }
+
+    void Start()
+    {
+        // Pushed first: the screen reads this scene through AppScene.scene while it is built.
+        AppScene.Push(this);
+        sceneMgr = new QuickMatchSceneManager();
+
+        // The protocol comes before the screen, which may send requests as it opens.
+        sceneProtocol = new QuickMatchSceneProtocol();
+        sceneProtocol.Initialize(this);
+
+        sceneUI = MainUI.ActiveUI<QuickMatchSceneUI>(UI.QuickMatchScene, new UIResc("QuickMatch", "QuickMatchSceneUI"), 1, true, false);
+    }
+
+    void OnDestroy()
+    {
+        if (null != sceneUI)
+        {
+            sceneUI = null;
+            MainUI.CleanUIs();
+        }
+
+        if (null != sceneProtocol)
+        {
+            sceneProtocol.Destroy();
+            sceneProtocol = null;
+        }
+    }
+
+    public bool OnBack()
+    {
+        if (null == sceneUI)
+            return false;
+        sceneUI.OnBack();
+        return true;
+    }
+
+    /// <summary>subScene is a QuickMatchSubScene.Type: the prepare screen opens for that mode.</summary>
+    public bool OnMove(int subScene, int subTab = 0)
+    {
+        if (null == sceneUI)
+            return false;
+        sceneUI.SetupPrepareUI((QuickMatchMode)subScene);
+        return true;
+    }
+}

@@ -1,0 +1,55 @@
+// Replies of the challenge's daily tie-break (J19): entering its lobby, starting a match and the
+// match's end, read by Net.GProtocol.OnRecv_A_CHALLENGE_TIE_BREAK_DAILY_*.
+using System.Collections.Generic;
+using Net;
+
+namespace GameServer
+{
+    static class ChallengeReplies
+    {
+        // The daily contents each account has cleared, by account id.
+        static readonly Dictionary<int, HashSet<int>> cleared = new Dictionary<int, HashSet<int>>();
+
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER)]
+        static void DailyLobby(Session s, Req req)
+        {
+            req.I32();
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER, new Body().I32((int)ReturnCode.S_SUCCESS));
+        }
+
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_INGAME_START)]
+        static void DailyStart(Session s, Req req)
+        {
+            req.I32();
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_INGAME_START, new Body().I32((int)ReturnCode.S_SUCCESS));
+        }
+
+        /// <summary>
+        /// Each record earns its value in points; a match that earned points clears the content,
+        /// and the first clear of a content is its reward (the challenge points go to the account).
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END)]
+        static void DailyEnd(Session s, Req req)
+        {
+            int contentTID = req.I32();
+            int count = req.Byte();
+            var records = new List<(int type, int value)>();
+            int total = 0;
+            for (int i = 0; i < count; i++)
+            {
+                int type = req.I32(), value = req.I32();
+                records.Add((type, value));
+                if (value > 0) total += value;
+            }
+            if (!cleared.TryGetValue(s.account.id, out HashSet<int> done))
+                cleared[s.account.id] = done = new HashSet<int>();
+            bool firstClear = total > 0 && done.Add(contentTID);
+            if (firstClear) s.account.challengePoint += total;
+
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(contentTID).Bool(firstClear)
+                .I32(0).I32(firstClear ? total : 0).U8(records.Count);
+            foreach (var r in records) body.I32(r.type).I32(r.value).I32(r.value > 0 ? r.value : 0);
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_INGAME_END, body);
+        }
+    }
+}
