@@ -20,6 +20,7 @@ public class ChallengeScene : MonoBehaviour, IScene
         sceneProtocol.Initialize(this);
 
         sceneMgr = new TSceneManager<ChallengeSubScene.Type>();
+        sceneMgr.Add(ChallengeSubScene.Type.Lobby, new ChallengeLobbyScene(this, ChallengeSubScene.Type.Lobby, true, true));
         sceneMgr.Add(ChallengeSubScene.Type.TieBreakDaily, new ChallengeTieBreakDailyScene(this, ChallengeSubScene.Type.TieBreakDaily, false, true));
         sceneMgr.Add(ChallengeSubScene.Type.TieBreakDailyMatchResult, new ChallengeTieBreakDailyMatchResultScene(this, ChallengeSubScene.Type.TieBreakDailyMatchResult, false, false));
         sceneMgr.Add(ChallengeSubScene.Type.TieBreakWeekly, new ChallengeTieBreakWeeklyScene(this, ChallengeSubScene.Type.TieBreakWeekly, false, true));

@@ -5,6 +5,7 @@ public class ChallengeSceneUI : UIManager
 {
     public enum UIType
     {
+        LobbySceneUI,
         TieBreakDailySceneUI,
         TieBreakDailyMatchResultSceneUI,
         TieBreakWeeklySceneUI,

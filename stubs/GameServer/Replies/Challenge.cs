@@ -1,6 +1,9 @@
-// Replies of the challenge's daily tie-break (J19): entering its lobby, starting a match and the
-// match's end, read by Net.GProtocol.OnRecv_A_CHALLENGE_TIE_BREAK_DAILY_*.
+// Replies of the challenge (J19): the lobby (the daily contents of the client's content table,
+// each with whether this account cleared it), and the daily tie-break's lobby, match start and
+// match end, read by Net.GProtocol.OnRecv_A_CHALLENGE_*.
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Net;
 
 namespace GameServer
@@ -9,6 +12,30 @@ namespace GameServer
     {
         // The daily contents each account has cleared, by account id.
         static readonly Dictionary<int, HashSet<int>> cleared = new Dictionary<int, HashSet<int>>();
+
+        const int Daily = 1;    // Challenge.Mode.Daily
+
+        /// <summary>The daily contents' TIDs, from the table the client ships (tID, modeType, ...).</summary>
+        static List<int> DailyContents()
+        {
+            string path = Path.Combine("src", "Resources", "TBL", "ChallengeContentList.txt");
+            if (!File.Exists(path)) return new List<int>();
+            return File.ReadAllLines(path).Where(l => l.Length > 0 && !l.StartsWith("#")).Select(l => l.Split('\t'))
+                .Where(c => c.Length > 1 && int.Parse(c[1]) == Daily).Select(c => int.Parse(c[0])).ToList();
+        }
+
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_LOBBY_ENTER)]
+        static void Lobby(Session s, Req req)
+        {
+            cleared.TryGetValue(s.account.id, out HashSet<int> done);
+            List<int> daily = DailyContents();
+            // No weekly schedule is running: its content, timer, points and play counts are 0.
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(0).I32(s.account.challengePoint)
+                .I32(0).I32(0).I32(0).I32(0).I32(0).I32(0).U8(daily.Count);
+            foreach (int tid in daily) body.I32(tid).Bool(done != null && done.Contains(tid));
+            body.U8(0);
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_LOBBY_ENTER, body);
+        }
 
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER)]
         static void DailyLobby(Session s, Req req)
