@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Unit;
 using Manage;
 
-using Achievement;
 /// <summary>
 /// ※ 정적 함수를 사용하려면 먼져 instance에 해당 오브젝트를 대입해야 한다.
 /// </summary>

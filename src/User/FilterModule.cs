@@ -7,7 +7,7 @@ namespace User
     /// Keeps two reference-counted filter sets: a default set taken from a table and an active set
     /// fed by owned items; the result is the sorted union of both.
     /// </summary>
-    public class FilterModule<T> where T : IFilter
+    public class FilterModule<T> where T : Manage.IFilter
     {
         public delegate bool ActiveCheck(T target);
 
