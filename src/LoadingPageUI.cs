@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DIRECTION = Manage.Web.HttpRequestChecker.DIRECTION;
 
 //--------------------------------------------------------------------------------------
 //

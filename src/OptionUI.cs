@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Log = SDLog;
-using Module;
 using Unit;
-using Pritanor;
 
 /// <summary>
 /// Options popup. Changes are written to GameSetting as soon as each control moves, not when Apply
