@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Manage;
-using Data;
 using Unit;
 using Gong;
 

@@ -1,4 +1,3 @@
-using Data;
 using Manage;
 using System;
 using Unit;

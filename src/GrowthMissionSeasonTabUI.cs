@@ -11,7 +11,6 @@ using Manage;
 using Gong;
 using Gong.UI;
 
-using Data;
 
 /// <summary>
 /// One season tab. Apply binds a growth group, and Adjust highlights the tab when that group is the

@@ -12,7 +12,6 @@ using Unit;
 using Gong;
 using Gong.UI;
 
-using Data;
 
 /// <summary>
 /// One growth mission row. SetState switches on one of four state panels, and uiSelect draws the

@@ -4,7 +4,6 @@ using Unit;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
-using Common;
 
 /// <summary>
 /// Sideways-paging list whose centred entry is highlighted and whose arrows hide near either end.

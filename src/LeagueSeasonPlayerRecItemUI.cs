@@ -1,5 +1,4 @@
 using Manage;
-using Manage.Record;
 using Unit;
 using UnityEngine;
 

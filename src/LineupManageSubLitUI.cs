@@ -2,7 +2,6 @@ using DG.Tweening;
 using Manage;
 using System;
 using System.Collections.Generic;
-using UI.Common;
 using Unit;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using System;
-using UI.Common;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Soccer;
-using Soccer.Mechanism;
-using Soccer.AI;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Soccer;
-using Soccer.Mechanism;
-using Soccer.AI;
 
 /// <summary>
 /// Pause popup. Closing it always resumes the game through OnPause(false).

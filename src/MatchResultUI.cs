@@ -9,7 +9,6 @@ using Unit;
 using Match;
 using Items;
 using Manage.Emblem;
-using Manage.Record;
 
 /// <summary>
 /// End-of-game screen: fills the inning scoreboard, six per-team stat bars, result badge, pitcher

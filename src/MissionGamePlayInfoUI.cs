@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 
-using Soccer;
 using Unit;
 using Manage;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using QuickMatch;
-using Manage.Record;
 
 /// <summary>
 /// Runtime quick match settings, records and statistics.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Unit;
-using Manage.Record;
 
 
 public class SeasonSeriesResultMVPUI : UIBase

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Manage;
-using Global;
 
 /// <summary>
 /// Tab for one achievement branch. Its selection colours and notice icon mirror AchievementRootUI.

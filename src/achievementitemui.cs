@@ -5,7 +5,6 @@ using Unit;
 using Gong.UI;
 using System.Linq;
 using Manage;
-using Global;
 
 /// <summary>
 /// One achievement row. It shows progress, reward icons in a one-slot or two-slot layout, and an

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 
 using Manage;
-using Global;
 
 /// <summary>
 /// Tab for one top-level achievement category. It shows a notice icon when any branch under it has

@@ -1,4 +1,3 @@
-using Manage.Record;
 using UnitEnum;
 
 namespace QuickMatch

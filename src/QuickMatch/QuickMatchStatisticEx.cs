@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Manage.Record;
 
 namespace QuickMatch
 {
