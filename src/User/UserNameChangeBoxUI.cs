@@ -992,7 +992,6 @@ namespace User
 namespace User
 {
 	using Net;
-	using UserEmblemData = Data.UserEmblemData;
 
 	/// <summary>
 	/// Emblem classes
@@ -1041,7 +1040,6 @@ namespace User
 
 namespace User
 {
-    using Data;
     using Net;
 
     /// <summary>
