@@ -84,7 +84,9 @@ namespace LeagueSeason
 				bool isFirst = (next.firstTeamSeedNo <= 0) && (0 < next.secondTeamSeedNo || prev.nextSeriesSeedNo == 1);
 				(isFirst ? next.firstTeam : next.secondTeam).SetTeam(winner);
 
-				if (next.firstTeam.isValid && next.secondTeam.isValid && !next.ApplySchedule(sMgr))
+				// Seeded slots are filled when the games are laid out.
+				bool isReady = (0 < next.firstTeamSeedNo || next.firstTeam.isValid) && (0 < next.secondTeamSeedNo || next.secondTeam.isValid);
+				if (isReady && !next.ApplySchedule(sMgr))
 					return false;
 			}
 
