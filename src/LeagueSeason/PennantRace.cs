@@ -82,7 +82,7 @@ namespace LeagueSeason
 				return false;
 
 			play.ApplyResult(sMgr.matchDataMgr);
-			Utility.ApplyTeamRecords(sMgr.teamMgr, play.matchResult, false);
+			Utility.ApplyTeamRecords(sMgr.teamMgr, play, false);
 
 			if (play.matchInfo.isUserMatch)
 				matchPlaying.SetMVP(PlayerPosRanking.GetMatchMVP(play.matchResult, sMgr.posPointCalculator));

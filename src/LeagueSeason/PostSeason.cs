@@ -135,7 +135,7 @@ namespace LeagueSeason
 				return false;
 
 			play.ApplyResult(sMgr.matchDataMgr);
-			Utility.ApplyTeamRecords(sMgr.teamMgr, play.matchResult, true);
+			Utility.ApplyTeamRecords(sMgr.teamMgr, play, true);
 
 			if (play.matchInfo.isUserMatch)
 				matchPlaying.SetMVP(PlayerPosRanking.GetMatchMVP(play.matchResult, sMgr.posPointCalculator));

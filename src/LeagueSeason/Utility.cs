@@ -106,20 +106,19 @@ namespace LeagueSeason
 		/// Adds a game's player records to both teams' season (or post-season) records and counts
 		/// the game for their starters' turn.
 		/// </summary>
-		public static void ApplyTeamRecords(TeamManager teamMgr, Match.GameResult result, bool isPostSeason)
+		public static void ApplyTeamRecords(TeamManager teamMgr, MatchPlay play, bool isPostSeason)
 		{
-			foreach (TeamRecord record in new[] { result.awayTeamRecord, result.homeTeamRecord })
-			{
-				if (record == null)
-					continue;
+			ApplyTeamRecord(teamMgr.FindTeam(play.awayTeamTID), play.matchResult.awayTeamRecord, isPostSeason);
+			ApplyTeamRecord(teamMgr.FindTeam(play.homeTeamTID), play.matchResult.homeTeamRecord, isPostSeason);
+		}
 
-				Team team = teamMgr.FindTeam(record.teamTID);
-				if (team == null)
-					continue;
+		private static void ApplyTeamRecord(Team team, TeamRecord record, bool isPostSeason)
+		{
+			if (team == null)
+				return;
 
-				(isPostSeason ? team.recordInfoPS : team.recordInfo).ApplyGameRecord(record);
-				team.SetGameCount(team.gameCount + 1);
-			}
+			(isPostSeason ? team.recordInfoPS : team.recordInfo).ApplyGameRecord(record);
+			team.SetGameCount(team.gameCount + 1);
 		}
 	}
 }
