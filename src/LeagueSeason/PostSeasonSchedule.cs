@@ -6,8 +6,8 @@ namespace LeagueSeason
 	/// <summary>
 	/// One post-season series between two teams. The first team (the higher seed) starts with
 	/// bonusPoint wins; the first side to reach victoryPoint wins goes on to the series
-	/// nextSeriesMatchNo of the next stage, into its first slot when nextSeriesSeedNo is 1 and
-	/// its second slot otherwise. A seed number of 0 means the slot is filled by such a winner.
+	/// nextSeriesMatchNo of the next stage, into its slot that has no seed (the first slot when
+	/// both are open and nextSeriesSeedNo is 1). A seed number of 0 means a winner fills the slot.
 	/// </summary>
 	public class PostSeasonSchedule
 	{
