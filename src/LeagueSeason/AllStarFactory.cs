@@ -17,7 +17,6 @@ namespace LeagueSeason
 			public int cardTID;
 			public PlayerPosition position;
 			public int lineup;
-			public int teamTID;
 		}
 
 		public AllStarTeam(int teamID)
@@ -139,7 +138,6 @@ namespace LeagueSeason
 				cardTID = best.cardTID,
 				position = pos,
 				lineup = lineup,
-				teamTID = best.teamTID,
 			});
 		}
 	}

@@ -22,7 +22,6 @@ namespace LeagueSeason
 		public bool isUserTeam { get; private set; }
 
 		public int teamTID { get { return record.teamTID; } }
-		public int cardTID { get { return record.cardTID; } }
 		public int cardUID { get { return record.uniqueID; } }
 	}
 
