@@ -84,7 +84,9 @@ namespace LeagueSeason
 				bool isFirst = (next.firstTeamSeedNo <= 0) && (0 < next.secondTeamSeedNo || prev.nextSeriesSeedNo == 1);
 				(isFirst ? next.firstTeam : next.secondTeam).SetTeam(winner);
 
-				if (next.firstTeam.isValid && next.secondTeam.isValid && !next.ApplySchedule(sMgr))
+				// Seeded slots are filled when the games are laid out.
+				bool isReady = (0 < next.firstTeamSeedNo || next.firstTeam.isValid) && (0 < next.secondTeamSeedNo || next.secondTeam.isValid);
+				if (isReady && !next.ApplySchedule(sMgr))
 					return false;
 			}
 
@@ -133,7 +135,7 @@ namespace LeagueSeason
 				return false;
 
 			play.ApplyResult(sMgr.matchDataMgr);
-			Utility.ApplyTeamRecords(sMgr.teamMgr, play.matchResult, true);
+			Utility.ApplyTeamRecords(sMgr.teamMgr, play, true);
 
 			if (play.matchInfo.isUserMatch)
 				matchPlaying.SetMVP(PlayerPosRanking.GetMatchMVP(play.matchResult, sMgr.posPointCalculator));
