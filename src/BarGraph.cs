@@ -17,7 +17,7 @@ public class BarGraph : MonoBehaviour
     {
         value = max > min ? Mathf.Clamp01((val - min) / (max - min)) : 0f;
         if (null != image_Fill) image_Fill.fillAmount = value;
-        UIUtil.SetText(text_Value, val.ToString());
+        if (null != text_Value) text_Value.text = val.ToString();
     }
 
     public void SetColor(ColorSetter.State state)

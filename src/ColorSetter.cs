@@ -62,10 +62,9 @@ public class ColorSetter : MonoBehaviour
         foreach (ColorUnit unit in FindUnits(state))
         {
             Color c = unit.GetColor();
-            if (null == unit.targets || 0 == unit.targets.Length)
-                UIUtil.SetColor(GetComponent<Graphic>(), c);
-            else
-                foreach (Graphic g in unit.targets) UIUtil.SetColor(g, c);
+            Graphic[] targets = (null == unit.targets || 0 == unit.targets.Length) ? new Graphic[] { GetComponent<Graphic>() } : unit.targets;
+            foreach (Graphic g in targets)
+                if (null != g) g.color = c;
         }
     }
 

@@ -4,7 +4,7 @@ using System;
 /// 만료 시각을 기억하는 타이머. Active(초)로 지금부터 그 시간 뒤에 만료된다.
 /// 한 번도 Active하지 않았거나 0 이하로 Active하면 곧바로 만료 상태.
 /// </summary>
-public class ExpireTimer
+public partial class ExpireTimer
 {
     public DateTime expireTime { get; private set; } = DateTime.MinValue;
 
@@ -24,6 +24,4 @@ public class ExpireTimer
     public int hours { get { return remainTime.Hours; } }
     public int minutes { get { return remainTime.Minutes; } }
     public int seconds { get { return remainTime.Seconds; } }
-
-    public string ToTimerString(bool bKor = true) { return Manage.Utility.ToTimerString(this, bKor); }
 }

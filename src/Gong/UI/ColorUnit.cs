@@ -28,7 +28,8 @@ namespace Gong.UI
         {
             this.state = state;
             Option option = options.Find(o => o.state == state);
-            if (null != option) UIUtil.SetColor(GetComponent<Graphic>(), option.color);
+            Graphic graphic = GetComponent<Graphic>();
+            if (null != option && null != graphic) graphic.color = option.color;
         }
 
         public static void SetColor(Component comp, State state)
