@@ -6,19 +6,22 @@ using Xunit;
 public class UiKitTests
 {
     [Fact]
-    public void UnitImageLoadsItsAtlasByNameAndKeepsADirectSpriteWithoutAName()
+    public void ActionTimerFiresOnceUnlessItRepeats()
     {
-        var image = new GameObject("grade").AddComponent<UnitImage>();
-        image.SetSprite("PlayerCardIcon", "Grade_S");
-        Assert.Equal("PlayerCardIcon", image.spriteAtlas.name);
-        Assert.Equal("Grade_S", image.sprite.name);
+        int once = 0, repeat = 0;
+        var single = new ActionTimer(60, () => once++);
+        var again = new ActionTimer(60, () => repeat++, true);
+        single.Action();
+        Assert.Equal(0, once);                      // a minute is left
 
-        // With no sprite name the sprite already set stays.
-        var direct = new GameObject("direct").AddComponent<UnitImage>();
-        direct.sprite = Sprite.Create(new Texture2D(), new Rect(0, 0, 4, 4), Vector2.zero);
-        direct.spriteName = null;
-        direct.SetSprite();
-        Assert.NotNull(direct.sprite);
+        single.remainTimer.Active(0);               // the minute is up
+        again.remainTimer.Active(0);
+        single.Action(); single.Action();
+        again.Action(); again.Action();
+        Assert.Equal(1, once);                      // disarmed after firing
+        Assert.Equal(1, repeat);                    // re-armed for another minute
+        Assert.False(single.isExpire);
+        Assert.True(again.remainTimer.totalSeconds > 59);
     }
 
     [Fact]
