@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 앱 전체 사운드: 사운드 목록 테이블(SoundListTBL), UI 효과음과 배경음.
+/// 앱 전체 사운드: 사운드 목록(SoundListTBL과 같은 TBL/SoundList), UI 효과음과 배경음.
 /// 처음 쓰일 때 목록을 읽고 효과음/배경음 관리자를 만든다.
 /// </summary>
 public class AppSound : Singleton<AppSound>
@@ -15,7 +15,7 @@ public class AppSound : Singleton<AppSound>
         AppSound inst = Singleton<AppSound>.Inst;
         if (null == inst.uiSound)
         {
-            if (!inst.lstSound.Load("SoundListTBL", true))
+            if (!inst.lstSound.Load("TBL", "SoundList", false))
                 Debug.LogError("[TBL] SoundListTBL load failed!");
 
             inst.uiSound = new UISoundManager();
