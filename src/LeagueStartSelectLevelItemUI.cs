@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One difficulty of the league start's level list; a click hands its difficulty to onSelectItem.
+/// </summary>
+public class LeagueStartSelectLevelItemUI : UIBase
+{
+    [SerializeField] private Text text_Name = null;
+    [SerializeField] private Text text_Desc = null;
+    [SerializeField] private GameObject go_Select = null;
+
+    public Action<int> onSelectItem { get; set; }
+    public int difficult { get; private set; }
+
+    public void Apply(LeagueSettingDifficult data)
+    {
+        difficult = data.difficult;
+        UIUtil.SetText(text_Name, data.difficultName);
+        UIUtil.SetText(text_Desc, data.descStringID);
+    }
+
+    public void SetSelect(bool isSelect)
+    {
+        UIUtil.SetActive(go_Select, isSelect);
+    }
+
+    public void OnClickItem()
+    {
+        if (null != onSelectItem)
+            onSelectItem(difficult);
+    }
+}
