@@ -119,6 +119,7 @@ public class LeagueSceneProtocol : IProtocol
 
 	#region league end and destroy
 	public void OnSend_R_LEAGUE_END() { GProtocol.OnSend_R_LEAGUE_END(); }
+	public void OnSend_R_LEAGUE_REWARD() { GProtocol.OnSend_R_LEAGUE_REWARD(); }
 	public void OnSend_R_LEAGUE_DESTROY() { GProtocol.OnSend_R_LEAGUE_DESTROY(); }
 
 	void OnRecv_A_LEAGUE_END(PacketRead reader)

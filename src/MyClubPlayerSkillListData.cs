@@ -7,7 +7,7 @@ public class MyClubPlayerSkillListData
 {
 	public enum PosType
 	{
-		Common = 0,
+		All = 0,
 		Pitcher = 1,
 		Batter = 2,
 	}

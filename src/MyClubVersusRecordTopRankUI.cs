@@ -12,6 +12,12 @@ using UnityEngine.UI;
 public class MyClubVersusRecordTopRankUI : UIBase
 {
     /// <summary>
+    /// Record types in the order of GetRecordName and the filter dropdown.
+    /// </summary>
+    public enum PitcherType { FIP = 0, SO, AVG, QS }
+    public enum BatterType { AVG = 0, HR, OBP, RBI }
+
+    /// <summary>
     /// Per-role panel: record title, filter dropdown with four record types, rank rows and a large
     /// player card.
     /// </summary>

@@ -49,6 +49,14 @@ public class TeamRecord
 		return record;
 	}
 
+	public void Reset()
+	{
+		batterRecords.Clear();
+		pitcherRecords.Clear();
+		if (streakRecords != null)
+			streakRecords.Clear();
+	}
+
 	/// <summary>
 	/// With isReplace a record already held for the same player is dropped first, so a record read
 	/// again takes the old one's place.
