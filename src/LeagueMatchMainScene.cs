@@ -106,7 +106,7 @@ public class LeagueMatchMainScene : LeagueSubScene
 				}
 
 				// Quick play is chosen by default only when at least one ticket is held.
-				info.playType = (0 < info.quickTicketCount) ? Match.PlayType.Quick : Match.PlayType.Normal;
+				info.playType = (0 < info.quickTicketCount) ? Match.PlayType.Quick : Match.PlayType.Play;
 				info.playStyle = Match.PlayStyle.All;
 				info.shopIntroType = ShopIntro.League_Game;
 				info.onMatchStat = OnMatchStart;

@@ -73,7 +73,7 @@ public class LeagueSeasonTeamRankUI : UIBase
         // empty table.
         unit_Scroll.RemoveAll();
 
-        LeagueSeason.TeamRanking teamRanking = teamRankingEx.GetRanking(LeagueSeason.SeriesType.PENNANT_RACE, LeagueSeason.BracketType.MAIN);
+        LeagueSeason.TeamRanking teamRanking = teamRankingEx.GetRanking(1, 0);
         if(null == teamRanking)
         {
             return;

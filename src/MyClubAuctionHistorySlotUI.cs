@@ -87,7 +87,7 @@ public class MyClubAuctionHistorySlotUI : UIBase
                     case MyClub.AuctionHistory.State.Sussecc:
                         state = Manage.Utility.GetString(930805);
                         break;
-                    case MyClub.AuctionHistory.State.Failed:
+                    case MyClub.AuctionHistory.State.Fail:
                         state = Manage.Utility.GetString(930806);
                         break;
                 }
@@ -103,7 +103,7 @@ public class MyClubAuctionHistorySlotUI : UIBase
                         state = Manage.Utility.GetString(930803);
                         break;
 
-                    case MyClub.AuctionHistory.State.Failed:
+                    case MyClub.AuctionHistory.State.Fail:
                         state = Manage.Utility.GetString(930804);
                         break;
                 }

@@ -220,7 +220,7 @@ public class MyClubAuctionInterestSceneUI : UIBase
 	{
 		if (null != uiTab)
 		{
-			uiTab.Apply(Utility.GetSubSceneTypeList(MyClubSubScene.Type.AuctionInterest), MyClubSubScene.Type.AuctionInterest);
+			uiTab.Apply(MyClub.Utility.GetSubSceneTypeList(MyClubSubScene.Type.AuctionInterest), MyClubSubScene.Type.AuctionInterest);
 		}
 	}
 

@@ -39,7 +39,7 @@ public class MyClubAuctionInterestSlotUI : UIBase
 		Adjust(selCardTID, isEnable);
 	}
 
-	public void Adjust(int cardTID, bool isEnable)
+	public void Adjust(int cardTID, bool isEnable = true)
 	{
 		bool isEqual = this.cardTID == cardTID;
 		// The slot looks disabled only when it is enabled and holds the selected card; every other
@@ -94,7 +94,7 @@ public class MyClubAuctionInterestSlotUI : UIBase
 			return;
 		}
 
-		Utility.OnInterestCheck(pBase, (selCardTID) =>
+		MyClub.Utility.OnInterestCheck(pBase, (selCardTID) =>
 		{
 			if (null != onClickCancel)
 			{

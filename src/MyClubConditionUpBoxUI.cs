@@ -445,7 +445,7 @@ public class MyClubConditionUpBoxUI : UIBase
                 // has to stay in step with whether the card is in lstSel.
                 if (item.cardUI.playerBase.cardUID == pBase.cardUID)
                 {
-                    item.cardUI.SetSelect((item.cardUI.isSelected) ? false : true, CardSelect.Sub);
+                    item.cardUI.SetSelect((item.cardUI.isSelected) ? false : true, Lineup.CardSelect.Sub);
                 }
             }
         }
@@ -466,7 +466,7 @@ public class MyClubConditionUpBoxUI : UIBase
                 {
                     if (item.cardUI.playerBase.cardUID == lst[j].cardUID)
                     {
-                        item.cardUI.SetSelect((item.cardUI.isSelected) ? false : true, CardSelect.Sub);
+                        item.cardUI.SetSelect((item.cardUI.isSelected) ? false : true, Lineup.CardSelect.Sub);
                     }
                 }
             }
@@ -480,7 +480,7 @@ public class MyClubConditionUpBoxUI : UIBase
                 if (item == null)
                     continue;
 
-                item.cardUI.SetSelect(false, CardSelect.Sub);
+                item.cardUI.SetSelect(false, Lineup.CardSelect.Sub);
             }
         }
 

@@ -108,7 +108,7 @@ public class MyClubPromoteCardListUI : UIBase
 					card.Apply(pBase, false);
 					// Matching cards are toggled, so calling this twice on the same player undoes
 					// the first call.
-					card.SetSelect(card.isSelected == false ? true : false);		// 선택 여부를 반전
+					card.SetSelect(card.isSelected == false ? true : false, Lineup.CardSelect.Normal);		// 선택 여부를 반전
 				}
 			}				
 		}
@@ -205,13 +205,13 @@ public class MyClubPromoteCardListUI : UIBase
 				for( int k=0; k<setInfo.selPlayers.Count; k++ ) {
 					if( card.playerBase.cardUID == setInfo.selPlayers[k].cardUID ) {
 						isInSelected = true;
-						card.SetSelect(true);
+						card.SetSelect(true, Lineup.CardSelect.Normal);
 						break;
 					}
 				}
 
 				if( card.isSelected && isInSelected == false ) {
-					card.SetSelect(false);
+					card.SetSelect(false, Lineup.CardSelect.Normal);
 				}
 			}				
 		}
@@ -261,11 +261,11 @@ public class MyClubPromoteCardListUI : UIBase
 
 				// In single-select mode, toggling one card clears all other visible cards.
 				if( card.playerBase.cardUID == playerBase.cardUID ) {
-					card.SetSelect(card.isSelected == false ? true : false);
+					card.SetSelect(card.isSelected == false ? true : false, Lineup.CardSelect.Normal);
 				}
 				else {
 					if( setInfo.isMultySelect == false ) {
-						card.SetSelect(false);
+						card.SetSelect(false, Lineup.CardSelect.Normal);
 					}
 				}
 			}
@@ -294,13 +294,13 @@ public class MyClubPromoteCardListUI : UIBase
 				// unselected.
 				for( int k=0; k<lst.Count; k++ ) {
 					if( card.playerBase.cardUID == lst[k].cardUID ) {
-						card.SetSelect(card.isSelected == false ? true : false);
+						card.SetSelect(card.isSelected == false ? true : false, Lineup.CardSelect.Normal);
 					}
 					else {
 						// In single-select mode, any non-matching entry clears the card. A card
 						// matched earlier in the list can then be cleared by a later entry.
 						if( setInfo.isMultySelect == false ) {
-							card.SetSelect(false);
+							card.SetSelect(false, Lineup.CardSelect.Normal);
 						}
 					}
 				}
@@ -325,7 +325,7 @@ public class MyClubPromoteCardListUI : UIBase
 					continue;
 				}
 
-				card.SetSelect(false);
+				card.SetSelect(false, Lineup.CardSelect.Normal);
 			}
 		}
 	}

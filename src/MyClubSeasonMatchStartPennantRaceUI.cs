@@ -65,7 +65,7 @@ public class MyClubSeasonMatchStartPennantRaceUI : UIBase {
         private void ApplyStarter(Roster teamRoster, int starterIdx, LeagueSeason.TeamRecordInfo recInfo) {
             if (teamRoster == null) { return; }
             // The starter field is a lineup index, not a card id.
-            PlayerBase myStarterCard = teamRoster.FindCardByLineupIndex(starterIdx);
+            PlayerBase myStarterCard = teamRoster.FindCardByLineupIndex(starterIdx, true);
             // Without a starter card nothing further is drawn, including the card, name and
             // record.
             if (myStarterCard == null) { return; }

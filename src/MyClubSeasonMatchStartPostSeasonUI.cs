@@ -63,7 +63,7 @@ public class MyClubSeasonMatchStartPostSeasonUI : UIBase {
         private void ApplyStarter(Roster teamRoster, int starterIdx, LeagueSeason.TeamRecordInfo recInfo) {
             if (teamRoster == null) { return; }
             // The starter field is a lineup index, not a card id.
-            PlayerBase myStarterCard = teamRoster.FindCardByLineupIndex(starterIdx);
+            PlayerBase myStarterCard = teamRoster.FindCardByLineupIndex(starterIdx, true);
             if (myStarterCard == null) { return; }
             int myStarterWin = 0, myStarterLose = 0;
             float myStarterERA = 0f;

@@ -22,7 +22,7 @@ public class MyClubVersusSeasonStartBoxUI : UIBase
 	public static MyClubVersusSeasonStartBoxUI Open(VersusInfo vsInfo)
 	{
 		// ActiveUI may return null, so Apply runs only when the popup exists.
-		MyClubVersusSeasonStartBoxUI ui = MainUI.ActiveUI<MyClubVersusSeasonStartBoxUI>(UI.MyClubVersusSeasonStartBoxUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusSeasonStartBoxUI" ));
+		MyClubVersusSeasonStartBoxUI ui = MainUI.ActiveUI<MyClubVersusSeasonStartBoxUI>(UI.MyClubVersusSeasonStartBoxUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusSeasonStartBoxUI" ), 920, true);
 
 		if( null != ui )
 		{
@@ -63,10 +63,10 @@ public class MyClubVersusSeasonStartBoxUI : UIBase
 
 		string strGradeName = Utility.GetVersusGradeName(vsInfo);
 
-		UIUtil.SetText(text_Grade, Utility.GetStringFormat(931175, strGradeName));
+		UIUtil.SetText(text_Grade, Manage.Utility.GetStringFormat(931175, strGradeName));
 		// The description shows the grade name plus curRank.winPoint, so curRank must be set
 		// whenever vsInfo is not null.
-		UIUtil.SetText(text_GradeDesc, Utility.GetStringFormat(931176, strGradeName, vsInfo.curRank.winPoint.ToString()));
+		UIUtil.SetText(text_GradeDesc, Manage.Utility.GetStringFormat(931176, strGradeName, vsInfo.curRank.winPoint.ToString()));
 	}
 
 	public void Closed()

@@ -30,7 +30,7 @@ public class MyClubVersusTeamRecordListItemUI : UIBase
 
 	void SetSeason(int idx)
 	{
-		UIUtil.SetText(text_Season, Utility.GetStringFormat(930484, idx));
+		UIUtil.SetText(text_Season, Manage.Utility.GetStringFormat(930484, idx));
 	}
 	
 	/// <summary>

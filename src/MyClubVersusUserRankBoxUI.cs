@@ -91,7 +91,7 @@ public class MyClubVersusUserRankBoxUI : UIBase
 	//------------------------------------------//
 	public static MyClubVersusUserRankBoxUI Open(VersusInfo info, List<VersusMatchTeam> lst)
 	{
-		MyClubVersusUserRankBoxUI ui = MainUI.ActiveUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusUserRankBoxUI" ));
+		MyClubVersusUserRankBoxUI ui = MainUI.ActiveUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusUserRankBoxUI" ), 920, true);
 
 		if( null != ui )
 		{

@@ -93,7 +93,7 @@ public class MyClubVersusUserRankListItemUI : UIBase
 			default:	
                 UIUtil.SetActive(image_Rank, false);
                 UIUtil.SetActive(text_Rank, true);
-                UIUtil.SetText(text_Rank, Utility.GetStringFormat(930295, teamInfo.rank.rank)); break;
+                UIUtil.SetText(text_Rank, Manage.Utility.GetStringFormat(930295, teamInfo.rank.rank)); break;
 		}
 	}
 
@@ -113,7 +113,7 @@ public class MyClubVersusUserRankListItemUI : UIBase
 		}
 		
 		UIUtil.SetActive(image_TeamLogo, true);
-		UIUtil.SetImage(image_TeamLogo, Utility.GetAtlasTeamMark64(), data.emblem_64);
+		UIUtil.SetImage(image_TeamLogo, Manage.Utility.GetAtlasTeamMark64(), data.emblem_64);
 	}
 
 	void SetReward(int versusType, int rankType, int point)
@@ -170,8 +170,8 @@ public class MyClubVersusUserRankListItemUI : UIBase
 	{
 		// Result 1 uses string 930315 and every other result uses 930314. The absolute value is
 		// shown, so a loss of -12 appears as 12 under the sign its string adds.
-		UIUtil.SetText(text_GetPoint, recentTeamInfo.teamInfo.result == 1 ? Utility.GetStringFormat(930315, Mathf.Abs(recentTeamInfo.teamInfo.team.getPoint)) 
-			: Utility.GetStringFormat(930314, Mathf.Abs(recentTeamInfo.teamInfo.team.getPoint)));
+		UIUtil.SetText(text_GetPoint, recentTeamInfo.teamInfo.result == 1 ? Manage.Utility.GetStringFormat(930315, Mathf.Abs(recentTeamInfo.teamInfo.team.getPoint)) 
+			: Manage.Utility.GetStringFormat(930314, Mathf.Abs(recentTeamInfo.teamInfo.team.getPoint)));
 	}
 
 	void SetColorBg(int idx)
@@ -201,12 +201,12 @@ public class MyClubVersusUserRankListItemUI : UIBase
 	{
 		switch(rankType)
 		{
-			case 1: return Utility.GetStringFormat(930298, Utility.GetMoneyText(point));		// 명예의 전당
-			case 2: return Utility.GetStringFormat(930623, Utility.GetMoneyText(point));		// 주간 최고 기록
-			case 3: return Utility.GetStringFormat(930624, Utility.GetMoneyText(point));		// 주간 전적
+			case 1: return Manage.Utility.GetStringFormat(930298, Manage.Utility.GetMoneyText(point));		// 명예의 전당
+			case 2: return Manage.Utility.GetStringFormat(930623, Manage.Utility.GetMoneyText(point));		// 주간 최고 기록
+			case 3: return Manage.Utility.GetStringFormat(930624, Manage.Utility.GetMoneyText(point));		// 주간 전적
 			// Weekly record history shares the weekly record string. An unknown rankType gives an
 			// empty label.
-			case 4: return Utility.GetStringFormat(930624, Utility.GetMoneyText(point));		// 주간 전적 - 히스토리
+			case 4: return Manage.Utility.GetStringFormat(930624, Manage.Utility.GetMoneyText(point));		// 주간 전적 - 히스토리
 		}
 
 		return string.Empty;

@@ -24,8 +24,8 @@ public class SeasonSeriesResultGGItemUI : UIBase
 	public void Apply()
 	{
 		// 포지션 체크
-		if (awardType < LeagueSeason.PlayerAwardType.GoldenGlove_C ||
-			awardType > LeagueSeason.PlayerAwardType.GoldenGlove_P)
+		if (awardType < LeagueSeason.PlayerAwardType.Golden_P ||
+			awardType > LeagueSeason.PlayerAwardType.Golden_DH)
 		{ return; }
 
 		// Only the golden-glove range of award types is handled; any other type set in the

@@ -41,7 +41,7 @@ public class SeasonSeriesResultMVPUI : UIBase
 		UnitStringUI.Set(unit_Strings, 1, 900508);
 
 		// 타입
-		LeagueSeason.PlayerAwardType awardType = isPostSeason ? LeagueSeason.PlayerAwardType.PostSeasonMVP : LeagueSeason.PlayerAwardType.SeiresMVP;
+		LeagueSeason.PlayerAwardType awardType = isPostSeason ? LeagueSeason.PlayerAwardType.Series_MVP : LeagueSeason.PlayerAwardType.Season_MVP;
 		var awardInfo = scheduleMgr.playerAwardMgr.GetPlayerAwardInfo(awardType, 1);
 		if (null == awardInfo) { return; }
 

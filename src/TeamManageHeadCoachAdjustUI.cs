@@ -458,7 +458,7 @@ public class TeamManageHeadCoachAdjustUI : UIBase
 
     public void SetCurrentPage(CoachStatType statType)
     {
-        if (statType != CoachStatType.Empty)
+        if (statType != CoachStatType.None)
             currStatPage = (int)statType;
     }
 

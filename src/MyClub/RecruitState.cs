@@ -297,7 +297,7 @@ namespace MyClub
 
             // Loader
             setLoader.isNetMode = false;
-            setLoader.playType = (matchInfo.versusType == VersusType.Action ? Match.PlayType.Action : Match.PlayType.Highlight);
+            setLoader.playType = (matchInfo.versusType == VersusType.Action ? Match.PlayType.Play : Match.PlayType.Highlight);
             setLoader.playTypeBegin = setLoader.playType;
 
             dataMgr.ApplyGameLoader(setLoader);//게임 모드 셋팅

@@ -117,7 +117,7 @@ namespace MyClub
         {
             if (pBase == null || coachInfo == null) return false;
 
-            return pBase.teamGroupTID == Utility.GetTeamGroupTIDFromTeamTID(coachInfo.teamTID);
+            return pBase.teamGroupTID == Manage.Utility.GetTeamGroupTIDFromTeamTID(coachInfo.teamTID);
         }
 
         /// <summary>
