@@ -145,7 +145,7 @@ public class LeagueSeasonPlayerRankUI : UIBase {
 
     private void ApplyPlayerRankItems() {
         var recType = ConvertToRecord(curPageNo);
-        var topPlayers = scheduleMgr.playerRecRanking.GetTopPlayers(recType, isBatter);
+        var topPlayers = scheduleMgr.playerRecRanking.GetTopPlayers(recType, isBatter, rankItems.Length);
         
         bool bEmpty = true;
 

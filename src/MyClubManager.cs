@@ -254,7 +254,7 @@ public class MyClubManager : Singleton<MyClubManager>
         teamStaff.ClearTrainer();
     }
 
-    public void OnOpenFASlot(int slotNo, int cardTID, MoneyType recruitMoneyType, long recruitPrice, bool isBuyToday)
+    public void OnOpenFASlot(int slotNo, int cardTID, MoneyType recruitMoneyType, long recruitPrice, bool isBuyToday = false)
     {
         faData.OnOpen(slotNo, cardTID, recruitMoneyType, recruitPrice, isBuyToday);
     }

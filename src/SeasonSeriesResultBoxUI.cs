@@ -74,7 +74,7 @@ public class SeasonSeriesResultBoxUI : UIManager
 		var ui = MainUI.ActiveUI<SeasonSeriesResultBoxUI>(
 			UI.SeasonSeriesResultBoxUI,
 			new UIResc("MyClub", "Contents/MyClubSeason/SeasonResult", "SeasonSeriesResultBoxUI"),
-			popType: 899);
+			899, true);
 
 		// 세팅
 		if (null != ui) { ui.Apply(setInfo); }

@@ -158,5 +158,19 @@ namespace LeagueSeason
 		{
 			return matches.Find(m => m.roundNumber == round && m.awayTeamID == awayTeamID && m.homeTeamID == homeTeamID);
 		}
+
+		/// <summary>
+		/// A schedule holds the games of one series, so the series number selects nothing within it.
+		/// </summary>
+		public MatchInfo Find(int series, int round, int awayTeamID)
+		{
+			return matches.Find(m => m.roundNumber == round && m.awayTeamID == awayTeamID);
+		}
+
+		public bool GetRoundMatch(int round, int teamID, out MatchInfo info)
+		{
+			info = matches.Find(m => m.roundNumber == round && m.IsMatchTeam(teamID));
+			return info != null;
+		}
 	}
 }
