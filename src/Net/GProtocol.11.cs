@@ -6,6 +6,7 @@ namespace Net {
 
 		static UserInfo userInfo { get { return Singleton<UserInfo>.Inst; } }
 		static NetworkManager netMgr { get { return Singleton<NetworkManager>.Inst; } }
+		static NetworkCallBack.OnConnectResult jz, ka, kb, kh;
 
 		static Match.GameManager gameMgr { get { return Match.Instance.gameMgr; } }
 		static ItemManager itemMgr { get { return Singleton<ItemManager>.Inst; } }
@@ -314,10 +315,10 @@ namespace Net {
 			// The advantage byte is the inning count of the rule, with 0 for tie-breaking; an
 			// unlisted rule also sends 0.
 			switch (quickMatchMgr.PlayRuleType) {
-				case QuickMatch.PlayRuleType.TieBreaking:		btAdvantageType		= 0;			break;
-				case QuickMatch.PlayRuleType.Inning1:			btAdvantageType		= 1;			break;
-				case QuickMatch.PlayRuleType.Inning4:			btAdvantageType		= 4;			break;
-				case QuickMatch.PlayRuleType.Inning9:			btAdvantageType		= 9;			break;
+				case PlayRuleType.TieBreaking:		btAdvantageType		= 0;			break;
+				case PlayRuleType.Inning1:			btAdvantageType		= 1;			break;
+				case PlayRuleType.Inning4:			btAdvantageType		= 4;			break;
+				case PlayRuleType.Inning9:			btAdvantageType		= 9;			break;
 			}
 
 			writer.Serialize(btIsSimul);
@@ -335,7 +336,7 @@ namespace Net {
 			// Scores go home first, then away, each as a 16-bit value.
 			writer.Serialize((short)gameResult.homeScore);
 			writer.Serialize((short)gameResult.awayScore);
-			if (quickMatchMgr.MyTeamField == QuickMatch.ETeamField.Away) {
+			if (quickMatchMgr.MyTeamField == FieldType.Away) {
 				// The outcome byte is 0 when the user's side gained more runs, 1 when it gained
 				// fewer, 2 when level; for example awayDeltaScore of 3 sends 0.
 				writer.Serialize((byte)(0 < gameResult.awayDeltaScore ? 0x0 : 0 > gameResult.awayDeltaScore ? 0x1 : 0x2));
@@ -347,7 +348,7 @@ namespace Net {
 			writer.Serialize(gameResult.savePitcherTID);
 
 			// 타자기록
-			TeamRecord teamRecord		= quickMatchMgr.MyTeamField == QuickMatch.ETeamField.Away ? gameResult.awayTeamRecord : gameResult.homeTeamRecord;
+			TeamRecord teamRecord		= quickMatchMgr.MyTeamField == FieldType.Away ? gameResult.awayTeamRecord : gameResult.homeTeamRecord;
 			int iCnt					= teamRecord.batterRecords.Count;
 			// The count goes as a byte, so more than 255 records would wrap while the loop still
 			// writes them all.

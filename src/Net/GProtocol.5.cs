@@ -364,7 +364,7 @@ namespace Net
 
 						// Loading is forced only for random modes and only when not already in
 						// Random_Search. The search screen handles the match on its own.
-						QuickMatchMode mode = quickMatchMgr.friendVersusInfo.matchQType;
+						QuickMatchMode mode = (QuickMatchMode)quickMatchMgr.friendVersusInfo.matchQType;
 
 						if (mode == QuickMatchMode.Random_2P ||
 							mode == QuickMatchMode.Random_3P ||
@@ -781,7 +781,7 @@ namespace Net
 				info.sequence = reader.ReadInt32();
 				info.cardTID = reader.ReadInt32();
 				info.inning = reader.ReadByte();
-				info.inningType = (InningType)reader.ReadByte();
+				info.inningType = (Match.InningType)reader.ReadByte();
 				info.situation = (GameSituationType)reader.ReadByte();
 				// Skipped byte matching the zero written by OnPack_MATCH_SITUATION.
 				reader.ReadByte();

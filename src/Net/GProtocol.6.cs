@@ -794,7 +794,7 @@ namespace Net
 				newCard.MyClubInfoInit();
 			
 			newCard.myClubInfo.training.Build(tID, level);
-			newCard.playerStatus.Add(PlayerStatus.PlayerStatus.AbilityTraining, true);
+			newCard.playerStatus.Add((int)MyClub.PlayerStatus.Training, true);
 			// 21 stat bytes, indexed in PlayerDetailStat order from 0 to 20.
 			for (var i = 0; i < 21; i++)
 			{
@@ -808,7 +808,7 @@ namespace Net
 		//-------------------------------------------------------
 		public static Result OnRead_MYCLUB_CARD_ATTRIBUTE(PacketRead reader, ref PlayerBase newCard)
 		{
-			newCard.playerStatus.Add(PlayerStatus.PlayerStatus.Attribute, true);
+			newCard.playerStatus.Add((int)MyClub.PlayerStatus.Attribute, true);
 			// Three attribute slots, 0 to 2, each adding its non-null, non-negative stats.
 			for (var i = 0; i < 3; i++)
 			{
@@ -878,8 +878,8 @@ namespace Net
 
 				// The attack rank goes to the action rank and the defence rank to the highlight
 				// rank.
-				myClubMgr.versus.action.curRank.SetRank((int)GrowthData.Type.TEAM_OFFENSIVE, _teamAttackRank, 0);
-				myClubMgr.versus.highlight.curRank.SetRank((int)GrowthData.Type.TEAM_DEFENSIVE, _teamDefenceRank, 0);
+				myClubMgr.versus.action.curRank.SetRank((byte)MyClub.VersusType.Action, _teamAttackRank, 0);
+				myClubMgr.versus.highlight.curRank.SetRank((byte)MyClub.VersusType.Highlight, _teamDefenceRank, 0);
 
 				// Equipment TIDs are read here but applied only at the end, after the roster and
 				// staff.

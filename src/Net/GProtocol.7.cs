@@ -395,7 +395,7 @@ namespace Net
 
                     // Condition is applied last, after training and attribute stats are added,
                     // with 0 as the second argument and the current day of week.
-                    goodsInfo.playerBase.ApplyCondition(posIdx, 0, Utility.dayOfWeek);
+                    goodsInfo.playerBase.ApplyCondition(posIdx, 0, Manage.Utility.dayOfWeek);
                 }
 
                 // The same plus-5-second margin as the shared reader is applied here. These three

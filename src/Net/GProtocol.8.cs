@@ -49,7 +49,7 @@ namespace Net
                 // Scratch buffer sized by the pitcher stat count. Each player's stats are read
                 // into it before the roster lookup, so the stream stays aligned even when the card
                 // is not found and the values are dropped.
-                int[] arr = new int[(int)PitcherRecord.Type.Dummy];
+                int[] arr = new int[(int)PitcherRecord.Type.RecordMax];
                 int currTeamTID = myClubMgr.teamTID;
 
                 // Only the value 1 means continue. Any other byte, including 2, reads as false.
@@ -66,7 +66,7 @@ namespace Net
                 if (info != null)
                 {
                     info.SetCurrRank((int)curRank, (int)rankPoint);
-                    info.SetContinue((int)currContinue);
+                    info.SetContinue(currContinue);
                     info.record.winCount = winCount;
                     info.record.drawCount = drawCount;
                     info.record.loseCount = loseCount;
@@ -82,7 +82,7 @@ namespace Net
                     {
                         int pitcherUID = reader.ReadInt32();
 
-                        for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                        for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                         {
                             arr[j] = (int)reader.ReadInt16();
                         }
@@ -96,7 +96,7 @@ namespace Net
                         {
                             PitcherRecord rec = info.MakePitcherSeasonRecord(player.cardUID, player.cardTID, currTeamTID);
 
-                            for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                            for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                             {
                                 rec.SetRecord((PitcherRecord.Type)j, arr[j]);
                             }
@@ -114,7 +114,7 @@ namespace Net
                     {
                         int batterUID = reader.ReadInt32();
 
-                        for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                        for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                         {
                             arr[j] = (int)reader.ReadInt16();
                         }
@@ -125,7 +125,7 @@ namespace Net
                         {
                             BatterRecord rec = info.MakeBatterSeasonRecord(player.cardUID, player.cardTID, currTeamTID);
 
-                            for (int j = 0; j < (int)BatterRecord.Type.Dummy; j++)
+                            for (int j = 0; j < (int)BatterRecord.Type.RecordMax; j++)
                             {
                                 rec.SetRecord((BatterRecord.Type)j, arr[j]);
                             }
@@ -413,7 +413,7 @@ namespace Net
                 versusType      = reader.ReadByte();
 
                 MyClub.VersusInfo info = (versusType != (byte)MyClub.VersusType.Action) ? myClubMgr.versus.highlight : myClubMgr.versus.action;
-                int[] arr           = new int[(int)PitcherRecord.Type.Dummy];
+                int[] arr           = new int[(int)PitcherRecord.Type.RecordMax];
                 int currTeamTID     = myClubMgr.teamTID;
 
                 // Both collections are cleared before they are filled, so a repeated request does
@@ -429,7 +429,7 @@ namespace Net
 
                 info.record.teamTotalAllRecords.pitcherRec = new PitcherRecord(0, 0, 0);
 
-                for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                 {
                     // Totals are Int32 on the wire, while the lobby's season stats are Int16. The
                     // two readers are not interchangeable.
@@ -440,7 +440,7 @@ namespace Net
 
                 // The batter block reads the same number of values as the pitcher stat count. A
                 // change to either enum's size changes how many bytes are consumed.
-                for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                 {
                     info.record.teamTotalAllRecords.batterRec.SetRecord((BatterRecord.Type)j, (int)reader.ReadInt32());
                 }
@@ -459,14 +459,14 @@ namespace Net
 
                     records.pitcherRec = new PitcherRecord(0, 0, 0);
 
-                    for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                    for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                     {
                         records.pitcherRec.SetRecord((PitcherRecord.Type)j, (int)reader.ReadInt32());
                     }
 
                     records.batterRec = new BatterRecord(0, 0, 0);
 
-                    for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                    for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                     {
                         records.batterRec.SetRecord((BatterRecord.Type)j, (int)reader.ReadInt32());
                     }
@@ -485,7 +485,7 @@ namespace Net
                 {
                     int pitcherUID  = reader.ReadInt32();
 
-                    for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                    for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                     {
                         arr[j] = (int)reader.ReadInt32();
                     }
@@ -498,7 +498,7 @@ namespace Net
                     {
                         PitcherRecord rec   = info.MakePitcherTotalRecord(player.cardUID, player.cardTID, currTeamTID);
 
-                        for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                        for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                         {
                             rec.SetRecord((PitcherRecord.Type)j, arr[j]);
                         }
@@ -514,7 +514,7 @@ namespace Net
                 {
                     int batterUID = reader.ReadInt32();
 
-                    for (int j = 0; j < (int)PitcherRecord.Type.Dummy; j++)
+                    for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; j++)
                     {
                         arr[j] = (int)reader.ReadInt32();
                     }
@@ -525,7 +525,7 @@ namespace Net
                     {
                         BatterRecord rec    = info.MakeBatterTotalRecord(player.cardUID, player.cardTID, currTeamTID);
 
-                        for (int j = 0; j < (int)BatterRecord.Type.Dummy; j++)
+                        for (int j = 0; j < (int)BatterRecord.Type.RecordMax; j++)
                         {
                             rec.SetRecord((BatterRecord.Type)j, arr[j]);
                         }

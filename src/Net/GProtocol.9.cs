@@ -351,8 +351,8 @@ namespace Net
                     for (int i = 0; i < 3; ++i)
                     {
                         // Runner positions are taken as three consecutive values starting at
-                        // POSITION_RUNNER01: first, second and third base.
-                        player = Match.Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.POSITION_RUNNER01 + i);
+                        // ePP_RUNNER_1B: first, second and third base.
+                        player = Match.Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                         if (player != null)
                             baseTIDs[i] = player.cardTID;
                     }
@@ -441,7 +441,7 @@ namespace Net
             for (int k = 0; k < nBatterCount; k++)
             {
                 writer.Serialize(my.batterRecords[k].uniqueID);
-                for (int i = 0; i < (int)(BatterRecord.Type.Count); i++)
+                for (int i = 0; i < (int)(BatterRecord.Type.RecordMax); i++)
                 {
                     writer.Serialize((short)(my.batterRecords[k].record[i]));
                 }
@@ -451,7 +451,7 @@ namespace Net
             for (int k = 0; k < nPichterCount; k++)
             {
                 writer.Serialize(my.pitcherRecords[k].uniqueID);
-                for (int i = 0; i < (int)(PitcherRecord.Type.Count); i++)
+                for (int i = 0; i < (int)(PitcherRecord.Type.RecordMax); i++)
                 {
                     writer.Serialize((short)(my.pitcherRecords[k].record[i]));
                 }
@@ -619,7 +619,7 @@ namespace Net
                     if (card != null)
                         card.MyClubInfoInit();
 
-                    for (byte k = 0; k < (byte)PlayerDetailStat.Count; k++)
+                    for (byte k = 0; k < (byte)PlayerDetailStat.Max; k++)
                     {
                         var exp = reader.ReadByte();
                         if (card != null)
@@ -697,7 +697,7 @@ namespace Net
                 for (byte i = 0; i < batterCount; i++)
                 {
                     var key_B = reader.ReadByte();
-                    for (int x = 0; x < (int)BatterRecord.Type.Count; x++)
+                    for (int x = 0; x < (int)BatterRecord.Type.RecordMax; x++)
                     {
                         var value_B = reader.ReadInt32();
                     }
@@ -707,7 +707,7 @@ namespace Net
                 for (byte i = 0; i < pitcherCount; i++)
                 {
                     var key_P = reader.ReadByte();
-                    for (int x = 0; x < (int)PitcherRecord.Type.Count; x++)
+                    for (int x = 0; x < (int)PitcherRecord.Type.RecordMax; x++)
                     {
                         var value_P = reader.ReadInt32();
                     }
@@ -961,12 +961,12 @@ namespace Net
                     // Each entry holds either pitcher or batter values, all as 16-bit integers.
                     if (IsPitcher)
                     {
-                        for (int j = 0; j < (int)PitcherRecord.Type.Count; ++j)
+                        for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; ++j)
                             newData.pitRec.SetRecord((PitcherRecord.Type)j, reader.ReadInt16());
                     }
                     else
                     {
-                        for (int j = 0; j < (int)BatterRecord.Type.Count; ++j)
+                        for (int j = 0; j < (int)BatterRecord.Type.RecordMax; ++j)
                             newData.batRec.SetRecord((BatterRecord.Type)j, reader.ReadInt16());
                     }
 

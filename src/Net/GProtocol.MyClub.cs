@@ -748,9 +748,8 @@ namespace Net
                 long gold = reader.ReadInt64();
                 long cash = reader.ReadInt64();
 
-                // The slot is opened without a lock flag, so the default from OnOpenFASlot
-                // applies.
-                myClubMgr.OnOpenFASlot(slotNo, cardTid, price_kind, price);
+                // The slot is opened without a lock flag: isBuyToday is false.
+                myClubMgr.OnOpenFASlot(slotNo, cardTid, price_kind, price, false);
 
                 userInfo.SetMoney(MoneyType.Gold, gold);
                 userInfo.SetMoney(MoneyType.Cash, cash);

@@ -279,10 +279,10 @@ namespace Net
 
             GameSetting.UpdateSetting(SettingType.SkinTime, (int)Manage.Skin.Utility.GetCurrentSkinTime());
 
-            // Any nonzero state byte counts as created (for example 1 or 2 both give Create); only
+            // Any nonzero state byte counts as created (for example 1 or 2 both give WasCreated); only
             // 0 gives NotCreate.
-            myClubMgr.SetCreate((0 < myClubCreateState) ? MyClub.CreateState.Create : MyClub.CreateState.NotCreate);
-            leagueMgr.OnCreateState((0 < leagueCreateState) ? League.CreateState.Create : League.CreateState.NotCreate);
+            myClubMgr.SetCreate((0 < myClubCreateState) ? MyClub.CreateState.WasCreated : MyClub.CreateState.NotCreate);
+            leagueMgr.OnCreateState((0 < leagueCreateState) ? League.CreateState.WasCreated : League.CreateState.NotCreate);
 
             eventModeMgr.champMgr.JoinRoom(championshipRoomID);
 
@@ -419,11 +419,11 @@ namespace Net
 
             // Both slots are unequipped before re-equipping, so a value from an earlier session
             // does not survive when the server sends a different or empty item.
-            myClubMgr.TeamUnEquip(EquipType.Patch);
-            myClubMgr.TeamUnEquip(EquipType.Uniform);
+            myClubMgr.TeamUnEquip(MyClub.EquipType.Patch);
+            myClubMgr.TeamUnEquip(MyClub.EquipType.Uniform);
 
-            myClubMgr.TeamOnEquip(EquipType.Patch, equipPatch);
-            myClubMgr.TeamOnEquip(EquipType.Uniform, equipUniform);
+            myClubMgr.TeamOnEquip(MyClub.EquipType.Patch, equipPatch);
+            myClubMgr.TeamOnEquip(MyClub.EquipType.Uniform, equipUniform);
             #endregion
 
             return Result.OK;
@@ -442,7 +442,7 @@ namespace Net
 
             WaitingUI.Active(true);
 
-            PacketWriter writer = netMgr.PacketEx(Net.PROTOCOL_TYPE.R_ACCOUNT_PLAYBOARD_MYCLUB, Net.PACKET_ENCRYPT_TYPE.pET_NONE);
+            PacketWriter writer = netMgr.PacketEx(Net.PROTOCOL_TYPE.R_ACCOUNT_PLAYBOARD_MYCLUB, PACKET_ENCRYPT_TYPE.pET_NONE);
             writer.Serialize(gameIndex);
 
             if (false == writer.SendPacketEx())

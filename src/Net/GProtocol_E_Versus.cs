@@ -197,7 +197,7 @@ namespace Net
             // The starting pitcher comes from the data manager, so it must be read after the match
             // data is applied.
             awayTeam.pitcher = dataMgr.teamMgr.awayTeam.startPitcher;
-            awayTeam.rank.SetRank(Match.PlayModuleType.NetPlay, awayRank_WinCount, awayRank_LoseCount);
+            awayTeam.rank.SetRank((byte)Match.PlayModuleType.NetPlay, awayRank_WinCount, awayRank_LoseCount);
 
             MyClub.VersusMatchTeam homeTeam = new MyClub.VersusMatchTeam();
             homeTeam.userKey = datas.homeTeamData.userID;
@@ -206,7 +206,7 @@ namespace Net
             homeTeam.pitcherIdx = datas.homeTeamData.starter;
             homeTeam.name = datas.homeTeamData.teamName;
             homeTeam.pitcher = dataMgr.teamMgr.homeTeam.startPitcher;
-            homeTeam.rank.SetRank(Match.PlayModuleType.NetPlay, homeRank_WinCount, homeRank_LoseCount);
+            homeTeam.rank.SetRank((byte)Match.PlayModuleType.NetPlay, homeRank_WinCount, homeRank_LoseCount);
 
             versus.awayTeam = awayTeam;
             versus.homeTeam = homeTeam;
@@ -331,7 +331,7 @@ namespace Net
             // The previous win points are read before SetRank replaces the rank.
             matchResult.prevPoint = myClubMgr.versus.action.curRank.winPoint;
 
-            myClubMgr.versus.action.curRank.SetRank(Match.PlayModuleType.NetPlay, 0, winCount);
+            myClubMgr.versus.action.curRank.SetRank((byte)Match.PlayModuleType.NetPlay, 0, winCount);
 
             byte rewardCount = reader.ReadByte();
             int plusHonor = reader.ReadInt32();     //승점 보상 증가량

@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using Match;
 using MyClub;
 using LeagueSeason;
+using Team = LeagueSeason.Team;
+using TeamManager = LeagueSeason.TeamManager;
+using Utility = MyClub.Utility;
 
 namespace Net
 {
@@ -35,7 +38,7 @@ namespace Net
 
                 seasonMgr.userTeam.SetTotalSeasonResult(otherRecord);
 
-                TeamTotalRecord totalRecord = new TeamTotalRecord(seasonMgr.userTeamTID, seasonMgr.userTeamTID);
+                TeamTotalRecord totalRecord = new TeamTotalRecord(seasonMgr.userTeamTID);
 
                 // The user team's pitcher block is 18 Int32 values, and all of them map to
                 // PitcherRecord.Type indices 0 to 17.

@@ -1013,7 +1013,7 @@ namespace Net
                     playerBase.myClubTrainingStatus.Add((PlayerDetailStat)detailStat, 1);
                     // Training exp is reset to 0 after a successful training.
                     playerBase.myClubInfo.training.SetExp(0);
-                    playerBase.myClubInfo.training.SetBreak(bBreak);
+                    playerBase.myClubInfo.training.SetBreak(bBreak != 0);
                     playerBase.myClubInfo.training.SetCount(nChangeCnt);
                     trainingRes.currStat = playerBase.GetStat(trainingRes.detailStat);
                 }

@@ -10,7 +10,7 @@ namespace Net
         /// <summary> Server codes from this value on are failures (see ReturnCode). </summary>
         public const int FAIL_BEGIN = 10000;
 
-        public int server;
+        public ushort server;
         public int client;
         string name;
 
@@ -20,7 +20,7 @@ namespace Net
 
         public Result(int server, int client)
         {
-            this.server = server;
+            this.server = (ushort)server;
             this.client = client;
         }
 
@@ -31,6 +31,12 @@ namespace Net
 
         public Result(PacketRead reader) : this(reader.ReadInt32(), 0)
         {
+        }
+
+        /// <summary> Marks a reply that read OK as failed on the client's side (a ClientCode). </summary>
+        public void SetClientResult(int client)
+        {
+            this.client = client;
         }
 
         public ReturnCode returnCode { get { return (ReturnCode)server; } }
