@@ -107,7 +107,7 @@ public class ChallengeTieBreakCommonUI : UIBase
     {
         if (null != uiOpponent)
         {
-            uiOpponent.Refresh(difficult, teamTID, roster.GetMainRosterPlayers().GetAVGOverall());
+            uiOpponent.Refresh(difficult, teamTID, Manage.Utility.GetAVGOverall(roster.GetMainRosterPlayers()));
         }
 
         if (null != uiCompare)
@@ -245,9 +245,9 @@ public class ChallengeTieBreakCommonUI : UIBase
         public void Refresh(bool isMy, Roster roster)
         {
             // A null roster gives 0, which hides that side's bar and makes the result Empty.
-            SetStat(0, isMy, (null == roster) ? 0 : roster.GetMainRosterBatters().GetAVGAttack());
-            SetStat(1, isMy, (null == roster) ? 0 : roster.GetMainRosterPitchers().GetAVGThorw());
-            SetStat(2, isMy, (null == roster) ? 0 : roster.GetMainRosterBatters().GetAVGDiffense());
+            SetStat(0, isMy, (null == roster) ? 0 : Challenge.Utility.GetAVGAttack(roster.GetMainRosterBatters()));
+            SetStat(1, isMy, (null == roster) ? 0 : Challenge.Utility.GetAVGThorw(roster.GetMainRosterPitchers()));
+            SetStat(2, isMy, (null == roster) ? 0 : Challenge.Utility.GetAVGDiffense(roster.GetMainRosterBatters()));
             SetResult();
         }
 

@@ -1,3 +1,4 @@
+using Utility = Manage.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 using Gong.UI;

@@ -124,14 +124,14 @@ public class EventModeChampionshipCustomRoomCreationBoxUI : UIBase
                 Unit.UnitFluidScrollUI.DetailItem item = new Unit.UnitFluidScrollUI.DetailItem(Manage.Utility.GetString(playerTypeOption.playerTypeStringID), playerTypeOption.TID, Unit.UnitFluidScrollItemUI.ItemType.Default);
 
                 //로딧 코드. 텍스트 클릭 못하게 한다.
-                item.isDisable = playerTypeOption.playerType == PlayerType.Lottery;
+                item.isDisable = playerTypeOption.playerType == (int)EventMode.Championship.PlayersType.TAG;
 
                 setInfo.lstDetailItem.Add(item);
             }
 
             // The default comes from the Setting row of the default option table and is handed
             // over as defaultIndex.
-            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)ChampionshipType.Setting).playerOptionTID;
+            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)EventMode.Championship.Type.SETTING).playerOptionTID;
 
             return setInfo;
         }
@@ -155,7 +155,7 @@ public class EventModeChampionshipCustomRoomCreationBoxUI : UIBase
                 setInfo.lstDetailItem.Add(item);
             }
 
-            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)ChampionshipType.Setting).inningOptionTID;
+            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)EventMode.Championship.Type.SETTING).inningOptionTID;
 
             return setInfo;
         }
@@ -167,7 +167,7 @@ public class EventModeChampionshipCustomRoomCreationBoxUI : UIBase
         {
             var setInfo = new Unit.UnitFluidScrollUI.SetInfo();
             setInfo.headTitle = Manage.Utility.GetStringFormat(950507);
-            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)ChampionshipType.Setting).entryOptionTID;
+            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)EventMode.Championship.Type.SETTING).entryOptionTID;
 
             setInfo.lstDetailItem = new List<Unit.UnitFluidScrollUI.DetailItem>();
             var entryOptionList = Singleton<ChampionshipEntryOptionTBL>.Inst.lst.OrderBy(item => item.align).ToList();
@@ -190,7 +190,7 @@ public class EventModeChampionshipCustomRoomCreationBoxUI : UIBase
             var setInfo = new Unit.UnitFluidScrollUI.SetInfo();
             setInfo.itemType = Unit.UnitFluidScrollItemUI.ItemType.Cost;
             setInfo.headTitle = Manage.Utility.GetStringFormat(950508);
-            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)ChampionshipType.Setting).costOptionTID;
+            setInfo.defaultIndex = ChampionshipDefaultOptionTBL.GetDataByChampionshipType((int)EventMode.Championship.Type.SETTING).costOptionTID;
             setInfo.lstDetailItem = new List<Unit.UnitFluidScrollUI.DetailItem>();
 
             var costOptionList = Singleton<ChampionshipCostOptionTBL>.Inst.lst.OrderBy(item => item.align).ToList();

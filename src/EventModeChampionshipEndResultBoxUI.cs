@@ -1,3 +1,4 @@
+using Utility = Manage.Utility;
 using Manage;
 using EventMode;
 using EventMode.Championship;

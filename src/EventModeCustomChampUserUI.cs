@@ -29,7 +29,7 @@ public class EventModeCustomChampUserUI : UIBase
 			int offsetIndex = (curPageNo - 1) * memberCount;
 			for (int i = 0; i < memberCount; ++i)
 			{
-				User user = userList.Get(offsetIndex + i);
+				EventMode.Championship.User user = userList.Get(offsetIndex + i);
 				ui_Members[i].Apply(user, (null != user && champMgr.roomInfo.IsManager(user.accountID)));
 				ui_Members[i].onDetailUser = onDetailCallback;
 			}

@@ -85,6 +85,31 @@ public class EventModeScene : MonoBehaviour, IScene
         EventModeChampionshipRewardDetailBoxUI.Open(setInfo);
     }
 
+    /// <summary>The player's championship team in the lineup pop-up; changes go to the server as lineup swaps.</summary>
+    public void OnLineupPopup()
+    {
+        EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+        EventModeChampionshipLineupBoxUI.SetInfo setInfo = new EventModeChampionshipLineupBoxUI.SetInfo();
+        setInfo.modeType = champMgr.roomInfo.modeType;
+        setInfo.teamTID = champMgr.teamInfo.teamTID;
+        setInfo.teamRoster = champMgr.teamInfo.teamRoster;
+        setInfo.isUserTeam = true;
+        setInfo.onSwapPlayer = OnSwapPlayer;
+        EventModeChampionshipLineupBoxUI.Open(setInfo);
+    }
+
+    /// <summary>Only lineup-to-lineup swaps are sent; any other drag is refused.</summary>
+    public void OnSwapPlayer(Roster roster, int srcUID, RosterType srcRoster, int dstUID, RosterType dstRoster)
+    {
+        if (srcRoster != RosterType.Lineup || dstRoster != RosterType.Lineup)
+        {
+            LineupChangeUI.Close(false);
+            MessageBoxUI.Open(MsgType.Ok, 990126);
+            return;
+        }
+        sceneProtocol.OnSend_R_MYCLUB_LINEUP_SWAP(srcUID, dstUID);
+    }
+
     public bool OnBack()
     {
         EventModeSubScene current = null == sceneMgr ? null : sceneMgr.currentObject as EventModeSubScene;

@@ -48,4 +48,14 @@ public enum QuickMatchMode
     VS_Friend,                          //= 2,
 
     Max,
+
+    /// <summary>
+    /// The server's own match types past Max: the OB play mode and the random queues by
+    /// player count; the client names them in its checks but never picks them itself.
+    /// </summary>
+    OB,
+    Random_2P,
+    Random_3P,
+    Random_5P,
+    Random_6P,
 }

@@ -12,7 +12,7 @@ public class QuickMatchData
 
 	public Dictionary<UnitEnum.PlayerRecord, List<TopPlayerData>> topPlayer;
 
-	public QuickMatchMode playMode = QuickMatchMode.NORMAL;					// 0 : 친선경기 / 그 외 : 대결
+	public QuickMatchMode playMode = QuickMatchMode.VS_AI;					// 0 : 친선경기 / 그 외 : 대결
 
 	public int[] bookmarkTeamTID = null;	// 구단의 TID를 가지는 TableSet
 

@@ -55,7 +55,7 @@ public class QuickMatchModeSelectUI : UIBase
 
         if (value)
         {
-            if (Session.Status.QMSTAT_NONE == quickMatchMgr.status)
+            if (QuickMatchScene.Status.None == quickMatchMgr.status)
             {
                 quickMatchMgr.OpponentTeamTID = 0;
                 quickMatchMgr.MyTeamTID = 0;

@@ -144,12 +144,12 @@ public class QuickMatchPrepareTeamUI : UIBase {
 	/// Resets to the closed-menu state and clears the selection on every pagination toggle.
 	/// </summary>
 	public void Init() {
-		UIUtil.SetActive(go_Menu, active: false);
+		UIUtil.SetActive(go_Menu, false);
 		UIUtil.SetText(text_LineupChange, 920012);
 		if (paginationUI != null) {
 			Unit.UnitPaginationUI[] array = paginationUI;
 			foreach (Unit.UnitPaginationUI unitPaginationUI in array) {
-				unitPaginationUI.SetToggleSelect(activeSelf: false);
+				unitPaginationUI.SetToggleSelect(false);
 			}
 		}
 	}
@@ -236,30 +236,30 @@ public class QuickMatchPrepareTeamUI : UIBase {
 		// both sides show the change icon.
 		UIUtil.SetActive(text_Ready, playMode != QuickMatchMode.VS_AI && !isMyTeam);
 		UIUtil.SetActive(image_Change, isMyTeam || playMode == QuickMatchMode.VS_AI);
-		if (fieldType == FieldType.Human) {
+		if (isMyTeam) {
 			UIUtil.SetActive(go_RandomMatching, qmState == QuickMatch.QuickMatchState.Random_Search);
 			// On the Human side, once a team is chosen the random and friend menus are always
 			// hidden. Before that, only the menu for the current state shows.
 			if (0 < teamTID) {
-				UIUtil.SetActive(go_RandomMenu, active: false);
-				UIUtil.SetActive(go_FriendMenu, active: false);
+				UIUtil.SetActive(go_RandomMenu, false);
+				UIUtil.SetActive(go_FriendMenu, false);
 			} else {
 				UIUtil.SetActive(go_RandomMenu, qmState == QuickMatch.QuickMatchState.Random);
 				UIUtil.SetActive(go_FriendMenu, qmState == QuickMatch.QuickMatchState.Friend);
 			}
 		}
 		if (0 < teamTID) {
-			UIUtil.SetActive(go_TeamInfo, active: true);
-			UIUtil.SetActive(go_Empty, active: false);
+			UIUtil.SetActive(go_TeamInfo, true);
+			UIUtil.SetActive(go_Empty, false);
 		} else {
 			if (playMode == QuickMatchMode.VS_AI) {
-				UIUtil.SetActive(go_Empty, active: true);
+				UIUtil.SetActive(go_Empty, true);
 			} else if (qmState == QuickMatch.QuickMatchState.Random || qmState == QuickMatch.QuickMatchState.Random_Search || qmState == QuickMatch.QuickMatchState.Friend || qmState == QuickMatch.QuickMatchState.Friend_Invite) {
 				UIUtil.SetActive(go_Empty, isMyTeam);
 			} else {
-				UIUtil.SetActive(go_Empty, active: true);
+				UIUtil.SetActive(go_Empty, true);
 			}
-			UIUtil.SetActive(go_TeamInfo, active: false);
+			UIUtil.SetActive(go_TeamInfo, false);
 		}
 		if (null != button_Matching) {
 			// Matching depends on the own team TID, not this panel's teamTID. A value of 0 or
@@ -267,7 +267,7 @@ public class QuickMatchPrepareTeamUI : UIBase {
 			button_Matching.interactable = (0 < myTeamTID);
 		}
 		// Every refresh closes the menu, so a state change never leaves it open over stale data.
-		UIUtil.SetActive(go_Menu, active: false);
+		UIUtil.SetActive(go_Menu, false);
 	}
 
 	public void ApplyField() {
@@ -328,10 +328,10 @@ public class QuickMatchPrepareTeamUI : UIBase {
 			// OnClickBookmarkTeam uses the same rule and ignores slots below 1.
 			if (bookmarkTeamTID == 0) {
 				UIUtil.SetText(text_Bookmark[i], "-");
-				UIUtil.SetActive(button_DelBookmark[i], active: false);
+				UIUtil.SetActive(button_DelBookmark[i], false);
 			} else {
 				UIUtil.SetText(text_Bookmark[i], Manage.Utility.GetTeamNameFromTeamTID(bookmarkTeamTID));
-				UIUtil.SetActive(button_DelBookmark[i], active: true);
+				UIUtil.SetActive(button_DelBookmark[i], true);
 			}
 		}
 	}
@@ -359,7 +359,7 @@ public class QuickMatchPrepareTeamUI : UIBase {
 	public void OnClickOpenMenu() {
 		AppSound.PlayUISound(UIEffectSound.Ok);
 		if (isMyTeam) {
-			UIUtil.SetActive(go_Menu, active: true);
+			UIUtil.SetActive(go_Menu, true);
 			ApplyBookmarkList();
 		} else {
 			OnClickTeamDetailInfo();
@@ -368,7 +368,7 @@ public class QuickMatchPrepareTeamUI : UIBase {
 
 	public void OnClickCloseMenu() {
 		AppSound.PlayUISound(UIEffectSound.Ok);
-		UIUtil.SetActive(go_Menu, active: false);
+		UIUtil.SetActive(go_Menu, false);
 	}
 
 	public void OnClickFormation() {
@@ -439,8 +439,8 @@ public class QuickMatchPrepareTeamUI : UIBase {
 		AppSound.PlayUISound(UIEffectSound.Ok);
 		// The searching view is swapped in before the callback, so the UI changes even if no
 		// handler is attached. The cancel handler reverses this in the same order.
-		UIUtil.SetActive(go_RandomMatching, active: true);
-		UIUtil.SetActive(go_RandomMenu, active: false);
+		UIUtil.SetActive(go_RandomMatching, true);
+		UIUtil.SetActive(go_RandomMenu, false);
 		if (onClickVersusRandom != null) {
 			onClickVersusRandom();
 		}
@@ -455,8 +455,8 @@ public class QuickMatchPrepareTeamUI : UIBase {
 
 	public void OnClickCancel_RandomMatching() {
 		AppSound.PlayUISound(UIEffectSound.Ok);
-		UIUtil.SetActive(go_RandomMatching, active: false);
-		UIUtil.SetActive(go_RandomMenu, active: true);
+		UIUtil.SetActive(go_RandomMatching, false);
+		UIUtil.SetActive(go_RandomMenu, true);
 		if (onClickRandomCancel != null) {
 			onClickRandomCancel();
 		}

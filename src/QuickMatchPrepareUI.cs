@@ -783,7 +783,7 @@ public class QuickMatchPrepareUI : UIBase
             List<PlayerBase> pitcherPlayers = roster.GetPitchers(RosterType.Lineup);
             if (null != batterPlayers && null != pitcherPlayers)
             {
-                PlayerBase starter = roster.FindCardByLineupIndex(quickMatchMgr.AwayTeam.starter);
+                PlayerBase starter = roster.FindCardByLineupIndex(quickMatchMgr.AwayTeam.starter, true);
                 if (null != starter)
                 {
                     awayTeamUI.SetPitcher(starter.cardTID);
@@ -818,7 +818,7 @@ public class QuickMatchPrepareUI : UIBase
             List<PlayerBase> pitcherPlayers = roster.GetPitchers(RosterType.Lineup);
             if(null != batterPlayers && null != pitcherPlayers)
             {
-                PlayerBase starter = roster.FindCardByLineupIndex(quickMatchMgr.HomeTeam.starter);
+                PlayerBase starter = roster.FindCardByLineupIndex(quickMatchMgr.HomeTeam.starter, true);
                 if(null != starter)
                 {
                     homeTeamUI.SetPitcher(starter.cardTID);

@@ -50,7 +50,7 @@ public class QuickMatchRequestUI : UIBase
 
 	public static QuickMatchRequestUI OpenToRequest(System.Action<AnswerID> action)
 	{
-		var ui = MainUI.ActiveUI<QuickMatchRequestUI>(MainMenu.UI.QuickMatchRequestUI, new UIResc("QuickMatch", "QuickMatchRequestUI"),
+		var ui = MainUI.ActiveUI<QuickMatchRequestUI>(UI.QuickMatchRequestUI, new UIResc("QuickMatch", "QuickMatchRequestUI"),
 		                                              950, true, false);
 		if (null != ui)
 		{
@@ -62,7 +62,7 @@ public class QuickMatchRequestUI : UIBase
 
 	public static QuickMatchRequestUI OpenToAnswer(System.Action<AnswerID> action)
 	{
-		var ui = MainUI.ActiveUI<QuickMatchRequestUI>(MainMenu.UI.QuickMatchRequestUI, new UIResc("QuickMatch", "QuickMatchRequestUI"),
+		var ui = MainUI.ActiveUI<QuickMatchRequestUI>(UI.QuickMatchRequestUI, new UIResc("QuickMatch", "QuickMatchRequestUI"),
 		                                              950, true, false);
 		if (null != ui)
 		{
@@ -74,13 +74,13 @@ public class QuickMatchRequestUI : UIBase
 
 	public static QuickMatchRequestUI Active()
 	{
-		var ui = MainUI.GetUI<QuickMatchRequestUI>(MainMenu.UI.QuickMatchRequestUI);
+		var ui = MainUI.GetUI<QuickMatchRequestUI>(UI.QuickMatchRequestUI);
 		return ui;
 	}
 
 	public static UIState GetState()
 	{
-		var ui = MainUI.GetUI<QuickMatchRequestUI>(MainMenu.UI.QuickMatchRequestUI);
+		var ui = MainUI.GetUI<QuickMatchRequestUI>(UI.QuickMatchRequestUI);
 		if (null != ui)
 		{
 			return ui.state;
@@ -90,7 +90,7 @@ public class QuickMatchRequestUI : UIBase
 
 	public static void Close()
 	{
-		var ui = MainUI.GetUI<QuickMatchRequestUI>(MainMenu.UI.QuickMatchRequestUI);
+		var ui = MainUI.GetUI<QuickMatchRequestUI>(UI.QuickMatchRequestUI);
 		if (null != ui)
 		{
 			ui.ClosePopup();

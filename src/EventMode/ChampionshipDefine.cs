@@ -26,6 +26,28 @@ namespace EventMode
         /// The members are listed in stage order, from waiting through league and tournament to
         /// reward and end.
         /// </summary>
+        /// <summary>
+        /// The championshipType rows of the default option table (TBL/ChampionshipDefaultOption).
+        /// </summary>
+        public enum Type
+        {
+            OFFICIAL = 1,
+            CUSTOM,
+            SETTING,
+        }
+
+        /// <summary>
+        /// A player-type option's playerType (OFF:0, DISPLAY:1, MANUAL:2); TAG options are listed
+        /// but cannot be picked.
+        /// </summary>
+        public enum PlayersType
+        {
+            OFF,
+            DISPLAY,
+            MANUAL,
+            TAG,
+        }
+
         public enum ChampState
         {
             None,

@@ -152,7 +152,7 @@ namespace QuickMatch
 
 			foreach (var data in statistics)
 			{
-				float recordValue = (Utility.IsBatterRecord(recType)) ? Utility.GetRecordValue(recType, data.batterRec) : Utility.GetRecordValue(recType, data.pitcherRec);
+				float recordValue = (Manage.Record.Utility.IsBatterRecord(recType)) ? Manage.Record.Utility.GetRecordValue(recType, data.batterRec) : Manage.Record.Utility.GetRecordValue(recType, data.pitcherRec);
 				
 				// 타자 방어율 제외하고 매우 크면 처리
 				if (recType == UnitEnum.PlayerRecord.P_ERA)
