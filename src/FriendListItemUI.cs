@@ -127,8 +127,8 @@ public class FriendListItemUI : UIBase
 			isExpire = friendData.expireTimer.isExpire;
 			if (isExpire)
 			{
-				friendData.SetSendGiftState(is_send: false);
-				friendData.SetRecvGiftState(is_recv: false);
+				friendData.SetSendGiftState(0);
+				friendData.SetRecvGiftState(0);
 				friendData.CalcState();
 				ApplyGiftState(friendData);
 				ApplyButtonState(friendData);

@@ -131,7 +131,7 @@ public class InvenLineupListUI : UIBase
                 else
                 {
                     if (!setInfo.isMultiSelect)
-                        card.SetSelect(false);
+                        card.SetSelect(false, Lineup.CardSelect.Normal);
                 }
             }
         }

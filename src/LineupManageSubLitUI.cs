@@ -153,16 +153,16 @@ public class LineupManageSubLitUI : UIBase
 		// Swapping out a fielder (not a pitcher, not DH) offers only the ALL option and locks the
 		// dropdown; Filtering then keeps players able to play the source position.
 		if(setInfo.changeSrcPlayer != null && !setInfo.changeSrcPlayer.isPitcher && setInfo.changeSrcPlayer.position != PlayerPosition.DH) {
-			for (int i = (int)Lineup.SelectedFilter.ALL; i < (int)Lineup.SelectedFilter.MAX; ++i) {
+			for (int i = (int)Lineup.SelectedFilter.Able; i < (int)Lineup.SelectedFilter.Max; ++i) {
 				options.Add(GetFilterName((Lineup.SelectedFilter)i));
 			}
-			filterIndex = (int)Lineup.SelectedFilter.ALL;
+			filterIndex = (int)Lineup.SelectedFilter.Able;
 		} else if (setInfo.isBatter) {
-			for (int i = (int)Lineup.BatterFilter.All; i < (int)Lineup.BatterFilter.MAX; ++i) {
+			for (int i = (int)Lineup.BatterFilter.All; i < (int)Lineup.BatterFilter.Max; ++i) {
 				options.Add(GetFilterName((Lineup.BatterFilter)i));
 			}
 		} else {
-			for (int i = (int)Lineup.PitcherFilter.All; i < (int)Lineup.PitcherFilter.MAX; ++i) {
+			for (int i = (int)Lineup.PitcherFilter.All; i < (int)Lineup.PitcherFilter.Max; ++i) {
 				options.Add(GetFilterName((Lineup.PitcherFilter)i));
 			}
 		}
@@ -184,7 +184,7 @@ public class LineupManageSubLitUI : UIBase
 		dropdownSorter.ClearOptions();
 		List<string> options = new List<string>();
 
-		for (int i = (int)Lineup.PlayerSort.Overall; i < (int)Lineup.PlayerSort.MAX; ++i) {
+		for (int i = (int)Lineup.PlayerSort.Overall; i < (int)Lineup.PlayerSort.Max; ++i) {
 			options.Add(GetSortName((Lineup.PlayerSort)i, setInfo.isBatter));
 		}
 
@@ -224,7 +224,7 @@ public class LineupManageSubLitUI : UIBase
 	string GetFilterName(Lineup.SelectedFilter filter)
 	{
 		switch (filter) {
-			case Lineup.SelectedFilter.ALL: return Utility.GetString(990124);
+			case Lineup.SelectedFilter.Able: return Utility.GetString(990124);
 		}
 		return "-";
 	}

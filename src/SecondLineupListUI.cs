@@ -85,10 +85,10 @@ public class SecondLineupListUI : UIBase
 			if( null != cardUI )
 			{
 				if( cardUI.playerBase != null && cardUI.playerBase.cardUID == playerBase.cardUID ) {
-					cardUI.SetSelect( !cardUI.isSelected, CardSelect.Normal );
+					cardUI.SetSelect( !cardUI.isSelected, Lineup.CardSelect.Normal );
 				} else {
 					if( !setInfo.isMultiSelect ) {
-						cardUI.SetSelect( false, CardSelect.Normal );
+						cardUI.SetSelect( false, Lineup.CardSelect.Normal );
 					}
 				}
 			}

@@ -5,6 +5,7 @@ using UnityEngine.Events;
 using Lineup;
 using Unit;
 using MyClub;
+using Utility = Manage.Utility;
 
 
 /// <summary>

@@ -1134,7 +1134,7 @@ namespace User
                 }
 
                 MainTopUI.Refresh();
-                RefreshUI.Refresh(Define.UI.RefreshType.EMBLEM);
+                RefreshUI.Refresh(RefreshUI.Type.mainBoard);
             }
         }
 
