@@ -229,8 +229,8 @@ public class LineupManageListUI : UIBase
 				case Lineup.GraphType.Overall: return playerBase.overall;
 				case Lineup.GraphType.Stat_1: return playerBase.GetStat(bBatter ? PlayerStat.B_Contact : PlayerStat.P_Control);
 				case Lineup.GraphType.Stat_2: return playerBase.GetStat(bBatter ? PlayerStat.B_Power : PlayerStat.P_Stamina);
-				case Lineup.GraphType.Stat_3: return playerBase.GetStat(bBatter ? PlayerStat.B_Speed : PlayerStat.P_PowerFastball);
-				case Lineup.GraphType.Stat_4: return playerBase.GetStat(bBatter ? PlayerStat.B_Defense : PlayerStat.P_PowerBreakingball);
+				case Lineup.GraphType.Stat_3: return playerBase.GetStat(bBatter ? PlayerStat.R_Sense : PlayerStat.P_BallPower);
+				case Lineup.GraphType.Stat_4: return playerBase.GetStat(bBatter ? PlayerStat.D_Defense : PlayerStat.P_Mental);
 			}
 		}
 		return 0;

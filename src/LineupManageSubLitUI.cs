@@ -309,8 +309,8 @@ public class LineupManageSubLitUI : UIBase
 				case Lineup.PlayerSort.Overall: return playerBase.overall;
 				case Lineup.PlayerSort.Stat_1: return playerBase.GetStat(setInfo.isBatter ? PlayerStat.B_Contact : PlayerStat.P_Control);
 				case Lineup.PlayerSort.Stat_2: return playerBase.GetStat(setInfo.isBatter ? PlayerStat.B_Power : PlayerStat.P_Stamina);
-				case Lineup.PlayerSort.Stat_3: return playerBase.GetStat(setInfo.isBatter ? PlayerStat.B_Speed : PlayerStat.P_PowerFastball);
-				case Lineup.PlayerSort.Stat_4: return playerBase.GetStat(setInfo.isBatter ? PlayerStat.B_Defense : PlayerStat.P_PowerBreakingball);
+				case Lineup.PlayerSort.Stat_3: return playerBase.GetStat(setInfo.isBatter ? PlayerStat.R_Sense : PlayerStat.P_BallPower);
+				case Lineup.PlayerSort.Stat_4: return playerBase.GetStat(setInfo.isBatter ? PlayerStat.D_Defense : PlayerStat.P_Mental);
 			}
 		}
 		return 0;

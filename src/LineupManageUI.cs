@@ -138,8 +138,8 @@ public class LineupManageUI : UIBase
 
         /// <summary>
         /// Returns 0 for a null list or for a graph type outside Overall and Stat_1..Stat_4. Stat_N
-        /// maps to a different stat for batters and pitchers, e.g. Stat_1 is Bat for batters and
-        /// Pow for pitchers.
+        /// maps to a different stat for batters and pitchers, e.g. Stat_1 is Contact for batters and
+        /// Control for pitchers, as in LineupManageSubLitUI.GetStat.
         /// </summary>
         public int GetGraphAverage(List<PlayerBase> lstPlayers, bool bBatter)
         {
@@ -148,10 +148,10 @@ public class LineupManageUI : UIBase
                 switch (graphType)
                 {
                     case Lineup.GraphType.Overall: return Manage.Utility.GetAVGOverall(lstPlayers);
-                    case Lineup.GraphType.Stat_1: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.Batter_Stat_Bat : PlayerStat.Pitcher_Stat_Pow);
-                    case Lineup.GraphType.Stat_2: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.Batter_Stat_Hit : PlayerStat.Pitcher_Stat_Throw);
-                    case Lineup.GraphType.Stat_3: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.Batter_Stat_Running : PlayerStat.Pitcher_Stat_Tou);
-                    case Lineup.GraphType.Stat_4: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.Batter_Stat_Fielding : PlayerStat.Pitcher_Stat_Con);
+                    case Lineup.GraphType.Stat_1: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.B_Contact : PlayerStat.P_Control);
+                    case Lineup.GraphType.Stat_2: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.B_Power : PlayerStat.P_Stamina);
+                    case Lineup.GraphType.Stat_3: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.R_Sense : PlayerStat.P_BallPower);
+                    case Lineup.GraphType.Stat_4: return Manage.Utility.GetAVGOverall(lstPlayers, bBatter ? PlayerStat.D_Defense : PlayerStat.P_Mental);
                 }
             }
             return 0;

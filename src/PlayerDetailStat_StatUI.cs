@@ -216,43 +216,43 @@ public class PlayerDetailStat_StatUI : UIBase
             {
                 case PlayerStat.B_Contact:
                     {
-                        return (idx == 0) ? PlayerDetailStat.B_Contect : PlayerDetailStat.B_Avoid_K;
+                        return (idx == 0) ? PlayerDetailStat.B_ContactHit : PlayerDetailStat.B_BatControl;
                     }
                 case PlayerStat.B_Power:
                     {
-                        return (idx == 0) ? PlayerDetailStat.B_Power : PlayerDetailStat.B_Accuracy;
+                        return (idx == 0) ? PlayerDetailStat.B_Impact : PlayerDetailStat.B_FollowSwing;
                     }
                 case PlayerStat.B_BattingEye:
                     {
-                        return (idx == 0) ? PlayerDetailStat.B_BattingEye : PlayerDetailStat.B_Decide;
+                        return (idx == 0) ? PlayerDetailStat.B_GuessHit : PlayerDetailStat.B_Acuity;
                     }
                 case PlayerStat.R_Sense:
                     {
-                        return (idx == 0) ? PlayerDetailStat.R_Sense : PlayerDetailStat.B_Start;
+                        return (idx == 0) ? PlayerDetailStat.R_RunningSense : PlayerDetailStat.R_StealSense;
                     }
                 case PlayerStat.D_Defense:
                     {
-                        return (idx == 0) ? PlayerDetailStat.D_Measure : PlayerDetailStat.D_Hand;
+                        return (idx == 0) ? PlayerDetailStat.D_STABILITY : PlayerDetailStat.D_AGILITY;
                     }
                 case PlayerStat.D_Throw:
                     {
-                        return (idx == 0) ? PlayerDetailStat.D_FtS : PlayerDetailStat.D_RtL;
+                        return (idx == 0) ? PlayerDetailStat.D_THROW_POWER : PlayerDetailStat.D_THROW_BALANCE;
                     }
                 case PlayerStat.P_Control:
                     {
-                        return (idx == 0) ? PlayerDetailStat.P_Steal : PlayerDetailStat.P_Strike;
+                        return (idx == 0) ? PlayerDetailStat.P_Command_Normal : PlayerDetailStat.P_Command_Crisis;
                     }
                 case PlayerStat.P_BallPower:
                     {
-                        return (idx == 0) ? PlayerDetailStat.P_Power : PlayerDetailStat.P_Break;
+                        return (idx == 0) ? PlayerDetailStat.P_BallPower_FastBall : PlayerDetailStat.P_BallPower_Others;
                     }
                 case PlayerStat.P_Stamina:
                     {
-                        return (idx == 0) ? PlayerDetailStat.P_Hp : PlayerDetailStat.P_Control;
+                        return (idx == 0) ? PlayerDetailStat.P_PitchLimit : PlayerDetailStat.P_Recovery;
                     }
                 case PlayerStat.P_Mental:
                     {
-                        return (idx == 0) ? PlayerDetailStat.P_Calm : PlayerDetailStat.P_Focus;
+                        return (idx == 0) ? PlayerDetailStat.P_Balance : PlayerDetailStat.P_PitchControl;
                     }
             }
             return PlayerDetailStat.Max;
