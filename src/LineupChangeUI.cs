@@ -103,8 +103,8 @@ public class LineupChangeUI : UIBase
     /// These read through changeSrcPlayer and changeDstPlayer, so both must be set whenever
     /// mSetInfo is not null.
     /// </summary>
-    RosterType srcRoster => mSetInfo == null ? RosterType.Count : mSetInfo.changeSrcPlayer.rosterNO;
-    RosterType dstRoster => mSetInfo == null ? RosterType.Count : mSetInfo.changeDstPlayer.rosterNO;
+    RosterType srcRoster => mSetInfo == null ? RosterType.Count : (RosterType)mSetInfo.changeSrcPlayer.rosterNO;
+    RosterType dstRoster => mSetInfo == null ? RosterType.Count : (RosterType)mSetInfo.changeDstPlayer.rosterNO;
     int srcUID => mSetInfo == null ? 0 : mSetInfo.changeSrcPlayer.cardUID;
     int dstUID => mSetInfo == null ? 0 : mSetInfo.changeDstPlayer.cardUID;
 
