@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Match;
-using UIBase = CommonControlUI_v2.UIBase;
 
 // 타자 버튼(Swing, Auto Tracking, Ready, Steal)
 
@@ -176,21 +175,21 @@ public class BatterControlUI_v2 : CommonControlUI
 	{
 		if (button_Steal1B != null)
 			button_Steal1B.SetSprite(batterUI.atlas.GetSprite(toggle.isOn == false ? "ID_BASE" : "ID_BASE_ON"), 0);
-		gameInterface.OnSteal(Match.E_PLAYER_POSITION.ePP_RUNNER_1B, toggle.isOn);
+		gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_1B, toggle.isOn);
 	}
 
 	public void OnSteal2B(Toggle toggle)
 	{
 		if (button_Steal2B != null)
 			button_Steal2B.SetSprite(batterUI.atlas.GetSprite(toggle.isOn == false ? "ID_BASE" : "ID_BASE_ON"), 0);
-		gameInterface.OnSteal(Match.E_PLAYER_POSITION.ePP_RUNNER_2B, toggle.isOn);
+		gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_2B, toggle.isOn);
 	}
 
 	public void OnSteal3B(Toggle toggle)
 	{
 		if (button_Steal3B != null)
 			button_Steal3B.SetSprite(batterUI.atlas.GetSprite(toggle.isOn == false ? "ID_BASE" : "ID_BASE_ON"), 0);
-		gameInterface.OnSteal(Match.E_PLAYER_POSITION.ePP_RUNNER_3B, toggle.isOn);
+		gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_3B, toggle.isOn);
 	}
 
 	public void OnBuntPress()
@@ -316,9 +315,9 @@ public class BatterControlUI_v2 : CommonControlUI
 		SetActive_StealEnable(false);
 		if (Match.Instance.attackTeam.isMyTeam)
 		{
-			button_Steal1B.toggle_Object.enabled = SetActive_StealTrigger(button_Steal1B, 0, Match.E_PLAYER_POSITION.ePP_RUNNER_1B);
-			button_Steal2B.toggle_Object.enabled = SetActive_StealTrigger(button_Steal2B, 1, Match.E_PLAYER_POSITION.ePP_RUNNER_2B);
-			button_Steal3B.toggle_Object.enabled = SetActive_StealTrigger(button_Steal3B, 2, Match.E_PLAYER_POSITION.ePP_RUNNER_3B);
+			button_Steal1B.toggle_Object.enabled = SetActive_StealTrigger(button_Steal1B, 0, E_PLAYER_POSITION.ePP_RUNNER_1B);
+			button_Steal2B.toggle_Object.enabled = SetActive_StealTrigger(button_Steal2B, 1, E_PLAYER_POSITION.ePP_RUNNER_2B);
+			button_Steal3B.toggle_Object.enabled = SetActive_StealTrigger(button_Steal3B, 2, E_PLAYER_POSITION.ePP_RUNNER_3B);
 		}
 	}
 
@@ -338,7 +337,7 @@ public class BatterControlUI_v2 : CommonControlUI
 	/// Returns true only when a runner is on that base, showing the runner's speed stat and an AI
 	/// steal hint; with no runner the item's objects are hidden and the caller disables the toggle.
 	/// </summary>
-	private bool SetActive_StealTrigger(CommonControlItemUI item, int index, Match.E_PLAYER_POSITION role)
+	private bool SetActive_StealTrigger(CommonControlItemUI item, int index, E_PLAYER_POSITION role)
 	{
 		Match.Player player = Match.Instance.GetPlayer(role);
 		if (player != null)

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Manage;
 using Unit;
-using UnitDefine = Unit.Define;
 using Match;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UIBase = CommonControlUI_v2.UIBase;
 using Manage;
 using Match;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Match;
 
 /// <summary>
 /// Loads the in-play overlay panels and passes game state changes on to every panel that uses the

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Soccer.Mechanism;
 using UnityEngine.UI;
-using Soccer;
-using Soccer.AI;
 using Gong.Mechanism;
 
 /// <summary>

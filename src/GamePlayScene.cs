@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// The match scene's root: it makes the scene's screen and protocol, sets the match up from the
+/// mode's match data (GameData), waits for its resources, then starts the play module and runs
+/// the match each frame.
+/// </summary>
+public class GamePlayScene : MonoBehaviour, IScene
+{
+	public GamePlaySceneUI sceneUI { get; private set; }
+	public GamePlaySceneProtocol sceneProtocol { get; private set; }
+
+	/// <summary>True from a good set-up until the match's resources have loaded and the match started.</summary>
+	bool isLoading;
+
+	void Start()
+	{
+		AppScene.Push(this);
+		Initialize();
+	}
+
+	bool Initialize()
+	{
+		sceneUI = MainUI.ActiveUI<GamePlaySceneUI>(UI.GamePlayScene, new UIResc("GamePlay", "GamePlaySceneUI"), 1, true, false);
+		sceneProtocol = new GamePlaySceneProtocol();
+		sceneProtocol.Initialize(this);
+
+		if (null == GameData.matchDataMgr || !Match.Instance.Initialize(GameData.matchDataMgr))
+		{
+			Debug.LogError("[GamePlayScene] match set-up failed");
+			return false;
+		}
+		isLoading = true;
+		return true;
+	}
+
+	void Update()
+	{
+		if (isLoading)
+		{
+			if (!Match.Instance.Loading())
+				return;
+			isLoading = false;
+			Match.Instance.LoadMatch01(sceneUI.CreateModuleUI);
+		}
+		Match.Instance.Update();
+	}
+
+	void FixedUpdate()
+	{
+		if (!isLoading)
+			Match.Instance.FixedUpdate();
+	}
+
+	void OnDestroy()
+	{
+		if (null != sceneProtocol)
+		{
+			sceneProtocol.Destroy();
+			sceneProtocol = null;
+		}
+		Match.Instance.Destroy();
+		if (null != sceneUI)
+		{
+			sceneUI = null;
+			MainUI.CleanUIs();
+		}
+	}
+
+	public bool OnBack()
+	{
+		if (null != Match.Instance.gameMgr)
+			Match.Instance.OnBack();
+		return true;
+	}
+
+	public bool OnMove(int subScene, int subTab)
+	{
+		return false;
+	}
+}

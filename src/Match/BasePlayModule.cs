@@ -1,0 +1,362 @@
+using UnityEngine;
+using Gong.Mechanism;
+
+namespace Match
+{
+	/// <summary>
+	/// Common flow of the play modules. Each state entered resets the state timer and sets the
+	/// game speed; the states are passed on to OnEnterX/OnUpdateX/OnExitX, whose base forms play
+	/// the default flow: the intro screens one after another by their display times, the batter's
+	/// entry, the pitch and its end, inning changes and the game's end. The subclasses change the
+	/// steps that differ in their mode.
+	/// </summary>
+	public class BasePlayModule : Module
+	{
+		/// <summary>Time spent in the current state; a state's step stops counting by clearing Active.</summary>
+		protected CustomTimer timer { get; private set; }
+		/// <summary>Whether the steal camera may follow a stealing runner in this mode.</summary>
+		protected bool enableStealCam { get; set; }
+
+		protected GameInfo gameInfo { get { return Module.gameMgr.gameInfo; } }
+		protected GameCamera gameCamera { get { return Module.gameMgr.gameCamera; } }
+		protected GameAct gameAct { get { return Module.gameMgr.gameAct; } }
+		protected GameSound gameSound { get { return Module.gameMgr.gameSound; } }
+		protected GameInterface gameInterface { get { return Module.gameMgr.gameInterface; } }
+		protected PlayerManager playerMgr { get { return Module.gameMgr.playerMgr; } }
+		protected BallManager ballMgr { get { return Module.gameMgr.ballMgr; } }
+		protected Team attackTeam { get { return Module.gameMgr.attackTeam; } }
+		protected Team defenseTeam { get { return Module.gameMgr.defenseTeam; } }
+		protected Player batter { get { return attackTeam.curBatter; } }
+		protected Player pitcher { get { return defenseTeam.pitcher; } }
+
+		public BasePlayModule()
+		{
+			timer = new CustomTimer();
+		}
+
+		public override bool Initialize(GameManager gm)
+		{
+			base.Initialize(gm);
+			enableStealCam = false;
+			return true;
+		}
+
+		/// <summary>
+		/// Display time of a state, from the direction table for the intro and the timed scenes; 0
+		/// for the states that wait on play instead.
+		/// </summary>
+		protected virtual float GetPlayTime(GameStateType state)
+		{
+			switch (state)
+			{
+				case GameStateType.MatchInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionMatchInfoTime);
+				case GameStateType.StadiumInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionStadiumInfoTime);
+				case GameStateType.CasterInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionCasterInfoTime);
+				case GameStateType.WeatherInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionWeatherInfoTime);
+				case GameStateType.PreviousInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionPreviousInfoTime);
+				case GameStateType.DefenseLineupInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionDefenseLineupInfoTime);
+				case GameStateType.PitcherAdmission: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionPitcherAdmissionTime);
+				case GameStateType.AttackLineupInfo:
+				case GameStateType.MissionGamePlayInfo:
+				case GameStateType.HighlightAwayLineup:
+				case GameStateType.HighlightHomeLineup:
+					return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionAttackLineupInfoTime);
+				case GameStateType.HighlightAwayPitcher:
+				case GameStateType.HighlightHomePitcher:
+					return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionPitcherAdmissionTime);
+				case GameStateType.BatterAdmission: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionBatterAdmissionTime);
+				case GameStateType.HomeRun: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionHomerunTime);
+				case GameStateType.Score: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionScoreTime);
+				case GameStateType.ChangeInning: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionChangeInningTime);
+				case GameStateType.ChangePlayer: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionChangePlayerTime);
+				case GameStateType.Pause: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionPauseTime);
+				case GameStateType.GameEnd: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionGameEndTime);
+				case GameStateType.GameExit: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionGameExitTime);
+			}
+			return 0f;
+		}
+
+		/// <summary>The play of a pitch may end once the defense's catches, tags and throws are done.</summary>
+		protected bool IsEnabledTurnEnd()
+		{
+			return Gong.Mechanism.Instance.DEFENSE_MANAGER.IsEnableTurnEnd();
+		}
+
+		public override void OnEnter(GameStateType state)
+		{
+			timer.Time = 0f;
+			timer.Active = true;
+			Time.timeScale = CalcTimeScale(state);
+
+			switch (state)
+			{
+				case GameStateType.MatchInfo: OnEnterMatchInfo(); break;
+				case GameStateType.WeatherInfo: OnEnterWeatherInfo(); break;
+				case GameStateType.MissionGamePlayInfo: OnEnterMissionGamePlayInfo(); break;
+				case GameStateType.BatterAdmission: OnEnterBatterAdmission(); break;
+				case GameStateType.Ready2Hit: OnEnterReady2Hit(); break;
+				case GameStateType.ThrowRelease: OnEnterThrowRelease(); break;
+				case GameStateType.ThrowWait: OnEnterThrowWait(); break;
+				case GameStateType.ThrowStart: OnEnterThrowStart(); break;
+				case GameStateType.Throw: OnEnterThrow(); break;
+				case GameStateType.Hit: OnEnterHit(); break;
+				case GameStateType.ThrowEnd: OnEnterThrowEnd(); break;
+				case GameStateType.TurnEnd: OnEnterTurnEnd(); break;
+				case GameStateType.Score: OnEnterScore(); break;
+				case GameStateType.ChangeInning: OnEnterChangeInning(); break;
+				case GameStateType.ChangeInningEnd: OnEnterChangeInningEnd(); break;
+				case GameStateType.ChangePlayer: OnEnterChangePlayer(); break;
+				case GameStateType.Pause: OnEnterPause(); break;
+				case GameStateType.GameEnd: OnEnterGameEnd(); break;
+				case GameStateType.GameExit: OnEnterGameExit(); break;
+			}
+		}
+
+		public override void OnUpdate(GameStateType state)
+		{
+			if (timer.Active)
+				timer.AddDeltaTime();
+
+			switch (state)
+			{
+				case GameStateType.MatchInfo: OnUpdateMatchInfo(); break;
+				case GameStateType.WeatherInfo: OnUpdateWeatherInfo(); break;
+				case GameStateType.DefenseLineupInfo: OnUpdateDefenseLineupInfo(); break;
+				case GameStateType.AttackLineupInfo: OnUpdateAttackLineupInfo(); break;
+				case GameStateType.MissionGamePlayInfo: OnUpdateMissionGamePlayInfo(); break;
+				case GameStateType.BatterAdmission: OnUpdateBatterAdmission(); break;
+				case GameStateType.Ready2Hit: OnUpdateReady2Hit(); break;
+				case GameStateType.ThrowRelease: OnUpdateThrowRelease(); break;
+				case GameStateType.ThrowWait: OnUpdateThrowWait(); break;
+				case GameStateType.Hit: OnUpdateHit(); break;
+				case GameStateType.ThrowEnd: OnUpdateThrowEnd(); break;
+				case GameStateType.Control: OnUpdateControl(); break;
+				case GameStateType.TurnEnd: OnUpdateTurnEnd(); break;
+				case GameStateType.HomeRun: OnUpdateHomeRun(); break;
+				case GameStateType.Score: OnUpdateScore(); break;
+				case GameStateType.ChangeInning: OnUpdateChangeInning(); break;
+				case GameStateType.ChangeInningEnd: OnUpdateChangeInningEnd(); break;
+				case GameStateType.ChangePlayer: OnUpdateChangePlayer(); break;
+				case GameStateType.Pause: OnUpdatePause(); break;
+				case GameStateType.GameEnd: OnUpdateGameEnd(); break;
+				default: NextByTime(state); break;
+			}
+		}
+
+		public override void OnExit(GameStateType state)
+		{
+			switch (state)
+			{
+				case GameStateType.WeatherInfo: OnExitWeatherInfo(); break;
+				case GameStateType.TurnEnd: OnExitTurnEnd(); break;
+				case GameStateType.ChangeInning: OnExitChangeInning(); break;
+			}
+		}
+
+		/// <summary>The state that follows an intro screen once its display time is over (None: no timed follower).</summary>
+		private static GameStateType NextIntro(GameStateType state)
+		{
+			switch (state)
+			{
+				case GameStateType.MatchInfo: return GameStateType.StadiumInfo;
+				case GameStateType.StadiumInfo: return GameStateType.CasterInfo;
+				case GameStateType.CasterInfo: return GameStateType.WeatherInfo;
+				case GameStateType.WeatherInfo: return GameStateType.PreviousInfo;
+				case GameStateType.PreviousInfo: return GameStateType.DefenseLineupInfo;
+				case GameStateType.DefenseLineupInfo: return GameStateType.PitcherAdmission;
+				case GameStateType.PitcherAdmission: return GameStateType.AttackLineupInfo;
+				case GameStateType.AttackLineupInfo: return GameStateType.MissionGamePlayInfo;
+				case GameStateType.MissionGamePlayInfo: return GameStateType.BatterAdmission;
+				case GameStateType.HighlightAwayLineup: return GameStateType.HighlightAwayPitcher;
+				case GameStateType.HighlightAwayPitcher: return GameStateType.HighlightHomeLineup;
+				case GameStateType.HighlightHomeLineup: return GameStateType.HighlightHomePitcher;
+				case GameStateType.HighlightHomePitcher: return GameStateType.BatterAdmission;
+			}
+			return GameStateType.None;
+		}
+
+		/// <summary>Moves a timed intro screen on to the next one once its display time is over.</summary>
+		private void NextByTime(GameStateType state)
+		{
+			GameStateType next = NextIntro(state);
+			if (next == GameStateType.None || false == timer.Active || timer.Time <= GetPlayTime(state))
+				return;
+			timer.Active = false;
+			Module.gameMgr.SetGameState(next);
+		}
+
+		protected virtual void OnEnterMatchInfo() { }
+		protected virtual void OnUpdateMatchInfo() { NextByTime(GameStateType.MatchInfo); }
+		protected virtual void OnEnterWeatherInfo() { }
+		protected virtual void OnUpdateWeatherInfo() { NextByTime(GameStateType.WeatherInfo); }
+		protected virtual void OnExitWeatherInfo() { }
+		protected virtual void OnUpdateDefenseLineupInfo() { NextByTime(GameStateType.DefenseLineupInfo); }
+		protected virtual void OnUpdateAttackLineupInfo() { NextByTime(GameStateType.AttackLineupInfo); }
+
+		/// <summary>Without in-game missions the mission screen is passed at once.</summary>
+		protected virtual void OnEnterMissionGamePlayInfo()
+		{
+			if (Instance.dataMgr.gameMission.isUseMission == false)
+			{
+				timer.Active = false;
+				Module.gameMgr.SetGameState(GameStateType.BatterAdmission);
+			}
+		}
+		protected virtual void OnUpdateMissionGamePlayInfo() { NextByTime(GameStateType.MissionGamePlayInfo); }
+
+		/// <summary>The next batter walks up: the pitch data is cleared, the batter made and his at-bat recorded.</summary>
+		protected virtual void OnEnterBatterAdmission()
+		{
+			gameInfo.ClearPitchingData();
+			playerMgr.CreateBatter();
+			GameRecorder.OnEnterAtBat(attackTeam.curBatter, defenseTeam.pitcher);
+
+			Module.gameMgr.OnReset();
+			Module.gameMgr.RefreshPlayerRecord();
+
+			gameAct.shift.Reset();
+			gameAct.shift.OnDefenseFormation();
+		}
+		protected virtual void OnUpdateBatterAdmission()
+		{
+			if (GetPlayTime(GameStateType.BatterAdmission) < timer.Time)
+			{
+				timer.Active = false;
+				Module.gameMgr.SetGameState(GameStateType.Ready2Hit);
+			}
+		}
+
+		protected virtual void OnEnterReady2Hit()
+		{
+			Module.gameMgr.OnReset();
+			ActState.PlayCheer();
+
+			gameAct.steal.OnLeadRunner();
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.EnterPitchAndSteal);
+
+			defenseTeam.RefreshPitchAnalysisZone();
+			gameAct.batting.ResetPrediction();
+			gameAct.batting.CalcPredictionSize();
+
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Ready2Hit);
+		}
+		/// <summary>An AI defense chooses its pitch here; a player's pitch comes through the interface.</summary>
+		protected virtual void OnUpdateReady2Hit()
+		{
+			if (defenseTeam.isAI && 100000 > gameInfo.pitchTID)
+			{
+				gameAct.pitching.CatcherLead();
+				gameAct.pitching.OnPitchInfo();
+			}
+		}
+
+		protected virtual void OnEnterThrowRelease() { }
+		protected virtual void OnUpdateThrowRelease() { }
+		protected virtual void OnEnterThrowWait() { }
+		protected virtual void OnUpdateThrowWait() { }
+
+		/// <summary>The pitcher starts his motion.</summary>
+		protected virtual void OnEnterThrowStart()
+		{
+			ActState.OnPitchingStart();
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowMotionStart);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.PitcherThrowMotionStart);
+		}
+		/// <summary>The ball leaves the pitcher's hand.</summary>
+		protected virtual void OnEnterThrow()
+		{
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowBall);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.EnterThrow);
+		}
+		protected virtual void OnEnterHit()
+		{
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Hit);
+		}
+		/// <summary>A ball in play is fielded in the Control state.</summary>
+		protected virtual void OnUpdateHit()
+		{
+			timer.Active = false;
+			Module.gameMgr.SetGameState(GameStateType.Control);
+		}
+		/// <summary>A pitch not hit into play: strike, ball, walk or hit by pitch is judged.</summary>
+		protected virtual void OnEnterThrowEnd()
+		{
+			ActState.OnThrowEnd();
+		}
+		protected virtual void OnUpdateThrowEnd() { }
+		protected virtual void OnUpdateControl() { }
+
+		protected virtual void OnEnterTurnEnd()
+		{
+			GameKeeper.OnSend_INGAME_TURNEND();
+		}
+		protected virtual void OnUpdateTurnEnd() { }
+		protected virtual void OnExitTurnEnd() { }
+
+		protected virtual void OnUpdateHomeRun() { }
+		protected virtual void OnEnterScore() { }
+		protected virtual void OnUpdateScore() { }
+
+		/// <summary>Three outs: the runners leave and the sides change.</summary>
+		protected virtual void OnEnterChangeInning()
+		{
+			gameInfo.ClearPitchingData();
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.ClearRunner);
+			gameInfo.ChangeInning();
+		}
+		protected virtual void OnUpdateChangeInning()
+		{
+			if (GetPlayTime(GameStateType.ChangeInning) < timer.Time)
+			{
+				timer.Active = false;
+				Module.gameMgr.SetGameState(GameStateType.ChangeInningEnd);
+			}
+		}
+		/// <summary>The new defense takes the field.</summary>
+		protected virtual void OnExitChangeInning()
+		{
+			Module.gameMgr.ChangeInning(gameInfo.inningType);
+
+			ballMgr.Reset();
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Clear);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.ClearRunner);
+
+			playerMgr.CreatePitcher();
+			playerMgr.CreateDefender();
+
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Reset);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.Reset);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Setup);
+		}
+		protected virtual void OnEnterChangeInningEnd() { }
+		protected virtual void OnUpdateChangeInningEnd() { }
+
+		protected virtual void OnEnterChangePlayer() { }
+		/// <summary>After the change is shown, play goes on with the same batter.</summary>
+		protected virtual void OnUpdateChangePlayer()
+		{
+			if (GetPlayTime(GameStateType.ChangePlayer) < timer.Time)
+			{
+				timer.Active = false;
+				Module.gameMgr.SetGameState(GameStateType.Ready2Hit);
+			}
+		}
+
+		protected virtual void OnEnterPause() { }
+		protected virtual void OnUpdatePause() { }
+
+		protected virtual void OnEnterGameEnd()
+		{
+			GameKeeper.OnSend_INGAME_GAMEEND();
+		}
+		protected virtual void OnUpdateGameEnd()
+		{
+			if (GetPlayTime(GameStateType.GameEnd) < timer.Time)
+			{
+				timer.Active = false;
+				Module.gameMgr.SetGameState(GameStateType.GameExit);
+			}
+		}
+		protected virtual void OnEnterGameExit() { }
+	}
+}
