@@ -339,7 +339,7 @@ public class GameBoardUI : UIBase, IGameStateUI
             // without a runner component are skipped.
             for (int i = 0; i < 4; i++)
             {
-                Gong.Mechanism.Actor actor = Gong.Mechanism.Instance.GetActor((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.TA_RC + i));
+                Gong.Mechanism.Actor actor = Gong.Mechanism.Instance.GetActor((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_BATTER + i));
                 if (actor == null)
                 {
                     continue;
@@ -379,7 +379,7 @@ public class GameBoardUI : UIBase, IGameStateUI
         tweener.SetBeginState();
         if (bFoward)
         {
-            tweener.Play();
+            tweener.Play(true);
         }
     }
 

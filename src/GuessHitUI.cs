@@ -4,6 +4,9 @@ using UnityEngine.UI;
 
 using Match;
 using Manage;
+using Instance = Match.Instance;
+using HitResult = Match.HitResult;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Guessed-hit box: follows the stick like the bat indicator and, when active at ThrowWait, records

@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 using Gong.Mechanism;
 
 using Match;
+using Instance = Match.Instance;
 
 /// <summary>
 /// Batter screen root: loads the child controls, forwards game-state events to those implementing

@@ -33,8 +33,7 @@ public class MatchExpBoxUI : UIBase
             UI.MatchExpBoxUI
             , new UIResc("Match", "MatchExpBoxUI")
             , depth: 920
-            , useMask: true
-            , dontClosePrevUI: false
+            , _active: true
         );
 
         if (null != matchExpBox)

@@ -116,16 +116,16 @@ public class MatchMissonGamePlayBoxUI : UIBase
 
                 UIUtil.SetText(text_Mission, string.Format("{0}{1}", Manage.Utility.GetStringFormat(mission.data.desc, mission.data.count), suffix));
                 if (null != text_Mission)
-                    ColorSetterUtil.SetColorSetter(text_Mission, Mission.eState.eClear == mission.state ? ColorSetter.State.Highlight1 : ColorSetter.State.Title_Mission);
+                    ColorSetterUtil.SetColorSetter(text_Mission, Match.Mission.eState.eClear == mission.state ? ColorSetter.State.Highlight1 : ColorSetter.State.Title_Mission);
                 return;
             }
 
             // Non-counting missions show only the description, plus the cleared string when the
             // state is eClear.
             UIUtil.SetActive(image_Clear, Match.Mission.eState.eClear == mission.state);
-            UIUtil.SetText(text_Mission, Mission.eState.eClear == mission.state ? string.Format("{0}{1}", Manage.Utility.GetStringFormat(mission.data.desc, mission.data.count), Manage.Utility.GetString(910247)) : Manage.Utility.GetStringFormat(mission.data.desc, mission.data.count));
+            UIUtil.SetText(text_Mission, Match.Mission.eState.eClear == mission.state ? string.Format("{0}{1}", Manage.Utility.GetStringFormat(mission.data.desc, mission.data.count), Manage.Utility.GetString(910247)) : Manage.Utility.GetStringFormat(mission.data.desc, mission.data.count));
             if (null != text_Mission)
-                ColorSetterUtil.SetColorSetter(text_Mission, Mission.eState.eClear == mission.state ? ColorSetter.State.Highlight1 : ColorSetter.State.Title_Mission);
+                ColorSetterUtil.SetColorSetter(text_Mission, Match.Mission.eState.eClear == mission.state ? ColorSetter.State.Highlight1 : ColorSetter.State.Title_Mission);
         }
 
         private void SetReward(Match.InGameMission mission)

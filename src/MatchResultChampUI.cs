@@ -130,7 +130,7 @@ public class MatchResultChampUI : UIBase
 
 	private int GetHRCount(FieldType field, Match.GameSituation situation)
 	{
-		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.AWAY : Match.InningType.HOME);
+		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.Top : Match.InningType.Bottom);
 		System.Collections.Generic.List<Match.GameSituationInfo> listByType = situation.GetListByType(Match.GameSituationType.HR, type);
 		return (listByType == null) ? 0 : listByType.Count;
 	}
@@ -141,7 +141,7 @@ public class MatchResultChampUI : UIBase
 	/// </summary>
 	private int GetHITCount(FieldType field, Match.GameSituation situation)
 	{
-		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.AWAY : Match.InningType.HOME);
+		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.Top : Match.InningType.Bottom);
 		int num = 0;
 		System.Collections.Generic.List<Match.GameSituationInfo> listByType = situation.GetListByType(Match.GameSituationType.HIT, type);
 		num += listByType.Count;
@@ -155,7 +155,7 @@ public class MatchResultChampUI : UIBase
 
 	private int GetSOCount(FieldType field, Match.GameSituation situation)
 	{
-		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.AWAY : Match.InningType.HOME);
+		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.Top : Match.InningType.Bottom);
 		// Strikeouts are grouped by the side given, in the same way as hits.
 		System.Collections.Generic.List<Match.GameSituationInfo> listByType = situation.GetListByType(Match.GameSituationType.SO, type);
 		return (listByType == null) ? 0 : listByType.Count;

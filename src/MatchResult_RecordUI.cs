@@ -318,7 +318,7 @@ public class MatchResult_RecordUI : UIBase
 		{
 			return;
 		}
-		System.Collections.Generic.List<Match.GameSituationInfo> listByType = situation.GetListByType(type, bAway ? Match.InningType.AWAY : Match.InningType.HOME);
+		System.Collections.Generic.List<Match.GameSituationInfo> listByType = situation.GetListByType(type, bAway ? Match.InningType.Top : Match.InningType.Bottom);
 		if (listByType.Count < 1)
 		{
 			return;
@@ -477,7 +477,7 @@ public class MatchResult_RecordUI : UIBase
 			BatterRecord batterRecord = teamRec.batterRecords[j];
 			// The side is found by comparing references with awayTeamRecord. Anything else counts
 			// as home.
-			Match.InningType inningType = ((gameResult.awayTeamRecord == teamRec) ? Match.InningType.AWAY : Match.InningType.HOME);
+			Match.InningType inningType = ((gameResult.awayTeamRecord == teamRec) ? Match.InningType.Top : Match.InningType.Bottom);
 			AddBatterRecord(situation, batterRecord, inningType);
 		}
 	}

@@ -124,7 +124,7 @@ public class MiniMapUI : UIBase, Match.IGameStateUI {
                 tmpScene.sceneUI.uiGamePlay.bottomUI == null)
                 return;
 
-            StrikeZoneUI tmpStrikeZone = 
+            Match.StrikeZoneUI tmpStrikeZone = 
                 (!isPitcherUse ? tmpScene.sceneUI.GetBatterStrikeZoneUI() : tmpScene.sceneUI.GetPitcherStrikeZoneUI());
             Vector3 pointPicker = 
                 (!isPitcherUse ? tmpScene.sceneUI.GetBatterPointPickerPos() : tmpScene.sceneUI.GetPitcherPointPickerPos());
@@ -155,7 +155,7 @@ public class MiniMapUI : UIBase, Match.IGameStateUI {
 
     public void Refresh() {
         // Covers the batter through third base. The index is the position value minus 10.
-        for (E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_BATTER; i <= E_PLAYER_POSITION.ePP_BASE_3; i++)
+        for (E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_BATTER; i <= E_PLAYER_POSITION.ePP_RUNNER_3B; i++)
         {
             int index = (int)i - 10;
             SetRunnerPosition (index, Gong.Mechanism.Instance.GetActor(i));
@@ -234,7 +234,7 @@ public class MiniMapUI : UIBase, Match.IGameStateUI {
         }
 
         // 리딩인지 체크
-        if (runner.aiRunner.runState == Soccer.AI.AIRunner.RUNSTATE.IN)
+        if (runner.aiRunner.currState == runnerState.lead)
         {
             return false;
         }

@@ -288,7 +288,7 @@ public class MissionGamePlayInfoUI : UIBase, Match.IGameStateUI
                     //ep2.1에서 기획변경
                     if (dataMgr.gameMode == Match.GameMode.MyClub)
                     {
-                        if( dataMgr.playType == Match.PlayType.PvP)
+                        if( dataMgr.gameSubMode == Match.GameSubMode.MyClub_Versus)
                         {
                             bEnable = true;
                         }

@@ -9,6 +9,12 @@ using UnityEngine.UI;
 /// </summary>
 public class PitcherControlUI_v2 : CommonControlUI
 {
+    /// <summary>Slots of item_function, in the order of the first pitcher panel's slots.</summary>
+    private enum functionItem
+    {
+        hold_1b, hold_2b, hold_3b, ctr_camera, ctr_lead, ctr_ibb, pit_btn_pitch, pit_btn_pitchLog, total,
+    }
+
     private MatchPitcherUI_v2 pitcherUI;
     private Match.Player pitcher;
 
@@ -179,7 +185,7 @@ public class PitcherControlUI_v2 : CommonControlUI
         // highlight below.
         if (item.toggle_Object.isOn)
         {
-            for (int i = 0; i < (int)PitchType.total; i++)
+            for (int i = 0; i < (int)PitchType.Max; i++)
             {
                 if (item.toggle_Object.name.Equals(string.Format("toggle_PitchType_{0}", i+1)))
                 {

@@ -30,8 +30,8 @@ namespace Match
                 matchProtocol.OnSend_N_PLAYER_STATUS(MatchPlayerStatus.View);
 
                 // プレイヤーの操作を無くすため
-                this.Module.gameMgr.awayTeam.controlType = ControlType.AI;
-                this.Module.gameMgr.homeTeam.controlType = ControlType.AI;
+                Module.gameMgr.awayTeam.controlType = ControlType.AI;
+                Module.gameMgr.homeTeam.controlType = ControlType.AI;
             }
 
             return true;

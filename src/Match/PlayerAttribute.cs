@@ -278,7 +278,7 @@ namespace Match
             // The total covers all nine course weights. The scan below only checks the first
             // eight, so any roll left over lands on Center, which plays the part of the ninth
             // band.
-            var total = 0;
+            var total = 0f;
             for (var i = 0; i < 9; i++)
                 total += reportPitcher.courseWeight[i];
 

@@ -19,5 +19,8 @@ namespace Match
 
 		public int cardTID { get { return player == null ? 0 : player.cardTID; } }
 		public bool isValid { get { return player != null; } }
+		/// <summary>Position and index of the working slot: the batting slot when he has one, else the pitching slot.</summary>
+		public PlayerPosition position { get { return 0 <= lineupData.batter_idx ? lineupData.batter_pos : lineupData.pitcher_pos; } }
+		public int slotIndex { get { return 0 <= lineupData.batter_idx ? lineupData.batter_idx : lineupData.pitcher_idx; } }
 	}
 }

@@ -55,8 +55,7 @@ namespace Match
 
             gameCamera.SetLock(false);
 
-            if (gameInfo.playStyle == PlayStyleType.QUEST)
-                GameKeeper.OnSend_INGAME_PLAYTYPE(PlayType.Highlight);
+            GameKeeper.OnSend_INGAME_PLAYTYPE(PlayType.Highlight);
 
             return true;
         }
@@ -169,7 +168,7 @@ namespace Match
                         simulCount++;
 
                         PlayModuleType playType = Module.gameMgr.curModuleType;
-                        BatterCardType cardType = GameSetting.FindBatterCardTID(playType.ToString());
+                        int cardType = GameSetting.FindBatterCardTID(playType.ToString());
                         if (cardType == attackTeam.curBatter.cardTID)
                         {
                             Module.gameMgr.gameForce.Reset();
@@ -260,7 +259,7 @@ namespace Match
             Module.gameMgr.OnReset();
             Module.gameMgr.RefreshPlayerRecord();
 
-            SetCamera((pitcher.isLeftHand == false) ? CameraType.EndTurn_VerticalCamera : CameraType.EndTurn_VerticalCamera_Rev);
+            SetCamera(CameraType.TurnEndCamera);
 
             gameSound.StopCheer(0f);
             ActState.PlayCheer();
@@ -281,7 +280,7 @@ namespace Match
             SetPitch();
 
             ActState.PlayCheer();
-            SetCamera((pitcher.isLeftHand == false) ? CameraType.EndTurn_VerticalCamera : CameraType.EndTurn_VerticalCamera_Rev);
+            SetCamera(CameraType.TurnEndCamera);
 
             // A full count (3 balls, 2 strikes) swaps the crowd loop to the full-count version.
             if (gameInfo.strikeCount == 2 && gameInfo.ballCount == 3)
@@ -318,7 +317,7 @@ namespace Match
             {
                 if (Module.gameMgr.gameForce.hitForce.isForceHit)
                 {
-                    gameAct.batting.ForceSwingAI();
+                    gameAct.batting.ForceSwingAI(Module.gameMgr.gameForce.hitForce.hitPosition.z);
                     // The forced hit position is overwritten with the ball's spline start, so the
                     // forced swing meets the actual pitch path.
                     Module.gameMgr.gameForce.hitForce.hitPosition = ballMgr.splineZeroPos;

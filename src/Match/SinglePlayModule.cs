@@ -37,8 +37,7 @@ namespace Match
 
             enableStealCam = true;
 
-            if (gameInfo.playStyle == PlayStyleType.QUEST)
-                GameKeeper.OnSend_INGAME_PLAYTYPE(PlayType.Play);
+            GameKeeper.OnSend_INGAME_PLAYTYPE(PlayType.Play);
 
             return true;
         }

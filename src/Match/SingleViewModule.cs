@@ -27,8 +27,7 @@ namespace Match
 
             gameCamera.SetLock(false);
 
-            if (gameInfo.playStyle == PlayStyleType.QUEST)
-                GameKeeper.OnSend_INGAME_PLAYTYPE(PlayType.View);
+            GameKeeper.OnSend_INGAME_PLAYTYPE(PlayType.View);
 
             return true;
         }

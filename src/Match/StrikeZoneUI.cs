@@ -255,7 +255,7 @@ namespace Match
                         // otherwise it keeps its current state.
                         if (!Instance.gameMgr.gameInfo.isSteal)
                         {
-                            if (Instance.gameMgr.gameInfo.holdBase == BaseType.BaseNone || Instance.gameMgr.gameInfo.holdBase == BaseType.Max)
+                            if (Instance.gameMgr.gameInfo.holdBase == BaseType.None || Instance.gameMgr.gameInfo.holdBase == BaseType.Max)
                             {
                                 active = isActive;
                             }
