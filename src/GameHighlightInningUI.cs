@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Inning banner of a highlight game, shown at each batter of the highlight.
+/// Inning banner of a highlight game, shown as each batter of the highlight walks up.
 /// </summary>
 public class GameHighlightInningUI : UIBase, Match.IGameStateUI
 {
@@ -33,6 +33,6 @@ public class GameHighlightInningUI : UIBase, Match.IGameStateUI
 
 	public void SetActive(Match.GameStateType state)
 	{
-		SetActive(Match.Instance.MatchInfo.isHighlightGame && state == Match.GameStateType.Ready2Hit);
+		SetActive(Match.Instance.MatchInfo.isHighlightGame && state == Match.GameStateType.BatterAdmission);
 	}
 }

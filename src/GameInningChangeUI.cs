@@ -35,6 +35,6 @@ public class GameInningChangeUI : UIBase, Match.IGameStateUI
 
 	public void SetActive(Match.GameStateType state)
 	{
-		SetActive(state == Match.GameStateType.ChangeInningEnd && !Match.Instance.MatchInfo.isHighlightGame);
+		SetActive(state == Match.GameStateType.ChangeInning && !Match.Instance.MatchInfo.isHighlightGame);
 	}
 }

@@ -297,10 +297,15 @@ namespace Match
 		protected virtual void OnEnterScore() { }
 		protected virtual void OnUpdateScore() { }
 
-		/// <summary>Three outs: the runners leave and the sides change.</summary>
+		/// <summary>
+		/// Three outs: the runners leave and the sides change. In a network game the server's
+		/// inning packets change the sides instead (MatchProtocol).
+		/// </summary>
 		protected virtual void OnEnterChangeInning()
 		{
 			gameInfo.ClearPitchingData();
+			if (Module.gameMgr.isNetworkGame)
+				return;
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.ClearRunner);
 			gameInfo.ChangeInning();
 		}
@@ -312,9 +317,11 @@ namespace Match
 				Module.gameMgr.SetGameState(GameStateType.ChangeInningEnd);
 			}
 		}
-		/// <summary>The new defense takes the field.</summary>
+		/// <summary>The new defense takes the field (in a local game; see OnEnterChangeInning).</summary>
 		protected virtual void OnExitChangeInning()
 		{
+			if (Module.gameMgr.isNetworkGame)
+				return;
 			Module.gameMgr.ChangeInning(gameInfo.inningType);
 
 			ballMgr.Reset();
