@@ -352,9 +352,16 @@ namespace Match
 		protected virtual void OnEnterPause() { }
 		protected virtual void OnUpdatePause() { }
 
+		/// <summary>
+		/// The last out: the records are closed and the result gathered, as the match simulator
+		/// does at its finish; then the end is reported and the screens told.
+		/// </summary>
 		protected virtual void OnEnterGameEnd()
 		{
+			GameRecorder.OnGameEnd();
+			Instance.dataMgr.gameResult.GatherBy(Module.gameMgr);
 			GameKeeper.OnSend_INGAME_GAMEEND();
+			gameInterface.OnGameEnd(Instance.MatchInfo.gameMode, Instance.MatchInfo.gameSubMode, Module.gameMgr.curModuleType);
 		}
 		protected virtual void OnUpdateGameEnd()
 		{
