@@ -393,6 +393,9 @@ namespace Match
 
                                 int minOuts = 15;
                                 
+                                    //event_60101
+                                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == PlayModeType.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType == PlayRuleType.Inning4 )
+                                    minOuts = 1;
                                 
                                 // A starter needs minOuts outs, normally 15, which is five
                                 // innings, before he can get the win; the loop stops there.
@@ -485,6 +488,9 @@ namespace Match
 
                 int minOuts = 15;
                 
+                //event_60101
+                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == PlayModeType.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType != PlayRuleType.Inning9 )
+                    minOuts = 1;
                 
                 // 이닝소화에 의한 첫 교체이면 승리투수 획득 제외
                 if ( pr.pitcherOrder == 1 && pr.GetRecord( PitcherRecord.Type.Outs ) < minOuts )
