@@ -50,10 +50,11 @@ public enum QuickMatchMode
     Max,
 
     /// <summary>
-    /// The server's own match types past Max: the OB play mode and the random queues by
-    /// player count; the client names them in its checks but never picks them itself.
+    /// The server's own match types past Max: the OB play mode, the A/B event play and the random
+    /// queues by player count; the client names them in its checks but never picks them itself.
     /// </summary>
     OB,
+    PlayAB,
     Random_2P,
     Random_3P,
     Random_5P,

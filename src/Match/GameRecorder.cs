@@ -394,7 +394,7 @@ namespace Match
                                 int minOuts = 15;
                                 
                                     //event_60101
-                                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == PlayModeType.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType == PlayRuleType.Inning4 )
+                                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == QuickMatchMode.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType == PlayRuleType.Inning4 )
                                     minOuts = 1;
                                 
                                 // A starter needs minOuts outs, normally 15, which is five
@@ -489,7 +489,7 @@ namespace Match
                 int minOuts = 15;
                 
                 //event_60101
-                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == PlayModeType.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType != PlayRuleType.Inning9 )
+                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == QuickMatchMode.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType != PlayRuleType.Inning9 )
                     minOuts = 1;
                 
                 // 이닝소화에 의한 첫 교체이면 승리투수 획득 제외
