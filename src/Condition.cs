@@ -70,8 +70,8 @@ public class Condition
     {
         this.addCount = addCount;
         var _state = (int)state + addCount;
-        // The result is capped: any sum at or above EM_TOP becomes EM_HOT.
-        SetState((ConditionState)((int)ConditionState.EM_TOP > _state ? _state : (int)ConditionState.EM_HOT));
+        // The result is capped: any sum at or above Max becomes Best.
+        SetState((ConditionState)((int)ConditionState.Max > _state ? _state : (int)ConditionState.Best));
     }
 
     public bool IsToday(int day)
@@ -122,7 +122,7 @@ public class Condition
 
     private bool IsMax()
     {
-        int MaxCondition = (int)ConditionState.EM_HOT;
+        int MaxCondition = (int)ConditionState.Best;
         return MaxCondition <= (int)state;
     }
 

@@ -48,7 +48,7 @@ public static class GameObjectUtil
     }
 
     /// <summary>자신과 부모들의 localScale을 곱한 크기</summary>
-    public static Vector3 GetParentsScale(Transform t)
+    public static Vector3 GetParentsScale(this Transform t)
     {
         Vector3 scale = Vector3.one;
         for (; null != t; t = t.parent) scale = Vector3.Scale(scale, t.localScale);

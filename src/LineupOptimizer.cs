@@ -471,17 +471,17 @@ public class LineupOptimizer
 
 
         // 출력리스트 생성.
-        List<OptimizerData> output = new List<OptimizerData>();
+        List<OptimizerData> outputList = new List<OptimizerData>();
         foreach (var item in newDic)
         {
-            output.Add(item.Value);
+            outputList.Add(item.Value);
         }
         // Any position left unfilled, for lack of players, makes the whole result null.
-        if (output.Count != 9)
+        if (outputList.Count != 9)
             return null;
 
 
-        return output;
+        return outputList;
     }
 
 

@@ -29,7 +29,7 @@ public class PitchPointTool : MonoBehaviour
     {
         Time.timeScale = timeScale;
         
-        AppTables.Initialize();
+        AppData.Initialize();
         resourceMgr = new ResourceCacheManager();
         resourceMgr.Initialize(true);
         if (DataList == null)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Manage;
 using MyClub;
 using Manage.MyClub;
+using Utility = Manage.Utility;
 
 public partial class PlayerBase
 {
@@ -577,8 +578,8 @@ public partial class PlayerBase
     public int year { get { return playerData == null ? 0 : playerData.year; } }
     public int teamGroupTID { get { return playerData == null ? 0 : playerData.teamGroupTID; } }
     public PlayerPosition mainPosition { get { return playerData == null ? PlayerPosition.Max : (PlayerPosition)playerData.mainposition; } }
-    public PlayerHand playerHand { get { return playerData == null ? PlayerHand.Max : (PlayerHand)playerData.hithand; } }
-    public PlayerPitcherHand pitcherHand { get { return playerData == null ? PlayerPitcherHand.Max : (PlayerPitcherHand)playerData.throwhand; } }
+    public PlayerHand playerHand { get { return playerData == null ? PlayerHand.TOTAL : (PlayerHand)playerData.hithand; } }
+    public PlayerPitcherHand pitcherHand { get { return playerData == null ? PlayerPitcherHand.TOTAL : (PlayerPitcherHand)playerData.throwhand; } }
 
     public PlayerHand batterHand => playerHand;
     public bool isPitcher => IsPitcher();
@@ -749,11 +750,11 @@ public partial class PlayerBase
     }
 
     /// <summary>
-    /// Only positions strictly between Zero and Max have a rating. Anything else reads as 0.
+    /// Only positions strictly between DH and Max have a rating. Anything else reads as 0.
     /// </summary>
     public int GetPositionStat(PlayerPosition position)
     {
-        if ((int)PlayerPosition.Zero < (int)position
+        if ((int)PlayerPosition.DH < (int)position
             && (int)position < (int)PlayerPosition.Max)
         {
             return positionStat[(int)position];
@@ -771,12 +772,12 @@ public partial class PlayerBase
     }
 
     /// <summary>
-    /// Zero is never penalised. Any other position is penalised if its rating is 0 or below, or if
+    /// DH is never penalised. Any other position is penalised if its rating is 0 or below, or if
     /// it is not the main position.
     /// </summary>
     public bool IsPanaltyPosition(PlayerPosition position)
     {
-        if (position != PlayerPosition.Zero)
+        if (position != PlayerPosition.DH)
         {
             if (GetPositionStat(position) <= 0)
             {

@@ -8,9 +8,9 @@ public class RealRecord : IRecord
         cardTID = _TID;
         teamTID = _teamTID;
 
-        // One slot per PlayerBaseRecord value, indexed by its int value, with BASE_MAX as the
+        // One slot per PlayerBaseRecord value, indexed by its int value, with Max as the
         // count.
-        record = new float[(int)PlayerBaseRecord.BASE_MAX];
+        record = new float[(int)PlayerBaseRecord.Max];
     }
 
     public RealRecord(PlayerBase playerBase)
@@ -22,10 +22,10 @@ public class RealRecord : IRecord
 
         this.SetBaseInfo((int)playerBase.mainPosition, playerBase.year);
 
-        this.record = new float[(int)PlayerBaseRecord.BASE_MAX];
+        this.record = new float[(int)PlayerBaseRecord.Max];
         // SetRecord skips values at or below zero, so those slots keep the zero the new array
         // starts with.
-        for (int i = 0; i < (int)PlayerBaseRecord.BASE_MAX; ++i)
+        for (int i = 0; i < (int)PlayerBaseRecord.Max; ++i)
             this.SetRecord((PlayerBaseRecord)i, playerBase.playerBaseRecord.baseRecord[i]);
     }
 
@@ -38,7 +38,7 @@ public class RealRecord : IRecord
     public byte order { get; private set; }
     public int year { get; private set; }
     public bool isGamePlay => (order > 0) ? true : false;
-    public bool isPitcher => ((int)Define.POSITION.SP <= position && position <= (int)Define.POSITION.CP) ? true : false;
+    public bool isPitcher => ((int)PlayerPosition.SP <= position && position <= (int)PlayerPosition.CP) ? true : false;
     public float[] record { get; private set; }
 
     public float Inning
@@ -93,14 +93,14 @@ public class RealRecord : IRecord
     {
         get
         {
-            if (0 <= index && index < (int)PlayerBaseRecord.BASE_MAX)
+            if (0 <= index && index < (int)PlayerBaseRecord.Max)
                 return record[index];
             return 0f;
         }
 
         set
         {
-            if (0 <= index && index < (int)PlayerBaseRecord.BASE_MAX)
+            if (0 <= index && index < (int)PlayerBaseRecord.Max)
                 record[index] = value;
         }
     }
@@ -126,7 +126,7 @@ public class RealRecord : IRecord
         objRecord.year = year;
         // Position and order are not copied, so a clone keeps the defaults they got from the
         // constructor.
-        for (int i = 0; i < (int)PlayerBaseRecord.BASE_MAX; ++i)
+        for (int i = 0; i < (int)PlayerBaseRecord.Max; ++i)
             objRecord.record[i] = record[i];
     }
 

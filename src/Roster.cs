@@ -16,7 +16,7 @@ public class Roster
 	{
 		// Each list is constructed with 50 and then emptied; a list's own limit may differ from
 		// the capacity stored in maxCounts.
-		mCardLists = new PlayerBaseList[(int)RosterType.RosterTypeMax];
+		mCardLists = new PlayerBaseList[(int)RosterType.Max];
 		for (int i = 0; i < mCardLists.Length; i++)
 		{
 			mCardLists[i] = new PlayerBaseList(50);
@@ -73,7 +73,7 @@ public class Roster
 	public bool AddCard(PlayerBase card, RosterType roster)
 	{
 		// Only the upper bound is checked; a negative enum value would still index out of range.
-		if (roster >= RosterType.RosterTypeMax)
+		if (roster >= RosterType.Max)
 		{
 			return false;
 		}
@@ -129,7 +129,7 @@ public class Roster
     // 선수 삭제하기
 	public PlayerBase RemoveCard(int UID, RosterType roster)
 	{
-		if (roster >= RosterType.RosterTypeMax)
+		if (roster >= RosterType.Max)
 		{
             return null;
 		}

@@ -30,8 +30,8 @@ public class StadiumDisplay : UIBase, IGameStateUI
 
     bool isInit = false;
 
-    DataManager dataMgr { get { return Match.Match.Instance.dataMgr; } }
-    GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+    DataManager dataMgr { get { return Match.Instance.dataMgr; } }
+    GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     GameInfo gameInfo { get { return gameMgr.gameInfo; } }
     InningType inningType { get { return gameInfo.inningType; } }
     GameScoreboard gameScore { get { return gameInfo.gameScore; } }

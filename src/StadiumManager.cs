@@ -142,16 +142,16 @@ public class StadiumManager
     /// </summary>
     private void Apply_Dugout(string targetKey)
     {
-        // Dugouts use TeamPartsTBL rows from useTeamTID, indexed by TeamType. A missing row skips
+        // Dugouts use TeamPartsTBL rows from useTeamTID, indexed by FieldType. A missing row skips
         // that side.
-        var team = TeamPartsTBL.GetData(this.resourceMgr.useTeamTID[(int)TeamType.away]);
+        var team = TeamPartsTBL.GetData(this.resourceMgr.useTeamTID[(int)FieldType.Away]);
         if (null != team)
             resourceMgr.buildMgr.BuildStadium_Team(
                 string.Format("{0}_dugout_away", targetKey),
                 hashObject,
                 team.res_dugout);
 
-        team = TeamPartsTBL.GetData(resourceMgr.useTeamTID[(int)TeamType.home]);
+        team = TeamPartsTBL.GetData(resourceMgr.useTeamTID[(int)FieldType.Home]);
         if (null != team)
             resourceMgr.buildMgr.BuildStadium_Team(
                 string.Format("{0}_dugout_home", targetKey),

@@ -86,10 +86,10 @@ public class UIBGMManager : TSoundManager<BGMSoundType>
     {
         var currentString = eCurPlayType;
         var testString = currentString;
-        for (int i = 1; i <= (int)BGMSoundType.Main_Max; i++)
+        for (int i = 1; i <= (int)BGMSoundType.Main_3; i++)
         {         
             testString++;
-            if (testString > BGMSoundType.Main_Max)
+            if (testString > BGMSoundType.Main_3)
             {
                 testString = BGMSoundType.Main_1;
             }

@@ -38,9 +38,9 @@ public class UIBase : MonoBehaviour
 		return false;
 	}
 
-	public virtual void SetActive(bool value)
+	public virtual void SetActive(bool is_active)
 	{
-		gameObject.SetActive(value);
+		gameObject.SetActive(is_active);
 	}
 
 	public void SetStatic(bool value)

@@ -10,19 +10,25 @@ using UnityEngine.Events;
 public static class UIUtil
 {
     #region Active
-    public static void SetActive(GameObject go, bool bActive)
+    public static void SetActive(GameObject go, bool active)
     {
         if (null == go) return;
-        if (go.activeSelf != bActive) go.SetActive(bActive);
+        if (go.activeSelf != active) go.SetActive(active);
     }
 
     /// <summary>UIBase는 자신의 SetActive로 켜고 끈다(isActive 갱신).</summary>
-    public static void SetActive(Component comp, bool bActive)
+    public static void SetActive(Component comp, bool active)
     {
         if (null == comp) return;
         UIBase ui = comp as UIBase;
-        if (null != ui) ui.SetActive(bActive);
-        else SetActive(comp.gameObject, bActive);
+        if (null != ui) ui.SetActive(active);
+        else SetActive(comp.gameObject, active);
+    }
+
+    /// <summary>Texts and images are called with the argument named is_active.</summary>
+    public static void SetActive(Graphic graphic, bool is_active)
+    {
+        SetActive((Component)graphic, is_active);
     }
     #endregion
 

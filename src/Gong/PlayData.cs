@@ -69,9 +69,9 @@ public class GameMoney
 	
 	public GMoneyData GetMoney( MoneyType type )
 	{
-		// Type values outside None..Max log, pause the editor and return null. The wrappers below
+		// Type values outside Gold..Max log, pause the editor and return null. The wrappers below
 		// treat null as 0, false or no-op.
-		if ( MoneyType.None <= type && type < MoneyType.Max ) {
+		if ( MoneyType.Gold <= type && type < MoneyType.Max ) {
 			return ( moneys[(int)type] );
 		} else {
 			Debug.LogErrorFormat( " >> Money Type erorr : {0}" ,type.ToString() );

@@ -40,6 +40,11 @@ namespace Unit
             UIUtil.SetText(ui.strings[index].txtStrings, stringID, args);
         }
 
+        public void Set(int index, int stringID, params object[] args)
+        {
+            Set(this, index, stringID, args);
+        }
+
         public static void Set(UnitStringUI ui, int index, string text, params object[] args)
         {
             if (null == ui || ui.strings.Count <= index)

@@ -17,7 +17,7 @@ namespace Manage.Emblem
             // A linkID above zero selects the first text entry, zero or negative the second.
             bool is_ga = emblemData.linkID > 0 ;
 
-            return Manage.Utility.GetString(is_ga ? (int)GameDefine.ETxtID.TXT_ID_929193 : (int)GameDefine.ETxtID.TXT_ID_929194);
+            return Manage.Utility.GetString(is_ga ? 929193 : 929194);
         }
         public static string           GetUserEmblemRescName(int ID)
         {
