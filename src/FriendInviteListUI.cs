@@ -74,12 +74,12 @@ public class FriendInviteListUI : FriendInviteTabUI
 
     public void OnClickGoToFriendBox()
     {
-        Manage.FriendBox.SetInfo info = Manage.FriendBoxUI.GetSetInfo();
+        FriendBox.SetInfo info = FriendBoxUI.GetSetInfo();
         info.Reset();
-        info.curMainTab = Manage.FriendBox.MainTab.Search;
-        info.curReqTab = Manage.FriendBox.ReqSubTab.Recv;
+        info.curMainTab = FriendBox.MainTab.Search;
+        info.curReqTab = FriendBox.ReqSubTab.Recv;
 
-        Manage.FriendBoxUI.Open(info);
+        FriendBoxUI.Open(info);
     }
 
     private void ApplyScroll()

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Manage;
 using Unit;
-using UnitDefine = Unit.Define;
 using Match;
 
 /// <summary>
@@ -237,7 +236,7 @@ public class GameBatterAdmissionUI : UIBase, Match.IGameStateUI
 			case GameSituationType.HIT:
 			case GameSituationType.HIT_2B:
 			case GameSituationType.HIT_3B:
-				sb.Append(Unit.Utility.GetResultFromSituationType(list[i].situation));
+				sb.Append(Manage.Utility.GetResultFromSituationType(list[i].situation));
 				if(0 < list[i].extraValue)
 				{
 					sb.AppendFormat("({0}{1})", list[i].extraValue, Manage.Utility.GetString(900107));
@@ -246,7 +245,7 @@ public class GameBatterAdmissionUI : UIBase, Match.IGameStateUI
 				count++;
 				break;
 			case GameSituationType.HR:
-				sb.Append(Unit.Utility.GetResultFromSituationType(list[i].situation, list[i].extraValue));
+				sb.Append(Manage.Utility.GetResultFromSituationType(list[i].situation, list[i].extraValue));
 				sb.Append("\t");
 				count++;
 				break;
@@ -254,7 +253,7 @@ public class GameBatterAdmissionUI : UIBase, Match.IGameStateUI
 			case GameSituationType.GO:
 			case GameSituationType.AO:
 			case GameSituationType.GDP:
-				sb.Append(Unit.Utility.GetResultFromSituationType(list[i].situation));
+				sb.Append(Manage.Utility.GetResultFromSituationType(list[i].situation));
                 sb.Append("\t");
 				count++;
 				break;

@@ -168,11 +168,11 @@ public class MatchResult_RecordItemUI : UIBase
             {
                 if (0 == count)
                 {
-                    strRecord = Unit.Utility.GetResultShortString(lstRes[i].situation);
+                    strRecord = Manage.Utility.GetResultShortString(lstRes[i].situation);
                 }
                 else
                 {
-                    string str = Unit.Utility.GetResultShortString(lstRes[i].situation);
+                    string str = Manage.Utility.GetResultShortString(lstRes[i].situation);
                     strRecord = string.Format("{0}\n/ {1}", strRecord, str);
                 }
 

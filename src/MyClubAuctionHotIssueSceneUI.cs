@@ -97,8 +97,8 @@ public class MyClubAuctionHotIssueSceneUI : UIBase
 
     private void ApplyDescription(MyClubHotIssueScheduleData scheduleData)
     {
-        Unit.Date startDate = DateUtility.GetDateFromEightDightNumber(scheduleData.startDate);
-        Unit.Date endDate = DateUtility.GetDateFromEightDightNumber(scheduleData.endDate);
+        Date startDate = DateUtility.GetDateFromEightDightNumber(scheduleData.startDate);
+        Date endDate = DateUtility.GetDateFromEightDightNumber(scheduleData.endDate);
 
         // Years are shown as two digits by subtracting 2000, so 2021 becomes 21; month and day are
         // padded to two digits.

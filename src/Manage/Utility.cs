@@ -2288,5 +2288,27 @@ namespace Manage
             return (tex2 != null) ? tex2 : null;
         }
         #endregion
+
+        #region Situation
+        /// <summary>An at-bat's result as shown in a batter's list: the scorer's short mark, with the
+        /// count that goes with it (a home run's number) when there is one.</summary>
+        public static string GetResultFromSituationType(Match.GameSituationType type, int extraValue = 0)
+        {
+            string result = GetResultShortString(type);
+            return 0 < extraValue ? string.Format("{0}({1})", result, extraValue) : result;
+        }
+
+        /// <summary>The scorer's short mark of an at-bat's result: 1B, 2B, 3B, HR, BB, SO, GO, ...</summary>
+        public static string GetResultShortString(Match.GameSituationType type)
+        {
+            switch (type)
+            {
+                case Match.GameSituationType.HIT: return "1B";
+                case Match.GameSituationType.HIT_2B: return "2B";
+                case Match.GameSituationType.HIT_3B: return "3B";
+            }
+            return type.ToString();
+        }
+        #endregion
     }
 }
