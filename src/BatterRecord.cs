@@ -24,6 +24,10 @@ public class BatterRecord : IRecord
         StealSuccess,
         BError,
         RecordMax,
+
+        // the protocol's names for the count
+        Count = RecordMax,
+        Dummy = RecordMax,
     };
 
     //----------------------------------------------------------------------------

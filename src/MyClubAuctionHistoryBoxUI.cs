@@ -21,7 +21,7 @@ public class MyClubAuctionHistoryBoxUI : UIBase
     /// </summary>
     public static MyClubAuctionHistoryBoxUI Open(MyClubSubScene.Type type, List<MyClub.AuctionHistory> lst, Action onBid, Action onRegist)
     {
-        MyClubAuctionHistoryBoxUI ret = MainUI.ActiveUI<MyClubAuctionHistoryBoxUI>(MainUI.UI.MyClubAuctionHistoryBoxUI,
+        MyClubAuctionHistoryBoxUI ret = MainUI.ActiveUI<MyClubAuctionHistoryBoxUI>(UI.MyClubAuctionHistoryBoxUI,
             new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionHistoryBoxUI"), 920, true);
         if (null != ret)
         {
@@ -39,7 +39,7 @@ public class MyClubAuctionHistoryBoxUI : UIBase
 
     public static void Close()
     {
-        MyClubAuctionHistoryBoxUI ret = MainUI.GetUI<MyClubAuctionHistoryBoxUI>(MainUI.UI.MyClubAuctionHistoryBoxUI);
+        MyClubAuctionHistoryBoxUI ret = MainUI.GetUI<MyClubAuctionHistoryBoxUI>(UI.MyClubAuctionHistoryBoxUI);
         if (null != ret)
         {
             // Closing clears all rows as well as hiding, so a reopen starts with an empty list.

@@ -25,7 +25,7 @@ public class MyClubAuctionInterestBoxUI : UIBase
     /// </summary>
     public static MyClubAuctionInterestBoxUI Open( int selCardTID)
     {
-        MyClubAuctionInterestBoxUI ret = MainUI.ActiveUI<MyClubAuctionInterestBoxUI>(MainUI.UI.MyClubAuctionInterestBoxUI,
+        MyClubAuctionInterestBoxUI ret = MainUI.ActiveUI<MyClubAuctionInterestBoxUI>(UI.MyClubAuctionInterestBoxUI,
             new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionInterestBoxUI"), 920, false);
         if (null != ret)
         {
@@ -37,7 +37,7 @@ public class MyClubAuctionInterestBoxUI : UIBase
 
     public static void Close()
     {
-        MyClubAuctionInterestBoxUI ret = MainUI.GetUI<MyClubAuctionInterestBoxUI>(MainUI.UI.MyClubAuctionInterestBoxUI);
+        MyClubAuctionInterestBoxUI ret = MainUI.GetUI<MyClubAuctionInterestBoxUI>(UI.MyClubAuctionInterestBoxUI);
         if (null != ret)
         {
             ret.OnClose();

@@ -20,7 +20,7 @@ public class MyClubVersusMatchMakingUI : UIBase
 
     public static MyClubVersusMatchMakingUI Open(Action onClickCancel, MyClub.VersusInfo vsInfo)
     {
-        MyClubVersusMatchMakingUI ui = MainUI.ActiveUI<MyClubVersusMatchMakingUI>(MainUI.UI.MyClubVersusMatchMakingUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusMatchMakingUI"), 920, true);
+        MyClubVersusMatchMakingUI ui = MainUI.ActiveUI<MyClubVersusMatchMakingUI>(UI.MyClubVersusMatchMakingUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusMatchMakingUI"), 920, true);
         if (null != ui)
         {
             ui.Apply(vsInfo);
@@ -32,7 +32,7 @@ public class MyClubVersusMatchMakingUI : UIBase
 
     public static void Close()
     {
-        MyClubVersusMatchMakingUI ui = MainUI.GetUI<MyClubVersusMatchMakingUI>(MainUI.UI.MyClubVersusMatchMakingUI);
+        MyClubVersusMatchMakingUI ui = MainUI.GetUI<MyClubVersusMatchMakingUI>(UI.MyClubVersusMatchMakingUI);
         if(null != ui)
         {
             ui.Closed();

@@ -20,7 +20,7 @@ public class MyClubVersusMatchWaitingUI : UIBase
 
     public static MyClubVersusMatchWaitingUI Open(Action onClickCancel)
     {
-        MyClubVersusMatchWaitingUI ui = MainUI.ActiveUI<MyClubVersusMatchWaitingUI>(MainUI.UI.MyClubVersusMatchWaitingUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusMatchWaitingUI"), 920, true);
+        MyClubVersusMatchWaitingUI ui = MainUI.ActiveUI<MyClubVersusMatchWaitingUI>(UI.MyClubVersusMatchWaitingUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusMatchWaitingUI"), 920, true);
         if (null != ui)
         {
             ui.Apply();
@@ -32,7 +32,7 @@ public class MyClubVersusMatchWaitingUI : UIBase
 
     public static void Close()
     {
-        MyClubVersusMatchWaitingUI ui = MainUI.GetUI<MyClubVersusMatchWaitingUI>(MainUI.UI.MyClubVersusMatchWaitingUI);
+        MyClubVersusMatchWaitingUI ui = MainUI.GetUI<MyClubVersusMatchWaitingUI>(UI.MyClubVersusMatchWaitingUI);
         if(null != ui)
         {
             ui.Closed();

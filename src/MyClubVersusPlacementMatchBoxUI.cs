@@ -20,7 +20,7 @@ public class MyClubVersusPlacementMatchBoxUI : UIBase
 
     public static MyClubVersusPlacementMatchBoxUI Open(Action onMatchMaking)
     {
-        MyClubVersusPlacementMatchBoxUI ui = MainUI.ActiveUI<MyClubVersusPlacementMatchBoxUI>(MainUI.UI.MyClubVersusPlacementMatchBoxUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusPlacementMatchBoxUI"), 920, true);
+        MyClubVersusPlacementMatchBoxUI ui = MainUI.ActiveUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusPlacementMatchBoxUI"), 920, true);
         if (null != ui)
         {
             // The callback is set before Apply so that it is ready as soon as the dialog shows.
@@ -33,7 +33,7 @@ public class MyClubVersusPlacementMatchBoxUI : UIBase
 
     public static void Close()
     {
-        MyClubVersusPlacementMatchBoxUI ui = MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(MainUI.UI.MyClubVersusPlacementMatchBoxUI);
+        MyClubVersusPlacementMatchBoxUI ui = MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI);
         if(null != ui)
         {
             ui.Closed();

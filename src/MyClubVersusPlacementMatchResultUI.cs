@@ -18,7 +18,7 @@ public class MyClubVersusPlacementMatchResultUI : UIBase
 
     public static MyClubVersusPlacementMatchResultUI Open(MyClub.VersusType type, int point, int rank)
     {
-        MyClubVersusPlacementMatchResultUI ui = MainUI.ActiveUI<MyClubVersusPlacementMatchResultUI>(MainUI.UI.MyClubVersusPlacementMatchResultUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusPlacementMatchResultUI"), 920, true);
+        MyClubVersusPlacementMatchResultUI ui = MainUI.ActiveUI<MyClubVersusPlacementMatchResultUI>(UI.MyClubVersusPlacementMatchResultUI, new UIResc("MyClub", "Contents/MyClubVersus", "MyClubVersusPlacementMatchResultUI"), 920, true);
         if (null != ui)
         {
             ui.Apply(type, point, rank);
@@ -29,7 +29,7 @@ public class MyClubVersusPlacementMatchResultUI : UIBase
 
     public static void Close()
     {
-        MyClubVersusPlacementMatchResultUI ui = MainUI.GetUI<MyClubVersusPlacementMatchResultUI>(MainUI.UI.MyClubVersusPlacementMatchResultUI);
+        MyClubVersusPlacementMatchResultUI ui = MainUI.GetUI<MyClubVersusPlacementMatchResultUI>(UI.MyClubVersusPlacementMatchResultUI);
         if(null != ui)
         {
             ui.Closed();

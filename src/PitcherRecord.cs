@@ -45,6 +45,10 @@ public class PitcherRecord : IRecord
         /// Count sentinel that sizes the record array; it is not a stat, and new stats go above it.
         /// </summary>
         RecordMax,
+
+        // the protocol's names for the count
+        Count = RecordMax,
+        Dummy = RecordMax,
     }
 
     public PitcherRecord()

@@ -106,6 +106,7 @@ public enum PlayerDetailStat
     /// Max is twenty one.
     /// </summary>
     Max,
+    Count = Max,
 }
 
 /// <summary>

@@ -49,7 +49,7 @@ public class PlayerDetailUpgradeBoxUI : UIBase
     /// </summary>
     public static PlayerDetailUpgradeBoxUI Open(PlayerBase pBase, Action<int> onClickOk)
     {
-        var ui = UIBase.MainUI.ActiveUI<PlayerDetailUpgradeBoxUI>(UIBase.UI.PlayerDetailUpgradeBoxUI,
+        var ui = MainUI.ActiveUI<PlayerDetailUpgradeBoxUI>(UI.PlayerDetailUpgradeBoxUI,
                      new UIResc("PlayerDetail", "PlayerDetailUpgradeBoxUI"), 950, true, false);
         if (null != ui)
         {
@@ -63,7 +63,7 @@ public class PlayerDetailUpgradeBoxUI : UIBase
 
     public static void Close()
     {
-        var ui = UIBase.MainUI.GetUI<PlayerDetailUpgradeBoxUI>(UIBase.UI.PlayerDetailUpgradeBoxUI);
+        var ui = MainUI.GetUI<PlayerDetailUpgradeBoxUI>(UI.PlayerDetailUpgradeBoxUI);
         if (null != ui)
         {
             ui.Closed();

@@ -36,4 +36,5 @@ public enum RosterType
     Storage,
 
     Max,
+    Count = Max,
 }

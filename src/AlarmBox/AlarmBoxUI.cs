@@ -21,6 +21,10 @@ namespace AlarmBox
     public enum ButtonID
     {
         Ok,
-        Cancel
+        Cancel,
+
+        // the names the protocol handlers use for the action button
+        Confirm = Ok,
+        Left = Ok,
     }
 }

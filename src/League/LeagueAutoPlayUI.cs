@@ -36,7 +36,7 @@ public class LeagueAutoPlayUI : UIBase
 	public static League.AutoPlayInfo GetSetInfo()
 	{
 		League.AutoPlayInfo _info = null;
-		LeagueAutoPlayUI _ui = MainUI.GetUI<LeagueAutoPlayUI>( MainUI.UI.LeagueAutoPlayUI );
+		LeagueAutoPlayUI _ui = MainUI.GetUI<LeagueAutoPlayUI>( UI.LeagueAutoPlayUI );
 		if( null != _ui )
 			_info = _ui.autoInfo;
 
@@ -49,7 +49,7 @@ public class LeagueAutoPlayUI : UIBase
 		if( null == _info )
 			return null;
 
-		LeagueAutoPlayUI _ui = MainUI.ActiveUI<LeagueAutoPlayUI>( MainUI.UI.LeagueAutoPlayUI, new UIResc( "League", "LeagueMatch", "LeagueAutoPlayUI" ), 920, true, false );
+		LeagueAutoPlayUI _ui = MainUI.ActiveUI<LeagueAutoPlayUI>( UI.LeagueAutoPlayUI, new UIResc( "League", "LeagueMatch", "LeagueAutoPlayUI" ), 920, true, false );
 		if( null != _ui ) {
 			_ui.Apply( _info );
 		}
@@ -58,7 +58,7 @@ public class LeagueAutoPlayUI : UIBase
 
 	public static void Close()
 	{
-		LeagueAutoPlayUI _ui = MainUI.GetUI<LeagueAutoPlayUI>( MainUI.UI.LeagueAutoPlayUI );
+		LeagueAutoPlayUI _ui = MainUI.GetUI<LeagueAutoPlayUI>( UI.LeagueAutoPlayUI );
 		if( null != _ui )
 			_ui.OnClose();
 	}
