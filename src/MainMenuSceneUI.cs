@@ -443,6 +443,6 @@ public class MainMenuSceneUI : UIManager
 
 	public void OnMainMenuGuide()
 	{
-		MainMenuGuideUI.Open();
+		MainMenuGuideUI.Open(null);
 	}
 }

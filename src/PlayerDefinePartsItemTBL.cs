@@ -27,7 +27,7 @@ public class PartsItemData_old
 {
     public int nPartsTID = 0;
     public string szName = null;                    //Name
-    public partsType eType = partsType.PR;          //Type
+    public partsType eType = default;              //Type
     public int nSex = 0;                            //Sex
     public string szMesh = null;                    //Mesh
     public PartsItemOption[] option = null;
