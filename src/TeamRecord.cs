@@ -25,6 +25,15 @@ public class TeamRecord
 	public List<PitcherRecord> pitcherRecords { get; private set; }
 	public List<StreakRecord> streakRecords { get; private set; }
 
+	/// <summary>Drops every player's records; the team stays.</summary>
+	public void Reset()
+	{
+		batterRecords.Clear();
+		pitcherRecords.Clear();
+		if (streakRecords != null)
+			streakRecords.Clear();
+	}
+
 	public BatterRecord MakeBatterRecord(int uID, int cardTID, int teamTID)
 	{
 		var record = new BatterRecord(uID, cardTID, teamTID);
