@@ -9,7 +9,7 @@ namespace Gong.Models
     /// environment. Tables hold a day and a night value per key and give the blend between them.
     /// The stand-in engine draws nothing, so sky and shadow values are only kept.
     /// </summary>
-    public static class Graphics
+    public static partial class Graphics
     {
         public static vp_period period { get; private set; }
         public static vp_weather weather { get; set; }
