@@ -24,7 +24,7 @@ public class LeagueSettingDifficult
 
 	public LeagueSettingDifficult()
 	{
-		playerAddStat = new AddStatData[(int)AddStatData.Stat.Max];
+		playerAddStat = new AddStatData[(int)PlayerDetailStat.Max];
 	}
 
 	/// <summary>

@@ -18,6 +18,7 @@ public enum MoneyType
     ChallengePoint,
 
     Max,
+    None = -1,
 }
 
 /// <summary>

@@ -47,9 +47,9 @@ public class MyClubHeadCoachStatTBL : Singleton <MyClubHeadCoachStatTBL>, ITable
 			MyClubHeadCoachStatData data = new MyClubHeadCoachStatData();
 			int i = 0;
 			data.tID							= int.Parse(strTemp[i++]);
-			// One column per detail stat, from index 0 up to PlayerDetailStat.AttrLimit; the row
-			// must have 1 + AttrLimit columns.
-			for(int j = 0; j < (int)PlayerDetailStat.AttrLimit; j++)
+			// One column per detail stat, from index 0 up to PlayerDetailStat.Max; the row
+			// must have 1 + Max columns.
+			for(int j = 0; j < (int)PlayerDetailStat.Max; j++)
 			{
 				int value = int.Parse(strTemp[i++]);
 				// Column j sets the stat whose enum value is j, so column order must match the

@@ -232,6 +232,8 @@ public partial class PlayerBase
         public StatUnit this[int idx] => dicStatus.ContainsKey(idx) == false ? null : dicStatus[idx];
         public static readonly int Table = 30;
         public static readonly int AddInGame = 31;
+        /// <summary>The divine layer's key; no layer is added under it yet, so it adds nothing.</summary>
+        public static readonly int Divine = 29;
         private int cardTID;
 
         private int pitcherOverall;

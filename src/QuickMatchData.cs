@@ -40,22 +40,22 @@ public class QuickMatchData
 		pitcherRecord = new List<PitcherRecord>();
 		batterRecord = new List<BatterRecord>();
 
-		// Each array has one entry per pattern type, all built up front so an index below END is
+		// Each array has one entry per quick match mode, all built up front so an index below Max is
 		// never null.
-		userPlayPattern = new UserPlayPattern[(int)PatternTBL.TYPE.END];
-		for (int i = 0; i < (int)PatternTBL.TYPE.END; i++)
+		userPlayPattern = new UserPlayPattern[(int)QuickMatchMode.Max];
+		for (int i = 0; i < (int)QuickMatchMode.Max; i++)
 		{
 			userPlayPattern[i] = new UserPlayPattern();
 		}
 
-		userPitcherRecord = new PitcherRecord[(int)PatternTBL.TYPE.END];
-		for (int i = 0; i < (int)PatternTBL.TYPE.END; i++)
+		userPitcherRecord = new PitcherRecord[(int)QuickMatchMode.Max];
+		for (int i = 0; i < (int)QuickMatchMode.Max; i++)
 		{
 			userPitcherRecord[i] = new PitcherRecord(0, 0, 0);
 		}
 
-		userBatterRecord = new BatterRecord[(int)PatternTBL.TYPE.END];
-		for (int i = 0; i < (int)PatternTBL.TYPE.END; i++)
+		userBatterRecord = new BatterRecord[(int)QuickMatchMode.Max];
+		for (int i = 0; i < (int)QuickMatchMode.Max; i++)
 		{
 			userBatterRecord[i] = new BatterRecord(0, 0, 0);
 		}

@@ -166,6 +166,8 @@ namespace Lineup
 
 public class VersusViewSetInfo
 {
+	public enum RecType { WinPoint, WinCount, LoseCount, DrawCount, WinRate, StreakCount, PrevRank }
+
 	public User.Account					account;
 	public int							userEmblemTID;
 	public int							headCoachTID;

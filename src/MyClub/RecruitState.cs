@@ -256,7 +256,7 @@ namespace MyClub
             Match.DataManager dataMgr = myClubMgr.versus.matchDataMgr;
             dataMgr.Destroy();
             dataMgr.ApplyGameMode(Match.GameMode.MyClub, Match.GameSubMode.MyClub_Versus);
-            dataMgr.SetModuleType(matchInfo.versusType == VersusType.Action ? Match.PlayModuleType.MyClub : Match.PlayModuleType.Recordbook);
+            dataMgr.SetModuleType(matchInfo.versusType == VersusType.Action ? Match.PlayModuleType.SinglePlay : Match.PlayModuleType.SingleHighlight);
 
             Match.DataLoader setData = new Match.DataLoader();
             Match.GameLoader setLoader = new Match.GameLoader();
@@ -774,9 +774,9 @@ namespace MyClub
                 pBase.myClubInfo.training.Build(exp, trainingCount);
 
                 StatUnit statUnit = StatUnit.Build();
-                // Training stats are read from training[Accuracy] up to before Max, so the array
+                // Training stats are read from training[B_ContactHit] up to before Max, so the array
                 // must cover those indexes.
-                for (int i = (int)PlayerDetailStat.Accuracy; i < (int)PlayerDetailStat.Max; i++)
+                for (int i = (int)PlayerDetailStat.B_ContactHit; i < (int)PlayerDetailStat.Max; i++)
                 {
                     statUnit.Add((PlayerDetailStat)i, training[i]);
                 }

@@ -1490,17 +1490,17 @@ namespace MyClub
                 
                 // Each loop walks a range of the stat enum and relies on the pitcher, batter and
                 // defence stats being declared in one unbroken block from first to last.
-                for(PlayerDetailStat type = PlayerDetailStat.P_Command_Normal; type <= PlayerDetailStat.P_DefenseControl; ++type)
+                for(PlayerDetailStat type = PlayerDetailStat.P_Command_Normal; type <= PlayerDetailStat.P_PitchControl; ++type)
                 {
                     detailTemp += players[i].GetStat(type, use);
                 }
 
-                for(PlayerDetailStat type = PlayerDetailStat.B_ContactHit; type <= PlayerDetailStat.B_Meet; ++type)
+                for(PlayerDetailStat type = PlayerDetailStat.B_ContactHit; type <= PlayerDetailStat.B_Acuity; ++type)
                     {
                         detailTemp2 += players[i].GetStat(type, use);
                     }
 
-                for(PlayerDetailStat type = PlayerDetailStat.D_STABILITY; type <= PlayerDetailStat.D_DURABILITY; ++type)
+                for(PlayerDetailStat type = PlayerDetailStat.D_STABILITY; type <= PlayerDetailStat.D_THROW_BALANCE; ++type)
                     {
                         detailTemp3 += players[i].GetStat(type, use);
                     }
