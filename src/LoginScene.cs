@@ -17,6 +17,14 @@ public class LoginScene : MonoBehaviour, IScene
 
         sceneUI = MainUI.ActiveUI<LoginSceneUI>(UI.LoginScene, new UIResc("Login", "LoginSceneUI"), 1, true, false);
 
+        // The account's managers start empty here; the login's account data fills them.
+        UserInfo.Initialize();
+        Singleton<ItemManager>.Inst.Initialize();
+        Singleton<MyClubManager>.Inst.Initialize();
+        Singleton<EventModeManager>.Inst.Initialize();
+        Singleton<ConditionTimer>.Inst.Initialize();
+        Singleton<GameNotiManager>.Inst.Initialize();
+
         Singleton<NetworkManager>.Inst.Initialize();
         sceneProtocol = new LoginSceneProtocol();
         sceneProtocol.Initialize(this);

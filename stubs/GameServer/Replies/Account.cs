@@ -84,7 +84,8 @@ namespace GameServer
             b.U8(0);                                        // game notifications
             b.U8(0);                                        // emblems besides the default
             b.U8(0);                                        // skins besides the default
-            b.U8(0);                                        // mastery points
+            b.U8(3);                                        // mastery points: club, league, role-playing
+            for (int i = 0; i < 3; i++) b.I32(i).I32(0);
             b.U8(0);                                        // mastery skill keys
             return b;
         }
