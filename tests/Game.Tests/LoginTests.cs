@@ -22,6 +22,9 @@ public class LoginTests
     {
         Type loginScene = GameType("LoginScene");
         Skip.If(loginScene == null, "LoginScene is not in the build yet");
+        // As at the program's start, no table is loaded yet (other tests load some on their own).
+        foreach (Type t in typeof(ITable).Assembly.GetTypes().Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract))
+            ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
         Engine.RegisterScene("LoginScene", loginScene);
         Engine.RegisterScene("MainMenuScene", typeof(MainMenuProbe));
         Config.LoadServerConfig("{\"selectedConfig\":\"t\",\"servers\":[{\"name\":\"t\",\"host\":\"127.0.0.1\",\"port\":" + port + "}]}");
