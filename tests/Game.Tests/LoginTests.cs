@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Gong.Platform;
 using UnityEngine;
@@ -14,45 +15,55 @@ public class LoginTests
     // Stands for the main menu: the login's last step only has to ask for it.
     class MainMenuProbe : MonoBehaviour { }
 
-    // Looked up by name, as start/ does, so these run once the login scene is in the build.
-    static Type GameType(string name) { return typeof(UIBase).Assembly.GetType(name); }
-
-    /// <summary> Loads the login scene against the server at port and runs frames until done says so. </summary>
-    static dynamic RunLogin(int port, Func<dynamic, bool> done)
+    /// <summary> Runs frames (the network answers on its own threads) until done says so, or the login scene ends. </summary>
+    static void RunUntil(Func<bool> done)
     {
-        Type loginScene = GameType("LoginScene");
-        Skip.If(loginScene == null, "LoginScene is not in the build yet");
+        for (int i = 0; i < 500 && Engine.ActiveScene == "LoginScene" && !done(); i++)
+        {
+            Engine.Frame();
+            Thread.Sleep(5);
+        }
+    }
+
+    /// <summary> Loads the login scene against the server at port, as the logo's end does. </summary>
+    static LoginScene StartLogin(int port)
+    {
         // As at the program's start, no table is loaded yet (other tests load some on their own).
         foreach (Type t in typeof(ITable).Assembly.GetTypes().Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract))
             ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
-        Engine.RegisterScene("LoginScene", loginScene);
+        Singleton<NetworkManager>.Inst.ResetSendQ();    // requests other tests queued while unconnected
+        Engine.RegisterScene("LoginScene", typeof(LoginScene));
         Engine.RegisterScene("MainMenuScene", typeof(MainMenuProbe));
         Config.LoadServerConfig("{\"selectedConfig\":\"t\",\"servers\":[{\"name\":\"t\",\"host\":\"127.0.0.1\",\"port\":" + port + "}]}");
         Engine.LoadScene("LoginScene");
-        dynamic scene = null;
-        for (int i = 0; i < 500 && Engine.ActiveScene == "LoginScene"; i++)
-        {
-            Engine.Frame();
-            scene = UnityEngine.Object.FindObjectOfType(loginScene) ?? scene;
-            if (scene != null && done(scene)) break;
-            Thread.Sleep(5);
-        }
-        return scene;
+        Engine.Frame();
+        return UnityEngine.Object.FindObjectOfType<LoginScene>();
     }
 
-    [SkippableFact]
-    public void TheStepsRunIntoTheServersAccountAndTheMainMenuIsAskedFor()
+    static server::GameServer.Server StartServer(string deviceID)
     {
-        var game = new server::GameServer.Server(server::GameServer.State.Seed(null), 0);
+        var game = new server::GameServer.Server(server::GameServer.State.Seed(deviceID), 0);
         game.log = s => { };
         game.Start();
+        return game;
+    }
+
+    [Fact]
+    public void TheStepsRunIntoTheServersAccountAndTheMainMenuIsAskedFor()
+    {
+        var game = StartServer(null);
         try
         {
-            RunLogin(game.Port, s => false);
+            StartLogin(game.Port);
+            RunUntil(() => false);
             Assert.Equal("MainMenuScene", Engine.ActiveScene);
-            // The seeded account now belongs to this machine's sign-in key, and the connection is bound to it.
+            Assert.True(AppData.isValid);
+            // The seeded account now belongs to this machine's sign-in key, the connection is bound to
+            // it, and its data is the client's.
             server::GameServer.Account account = game.state.accountsByToken.Values.Single();
             Assert.Equal(GPSDK.getUser().platformUID, account.deviceID);
+            Assert.Equal(account.name, Singleton<UserInfo>.Inst.account.accountName);
+            Assert.Equal(account.gold, Singleton<UserInfo>.Inst.gameMoney);
         }
         finally
         {
@@ -60,7 +71,35 @@ public class LoginTests
         }
     }
 
-    [SkippableFact]
+    [Fact]
+    public void ADeviceTheServerDoesNotKnowCreatesAnAccountByTheNameTyped()
+    {
+        // The seeded account is another device's.
+        var game = StartServer("another-device");
+        try
+        {
+            LoginScene scene = StartLogin(game.Port);
+            GameObject create = (GameObject)typeof(LoginSceneUI).GetField("obj_AccountCreate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(scene.sceneUI);
+            RunUntil(() => create.activeSelf);
+            Assert.True(create.activeSelf);
+
+            scene.sceneUI.GetComponentsInChildren<InputField>(true).Single().Type("Rookie7");
+            scene.sceneUI.GetComponentsInChildren<Button>(true).Single(b => b.name == "btn_Create").onClick.Invoke();
+            RunUntil(() => false);
+
+            Assert.Equal("MainMenuScene", Engine.ActiveScene);
+            server::GameServer.Account account = game.state.accountsByToken.Values.Single();
+            Assert.Equal("Rookie7", account.name);
+            Assert.Equal(GPSDK.getUser().platformUID, account.deviceID);
+            Assert.Equal("Rookie7", Singleton<UserInfo>.Inst.account.accountName);
+        }
+        finally
+        {
+            game.Stop();
+        }
+    }
+
+    [Fact]
     public void AServerThatDoesNotAnswerEndsInTheErrorStepsMessageBox()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -68,10 +107,10 @@ public class LoginTests
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
 
-        dynamic scene = RunLogin(port, s => s.sequenceMgr.currentState.ToString() == "ERROR");
-        Assert.Equal("ERROR", scene.sequenceMgr.currentState.ToString());
-        UIBase box = (UIBase)GameType("MessageBoxUI").GetProperty("main").GetValue(null);
-        Assert.True(box.isActive);
-        Assert.Contains(box.GetComponentsInChildren<Text>(true), t => t.text.Contains("GSERVER"));
+        LoginScene scene = StartLogin(port);
+        RunUntil(() => scene.sequenceMgr.currentState == LoginSequence.ERROR);
+        Assert.Equal(LoginSequence.ERROR, scene.sequenceMgr.currentState);
+        Assert.True(MessageBoxUI.main.isActive);
+        Assert.Contains(MessageBoxUI.main.GetComponentsInChildren<Text>(true), t => t.text.Contains("GSERVER"));
     }
 }

@@ -1,4 +1,3 @@
-extern alias server;
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -42,6 +41,7 @@ public class NetTests
         Task.Run(() => { using (TcpClient c = echo.AcceptTcpClient()) c.GetStream().CopyTo(c.GetStream()); });
 
         net.Initialize();
+        net.ResetSendQ();       // requests other tests queued while unconnected
         net.ConnectedToServer("127.0.0.1", ((IPEndPoint)echo.LocalEndpoint).Port, null, SERVER_TYPE.GSERVER);
         NextPacket((ushort)PROTOCOL_SYSTEM.NET_CONNECT);
 
@@ -78,60 +78,7 @@ public class NetTests
             Assert.Equal("127.0.0.1", reader.ReadStringA());
             Assert.True(reader.isRecvEnd());
         }
-        net.Release();
+        net.Disconnect(SERVER_TYPE.GSERVER);
         echo.Stop();
-    }
-
-    [Fact]
-    public void LogsInAgainstTheServerStandInAndGetsTheAccount()
-    {
-        var game = new server::GameServer.Server(server::GameServer.State.Seed("device-A"), 0);
-        game.log = s => { };
-        game.Start();
-        try
-        {
-            net.Initialize();
-            net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
-            NetworkAction action = NextAction();
-            Assert.Equal(NETWORK_ACTION.eNET_ONCONNECT, action.eAction);
-            Assert.True(action.bResult);
-
-            PacketWriter writer = net.PacketEx(PROTOCOL_TYPE.R_ACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_NONE);
-            writer.SerializeA("device-A");
-            Assert.True(writer.SendPacketEx());
-
-            PacketRead reader = new PacketRead(NextPacket((ushort)PROTOCOL_TYPE.A_ACCOUNT_LOGIN));
-            Result result = new Result(reader);
-            Assert.True(result.isOK);
-            Assert.Equal(0, reader.ReadByte());         // not a new account
-
-            reader = new PacketRead(NextPacket((ushort)PROTOCOL_TYPE.E_LOAD_GAMEINFO));
-            Assert.Equal(1, reader.ReadInt32());
-            Assert.Equal("Slugger", reader.ReadString());
-
-            reader = new PacketRead(NextPacket((ushort)PROTOCOL_TYPE.E_LOAD_ITEMINFO));
-            Assert.Equal(10, reader.ReadInt16());
-        }
-        finally
-        {
-            net.Release();
-            game.Stop();
-        }
-    }
-
-    [Fact]
-    public void ConnectingToAPortNobodyListensOnFails()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-
-        net.Initialize();
-        net.ConnectedToServer("127.0.0.1", port, null, SERVER_TYPE.GSERVER);
-        NetworkAction action = NextAction();
-        Assert.Equal(NETWORK_ACTION.eNET_ONCONNECT, action.eAction);
-        Assert.False(action.bResult);
-        Assert.False(net.IsConnected(SERVER_TYPE.GSERVER));
     }
 }

@@ -4,17 +4,17 @@ using Xunit;
 
 public class StartTests
 {
-	// Stands for the login scene, which comes with the network part.
+	// Stands for the login scene: the logo only has to ask for it.
 	class LoginSceneProbe : MonoBehaviour { }
 
-	[SkippableFact]
+	[Fact]
 	public void TheLogoShowsAndThenTheLoginSceneIsAskedFor()
 	{
-		// Looked up by name, as start/ does, so this runs once LogoScene is in the build.
-		Type logoScene = typeof(UIBase).Assembly.GetType("LogoScene");
-		Skip.If(logoScene == null, "LogoScene is not in the build yet");
-		Engine.RegisterScene("LogoScene", logoScene);
+		Engine.RegisterScene("LogoScene", typeof(LogoScene));
 		Engine.RegisterScene("LoginScene", typeof(LoginSceneProbe));
+		// Leaves whatever scene another test left (its faults are not this test's).
+		Engine.LoadScene("LoginScene");
+		Engine.Frame();
 		Engine.ThrowExceptions = true;
 		try
 		{
@@ -37,27 +37,5 @@ public class StartTests
 		{
 			Engine.ThrowExceptions = false;
 		}
-	}
-
-	[Fact]
-	public void TheLogoScreenPlaysItsTwoClipsAndThenMovesOn()
-	{
-		UIManager mgr = new GameObject("ui").AddComponent<UIManager>();
-		mgr.NewBases(1);
-		LogoSceneUI logo = mgr.Active<LogoSceneUI>(0, new UIResc("Logo", "LogoSceneUI"));
-		int next = 0;
-		logo.onNextScene = () => next++;
-
-		Assert.True(logo.isActive);
-		Engine.Frames(40);
-		Assert.Equal(0, next);
-		Assert.True(logo.videoPlayer.isPlaying);
-		Engine.Frames(40);
-		Assert.Equal(1, next);
-
-		mgr.Clear();
-		UnityEngine.Object.Destroy(mgr.gameObject);
-		Engine.FlushDestroys();
-		Assert.True(logo == null);
 	}
 }
