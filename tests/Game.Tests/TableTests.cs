@@ -34,19 +34,18 @@ public class TableTests
         }
     }
 
-    // J23: every table the build holds loads from its shipped file through TableManager (once
-    // TableRegister compiles, its groups register the same tables).
+    // J23: the program's load (AppData: every TableRegister group into TableManager) reads each
+    // registered table from its shipped file.
     [Fact]
     public void EveryTableLoadsFromItsShippedFile()
     {
-        var tables = typeof(ITable).Assembly.GetTypes()
-            .Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
-            .Select(t => (ITable)t.BaseType.GetProperty("Inst").GetValue(null))
-            .ToList();
-        Assert.True(tables.Count > 200);
-        tables.ForEach(t => { t.Destroy(); TableManager.Inst.Register(t); });
+        // The program starts with no table loaded; other tests may have loaded some.
+        foreach (Type t in typeof(ITable).Assembly.GetTypes().Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass))
+            ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
+        AppData.Destroy();
+        AppData.Initialize();
 
-        Assert.True(TableManager.Inst.Initialize());
+        Assert.True(AppData.isValid);
         Assert.Equal("라이온즈", StringTBL.GetString(TeamGroupTBL.GetData(TeamListTBL.GetData(101).teamGroupTID).teamNameFullNo));
         Assert.Equal(ItemEffectType.Gold, ItemTBL.GetData(ItemTBL.goldTID).itemEffectType);
     }
