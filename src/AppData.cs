@@ -1,5 +1,6 @@
 /// <summary>
-/// The game's data: registers every table group with TableManager and loads them.
+/// The game's data: registers every table group with TableManager and loads them, and makes the
+/// local database's game record table.
 /// </summary>
 public static class AppData
 {
@@ -19,6 +20,7 @@ public static class AppData
         TableRegister.OnChallengeTBLs();
         TableRegister.OnMatchTBLs();
         isValid = TableManager.Inst.Initialize();
+        GlobalDataBase.Inst.OnExec_CREATE_GAMERECORD();
     }
 
     public static void Destroy()

@@ -78,6 +78,7 @@ public class MyClubSeasonMatchFinishScene : MyClubSubScene
             {
             	sceneProtocol.OnSend_R_SEASON_PENNANTRACE_MATCHEND();
            		sceneProtocol.OnSend_N_SEASON_PENNANTRACE_MATCHEND(1);
+           		GlobalDataBase.Inst.OnExec_UPDATE_MYCLUB_SEASON_RECORD(scheduleMgr.userTeamLeague);
             }
         }
         else // Pennant Race 경기가 없는 날(0, OFF)

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using Gong.DB;
+using LeagueSeason;
+using Match;
 using UnityEngine;
 using Xunit;
 
@@ -68,28 +70,37 @@ public class TableTests
         Assert.False(LoadFrom(AddBatterTBL.Inst, "AddBatter", string.Concat(Enumerable.Repeat("1\n", 67))));
     }
 
-    // J22: a game record written to the local database and read back.
+    // J22: after a club season game the user's player records go into the local database (the
+    // first game makes the card's row, the next adds to it) and are read back from it.
     [Fact]
-    public void LocalDatabaseKeepsAGameRecord()
+    public void ASeasonGamesRecordsAddUpInTheLocalDatabase()
     {
+        UserInfo.Initialize();
+        UserInfo.Inst.account.accountID = new System.Random().Next(1, int.MaxValue);
+        MyClubManager.Inst.Initialize();
+        ScheduleManager sMgr = MyClubManager.Inst.season.scheduleMgr;
+        sMgr.teamMgr.AddTeam(new LeagueSeason.Team(101, 0, null, 1, 1, true));
+        sMgr.pennantRace.Initialize(sMgr);
+        sMgr.pennantRace.matchPlaying.Add(new MatchPlay(new MatchInfo(1, 1, 101, 102, true, 0, 0, 0), 1));
+        GameResult result = sMgr.matchDataMgr.gameResult;
+        result.gameScore = new GameScoreboard();
+        result.gameScore.Reset(1, 12);
+        result.awayTeamRecord = new TeamRecord(1, 101, true);
+        result.awayTeamRecord.MakeBatterRecord(5001, 10101, 101)[(int)BatterRecord.Type.Hit1] = 2;
+        Assert.True(sMgr.pennantRace.ApplyMatchResult(sMgr));
+
+        GlobalDataBase.Inst.OnExec_CREATE_GAMERECORD();
+        GlobalDataBase.Inst.OnExec_UPDATE_MYCLUB_SEASON_RECORD(1);
+        GlobalDataBase.Inst.OnExec_UPDATE_MYCLUB_SEASON_RECORD(1);
+
         DataBaseManager db = DataBaseManager.Inst;
-        DataBaseWriter writer = db.ReadyCommand((ushort)DATABASE_KEY.CREATE_GAMERECORD);
-        db.UseDB("TableTests_" + Guid.NewGuid().ToString("N"));
-        writer.Line("CREATE TABLE GameRecord (CardUID INT NOT NULL PRIMARY KEY, Rec01 INT DEFAULT 0)");
-        db.ExecuteEx(true);
-
-        writer = db.ReadyCommand((ushort)DATABASE_KEY.UPDATE_GAMERECORD);
-        writer.Line("INSERT INTO GameRecord (CardUID, Rec01) VALUES ($uid, $win)");
-        writer.Param("$uid", 10101);
-        writer.Param("$win", 3);
-        db.ExecuteEx(true);
-
-        writer = db.ReadyCommand((ushort)DATABASE_KEY.SELECT_MYCLUB_SEASON_RECORD);
-        writer.Line("SELECT Rec01 FROM GameRecord WHERE CardUID = $uid");
-        writer.Param("$uid", 10101);
+        DataBaseWriter writer = db.ReadyCommand((ushort)DATABASE_KEY.SELECT_MYCLUB_SEASON_RECORD);
+        writer.Line("SELECT Rec04 FROM GameRecord WHERE GameIndex = $id AND CardUID = $uid");
+        writer.Param("$id", UserInfo.Inst.accountID);
+        writer.Param("$uid", 5001);
         DataBaseReader reader = db.ExecuteEx(false);
         Assert.True(reader.Read());
-        Assert.Equal(3, reader.GetInt(0));
+        Assert.Equal(4, reader.GetInt(0));
         reader.Close();
     }
 }
