@@ -70,8 +70,9 @@ namespace LeagueSeason
 		}
 
 		/// <summary>
-		/// Puts the two teams of a game into the season's match data: the user's team from its
-		/// lineup, the others from their mode's lineup table, each with its turn's starter.
+		/// Puts the two teams of a game into the season's match data: the league's teams from its
+		/// lineup table, a my-club season's user team from its lineup and the others from the
+		/// season's table, each with its turn's starter.
 		/// </summary>
 		public static bool BuildMatchTeams(ScheduleManager sMgr, MatchPlay play)
 		{
@@ -89,15 +90,15 @@ namespace LeagueSeason
 			Team team = sMgr.teamMgr.FindTeam(teamTID);
 			int starter = (team == null) ? 0 : team.starter;
 
+			if (sMgr.matchDataMgr.gameMode == Match.GameMode.League)
+				return TeamFactory.BuildLeagueTeam(sMgr.matchDataMgr, fieldType, teamTID, starter, sMgr.IsUserTeam(teamTID));
+
 			if (sMgr.IsUserTeam(teamTID) && sMgr.userRoster != null)
 			{
 				var userInfo = Singleton<UserInfo>.Inst;
 				return TeamFactory.BuildMyClubMatchTeam(sMgr.matchDataMgr, sMgr.userRoster.GetPlayers(RosterType.Lineup),
 					userInfo.accountID, fieldType, teamTID, userInfo.accountName, starter);
 			}
-
-			if (sMgr.matchDataMgr.gameMode == Match.GameMode.League)
-				return TeamFactory.BuildLeagueTeam(sMgr.matchDataMgr, fieldType, teamTID, starter);
 
 			return TeamFactory.BuildMyClubSeasonMatchTeam(sMgr.matchDataMgr, fieldType, sMgr.level, teamTID, starter);
 		}

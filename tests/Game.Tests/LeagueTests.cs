@@ -30,6 +30,10 @@ public class LeagueTests
 	{
 		Type sceneType = game.GetType("LeagueScene");
 		Skip.If(sceneType == null || game.GetType("PacketRead") == null, "LeagueScene is not in the build yet");
+		Singleton<NetworkManager>.Inst.Initialize();			// as the login scene does: network and tables
+		AppData.Destroy();
+		AppData.Initialize();
+		Assert.True(AppData.isValid);
 		dynamic leagueMgr = game.GetType("Singleton`1").MakeGenericType(game.GetType("LeagueManager")).GetProperty("Inst").GetValue(null);
 		leagueMgr.Initialize();
 		leagueMgr.OnCreateState(League.CreateState.WasCreated);
@@ -42,6 +46,8 @@ public class LeagueTests
 
 		var session = new Server.Session(Server.State.Seed(), new MemoryStream(), 1);
 		session.account = session.state.accounts[0];
+		UserInfo.Initialize();									// the logged-in account
+		Singleton<UserInfo>.Inst.account.accountID = session.account.id;
 		foreach (Net.PROTOCOL_TYPE request in new[] { Net.PROTOCOL_TYPE.R_LEAGUE_INFO, Net.PROTOCOL_TYPE.R_LEAGUE_INFO_TEAM, Net.PROTOCOL_TYPE.R_LEAGUE_INFO_RECORD })
 			scene.sceneProtocol.OnRecvMessage(request + 1, (dynamic)Reply(session, request));
 		Assert.Equal("Lobby", scene.sceneMgr.currentScene.ToString());
