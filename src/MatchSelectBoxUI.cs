@@ -37,7 +37,7 @@ public class MatchSelectInfo
 
     public ShopIntro shopIntroType { get; set; }
 
-    UIResc rescData;
+    UIResc rescData = new UIResc();
 
     /// <summary>
     /// The flags are indexed by the integer value of Match.PlayType. checkFlag marks play types
@@ -80,7 +80,7 @@ public class MatchSelectInfo
 
     public void SetRescource(string contents, string path, string name)
     {
-        // rescData is a struct-like field written member by member. It is passed as uiResc when
+        // rescData is written member by member. It is passed as uiResc when
         // the popup is opened.
         this.rescData.uiContents = contents;
         this.rescData.uiPath = path;

@@ -1,62 +1,88 @@
 extern alias server;
 using System;
-using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
+using LeagueSeason;
+using Net;
 using UnityEngine;
 using Xunit;
 using Server = server::GameServer;
 
 public class LeagueTests
 {
-	static readonly Assembly game = typeof(UIBase).Assembly;
+	static NetworkManager net { get { return Singleton<NetworkManager>.Inst; } }
+	static LeagueManager leagueMgr { get { return Singleton<LeagueManager>.Inst; } }
 
-	// The server stand-in's reply to a request, answered in-process; gives the reply's body.
-	static object Reply(Server.Session session, Net.PROTOCOL_TYPE request)
+	/// <summary> Runs frames (the network's too) until done says so. </summary>
+	public static void RunUntil(Func<bool> done, int frames = 600)
 	{
-		var stream = (MemoryStream)typeof(Server.Session).GetField("stream", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session);
-		stream.SetLength(0);
-		Server.Server.replies[(server::Net.PROTOCOL_TYPE)(int)request](session, new Server.Req(new byte[0]));
-		byte[] packet = stream.ToArray();
-		byte[] body = new byte[packet.Length - 8];
-		Array.Copy(packet, 8, body, 0, body.Length);
-		return Activator.CreateInstance(game.GetType("PacketRead"), body);
+		for (int i = 0; i < frames && !done(); i++)
+		{
+			Engine.Frame();
+			Thread.Sleep(2);
+		}
+		Assert.True(done());
 	}
 
-	// J17: the league scene as start/ joins it. Its load page asks for the league, the server's
-	// replies load the teams and the schedule, the lobby opens, and the scheduler opens the match
-	// page of the round, with the user's match of the schedule's first round.
-	[SkippableFact]
-	public void TheLeagueLoadsFromTheServersRepliesAndTheSchedulerOpensTheRoundsMatch()
+	/// <summary>
+	/// What the login leaves behind: the tables loaded, a connection to a server stand-in of its
+	/// own, the seeded account logged in (the server binds it to the connection) and known.
+	/// </summary>
+	public static Server.Server LogIn()
 	{
-		Type sceneType = game.GetType("LeagueScene");
-		Skip.If(sceneType == null || game.GetType("PacketRead") == null, "LeagueScene is not in the build yet");
-		Singleton<NetworkManager>.Inst.Initialize();			// as the login scene does: network and tables
 		AppData.Destroy();
 		AppData.Initialize();
 		Assert.True(AppData.isValid);
-		dynamic leagueMgr = game.GetType("Singleton`1").MakeGenericType(game.GetType("LeagueManager")).GetProperty("Inst").GetValue(null);
-		leagueMgr.Initialize();
-		leagueMgr.OnCreateState(League.CreateState.WasCreated);
+		var game = new Server.Server(Server.State.Seed(null), 0);
+		game.log = s => { };
+		game.Start();
+		net.Initialize();
+		bool connected = false;
+		net.ConnectedToServer("127.0.0.1", game.Port, r => connected = r.bResult, SERVER_TYPE.GSERVER);
+		RunUntil(() => connected);
+		GProtocol.OnSend_R_ACCOUNT_LOGIN("LeagueTests");
+		RunUntil(() => game.state.accountsByToken.Count > 0);
+		UserInfo.Initialize();
+		Singleton<ItemManager>.Inst.Initialize();
+		Singleton<UserInfo>.Inst.account.accountID = game.state.accountsByToken.Values.Single().id;
+		return game;
+	}
 
-		Engine.RegisterScene("LeagueScene", sceneType);
-		Engine.LoadScene("LeagueScene");
-		Engine.Frame();
-		dynamic scene = AppScene.scene;
-		Assert.Equal("Load", scene.sceneMgr.currentScene.ToString());
+	// J17: the league scene as start/ joins it, against the server stand-in. Its load page asks
+	// for the league and goes on to the lobby; the scheduler opens the round's match page; a
+	// quick game is chosen, the server starts it and the quick page opens with both teams built.
+	[Fact]
+	public void TheLeagueLoadsAndTheRoundsMatchStartsAsAQuickGame()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			leagueMgr.Initialize();
+			leagueMgr.OnCreateState(League.CreateState.WasCreated);
+			Engine.RegisterScene("LeagueScene", typeof(LeagueScene));
+			Engine.LoadScene("LeagueScene");
+			LeagueScene scene = null;
+			RunUntil(() => (scene = AppScene.scene as LeagueScene) != null && scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby);
+			Assert.Equal(3, leagueMgr.teamMgr.teamCount);
 
-		var session = new Server.Session(Server.State.Seed(), new MemoryStream(), 1);
-		session.account = session.state.accounts[0];
-		UserInfo.Initialize();									// the logged-in account
-		Singleton<UserInfo>.Inst.account.accountID = session.account.id;
-		foreach (Net.PROTOCOL_TYPE request in new[] { Net.PROTOCOL_TYPE.R_LEAGUE_INFO, Net.PROTOCOL_TYPE.R_LEAGUE_INFO_TEAM, Net.PROTOCOL_TYPE.R_LEAGUE_INFO_RECORD })
-			scene.sceneProtocol.OnRecvMessage(request + 1, (dynamic)Reply(session, request));
-		Assert.Equal("Lobby", scene.sceneMgr.currentScene.ToString());
-		Assert.Equal(3, leagueMgr.teamMgr.teamCount);
+			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
+			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
+			MatchPlay userMatch = leagueMgr.scheduleMgr.GetUserMatchPlay();
+			Assert.Equal(102, userMatch.matchInfo.awayTeamID);
+			Assert.Equal(101, userMatch.matchInfo.homeTeamID);
 
-		scene.sceneMgr.currentObject.subSceneUI.OnClickScheduler();
-		Assert.Equal("MatchMain", scene.sceneMgr.currentScene.ToString());
-		dynamic userMatch = leagueMgr.scheduleMgr.GetUserMatchPlay();
-		Assert.Equal(102, userMatch.matchInfo.awayTeamID);
-		Assert.Equal(101, userMatch.matchInfo.homeTeamID);
+			// The match select popup's choice (its frame needs art that the engine stand-in lacks): one quick game.
+			var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = 1, playStyle = Match.PlayStyle.All };
+			typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchQuick, 30);
+			Assert.Equal(Match.PlayType.Quick, leagueMgr.scheduleMgr.playType);
+			Assert.Equal(2, leagueMgr.scheduleMgr.matchDataMgr.teamMgr.teamCount);
+			// The quick page simulates the game two seconds on (MatchSimulator, part "match").
+		}
+		finally
+		{
+			game.Stop();
+		}
 	}
 }
