@@ -13,6 +13,8 @@ public class LeagueTests
 {
 	static NetworkManager net { get { return Singleton<NetworkManager>.Inst; } }
 	static LeagueManager leagueMgr { get { return Singleton<LeagueManager>.Inst; } }
+	/// <summary> The server stand-in's league replies, whose leagues are kept by account. </summary>
+	static readonly Type replies = typeof(Server.Server).Assembly.GetType("GameServer.LeagueReplies");
 
 	/// <summary> Runs frames (the network's too) until done says so. </summary>
 	public static void RunUntil(Func<bool> done, int frames = 600)
@@ -37,16 +39,41 @@ public class LeagueTests
 		var game = new Server.Server(Server.State.Seed(null), 0);
 		game.log = s => { };
 		game.Start();
+		((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		net.Initialize();
 		bool connected = false;
 		net.ConnectedToServer("127.0.0.1", game.Port, r => connected = r.bResult, SERVER_TYPE.GSERVER);
 		RunUntil(() => connected);
+		LoginResult login = null;
+		net.RegistRecvCallback((type, reader) => { if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN) GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out login); });
 		GProtocol.OnSend_R_ACCOUNT_LOGIN("LeagueTests");
-		RunUntil(() => game.state.accountsByToken.Count > 0);
+		RunUntil(() => login != null);
 		UserInfo.Initialize();
 		Singleton<ItemManager>.Inst.Initialize();
+		Singleton<GameNotiManager>.Inst.Initialize();
 		Singleton<UserInfo>.Inst.account.accountID = game.state.accountsByToken.Values.Single().id;
 		return game;
+	}
+
+	/// <summary> Ends the league scene (before its frames go on) and the server. </summary>
+	static void Leave(Server.Server game)
+	{
+		if (AppScene.scene is LeagueScene scene)
+			UnityEngine.Object.Destroy(scene.gameObject);
+		Engine.FlushDestroys();
+		game.Stop();
+	}
+
+	/// <summary> Loads the league scene and runs it to its lobby. </summary>
+	static LeagueScene LoadToLobby()
+	{
+		leagueMgr.Initialize();
+		leagueMgr.OnCreateState(League.CreateState.WasCreated);
+		Engine.RegisterScene("LeagueScene", typeof(LeagueScene));
+		Engine.LoadScene("LeagueScene");
+		LeagueScene scene = null;
+		RunUntil(() => (scene = AppScene.scene as LeagueScene) != null && scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby);
+		return scene;
 	}
 
 	// J17: the league scene as start/ joins it, against the server stand-in. Its load page asks
@@ -58,12 +85,7 @@ public class LeagueTests
 		Server.Server game = LogIn();
 		try
 		{
-			leagueMgr.Initialize();
-			leagueMgr.OnCreateState(League.CreateState.WasCreated);
-			Engine.RegisterScene("LeagueScene", typeof(LeagueScene));
-			Engine.LoadScene("LeagueScene");
-			LeagueScene scene = null;
-			RunUntil(() => (scene = AppScene.scene as LeagueScene) != null && scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby);
+			LeagueScene scene = LoadToLobby();
 			Assert.Equal(3, leagueMgr.teamMgr.teamCount);
 
 			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
@@ -82,7 +104,37 @@ public class LeagueTests
 		}
 		finally
 		{
-			game.Stop();
+			Leave(game);
+		}
+	}
+
+	// J17, the season's end: a league whose pennant race is over (the server's league past its
+	// last round) opens on its result; the reward closes the pennant race, and a league with no
+	// post season goes to the finish and the season's result.
+	[Fact]
+	public void AfterThePennantRaceTheRewardLeadsToTheSeasonsEnd()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			var session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accountsByToken.Values.Single() };
+			object league = replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
+			league.GetType().GetField("series").SetValue(league, (int)SeriesType.PennantResult);
+			league.GetType().GetField("round").SetValue(league, 0);
+			long gold = session.account.gold;
+
+			LeagueScene scene = LoadToLobby();
+			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
+			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
+
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantResultUI>(true).OnNext();
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
+			Assert.Equal(SeriesType.SeasonResult, leagueMgr.scheduleMgr.seriesType);
+			Assert.True(session.account.gold > gold);
+		}
+		finally
+		{
+			Leave(game);
 		}
 	}
 }
