@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using LeagueSeason;
 using Xunit;
 
@@ -88,5 +89,32 @@ public class SeasonTests
         info.Next(SeriesType.SeriesResult, 1);
         Assert.True(info.isSeasonResult);
         Assert.Equal(SeriesType.PostSeason_C, info.seriesType);
+    }
+
+    [Fact]
+    public void TheBattingRaceTakesBattersPastTheMarkOfPlateAppearancesPerTeamGame()
+    {
+        var teams = new TeamManager();
+        teams.Initialize();
+        var team = new Team(101, 0, new Roster(), 0, 0, true);
+        teams.AddTeam(team);
+        team.rankInfo.ApplyTeamRecord(6, 4, 0, 0);      // 10 games: the mark is 31 plate appearances
+        void Batter(int id, int bats, int hits)
+        {
+            BatterRecord r = team.recordInfo.MakeBatterRecord(id, id, 101);
+            r.SetRecord(BatterRecord.Type.Game, 10);
+            r.SetRecord(BatterRecord.Type.Bat, bats);
+            r.SetRecord(BatterRecord.Type.Hit1, hits);
+        }
+        Batter(1, 40, 12);      // .300
+        Batter(2, 32, 16);      // .500
+        Batter(3, 31, 20);      // at the mark, not past it
+
+        var ranking = new PlayerRecRanking(0);
+        ranking.Init(teams, 3);
+        ranking.RefreshPlayerRecRanking(101);
+
+        Assert.Equal(new[] { 2, 1 }, ranking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_AVG, true, false).Select(r => r.uniqueID));
+        Assert.Equal(3, ranking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_HIT, false, false)[0].uniqueID);
     }
 }
