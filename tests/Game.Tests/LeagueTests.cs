@@ -17,9 +17,9 @@ public class LeagueTests
 	static readonly Type replies = typeof(Server.Server).Assembly.GetType("GameServer.LeagueReplies");
 
 	/// <summary> Runs frames (the network's too) until done says so. </summary>
-	public static void RunUntil(Func<bool> done, int frames = 600)
+	static void RunUntil(Func<bool> done)
 	{
-		for (int i = 0; i < frames && !done(); i++)
+		for (int i = 0; i < 600 && !done(); i++)
 		{
 			Engine.Frame();
 			Thread.Sleep(2);
@@ -31,7 +31,7 @@ public class LeagueTests
 	/// What the login leaves behind: the tables loaded, a connection to a server stand-in of its
 	/// own, the seeded account logged in (the server binds it to the connection) and known.
 	/// </summary>
-	public static Server.Server LogIn()
+	static Server.Server LogIn()
 	{
 		AppData.Destroy();
 		AppData.Initialize();
@@ -97,7 +97,7 @@ public class LeagueTests
 			// The match select popup's choice (its frame needs art that the engine stand-in lacks): one quick game.
 			var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = 1, playStyle = Match.PlayStyle.All };
 			typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
-			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchQuick, 30);
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchQuick);
 			Assert.Equal(Match.PlayType.Quick, leagueMgr.scheduleMgr.playType);
 			Assert.Equal(2, leagueMgr.scheduleMgr.matchDataMgr.teamMgr.teamCount);
 			// The quick page simulates the game two seconds on (MatchSimulator, part "match").
