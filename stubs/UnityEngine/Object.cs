@@ -22,8 +22,8 @@ namespace UnityEngine
         public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => id;
 
-        // The engine's "fake null": a destroyed object compares equal to null.
-        static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+        // The engine's "fake null": a destroyed object, or a component made with new (on no game object), compares equal to null.
+        static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed && !(o is Component c && ReferenceEquals(c.gameObjectRef, null));
         public static bool operator ==(Object a, Object b)
         {
             bool la = Alive(a), lb = Alive(b);

@@ -1,9 +1,51 @@
 using Match;
+using LeagueSeason;
 using UnityEngine;
 using Xunit;
 
 public class MatchTests
 {
+    static void LoadTables()
+    {
+        foreach (var t in typeof(ITable).Assembly.GetTypes())
+            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
+            {
+                var table = (ITable)t.BaseType.GetProperty("Inst").GetValue(null);
+                table.Destroy();
+                try { table.Initialize(); } catch (System.Exception e) { System.Console.WriteLine(t.Name + " " + e.Message); }
+            }
+    }
+
+    // J21: the simulator plays a whole league game between two table lineups, as the season's
+    // simulate pages call it, and leaves the runs by inning and the players' records.
+    [Fact]
+    public void SimulatorPlaysAWholeGameFromTwoLineups()
+    {
+        LoadTables();
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+
+        Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
+        GameResult result = dataMgr.gameResult;
+        GameScoreboard score = result.gameScore;
+        Assert.True(score.inning >= 9);
+        int away = 0, home = 0;
+        for (int inning = 1; inning <= score.inning; inning++)
+        {
+            away += score.GetInningScore(inning, true);
+            home += score.GetInningScore(inning, false);
+        }
+        Assert.Equal(score.awayScore, away);
+        Assert.Equal(score.homeScore, home);
+
+        // every batter of the away lineup came to bat, and the team's runs are its batters' runs
+        Assert.Equal(9, result.awayTeamRecord.batterRecords.Count);
+        Assert.All(result.awayTeamRecord.batterRecords, r => Assert.True(r.GetRecord(BatterRecord.Type.Bat) + r.GetRecord(BatterRecord.Type.Balls) > 0));
+        Assert.Equal(score.awayScore, result.awayTeamRecord.GetTeamBatterRecord().GetRecord(BatterRecord.Type.Runs));
+    }
+
     [Fact]
     public void ScoreboardKeepsRunsByInningAndEndsOnAWalkOff()
     {
