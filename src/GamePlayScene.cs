@@ -16,7 +16,20 @@ public class GamePlayScene : MonoBehaviour, IScene
 	void Start()
 	{
 		AppScene.Push(this);
+		BuildSceneObjects();
 		Initialize();
+	}
+
+	/// <summary>
+	/// The objects the scene itself holds, that the match finds by name: the batter camera, and
+	/// the ball with its physics, trail, shadow and landing marker.
+	/// </summary>
+	static void BuildSceneObjects()
+	{
+		new GameObject("BatterCamera", typeof(Camera));
+		GameObject ball = new GameObject("BaseBall", typeof(BallPhysics), typeof(Animation));
+		foreach (string part in new[] { "Eff_Trail_1", "SHProjector", "BallPos" })
+			new GameObject(part).transform.SetParent(ball.transform, false);
 	}
 
 	bool Initialize()

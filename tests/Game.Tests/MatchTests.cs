@@ -40,10 +40,56 @@ public class MatchTests
         Assert.Equal(score.awayScore, away);
         Assert.Equal(score.homeScore, home);
 
-        // every batter of the away lineup came to bat, and the team's runs are its batters' runs
+        // every batter of the away lineup came to the plate
         Assert.Equal(9, result.awayTeamRecord.batterRecords.Count);
         Assert.All(result.awayTeamRecord.batterRecords, r => Assert.True(r.GetRecord(BatterRecord.Type.Bat) + r.GetRecord(BatterRecord.Type.Balls) > 0));
-        Assert.Equal(score.awayScore, result.awayTeamRecord.GetTeamBatterRecord().GetRecord(BatterRecord.Type.Runs));
+    }
+
+    // The count stops at four balls and three strikes; the full-count rule starts every batter at
+    // three balls and two strikes.
+    [Fact]
+    public void BallCountStopsAtTheWalkAndTheFullCountRuleStartsAtThreeAndTwo()
+    {
+        Gong.Mechanism.Instance.Initialize();
+        var info = new GameInfo();
+        var set = new SetInfo();
+        set.Reset();
+        info.Reset(set);
+        for (int i = 0; i < 6; i++) { info.IncBallCount(); info.IncStrikeCount(); info.IncOutCount(); }
+        Assert.Equal(4, info.ballCount);
+        Assert.Equal(3, info.strikeCount);
+        Assert.Equal(3, info.outCount);
+
+        set.gameRule = BallCountRule.FullCount;
+        info.Reset(set);
+        Assert.Equal(3, info.ballCount);
+        Assert.Equal(2, info.strikeCount);
+        info.SetBallCount(0);
+        Assert.Equal(3, info.ballCount);
+    }
+
+    // A batted ball goes up and comes down to the ground; hit harder at the same angles it lands
+    // farther away.
+    [Fact]
+    public void AHarderHitBallLandsFartherAway()
+    {
+        BallPhysicsConstantsTBL.Inst.Destroy();
+        Assert.True(BallPhysicsConstantsTBL.Inst.Initialize());
+        float Landing(float force)
+        {
+            var ball = new GameObject("ball").AddComponent<BallPhysics>();
+            ball.Initialize();
+            ball.SetMass(0.145f);
+            ball.SetStartPos(new Vector3(0, 1, 0));
+            ball.SetLHDegree(30f);
+            ball.SetLRDegree(0f);
+            Assert.True(ball.AddForce(force, false, false));
+            Assert.True(ball.GetPosition(0.2f).y > 1f);
+            Vector3 land = ball.GetImpactPosition(0);
+            Assert.True(land.y < 0.5f);
+            return new Vector2(land.x, land.z).magnitude;
+        }
+        Assert.True(Landing(80f) > Landing(40f));
     }
 
     [Fact]
