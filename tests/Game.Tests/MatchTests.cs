@@ -92,6 +92,21 @@ public class MatchTests
         Assert.True(Landing(80f) > Landing(40f));
     }
 
+    // The judge's strike zone comes from the common table: a pitch through its middle is a strike,
+    // one wide of the plate or on its top edge is a ball.
+    [Fact]
+    public void APitchInsideTheZoneIsAStrikeAndOneOnItsEdgeIsABall()
+    {
+        DefaultCommonTBL.Inst.Destroy();
+        Assert.True(DefaultCommonTBL.Inst.Initialize());
+        MatchUtility.CalcStrikeZone();
+        Vector3 middle = MatchUtility.strikeZoneCenter;
+        Assert.True(GameUtil.IsStrike(middle));
+        Assert.False(GameUtil.IsStrike(middle + new Vector3(MatchUtility.strikeZoneSize.width, 0, 0)));
+        Assert.True(MatchUtility.CheckStrikeZone(middle));
+        Assert.False(MatchUtility.CheckStrikeZone(new Vector2(0, MatchUtility.strikeZoneSize.yMax)));
+    }
+
     [Fact]
     public void ScoreboardKeepsRunsByInningAndEndsOnAWalkOff()
     {
