@@ -5,15 +5,15 @@ using Xunit;
 
 public class MatchTests
 {
+    // The tables as the program loads them after login (AppData: every TableRegister group).
     static void LoadTables()
     {
         foreach (var t in typeof(ITable).Assembly.GetTypes())
-            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
-            {
-                var table = (ITable)t.BaseType.GetProperty("Inst").GetValue(null);
-                table.Destroy();
-                try { table.Initialize(); } catch (System.Exception e) { System.Console.WriteLine(t.Name + " " + e.Message); }
-            }
+            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass)
+                ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
+        AppData.Destroy();
+        AppData.Initialize();
+        Assert.True(AppData.isValid);
     }
 
     // J21: the simulator plays a whole league game between two table lineups, as the season's
