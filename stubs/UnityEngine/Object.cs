@@ -117,6 +117,8 @@ namespace UnityEngine
         internal bool keepOnLoad;
         // Made from a placeholder asset: components added to it get blank serialized references.
         internal bool placeholder;
+        /// <summary>The root of a placeholder prefab (or its copy): its fields are filled as a prefab of its own.</summary>
+        internal bool prefabRoot;
         // A prefab asset (from Resources or a bundle): never woken, never in the scene's lists.
         internal bool isAsset;
 
@@ -514,7 +516,7 @@ namespace UnityEngine
             t.children.Clear();
             var go = new GameObject(src.name, t)
             {
-                activeSelfFlag = src.activeSelfFlag, tag = src.tag, layer = src.layer, placeholder = src.placeholder,
+                activeSelfFlag = src.activeSelfFlag, tag = src.tag, layer = src.layer, placeholder = src.placeholder, prefabRoot = src.prefabRoot,
             };
             map[src] = go; map[src.transform] = t;
             typeof(Transform).GetField("parentRef", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, parent);

@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -87,23 +88,91 @@ public class MyClubTests
 		Assert.Equal(3, refreshed);
 	}
 
+	static NetworkManager net { get { return Singleton<NetworkManager>.Inst; } }
+	static MyClubManager myClubMgr { get { return Singleton<MyClubManager>.Inst; } }
+
+	/// <summary> Runs frames until done says so (the network's replies come in on the frames). </summary>
+	static void FramesUntil(Func<bool> done, string what)
+	{
+		for (int i = 0; i < 1000 && !done(); i++)
+		{
+			Engine.ThrowExceptions = true;
+			try { Engine.Frame(); }
+			finally { Engine.ThrowExceptions = false; }
+			System.Threading.Thread.Sleep(2);
+		}
+		Assert.True(done(), what);
+	}
+
+	/// <summary>
+	/// The server stand-in in-process with its seeded account (its club made or not), and the
+	/// network logged in to it as the login leaves it: the tables loaded, the account's game info read.
+	/// </summary>
+	static server::GameServer.Server LoggedIn(bool clubCreated)
+	{
+		// The tables, loaded anew as the login's patch step does.
+		AppData.Destroy();
+		AppData.Initialize();
+		// The account's managers, as the login scene starts them before the account data comes.
+		UserInfo.Initialize();
+		Singleton<ItemManager>.Inst.Initialize();
+		myClubMgr.Initialize();
+		Singleton<EventModeManager>.Inst.Initialize();
+		Singleton<ConditionTimer>.Inst.Initialize();
+		Singleton<GameNotiManager>.Inst.Initialize();
+		var game = new server::GameServer.Server(server::GameServer.State.Seed("myclub-test"), 0);
+		game.log = s => { };
+		game.state.accounts[0].myClubCreated = clubCreated;
+		game.Start();
+		bool loaded = false;
+		net.Initialize();
+		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
+		{
+			loaded |= type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO;
+		});
+		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
+		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected");
+		Net.GProtocol.OnSend_R_ACCOUNT_LOGIN("myclub-test");
+		FramesUntil(() => loaded, "logged in");
+		// What the account's game info tells the club (the login part reads the rest of it).
+		myClubMgr.SetCreate(clubCreated ? MyClub.CreateState.WasCreated : MyClub.CreateState.NotCreate);
+		return game;
+	}
+
+	/// <summary> Loads the club scene after the login; the scene's load page runs to the page it opens. </summary>
+	static dynamic ClubScene(string page)
+	{
+		Engine.RegisterScene("MyClubScene", GameType("MyClubScene"));
+		Engine.LoadScene("MyClubScene");
+		dynamic scene = null;
+		FramesUntil(() => (scene = AppScene.scene) != null && scene.sceneMgr.currentScene.ToString() == page, "page " + page);
+		return scene;
+	}
+
+	// J11: from the login's state with no club, the club scene opens the create page; the team
+	// chosen there is sent, the server makes the club, and the load page reads it into the main menu.
 	[SkippableFact]
 	public void J11_AClubSceneWithNoClubOpensTheCreatePage()
 	{
-		Type sceneType = GameType("MyClubScene");
-		Engine.RegisterScene("MyClubScene", sceneType);
-		Engine.ThrowExceptions = true;
+		var game = LoggedIn(false);
 		try
 		{
-			Engine.LoadScene("MyClubScene");
-			Engine.Frame();
-			dynamic scene = AppScene.scene;
-			Assert.Equal("Create", scene.sceneMgr.currentScene.ToString());
+			dynamic scene = ClubScene("Create");
 			Assert.True(UIManager.uiMainMgr.At((int)UI.MyClubScene).isActive);
+			dynamic create = scene.sceneMgr.currentObject;
+			create.subSceneUI.OnClickNextPage();
+			((Component)create.subSceneUI).GetComponentInChildren<MyClubCreateTeamInfoUI>(true).OnClickConfirm();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "MainMenu", "main menu");
+			Assert.True(game.state.accounts[0].myClubCreated);
+			Assert.Equal(MyClub.CreateState.WasCreated, myClubMgr.createState);
+			// The team chosen on the page (the start team, group 3) is the club's, with its lineup.
+			Assert.Equal(3, myClubMgr.teamGroupTID);
+			Assert.Equal(10, myClubMgr.roster.GetMainRosterPlayers().Count);
 		}
 		finally
 		{
-			Engine.ThrowExceptions = false;
+			net.Release();
+			game.Stop();
 		}
 	}
 }

@@ -68,7 +68,7 @@ namespace Manage.MyClub
 			/// <summary>The stats the slots' skills add, summed.</summary>
 			public StatUnit GetStat()
 			{
-				StatUnit stat = new StatUnit();
+				StatUnit stat = StatUnit.Build();
 				foreach (Attribute att in slots)
 				{
 					MyClubPlayerSkillListData data = att.data;

@@ -2,7 +2,9 @@
 // figures and its full info (cards, lineup, staff, equipment), the season's play info, the versus
 // lobby's info and the placement matches' results, each written in the order Net.GProtocol's
 // OnRecv_A_* reads it.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Net;
 
@@ -17,6 +19,27 @@ namespace GameServer
             public int rank, highestRank, gradeLv = 1;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
             public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
+            /// <summary> The lineup: card item TID, position and batting order. </summary>
+            public List<(int card, int position, int order)> lineup = new List<(int, int, int)>();
+        }
+
+        /// <summary> The game's data files: under src/ when started from the project's root, else beside the program. </summary>
+        static readonly string tables = Directory.Exists(Path.Combine("src", "Resources", "TBL"))
+            ? Path.Combine("src", "Resources", "TBL") : Path.Combine(AppContext.BaseDirectory, "Resources", "TBL");
+
+        static IEnumerable<int[]> Rows(string table) =>
+            File.ReadAllLines(Path.Combine(tables, table + ".txt")).Where(l => l.Length > 0 && l[0] != '#')
+                .Select(l => l.Split('\t').Select(x => int.TryParse(x, out int v) ? v : 0).ToArray());
+
+        /// <summary> The club's cards become the chosen team group's starting lineup (MyClubCreateTeamLineup). </summary>
+        static void MakeTeam(State state, Account a, Club c, int teamGroup)
+        {
+            int teamTID = Rows("TeamList").First(r => r[1] == teamGroup)[0];
+            c.teamGroup = teamGroup;
+            a.cards.Clear();
+            c.lineup.Clear();
+            foreach (int[] r in Rows("MyClubCreateTeamLineup").Where(r => r[0] == teamTID))
+                c.lineup.Add((state.AddCard(a, r[2]).itemTID, r[4], r[3]));
         }
 
         class Placement
@@ -35,7 +58,6 @@ namespace GameServer
 
         static readonly Dictionary<int, Club> clubs = new Dictionary<int, Club>();
 
-        const int LineupSize = 9;
         const short InvenMax = 100, StorageMax = 30;
 
         static Club ClubOf(Account a)
@@ -51,7 +73,7 @@ namespace GameServer
             int teamGroup = req.Byte();
             Account a = s.account;
             a.myClubCreated = true;
-            ClubOf(a).teamGroup = teamGroup;
+            MakeTeam(s.state, a, ClubOf(a), teamGroup);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CREATE, new Body().I32((int)ReturnCode.S_SUCCESS).U8(teamGroup));
         }
 
@@ -82,6 +104,8 @@ namespace GameServer
                 return;
             }
             Club c = ClubOf(a);
+            if (c.lineup.Count == 0)
+                MakeTeam(s.state, a, c, 1);                     // a club made before: the first team's lineup
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
                 .I16(InvenMax).I16(StorageMax)
@@ -99,17 +123,13 @@ namespace GameServer
                 for (int j = 0; j < 21; j++) b.U8(0);           // training stats
                 for (int j = 0; j < 3; j++) b.I32(0);           // three open skill slots
             }
-            // The first cards make the lineup: a starting pitcher, then the fielders in order.
-            int lineup = System.Math.Min(LineupSize, a.cards.Count);
-            b.U8(lineup);
-            for (int i = 0; i < lineup; i++)
-                b.I32(a.cards[i].itemTID).U8(i == 0 ? (int)PlayerPositionSP : i + 1).U8(i == 0 ? 0 : i);
+            b.U8(c.lineup.Count);
+            foreach (var (card, position, order) in c.lineup)
+                b.I32(card).U8(position).U8(order);
             b.U8(0);                                            // storage
             b.U8(0);                                            // staff
             s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
         }
-
-        const int PlayerPositionSP = 10;
 
         [Handles(PROTOCOL_TYPE.R_SEASON_PLAY_INFO)]
         static void SeasonPlayInfo(Session s, Req req)
