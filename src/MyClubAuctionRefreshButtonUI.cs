@@ -13,7 +13,7 @@ public class MyClubAuctionRefreshButtonUI : UIBase
 
     public bool         isAction;
 
-    private ExpireTimer remainTimer;
+    private ExpireTimer remainTimer = new ExpireTimer();
 
     public Action       onClickRefresh;
 

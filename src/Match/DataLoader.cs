@@ -221,6 +221,8 @@ namespace Match
 			}
 			for (int i = 0; i < players.Length; i++)
 			{
+				// A built team's array has empty slots past its players.
+				if (null == players[i]) continue;
 				xPlayerData xPlayerData = new xPlayerData();
 				xPlayerData.uniqueID = players[i].cardUID;
 				xPlayerData.cardTID = players[i].cardTID;

@@ -699,7 +699,7 @@ namespace MyClub
         /// </summary>
         public int waitingTime;
 
-        public ExpireTimer waitingTimer;
+        public ExpireTimer waitingTimer = new ExpireTimer();
 
         /// <summary>
         /// 잔여 시간
@@ -709,7 +709,7 @@ namespace MyClub
         /// <summary>
         /// 잔여 시간 타이머
         /// </summary>
-        public ExpireTimer remainTimer;
+        public ExpireTimer remainTimer = new ExpireTimer();
 
         /// <summary>
         /// 입찰 횟수

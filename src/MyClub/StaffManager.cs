@@ -8,11 +8,7 @@ namespace MyClub
     /// </summary>
     public class TeamStaffInfo
     {
-        /// <summary>
-        /// remainTimer is never created in this class, so it must be assigned before Reset or
-        /// SetCoach.
-        /// </summary>
-        public ExpireTimer remainTimer;
+        public ExpireTimer remainTimer = new ExpireTimer();
         public MyClubStaffConstData coachInfo;
         public int expireTime;
 

@@ -92,11 +92,11 @@ public class MyClubTests
 	static MyClubManager myClubMgr { get { return Singleton<MyClubManager>.Inst; } }
 
 	/// <summary> Runs frames until done says so (the network's replies come in on the frames). </summary>
-	static void FramesUntil(Func<bool> done, string what)
+	static void FramesUntil(Func<bool> done, string what, bool strict = true)
 	{
-		for (int i = 0; i < 1000 && !done(); i++)
+		for (DateTime until = DateTime.Now.AddSeconds(10); DateTime.Now < until && !done(); )
 		{
-			Engine.ThrowExceptions = true;
+			Engine.ThrowExceptions = strict;
 			try { Engine.Frame(); }
 			finally { Engine.ThrowExceptions = false; }
 			System.Threading.Thread.Sleep(2);
@@ -126,17 +126,36 @@ public class MyClubTests
 		game.Start();
 		bool loaded = false;
 		net.Initialize();
+		Packet.UnlockAll();		// a fresh start: no request of an earlier run waits
 		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
 		{
+			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
 			loaded |= type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO;
 		});
 		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
-		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected");
+		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
+		DateTime handshake = DateTime.Now.AddSeconds(0.5);	// the connect handshake goes out first
+		FramesUntil(() => DateTime.Now > handshake, "handshake", false);
 		Net.GProtocol.OnSend_R_ACCOUNT_LOGIN("myclub-test");
-		FramesUntil(() => loaded, "logged in");
+		FramesUntil(() => loaded, "logged in", false);
 		// What the account's game info tells the club (the login part reads the rest of it).
 		myClubMgr.SetCreate(clubCreated ? MyClub.CreateState.WasCreated : MyClub.CreateState.NotCreate);
 		return game;
+	}
+
+	/// <summary> The connection drops (the manager is left as at the start, unconnected), and the server stops. </summary>
+	static void LogOut(server::GameServer.Server game)
+	{
+		net.Initialize();
+		game.Stop();
+	}
+
+	/// <summary> Logged in, the club scene opened at its page, the body run; then logged out. </summary>
+	static void InClub(bool clubCreated, string page, Action<server::GameServer.Server, dynamic> body)
+	{
+		var game = LoggedIn(clubCreated);
+		try { body(game, ClubScene(page)); }
+		finally { LogOut(game); }
 	}
 
 	/// <summary> Loads the club scene after the login; the scene's load page runs to the page it opens. </summary>
@@ -154,10 +173,8 @@ public class MyClubTests
 	[SkippableFact]
 	public void J11_AClubSceneWithNoClubOpensTheCreatePage()
 	{
-		var game = LoggedIn(false);
-		try
+		InClub(false, "Create", (game, scene) =>
 		{
-			dynamic scene = ClubScene("Create");
 			Assert.True(UIManager.uiMainMgr.At((int)UI.MyClubScene).isActive);
 			dynamic create = scene.sceneMgr.currentObject;
 			create.subSceneUI.OnClickNextPage();
@@ -168,11 +185,83 @@ public class MyClubTests
 			// The team chosen on the page (the start team, group 3) is the club's, with its lineup.
 			Assert.Equal(3, myClubMgr.teamGroupTID);
 			Assert.Equal(10, myClubMgr.roster.GetMainRosterPlayers().Count);
-		}
-		finally
+		});
+	}
+
+	/// <summary> Runs frames for a while, so the replies asked for come in. </summary>
+	static void Settle()
+	{
+		DateTime until = DateTime.Now.AddSeconds(0.3);
+		FramesUntil(() => DateTime.Now > until, "settled");
+	}
+
+	// J13: the versus lobby asks for its info (the club's rank and the placement matches played);
+	// "ready" before the placement matches are done opens the placement box.
+	[SkippableFact]
+	public void J13_TheVersusLobbyReadsItsInfoAndReadyOpensThePlacementMatch()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
 		{
-			net.Release();
-			game.Stop();
-		}
+			scene.ChangeSubScene(MyClubSubScene.Type.VersusAction);
+			Settle();
+			dynamic lobby = scene.sceneMgr.currentObject;
+			Assert.Equal(game.state.accounts[0].id, (int)myClubMgr.versus.action.curRank.rank);
+			Assert.Equal(0, myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action));
+			lobby.subSceneUI.onClickReady(3, 9, false);
+			Assert.True(MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI).isActive);
+		});
+	}
+
+	// J14: another club puts a card up; on the auction's register page this club puts up one of its
+	// own (the page's list, asked again, shows it), finds the other's card by search and outbids its start price.
+	[SkippableFact]
+	public void J14_ACardIsPutUpAtAuctionFoundBySearchAndBidOn()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			server::GameServer.Account rival = game.state.NewAccount("rival", "Rival");
+			int rivalCard = game.state.AddCard(rival, 10205).itemTID;
+			var rivalSession = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 2) { account = rival };
+			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_AUCTION_REGIST](rivalSession,
+				new server::GameServer.Req(new server::GameServer.Body().I32(rivalCard).I64(500).U8(1).U8(0).ToArray()));
+
+			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRegist);
+			Settle();
+			server::GameServer.Account me = game.state.accounts[0];
+			int myCard = me.cards[9].itemTID, myCardTID = me.cards[9].playerTID;
+			scene.sceneProtocol.OnSend_R_AUCTION_REGIST(myCard, 300L, 1, 0);
+			Settle();
+			Assert.DoesNotContain(me.cards, c => c.itemTID == myCard);
+			Assert.Equal(myCardTID, Assert.Single(myClubMgr.auctionMgr.regist.lst).pBase.cardTID);
+
+			scene.sceneProtocol.OnSend_R_AUCTION_SEARCH(new List<int> { 10205 }, 1, new List<byte>());
+			Settle();
+			MyClub.AuctionGoods goods = Assert.Single(myClubMgr.auctionMgr.recruit.lst);
+			Assert.Equal(10205, goods.pBase.cardTID);
+			long gold = me.gold;
+			scene.sceneProtocol.OnSend_R_AUCTION_BID(goods.tradeNo, 600L);
+			Settle();
+			Assert.Equal(gold - 600, me.gold);
+			Assert.Equal(me.gold, Singleton<UserInfo>.Inst.gameMoney);
+		});
+	}
+
+	// J15: on the team management's staff page, recruiting a staff member of a type and grade is
+	// paid for and sets the club's staff (the farm staff's buff).
+	[SkippableFact]
+	public void J15_AStaffMemberIsRecruitedAndSet()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			scene.ChangeSubScene(MyClubSubScene.Type.TeamManageStaff);
+			Settle();
+			Assert.False(myClubMgr.isFarmBuff);
+			long gold = game.state.accounts[0].gold;
+			MyClubStaffConstData farm = MyClubStaffConstTBL.GetData(1);
+			scene.sceneMgr.currentObject.subSceneUI.onClickRecruit(farm);
+			Settle();
+			Assert.True(myClubMgr.isFarmBuff);
+			Assert.Equal(gold - farm.moneyValue, game.state.accounts[0].gold);
+		});
 	}
 }

@@ -56,14 +56,14 @@ namespace GameServer
             return list;
         }
 
-        static readonly Dictionary<int, Club> clubs = new Dictionary<int, Club>();
+        static readonly Dictionary<Account, Club> clubs = new Dictionary<Account, Club>();
 
         const short InvenMax = 100, StorageMax = 30;
 
         static Club ClubOf(Account a)
         {
-            if (!clubs.TryGetValue(a.id, out Club c))
-                clubs[a.id] = c = new Club { rank = a.id, highestRank = a.id };
+            if (!clubs.TryGetValue(a, out Club c))
+                clubs[a] = c = new Club { rank = a.id, highestRank = a.id };
             return c;
         }
 
@@ -173,6 +173,128 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
+        }
+    
+        /// <summary> A card put up at auction: its seller, prices and the highest bidder. </summary>
+        class Goods
+        {
+            public long tradeNo;
+            public Account seller, buyer;
+            public int sellType, cardUID, cardTID;
+            public long startPrice, highPrice;
+            public int bidCount;
+        }
+
+        static readonly Dictionary<State, List<Goods>> auctions = new Dictionary<State, List<Goods>>();
+        const int BidMax = 10, AuctionSeconds = 3600;
+        /// <summary> A failure with no code of its own (Result.FAIL_BEGIN, the first failure). </summary>
+        const int Refused = 10000;
+
+        static List<Goods> AuctionOf(State state)
+        {
+            if (!auctions.TryGetValue(state, out List<Goods> list))
+                auctions[state] = list = new List<Goods>();
+            return list;
+        }
+
+        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the bid's end and wait seconds. </summary>
+        static Body Training(Body b)
+        {
+            for (int j = 0; j < 21; j++) b.U8(0);
+            for (int j = 0; j < 3; j++) b.I32(0);
+            return b.I32(AuctionSeconds).I32(0);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_LIST)]
+        static void AuctionRegistList(Session s, Req req)
+        {
+            var mine = AuctionOf(s.state).Where(g => g.seller == s.account).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mine.Count);
+            foreach (Goods g in mine)
+                Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount)
+                    .I32(g.buyer?.id ?? 0).I64(g.highPrice).I32(g.cardTID).I32(0).U8(0).I32(0));    // the card, its training sub id, level, condition
+            s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_LIST, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST)]
+        static void AuctionRegist(Session s, Req req)
+        {
+            int cardUID = req.I32();
+            long price = req.I64();
+            req.Byte();                                         // time TID: every bid runs AuctionSeconds
+            int sellType = req.Byte();
+            Account a = s.account;
+            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            long commission = price / 20;
+            if (card == null || price <= 0 || a.gold < commission)
+            {
+                s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32(Refused));
+                return;
+            }
+            a.cards.Remove(card);
+            ClubOf(a).lineup.RemoveAll(l => l.card == cardUID);
+            a.gold -= commission;
+            List<Goods> list = AuctionOf(s.state);
+            var g = new Goods { tradeNo = list.Count + 1, seller = a, sellType = sellType, cardUID = cardUID, cardTID = card.playerTID, startPrice = price };
+            list.Add(g);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.tradeNo).I32(cardUID).I64(commission).I64(a.gold));
+        }
+
+        /// <summary> The goods of the asked cards (all when none is asked) and sell types, not the asker's own, one page. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_SEARCH)]
+        static void AuctionSearch(Session s, Req req)
+        {
+            var cards = Enumerable.Range(0, (ushort)req.I16()).Select(_ => req.I32()).ToList();
+            var types = Enumerable.Range(0, req.Byte()).Select(_ => (int)req.Byte()).ToList();
+            int page = req.I32();
+            var found = AuctionOf(s.state).Where(g => g.seller != s.account && (cards.Count == 0 || cards.Contains(g.cardTID))
+                && (types.Count == 0 || types.Contains(g.sellType))).ToList();
+            var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(found.Count).I32(1).I32(page)
+                .U8(BidMax - bids.Count).U8(BidMax).U8(bids.Count);
+            foreach (Goods g in bids) b.I64(g.tradeNo).I64(g.highPrice);
+            b.U8(found.Count);
+            foreach (Goods g in found)
+                Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I64(g.highPrice)
+                    .I32(g.cardTID).I32(0).U8(0).I32(0));          // the card, its training sub id, level, condition
+            s.Send(PROTOCOL_TYPE.A_AUCTION_SEARCH, b);
+        }
+
+        /// <summary> A bid over the highest (and at least the start price) takes the gold and becomes the highest. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_BID)]
+        static void AuctionBid(Session s, Req req)
+        {
+            long tradeNo = req.I64(), price = req.I64();
+            Account a = s.account;
+            Goods g = AuctionOf(s.state).FirstOrDefault(x => x.tradeNo == tradeNo);
+            if (g == null || g.seller == a || price < g.startPrice || price <= g.highPrice || a.gold < price)
+            {
+                s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32(Refused));
+                return;
+            }
+            if (g.buyer != null) g.buyer.gold += g.highPrice;  // the one outbid gets the gold back
+            a.gold -= price;
+            g.buyer = a; g.highPrice = price; g.bidCount++;
+            int bids = AuctionOf(s.state).Count(x => x.buyer == a);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32((int)ReturnCode.S_SUCCESS).I64(tradeNo).I64(price)
+                .U8(BidMax - bids).U8(BidMax).I32(g.cardTID).I64(a.gold));
+        }
+
+        /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_STAFF_RECRUIT)]
+        static void StaffRecruit(Session s, Req req)
+        {
+            int type = req.Byte(), grade = req.Byte();
+            Account a = s.account;
+            int[] staff = Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money type, price, seconds
+            if (staff == null || a.gold < staff[4])
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));
+                return;
+            }
+            a.gold -= staff[4];
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(type).I32(staff[0]).U8(0).I32(staff[5]).I32(0).I32(0).I64(a.gold).I64(a.cash));
         }
     }
 }
