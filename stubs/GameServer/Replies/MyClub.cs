@@ -2,7 +2,9 @@
 // figures and its full info (cards, lineup, staff, equipment), the season's play info, the versus
 // lobby's info and the placement matches' results, each written in the order Net.GProtocol's
 // OnRecv_A_* reads it.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Net;
 
@@ -17,6 +19,27 @@ namespace GameServer
             public int rank, highestRank, gradeLv = 1;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
             public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
+            /// <summary> The lineup: card item TID, position and batting order. </summary>
+            public List<(int card, int position, int order)> lineup = new List<(int, int, int)>();
+        }
+
+        /// <summary> The game's data files: under src/ when started from the project's root, else beside the program. </summary>
+        static readonly string tables = Directory.Exists(Path.Combine("src", "Resources", "TBL"))
+            ? Path.Combine("src", "Resources", "TBL") : Path.Combine(AppContext.BaseDirectory, "Resources", "TBL");
+
+        static IEnumerable<int[]> Rows(string table) =>
+            File.ReadAllLines(Path.Combine(tables, table + ".txt")).Where(l => l.Length > 0 && l[0] != '#')
+                .Select(l => l.Split('\t').Select(x => int.TryParse(x, out int v) ? v : 0).ToArray());
+
+        /// <summary> The club's cards become the chosen team group's starting lineup (MyClubCreateTeamLineup). </summary>
+        static void MakeTeam(State state, Account a, Club c, int teamGroup)
+        {
+            int teamTID = Rows("TeamList").First(r => r[1] == teamGroup)[0];
+            c.teamGroup = teamGroup;
+            a.cards.Clear();
+            c.lineup.Clear();
+            foreach (int[] r in Rows("MyClubCreateTeamLineup").Where(r => r[0] == teamTID))
+                c.lineup.Add((state.AddCard(a, r[2]).itemTID, r[4], r[3]));
         }
 
         class Placement
@@ -33,15 +56,14 @@ namespace GameServer
             return list;
         }
 
-        static readonly Dictionary<int, Club> clubs = new Dictionary<int, Club>();
+        static readonly Dictionary<Account, Club> clubs = new Dictionary<Account, Club>();
 
-        const int LineupSize = 9;
         const short InvenMax = 100, StorageMax = 30;
 
         static Club ClubOf(Account a)
         {
-            if (!clubs.TryGetValue(a.id, out Club c))
-                clubs[a.id] = c = new Club { rank = a.id, highestRank = a.id };
+            if (!clubs.TryGetValue(a, out Club c))
+                clubs[a] = c = new Club { rank = a.id, highestRank = a.id };
             return c;
         }
 
@@ -51,7 +73,7 @@ namespace GameServer
             int teamGroup = req.Byte();
             Account a = s.account;
             a.myClubCreated = true;
-            ClubOf(a).teamGroup = teamGroup;
+            MakeTeam(s.state, a, ClubOf(a), teamGroup);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CREATE, new Body().I32((int)ReturnCode.S_SUCCESS).U8(teamGroup));
         }
 
@@ -82,6 +104,8 @@ namespace GameServer
                 return;
             }
             Club c = ClubOf(a);
+            if (c.lineup.Count == 0)
+                MakeTeam(s.state, a, c, 1);                     // a club made before: the first team's lineup
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
                 .I16(InvenMax).I16(StorageMax)
@@ -99,17 +123,13 @@ namespace GameServer
                 for (int j = 0; j < 21; j++) b.U8(0);           // training stats
                 for (int j = 0; j < 3; j++) b.I32(0);           // three open skill slots
             }
-            // The first cards make the lineup: a starting pitcher, then the fielders in order.
-            int lineup = System.Math.Min(LineupSize, a.cards.Count);
-            b.U8(lineup);
-            for (int i = 0; i < lineup; i++)
-                b.I32(a.cards[i].itemTID).U8(i == 0 ? (int)PlayerPositionSP : i + 1).U8(i == 0 ? 0 : i);
+            b.U8(c.lineup.Count);
+            foreach (var (card, position, order) in c.lineup)
+                b.I32(card).U8(position).U8(order);
             b.U8(0);                                            // storage
             b.U8(0);                                            // staff
             s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
         }
-
-        const int PlayerPositionSP = 10;
 
         [Handles(PROTOCOL_TYPE.R_SEASON_PLAY_INFO)]
         static void SeasonPlayInfo(Session s, Req req)
@@ -153,6 +173,128 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
+        }
+    
+        /// <summary> A card put up at auction: its seller, prices and the highest bidder. </summary>
+        class Goods
+        {
+            public long tradeNo;
+            public Account seller, buyer;
+            public int sellType, cardUID, cardTID;
+            public long startPrice, highPrice;
+            public int bidCount;
+        }
+
+        static readonly Dictionary<State, List<Goods>> auctions = new Dictionary<State, List<Goods>>();
+        const int BidMax = 10, AuctionSeconds = 3600;
+        /// <summary> A failure with no code of its own (Result.FAIL_BEGIN, the first failure). </summary>
+        const int Refused = 10000;
+
+        static List<Goods> AuctionOf(State state)
+        {
+            if (!auctions.TryGetValue(state, out List<Goods> list))
+                auctions[state] = list = new List<Goods>();
+            return list;
+        }
+
+        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the bid's end and wait seconds. </summary>
+        static Body Training(Body b)
+        {
+            for (int j = 0; j < 21; j++) b.U8(0);
+            for (int j = 0; j < 3; j++) b.I32(0);
+            return b.I32(AuctionSeconds).I32(0);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_LIST)]
+        static void AuctionRegistList(Session s, Req req)
+        {
+            var mine = AuctionOf(s.state).Where(g => g.seller == s.account).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mine.Count);
+            foreach (Goods g in mine)
+                Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount)
+                    .I32(g.buyer?.id ?? 0).I64(g.highPrice).I32(g.cardTID).I32(0).U8(0).I32(0));    // the card, its training sub id, level, condition
+            s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_LIST, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST)]
+        static void AuctionRegist(Session s, Req req)
+        {
+            int cardUID = req.I32();
+            long price = req.I64();
+            req.Byte();                                         // time TID: every bid runs AuctionSeconds
+            int sellType = req.Byte();
+            Account a = s.account;
+            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            long commission = price / 20;
+            if (card == null || price <= 0 || a.gold < commission)
+            {
+                s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32(Refused));
+                return;
+            }
+            a.cards.Remove(card);
+            ClubOf(a).lineup.RemoveAll(l => l.card == cardUID);
+            a.gold -= commission;
+            List<Goods> list = AuctionOf(s.state);
+            var g = new Goods { tradeNo = list.Count + 1, seller = a, sellType = sellType, cardUID = cardUID, cardTID = card.playerTID, startPrice = price };
+            list.Add(g);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.tradeNo).I32(cardUID).I64(commission).I64(a.gold));
+        }
+
+        /// <summary> The goods of the asked cards (all when none is asked) and sell types, not the asker's own, one page. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_SEARCH)]
+        static void AuctionSearch(Session s, Req req)
+        {
+            var cards = Enumerable.Range(0, (ushort)req.I16()).Select(_ => req.I32()).ToList();
+            var types = Enumerable.Range(0, req.Byte()).Select(_ => (int)req.Byte()).ToList();
+            int page = req.I32();
+            var found = AuctionOf(s.state).Where(g => g.seller != s.account && (cards.Count == 0 || cards.Contains(g.cardTID))
+                && (types.Count == 0 || types.Contains(g.sellType))).ToList();
+            var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(found.Count).I32(1).I32(page)
+                .U8(BidMax - bids.Count).U8(BidMax).U8(bids.Count);
+            foreach (Goods g in bids) b.I64(g.tradeNo).I64(g.highPrice);
+            b.U8(found.Count);
+            foreach (Goods g in found)
+                Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I64(g.highPrice)
+                    .I32(g.cardTID).I32(0).U8(0).I32(0));          // the card, its training sub id, level, condition
+            s.Send(PROTOCOL_TYPE.A_AUCTION_SEARCH, b);
+        }
+
+        /// <summary> A bid over the highest (and at least the start price) takes the gold and becomes the highest. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_BID)]
+        static void AuctionBid(Session s, Req req)
+        {
+            long tradeNo = req.I64(), price = req.I64();
+            Account a = s.account;
+            Goods g = AuctionOf(s.state).FirstOrDefault(x => x.tradeNo == tradeNo);
+            if (g == null || g.seller == a || price < g.startPrice || price <= g.highPrice || a.gold < price)
+            {
+                s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32(Refused));
+                return;
+            }
+            if (g.buyer != null) g.buyer.gold += g.highPrice;  // the one outbid gets the gold back
+            a.gold -= price;
+            g.buyer = a; g.highPrice = price; g.bidCount++;
+            int bids = AuctionOf(s.state).Count(x => x.buyer == a);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32((int)ReturnCode.S_SUCCESS).I64(tradeNo).I64(price)
+                .U8(BidMax - bids).U8(BidMax).I32(g.cardTID).I64(a.gold));
+        }
+
+        /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_STAFF_RECRUIT)]
+        static void StaffRecruit(Session s, Req req)
+        {
+            int type = req.Byte(), grade = req.Byte();
+            Account a = s.account;
+            int[] staff = Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money type, price, seconds
+            if (staff == null || a.gold < staff[4])
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));
+                return;
+            }
+            a.gold -= staff[4];
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(type).I32(staff[0]).U8(0).I32(staff[5]).I32(0).I32(0).I64(a.gold).I64(a.cash));
         }
     }
 }
