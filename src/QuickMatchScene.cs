@@ -22,6 +22,9 @@ public class QuickMatchScene : MonoBehaviour, IScene
     {
         // Pushed first: the screen reads this scene through AppScene.scene while it is built.
         AppScene.Push(this);
+        // The quick match manager is built once; a match that comes back for its result keeps it.
+        if (null == Singleton<QuickMatchManager>.Inst.matchDataMgr)
+            Singleton<QuickMatchManager>.Inst.Initialize();
         sceneMgr = new QuickMatchSceneManager();
 
         // The protocol comes before the screen, which may send requests as it opens.
@@ -29,6 +32,19 @@ public class QuickMatchScene : MonoBehaviour, IScene
         sceneProtocol.Initialize(this);
 
         sceneUI = MainUI.ActiveUI<QuickMatchSceneUI>(UI.QuickMatchScene, new UIResc("QuickMatch", "QuickMatchSceneUI"), 1, true, false);
+        sceneUI.onStartMatch = OnStartMatch;
+
+        // A match against the computer that came back with its result reports it to the server.
+        if (Status.Result == Singleton<QuickMatchManager>.Inst.status && QuickMatchMode.VS_AI == Singleton<QuickMatchManager>.Inst.PlayMode)
+            sceneProtocol.OnSend_R_QUICKMATCH_AI_MATCH_END();
+    }
+
+    /// <summary>The prepared match is played in the match scene, on the quick match's data.</summary>
+    void OnStartMatch()
+    {
+        GameData.OnMatchMode(Match.GameMode.QuickMatch, Match.GameSubMode.None);
+        GameLoadingPageUI.Open();
+        AppScene.Load(SceneType.GamePlayScene, false);
     }
 
     void OnDestroy()

@@ -1,10 +1,237 @@
+extern alias server;
+using System;
+using System.Threading;
+using Net;
 using UnityEngine;
 using Xunit;
+using Server = server::GameServer;
 
-// The three modes' scenes (QuickMatchScene, EventModeScene, ChallengeScene) stay out of the build
-// until the network, main UI and account parts land; these tests drive what of them is built.
+// The three modes' scenes (QuickMatchScene, EventModeScene, ChallengeScene) as start/ registers
+// them, after an account is logged in on the server stand-in in-process.
 public class ModesTests
 {
+    static Server.Server game;
+
+    /// <summary> Runs frames until done says so (or a frame limit). </summary>
+    static void FramesUntil(Func<bool> done, int limit = 300)
+    {
+        for (int i = 0; i < limit && !done(); i++) { Engine.Frame(); Thread.Sleep(2); }
+    }
+
+    // The screens' prefabs have a slot for each of the quick match's bookmarks, each of the
+    // scoreboard's 12 innings and each compared stat, where the engine stand-in's placeholder
+    // arrays have 2: the tests give them 12 and give the stand-in its own back after.
+    static readonly System.Reflection.FieldInfo arrayLength = typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength");
+    static object keptArrayLength;
+    static bool tablesLoaded;
+
+    /// <summary> Stops the server and gives the engine stand-in back its placeholder arrays. </summary>
+    static void Done()
+    {
+        Engine.ThrowExceptions = false;
+        game.Stop();
+        arrayLength.SetValue(null, keptArrayLength);
+    }
+
+    /// <summary>
+    /// The tables, a connection to the server stand-in and its seeded account's data, as the
+    /// login leaves them; from here the engine's faults throw (Done stops both).
+    /// </summary>
+    static void LogIn()
+    {
+        Skip.If(null == Resources.Load<GameObject>("PopupFrame").GetComponent<PopupFrameRC>(), "the engine stand-in's placeholder prefabs have no components of the game yet");
+        // A scene of an earlier test goes first, with its protocol.
+        Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
+        Engine.LoadScene("GamePlayScene");
+        Engine.Frame();
+        keptArrayLength = arrayLength.GetValue(null);
+        arrayLength.SetValue(null, 12);
+        // Every table, each on its own: a table of another part that fails to load leaves the rest.
+        if (!tablesLoaded)
+        foreach (Type t in typeof(ITable).Assembly.GetTypes())
+            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
+                try { ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Initialize(); } catch (Exception e) { Console.WriteLine("table " + t.Name + ": " + e.Message); }
+        // The managers that the account's data fills (the login's part starts them).
+        tablesLoaded = true;
+        UserInfo.Initialize();
+        Singleton<ItemManager>.Inst.Initialize();
+        Singleton<MyClubManager>.Inst.Initialize();
+        Singleton<EventModeManager>.Inst.Initialize();
+        Singleton<ConditionTimer>.Inst.Initialize();
+        Singleton<GameNotiManager>.Inst.Initialize();
+        MainUI.SettingUI();
+        game = new Server.Server(Server.State.Seed(null), 0);
+        game.log = s => Console.WriteLine("[server] " + s);
+        game.Start();
+        bool connected = false, loaded = false;
+        NetworkManager net = Singleton<NetworkManager>.Inst;
+        net.Initialize();
+        net.ConnectedToServer("127.0.0.1", game.Port, r => connected = r.bResult, SERVER_TYPE.GSERVER);
+        FramesUntil(() => connected);
+        net.RegistRecvCallback((PROTOCOL_TYPE type, PacketRead reader) =>
+        {
+            if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN) GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out LoginResult login);
+            if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO) GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
+            if (type == PROTOCOL_TYPE.E_LOAD_ITEMINFO) { GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }
+        });
+        GProtocol.OnSend_R_ACCOUNT_LOGIN("modes-device");
+        FramesUntil(() => loaded);
+        Assert.True(loaded);
+        Engine.ThrowExceptions = true;
+    }
+
+    /// <summary> The match part's result, as its end leaves the match data: my team (home) won 2 to 1. </summary>
+    static void Won(Match.DataManager data, int awayTeamTID, int homeTeamTID)
+    {
+        data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Away, userCode = 1, teamTID = awayTeamTID, teamName = "Away" });
+        data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Home, userCode = 2, teamTID = homeTeamTID, teamName = "Home", myTeam = true });
+        Match.GameResult result = data.gameResult;
+        result.gameScore = new Match.GameScoreboard();
+        result.gameScore.Reset(1, 9);
+        result.gameScore.AddScore(1, Match.InningType.Top);
+        result.gameScore.AddScore(2, Match.InningType.Bottom);
+        result.gameSituation = new Match.GameSituation();
+        result.awayTeamRecord = new TeamRecord(0, awayTeamTID, false);
+        result.homeTeamRecord = new TeamRecord(0, homeTeamTID, true);
+    }
+
+    /// <summary> Opens a mode's scene as the main menu does, at the part it asks for. </summary>
+    static void Open(SceneType scene, Type root, int subScene)
+    {
+        Engine.RegisterScene(scene.ToString(), root);
+        AppScene.Load(scene, subScene, false);
+        Engine.Frames(3);
+    }
+
+    // Stands for the match scene, which is part "match"'s: a mode only has to ask for it.
+    class GamePlayProbe : MonoBehaviour { }
+
+    // J16: the mode select opens the prepare screen of a match against the computer; the schedule
+    // gives the opponent of my team, the settings and the uniform are applied; a match that comes
+    // back with its result opens the result screen, reports it, and the records and statistics
+    // show it.
+    [SkippableFact]
+    public void J16_AQuickMatchIsSetUpAndItsResultShowsInTheRecordsAndStatistics()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.QuickMatchScene, typeof(QuickMatchScene), 1);
+            QuickMatchScene scene = (QuickMatchScene)AppScene.scene;
+            QuickMatchManager mgr = Singleton<QuickMatchManager>.Inst;
+            FramesUntil(() => mgr.rosterUpdateTime.Year == 2026);
+            Assert.True(scene.sceneUI.quickMatchModeSelectUI.isActive);
+
+            scene.sceneUI.quickMatchModeSelectUI.onClickModeSelect(QuickMatchSubScene.Type.Match_vsAI);
+            Assert.True(scene.sceneUI.quickMatchPrepareUI.isActive);
+            Assert.Equal(QuickMatchMode.VS_AI, mgr.PlayMode);
+
+            // My team as the team choose screen sets it (that screen's nested parts are deeper than
+            // the engine stand-in fills placeholders); the schedule gives the opponent.
+            mgr.MyTeamTID = 101;
+            scene.sceneUI.ApplyScheduleTeam();
+            Assert.Equal(102, mgr.OpponentTeamTID);
+            // (The settings popup's stadium items want a Toggle on their placeholder prefab: applied as they stand.)
+            scene.sceneUI.quickMatchSettingUI.onClickApply();
+            scene.sceneUI.quickMatchPrepareUI.onClickUniform();
+            scene.sceneUI.quickMatchUniformUI.onClickApply();
+
+            // (Play opens the game loading page, whose slides the loop scroll-rect stand-in does not have yet.)
+
+            Won(mgr.matchDataMgr, mgr.AwayTeamTID, mgr.HomeTeamTID);
+            mgr.OnStatus(QuickMatchScene.Status.Result);
+            Open(SceneType.QuickMatchScene, typeof(QuickMatchScene), 1);
+            scene = (QuickMatchScene)AppScene.scene;
+            Assert.True(scene.sceneUI.matchResultUI.isActive);
+
+            // The result reached the server: the records and the statistics show the win.
+            FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_QUICKMATCH_AI_MATCH_END));
+            scene.sceneUI.quickMatchPrepareUI.onClickRecord();
+            FramesUntil(() => scene.sceneUI.recordUI.isActive && mgr.matchRecord[0].lstHistory.Count > 0);
+            Assert.Equal(1, mgr.matchRecord[0].lstHistory.Count);
+            Assert.Equal(2, mgr.matchRecord[0].lstHistory[0].awayScore);
+            scene.sceneUI.quickMatchModeSelectUI.onClickStatistics();
+            FramesUntil(() => mgr.data.statistic_My != null);
+            Assert.Equal(1, mgr.data.statistic_My[0].win);
+        }
+        finally { Done(); }
+    }
+
+    // J18: the championship lobby's room creation refuses an empty title; a room with a title
+    // and a password is created on the server, and a search by its options finds it.
+    [SkippableFact]
+    public void J18_AChampionshipRoomIsCreatedWithATitleAndPasswordAndFound()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+            EventModeScene scene = (EventModeScene)AppScene.scene;
+            var lobby = (EventModeChampionshipLobbyScene)scene.sceneMgr.currentObject;
+            lobby.OnCreateRoom();
+            var box = UnityEngine.Object.FindObjectOfType<EventModeChampionshipCustomRoomCreationBoxUI>();
+            Assert.True(box.isActive);
+            // The option scrolls come in an order that is prefab data (not in the engine stand-in):
+            // each option as its scroll's first item sets it.
+            foreach (string option in new[] { "playerTypeTID", "inningOptionTID", "entryOptionTID", "costOptionTID" })
+                box.GetType().GetField(option, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(box, 1);
+
+            box.OnClickOpenChampionship();
+            Assert.True(MessageBoxUI.main.isActive);
+            MessageBoxUI.main.OnOk();
+            Assert.False(Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_CREATE));
+
+            foreach (UnityEngine.UI.InputField input in box.GetComponentsInChildren<UnityEngine.UI.InputField>(true))
+                input.text = input.name == "inputField_Title" ? "SluggerCup" : "1234";
+            box.OnClickOpenChampionship();
+            MessageBoxUI.main.OnOk();
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            FramesUntil(() => champMgr.roomID != 0);
+            Assert.NotEqual(0, champMgr.roomID);
+            int roomID = champMgr.roomID;
+
+            lobby.OnSearchRoom();
+            UnityEngine.Object.FindObjectOfType<EventModeChampionshipRoomSearchBoxUI>().OnClickSearch();
+            FramesUntil(() => champMgr.roomList.Find(roomID) != null);
+            EventMode.Championship.RoomInfo room = champMgr.roomList.Find(roomID);
+            Assert.Equal("SluggerCup", room.roomName);
+            Assert.True(room.isSecret);
+        }
+        finally { Done(); }
+    }
+
+    // J19: the challenge lobby shows the daily contents, a daily tie-break's lobby opens, and the
+    // end of its won match earns the first clear's reward.
+    [SkippableFact]
+    public void J19_ADailyTieBreakRunsFromTheLobbyToItsResultAndReward()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
+            ChallengeScene scene = (ChallengeScene)AppScene.scene;
+            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => lobby.subSceneUI.isActive);
+            Assert.True(lobby.subSceneUI.isActive);
+
+            lobby.subSceneUI.onClickDaily(1);
+            Assert.Equal(ChallengeSubScene.Type.TieBreakDaily, scene.sceneMgr.currentScene);
+            var daily = (ChallengeTieBreakDailyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => daily.subSceneUI.isActive);
+            // (Its start wants both rosters, built from the tie-break tables' lineups, which hold no playable rows yet.)
+
+            // The result page sends its match's records as it opens (its nested result screen is
+            // deeper than the engine stand-in fills placeholders): sent here as it sends them.
+            Challenge.TieBreak tieBreak = Singleton<ChallengeManager>.Inst.exInningMgr;
+            Won(tieBreak.matchDataMgr, 101, 102);
+            scene.sceneProtocol.OnSend_R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END(1, Challenge.Utility.GetMatchRecords(tieBreak.matchDataMgr));
+            FramesUntil(() => null != tieBreak.daily.matchReward);
+            Assert.True(tieBreak.daily.matchReward.isRecvReward);
+            Assert.Equal(1, tieBreak.daily.matchReward.totalPoint);
+        }
+        finally { Done(); }
+    }
+
     class RoomPartUI : UIBase { }
 
     // J16: the quick match scene is loaded with a state as its sub-scene; the protocol takes the
