@@ -156,8 +156,8 @@ namespace Unit
 
 		private int GetCenterIndex(int page)
 		{
-			// GetChild throws if page is outside the content's child range.
-			this.centerObject = null != this.uiLoopScroll ? this.uiLoopScroll.content.GetChild(page).gameObject : null;
+			// A page past the content's children has no centre object.
+			this.centerObject = null != this.uiLoopScroll && page < this.uiLoopScroll.content.childCount ? this.uiLoopScroll.content.GetChild(page).gameObject : null;
 			if (null == centerObject)
 			{
 				return -1;

@@ -183,7 +183,9 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        // A placeholder stands for a prefab that had the game's own components wired on it: asked for one, it has it.
+        public T GetComponent<T>() => (T)(object)(GetComponent(typeof(T)) ?? (placeholder && typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract
+            && typeof(T).Assembly != typeof(GameObject).Assembly ? AddComponent(typeof(T)) : null));
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
