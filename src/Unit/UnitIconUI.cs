@@ -8,7 +8,6 @@ namespace Unit
     {
         [SerializeField] Image image_Icon = null;
 
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         public void Apply(Sprite icon, bool bNativeSize)
         {
