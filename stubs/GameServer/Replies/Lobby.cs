@@ -1,7 +1,8 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
-// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD). Each account's missions, mails and
+// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
+// (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -232,6 +233,37 @@ namespace GameServer
                 case 4: a.mileage += count; break;
                 default: a.items[itemTID] = (a.items.TryGetValue(itemTID, out long had) ? had : 0) + count; break;
             }
+        }
+
+        /// <summary> The profile of the account asked for (R_ACCOUNT_GAMEINFO), read by GProtocol.OnRecv_A_ACCOUNT_GAMEINFO. </summary>
+        [Handles(PROTOCOL_TYPE.R_ACCOUNT_GAMEINFO)]
+        static void GameInfo(Session s, Req req)
+        {
+            Account a = s.state.accounts.FirstOrDefault(x => x.id == req.I32());
+            var b = new Body().I32((int)(a == null ? ReturnCode.E_STRING_INVAILED : ReturnCode.S_SUCCESS));
+            if (a != null)
+                b.I32(a.id).U8(0).Str(a.name).I32(a.emblemTID).I32(a.skinTID).I64(a.exp)
+                 .I32(Achievements(a).Sum(x => x.rewardStep)).U8(a.myClubCreated ? 1 : 0).U8(0)
+                 .I32(0).I32(0).I32(0).I32(0).U8(0);     // challenge rank and targets, no versus grades
+            s.Send(PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO, b);
+        }
+
+        /// <summary> A name change takes only the name that passed this session's last name check, so an empty name is refused. </summary>
+        [Handles(PROTOCOL_TYPE.R_ACCOUNT_CHANGE_NAME)]
+        static void ChangeName(Session s, Req req)
+        {
+            string name = req.Str();
+            Account a = s.account;
+            bool ok = !string.IsNullOrEmpty(name) && name == s.checkedName;
+            var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
+            if (ok)
+            {
+                a.name = name;
+                a.nameChangeCount++;
+                s.checkedName = null;
+                b.Str(a.name).I32(a.nameChangeCount).I32(0).I32(0).I32(0).I64(a.gold).I64(a.cash).I64(a.mileage);
+            }
+            s.Send(PROTOCOL_TYPE.A_ACCOUNT_CHANGE_NAME, b);
         }
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
