@@ -2,7 +2,7 @@
 // R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
-// (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME). Each account's missions, mails and
+// (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -26,6 +26,13 @@ namespace GameServer
     {
         public int uid, type, itemTID, remainSec;
         public long count;
+    }
+
+    /// <summary> Goods of the shop: a kind and tab, what it sells, its price in one money (MoneyType: 0 gold, 1 cash, 3 a real-money charge). </summary>
+    public class Goods
+    {
+        public int shopUID, kind, category, moneyType, itemTID, itemCount, price;
+        public string title;
     }
 
     /// <summary> One achievement group of an account: the steps rewarded and the count reached. </summary>
@@ -264,6 +271,68 @@ namespace GameServer
                 b.Str(a.name).I32(a.nameChangeCount).I32(0).I32(0).I32(0).I64(a.gold).I64(a.cash).I64(a.mileage);
             }
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_CHANGE_NAME, b);
+        }
+
+        static readonly Goods[] goods =
+        {
+            new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, title = "Condition x1" },
+            new Goods { shopUID = 102, kind = 1, category = 1, moneyType = 3, itemTID = 2, itemCount = 100, price = 1200, title = "Cash x100" },
+        };
+        /// <summary> No code of the client's names an unpaid purchase; any code but success fails the buy. </summary>
+        const ReturnCode Unpaid = (ReturnCode)20000;
+
+        static Body WriteGoods(Body b, Goods g)
+        {
+            b.I32(g.shopUID).U8(0).U8(g.category).Str(g.title).Str("").I32(g.shopUID).I32(0).I32(0).I32(0).I32(0).I32(0)
+             .U8(g.moneyType).I32(g.itemTID).U8(0).U8(0).Str("");
+            b.I32(g.itemTID).I32(g.itemCount).I32(g.price).I32(g.price).I32(0).I32(0);
+            for (int i = 1; i < 3; i++) b.I32(0).I32(0).I32(0).I32(0).I32(0).I32(0);
+            return b;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_SHOP_LIST)]
+        static void ShopList(Session s, Req req)
+        {
+            int kind = req.Byte();
+            Goods[] list = goods.Where(g => g.kind == kind).ToArray();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(kind).U8(list.Length);
+            foreach (Goods g in list) WriteGoods(b, g);
+            s.Send(PROTOCOL_TYPE.A_SHOP_LIST, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_SHOP_ELEMENT)]
+        static void ShopElement(Session s, Req req)
+        {
+            int uid = req.I32();
+            Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
+            var b = new Body().I32((int)(g == null ? ReturnCode.E_STRING_INVAILED : ReturnCode.S_SUCCESS));
+            if (g != null) WriteGoods(b.I32(uid), g);
+            s.Send(PROTOCOL_TYPE.A_SHOP_ELEMENT, b);
+        }
+
+        /// <summary> Goods priced in gold or cash are paid from the account; a real-money charge has no store here and answers unpaid. </summary>
+        [Handles(PROTOCOL_TYPE.R_SHOP_BUY)]
+        static void ShopBuy(Session s, Req req)
+        {
+            int uid = req.I32(), slot = req.Byte();
+            Account a = s.account;
+            Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
+            ReturnCode code = g == null || slot != 0 ? ReturnCode.E_STRING_INVAILED
+                : g.moneyType == 0 && a.gold >= g.price || g.moneyType == 1 && a.cash >= g.price ? ReturnCode.S_SUCCESS : Unpaid;
+            var b = new Body().I32((int)code);
+            if (code == ReturnCode.S_SUCCESS)
+            {
+                if (g.moneyType == 0) a.gold -= g.price; else a.cash -= g.price;
+                Give(a, g.itemTID, g.itemCount);
+                b.I32(g.shopUID).U8(0).I32(g.itemTID).I32(g.itemCount).I32(0).I32(0).I32(0);
+                bool money = g.itemTID == 1 || g.itemTID == 2 || g.itemTID == 4;
+                b.U8(money ? 0 : 1);
+                if (!money) b.I32(g.itemTID).I32(g.itemTID).I32(g.itemCount).I32(0).I32(0);     // the count gained, stacked on by the client
+                b.U8(0).U8(0);                          // emblems, UI skins
+                b.I32(0).I32(0).I32(0).I64(0).I64(0).I64(0).I32(0).I64(0);
+                b.I64(a.gold).I64(a.cash).I64(a.mileage).I32(a.myClubSP).I64(a.myClubTP);
+            }
+            s.Send(PROTOCOL_TYPE.A_SHOP_BUY, b);
         }
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
