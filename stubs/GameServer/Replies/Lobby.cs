@@ -2,7 +2,8 @@
 // R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
-// (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY). Each account's missions, mails and
+// (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
+// the friends (R_FRIEND_INFO, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -333,6 +334,73 @@ namespace GameServer
                 b.I64(a.gold).I64(a.cash).I64(a.mileage).I32(a.myClubSP).I64(a.myClubTP);
             }
             s.Send(PROTOCOL_TYPE.A_SHOP_BUY, b);
+        }
+
+        /// <summary> An account's friends, the requests it sent and those it got, by account id. </summary>
+        static readonly Dictionary<int, (List<int> friends, List<int> sent, List<int> received)> friends = new Dictionary<int, (List<int>, List<int>, List<int>)>();
+
+        /// <summary> Two more players, seeded on the first ask: one asked to be this account's friend, one is recommended. </summary>
+        static (List<int> friends, List<int> sent, List<int> received) Friends(State state, Account a)
+        {
+            if (!friends.TryGetValue(a.id, out var f))
+            {
+                Account asking = state.NewAccount("npc-" + a.id + "-1", "Pitcher" + a.id), other = state.NewAccount("npc-" + a.id + "-2", "Catcher" + a.id);
+                f = friends[a.id] = (new List<int>(), new List<int>(), new List<int> { asking.id });
+                friends[asking.id] = (new List<int>(), new List<int> { a.id }, new List<int>());
+                friends[other.id] = (new List<int>(), new List<int>(), new List<int>());
+            }
+            return f;
+        }
+
+        static Body FriendBase(Body b, Account a) => b.I32(a.id).U8(1).Str(a.name).I32(a.emblemTID).I32(0).I64(0).U8(0).I32(a.id);
+
+        [Handles(PROTOCOL_TYPE.R_FRIEND_INFO)]
+        static void FriendInfo(Session s, Req req)
+        {
+            var f = Friends(s.state, s.account);
+            Func<int, Account> byId = id => s.state.accounts.First(x => x.id == id);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(req.Byte());
+            b.U8(f.friends.Count);
+            foreach (int id in f.friends) FriendBase(b, byId(id)).I16(0).I16(0).U8(0).U8(0).I16(0).U8(0).U8(0).I32(0).I32(0);
+            b.U8(f.sent.Count);
+            foreach (int id in f.sent) FriendBase(b, byId(id)).I32(0);
+            b.U8(f.received.Count);
+            foreach (int id in f.received) FriendBase(b, byId(id)).I32(0);
+            // Recommended: the players who are none of these.
+            List<Account> others = s.state.accounts.Where(x => x != s.account && !f.friends.Contains(x.id) && !f.sent.Contains(x.id) && !f.received.Contains(x.id)).ToList();
+            b.U8(others.Count);
+            foreach (Account x in others) FriendBase(b, x);
+            s.Send(PROTOCOL_TYPE.A_FRIEND_INFO, b);
+        }
+
+        /// <summary> A request goes to a player who is not a friend yet and has not been asked. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_SEND)]
+        static void FriendRequest(Session s, Req req)
+        {
+            int id = req.I32();
+            var f = Friends(s.state, s.account);
+            bool ok = friends.TryGetValue(id, out var them) && id != s.account.id && !f.friends.Contains(id) && !f.sent.Contains(id);
+            var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
+            if (ok) { f.sent.Add(id); them.received.Add(s.account.id); b.I32(id).U8(1); }
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND, b);
+        }
+
+        /// <summary> Accepting a request got makes both players friends. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_CONFIRM)]
+        static void FriendAccept(Session s, Req req)
+        {
+            int id = req.I32();
+            var f = Friends(s.state, s.account);
+            bool ok = f.received.Remove(id);
+            var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
+            if (ok)
+            {
+                var them = friends[id];
+                them.sent.Remove(s.account.id);
+                f.friends.Add(id); them.friends.Add(s.account.id);
+                b.I32(id).U8(1);
+            }
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_CONFIRM, b);
         }
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
