@@ -1,7 +1,9 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
-// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD). Each account's missions, mails and
+// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
+// (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
+// the friends (R_FRIEND_INFO, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -25,6 +27,13 @@ namespace GameServer
     {
         public int uid, type, itemTID, remainSec;
         public long count;
+    }
+
+    /// <summary> Goods of the shop: a kind and tab, what it sells, its price in one money (MoneyType: 0 gold, 1 cash, 3 a real-money charge). </summary>
+    public class Goods
+    {
+        public int shopUID, kind, category, moneyType, itemTID, itemCount, price;
+        public string title;
     }
 
     /// <summary> One achievement group of an account: the steps rewarded and the count reached. </summary>
@@ -232,6 +241,166 @@ namespace GameServer
                 case 4: a.mileage += count; break;
                 default: a.items[itemTID] = (a.items.TryGetValue(itemTID, out long had) ? had : 0) + count; break;
             }
+        }
+
+        /// <summary> The profile of the account asked for (R_ACCOUNT_GAMEINFO), read by GProtocol.OnRecv_A_ACCOUNT_GAMEINFO. </summary>
+        [Handles(PROTOCOL_TYPE.R_ACCOUNT_GAMEINFO)]
+        static void GameInfo(Session s, Req req)
+        {
+            Account a = s.state.accounts.FirstOrDefault(x => x.id == req.I32());
+            var b = new Body().I32((int)(a == null ? ReturnCode.E_STRING_INVAILED : ReturnCode.S_SUCCESS));
+            if (a != null)
+                b.I32(a.id).U8(0).Str(a.name).I32(a.emblemTID).I32(a.skinTID).I64(a.exp)
+                 .I32(Achievements(a).Sum(x => x.rewardStep)).U8(a.myClubCreated ? 1 : 0).U8(0)
+                 .I32(0).I32(0).I32(0).I32(0).U8(0);     // challenge rank and targets, no versus grades
+            s.Send(PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO, b);
+        }
+
+        /// <summary> A name change takes only the name that passed this session's last name check, so an empty name is refused. </summary>
+        [Handles(PROTOCOL_TYPE.R_ACCOUNT_CHANGE_NAME)]
+        static void ChangeName(Session s, Req req)
+        {
+            string name = req.Str();
+            Account a = s.account;
+            bool ok = !string.IsNullOrEmpty(name) && name == s.checkedName;
+            var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
+            if (ok)
+            {
+                a.name = name;
+                a.nameChangeCount++;
+                s.checkedName = null;
+                b.Str(a.name).I32(a.nameChangeCount).I32(0).I32(0).I32(0).I64(a.gold).I64(a.cash).I64(a.mileage);
+            }
+            s.Send(PROTOCOL_TYPE.A_ACCOUNT_CHANGE_NAME, b);
+        }
+
+        static readonly Goods[] goods =
+        {
+            new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, title = "Condition x1" },
+            new Goods { shopUID = 102, kind = 1, category = 1, moneyType = 3, itemTID = 2, itemCount = 100, price = 1200, title = "Cash x100" },
+        };
+        /// <summary> No code of the client's names an unpaid purchase; any code but success fails the buy. </summary>
+        const ReturnCode Unpaid = (ReturnCode)20000;
+
+        static Body WriteGoods(Body b, Goods g)
+        {
+            b.I32(g.shopUID).U8(0).U8(g.category).Str(g.title).Str("").I32(g.shopUID).I32(0).I32(0).I32(0).I32(0).I32(0)
+             .U8(g.moneyType).I32(g.itemTID).U8(0).U8(0).Str("");
+            b.I32(g.itemTID).I32(g.itemCount).I32(g.price).I32(g.price).I32(0).I32(0);
+            for (int i = 1; i < 3; i++) b.I32(0).I32(0).I32(0).I32(0).I32(0).I32(0);
+            return b;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_SHOP_LIST)]
+        static void ShopList(Session s, Req req)
+        {
+            int kind = req.Byte();
+            Goods[] list = goods.Where(g => g.kind == kind).ToArray();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(kind).U8(list.Length);
+            foreach (Goods g in list) WriteGoods(b, g);
+            s.Send(PROTOCOL_TYPE.A_SHOP_LIST, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_SHOP_ELEMENT)]
+        static void ShopElement(Session s, Req req)
+        {
+            int uid = req.I32();
+            Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
+            var b = new Body().I32((int)(g == null ? ReturnCode.E_STRING_INVAILED : ReturnCode.S_SUCCESS));
+            if (g != null) WriteGoods(b.I32(uid), g);
+            s.Send(PROTOCOL_TYPE.A_SHOP_ELEMENT, b);
+        }
+
+        /// <summary> Goods priced in gold or cash are paid from the account; a real-money charge has no store here and answers unpaid. </summary>
+        [Handles(PROTOCOL_TYPE.R_SHOP_BUY)]
+        static void ShopBuy(Session s, Req req)
+        {
+            int uid = req.I32(), slot = req.Byte();
+            Account a = s.account;
+            Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
+            ReturnCode code = g == null || slot != 0 ? ReturnCode.E_STRING_INVAILED
+                : g.moneyType == 0 && a.gold >= g.price || g.moneyType == 1 && a.cash >= g.price ? ReturnCode.S_SUCCESS : Unpaid;
+            var b = new Body().I32((int)code);
+            if (code == ReturnCode.S_SUCCESS)
+            {
+                if (g.moneyType == 0) a.gold -= g.price; else a.cash -= g.price;
+                Give(a, g.itemTID, g.itemCount);
+                b.I32(g.shopUID).U8(0).I32(g.itemTID).I32(g.itemCount).I32(0).I32(0).I32(0);
+                bool money = g.itemTID == 1 || g.itemTID == 2 || g.itemTID == 4;
+                b.U8(money ? 0 : 1);
+                if (!money) b.I32(g.itemTID).I32(g.itemTID).I32(g.itemCount).I32(0).I32(0);     // the count gained, stacked on by the client
+                b.U8(0).U8(0);                          // emblems, UI skins
+                b.I32(0).I32(0).I32(0).I64(0).I64(0).I64(0).I32(0).I64(0);
+                b.I64(a.gold).I64(a.cash).I64(a.mileage).I32(a.myClubSP).I64(a.myClubTP);
+            }
+            s.Send(PROTOCOL_TYPE.A_SHOP_BUY, b);
+        }
+
+        /// <summary> An account's friends, the requests it sent and those it got, by account id. </summary>
+        static readonly Dictionary<int, (List<int> friends, List<int> sent, List<int> received)> friends = new Dictionary<int, (List<int>, List<int>, List<int>)>();
+
+        /// <summary> Two more players, seeded on the first ask: one asked to be this account's friend, one is recommended. </summary>
+        static (List<int> friends, List<int> sent, List<int> received) Friends(State state, Account a)
+        {
+            if (!friends.TryGetValue(a.id, out var f))
+            {
+                Account asking = state.NewAccount("npc-" + a.id + "-1", "Pitcher" + a.id), other = state.NewAccount("npc-" + a.id + "-2", "Catcher" + a.id);
+                f = friends[a.id] = (new List<int>(), new List<int>(), new List<int> { asking.id });
+                friends[asking.id] = (new List<int>(), new List<int> { a.id }, new List<int>());
+                friends[other.id] = (new List<int>(), new List<int>(), new List<int>());
+            }
+            return f;
+        }
+
+        static Body FriendBase(Body b, Account a) => b.I32(a.id).U8(1).Str(a.name).I32(a.emblemTID).I32(0).I64(0).U8(0).I32(a.id);
+
+        [Handles(PROTOCOL_TYPE.R_FRIEND_INFO)]
+        static void FriendInfo(Session s, Req req)
+        {
+            var f = Friends(s.state, s.account);
+            Func<int, Account> byId = id => s.state.accounts.First(x => x.id == id);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(req.Byte());
+            b.U8(f.friends.Count);
+            foreach (int id in f.friends) FriendBase(b, byId(id)).I16(0).I16(0).U8(0).U8(0).I16(0).U8(0).U8(0).I32(0).I32(0);
+            b.U8(f.sent.Count);
+            foreach (int id in f.sent) FriendBase(b, byId(id)).I32(0);
+            b.U8(f.received.Count);
+            foreach (int id in f.received) FriendBase(b, byId(id)).I32(0);
+            // Recommended: the players who are none of these.
+            List<Account> others = s.state.accounts.Where(x => x != s.account && !f.friends.Contains(x.id) && !f.sent.Contains(x.id) && !f.received.Contains(x.id)).ToList();
+            b.U8(others.Count);
+            foreach (Account x in others) FriendBase(b, x);
+            s.Send(PROTOCOL_TYPE.A_FRIEND_INFO, b);
+        }
+
+        /// <summary> A request goes to a player who is not a friend yet and has not been asked. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_SEND)]
+        static void FriendRequest(Session s, Req req)
+        {
+            int id = req.I32();
+            var f = Friends(s.state, s.account);
+            bool ok = friends.TryGetValue(id, out var them) && id != s.account.id && !f.friends.Contains(id) && !f.sent.Contains(id);
+            var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
+            if (ok) { f.sent.Add(id); them.received.Add(s.account.id); b.I32(id).U8(1); }
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND, b);
+        }
+
+        /// <summary> Accepting a request got makes both players friends. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_CONFIRM)]
+        static void FriendAccept(Session s, Req req)
+        {
+            int id = req.I32();
+            var f = Friends(s.state, s.account);
+            bool ok = f.received.Remove(id);
+            var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
+            if (ok)
+            {
+                var them = friends[id];
+                them.sent.Remove(s.account.id);
+                f.friends.Add(id); them.friends.Add(s.account.id);
+                b.I32(id).U8(1);
+            }
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_CONFIRM, b);
         }
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
