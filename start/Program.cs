@@ -2,6 +2,8 @@
 // holds, loads LogoScene and runs frames, and reads commands on standard input, one a line:
 //   list              the active screens, with their texts, buttons, toggles and input fields
 //   click PATH        clicks the button or toggle at that object path
+//   click PATH ONXXX  calls the screen's public handler ONXXX at that path, as the prefab's button
+//                     would (the prefabs that link buttons to handlers are not part of the code)
 //   type PATH TEXT    types TEXT into the input field at that object path
 //   frames N          runs N frames (30 a second of game time)
 //   quit
@@ -65,7 +67,7 @@ static class Program
 					case "quit": return 0;
 					case "list": List(); break;
 					case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
-					case "click": Click(Find(words[1])); break;
+					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2]); else Click(Find(words[1])); break;
 					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
 					default: throw new ArgumentException("unknown command " + words[0]);
 				}
@@ -119,6 +121,24 @@ static class Program
 		ExecuteEvents.Execute(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 	}
 
+	// A screen's handlers: its public methods named On... that take nothing or one bool (a toggle's).
+	static IEnumerable<System.Reflection.MethodInfo> Handlers(UIBase screen)
+	{
+		return screen.GetType().GetMethods().Where(m => m.Name.StartsWith("On") && m.ReturnType == typeof(void)
+			&& m.DeclaringType != typeof(MonoBehaviour) && m.GetParameters().All(p => p.ParameterType == typeof(bool)) && m.GetParameters().Length < 2);
+	}
+
+	static void Handle(GameObject go, string handler)
+	{
+		foreach (UIBase screen in go.GetComponents<UIBase>())
+			foreach (System.Reflection.MethodInfo m in Handlers(screen).Where(m => m.Name == handler))
+			{
+				m.Invoke(screen, m.GetParameters().Length == 0 ? null : new object[] { true });
+				return;
+			}
+		throw new ArgumentException(go.name + " has no handler " + handler);
+	}
+
 	static void List()
 	{
 		foreach (GameObject root in Engine.Roots().ToArray())
@@ -132,7 +152,7 @@ static class Program
 			return;
 		string path = PathOf(t);
 		foreach (UIBase screen in go.GetComponents<UIBase>())
-			Console.WriteLine("screen " + path + " " + screen.GetType().Name);
+			Console.WriteLine("screen " + path + " " + screen.GetType().Name + " " + string.Join(" ", Handlers(screen).Select(m => m.Name).Distinct()));
 		Text text = go.GetComponent<Text>();
 		if (text != null && !string.IsNullOrEmpty(text.text))
 			Console.WriteLine("text " + path + " " + text.text.Replace("\n", "\\n"));
