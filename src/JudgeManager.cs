@@ -115,9 +115,9 @@ public class JudgeManager
                     obj.transform.parent = judgeTF;
                 }
             }
-            // Slot i is given role ePP_JUDGE_1B + i, so the roles must stay consecutive 1B, 2B,
-            // 3B, H in the enum for GetJudge to index back correctly.
-            judge.Initialize((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_JUDGE_1B + i), obj);
+            // Slot i is given role ePP_JUDGE_H + i (slot 0, the home-plate umpire's own model, is H),
+            // so the roles must stay consecutive H, 1B, 2B, 3B in the enum for GetJudge to index back.
+            judge.Initialize((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_JUDGE_H + i), obj);
             judges[i] = judge;
         }        
     }    
@@ -127,7 +127,7 @@ public class JudgeManager
     /// </summary>
     public Judge GetJudge(E_PLAYER_POSITION index)
     {
-        return judges[(int)index - (int)E_PLAYER_POSITION.ePP_JUDGE_1B];
+        return judges[(int)index - (int)E_PLAYER_POSITION.ePP_JUDGE_H];
     }
 
     public Judge FindJudgeOnBase(BaseType nBase)

@@ -615,6 +615,10 @@ public class PlayerObject
             }
         }
 
+        // A model with no skeleton (the engine stand-in's placeholder) gives its pelvis by name.
+        if (null == footStep_byPelvis)
+            body = footStep_byPelvis = FindChild(rootDummy, "Bip001 Pelvis");
+
         if (null != shadowPJ)
             shadowPJ.SetActive(isPitcher && GameSetting.GetSetting_Bool(SettingType.PlaneShadowDrawing) == bUseShadow);
 

@@ -183,9 +183,9 @@ namespace UnityEngine
             return c;
         }
 
-        // A placeholder stands for a prefab that had the game's own components wired on it: asked for one, it has it.
-        public T GetComponent<T>() => (T)(object)(GetComponent(typeof(T)) ?? (placeholder && typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract
-            && typeof(T).Assembly != typeof(GameObject).Assembly ? AddComponent(typeof(T)) : null));
+        // A placeholder stands for a prefab that had the game's own components (and a model's Animator) wired on it: asked for one, it has it.
+        public T GetComponent<T>() => (T)(object)(GetComponent(typeof(T)) ?? (placeholder && (typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract
+            && typeof(T).Assembly != typeof(GameObject).Assembly || typeof(T) == typeof(Animator)) ? AddComponent(typeof(T)) : null));
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
@@ -473,8 +473,11 @@ namespace UnityEngine
             foreach (string part in path.Split('/'))
             {
                 if (part.Length == 0) continue;
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null) return null;
+                Transform c = t.children.FirstOrDefault(c => c.name == part);
+                // A placeholder model has no parts: one looked up by name is made blank on demand.
+                if (c == null && t.gameObject.placeholder && !t.gameObject.isAsset)
+                    (c = new GameObject(part) { placeholder = true }.transform).SetParent(t, false);
+                if ((t = c) == null) return null;
             }
             return t;
         }

@@ -174,4 +174,51 @@ public class MatchTests
         Assert.True(mid.x > 0f && mid.x < 5f);      // pulled toward the middle point, not through it
         Assert.Equal(4f, mid.y, 3);
     }
+
+    // J20: a single-player league game on GamePlayScene, as LeagueScene starts it (the match data,
+    // a game loader, league mode, then the scene), watched (the AI plays both sides): the players
+    // come out, the first batter steps in, the AI picks the first pitch and the pitcher starts
+    // his motion. (The throw itself waits on the pitcher's animator graph, which has no stand-in.)
+    [Fact]
+    public void WatchedGameGoesFromTheFirstBatterToThePitchersMotion()
+    {
+        LoadTables();
+        Singleton<NetworkManager>.Inst.Initialize();
+        var leagueMgr = Singleton<LeagueManager>.Inst;
+        leagueMgr.Initialize();
+        DataManager dataMgr = leagueMgr.scheduleMgr.matchDataMgr;
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
+        GameData.OnMatchMode(GameMode.League, GameSubMode.None);
+        Engine.ThrowExceptions = true;
+        Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+        Engine.LoadScene("GamePlayScene");
+        try
+        {
+            var states = new System.Collections.Generic.List<GameStateType>();
+            for (int i = 0; i < 200 && !states.Contains(GameStateType.ThrowStart); i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (gm != null && (states.Count == 0 || states[states.Count - 1] != gm.GetGameState()))
+                    states.Add(gm.GetGameState());
+            }
+            Assert.Equal(new[] { GameStateType.BatterAdmission, GameStateType.Ready2Hit, GameStateType.ThrowWait, GameStateType.ThrowStart },
+                states.FindAll(s => s != GameStateType.None));
+            GameInfo info = Match.Instance.gameMgr.gameInfo;
+            Assert.True(info.pitchTID >= 100000);
+            Assert.True(info.ballReachTime > 0f);
+            Assert.Equal(1, info.inning);
+            Assert.Equal(0, info.ballCount + info.strikeCount + info.outCount);
+        }
+        finally
+        {
+            Engine.ThrowExceptions = false;
+            if (AppScene.scene is GamePlayScene scene)
+                UnityEngine.Object.Destroy(scene.gameObject);
+            Engine.FlushDestroys();
+        }
+    }
 }

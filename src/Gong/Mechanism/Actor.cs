@@ -146,13 +146,12 @@ namespace Gong.Mechanism
             if (model != null)
             {
                 // An existing DPlayer component is reused without SetPlayer, so it keeps whatever
-                // actor it was first bound to.
+                // actor it was first bound to; one that came with the model unbound is bound here.
                 dPlayer = model.gameObject.GetComponent<DPlayer>();
                 if (null == dPlayer)
-                {
                     dPlayer = model.gameObject.AddComponent<DPlayer>();
+                if (null == dPlayer.GetActor())
                     dPlayer.SetPlayer(this);
-                }
             }
             else
             {
