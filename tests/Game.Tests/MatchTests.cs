@@ -1,9 +1,112 @@
 using Match;
+using LeagueSeason;
 using UnityEngine;
 using Xunit;
 
 public class MatchTests
 {
+    static void LoadTables()
+    {
+        foreach (var t in typeof(ITable).Assembly.GetTypes())
+            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
+            {
+                var table = (ITable)t.BaseType.GetProperty("Inst").GetValue(null);
+                table.Destroy();
+                try { table.Initialize(); } catch (System.Exception e) { System.Console.WriteLine(t.Name + " " + e.Message); }
+            }
+    }
+
+    // J21: the simulator plays a whole league game between two table lineups, as the season's
+    // simulate pages call it, and leaves the runs by inning and the players' records.
+    [Fact]
+    public void SimulatorPlaysAWholeGameFromTwoLineups()
+    {
+        LoadTables();
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+
+        Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
+        GameResult result = dataMgr.gameResult;
+        GameScoreboard score = result.gameScore;
+        Assert.True(score.inning >= 9);
+        int away = 0, home = 0;
+        for (int inning = 1; inning <= score.inning; inning++)
+        {
+            away += score.GetInningScore(inning, true);
+            home += score.GetInningScore(inning, false);
+        }
+        Assert.Equal(score.awayScore, away);
+        Assert.Equal(score.homeScore, home);
+
+        // every batter of the away lineup came to the plate
+        Assert.Equal(9, result.awayTeamRecord.batterRecords.Count);
+        Assert.All(result.awayTeamRecord.batterRecords, r => Assert.True(r.GetRecord(BatterRecord.Type.Bat) + r.GetRecord(BatterRecord.Type.Balls) > 0));
+    }
+
+    // The count stops at four balls and three strikes; the full-count rule starts every batter at
+    // three balls and two strikes.
+    [Fact]
+    public void BallCountStopsAtTheWalkAndTheFullCountRuleStartsAtThreeAndTwo()
+    {
+        Gong.Mechanism.Instance.Initialize();
+        var info = new GameInfo();
+        var set = new SetInfo();
+        set.Reset();
+        info.Reset(set);
+        for (int i = 0; i < 6; i++) { info.IncBallCount(); info.IncStrikeCount(); info.IncOutCount(); }
+        Assert.Equal(4, info.ballCount);
+        Assert.Equal(3, info.strikeCount);
+        Assert.Equal(3, info.outCount);
+
+        set.gameRule = BallCountRule.FullCount;
+        info.Reset(set);
+        Assert.Equal(3, info.ballCount);
+        Assert.Equal(2, info.strikeCount);
+        info.SetBallCount(0);
+        Assert.Equal(3, info.ballCount);
+    }
+
+    // A batted ball goes up and comes down to the ground; hit harder at the same angles it lands
+    // farther away.
+    [Fact]
+    public void AHarderHitBallLandsFartherAway()
+    {
+        BallPhysicsConstantsTBL.Inst.Destroy();
+        Assert.True(BallPhysicsConstantsTBL.Inst.Initialize());
+        float Landing(float force)
+        {
+            var ball = new GameObject("ball").AddComponent<BallPhysics>();
+            ball.Initialize();
+            ball.SetMass(0.145f);
+            ball.SetStartPos(new Vector3(0, 1, 0));
+            ball.SetLHDegree(30f);
+            ball.SetLRDegree(0f);
+            Assert.True(ball.AddForce(force, false, false));
+            Assert.True(ball.GetPosition(0.2f).y > 1f);
+            Vector3 land = ball.GetImpactPosition(0);
+            Assert.True(land.y < 0.5f);
+            return new Vector2(land.x, land.z).magnitude;
+        }
+        Assert.True(Landing(80f) > Landing(40f));
+    }
+
+    // The judge's strike zone comes from the common table: a pitch through its middle is a strike,
+    // one wide of the plate or on its top edge is a ball.
+    [Fact]
+    public void APitchInsideTheZoneIsAStrikeAndOneOnItsEdgeIsABall()
+    {
+        DefaultCommonTBL.Inst.Destroy();
+        Assert.True(DefaultCommonTBL.Inst.Initialize());
+        MatchUtility.CalcStrikeZone();
+        Vector3 middle = MatchUtility.strikeZoneCenter;
+        Assert.True(GameUtil.IsStrike(middle));
+        Assert.False(GameUtil.IsStrike(middle + new Vector3(MatchUtility.strikeZoneSize.width, 0, 0)));
+        Assert.True(MatchUtility.CheckStrikeZone(middle));
+        Assert.False(MatchUtility.CheckStrikeZone(new Vector2(0, MatchUtility.strikeZoneSize.yMax)));
+    }
+
     [Fact]
     public void ScoreboardKeepsRunsByInningAndEndsOnAWalkOff()
     {
