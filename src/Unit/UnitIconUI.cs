@@ -8,7 +8,7 @@ namespace Unit
     {
         [SerializeField] Image image_Icon = null;
 
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public RectTransform rectTransform { get { return GetComponent<RectTransform>() ?? gameObject.AddComponent<RectTransform>(); } }
 
         public void Apply(Sprite icon, bool bNativeSize)
         {

@@ -1,3 +1,4 @@
+extern alias server;
 using System.Collections.Generic;
 using System.Linq;
 using LeagueSeason;
@@ -116,5 +117,52 @@ public class SeasonTests
 
         Assert.Equal(new[] { 2, 1 }, ranking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_AVG, true, false).Select(r => r.uniqueID));
         Assert.Equal(3, ranking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_HIT, false, false)[0].uniqueID);
+    }
+}
+
+public class SeasonSceneTests
+{
+    static object Call(string name, params object[] args) =>
+        typeof(MyClubTests).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, args);
+
+    // The season's load shows each of its steps a second at least: a few rounds of frames.
+    static void FramesUntil(System.Func<bool> done, string what)
+    {
+        for (int i = 0; i < 5 && !done(); i++)
+            try { Call("FramesUntil", done, what); } catch (System.Reflection.TargetInvocationException) { }
+        Assert.True(done(), what);
+    }
+
+    // J12: from the club's main menu a season starts at the level chosen on its start page, and the
+    // season's load (info, teams, records, round) opens the first round's page.
+    [SkippableFact]
+    public void J12_ASeasonStartedFromTheClubMenuOpensItsFirstRound()
+    {
+        var game = (server::GameServer.Server)Call("LoggedIn", true);
+        try
+        {
+            dynamic scene = Call("ClubScene", "MainMenu");
+            var season = Singleton<MyClubManager>.Inst.season;
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Series);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonStart", "season start");
+            dynamic start = scene.sceneMgr.currentObject;
+            // The page picks the first level once the season's play info is in.
+            var level = typeof(MyClubSeasonStartSceneUI).GetProperty("selectLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            FramesUntil(() => (int)level.GetValue(start.subSceneUI) == 1, "level chosen");
+            start.subSceneUI.OnClickSelectLevel();
+            MainUI.GetUI<MyClubSeasonStartOkBoxUI>(UI.MyClubSeasonStartOkBoxUI).OnClickSeasonStart();
+            FramesUntil(() => season.isLoadComplete, "season loaded");
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
+            // The level's schedule (its three teams, six games) with the club's team in it.
+            Assert.Equal(1, season.scheduleMgr.roundNumber);
+            Assert.Equal(Singleton<MyClubManager>.Inst.teamTID, season.userTeamTID);
+            Assert.Equal(3, season.teamMgr.teamCount);
+            Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
+        }
+        finally
+        {
+            Singleton<NetworkManager>.Inst.Release();
+            game.Stop();
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace GameServer
         static readonly string tables = Directory.Exists(Path.Combine("src", "Resources", "TBL"))
             ? Path.Combine("src", "Resources", "TBL") : Path.Combine(AppContext.BaseDirectory, "Resources", "TBL");
 
-        static IEnumerable<int[]> Rows(string table) =>
+        internal static IEnumerable<int[]> Rows(string table) =>
             File.ReadAllLines(Path.Combine(tables, table + ".txt")).Where(l => l.Length > 0 && l[0] != '#')
                 .Select(l => l.Split('\t').Select(x => int.TryParse(x, out int v) ? v : 0).ToArray());
 
