@@ -10,17 +10,13 @@ namespace MyClub
     public class TeamHeadCoach
     {
         public int expireTime;
-        public ExpireTimer remainTime;
+        public ExpireTimer remainTime = new ExpireTimer();
         public MyClubHeadCoachKindData coachInfo;
         public MyClubHeadCoachEffectData preferEff;
         public MyClubHeadCoachEffectData dispreferEff;
 
         public bool isVaild => coachInfo != null;
 
-        /// <summary>
-        /// remainTime is never created in this class, so it must be assigned before Reset or
-        /// ApplyCoach runs.
-        /// </summary>
         public void Reset()
         {
             expireTime = 0;

@@ -134,9 +134,10 @@ public class SeasonSceneTests
     }
 
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
-    // season's load (info, teams, records, round) opens the first round's page.
+    // season's load (info, teams, records, round) opens the first round's page, whose game starts
+    // as a quick game.
     [SkippableFact]
-    public void J12_ASeasonStartedFromTheClubMenuOpensItsFirstRound()
+    public void J12_ASeasonStartedFromTheClubMenuStartsItsFirstRoundsGame()
     {
         var game = (server::GameServer.Server)Call("LoggedIn", true);
         try
@@ -158,6 +159,12 @@ public class SeasonSceneTests
             Assert.Equal(Singleton<MyClubManager>.Inst.teamTID, season.userTeamTID);
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
+            dynamic main = scene.sceneMgr.currentObject;
+            var quick = new MyClubSeasonMatchSelectBoxUI.SetInfo { playType = Match.PlayType.Quick, playCount = 1 };
+            typeof(MyClubSeasonMatchMainScene).GetMethod("OnMatchStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { quick });
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchQuick", "the quick game's page");
+            // The round's game (the club's team plays none in round 1) with both lineups.
+            Assert.Equal((102, 101), ((int)season.scheduleMgr.matchDataMgr.awayTeamTID, (int)season.scheduleMgr.matchDataMgr.homeTeamTID));
         }
         finally
         {

@@ -67,6 +67,39 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_RECORD, b);
         }
 
+        const int SP = 10, PositionMax = 13;                                  // PlayerPosition
+
+        /// <summary> The round's game (the club's own if it plays in the round) starts: both teams' season lineups. </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_START)]
+        static void MatchStart(Session s, Req req)
+        {
+            Season season = SeasonOf(s);
+            int playType = req.Byte(), itemUID = req.I32();
+            var round = MyClubReplies.Rows("SeasonSchedule_01").Where(r => r[0] == season.level && r[1] == season.round).ToList();
+            int[] game = round.FirstOrDefault(r => r[3] == season.teamTID || r[4] == season.teamTID) ?? round[0];
+            int home = game[3], away = game[4];
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
+                .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
+                .I32(0).I32(0).I32(0).I32(0).I32(itemUID).I32(0)                        // staff, the item used
+                .I32(away).I32(home).U8(0).U8(0);
+            foreach (int team in new[] { away, home })
+            {
+                // SeasonLineup: team, card, batting order, position, ...
+                var lineup = MyClubReplies.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
+                b.U8(lineup.Count);
+                foreach (int[] p in lineup)
+                {
+                    bool pitcher = p[3] == SP;
+                    b.I32(p[1]).I32(p[1]).I32(0).U8(0).U8(0).U8(0).U8(0)
+                        .U8(pitcher ? SP : PositionMax).U8(0).U8(pitcher ? PositionMax : p[3]).U8(pitcher ? 0 : p[2]);
+                    for (int i = 0; i < 21; i++) b.U8(0);                                // training slots
+                    b.I32(0).I32(0).I32(0);                                             // attributes
+                }
+            }
+            b.U8(0).U8(0);                                                              // staff of each team
+            s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
+        }
+
         [Handles(PROTOCOL_TYPE.R_SEASON_INFO_ROUND)]
         static void InfoRound(Session s, Req req)
         {
