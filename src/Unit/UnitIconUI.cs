@@ -8,7 +8,6 @@ namespace Unit
     {
         [SerializeField] Image image_Icon = null;
 
-
         public void Apply(Sprite icon, bool bNativeSize)
         {
             UIUtil.SetImage(image_Icon, icon, bNativeSize);
