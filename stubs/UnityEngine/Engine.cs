@@ -88,6 +88,19 @@ namespace UnityEngine
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
+        /// <summary>Tests: back to the start, no scene, no object (kept ones too), no queued destroy, default settings.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in objects.ToArray()) if (!go.isAsset && go.transform.parent == null) DestroyNow(go);
+            FlushDestroys();
+            timedDestroys.Clear();
+            sceneRoots.Clear();
+            pendingScene = null;
+            ActiveScene = "";
+            ThrowExceptions = false;
+            Placeholders.ArrayLength = Placeholders.DefaultArrayLength;
+        }
+
         /// <summary>Every live object of the loaded scenes (prefab assets left out).</summary>
         public static IEnumerable<GameObject> AllGameObjects() => objects.Where(g => !g.destroyed && !g.isAsset).ToArray();
         public static IEnumerable<GameObject> Roots() => AllGameObjects().Where(g => g.transform.parent == null);

@@ -11,6 +11,8 @@ using Server = server::GameServer;
 
 public class LeagueTests
 {
+	public LeagueTests() { TestWorld.Reset(); }
+
 	static NetworkManager net { get { return Singleton<NetworkManager>.Inst; } }
 	static LeagueManager leagueMgr { get { return Singleton<LeagueManager>.Inst; } }
 	/// <summary> The server stand-in's league replies, whose leagues are kept by account. </summary>
@@ -33,7 +35,6 @@ public class LeagueTests
 	/// </summary>
 	static Server.Server LogIn()
 	{
-		AppData.Destroy();
 		AppData.Initialize();
 		Assert.True(AppData.isValid);
 		var game = new Server.Server(Server.State.Seed(null), 0);
@@ -53,15 +54,6 @@ public class LeagueTests
 		Singleton<GameNotiManager>.Inst.Initialize();
 		Singleton<UserInfo>.Inst.account.accountID = game.state.accountsByToken.Values.Single().id;
 		return game;
-	}
-
-	/// <summary> Ends the league scene (before its frames go on) and the server. </summary>
-	static void Leave(Server.Server game)
-	{
-		if (AppScene.scene is LeagueScene scene)
-			UnityEngine.Object.Destroy(scene.gameObject);
-		Engine.FlushDestroys();
-		game.Stop();
 	}
 
 	/// <summary> Loads the league scene and runs it to its lobby. </summary>
@@ -104,7 +96,7 @@ public class LeagueTests
 		}
 		finally
 		{
-			Leave(game);
+			game.Stop();
 		}
 	}
 
@@ -134,7 +126,7 @@ public class LeagueTests
 		}
 		finally
 		{
-			Leave(game);
+			game.Stop();
 		}
 	}
 }

@@ -12,6 +12,8 @@ using Xunit;
 
 public class LoginTests
 {
+    public LoginTests() { TestWorld.Reset(); }
+
     // Stands for the main menu: the login's last step only has to ask for it.
     class MainMenuProbe : MonoBehaviour { }
 
@@ -28,10 +30,6 @@ public class LoginTests
     /// <summary> Loads the login scene against the server at port, as the logo's end does. </summary>
     static LoginScene StartLogin(int port)
     {
-        // As at the program's start, no table is loaded yet (other tests load some on their own).
-        foreach (Type t in typeof(ITable).Assembly.GetTypes().Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract))
-            ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
-        Singleton<NetworkManager>.Inst.ResetSendQ();    // requests other tests queued while unconnected
         Engine.RegisterScene("LoginScene", typeof(LoginScene));
         Engine.RegisterScene("MainMenuScene", typeof(MainMenuProbe));
         Config.LoadServerConfig("{\"selectedConfig\":\"t\",\"servers\":[{\"name\":\"t\",\"host\":\"127.0.0.1\",\"port\":" + port + "}]}");

@@ -5,23 +5,15 @@ using Xunit;
 
 public class MatchTests
 {
-    // The tables as the program loads them after login (AppData: every TableRegister group).
-    static void LoadTables()
-    {
-        foreach (var t in typeof(ITable).Assembly.GetTypes())
-            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass)
-                ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
-        AppData.Destroy();
-        AppData.Initialize();
-        Assert.True(AppData.isValid);
-    }
+    public MatchTests() { TestWorld.Reset(); }
 
     // J21: the simulator plays a whole league game between two table lineups, as the season's
     // simulate pages call it, and leaves the runs by inning and the players' records.
     [Fact]
     public void SimulatorPlaysAWholeGameFromTwoLineups()
     {
-        LoadTables();
+        AppData.Initialize();     // the tables as the program loads them after login
+        Assert.True(AppData.isValid);
         var dataMgr = new DataManager(GameMode.League);
         dataMgr.Initialize();
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
@@ -73,7 +65,6 @@ public class MatchTests
     [Fact]
     public void AHarderHitBallLandsFartherAway()
     {
-        BallPhysicsConstantsTBL.Inst.Destroy();
         Assert.True(BallPhysicsConstantsTBL.Inst.Initialize());
         float Landing(float force)
         {
@@ -97,7 +88,7 @@ public class MatchTests
     [Fact]
     public void APitchInsideTheZoneIsAStrikeAndOneOnItsEdgeIsABall()
     {
-        DefaultCommonTBL.Inst.Destroy();
+        Gong.Mechanism.Instance.Initialize();
         Assert.True(DefaultCommonTBL.Inst.Initialize());
         MatchUtility.CalcStrikeZone();
         Vector3 middle = MatchUtility.strikeZoneCenter;

@@ -12,6 +12,8 @@ public class ModesTests
 {
     static Server.Server game;
 
+    public ModesTests() { TestWorld.Reset(); }
+
     /// <summary> Runs frames until done says so (or a frame limit). </summary>
     static void FramesUntil(Func<bool> done, int limit = 300)
     {
@@ -20,39 +22,25 @@ public class ModesTests
 
     // The screens' prefabs have a slot for each of the quick match's bookmarks, each of the
     // scoreboard's 12 innings and each compared stat, where the engine stand-in's placeholder
-    // arrays have 2: the tests give them 12 and give the stand-in its own back after.
+    // arrays have fewer: the tests give them 12 (TestWorld.Reset gives the stand-in its own back).
     static readonly System.Reflection.FieldInfo arrayLength = typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength");
-    static object keptArrayLength;
-    static bool tablesLoaded;
 
-    /// <summary> Stops the server and gives the engine stand-in back its placeholder arrays. </summary>
-    static void Done()
-    {
-        Engine.ThrowExceptions = false;
-        game.Stop();
-        arrayLength.SetValue(null, keptArrayLength);
-    }
+    static void Done() { game.Stop(); }
 
     /// <summary>
     /// The tables, a connection to the server stand-in and its seeded account's data, as the
-    /// login leaves them; from here the engine's faults throw (Done stops both).
+    /// login leaves them; from here the engine's faults throw (Done stops the server).
     /// </summary>
     static void LogIn()
     {
         Skip.If(null == Resources.Load<GameObject>("PopupFrame").GetComponent<PopupFrameRC>(), "the engine stand-in's placeholder prefabs have no components of the game yet");
-        // A scene of an earlier test goes first, with its protocol.
         Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
-        Engine.LoadScene("GamePlayScene");
-        Engine.Frame();
-        keptArrayLength = arrayLength.GetValue(null);
         arrayLength.SetValue(null, 12);
         // Every table, each on its own: a table of another part that fails to load leaves the rest.
-        if (!tablesLoaded)
         foreach (Type t in typeof(ITable).Assembly.GetTypes())
             if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
                 try { ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Initialize(); } catch (Exception e) { Console.WriteLine("table " + t.Name + ": " + e.Message); }
         // The managers that the account's data fills (the login's part starts them).
-        tablesLoaded = true;
         UserInfo.Initialize();
         Singleton<ItemManager>.Inst.Initialize();
         Singleton<MyClubManager>.Inst.Initialize();

@@ -88,6 +88,8 @@ public class MyClubTests
 		Assert.Equal(3, refreshed);
 	}
 
+	public MyClubTests() { TestWorld.Reset(); }
+
 	static NetworkManager net { get { return Singleton<NetworkManager>.Inst; } }
 	static MyClubManager myClubMgr { get { return Singleton<MyClubManager>.Inst; } }
 
@@ -110,8 +112,7 @@ public class MyClubTests
 	/// </summary>
 	static server::GameServer.Server LoggedIn(bool clubCreated)
 	{
-		// The tables, loaded anew as the login's patch step does.
-		AppData.Destroy();
+		// The tables, loaded as the login's patch step does.
 		AppData.Initialize();
 		// The account's managers, as the login scene starts them before the account data comes.
 		UserInfo.Initialize();
@@ -126,7 +127,6 @@ public class MyClubTests
 		game.Start();
 		bool loaded = false;
 		net.Initialize();
-		Packet.UnlockAll();		// a fresh start: no request of an earlier run waits
 		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
 		{
 			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
@@ -143,19 +143,12 @@ public class MyClubTests
 		return game;
 	}
 
-	/// <summary> The connection drops (the manager is left as at the start, unconnected), and the server stops. </summary>
-	static void LogOut(server::GameServer.Server game)
-	{
-		net.Initialize();
-		game.Stop();
-	}
-
 	/// <summary> Logged in, the club scene opened at its page, the body run; then logged out. </summary>
 	static void InClub(bool clubCreated, string page, Action<server::GameServer.Server, dynamic> body)
 	{
 		var game = LoggedIn(clubCreated);
 		try { body(game, ClubScene(page)); }
-		finally { LogOut(game); }
+		finally { game.Stop(); }
 	}
 
 	/// <summary> Loads the club scene after the login; the scene's load page runs to the page it opens. </summary>

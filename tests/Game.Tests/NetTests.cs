@@ -8,6 +8,8 @@ using Xunit;
 
 public class NetTests
 {
+    public NetTests() { TestWorld.Reset(); }
+
     static NetworkManager net { get { return Singleton<NetworkManager>.Inst; } }
 
     /// <summary> Runs the manager's frame, as g_NetManager.FixedUpdate does, until an action comes. </summary>
@@ -41,7 +43,6 @@ public class NetTests
         Task.Run(() => { using (TcpClient c = echo.AcceptTcpClient()) c.GetStream().CopyTo(c.GetStream()); });
 
         net.Initialize();
-        net.ResetSendQ();       // requests other tests queued while unconnected
         net.ConnectedToServer("127.0.0.1", ((IPEndPoint)echo.LocalEndpoint).Port, null, SERVER_TYPE.GSERVER);
         NextPacket((ushort)PROTOCOL_SYSTEM.NET_CONNECT);
 

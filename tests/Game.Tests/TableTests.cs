@@ -9,6 +9,8 @@ using Xunit;
 
 public class TableTests
 {
+    public TableTests() { TestWorld.Reset(); }
+
     static string TablePath(string file) => Path.Combine(Application.dataPath, "Resources", "TBL", file + ".txt");
 
     /// <summary>
@@ -41,10 +43,6 @@ public class TableTests
     [Fact]
     public void EveryTableLoadsFromItsShippedFile()
     {
-        // The program starts with no table loaded; other tests may have loaded some.
-        foreach (Type t in typeof(ITable).Assembly.GetTypes().Where(t => typeof(ITable).IsAssignableFrom(t) && t.IsClass))
-            ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Destroy();
-        AppData.Destroy();
         AppData.Initialize();
 
         Assert.True(AppData.isValid);

@@ -3,6 +3,8 @@ using Xunit;
 
 public class TimerTests
 {
+    public TimerTests() { TestWorld.Reset(); }
+
     [Fact]
     public void InactiveTimerHidesTheObjectOnceItsTimeIsUp()
     {

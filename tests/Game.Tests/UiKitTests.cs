@@ -5,6 +5,8 @@ using Xunit;
 
 public class UiKitTests
 {
+    public UiKitTests() { TestWorld.Reset(); }
+
     [Fact]
     public void ActionTimerFiresOnceUnlessItRepeats()
     {
