@@ -173,7 +173,7 @@ public class MatchTests
     [Fact]
     public void WatchedGameGoesFromTheFirstBatterToThePitchersMotion()
     {
-        LoadTables();
+        AppData.Initialize();
         Singleton<NetworkManager>.Inst.Initialize();
         var leagueMgr = Singleton<LeagueManager>.Inst;
         leagueMgr.Initialize();

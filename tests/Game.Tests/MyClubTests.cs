@@ -94,7 +94,7 @@ public class MyClubTests
 	static MyClubManager myClubMgr { get { return Singleton<MyClubManager>.Inst; } }
 
 	/// <summary> Runs frames until done says so (the network's replies come in on the frames). </summary>
-	static void FramesUntil(Func<bool> done, string what, bool strict = true)
+	internal static void FramesUntil(Func<bool> done, string what, bool strict = true)
 	{
 		for (DateTime until = DateTime.Now.AddSeconds(10); DateTime.Now < until && !done(); )
 		{
@@ -110,7 +110,7 @@ public class MyClubTests
 	/// The server stand-in in-process with its seeded account (its club made or not), and the
 	/// network logged in to it as the login leaves it: the tables loaded, the account's game info read.
 	/// </summary>
-	static server::GameServer.Server LoggedIn(bool clubCreated)
+	internal static server::GameServer.Server LoggedIn(bool clubCreated)
 	{
 		// The tables, loaded as the login's patch step does.
 		AppData.Initialize();
@@ -152,7 +152,7 @@ public class MyClubTests
 	}
 
 	/// <summary> Loads the club scene after the login; the scene's load page runs to the page it opens. </summary>
-	static dynamic ClubScene(string page)
+	internal static dynamic ClubScene(string page)
 	{
 		Engine.RegisterScene("MyClubScene", GameType("MyClubScene"));
 		Engine.LoadScene("MyClubScene");

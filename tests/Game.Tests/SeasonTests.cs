@@ -122,14 +122,13 @@ public class SeasonTests
 
 public class SeasonSceneTests
 {
-    static object Call(string name, params object[] args) =>
-        typeof(MyClubTests).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, args);
+    public SeasonSceneTests() { TestWorld.Reset(); }
 
     // The season's load shows each of its steps a second at least: a few rounds of frames.
     static void FramesUntil(System.Func<bool> done, string what)
     {
         for (int i = 0; i < 5 && !done(); i++)
-            try { Call("FramesUntil", done, what); } catch (System.Reflection.TargetInvocationException) { }
+            try { MyClubTests.FramesUntil(done, what); } catch (Xunit.Sdk.XunitException) { }
         Assert.True(done(), what);
     }
 
@@ -139,10 +138,10 @@ public class SeasonSceneTests
     [SkippableFact]
     public void J12_ASeasonStartedFromTheClubMenuStartsItsFirstRoundsGame()
     {
-        var game = (server::GameServer.Server)Call("LoggedIn", true);
+        var game = MyClubTests.LoggedIn(true);
         try
         {
-            dynamic scene = Call("ClubScene", "MainMenu");
+            dynamic scene = MyClubTests.ClubScene("MainMenu");
             var season = Singleton<MyClubManager>.Inst.season;
             scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Series);
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonStart", "season start");
@@ -168,7 +167,6 @@ public class SeasonSceneTests
         }
         finally
         {
-            Singleton<NetworkManager>.Inst.Release();
             game.Stop();
         }
     }
