@@ -177,7 +177,7 @@ public class MyClubTests
 			Assert.Equal(MyClub.CreateState.WasCreated, myClubMgr.createState);
 			// The team chosen on the page (the start team, group 3) is the club's, with its lineup.
 			Assert.Equal(3, myClubMgr.teamGroupTID);
-			Assert.Equal(10, myClubMgr.roster.GetMainRosterPlayers().Count);
+			Assert.Equal(20, myClubMgr.roster.GetMainRosterPlayers().Count);
 		});
 	}
 

@@ -89,9 +89,9 @@ namespace GameServer
                 b.U8(lineup.Count);
                 foreach (int[] p in lineup)
                 {
-                    bool pitcher = p[3] == SP;
+                    bool pitcher = p[3] >= SP;                                         // starter, reliever, closer
                     b.I32(p[1]).I32(p[1]).I32(0).U8(0).U8(0).U8(0).U8(0)
-                        .U8(pitcher ? SP : PositionMax).U8(0).U8(pitcher ? PositionMax : p[3]).U8(pitcher ? 0 : p[2]);
+                        .U8(pitcher ? p[3] : PositionMax).U8(pitcher ? p[2] : 0).U8(pitcher ? PositionMax : p[3]).U8(pitcher ? 0 : p[2]);
                     for (int i = 0; i < 21; i++) b.U8(0);                                // training slots
                     b.I32(0).I32(0).I32(0);                                             // attributes
                 }
