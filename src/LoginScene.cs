@@ -24,6 +24,7 @@ public class LoginScene : MonoBehaviour, IScene
         Singleton<EventModeManager>.Inst.Initialize();
         Singleton<ConditionTimer>.Inst.Initialize();
         Singleton<GameNotiManager>.Inst.Initialize();
+        Singleton<QuickMatchManager>.Inst.Initialize();
 
         Singleton<NetworkManager>.Inst.Initialize();
         sceneProtocol = new LoginSceneProtocol();

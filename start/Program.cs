@@ -76,7 +76,7 @@ static class Program
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("error " + ex.Message);
+				Console.WriteLine("error " + (ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex).Message);
 			}
 		}
 		return 0;

@@ -109,10 +109,24 @@ namespace GameServer
         {
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I64(Date(DateTime.Now));
             ByTeam(body, Games(s));
+            ByTeam(body, AllGames());
+            s.Send(PROTOCOL_TYPE.A_QUICKMATCH_STATISTICS, body);
+        }
+
+        /// <summary>The main menu's quick match page: all accounts' wins, draws and losses by team.</summary>
+        [Handles(PROTOCOL_TYPE.R_QUICKMATCH_MAININFO)]
+        static void MainInfo(Session s, Req req)
+        {
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS);
+            ByTeam(body, AllGames());
+            s.Send(PROTOCOL_TYPE.A_QUICKMATCH_MAININFO, body);
+        }
+
+        static List<Game> AllGames()
+        {
             var all = new List<Game>();
             foreach (List<Game> list in games.Values) all.AddRange(list);
-            ByTeam(body, all);
-            s.Send(PROTOCOL_TYPE.A_QUICKMATCH_STATISTICS, body);
+            return all;
         }
 
         static void ByTeam(Body body, List<Game> list)
