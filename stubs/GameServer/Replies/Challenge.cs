@@ -37,6 +37,16 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_LOBBY_ENTER, body);
         }
 
+        /// <summary>The main menu's challenge page: no weekly schedule running, and the five accounts with the most challenge points.</summary>
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_MAIN_ENTER)]
+        static void MainEnter(Session s, Req req)
+        {
+            List<Account> top = s.state.accounts.OrderByDescending(a => a.challengePoint).Take(5).ToList();
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(0).I32(0).I32(top.IndexOf(s.account) + 1).I32(0).U8(top.Count);
+            for (int i = 0; i < top.Count; i++) body.I32(top[i].id).I32(i + 1).Str(top[i].name);
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_MAIN_ENTER, body);
+        }
+
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER)]
         static void DailyLobby(Session s, Req req)
         {
