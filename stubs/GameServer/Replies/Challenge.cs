@@ -18,10 +18,8 @@ namespace GameServer
         /// <summary>The daily contents' TIDs, from the table the client ships (tID, modeType, ...).</summary>
         static List<int> DailyContents()
         {
-            string path = Path.Combine("src", "Resources", "TBL", "ChallengeContentList.txt");
-            if (!File.Exists(path)) return new List<int>();
-            return File.ReadAllLines(path).Where(l => l.Length > 0 && !l.StartsWith("#")).Select(l => l.Split('\t'))
-                .Where(c => c.Length > 1 && int.Parse(c[1]) == Daily).Select(c => int.Parse(c[0])).ToList();
+            if (!File.Exists(Tables.PathOf("ChallengeContentList"))) return new List<int>();
+            return Tables.Cells("ChallengeContentList").Where(c => c.Length > 1 && int.Parse(c[1]) == Daily).Select(c => int.Parse(c[0])).ToList();
         }
 
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_LOBBY_ENTER)]

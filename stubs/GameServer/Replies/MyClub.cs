@@ -2,9 +2,7 @@
 // figures and its full info (cards, lineup, staff, equipment), the season's play info, the versus
 // lobby's info and the placement matches' results, each written in the order Net.GProtocol's
 // OnRecv_A_* reads it.
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Net;
 
@@ -23,22 +21,14 @@ namespace GameServer
             public List<(int card, int position, int order)> lineup = new List<(int, int, int)>();
         }
 
-        /// <summary> The game's data files: under src/ when started from the project's root, else beside the program. </summary>
-        static readonly string tables = Directory.Exists(Path.Combine("src", "Resources", "TBL"))
-            ? Path.Combine("src", "Resources", "TBL") : Path.Combine(AppContext.BaseDirectory, "Resources", "TBL");
-
-        internal static IEnumerable<int[]> Rows(string table) =>
-            File.ReadAllLines(Path.Combine(tables, table + ".txt")).Where(l => l.Length > 0 && l[0] != '#')
-                .Select(l => l.Split('\t').Select(x => int.TryParse(x, out int v) ? v : 0).ToArray());
-
         /// <summary> The club's cards become the chosen team group's starting lineup (MyClubCreateTeamLineup). </summary>
         static void MakeTeam(State state, Account a, Club c, int teamGroup)
         {
-            int teamTID = Rows("TeamList").First(r => r[1] == teamGroup)[0];
+            int teamTID = Tables.Rows("TeamList").First(r => r[1] == teamGroup)[0];
             c.teamGroup = teamGroup;
             a.cards.Clear();
             c.lineup.Clear();
-            foreach (int[] r in Rows("MyClubCreateTeamLineup").Where(r => r[0] == teamTID))
+            foreach (int[] r in Tables.Rows("MyClubCreateTeamLineup").Where(r => r[0] == teamTID))
                 c.lineup.Add((state.AddCard(a, r[2]).itemTID, r[4], r[3]));
         }
 
@@ -286,7 +276,7 @@ namespace GameServer
         {
             int type = req.Byte(), grade = req.Byte();
             Account a = s.account;
-            int[] staff = Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money type, price, seconds
+            int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money type, price, seconds
             if (staff == null || a.gold < staff[4])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));

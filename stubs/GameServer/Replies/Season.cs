@@ -27,7 +27,7 @@ namespace GameServer
             req.Byte();
             var season = new Season { level = req.Byte(), teamTID = req.I32() };
             // SeasonSchedule: difficult, round, match, home team, away team, ...
-            foreach (int[] r in MyClubReplies.Rows("SeasonSchedule_01").Where(r => r[0] == season.level))
+            foreach (int[] r in Tables.Rows("SeasonSchedule_01").Where(r => r[0] == season.level))
                 foreach (int team in new[] { r[3], r[4] })
                     season.teams[team] = new int[3];
             seasons[s.account.id] = season;
@@ -75,7 +75,7 @@ namespace GameServer
         {
             Season season = SeasonOf(s);
             int playType = req.Byte(), itemUID = req.I32();
-            var round = MyClubReplies.Rows("SeasonSchedule_01").Where(r => r[0] == season.level && r[1] == season.round).ToList();
+            var round = Tables.Rows("SeasonSchedule_01").Where(r => r[0] == season.level && r[1] == season.round).ToList();
             int[] game = round.FirstOrDefault(r => r[3] == season.teamTID || r[4] == season.teamTID) ?? round[0];
             int home = game[3], away = game[4];
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
@@ -85,7 +85,7 @@ namespace GameServer
             foreach (int team in new[] { away, home })
             {
                 // SeasonLineup: team, card, batting order, position, ...
-                var lineup = MyClubReplies.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
+                var lineup = Tables.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
                 b.U8(lineup.Count);
                 foreach (int[] p in lineup)
                 {
