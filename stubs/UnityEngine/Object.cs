@@ -185,9 +185,9 @@ namespace UnityEngine
             return c;
         }
 
-        // A placeholder stands for a prefab that had the game's own components (and a model's Animator) wired on it: asked for one, it has it.
+        // A placeholder stands for a prefab that had the game's own components (and a model's Animator, a UI object's RectTransform) wired on it: asked for one, it has it.
         public T GetComponent<T>() => (T)(object)(GetComponent(typeof(T)) ?? (placeholder && (typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract
-            && typeof(T).Assembly != typeof(GameObject).Assembly || typeof(T) == typeof(Animator)) ? AddComponent(typeof(T)) : null));
+            && typeof(T).Assembly != typeof(GameObject).Assembly || typeof(T) == typeof(Animator) || typeof(T) == typeof(RectTransform)) ? AddComponent(typeof(T)) : null));
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
@@ -521,7 +521,7 @@ namespace UnityEngine
             t.children.Clear();
             var go = new GameObject(src.name, t)
             {
-                activeSelfFlag = src.activeSelfFlag, tag = src.tag, layer = src.layer, placeholder = src.placeholder, prefabRoot = src.prefabRoot,
+                activeSelfFlag = src.activeSelfFlag, tag = src.tag, layer = src.layer, placeholder = src.placeholder, prefabRoot = src.prefabRoot || parent == null && src.placeholder,
             };
             map[src] = go; map[src.transform] = t;
             typeof(Transform).GetField("parentRef", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, parent);

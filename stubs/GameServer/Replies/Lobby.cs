@@ -3,7 +3,7 @@
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
-// the friends (R_FRIEND_INFO, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM). Each account's missions, mails and
+// the friends (R_FRIEND_INFO, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -402,6 +402,32 @@ namespace GameServer
             }
             s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_CONFIRM, b);
         }
+
+        /// <summary>
+        /// Two cards of the club's lineup change places as the client's Roster.SwapPlayer does: their
+        /// order, and their positions too for pitchers and where either is on the bench (order 9 on).
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_LINEUP_SWAP)]
+        static void LineupSwap(Session s, Req req)
+        {
+            int src = req.I32(), dst = req.I32();
+            List<(int card, int position, int order)> lineup = MyClubReplies.LineupOf(s.account);
+            int i = lineup.FindIndex(l => l.card == src), j = lineup.FindIndex(l => l.card == dst);
+            if (i < 0 || j < 0 || src == dst)
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_LINEUP_SWAP, new Body().I32((int)ReturnCode.E_STRING_INVAILED));
+                return;
+            }
+            var (a, b) = (lineup[i], lineup[j]);
+            bool positions = Pitcher(a.position) || a.order >= 9 || b.order >= 9;
+            lineup[i] = (a.card, positions ? b.position : a.position, b.order);
+            lineup[j] = (b.card, positions ? a.position : b.position, a.order);
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_LINEUP_SWAP, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .I32(src).U8(lineup[i].order).U8(lineup[i].position).I32(dst).U8(lineup[j].order).U8(lineup[j].position));
+        }
+
+        /// <summary> PlayerPosition's pitchers: SP, RP, CP. </summary>
+        static bool Pitcher(int position) => position >= 10 && position <= 12;
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
     }

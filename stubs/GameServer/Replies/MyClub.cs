@@ -50,6 +50,7 @@ namespace GameServer
 
         const short InvenMax = 100, StorageMax = 30;
 
+        internal static List<(int card, int position, int order)> LineupOf(Account a) => ClubOf(a).lineup;
         static Club ClubOf(Account a)
         {
             if (!clubs.TryGetValue(a, out Club c))
