@@ -6,7 +6,7 @@ namespace MyClub
     public class TeamUniform : ITeamEquipment
     {
         public int uID { get; private set; }    // uniqueID
-        public ExpireTimer remainTimer;
+        public ExpireTimer remainTimer = new ExpireTimer();
 
         public ItemBase itemBase { get { return Singleton<ItemManager>.Inst.GetItemByUID(uID); } }
 
@@ -41,7 +41,7 @@ namespace MyClub
     public class TeamPatch : ITeamEquipment
     {
         public int uID { get; private set; }    // uniqueID
-        public ExpireTimer remainTimer;
+        public ExpireTimer remainTimer = new ExpireTimer();
 
         public ItemBase itemBase { get { return Singleton<ItemManager>.Inst.GetItemByUID(uID); } }
 
