@@ -189,7 +189,8 @@ public class ModesTests
     }
 
     // J19: the challenge lobby shows the daily contents, a daily tie-break's lobby opens, and the
-    // end of its won match earns the first clear's reward.
+    // end of its won match earns the first clear's reward; the weekly tie-break's lobby opens and
+    // its won end opens the next difficulty with the content's match reward.
     [SkippableFact]
     public void J19_ADailyTieBreakRunsFromTheLobbyToItsResultAndReward()
     {
@@ -216,6 +217,26 @@ public class ModesTests
             FramesUntil(() => null != tieBreak.daily.matchReward);
             Assert.True(tieBreak.daily.matchReward.isRecvReward);
             Assert.Equal(1, tieBreak.daily.matchReward.totalPoint);
+
+            // The weekly tie-break: the lobby holds the week's content and opens at the reached
+            // difficulty; a won end at it opens the next, with the content's match reward.
+            scene.ChangeSubScene(ChallengeSubScene.Type.Lobby, false);
+            FramesUntil(() => lobby.subSceneUI != null && lobby.subSceneUI.isActive);
+            Assert.Equal(4, Singleton<ChallengeManager>.Inst.weeklyList.activeContentTID);
+            lobby.subSceneUI.onClickWeekly();
+            var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => weekly.subSceneUI.isActive);
+            Assert.Equal(1, weekly.weeklyMgr.curDifficult);
+            // Its start is sent as the start button sends it (the match that its answer starts wants
+            // both rosters, as the daily one does) and its match mode set as that match sets it; the
+            // match's end opens the result page, which sends the same won records.
+            scene.sceneProtocol.OnSend_R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START(4, weekly.weeklyMgr.curDifficult, weekly.weeklyMgr.opponentLineupTID);
+            GameData.OnMatchMode(Match.GameMode.Challenge, Match.GameSubMode.Challenge_Weekly_ExInning);
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakWeeklyMatchResult);
+            FramesUntil(() => null != tieBreak.weekly.matchReward);
+            Assert.Equal(2, tieBreak.weekly.maxDifficult);
+            Assert.Equal(1, tieBreak.weekly.matchReward.reward.itemCount);
+            Assert.True(((ChallengeTieBreakWeeklyMatchResultScene)((ChallengeScene)AppScene.scene).sceneMgr.currentObject).subSceneUI.isActive);
         }
         finally { Done(); }
     }

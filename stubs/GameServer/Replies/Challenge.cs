@@ -1,6 +1,6 @@
 // Replies of the challenge (J19): the lobby (the daily contents of the client's content table,
-// each with whether this account cleared it), and the daily tie-break's lobby, match start and
-// match end, read by Net.GProtocol.OnRecv_A_CHALLENGE_*.
+// each with whether this account cleared it, and the week's content), the daily and the weekly
+// tie-break's lobby, match start and match end, read by Net.GProtocol.OnRecv_A_CHALLENGE_*.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -13,23 +13,51 @@ namespace GameServer
         // The daily contents each account has cleared, by account id.
         static readonly Dictionary<int, HashSet<int>> cleared = new Dictionary<int, HashSet<int>>();
 
-        const int Daily = 1;    // Challenge.Mode.Daily
+        const int Daily = 1, Weekly = 2;    // Challenge.Mode
 
-        /// <summary>The daily contents' TIDs, from the table the client ships (tID, modeType, ...).</summary>
-        static List<int> DailyContents()
+        // The weekly tie-break of each account: its plays this week, the difficulty it has reached
+        // and the one its running match started at, and its points this week.
+        class Week { public int plays, reached = 1, started, points; }
+        static readonly Dictionary<int, Week> weeks = new Dictionary<int, Week>();
+
+        static Week WeekOf(Account a) => weeks.TryGetValue(a.id, out Week w) ? w : weeks[a.id] = new Week();
+
+        /// <summary>A mode's contents' TIDs, from the table the client ships (tID, modeType, ...).</summary>
+        static List<int> Contents(int mode)
         {
             if (!File.Exists(Tables.PathOf("ChallengeContentList"))) return new List<int>();
-            return Tables.Cells("ChallengeContentList").Where(c => c.Length > 1 && int.Parse(c[1]) == Daily).Select(c => int.Parse(c[0])).ToList();
+            return Tables.Cells("ChallengeContentList").Where(c => c.Length > 1 && int.Parse(c[1]) == mode).Select(c => int.Parse(c[0])).ToList();
+        }
+
+        /// <summary>The plays a week earns points for (CHALLENGE_WEEKLY_GET_CP_PLAY_COUNT, the second cell of the common define).</summary>
+        static int WeeklyPlays() => Tables.Rows("ChallengeCommonDefine")[0][1];
+
+        /// <summary>Seconds until the week ends, on Monday 00:00 UTC (a guess: the tables hold no schedule).</summary>
+        static int WeekLeft()
+        {
+            System.DateTime now = System.DateTime.UtcNow;
+            return (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
+        }
+
+        /// <summary>Each record earns its value in points (what a record is worth is the server's own, not in the tables).</summary>
+        static List<(int type, int value)> Records(Req req)
+        {
+            var records = new List<(int type, int value)>();
+            int count = req.Byte();
+            for (int i = 0; i < count; i++) records.Add((req.I32(), req.I32()));
+            return records;
         }
 
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_LOBBY_ENTER)]
         static void Lobby(Session s, Req req)
         {
             cleared.TryGetValue(s.account.id, out HashSet<int> done);
-            List<int> daily = DailyContents();
-            // No weekly schedule is running: its content, timer, points and play counts are 0.
+            List<int> daily = Contents(Daily), weekly = Contents(Weekly);
+            Week week = WeekOf(s.account);
+            // The week's content is the table's first weekly one; no all-user achievement runs.
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(0).I32(s.account.challengePoint)
-                .I32(0).I32(0).I32(0).I32(0).I32(0).I32(0).U8(daily.Count);
+                .I32(weekly.FirstOrDefault()).I32(weekly.Count > 0 ? WeekLeft() : 0).I32(week.points).I32(0)
+                .I32(week.plays).I32(WeeklyPlays()).U8(daily.Count);
             foreach (int tid in daily) body.I32(tid).Bool(done != null && done.Contains(tid));
             body.U8(0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_LOBBY_ENTER, body);
@@ -67,15 +95,8 @@ namespace GameServer
         static void DailyEnd(Session s, Req req)
         {
             int contentTID = req.I32();
-            int count = req.Byte();
-            var records = new List<(int type, int value)>();
-            int total = 0;
-            for (int i = 0; i < count; i++)
-            {
-                int type = req.I32(), value = req.I32();
-                records.Add((type, value));
-                if (value > 0) total += value;
-            }
+            var records = Records(req);
+            int total = records.Where(r => r.value > 0).Sum(r => r.value);
             if (!cleared.TryGetValue(s.account.id, out HashSet<int> done))
                 cleared[s.account.id] = done = new HashSet<int>();
             bool firstClear = total > 0 && done.Add(contentTID);
@@ -85,6 +106,53 @@ namespace GameServer
                 .I32(0).I32(firstClear ? total : 0).U8(records.Count);
             foreach (var r in records) body.I32(r.type).I32(r.value).I32(r.value > 0 ? r.value : 0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_INGAME_END, body);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_WEEKLY_LOBBY_ENTER)]
+        static void WeeklyLobby(Session s, Req req)
+        {
+            req.I32();
+            int rank = s.state.accounts.Count(a => WeekOf(a).points > WeekOf(s.account).points) + 1;
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_LOBBY_ENTER, new Body().I32((int)ReturnCode.S_SUCCESS).I32(rank).I32(WeekOf(s.account).reached));
+        }
+
+        /// <summary>A match takes a play; the client sets its first count as the plays and its second as the maximum.</summary>
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START)]
+        static void WeeklyStart(Session s, Req req)
+        {
+            req.I32();
+            int difficulty = req.I32();
+            req.I32();
+            Week week = WeekOf(s.account);
+            week.started = difficulty;
+            week.plays++;
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START, new Body().I32((int)ReturnCode.S_SUCCESS).I32(week.plays).I32(WeeklyPlays()));
+        }
+
+        /// <summary>
+        /// A won match (one with points) at the reached difficulty opens the next; within the week's
+        /// plays that earn points its points go to the week and the account. The reward is the
+        /// content's first match reward (ChallengeMatchReward: tID, content, then condition type,
+        /// condition value, item, count) whose record reached its value.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_END)]
+        static void WeeklyEnd(Session s, Req req)
+        {
+            int contentTID = req.I32();
+            var records = Records(req);
+            Week week = WeekOf(s.account);
+            int total = records.Where(r => r.value > 0).Sum(r => r.value);
+            bool earns = week.plays <= WeeklyPlays();
+            if (total > 0 && week.started == week.reached) week.reached++;
+            if (total > 0 && earns) { week.points += total; s.account.challengePoint += total; }
+
+            int[] reward = Tables.Rows("ChallengeMatchReward").Where(r => r.Length > 5 && r[1] == contentTID)
+                .SelectMany(r => Enumerable.Range(0, (r.Length - 2) / 4).Select(i => r.Skip(2 + i * 4).Take(4).ToArray()))
+                .FirstOrDefault(c => records.Any(x => x.type == c[0] && x.value >= c[1])) ?? new int[4];
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(week.reached).I32(contentTID)
+                .I32(reward[0]).I32(records.Where(r => r.type == reward[0]).Sum(r => r.value)).I32(reward[2]).I32(reward[3]).U8(records.Count);
+            foreach (var r in records) body.I32(r.type).I32(r.value).I32(r.value > 0 && earns ? r.value : 0);
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_END, body);
         }
     }
 }
