@@ -30,6 +30,8 @@ namespace GameServer
         public Account account;
         /// <summary> A device with no account yet, and the name it last checked, until it creates one. </summary>
         public string newDeviceID, checkedName;
+        /// <summary> Where the requests go when this session's server speaks another protocol (the championship server's). </summary>
+        public Action<Session, ushort, Req> protocol;
 
         readonly Stream stream;
         readonly Framing framing = new Framing();
@@ -91,6 +93,7 @@ namespace GameServer
                     }
                     return;
             }
+            if (protocol != null) { protocol(this, type, req); return; }
             if (Server.replies.TryGetValue((PROTOCOL_TYPE)type, out Action<Session, Req> reply))
             {
                 log($"{(PROTOCOL_TYPE)type} from {account?.name ?? "(no account)"}");
@@ -113,6 +116,7 @@ namespace GameServer
 
         public readonly State state;
         public Action<string> log = Console.WriteLine;
+        public Action<Session, ushort, Req> protocol;
         readonly TcpListener listener;
         int nextToken = 1000;
 
@@ -140,7 +144,7 @@ namespace GameServer
                 while (true)
                 {
                     TcpClient client = listener.AcceptTcpClient();
-                    var session = new Session(state, client.GetStream(), Interlocked.Increment(ref nextToken));
+                    var session = new Session(state, client.GetStream(), Interlocked.Increment(ref nextToken)) { protocol = protocol };
                     Task.Run(() =>
                     {
                         try { session.Run(log); }

@@ -62,7 +62,7 @@ public class ModesTests
             if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO) GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
             if (type == PROTOCOL_TYPE.E_LOAD_ITEMINFO) { GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }
         });
-        GProtocol.OnSend_R_ACCOUNT_LOGIN("modes-device");
+        GProtocol.OnSend_R_ACCOUNT_LOGIN(GameGlobal.GetDeviceID());
         FramesUntil(() => loaded);
         Assert.True(loaded);
         Engine.ThrowExceptions = true;
@@ -146,7 +146,8 @@ public class ModesTests
     }
 
     // J18: the championship lobby's room creation refuses an empty title; a room with a title
-    // and a password is created on the server, and a search by its options finds it.
+    // and a password is created on the server, and a search by its options finds it; the room is
+    // joined on the championship server, and its schedule, match result, end result and reward run.
     [SkippableFact]
     public void J18_AChampionshipRoomIsCreatedWithATitleAndPasswordAndFound()
     {
@@ -184,6 +185,27 @@ public class ModesTests
             EventMode.Championship.RoomInfo room = champMgr.roomList.Find(roomID);
             Assert.Equal("SluggerCup", room.roomName);
             Assert.True(room.isSecret);
+
+            // The created room is joined on the championship server that the game server names;
+            // its owner starts the tournament, whose schedule holds my match. Ready against the
+            // empty seat wins it unearned; the final's result ends the tournament, and its result
+            // page gives the winner's reward.
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustompRoom && champMgr.roomInfo.isLoadComplete);
+            Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.CHAMPSERVER));
+            var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+            Assert.True(roomScene.subSceneUI.isActive);
+            Assert.Equal(roomID, champMgr.roomInfo.roomID);
+            roomScene.subSceneUI.onForceStart();
+            FramesUntil(() => champMgr.isPlaying);
+            EventMode.Championship.RoundMatch myMatch = champMgr.schedule.FindUserMatch(champMgr.userInfo.seedNo, champMgr.curRoundNo);
+            Assert.True(myMatch.isUserMatch);
+            roomScene.subSceneUI.onMatchStart(true);
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomResult);
+            Assert.Equal(champMgr.userInfo.seedNo, myMatch.winSeedNo);
+            Assert.Equal(EventMode.Championship.ChampState.Reward, champMgr.roomInfo.champState);
+            ((EventModeChampionshipResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickReward();
+            FramesUntil(() => UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>() != null);
+            Assert.True(UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>().isActive);
         }
         finally { Done(); }
     }

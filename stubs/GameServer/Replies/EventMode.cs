@@ -1,5 +1,8 @@
 // Replies of the event mode championship (J18): creating a custom room, the room list page by
-// page, and the room search by options, read by Net.GProtocol.OnRecv_A_CHAMP_*.
+// page, the room search by options, and the championship server's address, read by
+// Net.GProtocol.OnRecv_A_CHAMP_*; and the championship server itself (PROTOCOL_TYPE_CHX), a second
+// listener of this program on 127.0.0.1: joining a room, its info, the tournament's start and
+// schedule, the match start and result, the tournament's end and its reward.
 using System.Collections.Generic;
 using System.Linq;
 using Net;
@@ -10,12 +13,27 @@ namespace GameServer
     {
         const int Custom = 1;   // ChampMode.Custom
 
+        const int Wait = 1, Tournament = 3, Reward = 4;  // ChampState
+        const int MatchWait = 0, MatchEnd = 2;           // MatchState
+
         class Room
         {
-            public int id, password, inning, entry, cost, playerType;
+            public int id, password, inning, entry, cost, playerType, state = Wait, round;
             public string name;
             public Account manager;
+            public readonly List<Member> members = new List<Member>();
+            public readonly List<Game> games = new List<Game>();
+            public readonly Dictionary<int, System.DateTime> roundStarts = new Dictionary<int, System.DateTime>();
+            // The entry option (ChampionshipEntryOption: tID, entryMin, entryMax, maxRound, align).
+            public int[] Entry => Tables.Rows("ChampionshipEntryOption").First(r => r[0] == entry);
+            public Member BySeed(int seed) => members.FirstOrDefault(m => m.seed == seed);
         }
+
+        class Member { public Account account; public Session session; public int seed, round; public bool ready, paid; }
+
+        class Game { public int round, no, state, top, bot, topScore, botScore, win; }
+
+        static Server champ;
 
         static readonly List<Room> rooms = new List<Room>();
 
@@ -73,9 +91,157 @@ namespace GameServer
 
         static void Write(Body body, Room r)
         {
-            body.I32(r.id).U8(Custom).U8(0).Str(r.name).Bool(r.password > 0).I32(r.password).I32(0).I32(1)
+            body.I32(r.id).U8(Custom).U8(r.state).Str(r.name).Bool(r.password > 0).I32(r.password).I32(r.round).I32(r.members.Count)
                 .I32(r.manager.id).U8(0).Str(r.manager.name).I32(r.manager.emblemTID).I32(r.manager.skinTID).I64(r.manager.exp)
                 .I32(r.inning).I32(r.entry).I32(r.cost).I32(r.playerType).I32(0);
+        }
+
+        /// <summary>The championship server's address: its listener on this machine, started at the first ask (one for each server state).</summary>
+        [Handles(PROTOCOL_TYPE.R_CHAMP_SERVER_CONFIG)]
+        static void ServerConfig(Session s, Req req)
+        {
+            if (champ == null || champ.state != s.state)
+            {
+                champ?.Stop();
+                champ = new Server(s.state, 0) { protocol = Champ };
+                champ.Start();
+            }
+            s.Send(PROTOCOL_TYPE.A_CHAMP_SERVER_CONFIG, new Body().I32((int)ReturnCode.S_SUCCESS).StrA("127.0.0.1").I16(champ.Port));
+        }
+
+        static void Send(Session s, PROTOCOL_TYPE_CHX type, Body body) => s.Send((ushort)type, body.ToArray());
+
+        static void ToAll(Room room, PROTOCOL_TYPE_CHX type, Body body)
+        {
+            foreach (Member m in room.members) if (m.session != null) Send(m.session, type, body);
+        }
+
+        static Body Ok() => new Body().I32((int)ReturnCode.S_SUCCESS);
+
+        static Body F64(Body body, System.DateTime t) => body.I64(System.BitConverter.DoubleToInt64Bits(t.ToOADate()));
+
+        static Body MemberInfo(Body body, Account a) =>
+            F64(body.I32(a?.id ?? 0).U8(0).Str(a?.name).I32(a?.emblemTID ?? 0).I32(a?.skinTID ?? 0).I64(a?.exp ?? 0).U8(a == null ? 0 : 1).I32(0), System.DateTime.Now);
+
+        static Body Games(Body body, Room room)
+        {
+            body.U8(room.games.Count);
+            foreach (Game g in room.games)
+                body.I32(g.round).I32(g.no).U8(g.state).U8(0).I32(g.top).I32(g.bot).I16(g.topScore).I16(g.botScore).I16(0).I16(0).I32(g.win);
+            return body;
+        }
+
+        static Body Seeds(Body body, Room room)
+        {
+            body.U8(room.members.Count);
+            foreach (Member m in room.members) body.I32(m.account.id).I32(m.round).I32(m.seed);
+            return body;
+        }
+
+        /// <summary>The championship server's requests, read as GProtocol's OnSend_* write them.</summary>
+        static void Champ(Session s, ushort type, Req req)
+        {
+            Room room = rooms.FirstOrDefault(r => r.members.Any(m => m.session == s));
+            Member me = room?.members.First(m => m.session == s);
+            System.Console.WriteLine($"[champ] {(PROTOCOL_TYPE_CHX)type} from {s.account?.name ?? "(no account)"}");
+            switch ((PROTOCOL_TYPE_CHX)type)
+            {
+                // The device's account joins the room (a member while a seat is free).
+                case PROTOCOL_TYPE_CHX.R_USER_JOIN:
+                    {
+                        string device = req.StrA();
+                        int id = req.I32();
+                        s.account = s.state.accounts.FirstOrDefault(a => a.deviceID == device);
+                        room = rooms.FirstOrDefault(r => r.id == id);
+                        if (room == null || s.account == null) { Send(s, PROTOCOL_TYPE_CHX.A_USER_JOIN, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
+                        me = room.members.FirstOrDefault(m => m.account == s.account);
+                        if (me == null && room.members.Count < room.Entry[2]) room.members.Add(me = new Member { account = s.account });
+                        if (me != null) me.session = s;
+                        Send(s, PROTOCOL_TYPE_CHX.A_USER_JOIN, Ok().I32(room.id));
+                    }
+                    return;
+                case PROTOCOL_TYPE_CHX.R_CHAMP_INFO:
+                    {
+                        Body body = Ok().U8(room.state);
+                        Write(body, room);
+                        body.U8(room.members.Count);
+                        foreach (Member m in room.members) MemberInfo(body, m.account).I32(m.seed).I32(m.round).Bool(m.ready);
+                        Games(body, room).U8(room.roundStarts.Count);
+                        foreach (var t in room.roundStarts) F64(body.I32(t.Key), t.Value);
+                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_INFO, body);
+                    }
+                    return;
+                // The owner's forced start (test 2): seeds in joining order, a bracket of 2^maxRound seeds.
+                case PROTOCOL_TYPE_CHX.R_CHAMP_TEST:
+                    if (req.Byte() != 2) { Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok()); return; }
+                    {
+                        int rounds = room.Entry[3];
+                        for (int i = 0; i < room.members.Count; i++) { room.members[i].seed = i + 1; room.members[i].round = 1; }
+                        for (int r = 1; r <= rounds; r++)
+                            for (int n = 1; n <= 1 << (rounds - r); n++)
+                                room.games.Add(new Game { round = r, no = n, top = r == 1 ? 2 * n - 1 : 0, bot = r == 1 ? 2 * n : 0 });
+                        room.state = Tournament;
+                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok());
+                        StartRound(room, 1, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_START);
+                    }
+                    return;
+                // A member ready for its match; against an empty seat it wins unearned (the match
+                // against another member is played on the match server, which is not stood in).
+                case PROTOCOL_TYPE_CHX.R_CHAMP_MATCH_START:
+                    {
+                        me.ready = req.Byte() != 0;
+                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_MATCH_START, Ok().Bool(me.ready));
+                        Game g = room.games.FirstOrDefault(x => x.round == room.round && (x.top == me.seed || x.bot == me.seed) && x.state == MatchWait);
+                        if (me.ready && g != null && room.BySeed(g.top == me.seed ? g.bot : g.top) == null) Result(room, g, me.seed);
+                    }
+                    return;
+                // The finished tournament's reward: the rank's share of the pooled fees (ChampionshipCustomResultRank rate, in percent), in gold.
+                case PROTOCOL_TYPE_CHX.R_CHAMP_TOURNAMENT_REWARD:
+                    {
+                        Game final = room.games.Last();
+                        int rank = final.win == me.seed ? 1 : final.top == me.seed || final.bot == me.seed ? 2 : 0;
+                        int[] cost = Tables.Rows("ChampionshipCostOption").First(r => r[0] == room.cost);
+                        int[] share = Tables.Rows("ChampionshipCustomResultRank").FirstOrDefault(r => r[0] == Custom && r[1] == room.cost && r[2] == rank);
+                        long gold = share == null ? 0 : (long)(room.members.Count * cost[2] * (share[3] * 0.01));
+                        if (!me.paid) me.account.gold += gold;
+                        me.paid = true;
+                        Body body = Ok().I32(me.round).I32(40000001).I32((int)gold).I32(room.entry).I32(room.cost).I32(0);
+                        foreach (int seed in new[] { final.win, final.win == final.top ? final.bot : final.top })
+                            MemberInfo(body, room.BySeed(seed)?.account).I32(room.games.Count(x => x.win == seed)).I32(0).I32(room.games.Count(x => x.state == MatchEnd && x.win != seed && (x.top == seed || x.bot == seed)));
+                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TOURNAMENT_REWARD, body);
+                    }
+                    return;
+            }
+        }
+
+        /// <summary>A round starts: games of two empty seats end at once (the top one goes on); the members get the schedule.</summary>
+        static void StartRound(Room room, int round, PROTOCOL_TYPE_CHX type)
+        {
+            room.round = round;
+            room.roundStarts[round] = System.DateTime.Now;
+            foreach (Game g in room.games.Where(x => x.round == round && room.BySeed(x.top) == null && room.BySeed(x.bot) == null).ToList()) Result(room, g, g.top);
+            Body body = new Body().I32(round).I32(600);
+            if (type == PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_START) body.U8(room.state);
+            F64(Games(Seeds(body, room), room), room.roundStarts[round]);
+            ToAll(room, type, body);
+        }
+
+        /// <summary>A game's result: the winner goes on to the next round's game; the last game ends the tournament.</summary>
+        static void Result(Room room, Game g, int winSeed)
+        {
+            g.win = winSeed;
+            g.state = MatchEnd;
+            int rounds = room.Entry[3];
+            Member winner = room.BySeed(winSeed);
+            if (winner != null) winner.round = g.round + 1;
+            Game next = room.games.FirstOrDefault(x => x.round == g.round + 1 && x.no == (g.no + 1) / 2);
+            if (next != null) { if (g.no % 2 == 1) next.top = winSeed; else next.bot = winSeed; }
+            ToAll(room, PROTOCOL_TYPE_CHX.E_CHAMP_MATCH_RESULT, new Body().I32(g.round).I32(g.no).I32(winSeed).I32(g.win == g.top ? g.bot : g.top)
+                .U8(0).I16(g.topScore).I16(g.botScore).I16(0).I16(0).I32(g.round + 1).I32((g.no + 1) / 2).U8((g.no + 1) % 2));
+            if (room.games.Any(x => x.round == g.round && x.state != MatchEnd)) return;
+            if (g.round < rounds) { StartRound(room, g.round + 1, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_UPDATE); return; }
+            room.state = Reward;
+            foreach (Member m in room.members) if (m.session != null) Send(m.session, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_END, new Body().Bool(m.seed == winSeed));
         }
     }
 }
