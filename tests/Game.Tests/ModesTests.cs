@@ -62,7 +62,7 @@ public class ModesTests
             if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO) GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
             if (type == PROTOCOL_TYPE.E_LOAD_ITEMINFO) { GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }
         });
-        GProtocol.OnSend_R_ACCOUNT_LOGIN("modes-device");
+        GProtocol.OnSend_R_ACCOUNT_LOGIN(GameGlobal.GetDeviceID());
         FramesUntil(() => loaded);
         Assert.True(loaded);
         Engine.ThrowExceptions = true;
@@ -146,7 +146,8 @@ public class ModesTests
     }
 
     // J18: the championship lobby's room creation refuses an empty title; a room with a title
-    // and a password is created on the server, and a search by its options finds it.
+    // and a password is created on the server, and a search by its options finds it; the room is
+    // joined on the championship server, and its schedule, match result, end result and reward run.
     [SkippableFact]
     public void J18_AChampionshipRoomIsCreatedWithATitleAndPasswordAndFound()
     {
@@ -184,12 +185,34 @@ public class ModesTests
             EventMode.Championship.RoomInfo room = champMgr.roomList.Find(roomID);
             Assert.Equal("SluggerCup", room.roomName);
             Assert.True(room.isSecret);
+
+            // The created room is joined on the championship server that the game server names;
+            // its owner starts the tournament, whose schedule holds my match. Ready against the
+            // empty seat wins it unearned; the final's result ends the tournament, and its result
+            // page gives the winner's reward.
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustompRoom && champMgr.roomInfo.isLoadComplete);
+            Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.CHAMPSERVER));
+            var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+            Assert.True(roomScene.subSceneUI.isActive);
+            Assert.Equal(roomID, champMgr.roomInfo.roomID);
+            roomScene.subSceneUI.onForceStart();
+            FramesUntil(() => champMgr.isPlaying);
+            EventMode.Championship.RoundMatch myMatch = champMgr.schedule.FindUserMatch(champMgr.userInfo.seedNo, champMgr.curRoundNo);
+            Assert.True(myMatch.isUserMatch);
+            roomScene.subSceneUI.onMatchStart(true);
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomResult);
+            Assert.Equal(champMgr.userInfo.seedNo, myMatch.winSeedNo);
+            Assert.Equal(EventMode.Championship.ChampState.Reward, champMgr.roomInfo.champState);
+            ((EventModeChampionshipResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickReward();
+            FramesUntil(() => UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>() != null);
+            Assert.True(UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>().isActive);
         }
         finally { Done(); }
     }
 
     // J19: the challenge lobby shows the daily contents, a daily tie-break's lobby opens, and the
-    // end of its won match earns the first clear's reward.
+    // end of its won match earns the first clear's reward; the weekly tie-break's lobby opens and
+    // its won end opens the next difficulty with the content's match reward.
     [SkippableFact]
     public void J19_ADailyTieBreakRunsFromTheLobbyToItsResultAndReward()
     {
@@ -216,6 +239,26 @@ public class ModesTests
             FramesUntil(() => null != tieBreak.daily.matchReward);
             Assert.True(tieBreak.daily.matchReward.isRecvReward);
             Assert.Equal(1, tieBreak.daily.matchReward.totalPoint);
+
+            // The weekly tie-break: the lobby holds the week's content and opens at the reached
+            // difficulty; a won end at it opens the next, with the content's match reward.
+            scene.ChangeSubScene(ChallengeSubScene.Type.Lobby, false);
+            FramesUntil(() => lobby.subSceneUI != null && lobby.subSceneUI.isActive);
+            Assert.Equal(4, Singleton<ChallengeManager>.Inst.weeklyList.activeContentTID);
+            lobby.subSceneUI.onClickWeekly();
+            var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => weekly.subSceneUI.isActive);
+            Assert.Equal(1, weekly.weeklyMgr.curDifficult);
+            // Its start is sent as the start button sends it (the match that its answer starts wants
+            // both rosters, as the daily one does) and its match mode set as that match sets it; the
+            // match's end opens the result page, which sends the same won records.
+            scene.sceneProtocol.OnSend_R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START(4, weekly.weeklyMgr.curDifficult, weekly.weeklyMgr.opponentLineupTID);
+            GameData.OnMatchMode(Match.GameMode.Challenge, Match.GameSubMode.Challenge_Weekly_ExInning);
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakWeeklyMatchResult);
+            FramesUntil(() => null != tieBreak.weekly.matchReward);
+            Assert.Equal(2, tieBreak.weekly.maxDifficult);
+            Assert.Equal(1, tieBreak.weekly.matchReward.reward.itemCount);
+            Assert.True(((ChallengeTieBreakWeeklyMatchResultScene)((ChallengeScene)AppScene.scene).sceneMgr.currentObject).subSceneUI.isActive);
         }
         finally { Done(); }
     }
