@@ -16,6 +16,7 @@ public class MyClubVersusMatchStartSceneUI : UIBase
 		base.Init();
 
 		if(null == matchStartUI)	matchStartUI = MatchStartUI.Load(go_Root);
+		if(null != matchStartUI)	matchStartUI.Init();
 	}
 
 	public void Apply(Match.DataManager dataMgr, MyClub.VersusMatchInfo matchInfo)

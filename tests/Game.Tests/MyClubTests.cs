@@ -201,9 +201,45 @@ public class MyClubTests
 			Assert.Equal(game.state.accounts[0].id, (int)myClubMgr.versus.action.curRank.rank);
 			Assert.Equal(0, myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action));
 			lobby.subSceneUI.onClickReady(3, 9, false);
-			Assert.True(MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI).isActive);
+			MyClubVersusPlacementMatchBoxUI box = MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI);
+			Assert.True(box.isActive);
+			box.OnClickClose();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "match start");
+			Match.DataManager match = myClubMgr.versus.matchDataMgr;
+			Assert.NotNull(match.teamMgr.homeTeam.startPitcher);
+			Assert.NotNull(match.teamMgr.awayTeam.startPitcher);
+
+			// Start: the server starts the placement match and the match scene is loaded.
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
+			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			FramesUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene", "match scene");
+			// The match's end (part "match") leaves its result in the match data and opens the club's result page.
+			Assert.True(LeagueSeason.Utility.ApplySimulationEx(match, false));
+			// The result page's prefab has a slot for each of the scoreboard's 12 innings (a placeholder array has fewer).
+			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
+			AppScene.Load(SceneType.MyClubScene, (int)MyClubSubScene.Type.VersusMatchResult, false);
+			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
+			scene = AppScene.scene;
+			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action) == 1, "result recorded");
+			// The last placement match gives the club its point, shown in the placement result box.
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
+			myClubMgr.placementMatchRec.GetResult(VersusType.Action, out int win, out int loss, out int draw);
+			Assert.Equal(match.gameResult.awayScore == match.gameResult.homeScore ? 1 : 0, draw);
+
+			// OK goes back to the lobby, which shows the point; its rank box ranks the club.
+			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "lobby again");
+			Settle();		// the lobby asks for its info again
+			Assert.Equal(3 * win + draw, myClubMgr.versus.action.curRank.winPoint);
+			scene.sceneMgr.currentObject.subSceneUI.OnClickRank();
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
+			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
+			Assert.Single(ranked);
 		});
 	}
+
+	// Stands for the match scene, which is part "match"'s.
+	class GamePlayProbe : MonoBehaviour { }
 
 	// J14: another club puts a card up; on the auction's register page this club puts up one of its
 	// own (the page's list, asked again, shows it), finds the other's card by search and outbids its start price.

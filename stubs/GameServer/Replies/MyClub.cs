@@ -1,4 +1,4 @@
-// Replies of my club (J11, J13): create the club from the chosen team group, the club's main menu
+// Replies of my club (J11, J13, J15): create the club from the chosen team group, the club's main menu
 // figures and its full info (cards, lineup, staff, equipment), the season's play info, the versus
 // lobby's info and the placement matches' results, each written in the order Net.GProtocol's
 // OnRecv_A_* reads it.
@@ -14,7 +14,7 @@ namespace GameServer
         class Club
         {
             public int teamGroup;
-            public int rank, highestRank, gradeLv = 1;
+            public int rank, highestRank, gradeLv = 1, point;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
             public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
             /// <summary> The lineup: card item TID, position and batting order. </summary>
@@ -138,7 +138,7 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(0).U8(0)                                    // no season change, no match to continue
                 .I32(1).U8(type)                                // season no, type
-                .I32(c.rank).I32(0)                             // rank, rank point
+                .I32(c.rank).I32(c.point)                       // rank, rank point
                 .I32(0).I32(0);
             b.I32(played.Count(p => p.result == 0)).I32(played.Count(p => p.result == 2)).I32(played.Count(p => p.result == 1));
             for (int i = 0; i < 5; i++) b.I32(0);
@@ -147,6 +147,41 @@ namespace GameServer
             for (int i = 0; i < played.Count; i++)
                 b.I32(i + 1).U8(played[i].result).I32(played[i].opTeamTID).I16(played[i].awayScore).I16(played[i].homeScore);
             s.Send(PROTOCOL_TYPE.A_VERSUS_LOBBY_INFO, b);
+        }
+
+        /// <summary> The placement match's game info (the client reads past it): the club's team, then the computer's. </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_PLACEMENT_MATCH_START)]
+        static void PlacementMatchStart(Session s, Req req)
+        {
+            int type = req.Byte();
+            Account a = s.account;
+            int teamTID = Tables.Rows("TeamList").First(r => r[1] == ClubOf(a).teamGroup)[0];
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(type).I32(0).I32(0).I32(0).U8(0);
+            foreach (var (tid, name) in new[] { (teamTID, a.name), (0, "COM") })
+            {
+                b.I32(tid).Str(name);
+                for (int i = 0; i < 6; i++) b.I32(0);           // RBI, wins, losses, draws, attendance, homeruns
+                b.U8(1).U8(0).I64(0);                           // level, difficulty, exp
+                for (int i = 0; i < 6; i++) b.I32(0);           // skill point, powers, moral, defences
+                for (int i = 0; i < 5; i++) b.U8(0);            // recent games, players, staff, pitcher and batter records
+            }
+            s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_START, b);
+        }
+
+        /// <summary> The clubs' ranking of a versus type by point (then account), one page of 20. </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_USER_TOP_RANK)]
+        static void VersusTopRank(Session s, Req req)
+        {
+            int rankType = req.Byte(), type = req.Byte(), page = req.I32();
+            var ranked = s.state.accounts.Where(x => x.myClubCreated).OrderByDescending(x => ClubOf(x).point).ThenBy(x => x.id).ToList();
+            Club mine = ClubOf(s.account);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(rankType).U8(type)
+                .I32(mine.teamGroup).I32(ranked.IndexOf(s.account) + 1).I32(mine.point);
+            var shown = ranked.Skip((page - 1) * 20).Take(20).ToList();
+            b.U8(shown.Count);
+            foreach (Account x in shown)
+                b.I32(x.id).I32(ranked.IndexOf(x) + 1).Str(x.name).U8(ClubOf(x).teamGroup).I32(x.emblemTID).I32(ClubOf(x).point);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_USER_TOP_RANK, b);
         }
 
         [Handles(PROTOCOL_TYPE.R_VERSUS_PLACEMENT_MATCH_END)]
@@ -163,6 +198,13 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
+            // The last placement match sets the club's point (guessed: 3 a win, 1 a draw) and its rank.
+            if (played.Count == Tables.Rows("MyClubCommonDefine")[0][31])
+            {
+                Club c = ClubOf(s.account);
+                c.point = played.Sum(x => x.result == 0 ? 3 : x.result == 2 ? 1 : 0);
+                s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.point).I32(c.rank));
+            }
         }
     
         /// <summary> A card put up at auction: its seller, prices and the highest bidder. </summary>
