@@ -25,7 +25,6 @@ namespace MyClub
 		PlayerMyClubData data;
 
 		public int tID { get; private set; }
-		public int type { get; private set; }
 		public int exp { get; private set; }
 		public int count { get; private set; }
 		public bool isBreak { get; private set; }
@@ -71,10 +70,11 @@ namespace MyClub
 			return UnityEngine.Mathf.Clamp01((float)_exp / max);
 		}
 
-		public void Build(int trainingTID, int trainingType)
+		/// <summary>The server's training info: its TID and level (the trainings done).</summary>
+		public void Build(int trainingTID, int trainingLevel)
 		{
 			tID = trainingTID;
-			type = trainingType;
+			count = trainingLevel;
 			Build();
 		}
 

@@ -112,8 +112,9 @@ public class MyClubTests
 	/// </summary>
 	internal static server::GameServer.Server LoggedIn(bool clubCreated)
 	{
-		// The tables, loaded as the login's patch step does.
+		// The tables and the common screens (message box, waiting), as the login's patch step leaves them.
 		AppData.Initialize();
+		MainUI.SettingUI();
 		// The account's managers, as the login scene starts them before the account data comes.
 		UserInfo.Initialize();
 		Singleton<ItemManager>.Inst.Initialize();
@@ -276,7 +277,7 @@ public class MyClubTests
 	}
 
 	// J15: on the team management's staff page, recruiting a staff member of a type and grade is
-	// paid for and sets the club's staff (the farm staff's buff).
+	// paid for and sets the club's staff (the farm staff's buff); a card is trained on the promote page.
 	[SkippableFact]
 	public void J15_AStaffMemberIsRecruitedAndSet()
 	{
@@ -291,6 +292,25 @@ public class MyClubTests
 			Settle();
 			Assert.True(myClubMgr.isFarmBuff);
 			Assert.Equal(gold - farm.moneyValue, game.state.accounts[0].gold);
+
+			// The promote page's training: a lineup card chosen (its bar is full at its first count),
+			// trained in combination, paid for; the page and the message show its training counted up.
+			scene.ChangeSubScene(MyClubSubScene.Type.PromoteTraining);
+			Settle();
+			var page = (Component)scene.sceneMgr.currentObject.subSceneUI;
+			PlayerBase card = myClubMgr.roster.GetMainRosterPlayers()[0];
+			Assert.True(card.myClubInfo.training.isAbleTraining);
+			page.GetComponentInChildren<MyClubPromoteCardListUI>(true).onSelectPlayer(card);
+			page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true).OnClickTraining();
+			PlayerDetailTrainingBoxUI box = MainUI.GetUI<PlayerDetailTrainingBoxUI>(UI.PlayerDetailTrainingBoxUI);
+			box.OnClickCombine();
+			box.OnClickOk();
+			long cash = game.state.accounts[0].cash;
+			MessageBoxUI.main.OnOk();
+			FramesUntil(() => card.myClubInfo.training.count == 1, "trained");
+			Assert.Equal(cash - MyClubTrainingTBL.GetData((int)MyClubTrainingData.Type.Random).moneyValue_1, game.state.accounts[0].cash);
+			Assert.Equal(1, game.state.accounts[0].cards.Find(c => c.itemTID == card.cardUID).trainLevel);
+			Assert.True(MessageBoxUI.main.isActive);
 		});
 	}
 }

@@ -110,7 +110,7 @@ namespace GameServer
                  .I32(1).U8(0)                                  // condition, weight
                  .U8(0).U8(0)                                   // stamina used, fatigue
                  .I64(0);                                       // last update time (0.0)
-                for (int j = 0; j < 21; j++) b.U8(0);           // training stats
+                foreach (int stat in TrainedStats(card)) b.U8(stat);
                 for (int j = 0; j < 3; j++) b.I32(0);           // three open skill slots
             }
             b.U8(c.lineup.Count);
@@ -310,6 +310,48 @@ namespace GameServer
             int bids = AuctionOf(s.state).Count(x => x.buyer == a);
             s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32((int)ReturnCode.S_SUCCESS).I64(tradeNo).I64(price)
                 .U8(BidMax - bids).U8(BidMax).I32(g.cardTID).I64(a.gold));
+        }
+
+        /// <summary> Each card's training stats (PlayerDetailStat order), by card. </summary>
+        static readonly Dictionary<Card, int[]> trainedStats = new Dictionary<Card, int[]>();
+        const int DetailStats = 21;
+        static readonly System.Random random = new System.Random();
+
+        static int[] TrainedStats(Card card)
+        {
+            if (!trainedStats.TryGetValue(card, out int[] stats))
+                trainedStats[card] = stats = new int[DetailStats];
+            return stats;
+        }
+
+        /// <summary>
+        /// A training of a card (MyClubTraining by type: 1 combined, 2 chosen; money type, price, the
+        /// detail stat's extra price): paid, the training counted up and a detail stat raised, the chosen
+        /// one or (combined, or none chosen) one at random.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_CARD_TRAINING)]
+        static void CardTraining(Session s, Req req)
+        {
+            int cardUID = req.I32(), type = req.Byte(), stat = req.Byte(), detailStat = req.Byte();
+            Account a = s.account;
+            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            int[] row = Tables.Rows("MyClubTraining").FirstOrDefault(r => r[1] == type);
+            bool chosen = type == 2 && detailStat < DetailStats;
+            long cost = row == null ? 0 : row[3] + (chosen ? row[4] : 0);
+            ref long money = ref a.gold;
+            if (row != null && row[2] == 1) money = ref a.cash;
+            if (card == null || row == null || money < cost)
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32(Refused));
+                return;
+            }
+            money -= cost;
+            if (!chosen) detailStat = random.Next(DetailStats);
+            TrainedStats(card)[detailStat]++;
+            card.trainLevel++;
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(type).I32(cardUID).U8(detailStat).U8(card.trainLevel)
+                .I32(0).I64(a.myClubTP).I32(0).I32(a.myClubSP).I64(a.gold).I64(a.cash));    // no TP used, no ruby
         }
 
         /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
