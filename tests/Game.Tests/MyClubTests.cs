@@ -112,8 +112,9 @@ public class MyClubTests
 	/// </summary>
 	internal static server::GameServer.Server LoggedIn(bool clubCreated)
 	{
-		// The tables, loaded as the login's patch step does.
+		// The tables and the common screens (message box, waiting), as the login's patch step leaves them.
 		AppData.Initialize();
+		MainUI.SettingUI();
 		// The account's managers, as the login scene starts them before the account data comes.
 		UserInfo.Initialize();
 		Singleton<ItemManager>.Inst.Initialize();
@@ -201,9 +202,45 @@ public class MyClubTests
 			Assert.Equal(game.state.accounts[0].id, (int)myClubMgr.versus.action.curRank.rank);
 			Assert.Equal(0, myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action));
 			lobby.subSceneUI.onClickReady(3, 9, false);
-			Assert.True(MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI).isActive);
+			MyClubVersusPlacementMatchBoxUI box = MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI);
+			Assert.True(box.isActive);
+			box.OnClickClose();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "match start");
+			Match.DataManager match = myClubMgr.versus.matchDataMgr;
+			Assert.NotNull(match.teamMgr.homeTeam.startPitcher);
+			Assert.NotNull(match.teamMgr.awayTeam.startPitcher);
+
+			// Start: the server starts the placement match and the match scene is loaded.
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
+			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			FramesUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene", "match scene");
+			// The match's end (part "match") leaves its result in the match data and opens the club's result page.
+			Assert.True(LeagueSeason.Utility.ApplySimulationEx(match, false));
+			// The result page's prefab has a slot for each of the scoreboard's 12 innings (a placeholder array has fewer).
+			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
+			AppScene.Load(SceneType.MyClubScene, (int)MyClubSubScene.Type.VersusMatchResult, false);
+			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
+			scene = AppScene.scene;
+			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action) == 1, "result recorded");
+			// The last placement match gives the club its point, shown in the placement result box.
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
+			myClubMgr.placementMatchRec.GetResult(VersusType.Action, out int win, out int loss, out int draw);
+			Assert.Equal(match.gameResult.awayScore == match.gameResult.homeScore ? 1 : 0, draw);
+
+			// OK goes back to the lobby, which shows the point; its rank box ranks the club.
+			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "lobby again");
+			Settle();		// the lobby asks for its info again
+			Assert.Equal(3 * win + draw, myClubMgr.versus.action.curRank.winPoint);
+			scene.sceneMgr.currentObject.subSceneUI.OnClickRank();
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
+			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
+			Assert.Single(ranked);
 		});
 	}
+
+	// Stands for the match scene, which is part "match"'s.
+	class GamePlayProbe : MonoBehaviour { }
 
 	// J14: another club puts a card up; on the auction's register page this club puts up one of its
 	// own (the page's list, asked again, shows it), finds the other's card by search and outbids its start price.
@@ -240,7 +277,7 @@ public class MyClubTests
 	}
 
 	// J15: on the team management's staff page, recruiting a staff member of a type and grade is
-	// paid for and sets the club's staff (the farm staff's buff).
+	// paid for and sets the club's staff (the farm staff's buff); a card is trained on the promote page.
 	[SkippableFact]
 	public void J15_AStaffMemberIsRecruitedAndSet()
 	{
@@ -255,6 +292,25 @@ public class MyClubTests
 			Settle();
 			Assert.True(myClubMgr.isFarmBuff);
 			Assert.Equal(gold - farm.moneyValue, game.state.accounts[0].gold);
+
+			// The promote page's training: a lineup card chosen (its bar is full at its first count),
+			// trained in combination, paid for; the page and the message show its training counted up.
+			scene.ChangeSubScene(MyClubSubScene.Type.PromoteTraining);
+			Settle();
+			var page = (Component)scene.sceneMgr.currentObject.subSceneUI;
+			PlayerBase card = myClubMgr.roster.GetMainRosterPlayers()[0];
+			Assert.True(card.myClubInfo.training.isAbleTraining);
+			page.GetComponentInChildren<MyClubPromoteCardListUI>(true).onSelectPlayer(card);
+			page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true).OnClickTraining();
+			PlayerDetailTrainingBoxUI box = MainUI.GetUI<PlayerDetailTrainingBoxUI>(UI.PlayerDetailTrainingBoxUI);
+			box.OnClickCombine();
+			box.OnClickOk();
+			long cash = game.state.accounts[0].cash;
+			MessageBoxUI.main.OnOk();
+			FramesUntil(() => card.myClubInfo.training.count == 1, "trained");
+			Assert.Equal(cash - MyClubTrainingTBL.GetData((int)MyClubTrainingData.Type.Random).moneyValue_1, game.state.accounts[0].cash);
+			Assert.Equal(1, game.state.accounts[0].cards.Find(c => c.itemTID == card.cardUID).trainLevel);
+			Assert.True(MessageBoxUI.main.isActive);
 		});
 	}
 }
