@@ -94,6 +94,8 @@ public class ModesTests
     // Stands for the match scene, which is part "match"'s: a mode only has to ask for it.
     class GamePlayProbe : MonoBehaviour { }
 
+    static bool MatchLoaded => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene";
+
     // J16: the mode select opens the prepare screen of a match against the computer; the schedule
     // gives the opponent of my team, the settings and the uniform are applied; a match that comes
     // back with its result opens the result screen, reports it, and the records and statistics
@@ -210,9 +212,10 @@ public class ModesTests
         finally { Done(); }
     }
 
-    // J19: the challenge lobby shows the daily contents, a daily tie-break's lobby opens, and the
-    // end of its won match earns the first clear's reward; the weekly tie-break's lobby opens and
-    // its won end opens the next difficulty with the content's match reward.
+    // J19: the challenge lobby shows the daily contents; a daily tie-break's match starts with a
+    // recommended team against the difficulty's opponent, and the end of its won match earns the
+    // first clear's reward; the weekly tie-break's match takes a play, and its won end opens the
+    // next difficulty with the content's match reward.
     [SkippableFact]
     public void J19_ADailyTieBreakRunsFromTheLobbyToItsResultAndReward()
     {
@@ -229,13 +232,17 @@ public class ModesTests
             Assert.Equal(ChallengeSubScene.Type.TieBreakDaily, scene.sceneMgr.currentScene);
             var daily = (ChallengeTieBreakDailyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => daily.subSceneUI.isActive);
-            // (Its start wants both rosters, built from the tie-break tables' lineups, which hold no playable rows yet.)
-
-            // The result page sends its match's records as it opens (its nested result screen is
-            // deeper than the engine stand-in fills placeholders): sent here as it sends them.
+            // A recommended team against the difficulty's opponent starts the match; its end opens
+            // the result page, which sends the match's records.
+            daily.subSceneUI.onClickRecommend(Challenge.Mode.Daily, Challenge.TieBreak.TeamType.Recommend, 2);
+            daily.subSceneUI.onClickDifficult(Challenge.Mode.Daily, 1);
+            daily.subSceneUI.onClickStart();
+            FramesUntil(() => MatchLoaded);
+            Assert.True(MatchLoaded);
             Challenge.TieBreak tieBreak = Singleton<ChallengeManager>.Inst.exInningMgr;
             Won(tieBreak.matchDataMgr, 101, 102);
-            scene.sceneProtocol.OnSend_R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END(1, Challenge.Utility.GetMatchRecords(tieBreak.matchDataMgr));
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakDailyMatchResult);
+            scene = (ChallengeScene)AppScene.scene;
             FramesUntil(() => null != tieBreak.daily.matchReward);
             Assert.True(tieBreak.daily.matchReward.isRecvReward);
             Assert.Equal(1, tieBreak.daily.matchReward.totalPoint);
@@ -243,17 +250,22 @@ public class ModesTests
             // The weekly tie-break: the lobby holds the week's content and opens at the reached
             // difficulty; a won end at it opens the next, with the content's match reward.
             scene.ChangeSubScene(ChallengeSubScene.Type.Lobby, false);
-            FramesUntil(() => lobby.subSceneUI != null && lobby.subSceneUI.isActive);
+            lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => lobby.subSceneUI.isActive);
             Assert.Equal(4, Singleton<ChallengeManager>.Inst.weeklyList.activeContentTID);
             lobby.subSceneUI.onClickWeekly();
             var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => weekly.subSceneUI.isActive);
             Assert.Equal(1, weekly.weeklyMgr.curDifficult);
-            // Its start is sent as the start button sends it (the match that its answer starts wants
-            // both rosters, as the daily one does) and its match mode set as that match sets it; the
-            // match's end opens the result page, which sends the same won records.
-            scene.sceneProtocol.OnSend_R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START(4, weekly.weeklyMgr.curDifficult, weekly.weeklyMgr.opponentLineupTID);
-            GameData.OnMatchMode(Match.GameMode.Challenge, Match.GameSubMode.Challenge_Weekly_ExInning);
+            // A recommended team against the difficulty's opponent: the start takes a play and
+            // starts the match; its end opens the result page, which sends the match's records.
+            weekly.subSceneUI.onClickRecommend(Challenge.Mode.Weekly, Challenge.TieBreak.TeamType.Recommend, 2);
+            weekly.subSceneUI.onClickDifficult(Challenge.Mode.Weekly, 1);
+            weekly.subSceneUI.onClickStart();
+            FramesUntil(() => MatchLoaded);
+            Assert.True(MatchLoaded);
+            Assert.Equal(1, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.current);
+            Won(tieBreak.matchDataMgr, 101, 102);
             Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakWeeklyMatchResult);
             FramesUntil(() => null != tieBreak.weekly.matchReward);
             Assert.Equal(2, tieBreak.weekly.maxDifficult);
