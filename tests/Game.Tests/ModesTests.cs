@@ -68,19 +68,26 @@ public class ModesTests
         Engine.ThrowExceptions = true;
     }
 
-    /// <summary> The match part's result, as its end leaves the match data: my team (home) won 2 to 1. </summary>
+    /// <summary>
+    /// The match part's result, as its end leaves the match data: my team won 2 to 1 (the teams the
+    /// match start built, else my team at home).
+    /// </summary>
     static void Won(Match.DataManager data, int awayTeamTID, int homeTeamTID)
     {
-        data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Away, userCode = 1, teamTID = awayTeamTID, teamName = "Away" });
-        data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Home, userCode = 2, teamTID = homeTeamTID, teamName = "Home", myTeam = true });
+        if (null == data.teamMgr.homeTeam)
+        {
+            data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Away, userCode = 1, teamTID = awayTeamTID, teamName = "Away" });
+            data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Home, userCode = 2, teamTID = homeTeamTID, teamName = "Home", myTeam = true });
+        }
+        bool homeMine = data.teamMgr.homeTeam.myTeam;
         Match.GameResult result = data.gameResult;
         result.gameScore = new Match.GameScoreboard();
         result.gameScore.Reset(1, 9);
-        result.gameScore.AddScore(1, Match.InningType.Top);
-        result.gameScore.AddScore(2, Match.InningType.Bottom);
+        result.gameScore.AddScore(homeMine ? 1 : 2, Match.InningType.Top);
+        result.gameScore.AddScore(homeMine ? 2 : 1, Match.InningType.Bottom);
         result.gameSituation = new Match.GameSituation();
-        result.awayTeamRecord = new TeamRecord(0, awayTeamTID, false);
-        result.homeTeamRecord = new TeamRecord(0, homeTeamTID, true);
+        result.awayTeamRecord = new TeamRecord(0, data.teamMgr.awayTeamTID, false);
+        result.homeTeamRecord = new TeamRecord(0, data.teamMgr.homeTeamTID, true);
     }
 
     /// <summary> Opens a mode's scene as the main menu does, at the part it asks for. </summary>
@@ -97,8 +104,8 @@ public class ModesTests
     static bool MatchLoaded => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene";
 
     // J16: the mode select opens the prepare screen of a match against the computer; the schedule
-    // gives the opponent of my team, the settings and the uniform are applied; a match that comes
-    // back with its result opens the result screen, reports it, and the records and statistics
+    // gives the opponent of my team, the settings and the uniform are applied, and play loads the
+    // match; the match that comes back with its result opens the result screen, reports it, and the records and statistics
     // show it.
     [SkippableFact]
     public void J16_AQuickMatchIsSetUpAndItsResultShowsInTheRecordsAndStatistics()
@@ -126,7 +133,9 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.onClickUniform();
             scene.sceneUI.quickMatchUniformUI.onClickApply();
 
-            // (Play opens the game loading page, whose slides the loop scroll-rect stand-in does not have yet.)
+            scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
+            FramesUntil(() => MatchLoaded);
+            Assert.True(MatchLoaded);
 
             Won(mgr.matchDataMgr, mgr.AwayTeamTID, mgr.HomeTeamTID);
             mgr.OnStatus(QuickMatchScene.Status.Result);
