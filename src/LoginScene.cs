@@ -25,6 +25,7 @@ public class LoginScene : MonoBehaviour, IScene
         Singleton<ConditionTimer>.Inst.Initialize();
         Singleton<GameNotiManager>.Inst.Initialize();
         Singleton<QuickMatchManager>.Inst.Initialize();
+        Singleton<FriendsManager>.Inst.Initialize();
 
         Singleton<NetworkManager>.Inst.Initialize();
         sceneProtocol = new LoginSceneProtocol();

@@ -3,7 +3,7 @@
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
-// the friends (R_FRIEND_INFO, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
+// the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -358,20 +358,38 @@ namespace GameServer
         static void FriendInfo(Session s, Req req)
         {
             var f = Friends(s.state, s.account);
-            Func<int, Account> byId = id => s.state.accounts.First(x => x.id == id);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(req.Byte());
-            b.U8(f.friends.Count);
-            foreach (int id in f.friends) FriendBase(b, byId(id)).I16(0).I16(0).U8(0).U8(0).I16(0).U8(0).U8(0).I32(0).I32(0);
-            b.U8(f.sent.Count);
-            foreach (int id in f.sent) FriendBase(b, byId(id)).I32(0);
-            b.U8(f.received.Count);
-            foreach (int id in f.received) FriendBase(b, byId(id)).I32(0);
+            Requests(Requests(FriendList(b, s.state, f.friends), s.state, f.sent), s.state, f.received);
             // Recommended: the players who are none of these.
             List<Account> others = s.state.accounts.Where(x => x != s.account && !f.friends.Contains(x.id) && !f.sent.Contains(x.id) && !f.received.Contains(x.id)).ToList();
             b.U8(others.Count);
             foreach (Account x in others) FriendBase(b, x);
             s.Send(PROTOCOL_TYPE.A_FRIEND_INFO, b);
         }
+
+        /// <summary> Requests sent or got: each player with the seconds left to answer (none run out here). </summary>
+        static Body Requests(Body b, State state, List<int> ids)
+        {
+            b.U8(ids.Count);
+            foreach (int id in ids) FriendBase(b, state.accounts.First(x => x.id == id)).I32(0);
+            return b;
+        }
+
+        /// <summary> Friends: each player with no gifts sent or got and no time running. </summary>
+        static Body FriendList(Body b, State state, List<int> ids)
+        {
+            b.U8(ids.Count);
+            foreach (int id in ids) FriendBase(b, state.accounts.First(x => x.id == id)).I16(0).I16(0).U8(0).U8(0).I16(0).U8(0).U8(0).I32(0).I32(0);
+            return b;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_FRIEND_LIST)]
+        static void FriendsList(Session s, Req req) =>
+            s.Send(PROTOCOL_TYPE.A_FRIEND_LIST, FriendList(new Body().I32((int)ReturnCode.S_SUCCESS), s.state, Friends(s.state, s.account).friends));
+
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_LIST)]
+        static void FriendRequestsGot(Session s, Req req) =>
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_LIST, Requests(new Body().I32((int)ReturnCode.S_SUCCESS), s.state, Friends(s.state, s.account).received));
 
         /// <summary> A request goes to a player who is not a friend yet and has not been asked. </summary>
         [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_SEND)]
