@@ -190,9 +190,10 @@ public class MyClubTests
 	}
 
 	// J13: the versus lobby asks for its info (the club's rank and the placement matches played);
-	// "ready" before the placement matches are done opens the placement box.
+	// "ready" before the placement matches are done opens the placement box, and the placement match
+	// runs to its recorded result and the club's rank; placed, "ready" joins the match queue.
 	[SkippableFact]
-	public void J13_TheVersusLobbyReadsItsInfoAndReadyOpensThePlacementMatch()
+	public void J13_APlacementMatchPlaysFromTheLobbyToItsRecordAndRankThenReadyJoinsTheQueue()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
@@ -217,7 +218,8 @@ public class MyClubTests
 			// The match's end (part "match") leaves its result in the match data and opens the club's result page.
 			Assert.True(LeagueSeason.Utility.ApplySimulationEx(match, false));
 			// The result page's prefab has a slot for each of the scoreboard's 12 innings (a placeholder array has fewer).
-			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
+			var placeholderArrays = typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength");
+			placeholderArrays.SetValue(null, 12);
 			AppScene.Load(SceneType.MyClubScene, (int)MyClubSubScene.Type.VersusMatchResult, false);
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 			scene = AppScene.scene;
@@ -236,6 +238,16 @@ public class MyClubTests
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
 			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
 			Assert.Single(ranked);
+
+			// Placed: "ready" joins the match queue, the match making screen waits and the lobby
+			// extends the search at each wait; cancel leaves the queue.
+			MyClubVersusUserRankBoxUI.Close();
+			placeholderArrays.SetValue(null, 5);		// the match making screen's prefab: an item for each of the five search sections
+			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
+			Assert.True(MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI));
+			FramesUntil(() => myClubMgr.versus.action.qCount == 1, "search extended");
+			MainUI.GetUI<MyClubVersusMatchMakingUI>(UI.MyClubVersusMatchMakingUI).OnClickCancel();
+			FramesUntil(() => !MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI), "queue left");
 		});
 	}
 

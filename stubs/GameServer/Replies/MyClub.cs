@@ -15,6 +15,8 @@ namespace GameServer
         {
             public int teamGroup;
             public int rank, highestRank, gradeLv = 1, point;
+            /// <summary> The versus type the club waits for a match in (0 none) and the search's extensions. </summary>
+            public int queued, tries;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
             public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
             /// <summary> The lineup: card item TID, position and batting order. </summary>
@@ -166,6 +168,35 @@ namespace GameServer
                 for (int i = 0; i < 5; i++) b.U8(0);            // recent games, players, staff, pitcher and batter records
             }
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_START, b);
+        }
+
+        /// <summary> The club waits in the action queue (no other club answers it here: the network match is not served). </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_ACTION_Q_JOIN)]
+        static void VersusQJoin(Session s, Req req)
+        {
+            Club c = ClubOf(s.account);
+            req.Byte();                                         // innings
+            c.tries = req.Byte();
+            c.queued = 3;
+            s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_JOIN, new Body().I32((int)ReturnCode.S_SUCCESS));
+        }
+
+        /// <summary> The search reaches the next section of the club's grade (MyClubVersusGradePoint: type, point range, five sections); 0 with no grade. </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_ACTION_Q_EXTEND)]
+        static void VersusQExtend(Session s, Req req)
+        {
+            Club c = ClubOf(s.account);
+            int[] grade = Tables.Rows("MyClubVersusGradePoint").FirstOrDefault(r => r[1] == 3 && r[5] <= c.point && c.point <= r[6]);
+            int section = grade == null ? 0 : grade[9 + System.Math.Min(++c.tries, 4)];
+            s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_EXTEND, new Body().I32(c.queued == 0 ? Refused : (int)ReturnCode.S_SUCCESS).I32(section));
+        }
+
+        [Handles(PROTOCOL_TYPE.R_VERSUS_Q_CANCEL)]
+        static void VersusQCancel(Session s, Req req)
+        {
+            int type = req.Byte();
+            ClubOf(s.account).queued = 0;
+            s.Send(PROTOCOL_TYPE.A_VERSUS_Q_CANCEL, new Body().I32((int)ReturnCode.S_SUCCESS).U8(type));
         }
 
         /// <summary> The clubs' ranking of a versus type by point (then account), one page of 20. </summary>
