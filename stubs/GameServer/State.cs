@@ -31,7 +31,7 @@ namespace GameServer
     {
         public readonly List<Account> accounts = new List<Account>();
         public readonly Dictionary<int, Account> accountsByToken = new Dictionary<int, Account>();
-        int nextAccountID = 1, nextCardTID = 1;
+        int nextAccountID = 2, nextCardTID = 1;     // account 1 is the client's computer team (COM)
 
         public Account NewAccount(string deviceID, string name)
         {

@@ -131,7 +131,7 @@ public class MyClubTests
 		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
 		{
 			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
-			loaded |= type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO;
+			if (type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO) { Net.GProtocol.OnRecv_E_LOAD_GAMEINFO(reader); loaded = true; }
 		});
 		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
 		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
