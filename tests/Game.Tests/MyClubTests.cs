@@ -313,7 +313,10 @@ public class MyClubTests
 			PlayerBase card = myClubMgr.roster.GetMainRosterPlayers()[0];
 			Assert.True(card.myClubInfo.training.isAbleTraining);
 			page.GetComponentInChildren<MyClubPromoteCardListUI>(true).onSelectPlayer(card);
-			page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true).OnClickTraining();
+			PlayerDetailTrainingRateUI rate = page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true);
+			var trainButton = (UnityEngine.UI.Button)rate.GetType().GetField("button_Training", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rate);
+			Assert.True(trainButton.gameObject.activeSelf);
+			rate.OnClickTraining();
 			PlayerDetailTrainingBoxUI box = MainUI.GetUI<PlayerDetailTrainingBoxUI>(UI.PlayerDetailTrainingBoxUI);
 			box.OnClickCombine();
 			box.OnClickOk();
@@ -323,6 +326,7 @@ public class MyClubTests
 			Assert.Equal(cash - MyClubTrainingTBL.GetData((int)MyClubTrainingData.Type.Random).moneyValue_1, game.state.accounts[0].cash);
 			Assert.Equal(1, game.state.accounts[0].cards.Find(c => c.itemTID == card.cardUID).trainLevel);
 			Assert.True(MessageBoxUI.main.isActive);
+			Assert.False(trainButton.gameObject.activeSelf);		// the page shows its bar to fill again
 		});
 	}
 }
