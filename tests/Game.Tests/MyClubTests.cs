@@ -229,11 +229,13 @@ public class MyClubTests
 			myClubMgr.placementMatchRec.GetResult(VersusType.Action, out int win, out int loss, out int draw);
 			Assert.Equal(match.gameResult.awayScore == match.gameResult.homeScore ? 1 : 0, draw);
 
-			// OK goes back to the lobby, which shows the point; its rank box ranks the club.
+			// OK goes back to the lobby, which shows the point and the record; its rank box ranks the club.
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "lobby again");
 			Settle();		// the lobby asks for its info again
 			Assert.Equal(3 * win + draw, myClubMgr.versus.action.curRank.winPoint);
+			var record = myClubMgr.versus.action.record;
+			Assert.Equal((win, draw, loss), (record.winCount, record.drawCount, record.loseCount));
 			scene.sceneMgr.currentObject.subSceneUI.OnClickRank();
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
 			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
