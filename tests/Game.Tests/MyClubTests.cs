@@ -131,7 +131,7 @@ public class MyClubTests
 		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
 		{
 			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
-			loaded |= type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO;
+			if (type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO) { Net.GProtocol.OnRecv_E_LOAD_GAMEINFO(reader); loaded = true; }
 		});
 		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
 		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
@@ -190,9 +190,10 @@ public class MyClubTests
 	}
 
 	// J13: the versus lobby asks for its info (the club's rank and the placement matches played);
-	// "ready" before the placement matches are done opens the placement box.
+	// "ready" before the placement matches are done opens the placement box, and the placement match
+	// runs to its recorded result and the club's rank; placed, "ready" joins the match queue.
 	[SkippableFact]
-	public void J13_TheVersusLobbyReadsItsInfoAndReadyOpensThePlacementMatch()
+	public void J13_APlacementMatchPlaysFromTheLobbyToItsRecordAndRankThenReadyJoinsTheQueue()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
@@ -217,7 +218,8 @@ public class MyClubTests
 			// The match's end (part "match") leaves its result in the match data and opens the club's result page.
 			Assert.True(LeagueSeason.Utility.ApplySimulationEx(match, false));
 			// The result page's prefab has a slot for each of the scoreboard's 12 innings (a placeholder array has fewer).
-			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
+			var placeholderArrays = typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength");
+			placeholderArrays.SetValue(null, 12);
 			AppScene.Load(SceneType.MyClubScene, (int)MyClubSubScene.Type.VersusMatchResult, false);
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 			scene = AppScene.scene;
@@ -227,15 +229,27 @@ public class MyClubTests
 			myClubMgr.placementMatchRec.GetResult(VersusType.Action, out int win, out int loss, out int draw);
 			Assert.Equal(match.gameResult.awayScore == match.gameResult.homeScore ? 1 : 0, draw);
 
-			// OK goes back to the lobby, which shows the point; its rank box ranks the club.
+			// OK goes back to the lobby, which shows the point and the record; its rank box ranks the club.
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "lobby again");
 			Settle();		// the lobby asks for its info again
 			Assert.Equal(3 * win + draw, myClubMgr.versus.action.curRank.winPoint);
+			var record = myClubMgr.versus.action.record;
+			Assert.Equal((win, draw, loss), (record.winCount, record.drawCount, record.loseCount));
 			scene.sceneMgr.currentObject.subSceneUI.OnClickRank();
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
 			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
 			Assert.Single(ranked);
+
+			// Placed: "ready" joins the match queue, the match making screen waits and the lobby
+			// extends the search at each wait; cancel leaves the queue.
+			MyClubVersusUserRankBoxUI.Close();
+			placeholderArrays.SetValue(null, 5);		// the match making screen's prefab: an item for each of the five search sections
+			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
+			Assert.True(MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI));
+			FramesUntil(() => myClubMgr.versus.action.qCount == 1, "search extended");
+			MainUI.GetUI<MyClubVersusMatchMakingUI>(UI.MyClubVersusMatchMakingUI).OnClickCancel();
+			FramesUntil(() => !MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI), "queue left");
 		});
 	}
 
@@ -301,7 +315,10 @@ public class MyClubTests
 			PlayerBase card = myClubMgr.roster.GetMainRosterPlayers()[0];
 			Assert.True(card.myClubInfo.training.isAbleTraining);
 			page.GetComponentInChildren<MyClubPromoteCardListUI>(true).onSelectPlayer(card);
-			page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true).OnClickTraining();
+			PlayerDetailTrainingRateUI rate = page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true);
+			var trainButton = (UnityEngine.UI.Button)rate.GetType().GetField("button_Training", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rate);
+			Assert.True(trainButton.gameObject.activeSelf);
+			rate.OnClickTraining();
 			PlayerDetailTrainingBoxUI box = MainUI.GetUI<PlayerDetailTrainingBoxUI>(UI.PlayerDetailTrainingBoxUI);
 			box.OnClickCombine();
 			box.OnClickOk();
@@ -311,6 +328,7 @@ public class MyClubTests
 			Assert.Equal(cash - MyClubTrainingTBL.GetData((int)MyClubTrainingData.Type.Random).moneyValue_1, game.state.accounts[0].cash);
 			Assert.Equal(1, game.state.accounts[0].cards.Find(c => c.itemTID == card.cardUID).trainLevel);
 			Assert.True(MessageBoxUI.main.isActive);
+			Assert.False(trainButton.gameObject.activeSelf);		// the page shows its bar to fill again
 		});
 	}
 }
