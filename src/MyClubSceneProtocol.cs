@@ -1754,16 +1754,22 @@ public class MyClubSceneProtocol : IProtocol
     }
     public void OnSend_R_SEASON_PENNANTRACE_BREAKTIME()
     {
-        Debug.LogError("!!! TODO !!!");
         // No packet is sent; the receive handler is called directly with a null reader, so it must
         // not read from the reader.
         OnRecv_A_SEASON_PENNANTRACE_BREAKTIME(null);
     }
 
+    /// <summary>
+    /// A round without the user's match is over: the schedule goes on to the next round, or to the
+    /// pennant race's result after its last round, as the match end's reply gives them; the result
+    /// page then applies the round's results and opens the next round.
+    /// </summary>
     void OnRecv_A_SEASON_PENNANTRACE_BREAKTIME(PacketRead reader)
     {
-        Debug.LogError("!!! TODO !!!");
-
+        LeagueSeason.ScheduleManager sMgr = seasonMgr.scheduleMgr;
+        bool last = sMgr.roundNumber >= sMgr.pennantRace.maxRoundNumber;
+        sMgr.Next(last ? LeagueSeason.SeriesType.PennantResult : LeagueSeason.SeriesType.PennantRace, last ? 0 : sMgr.roundNumber + 1);
+        scene.ChangeSubScene(MyClubSubScene.Type.SeasonMatchResult);
     }
 
     public void OnSend_R_SEASON_REWARD()

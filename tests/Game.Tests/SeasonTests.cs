@@ -133,11 +133,13 @@ public class SeasonSceneTests
     }
 
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
-    // season's load (info, teams, records, round) opens the first round's page, whose game starts
-    // as a quick game.
+    // season's load (info, teams, records, round) opens the first round's page; its rounds' games are
+    // quick-played, their results shown and counted in the standings, the club's sent to the server.
     [SkippableFact]
-    public void J12_ASeasonStartedFromTheClubMenuStartsItsFirstRoundsGame()
+    public void J12_ASeasonStartedFromTheClubMenuQuickPlaysItsRoundsAndCountsTheirResults()
     {
+        // The result page's scoreboard has a slot for each of 12 innings (the stand-in's placeholder arrays fewer).
+        typeof(UnityEngine.Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
         var game = MyClubTests.LoggedIn(true);
         try
         {
@@ -158,12 +160,26 @@ public class SeasonSceneTests
             Assert.Equal(Singleton<MyClubManager>.Inst.teamTID, season.userTeamTID);
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
-            dynamic main = scene.sceneMgr.currentObject;
+            // Rounds 1 and 3 are the club's (team 101) games, round 2 a break day: each round's game is
+            // quick-played, its result shown, and the next round's page opens.
             var quick = new MyClubSeasonMatchSelectBoxUI.SetInfo { playType = Match.PlayType.Quick, playCount = 1 };
-            typeof(MyClubSeasonMatchMainScene).GetMethod("OnMatchStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { quick });
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchQuick", "the quick game's page");
-            // The round's game (the club's team plays none in round 1) with both lineups.
-            Assert.Equal((102, 101), ((int)season.scheduleMgr.matchDataMgr.awayTeamTID, (int)season.scheduleMgr.matchDataMgr.homeTeamTID));
+            for (int round = 1; round <= 3; round++)
+            {
+                Assert.Equal(round, season.scheduleMgr.roundNumber);
+                typeof(MyClubSeasonMatchMainScene).GetMethod("OnMatchStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { quick });
+                FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");
+                scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
+                FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the next round's page");
+            }
+            // Each team has played two games; the club's results went to the server, which counts them alike.
+            Assert.Equal(4, season.scheduleMgr.roundNumber);
+            Assert.All(season.teamMgr.teams, t => Assert.Equal(2, t.rankInfo.gameCount));
+            var club = season.teamMgr.FindTeam(season.userTeamTID).rankInfo;
+            object served = ((System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
+                .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))[game.state.accounts[0].id];
+            var standings = (Dictionary<int, int[]>)served.GetType().GetField("teams").GetValue(served);
+            Assert.Equal(new[] { club.winCount, club.drawCount, club.loseCount }, standings[season.userTeamTID]);
+            Assert.True(club.ranking > 0);
         }
         finally
         {

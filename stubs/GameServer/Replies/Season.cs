@@ -1,5 +1,6 @@
 // Replies of my club's season (J12): start a season at a level with the club's team, its info
 // (series, round, the user's team), the teams' standings, the team records and the round results,
+// a round's game started and ended (the club's game and the other games reported counted),
 // each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is the
 // season level's SeasonSchedule table, as the client builds it.
 using System.Collections.Generic;
@@ -12,12 +13,16 @@ namespace GameServer
     {
         class Season
         {
-            public int level, teamTID, series = 1, round = 1;     // series 1: the pennant race
+            public int level, teamTID, series = PennantRace, round = 1, games;
+            /// <summary> The round's game as it started: away team, home team; and its score, from its end notice. </summary>
+            public int away, home, awayScore, homeScore;
             /// <summary> The season's teams and their win, draw and loss counts. </summary>
             public Dictionary<int, int[]> teams = new Dictionary<int, int[]>();
         }
 
         static readonly Dictionary<int, Season> seasons = new Dictionary<int, Season>();
+
+        const int PennantRace = 1, PennantResult = 2;                        // LeagueSeason.SeriesType
 
         static Season SeasonOf(Session s) => seasons.TryGetValue(s.account.id, out Season season) ? season : null;
 
@@ -77,7 +82,7 @@ namespace GameServer
             int playType = req.Byte(), itemUID = req.I32();
             var round = Tables.Rows("SeasonSchedule_01").Where(r => r[0] == season.level && r[1] == season.round).ToList();
             int[] game = round.FirstOrDefault(r => r[3] == season.teamTID || r[4] == season.teamTID) ?? round[0];
-            int home = game[3], away = game[4];
+            int home = season.home = game[3], away = season.away = game[4];
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
                 .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
                 .I32(0).I32(0).I32(0).I32(0).I32(itemUID).I32(0)                        // staff, the item used
@@ -98,6 +103,48 @@ namespace GameServer
             }
             b.U8(0).U8(0);                                                              // staff of each team
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
+            // A round without the club's game ends with no word to the server (the client finishes it itself).
+            if (home != season.teamTID && away != season.teamTID) NextRound(season);
+        }
+
+        static void NextRound(Season season)
+        {
+            if (Tables.Rows("SeasonSchedule_01").Any(r => r[0] == season.level && r[1] == season.round + 1)) season.round++;
+            else { season.series = PennantResult; season.round = 0; }
+        }
+
+        /// <summary> The quick game's end: the innings' top halves (the away team's runs), then the bottom halves. </summary>
+        [Handles(PROTOCOL_TYPE.N_SEASON_HIGHLIGHT_INGAME_SKIPPED)]
+        static void GameEnd(Session s, Req req)
+        {
+            Season season = SeasonOf(s);
+            season.awayScore = season.homeScore = 0;
+            for (int i = 0; i < 12; i++) season.awayScore += req.I16();
+            for (int i = 0; i < 12; i++) season.homeScore += req.I16();
+        }
+
+        /// <summary> The club's game of the round is over: it and the other games reported count, and the season goes on a round. </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_END)]
+        static void MatchEnd(Session s, Req req)
+        {
+            Season season = SeasonOf(s);
+            req.I32();                                                                  // the club's MVP card
+            var games = new List<int[]> { new[] { season.away, season.home, season.awayScore, season.homeScore } };
+            for (int i = req.Byte(); i > 0; i--)
+            {
+                games.Add(new[] { req.I32(), req.I32(), (ushort)req.I16(), (ushort)req.I16() });
+                req.I32(); req.I32();                                                   // the starters
+            }
+            foreach (int[] g in games)
+            {
+                season.teams[g[0]][g[2] > g[3] ? 0 : g[2] == g[3] ? 1 : 2]++;
+                season.teams[g[1]][g[3] > g[2] ? 0 : g[2] == g[3] ? 1 : 2]++;
+            }
+            season.games++;
+            NextRound(season);
+            // next round, games played, games added, round, series, ranks (none yet), post season, no player exp
+            s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(season.round).U8(season.games).U8(0).U8(season.round).U8(season.series).U8(0).U8(0).U8(0).U8(0));
         }
 
         [Handles(PROTOCOL_TYPE.R_SEASON_INFO_ROUND)]
