@@ -160,10 +160,10 @@ public class SeasonSceneTests
             Assert.Equal(Singleton<MyClubManager>.Inst.teamTID, season.userTeamTID);
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
-            // Rounds 1 and 3 are the club's (team 101) games, round 2 a break day: each round's game is
-            // quick-played, its result shown, and the next round's page opens.
+            // The club (team 101) plays in rounds 1, 3, 4 and 6, rounds 2 and 5 are break days: each
+            // round's game is quick-played, its result shown, and the next round's page opens.
             var quick = new MyClubSeasonMatchSelectBoxUI.SetInfo { playType = Match.PlayType.Quick, playCount = 1 };
-            for (int round = 1; round <= 3; round++)
+            for (int round = 1; round <= 6; round++)
             {
                 Assert.Equal(round, season.scheduleMgr.roundNumber);
                 typeof(MyClubSeasonMatchMainScene).GetMethod("OnMatchStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { quick });
@@ -171,15 +171,26 @@ public class SeasonSceneTests
                 scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
                 FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the next round's page");
             }
-            // Each team has played two games; the club's results went to the server, which counts them alike.
-            Assert.Equal(4, season.scheduleMgr.roundNumber);
-            Assert.All(season.teamMgr.teams, t => Assert.Equal(2, t.rankInfo.gameCount));
+            // Each team has played four games; the club's results went to the server, which counts them alike.
+            Assert.Equal(SeriesType.PennantResult, season.scheduleMgr.seriesType);
+            Assert.All(season.teamMgr.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
             var club = season.teamMgr.FindTeam(season.userTeamTID).rankInfo;
-            object served = ((System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
-                .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))[game.state.accounts[0].id];
+            var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
+                .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            object served = seasons[game.state.accounts[0].id];
             var standings = (Dictionary<int, int[]>)served.GetType().GetField("teams").GetValue(served);
             Assert.Equal(new[] { club.winCount, club.drawCount, club.loseCount }, standings[season.userTeamTID]);
             Assert.True(club.ranking > 0);
+            // The pennant race's result page asks for its reward, and the series result page opens; its
+            // next step finishes the season.
+            ((System.Action)scene.sceneMgr.currentObject.subSceneUI.onResultNext)();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonSeriesResult", "the series result page");
+            scene.sceneMgr.currentObject.subSceneUI.OnClickNextSeries();
+            // With no post season the season's result opens; ending it there goes back to the club's main menu.
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonResult", "the season's result");
+            MainUI.GetUI<MyClubSeasonEndResultBoxUI>(UI.MyClubSeasonEndResultBoxUI).OnClickNoStart();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "MainMenu", "the club's main menu");
+            Assert.False(seasons.Contains(game.state.accounts[0].id));
         }
         finally
         {

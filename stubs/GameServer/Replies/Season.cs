@@ -1,6 +1,7 @@
 // Replies of my club's season (J12): start a season at a level with the club's team, its info
 // (series, round, the user's team), the teams' standings, the team records and the round results,
-// a round's game started and ended (the club's game and the other games reported counted),
+// a round's game started and ended (the club's game and the other games reported counted), the
+// pennant race's reward and the season's end,
 // each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is the
 // season level's SeasonSchedule table, as the client builds it.
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace GameServer
 
         static readonly Dictionary<int, Season> seasons = new Dictionary<int, Season>();
 
-        const int PennantRace = 1, PennantResult = 2;                        // LeagueSeason.SeriesType
+        const int PennantRace = 1, PennantResult = 2, SeasonResult = 8;      // LeagueSeason.SeriesType
 
         static Season SeasonOf(Session s) => seasons.TryGetValue(s.account.id, out Season season) ? season : null;
 
@@ -145,6 +146,23 @@ namespace GameServer
             // next round, games played, games added, round, series, ranks (none yet), post season, no player exp
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(season.round).U8(season.games).U8(0).U8(season.round).U8(season.series).U8(0).U8(0).U8(0).U8(0));
+        }
+
+        /// <summary> The pennant race's reward: the season goes on to its result (the match ends told the client it has no post season). </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_REWARD)]
+        static void Reward(Session s, Req req)
+        {
+            SeasonOf(s).series = SeasonResult;
+            s.Send(PROTOCOL_TYPE.A_SEASON_REWARD, new Body().I32((int)ReturnCode.S_SUCCESS).U8(SeasonResult));
+        }
+
+        /// <summary> The season's end: it is gone, and the club can start another. </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_END)]
+        static void End(Session s, Req req)
+        {
+            Season season = SeasonOf(s);
+            seasons.Remove(s.account.id);
+            s.Send(PROTOCOL_TYPE.A_SEASON_END, new Body().I32((int)ReturnCode.S_SUCCESS).U8(season.series).U8(season.level));
         }
 
         [Handles(PROTOCOL_TYPE.R_SEASON_INFO_ROUND)]
