@@ -52,6 +52,8 @@ public class LeagueScene : MonoBehaviour, IScene
 			leagueMgr.Initialize();
 
 		sceneUI = MainUI.ActiveUI<LeagueSceneUI>(UI.LeagueScene, new UIResc("League", "LeagueSceneUI"), 1, true, false);
+		// The auto player's driver, which the match page's run of several quick games starts.
+		LeagueAutoTool.Active(gameObject);
 		sceneProtocol = new LeagueSceneProtocol();
 		sceneProtocol.Initialize(this);
 

@@ -33,7 +33,7 @@ namespace League
 
         public League.Auto.Step autoStep { get { return stepMgr.currentState; } }
         public bool isPlaying { get { return Step.None != autoStep; } }
-        public ExpireTimer delayTimer;
+        public ExpireTimer delayTimer = new ExpireTimer();
         /// <summary>
         /// delayTicks holds milliseconds: 500 becomes 5,000,000 TimeSpan ticks, which is 0.5 s.
         /// </summary>

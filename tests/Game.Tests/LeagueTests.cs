@@ -19,9 +19,9 @@ public class LeagueTests
 	static readonly Type replies = typeof(Server.Server).Assembly.GetType("GameServer.LeagueReplies");
 
 	/// <summary> Runs frames (the network's too) until done says so. </summary>
-	static void RunUntil(Func<bool> done)
+	static void RunUntil(Func<bool> done, int frames = 600)
 	{
-		for (int i = 0; i < 600 && !done(); i++)
+		for (int i = 0; i < frames && !done(); i++)
 		{
 			Engine.Frame();
 			Thread.Sleep(2);
@@ -35,6 +35,8 @@ public class LeagueTests
 	/// </summary>
 	static Server.Server LogIn()
 	{
+		// The result's scoreboard has a slot for each of 12 innings, where the engine stand-in's placeholder arrays have 8.
+		typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
 		AppData.Initialize();
 		Assert.True(AppData.isValid);
 		var game = new Server.Server(Server.State.Seed(null), 0);
@@ -70,7 +72,9 @@ public class LeagueTests
 
 	// J17: the league scene as start/ joins it, against the server stand-in. Its load page asks
 	// for the league and goes on to the lobby; the scheduler opens the round's match page; a
-	// quick game is chosen, the server starts it and the quick page opens with both teams built.
+	// quick game is chosen, the server starts it and the quick page opens with both teams built;
+	// the game is simulated, the round's end goes to the server, and the result page shows the
+	// standings, the players' season records and the award race counting it; Ok opens the next round.
 	[Fact]
 	public void TheLeagueLoadsAndTheRoundsMatchStartsAsAQuickGame()
 	{
@@ -78,11 +82,13 @@ public class LeagueTests
 		try
 		{
 			LeagueScene scene = LoadToLobby();
+			var sMgr = leagueMgr.scheduleMgr;
 			Assert.Equal(3, leagueMgr.teamMgr.teamCount);
+			Assert.False(sMgr.playerAwardMgr.isValid);
 
 			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
-			MatchPlay userMatch = leagueMgr.scheduleMgr.GetUserMatchPlay();
+			MatchPlay userMatch = sMgr.GetUserMatchPlay();
 			Assert.Equal(102, userMatch.matchInfo.awayTeamID);
 			Assert.Equal(101, userMatch.matchInfo.homeTeamID);
 
@@ -90,9 +96,23 @@ public class LeagueTests
 			var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = 1, playStyle = Match.PlayStyle.All };
 			typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
 			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchQuick);
-			Assert.Equal(Match.PlayType.Quick, leagueMgr.scheduleMgr.playType);
-			Assert.Equal(2, leagueMgr.scheduleMgr.matchDataMgr.teamMgr.teamCount);
+			Assert.Equal(Match.PlayType.Quick, sMgr.playType);
+			Assert.Equal(2, sMgr.matchDataMgr.teamMgr.teamCount);
+
 			// The quick page simulates the game two seconds on (MatchSimulator, part "match").
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchResult);
+			var teams = leagueMgr.teamMgr;
+			Assert.Equal(new[] { 1, 1, 0 }, new[] { 101, 102, 103 }.Select(t => teams.FindTeam(t).rankInfo.gameCount));
+			Assert.Equal(1, teams.FindTeam(101).rankInfo.winCount + teams.FindTeam(102).rankInfo.winCount + teams.FindTeam(101).rankInfo.drawCount);
+			teams.FindTeam(101).recordInfo.GatherBatterLineupRecord(out var batting);
+			Assert.Equal(9, batting.Count);
+			Assert.True(batting.Sum(r => ((BatterRecord)r).AB) > 0);
+			Assert.True(sMgr.playerAwardMgr.isValid);
+			Assert.Contains(sMgr.playerAwardMgr.GetPlayerAwardInfo(PlayerAwardType.Season_MVP, 1).teamTID, new[] { 101, 102 });
+
+			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
+			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
+			Assert.Equal(2, sMgr.roundNumber);
 		}
 		finally
 		{
@@ -100,29 +120,40 @@ public class LeagueTests
 		}
 	}
 
-	// J17, the season's end: a league whose pennant race is over (the server's league past its
-	// last round) opens on its result; the reward closes the pennant race, and a league with no
-	// post season goes to the finish and the season's result.
+	// J17, the season's run and end: ten quick tickets held (as the shop leaves them), a run of
+	// six quick games hands the pennant race to the auto player, which plays the user's rounds
+	// and lets the others finish until the pennant race is over; its result opens, the reward
+	// closes it, and a league with no post season goes to the finish and the season's result.
 	[Fact]
 	public void AfterThePennantRaceTheRewardLeadsToTheSeasonsEnd()
 	{
 		Server.Server game = LogIn();
 		try
 		{
-			var session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accountsByToken.Values.Single() };
-			object league = replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
-			league.GetType().GetField("series").SetValue(league, (int)SeriesType.PennantResult);
-			league.GetType().GetField("round").SetValue(league, 0);
-			long gold = session.account.gold;
+			var account = game.state.accountsByToken.Values.Single();
+			account.items[21] = 10;
+			Singleton<ItemManager>.Inst.AddItem(21, 21, 10, 0, 0, 21);
+			long gold = account.gold;
 
 			LeagueScene scene = LoadToLobby();
 			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
+			var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = 6, playStyle = Match.PlayStyle.All, quickTicketUID = 21 };
+			choice.SetAutoPlayType(Match.PlayType.Quick, true);
+			typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
+			RunUntil(() => !Singleton<League.AutoPlayer>.Inst.isPlaying, 4000);
+			// The six rounds played: each team's four games, the user's with a ticket each; the
+			// auto player stops on the last result as the series changes.
+			Assert.Equal(SeriesType.PennantResult, leagueMgr.scheduleMgr.seriesType);
+			Assert.All(leagueMgr.teamMgr.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
+			Assert.Equal(6, account.items[21]);
+			Assert.Equal(6, Singleton<ItemManager>.Inst.GetItemByUID(21).itemCount);
+			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
 
 			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantResultUI>(true).OnNext();
 			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
 			Assert.Equal(SeriesType.SeasonResult, leagueMgr.scheduleMgr.seriesType);
-			Assert.True(session.account.gold > gold);
+			Assert.True(account.gold > gold);
 		}
 		finally
 		{

@@ -482,7 +482,7 @@ namespace League.Auto
     {
         public _MatchResultEx() : base(Step.MatchResultEx) { }
 
-        private ExpireTimer delayTimer;
+        private ExpireTimer delayTimer = new ExpireTimer();
 
         #region [IState function]
         public override void Enter()
@@ -535,9 +535,10 @@ namespace League.Auto
         {
             base.Enter();
 
-            // The scene moves to the next round only when the user had a match. Without one,
-            // RoundCheck has already sent Finish.
-            if (scheduleMgr.GetUserMatchPlay() != null)
+            // The scene moves to the next round only when the user had a match (its result page
+            // is open; the schedule is already on the next round, which may have none). Without
+            // one, RoundCheck has already sent Finish.
+            if (IsScene(LeagueSubScene.Type.MatchResult))
             {
                 scene.OnNextRound(true, false, true);
             }
