@@ -109,6 +109,11 @@ public class LeagueTests
 			Assert.True(batting.Sum(r => ((BatterRecord)r).AB) > 0);
 			Assert.True(sMgr.playerAwardMgr.isValid);
 			Assert.Contains(sMgr.playerAwardMgr.GetPlayerAwardInfo(PlayerAwardType.Season_MVP, 1).teamTID, new[] { 101, 102 });
+			// The server counted the game too (the quick game's end carries its score).
+			object league = ((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Cast<object>().Single();
+			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
+			Assert.Equal(new[] { 1, 1, 0 }, new[] { 101, 102, 103 }.Select(t => standings[t][0]));
+			Assert.Equal(teams.FindTeam(101).rankInfo.winCount, standings[101][1]);
 
 			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
