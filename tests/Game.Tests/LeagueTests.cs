@@ -70,6 +70,24 @@ public class LeagueTests
 		return scene;
 	}
 
+	/// <summary>
+	/// The account holds quick tickets (as the shop leaves them); from the lobby the scheduler
+	/// opens the round's match page, where a run of several quick games goes to the auto player,
+	/// which runs until it stops.
+	/// </summary>
+	static LeagueScene AutoRun(Server.Server game, int tickets, int games, int frames)
+	{
+		game.state.accountsByToken.Values.Single().items[21] = tickets;
+		Singleton<ItemManager>.Inst.AddItem(21, 21, tickets, 0, 0, 21);
+		LeagueScene scene = LoadToLobby();
+		((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
+		var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = games, playStyle = Match.PlayStyle.All, quickTicketUID = 21 };
+		choice.SetAutoPlayType(Match.PlayType.Quick, true);
+		typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
+		RunUntil(() => !Singleton<League.AutoPlayer>.Inst.isPlaying, frames);
+		return scene;
+	}
+
 	// J17: the league scene as start/ joins it, against the server stand-in. Its load page asks
 	// for the league and goes on to the lobby; the scheduler opens the round's match page; a
 	// quick game is chosen, the server starts it and the quick page opens with both teams built;
@@ -125,8 +143,7 @@ public class LeagueTests
 		}
 	}
 
-	// J17, the season's run and end: ten quick tickets held (as the shop leaves them), a run of
-	// six quick games hands the pennant race to the auto player, which plays the user's rounds
+	// J17, the season's run and end: ten quick tickets held, a run of six quick games hands the pennant race to the auto player, which plays the user's rounds
 	// and lets the others finish until the pennant race is over; its result opens, the reward
 	// closes it, and a league with no post season goes to the finish and the season's result.
 	[Fact]
@@ -136,16 +153,8 @@ public class LeagueTests
 		try
 		{
 			var account = game.state.accountsByToken.Values.Single();
-			account.items[21] = 10;
-			Singleton<ItemManager>.Inst.AddItem(21, 21, 10, 0, 0, 21);
 			long gold = account.gold;
-
-			LeagueScene scene = LoadToLobby();
-			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
-			var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = 6, playStyle = Match.PlayStyle.All, quickTicketUID = 21 };
-			choice.SetAutoPlayType(Match.PlayType.Quick, true);
-			typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
-			RunUntil(() => !Singleton<League.AutoPlayer>.Inst.isPlaying, 4000);
+			LeagueScene scene = AutoRun(game, 10, 6, 4000);
 			// The six rounds played: each team's four games, the user's with a ticket each; the
 			// auto player stops on the last result as the series changes.
 			Assert.Equal(SeriesType.PennantResult, leagueMgr.scheduleMgr.seriesType);
@@ -159,6 +168,27 @@ public class LeagueTests
 			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
 			Assert.Equal(SeriesType.SeasonResult, leagueMgr.scheduleMgr.seriesType);
 			Assert.True(account.gold > gold);
+		}
+		finally
+		{
+			game.Stop();
+		}
+	}
+
+	// The auto player's rule: each game of a run needs a quick ticket; when they run out it
+	// stops before the next game starts, on that round's match page.
+	[Fact]
+	public void TheAutoPlayerStopsWhenTheQuickTicketsRunOut()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			LeagueScene scene = AutoRun(game, 1, 3, 2000);
+			// Round 1 played with the ticket, round 2 (without the user's game) finished, round 3 waits.
+			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
+			Assert.Equal(3, leagueMgr.scheduleMgr.roundNumber);
+			Assert.Equal(new[] { 1, 2, 1 }, new[] { 101, 102, 103 }.Select(t => leagueMgr.teamMgr.FindTeam(t).rankInfo.gameCount));
+			Assert.Null(Singleton<ItemManager>.Inst.GetItemByUID(21));
 		}
 		finally
 		{
