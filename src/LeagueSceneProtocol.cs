@@ -112,7 +112,8 @@ public class LeagueSceneProtocol : IProtocol
 		}
 		else
 		{
-			scene.OnNextRound(false, false, true);
+			// forced: the match page that asked (the pennant race's result) opens again on the post season's round
+			scene.OnNextRound(false, true, true);
 		}
 	}
 	#endregion
@@ -203,11 +204,21 @@ public class LeagueSceneProtocol : IProtocol
 		scene.OnNextRound(true, false, true);
 	}
 
-	/// <summary>The pennant race's reward is given: the schedule goes on to the post season or the finish.</summary>
+	/// <summary>
+	/// The pennant race's reward is given: the schedule goes on to the finish, or enters the post
+	/// season and asks for its teams' seeds and games, whose reply opens its first round.
+	/// </summary>
 	void OnRecv_A_LEAGUE_REWARD(PacketRead reader)
 	{
 		LeagueSeason.SeriesType seriesType;
-		if (IsOK(GProtocol.OnRecv_A_LEAGUE_REWARD(reader, out seriesType)))
+		if (!IsOK(GProtocol.OnRecv_A_LEAGUE_REWARD(reader, out seriesType)))
+			return;
+		if (LeagueSeason.SeriesType.PostSeason_C <= seriesType && seriesType <= LeagueSeason.SeriesType.PostSeason_S)
+		{
+			leagueMgr.scheduleMgr.Reset(seriesType, 1);
+			OnSend_R_LEAGUE_POSTSEASON_INFO();
+		}
+		else
 			scene.OnNextRound(true, false, true);
 	}
 

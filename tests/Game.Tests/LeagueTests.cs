@@ -72,8 +72,7 @@ public class LeagueTests
 
 	/// <summary>
 	/// The account holds quick tickets (as the shop leaves them); from the lobby the scheduler
-	/// opens the round's match page, where a run of several quick games goes to the auto player,
-	/// which runs until it stops.
+	/// opens the round's match page, where a run of several quick games (if any) goes to the auto player.
 	/// </summary>
 	static LeagueScene AutoRun(Server.Server game, int tickets, int games, int frames)
 	{
@@ -81,11 +80,28 @@ public class LeagueTests
 		Singleton<ItemManager>.Inst.AddItem(21, 21, tickets, 0, 0, 21);
 		LeagueScene scene = LoadToLobby();
 		((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
+		if (0 < games)
+			AutoRun(scene, games, frames);
+		return scene;
+	}
+
+	/// <summary> On the round's match page, a run of several quick games goes to the auto player, which runs until it stops. </summary>
+	static void AutoRun(LeagueScene scene, int games, int frames)
+	{
 		var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = games, playStyle = Match.PlayStyle.All, quickTicketUID = 21 };
 		choice.SetAutoPlayType(Match.PlayType.Quick, true);
 		typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
 		RunUntil(() => !Singleton<League.AutoPlayer>.Inst.isPlaying, frames);
-		return scene;
+	}
+
+	/// <summary> On the pennant race's result the reward is taken; the post season's final is set up from the server's seeds. </summary>
+	static PostSeasonSchedule ToTheFinal(LeagueScene scene)
+	{
+		scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantResultUI>(true).OnNext();
+		PostSeason postSeason = leagueMgr.scheduleMgr.postSeason;
+		PostSeasonSchedule final = null;
+		RunUntil(() => postSeason.isValid && (final = postSeason.FindScheduleByMatchNo(SeriesType.PostSeason_S, 1)) != null && final.isEnable);
+		return final;
 	}
 
 	// J17: the league scene as start/ joins it, against the server stand-in. Its load page asks
@@ -143,31 +159,73 @@ public class LeagueTests
 		}
 	}
 
-	// J17, the season's run and end: ten quick tickets held, a run of six quick games hands the pennant race to the auto player, which plays the user's rounds
-	// and lets the others finish until the pennant race is over; its result opens, the reward
-	// closes it, and a league with no post season goes to the finish and the season's result.
+	// J17, the season's run and end: ten quick tickets held, a run of six quick games hands the
+	// pennant race to the auto player, which plays the user's rounds and lets the others finish
+	// until the pennant race is over; its result opens and the reward leads to the post season,
+	// a final of the top two (its seeds from the server): its first round opens for a finalist,
+	// or the final is played out and the finish and the season's result follow.
 	[Fact]
-	public void AfterThePennantRaceTheRewardLeadsToTheSeasonsEnd()
+	public void AfterThePennantRaceTheRewardLeadsToThePostSeason()
 	{
 		Server.Server game = LogIn();
 		try
 		{
 			var account = game.state.accountsByToken.Values.Single();
-			long gold = account.gold;
 			LeagueScene scene = AutoRun(game, 10, 6, 4000);
 			// The six rounds played: each team's four games, the user's with a ticket each; the
 			// auto player stops on the last result as the series changes.
-			Assert.Equal(SeriesType.PennantResult, leagueMgr.scheduleMgr.seriesType);
+			var sMgr = leagueMgr.scheduleMgr;
+			Assert.Equal(SeriesType.PennantResult, sMgr.seriesType);
 			Assert.All(leagueMgr.teamMgr.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
 			Assert.Equal(6, account.items[21]);
 			Assert.Equal(6, Singleton<ItemManager>.Inst.GetItemByUID(21).itemCount);
 			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
 
-			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantResultUI>(true).OnNext();
+			PostSeasonSchedule final = ToTheFinal(scene);
+			Assert.Equal(new[] { 1, 2 }, new[] { final.firstTeam.team.seedNo, final.secondTeam.team.seedNo });
+			bool finalist = false;
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result
+				|| (finalist = scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchMain && sMgr.seriesType == SeriesType.PostSeason_S));
+			Assert.Equal(finalist, final.isUserMatch);
+			Assert.Equal(finalist, !final.isSeriesEnding);
+		}
+		finally
+		{
+			game.Stop();
+		}
+	}
+
+	// J17, the post season: a league whose pennant race the user's team has won (the server's
+	// league past its last round) opens on its result; the reward leads to the final against the
+	// runner-up, which the auto player plays; Ok on its last result goes to the finish, whose
+	// post-season reward leads to the season's result.
+	[Fact]
+	public void TheLeadersFinalIsPlayedAndTheFinishLeadsToTheSeasonsResult()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			var session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accountsByToken.Values.Single() };
+			object league = replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
+			league.GetType().GetField("series").SetValue(league, (int)SeriesType.PennantResult);
+			league.GetType().GetField("round").SetValue(league, 0);
+			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
+			standings[101] = new[] { 4, 3, 0, 1 };
+			standings[102] = new[] { 4, 2, 0, 2 };
+			standings[103] = new[] { 4, 1, 0, 3 };
+			long gold = session.account.gold;
+
+			LeagueScene scene = AutoRun(game, 3, 0, 0);
+			PostSeasonSchedule final = ToTheFinal(scene);
+			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
+			Assert.Equal(new[] { 101, 102 }, new[] { final.firstTeamID, final.secondTeam.teamID });
+
+			AutoRun(scene, 3, 3000);
+			Assert.True(final.isSeriesEnding);
+			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
-			Assert.Equal(SeriesType.SeasonResult, leagueMgr.scheduleMgr.seriesType);
-			Assert.True(account.gold > gold);
+			Assert.True(session.account.gold > gold);
 		}
 		finally
 		{
