@@ -24,7 +24,7 @@ public class CardPackOpenUI : UIBase
 
     public static void Open(List<PlayerBase> cardList)
     {
-        CardPackOpenUI ui = MainUI.ActiveUI<CardPackOpenUI>(UI.CardPackOpenUI, new UIResc("Common", "Shop", "CardPackOpenUI"), 1001);
+        CardPackOpenUI ui = MainUI.ActiveUI<CardPackOpenUI>(UI.CardPackOpenUI, new UIResc("Common", "Shop", "CardPackOpenUI"), 1001, true);
         if (null != ui)
         {
             ui.Apply(cardList);

@@ -50,7 +50,7 @@ public class MailInvenBoxUI : UIBase {
 			return null;
 		}
 
-		MailInvenBoxUI mailInvenBoxUI = MainUI.ActiveUI<MailInvenBoxUI>(UI.MailInvenBoxUI, new UIResc("Common", "Mail/MailInvenBoxUI"), 950);
+		MailInvenBoxUI mailInvenBoxUI = MainUI.ActiveUI<MailInvenBoxUI>(UI.MailInvenBoxUI, new UIResc("Common", "Mail/MailInvenBoxUI"), 950, true);
 		if (null != mailInvenBoxUI) {
 			mailInvenBoxUI.Apply(setInfo);
 		}

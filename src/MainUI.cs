@@ -149,7 +149,7 @@ public static class MainUI
 	}
 	
 	// ******************************************************************************************
-	public static T ActiveUI<T>(UI type, UIResc resc, int depth = 920, bool _active=true, bool _static=false) where T : UIBase
+	public static T ActiveUI<T>(UI type, UIResc resc, int depth = 920, bool _active=false, bool _static=false) where T : UIBase
 	{
 		if (null == UIManager.uiMainMgr)
 			Initialize();

@@ -29,7 +29,7 @@ public class ShopBoxUI : UIBase
 
 	public static ShopBoxUI Active()
 	{
-		ShopBoxUI ui = MainUI.ActiveUI<ShopBoxUI>(UI.ShopBoxUI, new UIResc("Common", "Shop/ShopBoxUI"), 900);
+		ShopBoxUI ui = MainUI.ActiveUI<ShopBoxUI>(UI.ShopBoxUI, new UIResc("Common", "Shop/ShopBoxUI"), 900, true);
 		if (null != ui) ui.Apply();
 		return ui;
 	}
