@@ -35,8 +35,6 @@ public class LeagueTests
 	/// </summary>
 	static Server.Server LogIn()
 	{
-		// The result's scoreboard has a slot for each of 12 innings, where the engine stand-in's placeholder arrays have 8.
-		typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
 		AppData.Initialize();
 		Assert.True(AppData.isValid);
 		var game = new Server.Server(Server.State.Seed(null), 0);

@@ -217,9 +217,6 @@ public class MyClubTests
 			FramesUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene", "match scene");
 			// The match's end (part "match") leaves its result in the match data and opens the club's result page.
 			Assert.True(LeagueSeason.Utility.ApplySimulationEx(match, false));
-			// The result page's prefab has a slot for each of the scoreboard's 12 innings (a placeholder array has fewer).
-			var placeholderArrays = typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength");
-			placeholderArrays.SetValue(null, 12);
 			AppScene.Load(SceneType.MyClubScene, (int)MyClubSubScene.Type.VersusMatchResult, false);
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 			scene = AppScene.scene;
@@ -244,7 +241,7 @@ public class MyClubTests
 			// Placed: "ready" joins the match queue, the match making screen waits and the lobby
 			// extends the search at each wait; cancel leaves the queue.
 			MyClubVersusUserRankBoxUI.Close();
-			placeholderArrays.SetValue(null, 5);		// the match making screen's prefab: an item for each of the five search sections
+			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 5);		// the match making screen's prefab: an item for each of the five search sections
 			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
 			Assert.True(MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI));
 			FramesUntil(() => myClubMgr.versus.action.qCount == 1, "search extended");
