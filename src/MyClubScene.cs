@@ -59,6 +59,7 @@ public class MyClubScene : MonoBehaviour, IScene
 		sceneProtocol = new MyClubSceneProtocol();
 		sceneProtocol.Initialize(this);
 
+		MyClubSeasonAutoTool.Active(gameObject);
 		sceneMgr = new MyClubSceneManager();
 		Add(new MyClubLoadScene(this, MyClubSubScene.Type.Load, true, false));
 		Add(new MyClubCreateScene(this, MyClubSubScene.Type.Create, true, false));

@@ -13,7 +13,7 @@ namespace MyClub
         public TStateManager<Auto.Step> stepMgr { get; private set; }
         public global::MyClub.Auto.Config autoCfg { get; private set; }
         public global::MyClub.Auto.IControl autoCtrl { get; private set; }
-        public ExpireTimer delayTimer;
+        public ExpireTimer delayTimer = new ExpireTimer();
 
         public global::MyClub.Auto.Step autoStep { get { return stepMgr.currentState; } }
         public bool isPlaying { get { return global::MyClub.Auto.Step.None != autoStep; } }
@@ -496,7 +496,7 @@ namespace MyClub.Auto
         /// <summary>
         /// Timer separate from the player's own, paced by expBoxViewTime and resultViewTime.
         /// </summary>
-        ExpireTimer delayTimer;
+        ExpireTimer delayTimer = new ExpireTimer();
 
         public _MatchResultEx() : base(Step.MatchResultEx) { }
 
