@@ -35,7 +35,7 @@ public class ChallengeTieBreakDailySceneUI : UIBase
 
         // The common UI is built once (the same part the weekly lobby builds); its events are set again on every Init.
         if (null == uiCommon)
-            uiCommon = MakeUI<ChallengeTieBreakCommonUI>(go_RootCommon, new UIResc(13020), true, false);
+            uiCommon = MakeUI<ChallengeTieBreakCommonUI>(go_RootCommon, new UIResc(13020), true, true);
 
         if (null != uiCommon)
         {

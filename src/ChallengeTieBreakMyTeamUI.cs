@@ -11,7 +11,7 @@ public class ChallengeTieBreakMyTeamUI : UIBase
 {
     [SerializeField] Button button_MyClub = null;
     [SerializeField] Button button_RecommendTab = null;
-    [SerializeField] Button[] button_Recommends = new Button[0];
+    [SerializeField] Button[] button_Recommends = null;
     [SerializeField] Button button_Lineup = null;
     [SerializeField] Text text_TeamName = null;
     [SerializeField] Text text_Overall = null;

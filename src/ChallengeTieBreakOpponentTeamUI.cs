@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ChallengeTieBreakOpponentTeamUI : UIBase
 {
-    [SerializeField] Button[] button_Difficults = new Button[0];
+    [SerializeField] Button[] button_Difficults = null;
     [SerializeField] Button button_Lineup = null;
     [SerializeField] Text text_TeamName = null;
     [SerializeField] Text text_Overall = null;

@@ -82,7 +82,7 @@ public class ChallengeTieBreakWeeklySceneUI : UIBase
 
         // The common UI is built only once; its callbacks are set again on every Init.
         if(null == uiCommon) {
-            uiCommon = MakeUI<ChallengeTieBreakCommonUI>(go_RootCommon, new UIResc(13020), true, false);
+            uiCommon = MakeUI<ChallengeTieBreakCommonUI>(go_RootCommon, new UIResc(13020), true, true);
         }
 
         if(null != uiCommon) {

@@ -39,9 +39,14 @@ public class QuickMatchScene : MonoBehaviour, IScene
             sceneProtocol.OnSend_R_QUICKMATCH_AI_MATCH_END();
     }
 
-    /// <summary>The prepared match is played in the match scene, on the quick match's data.</summary>
+    /// <summary>The prepared match is played in the match scene, on the quick match's data and teams.</summary>
     void OnStartMatch()
     {
+        // The match's two teams, as prepared: my team under my account, the opponent under its team.
+        QuickMatchManager mgr = Singleton<QuickMatchManager>.Inst;
+        foreach (QuickMatch.Team team in new[] { mgr.myTeam, mgr.opTeam })
+            TeamFactory.BuildQuickMatchTeam(mgr.matchDataMgr, team.roster.GetMainRosterPlayers(), team.isMyTeam ? Singleton<UserInfo>.Inst.accountID : team.teamTID, team.fieldType,
+                team.teamTID, team.emblemTID, team.uniformTID, team.starter, 0, team.isMyTeam ? Singleton<UserInfo>.Inst.accountName : mgr.opPlayerName, team.isMyTeam);
         GameData.OnMatchMode(Match.GameMode.QuickMatch, Match.GameSubMode.None);
         GameLoadingPageUI.Open();
         AppScene.Load(SceneType.GamePlayScene, false);

@@ -52,11 +52,11 @@ namespace Unit
         public void Apply(SetInfo info)
         {
             setInfo = info;
-            UIUtil.SetText(text_Title, info.headTitle);
+            UIUtil.SetText(text_Title, info?.headTitle);
 
             foreach (UnitFluidScrollItemUI item in items) Destroy(item.gameObject);
             items.Clear();
-            if (null != info.lstDetailItem && null != itemPrefab)
+            if (null != info?.lstDetailItem && null != itemPrefab)
             {
                 foreach (DetailItem detail in info.lstDetailItem)
                 {

@@ -69,16 +69,11 @@ public class ModesTests
     }
 
     /// <summary>
-    /// The match part's result, as its end leaves the match data: my team won 2 to 1 (the teams the
-    /// match start built, else my team at home).
+    /// The match part's result, as its end leaves the match data: my team won 2 to 1 (on whichever
+    /// side the match start put it).
     /// </summary>
-    static void Won(Match.DataManager data, int awayTeamTID, int homeTeamTID)
+    static void Won(Match.DataManager data)
     {
-        if (null == data.teamMgr.homeTeam)
-        {
-            data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Away, userCode = 1, teamTID = awayTeamTID, teamName = "Away" });
-            data.teamMgr.AddTeam(new Match.TeamInfo { fieldType = FieldType.Home, userCode = 2, teamTID = homeTeamTID, teamName = "Home", myTeam = true });
-        }
         bool homeMine = data.teamMgr.homeTeam.myTeam;
         Match.GameResult result = data.gameResult;
         result.gameScore = new Match.GameScoreboard();
@@ -123,10 +118,11 @@ public class ModesTests
             Assert.True(scene.sceneUI.quickMatchPrepareUI.isActive);
             Assert.Equal(QuickMatchMode.VS_AI, mgr.PlayMode);
 
-            // My team as the team choose screen sets it (that screen's nested parts are deeper than
-            // the engine stand-in fills placeholders); the schedule gives the opponent.
-            mgr.MyTeamTID = 101;
-            scene.sceneUI.ApplyScheduleTeam();
+            // My team from the team choose screen (the last start team); the schedule gives the opponent.
+            scene.sceneUI.OnOpenTeamChoose_H();
+            scene.sceneUI.quickMatchTeamSelectUI.OnClickSelectTeam();
+            Assert.True(scene.sceneUI.quickMatchPrepareUI.isActive);
+            Assert.Equal(103, mgr.MyTeamTID);
             Assert.Equal(102, mgr.OpponentTeamTID);
             // (The settings popup's stadium items want a Toggle on their placeholder prefab: applied as they stand.)
             scene.sceneUI.quickMatchSettingUI.onClickApply();
@@ -136,8 +132,11 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
+            // The match is played on the two prepared teams, mine as the player's.
+            Assert.Equal(mgr.MyTeamTID, mgr.matchDataMgr.teamMgr.GetUserTeam().teamTID);
+            Assert.Equal(mgr.OpponentTeamTID, mgr.matchDataMgr.teamMgr.GetTeam(mgr.OpponentTeamField).teamTID);
 
-            Won(mgr.matchDataMgr, mgr.AwayTeamTID, mgr.HomeTeamTID);
+            Won(mgr.matchDataMgr);
             mgr.OnStatus(QuickMatchScene.Status.Result);
             Open(SceneType.QuickMatchScene, typeof(QuickMatchScene), 1);
             scene = (QuickMatchScene)AppScene.scene;
@@ -171,11 +170,6 @@ public class ModesTests
             lobby.OnCreateRoom();
             var box = UnityEngine.Object.FindObjectOfType<EventModeChampionshipCustomRoomCreationBoxUI>();
             Assert.True(box.isActive);
-            // The option scrolls come in an order that is prefab data (not in the engine stand-in):
-            // each option as its scroll's first item sets it.
-            foreach (string option in new[] { "playerTypeTID", "inningOptionTID", "entryOptionTID", "costOptionTID" })
-                box.GetType().GetField(option, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(box, 1);
-
             box.OnClickOpenChampionship();
             Assert.True(MessageBoxUI.main.isActive);
             MessageBoxUI.main.OnOk();
@@ -203,6 +197,9 @@ public class ModesTests
             // page gives the winner's reward.
             FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustompRoom && champMgr.roomInfo.isLoadComplete);
             Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.CHAMPSERVER));
+            // The room's roster: the club's info comes from the server.
+            FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+            Assert.False(Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
             var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
             Assert.True(roomScene.subSceneUI.isActive);
             Assert.Equal(roomID, champMgr.roomInfo.roomID);
@@ -241,15 +238,15 @@ public class ModesTests
             Assert.Equal(ChallengeSubScene.Type.TieBreakDaily, scene.sceneMgr.currentScene);
             var daily = (ChallengeTieBreakDailyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => daily.subSceneUI.isActive);
-            // A recommended team against the difficulty's opponent starts the match; its end opens
-            // the result page, which sends the match's records.
-            daily.subSceneUI.onClickRecommend(Challenge.Mode.Daily, Challenge.TieBreak.TeamType.Recommend, 2);
-            daily.subSceneUI.onClickDifficult(Challenge.Mode.Daily, 1);
+            // A recommended team against the difficulty's opponent (their buttons) starts the match;
+            // its end opens the result page, which sends the match's records.
+            foreach (UnityEngine.UI.Button button in daily.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Button>())
+                if (button.name == "button_Recommends0" || button.name == "button_Difficults0") button.onClick.Invoke();
             daily.subSceneUI.onClickStart();
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
             Challenge.TieBreak tieBreak = Singleton<ChallengeManager>.Inst.exInningMgr;
-            Won(tieBreak.matchDataMgr, 101, 102);
+            Won(tieBreak.matchDataMgr);
             Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakDailyMatchResult);
             scene = (ChallengeScene)AppScene.scene;
             FramesUntil(() => null != tieBreak.daily.matchReward);
@@ -274,7 +271,7 @@ public class ModesTests
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
             Assert.Equal(1, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.current);
-            Won(tieBreak.matchDataMgr, 101, 102);
+            Won(tieBreak.matchDataMgr);
             Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakWeeklyMatchResult);
             FramesUntil(() => null != tieBreak.weekly.matchReward);
             Assert.Equal(2, tieBreak.weekly.maxDifficult);

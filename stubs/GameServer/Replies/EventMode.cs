@@ -118,6 +118,28 @@ namespace GameServer
 
         static Body Ok() => new Body().I32((int)ReturnCode.S_SUCCESS);
 
+        /// <summary>
+        /// The club's cards and lineup for the room's roster, as the club keeps them (its team group:
+        /// the team whose starting lineup holds its first card; the first group before it has a lineup).
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO)]
+        static void MyClubInfo(Session s, Req req)
+        {
+            Account a = s.account;
+            var lineup = MyClubReplies.LineupOf(a);
+            int[] first = lineup.Count == 0 ? null : Tables.Rows("MyClubCreateTeamLineup").FirstOrDefault(r => r[2] == a.cards.First(c => c.itemTID == lineup[0].card).playerTID);
+            Body body = Ok().U8(first == null ? 1 : Tables.Rows("TeamList").First(r => r[0] == first[0])[1]).I32(a.patchTID).I32(a.uniformTID).I16(a.cards.Count);
+            foreach (Card c in a.cards)
+            {
+                // reserved, lock, training TID and level, condition and its type, stamina, fatigue, left count; untrained stats, three open attributes
+                body.I32(c.itemTID).I32(c.playerTID).U8(0).U8(0).I32(0).U8(c.trainLevel).I32(1).U8(0).U8(0).U8(0).I64(0);
+                for (int i = 0; i < 21 + 3 * 4; i++) body.U8(0);
+            }
+            body.U8(lineup.Count);
+            foreach (var (card, position, order) in lineup) body.I32(card).U8(position).U8(order);
+            s.Send(PROTOCOL_TYPE.A_CHAMP_USER_MYCLUB_INFO, body.U8(0));     // no staff
+        }
+
         static Body F64(Body body, System.DateTime t) => body.I64(System.BitConverter.DoubleToInt64Bits(t.ToOADate()));
 
         static Body MemberInfo(Body body, Account a) =>
