@@ -23,7 +23,6 @@ public class ModesTests
     // The screens' prefabs have a slot for each of the quick match's bookmarks, each of the
     // scoreboard's 12 innings and each compared stat, where the engine stand-in's placeholder
     // arrays have fewer: the tests give them 12 (TestWorld.Reset gives the stand-in its own back).
-    static readonly System.Reflection.FieldInfo arrayLength = typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength");
 
     static void Done() { game.Stop(); }
 
@@ -35,7 +34,6 @@ public class ModesTests
     {
         Skip.If(null == Resources.Load<GameObject>("PopupFrame").GetComponent<PopupFrameRC>(), "the engine stand-in's placeholder prefabs have no components of the game yet");
         Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
-        arrayLength.SetValue(null, 12);
         // Every table, each on its own: a table of another part that fails to load leaves the rest.
         foreach (Type t in typeof(ITable).Assembly.GetTypes())
             if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)

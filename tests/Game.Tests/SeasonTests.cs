@@ -138,8 +138,6 @@ public class SeasonSceneTests
     [SkippableFact]
     public void J12_ASeasonStartedFromTheClubMenuQuickPlaysItsRoundsAndCountsTheirResults()
     {
-        // The result page's scoreboard has a slot for each of 12 innings (the stand-in's placeholder arrays fewer).
-        typeof(UnityEngine.Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 12);
         var game = MyClubTests.LoggedIn(true);
         try
         {
