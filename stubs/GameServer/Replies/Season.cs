@@ -73,7 +73,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_RECORD, b);
         }
 
-        const int SP = 10, PositionMax = 13;                                  // PlayerPosition
+        const int SP = 10, PositionMax = 13, None = 255;                      // PlayerPosition; no slot (past the team's arrays)
 
         /// <summary> The round's game (the club's own if it plays in the round) starts: both teams' season lineups. </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_START)]
@@ -97,7 +97,7 @@ namespace GameServer
                 {
                     bool pitcher = p[3] >= SP;                                         // starter, reliever, closer
                     b.I32(p[1]).I32(p[1]).I32(0).U8(0).U8(0).U8(0).U8(0)
-                        .U8(pitcher ? p[3] : PositionMax).U8(pitcher ? p[2] : 0).U8(pitcher ? PositionMax : p[3]).U8(pitcher ? 0 : p[2]);
+                        .U8(pitcher ? p[3] : PositionMax).U8(pitcher ? p[2] : None).U8(pitcher ? PositionMax : p[3]).U8(pitcher ? None : p[2]);
                     for (int i = 0; i < 21; i++) b.U8(0);                                // training slots
                     b.I32(0).I32(0).I32(0);                                             // attributes
                 }
