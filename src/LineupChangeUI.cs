@@ -78,7 +78,7 @@ public class LineupChangeUI : UIBase
         {
             return null;
         }
-        LineupChangeUI ui = MainUI.ActiveUI<LineupChangeUI>(UI.LineupChangeUI, new UIResc("Lineup", "LineupChangeUI"), 950);
+        LineupChangeUI ui = MainUI.ActiveUI<LineupChangeUI>(UI.LineupChangeUI, new UIResc("Lineup", "LineupChangeUI"), 950, true);
         if (null != ui)
         {
             ui.Apply(setInfo);

@@ -5,6 +5,8 @@
 //   click PATH ONXXX  calls the screen's public handler ONXXX at that path, as the prefab's button
 //                     would (the prefabs that link buttons to handlers are not part of the code)
 //   type PATH TEXT    types TEXT into the input field at that object path
+//   press PATH N      holds the pointer down on the object at that path for N frames, then lifts it
+//                     (a long press; a card's tap is "click PATH", its pointer click)
 //   frames N          runs N frames (30 a second of game time)
 //   quit
 // Each command's output ends with a line "ok" (or "error ..."), so scripts can drive it.
@@ -68,6 +70,7 @@ static class Program
 					case "list": List(); break;
 					case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
 					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2]); else Click(Find(words[1])); break;
+					case "press": Press(Find(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
 					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
 					default: throw new ArgumentException("unknown command " + words[0]);
 				}
@@ -119,6 +122,15 @@ static class Program
 		if (go.GetComponent<IPointerClickHandler>() == null)
 			throw new ArgumentException(go.name + " takes no click");
 		ExecuteEvents.Execute(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+	}
+
+	static void Press(GameObject go, int frames)
+	{
+		var data = new PointerEventData(EventSystem.current);
+		if (!ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler))
+			throw new ArgumentException(go.name + " takes no press");
+		Engine.Frames(frames);
+		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
 	}
 
 	// A screen's handlers: its public methods named On... that take nothing or one bool (a toggle's).
