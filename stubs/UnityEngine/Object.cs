@@ -549,7 +549,7 @@ namespace UnityEngine
             return n;
         }
 
-        static void CopyFields(object src, object dst, Type stopAt)
+        static void CopyFields(object src, object dst, Type stopAt, int depth = 0)
         {
             for (Type t = src.GetType(); t != null && t != stopAt && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -558,19 +558,27 @@ namespace UnityEngine
                     if (f.Name == "coroutines" || f.Name == "invokes" || f.Name == "children") continue;
                     object v = f.GetValue(src);
                     if (v is Array a && !(v is string) && IsSerialized(f)) v = a.Clone();
+                    // A serialized plain class is the copy's own, as the engine's serializer makes it (depth as its limit).
+                    else if (IsPlain(f, v) && depth < 10) { object o = MemberwiseCopy.Invoke(v, null); CopyFields(v, o, typeof(object), depth + 1); v = o; }
                     f.SetValue(dst, v);
                 }
         }
 
         static bool IsSerialized(FieldInfo f) => f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 
-        static void Remap(Component c, Dictionary<Object, Object> map)
+        static bool IsPlain(FieldInfo f, object v) => v != null && IsSerialized(f) && !f.IsNotSerialized && v.GetType().IsSerializable && v.GetType().IsClass
+            && !(v is Object) && !(v is string) && !(v is Array) && !(v is Delegate) && v.GetType().Namespace?.StartsWith("System") != true;
+
+        static readonly MethodInfo MemberwiseCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        static void Remap(object c, Dictionary<Object, Object> map, int depth = 0)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     object v = f.GetValue(c);
                     if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
+                    else if (IsPlain(f, v) && depth < 10) Remap(v, map, depth + 1);
                     else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
                         for (int i = 0; i < arr.Length; i++)
                             if (arr.GetValue(i) is Object e && map.TryGetValue(e, out Object ne)) arr.SetValue(ne, i);
