@@ -128,6 +128,7 @@ namespace Match
 				case GameStateType.Ready2Hit: OnUpdateReady2Hit(); break;
 				case GameStateType.ThrowRelease: OnUpdateThrowRelease(); break;
 				case GameStateType.ThrowWait: OnUpdateThrowWait(); break;
+				case GameStateType.Throw: OnUpdateThrow(); break;
 				case GameStateType.Hit: OnUpdateHit(); break;
 				case GameStateType.ThrowEnd: OnUpdateThrowEnd(); break;
 				case GameStateType.Control: OnUpdateControl(); break;
@@ -262,11 +263,36 @@ namespace Match
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowMotionStart);
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.PitcherThrowMotionStart);
 		}
-		/// <summary>The ball leaves the pitcher's hand.</summary>
+		/// <summary>
+		/// The ball leaves the pitcher's hand: its path is laid from the release point to the
+		/// chosen spot, bent by the pitch's movement; the batter's eye follows where it will cross
+		/// the plate and an AI batter makes up his mind.
+		/// </summary>
 		protected virtual void OnEnterThrow()
 		{
+			BallData ballData = BallDataTBL.GetBallData(gameInfo.pitchTID, true);
+			Vector2 target = gameInfo.pitchPos;
+			ballMgr.BuildSplinePoint(ballData, gameInfo.ballMovement, AIFunc.GetPThrowHandPos(), new Vector3(target.x, target.y, 0f), defenseTeam.isAI);
+			gameAct.batting.CalcAutoTrackingPos(ballMgr.splineZeroPos);
+			if (attackTeam.isAI)
+				gameAct.batting.SetupBattingAI(ballMgr);
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowBall);
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.EnterThrow);
+		}
+		/// <summary>
+		/// The ball flies for its reach time (an AI batter may swing on the way); a ball not hit
+		/// ends in the catcher's glove and is judged where it crossed the plate.
+		/// </summary>
+		protected virtual void OnUpdateThrow()
+		{
+			ballMgr.UpdateBallLocation(timer.Time, gameInfo.ballReachTime);
+			if (attackTeam.isAI)
+				gameAct.batting.CheckBattingAI(ballMgr);
+			if (gameInfo.isHit || ballMgr.pitchRatio < 1f)
+				return;
+			gameInfo.SetHitResult(GameAct.CalcNonHitResult(gameInfo, ballMgr.splineZeroPos));
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowEnd);
+			Module.gameMgr.SetGameState(GameStateType.ThrowEnd);
 		}
 		protected virtual void OnEnterHit()
 		{
@@ -291,7 +317,11 @@ namespace Match
 			GameKeeper.OnSend_INGAME_TURNEND();
 		}
 		protected virtual void OnUpdateTurnEnd() { }
-		protected virtual void OnExitTurnEnd() { }
+		/// <summary>An at-bat that ended leaves the next batter a fresh count.</summary>
+		protected virtual void OnExitTurnEnd()
+		{
+			gameInfo.ProcessTurnEnd();
+		}
 
 		protected virtual void OnUpdateHomeRun() { }
 		protected virtual void OnEnterScore() { }

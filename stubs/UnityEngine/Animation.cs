@@ -34,6 +34,52 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         public virtual AnimationClip[] animationClips => new AnimationClip[0];
+        internal AnimatorGraph graph;
+        internal virtual AnimatorGraph Graph => graph;
+    }
+
+    // A controller's state graph, read from a text file beside its asset path (Resources/<path>.txt):
+    //   start STATE                       the state entered first
+    //   triggers NAME...                  parameters consumed by the transition they fire
+    //   length STATE SECONDS              a state's clip length (default 1 s)
+    //   behaviour PATH CLASS              a StateMachineBehaviour on a state or sub-machine path
+    //   FROM COND... -> TO                FROM: a state, a sub-machine path, or * (any state, itself too);
+    //                                     COND: name, !name, name=N, name!=N, name>N, name<N, end
+    // States are full dotted paths; their hash is the hash of that path.
+    internal class AnimatorGraph
+    {
+        internal class Transition { public string from, to; public string[] conds; }
+        public string start;
+        public readonly HashSet<string> triggers = new HashSet<string>();
+        public readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
+        public readonly List<(string path, Type type)> behaviours = new List<(string, Type)>();
+        public readonly List<Transition> transitions = new List<Transition>();
+        public readonly HashSet<string> states = new HashSet<string>();
+
+        public static AnimatorGraph Load(string file)
+        {
+            if (!System.IO.File.Exists(file)) return null;
+            var g = new AnimatorGraph();
+            foreach (string raw in System.IO.File.ReadAllLines(file))
+            {
+                string[] w = raw.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (w.Length == 0) continue;
+                if (w[0] == "start") g.states.Add(g.start = w[1]);
+                else if (w[0] == "triggers") g.triggers.UnionWith(w.Skip(1));
+                else if (w[0] == "length") g.lengths[w[1]] = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
+                else if (w[0] == "behaviour") g.behaviours.Add((w[1], FindType(w[2]) ?? throw new Exception("no behaviour class " + w[2])));
+                else
+                {
+                    int arrow = Array.IndexOf(w, "->");
+                    g.transitions.Add(new Transition { from = w[0], to = w[arrow + 1], conds = w.Skip(1).Take(arrow - 1).ToArray() });
+                    g.states.Add(w[arrow + 1]);
+                }
+            }
+            return g;
+        }
+        static Type FindType(string name) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+        public static bool Under(string state, string path) => state == path || state.StartsWith(path + ".");
+        public float Length(string state) => lengths.TryGetValue(state, out float l) ? l : 1f;
     }
     public class AnimatorOverrideController : RuntimeAnimatorController
     {
@@ -45,6 +91,7 @@ namespace UnityEngine
         public AnimationClip this[AnimationClip clip] { get => clip == null ? null : this[clip.name]; set { if (clip != null) this[clip.name] = value; } }
         public int overridesCount => overrides.Count;
         public override AnimationClip[] animationClips => overrides.Values.ToArray();
+        internal override AnimatorGraph Graph => runtimeAnimatorController?.Graph;
         public void GetOverrides(List<KeyValuePair<AnimationClip, AnimationClip>> list) { list.Clear(); foreach (var kv in overrides) list.Add(new KeyValuePair<AnimationClip, AnimationClip>(new AnimationClip { name = kv.Key }, kv.Value)); }
         public void ApplyOverrides(IList<KeyValuePair<AnimationClip, AnimationClip>> list) { foreach (var kv in list) if (kv.Key != null) overrides[kv.Key.name] = kv.Value; }
     }
@@ -141,10 +188,10 @@ namespace UnityEngine
 
         public void Play(string state) => Play(state, -1, 0f);
         public void Play(string state, int layer) => Play(state, layer, 0f);
-        public void Play(string state, int layer, float normalizedTime) { stateName = state ?? ""; stateStart = Time.time - normalizedTime; }
+        public void Play(string state, int layer, float normalizedTime) { if (Bound() != null) { Enter(Resolve(state ?? ""), false); elapsed = normalizedTime * bound.Length(stateName); } else { stateName = state ?? ""; stateStart = Time.time - normalizedTime; } }
         public void Play(int hash) => Play(hash, -1, 0f);
         public void Play(int hash, int layer) => Play(hash, layer, 0f);
-        public void Play(int hash, int layer, float normalizedTime) { stateName = "#" + hash; stateStart = Time.time - normalizedTime; }
+        public void Play(int hash, int layer, float normalizedTime) { string known = Bound()?.states.FirstOrDefault(x => StringToHash(x) == hash); if (known != null) Play(known, layer, normalizedTime); else { stateName = "#" + hash; stateStart = Time.time - normalizedTime; } }
         public void PlayInFixedTime(string state, int layer = -1, float fixedTime = 0f) => Play(state, layer, fixedTime);
         public void CrossFade(string state, float duration) => Play(state);
         public void CrossFade(string state, float duration, int layer) => Play(state, layer);
@@ -163,14 +210,95 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             int hash = stateName.StartsWith("#") && int.TryParse(stateName.Substring(1), out int h) ? h : StringToHash(stateName);
+            if (Bound() != null) return Info();
             return new AnimatorStateInfo { hash = hash, stateName = stateName, len = 1f, norm = (Time.time - stateStart) * speed };
         }
+        AnimatorStateInfo Info() => new AnimatorStateInfo { hash = StringToHash(stateName), stateName = stateName, len = bound.Length(stateName), norm = elapsed / bound.Length(stateName) };
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => default;
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) => default;
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new[] { new AnimatorClipInfo { clip = new AnimationClip { name = stateName }, weight = 1f } };
         public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour => new T[0];
+        public T GetBehaviour<T>() where T : StateMachineBehaviour => GetBehaviours<T>().FirstOrDefault();
+        public T[] GetBehaviours<T>() where T : StateMachineBehaviour { Bound(); return behaviours.Select(b => b.b).OfType<T>().ToArray(); }
+
+        // The graph of the controller (see AnimatorGraph): behaviours are made once per animator,
+        // the start state is entered, and each frame the state plays on and the first transition
+        // whose conditions hold is taken.
+        AnimatorGraph bound;
+        RuntimeAnimatorController boundCtrl;
+        readonly List<(string path, StateMachineBehaviour b)> behaviours = new List<(string, StateMachineBehaviour)>();
+        float elapsed;
+        AnimatorGraph Bound()
+        {
+            if (boundCtrl == runtimeAnimatorController) return bound;
+            boundCtrl = runtimeAnimatorController;
+            AnimatorGraph g = boundCtrl?.Graph;
+            if (g != bound)
+            {
+                behaviours.Clear();
+                bound = g;
+                if (g != null)
+                {
+                    foreach (var (path, type) in g.behaviours) behaviours.Add((path, (StateMachineBehaviour)ScriptableObject.CreateInstance(type)));
+                    stateName = "";   // the start state is entered on the first update
+                    elapsed = 0f;
+                }
+            }
+            return bound;
+        }
+        string Resolve(string state)
+        {
+            if (state.StartsWith("Base Layer.")) state = state.Substring(11);
+            return bound.states.Contains(state) ? state : bound.states.FirstOrDefault(x => x.EndsWith("." + state)) ?? state;
+        }
+        void Enter(string next, bool viaTransition)
+        {
+            // As the engine does, the next state is entered before the last one is left.
+            string prev = stateName;
+            AnimatorStateInfo last = Info();
+            if (viaTransition)
+                foreach (var (path, b) in behaviours.ToArray())
+                    if (AnimatorGraph.Under(prev, path) && !AnimatorGraph.Under(next, path)) b.OnStateMachineExit(this, StringToHash(path));
+            stateName = next;
+            elapsed = 0f;
+            if (viaTransition)
+                foreach (var (path, b) in behaviours.ToArray())
+                    if (AnimatorGraph.Under(next, path) && !AnimatorGraph.Under(prev, path)) b.OnStateMachineEnter(this, StringToHash(path));
+            AnimatorStateInfo info = Info();
+            foreach (var (path, b) in behaviours.ToArray())
+                if (AnimatorGraph.Under(next, path)) b.OnStateEnter(this, info, 0);
+            foreach (var (path, b) in behaviours.ToArray())
+                if (AnimatorGraph.Under(prev, path)) b.OnStateExit(this, last, 0);
+        }
+        internal void Tick(float dt)
+        {
+            if (Bound() == null || speed == 0f) return;
+            if (stateName == "" && bound.start != null) { Enter(bound.start, true); return; }
+            elapsed += dt * speed;
+            AnimatorStateInfo info = Info();
+            foreach (var (path, b) in behaviours.ToArray())
+                if (AnimatorGraph.Under(stateName, path)) b.OnStateUpdate(this, info, 0);
+            foreach (AnimatorGraph.Transition t in bound.transitions)
+                if ((t.from == "*" || AnimatorGraph.Under(stateName, t.from)) && t.conds.All(Holds))
+                {
+                    foreach (string c in t.conds) if (bound.triggers.Contains(c)) ResetTrigger(c);
+                    Enter(t.to, true);
+                    return;
+                }
+        }
+        bool Holds(string cond)
+        {
+            if (cond == "end") return elapsed >= bound.Length(stateName);
+            if (cond.StartsWith("!")) return !GetBool(cond.Substring(1));
+            int at = cond.IndexOfAny(new[] { '=', '>', '<' });
+            if (at < 0) return GetBool(cond);
+            bool not = cond[at - 1] == '!';
+            string name = cond.Substring(0, not ? at - 1 : at);
+            float want = float.Parse(cond.Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
+            int id = StringToHash(name);
+            float v = ints.TryGetValue(id, out int i) ? i : GetFloat(id);
+            return cond[at] == '>' ? v > want : cond[at] == '<' ? v < want : (v == want) != not;
+        }
     }
     public enum AvatarTarget { Root, Body, LeftFoot, RightFoot, LeftHand, RightHand }
     public enum HumanBodyBones { Hips = 0, Head = 10, LeftHand = 17, RightHand = 18 }

@@ -78,6 +78,9 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours().ToArray())
                 if (Live(mb) && mb.gameObject.activeInHierarchy)
                     foreach (Coroutine co in mb.coroutines.ToArray()) co.Resume();
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && !go.isAsset && go.activeInHierarchy)
+                    foreach (Animator a in go.components.OfType<Animator>().ToArray()) if (a.enabled) a.Tick(Time.deltaTime);
             foreach (MonoBehaviour mb in Behaviours().ToArray())
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "LateUpdate");
             foreach (var td in timedDestroys.ToArray())

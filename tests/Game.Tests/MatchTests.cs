@@ -167,11 +167,11 @@ public class MatchTests
     }
 
     // J20: a single-player league game on GamePlayScene, as LeagueScene starts it (the match data,
-    // a game loader, league mode, then the scene), watched (the AI plays both sides): the players
-    // come out, the first batter steps in, the AI picks the first pitch and the pitcher starts
-    // his motion. (The throw itself waits on the pitcher's animator graph, which has no stand-in.)
+    // a game loader, league mode, then the scene), watched (the AI plays both sides), through the
+    // first half-inning: each pitch is thrown by the pitcher's animator graph, flies, is swung at
+    // or not and judged, the count goes on until the third out, and the sides change.
     [Fact]
-    public void WatchedGameGoesFromTheFirstBatterToThePitchersMotion()
+    public void WatchedGamePlaysTheFirstHalfInningToTheThirdOut()
     {
         AppData.Initialize();
         Singleton<NetworkManager>.Inst.Initialize();
@@ -188,21 +188,24 @@ public class MatchTests
         Engine.LoadScene("GamePlayScene");
         try
         {
-            var states = new System.Collections.Generic.List<GameStateType>();
-            for (int i = 0; i < 200 && !states.Contains(GameStateType.ThrowStart); i++)
+            var pitches = new System.Collections.Generic.List<HitResult>();
+            int outs = 0;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 1500 && last != GameStateType.ChangeInning; i++)
             {
                 Engine.Frame();
                 GameManager gm = Match.Instance.gameMgr;
-                if (gm != null && (states.Count == 0 || states[states.Count - 1] != gm.GetGameState()))
-                    states.Add(gm.GetGameState());
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.TurnEnd) { pitches.Add(gm.gameInfo.hitResult); outs = gm.gameInfo.outCount; }
             }
-            Assert.Equal(new[] { GameStateType.BatterAdmission, GameStateType.Ready2Hit, GameStateType.ThrowWait, GameStateType.ThrowStart },
-                states.FindAll(s => s != GameStateType.None));
+            Assert.Equal(GameStateType.ChangeInning, last);
+            Assert.Equal(3, outs);
+            Assert.True(pitches.Count >= 3);
+            Assert.All(pitches, r => Assert.True(r != HitResult.None));
             GameInfo info = Match.Instance.gameMgr.gameInfo;
-            Assert.True(info.pitchTID >= 100000);
-            Assert.True(info.ballReachTime > 0f);
-            Assert.Equal(1, info.inning);
-            Assert.Equal(0, info.ballCount + info.strikeCount + info.outCount);
+            Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
+            Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
         }
         finally
         {

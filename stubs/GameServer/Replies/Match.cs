@@ -1,0 +1,22 @@
+// Replies of the played match (J20): a league or season game's inning change, echoed back as
+// Net.GProtocol.OnRead_A_INGAME_INNING_CHANGE reads it (the half-inning's type, then its number),
+// which lets the game go on to the next half-inning.
+using Net;
+
+namespace GameServer
+{
+    static class MatchReplies
+    {
+        [Handles(PROTOCOL_TYPE.R_LEAGUE_INGAME_INNING_CHANGE)]
+        static void LeagueInningChange(Session s, Req req) => InningChange(s, req, PROTOCOL_TYPE.A_LEAGUE_INGAME_INNING_CHANGE);
+
+        [Handles(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE)]
+        static void SeasonInningChange(Session s, Req req) => InningChange(s, req, PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE);
+
+        static void InningChange(Session s, Req req, PROTOCOL_TYPE reply)
+        {
+            int inningType = req.Byte(), inning = req.Byte();
+            s.Send(reply, new Body().I32((int)ReturnCode.S_SUCCESS).U8(inningType).U8(inning));
+        }
+    }
+}
