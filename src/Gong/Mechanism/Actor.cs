@@ -180,7 +180,7 @@ namespace Gong.Mechanism
             AniParamFunc.SetBool(this, "bLeft", isLeftHand);
 
             // 이닝 시작이나 바뀔 때 AI를 복구시킨다.
-            aiRunner.SetRunnerState(runnerState.wait);
+            aiRunner.SetRunnerState(runnerState.wait, true);
         }
 
         public void ApplySpecialMotion(string motion)
