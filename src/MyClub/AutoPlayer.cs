@@ -561,9 +561,9 @@ namespace MyClub.Auto
         {
             base.Enter();
 
-            // Advances the round only when a user match exists. Otherwise Execute just waits for a
-            // scene.
-            if (null != scheduleMgr.GetUserMatchPlay())
+            // Advances the round from the result page (the schedule is already on the next round,
+            // which may have no user match). Otherwise Execute just waits for a scene.
+            if (IsScene(MyClubSubScene.Type.SeasonMatchResult))
             {
                 var nextInfo = scheduleMgr.OnNextRound();
                 scene.ChangeSeasonScene(nextInfo);
