@@ -19,7 +19,7 @@ public class ShopDetailBoxUI : UIBase
 	{
 		if (null == info) return null;
 		setInfo = info;
-		ShopDetailBoxUI ui = MainUI.ActiveUI<ShopDetailBoxUI>(UI.ShopDetailBoxUI, new UIResc("Common", "Shop/ShopDetailBoxUI"), 910);
+		ShopDetailBoxUI ui = MainUI.ActiveUI<ShopDetailBoxUI>(UI.ShopDetailBoxUI, new UIResc("Common", "Shop/ShopDetailBoxUI"), 910, true);
 		if (null != ui) ui.Apply();
 		return ui;
 	}

@@ -3,7 +3,8 @@
 //   list              the active screens, with their texts, buttons, toggles and input fields
 //   click PATH        clicks the button or toggle at that object path
 //   click PATH ONXXX  calls the screen's public handler ONXXX at that path, as the prefab's button
-//                     would (the prefabs that link buttons to handlers are not part of the code)
+//                     would (the prefabs that link buttons to handlers are not part of the code);
+//                     a handler that takes a value (a goods index) gets it after: click PATH ONXXX 0
 //   type PATH TEXT    types TEXT into the input field at that object path
 //   press PATH N      holds the pointer down on the object at that path for N frames, then lifts it
 //                     (a long press; a card's tap is "click PATH", its pointer click)
@@ -69,7 +70,7 @@ static class Program
 					case "quit": return 0;
 					case "list": List(); break;
 					case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
-					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2]); else Click(Find(words[1])); break;
+					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2].Split(' ')); else Click(Find(words[1])); break;
 					case "press": Press(Find(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
 					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
 					default: throw new ArgumentException("unknown command " + words[0]);
@@ -137,18 +138,19 @@ static class Program
 	static IEnumerable<System.Reflection.MethodInfo> Handlers(UIBase screen)
 	{
 		return screen.GetType().GetMethods().Where(m => m.Name.StartsWith("On") && m.ReturnType == typeof(void)
-			&& m.DeclaringType != typeof(MonoBehaviour) && m.GetParameters().All(p => p.ParameterType == typeof(bool)) && m.GetParameters().Length < 2);
+			&& m.DeclaringType != typeof(MonoBehaviour) && m.GetParameters().All(p => p.ParameterType == typeof(bool) || p.ParameterType == typeof(int)) && m.GetParameters().Length < 2);
 	}
 
-	static void Handle(GameObject go, string handler)
+	static void Handle(GameObject go, string[] handler)
 	{
 		foreach (UIBase screen in go.GetComponents<UIBase>())
-			foreach (System.Reflection.MethodInfo m in Handlers(screen).Where(m => m.Name == handler))
+			foreach (System.Reflection.MethodInfo m in Handlers(screen).Where(m => m.Name == handler[0]))
 			{
-				m.Invoke(screen, m.GetParameters().Length == 0 ? null : new object[] { true });
+				var ps = m.GetParameters();
+				m.Invoke(screen, ps.Length == 0 ? null : new object[] { handler.Length == 1 ? true : Convert.ChangeType(handler[1], ps[0].ParameterType) });
 				return;
 			}
-		throw new ArgumentException(go.name + " has no handler " + handler);
+		throw new ArgumentException(go.name + " has no handler " + handler[0]);
 	}
 
 	static void List()
