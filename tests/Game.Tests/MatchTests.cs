@@ -1,3 +1,4 @@
+using System.Linq;
 using Match;
 using LeagueSeason;
 using UnityEngine;
@@ -173,19 +174,7 @@ public class MatchTests
     [Fact]
     public void WatchedGamePlaysTheFirstHalfInningToTheThirdOut()
     {
-        AppData.Initialize();
-        Singleton<NetworkManager>.Inst.Initialize();
-        var leagueMgr = Singleton<LeagueManager>.Inst;
-        leagueMgr.Initialize();
-        DataManager dataMgr = leagueMgr.scheduleMgr.matchDataMgr;
-        dataMgr.Initialize();
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
-        dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
-        GameData.OnMatchMode(GameMode.League, GameSubMode.None);
-        Engine.ThrowExceptions = true;
-        Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
-        Engine.LoadScene("GamePlayScene");
+        LoadWatchedLeagueGame();
         try
         {
             var pitches = new System.Collections.Generic.List<HitResult>();
@@ -209,10 +198,96 @@ public class MatchTests
         }
         finally
         {
-            Engine.ThrowExceptions = false;
-            if (AppScene.scene is GamePlayScene scene)
-                UnityEngine.Object.Destroy(scene.gameObject);
-            Engine.FlushDestroys();
+            UnloadGame();
         }
+    }
+
+    // J20, the end: a watched league game set into the top of the 9th with the home side ahead
+    // (through its scoreboard, as an inning change would leave it); the third out ends the game:
+    // GameEnd, the result screen shows the engine's score, the records are closed and gathered.
+    [Fact]
+    public void LastOutOfTheNinthEndsTheGameWithItsResult()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            GameStateType last = GameStateType.None;
+            bool set = false;
+            string[] shown = null;
+            var seen = new System.Collections.Generic.List<GameStateType>();
+            for (int i = 0; i < 2500 && last != GameStateType.GameExit; i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                seen.Add(last);
+                if (last == GameStateType.GameEnd)
+                {
+                    var screen = MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiGamePlay.resultUI;
+                    Assert.True(screen.gameObject.activeSelf);
+                    shown = screen.GetComponentsInChildren<UnityEngine.UI.Text>(true).Select(t => t.text).ToArray();
+                }
+                if (!set && last == GameStateType.Ready2Hit)
+                {
+                    gm.gameInfo.SetInning(9);
+                    gm.gameInfo.gameScore.SetInningScore(1, InningType.Bottom, 2);
+                    set = true;
+                }
+            }
+            Assert.Contains(GameStateType.GameEnd, seen);
+            Assert.DoesNotContain(GameStateType.ChangeInning, seen);
+            GameInfo info = Match.Instance.gameMgr.gameInfo;
+            Assert.Equal(3, info.outCount);
+            var result = Match.Instance.dataMgr.gameResult;
+            Assert.Equal(2, result.gameScore.homeScore);
+            Assert.Equal(new[] { "0", "2", Match.Instance.gameMgr.homeTeam.teamInfo.teamName }, shown);   // away, home, the winner
+            Assert.NotEqual(0, result.winPitcherTID);                   // the home starter, who led throughout
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
+    // The home side leading after the top of the 9th has no need to bat: the third out ends the
+    // game there; with the away side ahead the bottom half is played.
+    [Fact]
+    public void HomeAheadAfterTheTopOfTheNinthEndsTheGame()
+    {
+        var board = new GameScoreboard();
+        board.Reset(1, 12);
+        board.SetInning(9);
+        board.AddScore(1, Match.InningType.Bottom);
+        Assert.False(board.IsGameEnd(2));
+        Assert.True(board.IsGameEnd(3));
+        board.AddScore(2, Match.InningType.Top);
+        Assert.False(board.IsGameEnd(3));
+    }
+
+    /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides. </summary>
+    static void LoadWatchedLeagueGame()
+    {
+        AppData.Initialize();
+        Singleton<NetworkManager>.Inst.Initialize();
+        var leagueMgr = Singleton<LeagueManager>.Inst;
+        leagueMgr.Initialize();
+        DataManager dataMgr = leagueMgr.scheduleMgr.matchDataMgr;
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
+        GameData.OnMatchMode(GameMode.League, GameSubMode.None);
+        Engine.ThrowExceptions = true;
+        Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+        Engine.LoadScene("GamePlayScene");
+    }
+
+    static void UnloadGame()
+    {
+        Engine.ThrowExceptions = false;
+        if (AppScene.scene is GamePlayScene scene)
+            UnityEngine.Object.Destroy(scene.gameObject);
+        Engine.FlushDestroys();
     }
 }
