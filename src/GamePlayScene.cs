@@ -55,6 +55,7 @@ public class GamePlayScene : MonoBehaviour, IScene
 				return;
 			isLoading = false;
 			Match.Instance.LoadMatch01(sceneUI.CreateModuleUI);
+			Match.Instance.AttachDelegate("OnGameExit", OnGameExit);
 		}
 		Match.Instance.Update();
 	}
@@ -78,6 +79,20 @@ public class GamePlayScene : MonoBehaviour, IScene
 			sceneUI = null;
 			MainUI.CleanUIs();
 		}
+	}
+
+	/// <summary>
+	/// The match is left (after its end, or by the pause box's exit): a league game goes back to
+	/// the league, to its finish page when the game was played out.
+	/// </summary>
+	void OnGameExit(object[] args)
+	{
+		if (Match.GameMode.League != Match.Instance.MatchInfo.gameMode)
+			return;
+		bool played = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
+		if (played)
+			Singleton<LeagueManager>.Inst.OnMatchState(LeagueSeason.MatchState.Finish);
+		AppScene.Load(SceneType.LeagueScene, played ? (int)LeagueSubScene.Type.MatchFinish : 0, false);
 	}
 
 	public bool OnBack()

@@ -68,7 +68,9 @@ public class LeagueScene : MonoBehaviour, IScene
 		Add(new LeagueFinishScene(this, LeagueSubScene.Type.Finish, false, false));
 		Add(new LeagueResultScene(this, LeagueSubScene.Type.Result, false, false));
 
-		ChangeSubScene(LeagueSubScene.Type.Load);
+		// back from a played match: its finish page; else the load page
+		var asked = (LeagueSubScene.Type)Singleton<AppScene>.Inst.subSceneType;
+		ChangeSubScene(LeagueSubScene.Type.MatchFinish == asked ? asked : LeagueSubScene.Type.Load);
 		return true;
 	}
 

@@ -401,6 +401,6 @@ namespace Match
 				Module.gameMgr.SetGameState(GameStateType.GameExit);
 			}
 		}
-		protected virtual void OnEnterGameExit() { }
+		protected virtual void OnEnterGameExit() { gameInterface.OnGameExit(); }
 	}
 }

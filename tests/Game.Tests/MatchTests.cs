@@ -208,12 +208,14 @@ public class MatchTests
     [Fact]
     public void LastOutOfTheNinthEndsTheGameWithItsResult()
     {
+        Engine.RegisterScene("LeagueScene", typeof(LeagueScene));
         LoadWatchedLeagueGame();
         try
         {
             GameStateType last = GameStateType.None;
             bool set = false;
             string[] shown = null;
+            int outs = 0;
             var seen = new System.Collections.Generic.List<GameStateType>();
             for (int i = 0; i < 2500 && last != GameStateType.GameExit; i++)
             {
@@ -227,6 +229,8 @@ public class MatchTests
                     var screen = MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiGamePlay.resultUI;
                     Assert.True(screen.gameObject.activeSelf);
                     shown = screen.GetComponentsInChildren<UnityEngine.UI.Text>(true).Select(t => t.text).ToArray();
+                    outs = gm.gameInfo.outCount;
+                    Assert.Equal(gm.homeTeam.teamInfo.teamName, shown[2]);       // the winner
                 }
                 if (!set && last == GameStateType.Ready2Hit)
                 {
@@ -237,12 +241,17 @@ public class MatchTests
             }
             Assert.Contains(GameStateType.GameEnd, seen);
             Assert.DoesNotContain(GameStateType.ChangeInning, seen);
-            GameInfo info = Match.Instance.gameMgr.gameInfo;
-            Assert.Equal(3, info.outCount);
-            var result = Match.Instance.dataMgr.gameResult;
+            Assert.Equal(3, outs);
+            var result = Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.gameResult;
             Assert.Equal(2, result.gameScore.homeScore);
-            Assert.Equal(new[] { "0", "2", Match.Instance.gameMgr.homeTeam.teamInfo.teamName }, shown);   // away, home, the winner
+            Assert.Equal(new[] { "0", "2" }, shown.Take(2));                // away, home
             Assert.NotEqual(0, result.winPitcherTID);                   // the home starter, who led throughout
+
+            // the exit goes back to the league, at its finish page (the round's end is reported there)
+            for (int i = 0; i < 10 && !(AppScene.scene is LeagueScene); i++) Engine.Frame();
+            var league = Assert.IsType<LeagueScene>(AppScene.scene);
+            Assert.Equal(LeagueSubScene.Type.MatchFinish, league.sceneMgr.currentScene);
+            Assert.Equal(LeagueSeason.MatchState.Finish, Singleton<LeagueManager>.Inst.matchState);
         }
         finally
         {
