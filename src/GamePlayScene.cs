@@ -28,8 +28,9 @@ public class GamePlayScene : MonoBehaviour, IScene
 	{
 		new GameObject("BatterCamera", typeof(Camera));
 		GameObject ball = new GameObject("BaseBall", typeof(BallPhysics), typeof(Animation));
-		foreach (string part in new[] { "Eff_Trail_1", "SHProjector", "BallPos" })
-			new GameObject(part).transform.SetParent(ball.transform, false);
+		new GameObject("Eff_Trail_1", typeof(TrailRenderer)).transform.SetParent(ball.transform, false);
+		new GameObject("SHProjector").transform.SetParent(ball.transform, false);
+		new GameObject("BallPos", typeof(Projector)).transform.SetParent(ball.transform, false);
 	}
 
 	bool Initialize()
