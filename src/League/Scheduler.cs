@@ -148,12 +148,11 @@ namespace League
 
         #region [private function]
         /// <summary>
-        /// Appends whole passes of the template until minMatchCount is reached, so the total can
-        /// overshoot. With two rows and a minimum of 3 it makes 4 matches.
+        /// Appends one pass of the template; ApplyPSSchedules repeats it up to minMatchCount, so
+        /// with two rows and a minimum of 3 it makes 4 matches.
         /// </summary>
         private void MakeUpSchedule(PostSeasonSchedule psSchedule, MatchSchedule matchSchedule, int round, List<PostSeasonScheduleData> lstData)
         {
-            while (matchSchedule.matchCount < psSchedule.minMatchCount)
             {
                 for (int i = 0; i < lstData.Count; ++i)
                 {

@@ -194,6 +194,20 @@ public class LeagueTests
 		}
 	}
 
+	/// <summary> The server's league past its pennant race, which the user's team (101) has won, 102 second. </summary>
+	static Server.Session PennantWon(Server.Server game)
+	{
+		var session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accountsByToken.Values.Single() };
+		object league = replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
+		league.GetType().GetField("series").SetValue(league, (int)SeriesType.PennantResult);
+		league.GetType().GetField("round").SetValue(league, 0);
+		var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
+		standings[101] = new[] { 4, 3, 0, 1 };
+		standings[102] = new[] { 4, 2, 0, 2 };
+		standings[103] = new[] { 4, 1, 0, 3 };
+		return session;
+	}
+
 	// J17, the post season: a league whose pennant race the user's team has won (the server's
 	// league past its last round) opens on its result; the reward leads to the final against the
 	// runner-up, which the auto player plays; Ok on its last result goes to the finish, whose
@@ -204,26 +218,45 @@ public class LeagueTests
 		Server.Server game = LogIn();
 		try
 		{
-			var session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accountsByToken.Values.Single() };
-			object league = replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
-			league.GetType().GetField("series").SetValue(league, (int)SeriesType.PennantResult);
-			league.GetType().GetField("round").SetValue(league, 0);
-			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
-			standings[101] = new[] { 4, 3, 0, 1 };
-			standings[102] = new[] { 4, 2, 0, 2 };
-			standings[103] = new[] { 4, 1, 0, 3 };
+			var session = PennantWon(game);
 			long gold = session.account.gold;
 
-			LeagueScene scene = AutoRun(game, 3, 0, 0);
+			LeagueScene scene = AutoRun(game, 6, 0, 0);
 			PostSeasonSchedule final = ToTheFinal(scene);
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
 			Assert.Equal(new[] { 101, 102 }, new[] { final.firstTeamID, final.secondTeam.teamID });
 
-			AutoRun(scene, 3, 3000);
+			// A drawn game adds games to the final, so the run asks for more than three; it stops as the final is decided.
+			AutoRun(scene, 6, 3000);
 			Assert.True(final.isSeriesEnding);
 			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
 			Assert.True(session.account.gold > gold);
+		}
+		finally
+		{
+			game.Stop();
+		}
+	}
+
+	// The final's rule: a drawn game counts for neither team, and when the games laid out are
+	// played without a winner the final gets more games.
+	[Fact]
+	public void ADrawnGameAddsGamesToTheFinal()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			PennantWon(game);
+			PostSeasonSchedule final = ToTheFinal(AutoRun(game, 0, 0, 0));
+			var matches = final.matchSchedule.matches;
+			Assert.Equal(3, matches.Count);
+			matches[0].Result(1, 0);
+			matches[1].Result(0, 1);
+			matches[2].Result(2, 2);
+			final.RefreshSeries(leagueMgr.scheduleMgr);
+			Assert.False(final.isSeriesEnding);
+			Assert.Equal(4, matches.First(m => !m.isMatchEnd).roundNumber);
 		}
 		finally
 		{
