@@ -234,7 +234,7 @@ public class MainMenuScene : MonoBehaviour, IScene
                 break;
             case MainMenuSceneUI.Contents.League:
                 {
-
+                    AppScene.Load(SceneType.LeagueScene, false);
                 }
                 break;
             case MainMenuSceneUI.Contents.ClubUnion:

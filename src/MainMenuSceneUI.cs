@@ -396,6 +396,8 @@ public class MainMenuSceneUI : UIManager
 
 	void OnLeagueMode() 
 	{			
+		if (null != this.onViewContents)
+			this.onViewContents(Contents.League);
 	}
 
 	void OnEventMode() 
