@@ -209,8 +209,8 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
-            int hash = stateName.StartsWith("#") && int.TryParse(stateName.Substring(1), out int h) ? h : StringToHash(stateName);
             if (Bound() != null) return Info();
+            int hash = stateName.StartsWith("#") && int.TryParse(stateName.Substring(1), out int h) ? h : StringToHash(stateName);
             return new AnimatorStateInfo { hash = hash, stateName = stateName, len = 1f, norm = (Time.time - stateStart) * speed };
         }
         AnimatorStateInfo Info() => new AnimatorStateInfo { hash = StringToHash(stateName), stateName = stateName, len = bound.Length(stateName), norm = elapsed / bound.Length(stateName) };
