@@ -193,7 +193,7 @@ public class SingleMatchSelectBoxUI : UIBase
         if(null == setInfo) { return null; }
 
         // The integer passed with the resource is handed unchanged to MainUI.ActiveUI.
-        SingleMatchSelectBoxUI ui = MainUI.ActiveUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI, setInfo.uiResc, 920);
+        SingleMatchSelectBoxUI ui = MainUI.ActiveUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI, setInfo.uiResc, 920, true);
         if(null != ui)
         {
             ui.Apply(setInfo);

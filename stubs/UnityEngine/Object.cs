@@ -181,6 +181,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             if (placeholder) Placeholders.Fill(c, this);
+            if (placeholder && prefabRoot && Placeholders.SavedHidden(type)) activeSelfFlag = false;
             Engine.ComponentAdded(c);
             return c;
         }

@@ -68,28 +68,38 @@ public class LeagueTests
 		return scene;
 	}
 
-	/// <summary>
-	/// The account holds quick tickets (as the shop leaves them); from the lobby the scheduler
-	/// opens the round's match page, where a run of several quick games (if any) goes to the auto player.
-	/// </summary>
-	static LeagueScene AutoRun(Server.Server game, int tickets, int games, int frames)
+	/// <summary> The account holds quick tickets (as a shop would leave them), on the server and in the client. </summary>
+	static void Tickets(Server.Server game, int tickets)
 	{
 		game.state.accountsByToken.Values.Single().items[21] = tickets;
 		Singleton<ItemManager>.Inst.AddItem(21, 21, tickets, 0, 0, 21);
+	}
+
+	/// <summary> From the lobby the scheduler opens the round's match page. </summary>
+	static LeagueScene ToMatchPage()
+	{
 		LeagueScene scene = LoadToLobby();
 		((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
-		if (0 < games)
-			AutoRun(scene, games, frames);
+		Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
 		return scene;
 	}
 
-	/// <summary> On the round's match page, a run of several quick games goes to the auto player, which runs until it stops. </summary>
-	static void AutoRun(LeagueScene scene, int games, int frames)
+	/// <summary>
+	/// The match select popup that the page's start button opened: OK starts what it shows chosen
+	/// (quick while tickets are held), after the step that sets how many games when several are held;
+	/// a run of quick games goes to the auto player, which runs until it stops.
+	/// </summary>
+	static SingleMatchSelectBoxUI OkInPopup(int frames)
 	{
-		var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = games, playStyle = Match.PlayStyle.All, quickTicketUID = 21 };
-		choice.SetAutoPlayType(Match.PlayType.Quick, true);
-		typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
+		var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
+		Assert.True(box.isActive);
+		Assert.Equal(Match.PlayType.Quick, box.setInfo.playType);
+		box.OnClickOK();
+		if (box.isActive)
+			box.OnClickOK();
+		Engine.Frame();
 		RunUntil(() => !Singleton<League.AutoPlayer>.Inst.isPlaying, frames);
+		return box;
 	}
 
 	/// <summary> On the pennant race's result the reward is taken; the post season's final is set up from the server's seeds. </summary>
@@ -103,90 +113,65 @@ public class LeagueTests
 	}
 
 	// J17: the league scene as start/ joins it, against the server stand-in. Its load page asks
-	// for the league and goes on to the lobby; the scheduler opens the round's match page; a
-	// quick game is chosen, the server starts it and the quick page opens with both teams built;
-	// the game is simulated, the round's end goes to the server, and the result page shows the
-	// standings, the players' season records and the award race counting it; Ok opens the next round.
+	// for the league and goes on to the lobby; the scheduler opens the round's match page, whose
+	// start button opens the match select popup; with ten quick tickets held its OK (and the count
+	// step's) hands the pennant race to the auto player: the user's games are quick-played (the
+	// quick page simulates them), the other rounds finished, each result shown, until the pennant
+	// race is over. The standings, the players' season records and the award race count the games
+	// (the server's standings its games). The reward leads to the post season, a final of the top two;
+	// a finalist starts it from the popup and the auto player plays it out, else it is simulated;
+	// the finish's reward leads to the season's result.
 	[Fact]
-	public void TheLeagueLoadsAndTheRoundsMatchStartsAsAQuickGame()
-	{
-		Server.Server game = LogIn();
-		try
-		{
-			LeagueScene scene = LoadToLobby();
-			var sMgr = leagueMgr.scheduleMgr;
-			Assert.Equal(3, leagueMgr.teamMgr.teamCount);
-			Assert.False(sMgr.playerAwardMgr.isValid);
-
-			((LeagueLobbyScene)scene.sceneMgr.currentObject).subSceneUI.OnClickScheduler();
-			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
-			MatchPlay userMatch = sMgr.GetUserMatchPlay();
-			Assert.Equal(102, userMatch.matchInfo.awayTeamID);
-			Assert.Equal(101, userMatch.matchInfo.homeTeamID);
-
-			// The match select popup's choice (its frame needs art that the engine stand-in lacks): one quick game.
-			var choice = new MatchSelectInfo { playType = Match.PlayType.Quick, playCount = 1, playStyle = Match.PlayStyle.All };
-			typeof(LeagueMatchMainScene).GetMethod("OnMatchStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { choice });
-			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchQuick);
-			Assert.Equal(Match.PlayType.Quick, sMgr.playType);
-			Assert.Equal(2, sMgr.matchDataMgr.teamMgr.teamCount);
-
-			// The quick page simulates the game two seconds on (MatchSimulator, part "match").
-			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchResult);
-			var teams = leagueMgr.teamMgr;
-			Assert.Equal(new[] { 1, 1, 0 }, new[] { 101, 102, 103 }.Select(t => teams.FindTeam(t).rankInfo.gameCount));
-			Assert.Equal(1, teams.FindTeam(101).rankInfo.winCount + teams.FindTeam(102).rankInfo.winCount + teams.FindTeam(101).rankInfo.drawCount);
-			teams.FindTeam(101).recordInfo.GatherBatterLineupRecord(out var batting);
-			Assert.Equal(9, batting.Count);
-			Assert.True(batting.Sum(r => ((BatterRecord)r).AB) > 0);
-			Assert.True(sMgr.playerAwardMgr.isValid);
-			Assert.Contains(sMgr.playerAwardMgr.GetPlayerAwardInfo(PlayerAwardType.Season_MVP, 1).teamTID, new[] { 101, 102 });
-			// The server counted the game too (the quick game's end carries its score).
-			object league = ((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Cast<object>().Single();
-			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
-			Assert.Equal(new[] { 1, 1, 0 }, new[] { 101, 102, 103 }.Select(t => standings[t][0]));
-			Assert.Equal(teams.FindTeam(101).rankInfo.winCount, standings[101][1]);
-
-			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
-			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
-			Assert.Equal(2, sMgr.roundNumber);
-		}
-		finally
-		{
-			game.Stop();
-		}
-	}
-
-	// J17, the season's run and end: ten quick tickets held, a run of six quick games hands the
-	// pennant race to the auto player, which plays the user's rounds and lets the others finish
-	// until the pennant race is over; its result opens and the reward leads to the post season,
-	// a final of the top two (its seeds from the server): its first round opens for a finalist,
-	// or the final is played out and the finish and the season's result follow.
-	[Fact]
-	public void AfterThePennantRaceTheRewardLeadsToThePostSeason()
+	public void TheLeaguesSeasonIsQuickPlayedByTheAutoPlayerToItsResult()
 	{
 		Server.Server game = LogIn();
 		try
 		{
 			var account = game.state.accountsByToken.Values.Single();
-			LeagueScene scene = AutoRun(game, 10, 6, 4000);
-			// The six rounds played: each team's four games, the user's with a ticket each; the
-			// auto player stops on the last result as the series changes.
+			long gold = account.gold;
+			Tickets(game, 10);
+			LeagueScene scene = ToMatchPage();
 			var sMgr = leagueMgr.scheduleMgr;
+			var teams = leagueMgr.teamMgr;
+			Assert.Equal(3, teams.teamCount);
+			Assert.False(sMgr.playerAwardMgr.isValid);
+			MatchPlay userMatch = sMgr.GetUserMatchPlay();
+			Assert.Equal(new[] { 102, 101 }, new[] { userMatch.matchInfo.awayTeamID, userMatch.matchInfo.homeTeamID });
+
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			OkInPopup(4000);
+			// Six rounds: each team's four games, the user's with a ticket each; the auto player
+			// stops on the last result as the series changes.
 			Assert.Equal(SeriesType.PennantResult, sMgr.seriesType);
-			Assert.All(leagueMgr.teamMgr.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
+			Assert.Equal(LeagueSubScene.Type.MatchResult, scene.sceneMgr.currentScene);
+			Assert.All(teams.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
 			Assert.Equal(6, account.items[21]);
 			Assert.Equal(6, Singleton<ItemManager>.Inst.GetItemByUID(21).itemCount);
+			teams.FindTeam(101).recordInfo.GatherBatterLineupRecord(out var batting);
+			Assert.Equal(9, batting.Count);
+			Assert.True(batting.Sum(r => ((BatterRecord)r).AB) > 0);
+			Assert.True(sMgr.playerAwardMgr.isValid);
+			Assert.Contains(sMgr.playerAwardMgr.GetPlayerAwardInfo(PlayerAwardType.Season_MVP, 1).teamTID, new[] { 101, 102, 103 });
+			object league = ((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Cast<object>().Single();
+			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
+			// The server counted the user's games from their ends (a round without them sends no scores).
+			Assert.Equal(new[] { 4, teams.FindTeam(101).rankInfo.winCount }, standings[101].Take(2));
+
 			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
-
 			PostSeasonSchedule final = ToTheFinal(scene);
 			Assert.Equal(new[] { 1, 2 }, new[] { final.firstTeam.team.seedNo, final.secondTeam.team.seedNo });
-			bool finalist = false;
-			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result
-				|| (finalist = scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchMain && sMgr.seriesType == SeriesType.PostSeason_S));
-			Assert.Equal(finalist, final.isUserMatch);
-			Assert.Equal(finalist, !final.isSeriesEnding);
+			if (final.isUserMatch)
+			{
+				RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchMain && sMgr.seriesType == SeriesType.PostSeason_S);
+				scene.sceneUI.GetComponentInChildren<LeagueMatchStartPostSeasonUI>().OnClickMatchStart();
+				// A drawn game adds games to the final; the run stops as the final is decided.
+				OkInPopup(3000);
+				Assert.True(final.isSeriesEnding);
+				((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
+			}
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
+			Assert.True(account.gold > gold);
 		}
 		finally
 		{
@@ -208,37 +193,6 @@ public class LeagueTests
 		return session;
 	}
 
-	// J17, the post season: a league whose pennant race the user's team has won (the server's
-	// league past its last round) opens on its result; the reward leads to the final against the
-	// runner-up, which the auto player plays; Ok on its last result goes to the finish, whose
-	// post-season reward leads to the season's result.
-	[Fact]
-	public void TheLeadersFinalIsPlayedAndTheFinishLeadsToTheSeasonsResult()
-	{
-		Server.Server game = LogIn();
-		try
-		{
-			var session = PennantWon(game);
-			long gold = session.account.gold;
-
-			LeagueScene scene = AutoRun(game, 6, 0, 0);
-			PostSeasonSchedule final = ToTheFinal(scene);
-			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
-			Assert.Equal(new[] { 101, 102 }, new[] { final.firstTeamID, final.secondTeam.teamID });
-
-			// A drawn game adds games to the final, so the run asks for more than three; it stops as the final is decided.
-			AutoRun(scene, 6, 3000);
-			Assert.True(final.isSeriesEnding);
-			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
-			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
-			Assert.True(session.account.gold > gold);
-		}
-		finally
-		{
-			game.Stop();
-		}
-	}
-
 	// The final's rule: a drawn game counts for neither team, and when the games laid out are
 	// played without a winner the final gets more games.
 	[Fact]
@@ -248,7 +202,7 @@ public class LeagueTests
 		try
 		{
 			PennantWon(game);
-			PostSeasonSchedule final = ToTheFinal(AutoRun(game, 0, 0, 0));
+			PostSeasonSchedule final = ToTheFinal(ToMatchPage());
 			var matches = final.matchSchedule.matches;
 			Assert.Equal(3, matches.Count);
 			matches[0].Result(1, 0);
@@ -265,14 +219,18 @@ public class LeagueTests
 	}
 
 	// The auto player's rule: each game of a run needs a quick ticket; when they run out it
-	// stops before the next game starts, on that round's match page.
+	// stops before the next game starts, on that round's match page. (With one ticket the popup
+	// has no count step: its OK asks for as many games as the count allows.)
 	[Fact]
 	public void TheAutoPlayerStopsWhenTheQuickTicketsRunOut()
 	{
 		Server.Server game = LogIn();
 		try
 		{
-			LeagueScene scene = AutoRun(game, 1, 3, 2000);
+			Tickets(game, 1);
+			LeagueScene scene = ToMatchPage();
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			OkInPopup(2000);
 			// Round 1 played with the ticket, round 2 (without the user's game) finished, round 3 waits.
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
 			Assert.Equal(3, leagueMgr.scheduleMgr.roundNumber);
