@@ -88,12 +88,43 @@ public class GamePlayScene : MonoBehaviour, IScene
 	/// </summary>
 	void OnGameExit(object[] args)
 	{
+		if (OnModeExit(Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState()))
+			return;
 		if (Match.GameMode.League != Match.Instance.MatchInfo.gameMode)
 			return;
 		bool played = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
 		if (played)
 			Singleton<LeagueManager>.Inst.OnMatchState(LeagueSeason.MatchState.Finish);
 		AppScene.Load(SceneType.LeagueScene, played ? (int)LeagueSubScene.Type.MatchFinish : 0, false);
+	}
+
+	/// <summary>
+	/// A quick match, challenge tie-break or championship game goes back to its mode: the quick
+	/// match to its result when played out (the scene reports it), else to its prepare screen; a
+	/// tie-break to its daily or weekly match result page (which sends the match's end), else to
+	/// its page; a championship game to its match result page, which tells the match server the
+	/// exit. False for the other modes.
+	/// </summary>
+	static bool OnModeExit(bool played)
+	{
+		switch (Match.Instance.MatchInfo.gameMode)
+		{
+			case Match.GameMode.QuickMatch:
+				QuickMatchManager quickMatchMgr = Singleton<QuickMatchManager>.Inst;
+				quickMatchMgr.OnStatus(played ? QuickMatchScene.Status.Result : QuickMatchScene.Status.None);
+				AppScene.Load(SceneType.QuickMatchScene, (int)quickMatchMgr.PlayMode, false);
+				return true;
+			case Match.GameMode.Challenge:
+				bool daily = Match.GameSubMode.Challenge_Daily_ExInning == Match.Instance.MatchInfo.gameSubMode;
+				ChallengeSubScene.Type page = daily ? (played ? ChallengeSubScene.Type.TieBreakDailyMatchResult : ChallengeSubScene.Type.TieBreakDaily)
+					: (played ? ChallengeSubScene.Type.TieBreakWeeklyMatchResult : ChallengeSubScene.Type.TieBreakWeekly);
+				AppScene.Load(SceneType.ChallengeScene, (int)page, false);
+				return true;
+			case Match.GameMode.EventMatch:
+				AppScene.Load(SceneType.EventModeScene, (int)EventModeSubScene.Type.ChampCustomMatchResult, false);
+				return true;
+		}
+		return false;
 	}
 
 	public bool OnBack()

@@ -33,11 +33,8 @@ public class ModesTests
     static void LogIn()
     {
         Skip.If(null == Resources.Load<GameObject>("PopupFrame").GetComponent<PopupFrameRC>(), "the engine stand-in's placeholder prefabs have no components of the game yet");
-        Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
-        // Every table, each on its own: a table of another part that fails to load leaves the rest.
-        foreach (Type t in typeof(ITable).Assembly.GetTypes())
-            if (typeof(ITable).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
-                try { ((ITable)t.BaseType.GetProperty("Inst").GetValue(null)).Initialize(); } catch (Exception e) { Console.WriteLine("table " + t.Name + ": " + e.Message); }
+        Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+        AppData.Initialize();     // the tables, as the login loads them
         // The managers that the account's data fills (the login's part starts them).
         UserInfo.Initialize();
         Singleton<ItemManager>.Inst.Initialize();
@@ -67,20 +64,31 @@ public class ModesTests
     }
 
     /// <summary>
-    /// The match part's result, as its end leaves the match data: my team won 2 to 1 (on whichever
-    /// side the match start put it).
+    /// Plays the loaded game into its end, watched as MatchTests' games (the AI on both sides): at
+    /// its first pitch it is set into the top of the 9th with my team 2 to 0 ahead (its
+    /// scoreboard, as an inning change leaves it), so the 9th's outs end it with my win; runs
+    /// until its exit has left the match scene. Returns whether the game came to its end.
     /// </summary>
-    static void Won(Match.DataManager data)
+    static bool PlayToTheEnd()
     {
-        bool homeMine = data.teamMgr.homeTeam.myTeam;
-        Match.GameResult result = data.gameResult;
-        result.gameScore = new Match.GameScoreboard();
-        result.gameScore.Reset(1, 9);
-        result.gameScore.AddScore(homeMine ? 1 : 2, Match.InningType.Top);
-        result.gameScore.AddScore(homeMine ? 2 : 1, Match.InningType.Bottom);
-        result.gameSituation = new Match.GameSituation();
-        result.awayTeamRecord = new TeamRecord(0, data.teamMgr.awayTeamTID, false);
-        result.homeTeamRecord = new TeamRecord(0, data.teamMgr.homeTeamTID, true);
+        bool set = false, ended = false;
+        FramesUntil(() => AppScene.scene is GamePlayScene);
+        for (int i = 0; i < 3000 && AppScene.scene is GamePlayScene && null != Match.Instance.gameMgr; i++)
+        {
+            Match.GameManager gm = Match.Instance.gameMgr;
+            Match.GameStateType state = gm.GetGameState();
+            if (state == Match.GameStateType.BatterAdmission)
+                gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;
+            if (!set && state == Match.GameStateType.Ready2Hit)
+            {
+                gm.gameInfo.SetInning(9);
+                gm.gameInfo.gameScore.SetInningScore(1, gm.homeTeam.isMyTeam ? Match.InningType.Bottom : Match.InningType.Top, 2);
+                set = true;
+            }
+            ended |= state == Match.GameStateType.GameEnd;
+            Engine.Frame();
+        }
+        return ended;
     }
 
     /// <summary> Opens a mode's scene as the main menu does, at the part it asks for. </summary>
@@ -90,9 +98,6 @@ public class ModesTests
         AppScene.Load(scene, subScene, false);
         Engine.Frames(3);
     }
-
-    // Stands for the match scene, which is part "match"'s: a mode only has to ask for it.
-    class GamePlayProbe : MonoBehaviour { }
 
     static bool MatchLoaded => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene";
 
@@ -127,6 +132,9 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.onClickUniform();
             scene.sceneUI.quickMatchUniformUI.onClickApply();
 
+            // Watched, as MatchTests' game: the AI plays both sides (the quick match gives the
+            // match no loader, and a game without one does not start: see README).
+            mgr.matchDataMgr.ApplyGameLoader(new Match.GameLoader { playTypeBegin = Match.PlayType.View, playType = Match.PlayType.View });
             scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
@@ -134,10 +142,10 @@ public class ModesTests
             Assert.Equal(mgr.MyTeamTID, mgr.matchDataMgr.teamMgr.GetUserTeam().teamTID);
             Assert.Equal(mgr.OpponentTeamTID, mgr.matchDataMgr.teamMgr.GetTeam(mgr.OpponentTeamField).teamTID);
 
-            Won(mgr.matchDataMgr);
-            mgr.OnStatus(QuickMatchScene.Status.Result);
-            Open(SceneType.QuickMatchScene, typeof(QuickMatchScene), 1);
-            scene = (QuickMatchScene)AppScene.scene;
+            // The game, set into the 9th, ends and goes back to the quick match's result.
+            Assert.True(PlayToTheEnd());
+            FramesUntil(() => AppScene.scene is QuickMatchScene);
+            scene = Assert.IsType<QuickMatchScene>(AppScene.scene);
             Assert.True(scene.sceneUI.matchResultUI.isActive);
 
             // The result reached the server: the records and the statistics show the win.
@@ -244,9 +252,10 @@ public class ModesTests
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
             Challenge.TieBreak tieBreak = Singleton<ChallengeManager>.Inst.exInningMgr;
-            Won(tieBreak.matchDataMgr);
-            Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakDailyMatchResult);
-            scene = (ChallengeScene)AppScene.scene;
+            Assert.True(PlayToTheEnd());
+            FramesUntil(() => AppScene.scene is ChallengeScene);
+            scene = Assert.IsType<ChallengeScene>(AppScene.scene);
+            Assert.Equal(ChallengeSubScene.Type.TieBreakDailyMatchResult, scene.sceneMgr.currentScene);
             FramesUntil(() => null != tieBreak.daily.matchReward);
             Assert.True(tieBreak.daily.matchReward.isRecvReward);
             Assert.Equal(1, tieBreak.daily.matchReward.totalPoint);
@@ -269,8 +278,8 @@ public class ModesTests
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
             Assert.Equal(1, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.current);
-            Won(tieBreak.matchDataMgr);
-            Open(SceneType.ChallengeScene, typeof(ChallengeScene), (int)ChallengeSubScene.Type.TieBreakWeeklyMatchResult);
+            Assert.True(PlayToTheEnd());
+            FramesUntil(() => AppScene.scene is ChallengeScene);
             FramesUntil(() => null != tieBreak.weekly.matchReward);
             Assert.Equal(2, tieBreak.weekly.maxDifficult);
             Assert.Equal(1, tieBreak.weekly.matchReward.reward.itemCount);
