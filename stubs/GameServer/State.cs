@@ -58,7 +58,6 @@ namespace GameServer
             a.patchTID = 1; a.uniformTID = 1;
             foreach (int playerTID in new[] { 100001, 100002, 100003, 100004, 100005, 100006, 100007, 100008, 100009, 100010 })
                 s.AddCard(a, playerTID).isNew = false;
-            a.items[1] = 3;
             return s;
         }
     }

@@ -92,9 +92,11 @@ namespace GameServer
 
         static Body ItemInfo(Account a)
         {
-            var b = new Body().I16(a.cards.Count);
+            var b = new Body().I16(a.cards.Count + a.items.Count);
             foreach (Card c in a.cards)
                 b.I32(c.itemTID).I32(c.purchaseType).I32(c.trainLevel).Bool(c.isNew).I32(c.trainLevelBeforeReset).I32(c.playerTID);
+            foreach (var i in a.items)     // an item's serial is its TID, as the shop and mail replies give it
+                b.I32(i.Key).I32(i.Key).I32((int)i.Value).U8(0).I32(0).I32(0);
             return b.I32(a.patchTID).I32(a.uniformTID);
         }
 

@@ -278,6 +278,7 @@ namespace GameServer
         {
             new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, title = "Condition x1" },
             new Goods { shopUID = 102, kind = 1, category = 1, moneyType = 3, itemTID = 2, itemCount = 100, price = 1200, title = "Cash x100" },
+            new Goods { shopUID = 103, kind = 1, category = 1, moneyType = 0, itemTID = 21, itemCount = 10, price = 5000, title = "League quick x10" },
         };
         /// <summary> No code of the client's names an unpaid purchase; any code but success fails the buy. </summary>
         const ReturnCode Unpaid = (ReturnCode)20000;
