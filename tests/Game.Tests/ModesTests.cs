@@ -103,8 +103,8 @@ public class ModesTests
 
     // J16: the mode select opens the prepare screen of a match against the computer; the schedule
     // gives the opponent of my team, the settings and the uniform are applied, and play loads the
-    // match; the match that comes back with its result opens the result screen, reports it, and the records and statistics
-    // show it.
+    // match; the game's end goes back to the quick match's result screen, which reports it, and
+    // the records and statistics show it.
     [SkippableFact]
     public void J16_AQuickMatchIsSetUpAndItsResultShowsInTheRecordsAndStatistics()
     {
@@ -225,9 +225,9 @@ public class ModesTests
     }
 
     // J19: the challenge lobby shows the daily contents; a daily tie-break's match starts with a
-    // recommended team against the difficulty's opponent, and the end of its won match earns the
-    // first clear's reward; the weekly tie-break's match takes a play, and its won end opens the
-    // next difficulty with the content's match reward.
+    // recommended team against the difficulty's opponent, and the game's won end goes back to its
+    // result page with the first clear's reward; the weekly tie-break's match takes a play, and
+    // its won end opens the next difficulty with the content's match reward.
     [SkippableFact]
     public void J19_ADailyTieBreakRunsFromTheLobbyToItsResultAndReward()
     {
