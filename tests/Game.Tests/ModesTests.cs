@@ -132,8 +132,7 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.onClickUniform();
             scene.sceneUI.quickMatchUniformUI.onClickApply();
 
-            // Watched, as MatchTests' game: the AI plays both sides (the quick match gives the
-            // match no loader, and a game without one does not start: see README).
+            // Watched, as MatchTests' game: the AI plays both sides (a loader handed in first is kept).
             mgr.matchDataMgr.ApplyGameLoader(new Match.GameLoader { playTypeBegin = Match.PlayType.View, playType = Match.PlayType.View });
             scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
             FramesUntil(() => MatchLoaded);
