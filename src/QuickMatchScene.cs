@@ -47,6 +47,9 @@ public class QuickMatchScene : MonoBehaviour, IScene
         foreach (QuickMatch.Team team in new[] { mgr.myTeam, mgr.opTeam })
             TeamFactory.BuildQuickMatchTeam(mgr.matchDataMgr, team.roster.GetMainRosterPlayers(), team.isMyTeam ? Singleton<UserInfo>.Inst.accountID : team.teamTID, team.fieldType,
                 team.teamTID, team.emblemTID, team.uniformTID, team.starter, 0, team.isMyTeam ? Singleton<UserInfo>.Inst.accountName : mgr.opPlayerName, team.isMyTeam);
+        // A fresh game starts from the loader's state, as the other modes' starts hand one in.
+        if (null == mgr.matchDataMgr.gameLoader)
+            mgr.matchDataMgr.ApplyGameLoader(new Match.GameLoader { playTypeBegin = mgr.matchDataMgr.playTypeBegin, playType = mgr.matchDataMgr.playType, playInning = mgr.matchDataMgr.setInfo.startInning });
         GameData.OnMatchMode(Match.GameMode.QuickMatch, Match.GameSubMode.None);
         GameLoadingPageUI.Open();
         AppScene.Load(SceneType.GamePlayScene, false);

@@ -14,7 +14,7 @@ namespace Match
 		public GameState(GameManager gm)
 		{
 			gameMgr		= gm;
-			state		= GameStateType.Max;		// no state yet: the play module starts the game from here
+			state		= GameStateType.None;
 			nextState	= GameStateType.None;
 		}
 
