@@ -264,19 +264,14 @@ public class MyClubTests
 		});
 	}
 
-	// J14: another club puts a card up; on the auction's register page this club puts up one of its
-	// own (the page's list, asked again, shows it), finds the other's card by search and outbids its start price.
+	// J14: another club has a card up (the server's); on the auction's register page this club puts up
+	// one of its own (the page's list, asked again, shows it), finds the other's card by search and
+	// outbids its start price.
 	[SkippableFact]
 	public void J14_ACardIsPutUpAtAuctionFoundBySearchAndBidOn()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
-			server::GameServer.Account rival = game.state.NewAccount("rival", "Rival");
-			int rivalCard = game.state.AddCard(rival, 10205).itemTID;
-			var rivalSession = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 2) { account = rival };
-			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_AUCTION_REGIST](rivalSession,
-				new server::GameServer.Req(new server::GameServer.Body().I32(rivalCard).I64(500).U8(1).U8(0).ToArray()));
-
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRegist);
 			Settle();
 			server::GameServer.Account me = game.state.accounts[0];
