@@ -140,7 +140,7 @@ namespace Gong.Mechanism
                 }
             }
 
-            AIFunc.SetBatterHitStep(batter_hitstep.swing, true);
+            AIFunc.SetBatterHitStep(batter_hitstep.swing);
             this.OnHitRunnerState(Instance.INFO_CONTAINER.isFoul);
         }
 
