@@ -88,11 +88,11 @@ public class GamePlayScene : MonoBehaviour, IScene
 	/// </summary>
 	void OnGameExit(object[] args)
 	{
-		if (OnModeExit(Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState()))
+		bool played = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
+		if (OnModeExit(played))
 			return;
 		if (Match.GameMode.League != Match.Instance.MatchInfo.gameMode)
 			return;
-		bool played = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
 		if (played)
 			Singleton<LeagueManager>.Inst.OnMatchState(LeagueSeason.MatchState.Finish);
 		AppScene.Load(SceneType.LeagueScene, played ? (int)LeagueSubScene.Type.MatchFinish : 0, false);
