@@ -136,7 +136,7 @@ public class AuctionSearchBoxUI : UIBase
         if (null == setInfo)
             return null;
 
-        AuctionSearchBoxUI ui = MainUI.ActiveUI<AuctionSearchBoxUI>(UI.AuctionSearchBoxUI, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "AuctionSearchBoxUI"), 920);
+        AuctionSearchBoxUI ui = MainUI.ActiveUI<AuctionSearchBoxUI>(UI.AuctionSearchBoxUI, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "AuctionSearchBoxUI"), 920, true);
         if (null != ui)
         {
             ui.Apply(setInfo);

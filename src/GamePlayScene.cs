@@ -83,14 +83,29 @@ public class GamePlayScene : MonoBehaviour, IScene
 	}
 
 	/// <summary>
-	/// The match is left (after its end, or by the pause box's exit): a league game goes back to
-	/// the league, to its finish page when the game was played out.
+	/// The match is left (after its end, or by the pause box's exit): a league or club game goes
+	/// back to its mode, to its finish page when the game was played out.
 	/// </summary>
 	void OnGameExit(object[] args)
 	{
 		bool played = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
 		if (OnModeExit(played))
 			return;
+		// A club game goes back to the club: a season game to its finish page (which reports the
+		// round), a versus game to its result page; a game left before its end to the season's page
+		// or the club's menu.
+		bool clubPlayed = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
+		switch (Match.Instance.MatchInfo.gameSubMode)
+		{
+			case Match.GameSubMode.MyClub_Season:
+				if (clubPlayed)
+					Singleton<MyClubManager>.Inst.season.OnMatchState(LeagueSeason.MatchState.Finish);
+				AppScene.Load(SceneType.MyClubScene, (int)(clubPlayed ? MyClubSubScene.Type.SeasonMatchFinish : MyClubSubScene.Type.PlaySeason_Pennant), false);
+				return;
+			case Match.GameSubMode.MyClub_Versus:
+				AppScene.Load(SceneType.MyClubScene, clubPlayed ? (int)MyClubSubScene.Type.VersusMatchResult : 0, false);
+				return;
+		}
 		if (Match.GameMode.League != Match.Instance.MatchInfo.gameMode)
 			return;
 		if (played)

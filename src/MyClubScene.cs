@@ -149,6 +149,8 @@ public class MyClubScene : MonoBehaviour, IScene
 			ChangeSubScene(MyClubSubScene.Type.SeasonMatchQuick);
 			return;
 		}
+		// the match is played in the module of its play type, as the auto player's start sets it
+		myClubMgr.season.scheduleMgr.matchDataMgr.SetModuleType(MyClub.Utility.GetModuleType(myClubMgr.season.scheduleMgr.playType));
 		GameData.OnMatchMode(Match.GameMode.MyClub, Match.GameSubMode.MyClub_Season);
 		GameLoadingPageUI.Open();
 		AppScene.Load(SceneType.GamePlayScene, false);

@@ -55,7 +55,7 @@ public class MyClubSeasonStartOkBoxUI : UIBase
 	public static void Open(SetInfo setInfo)
 	{
 		// 920 is passed to ActiveUI along with the resource path.
-		MyClubSeasonStartOkBoxUI ui = MainUI.ActiveUI<MyClubSeasonStartOkBoxUI>(UI.MyClubSeasonStartOkBoxUI, new UIResc("MyClub", "Contents/MyClubSeason/SeasonStart", "MyClubSeasonStartOkBoxUI"), 920);
+		MyClubSeasonStartOkBoxUI ui = MainUI.ActiveUI<MyClubSeasonStartOkBoxUI>(UI.MyClubSeasonStartOkBoxUI, new UIResc("MyClub", "Contents/MyClubSeason/SeasonStart", "MyClubSeasonStartOkBoxUI"), 920, true);
 		if(null != ui)
 			ui.Apply(setInfo);
 	}

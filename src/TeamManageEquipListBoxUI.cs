@@ -129,7 +129,7 @@ public class TeamManageEquipListBoxUI : UIBase
     /// </summary>
     public static TeamManageEquipListBoxUI Open(int equipUID, MyClub.EquipType type, System.Collections.Generic.List<ItemBase> lst)
     {
-        TeamManageEquipListBoxUI uiBase = MainUI.ActiveUI<TeamManageEquipListBoxUI>(UI.MyClubTeamManageEquipListBoxUI, new UIResc("MyClub", "Contents/TeamManage/TeamManageOption", "MyClubTeamManageEquipListBoxUI"), 920);
+        TeamManageEquipListBoxUI uiBase = MainUI.ActiveUI<TeamManageEquipListBoxUI>(UI.MyClubTeamManageEquipListBoxUI, new UIResc("MyClub", "Contents/TeamManage/TeamManageOption", "MyClubTeamManageEquipListBoxUI"), 920, true);
 
         if (null != uiBase)
         {

@@ -40,7 +40,7 @@ public class MyClubSeasonAutoPlayUI : UIBase {
         }
         // Opens or reuses the panel from the given resource path at layer order 950, then fills
         // it.
-        MyClubSeasonAutoPlayUI retValue = MainUI.ActiveUI<MyClubSeasonAutoPlayUI>(UI.MyClubSeasonAutoPlayUI, new UIResc("MyClub", "Contents/MyClubSeason/SeasonMatch", "MyClubSeasonAutoPlayUI"), 950);
+        MyClubSeasonAutoPlayUI retValue = MainUI.ActiveUI<MyClubSeasonAutoPlayUI>(UI.MyClubSeasonAutoPlayUI, new UIResc("MyClub", "Contents/MyClubSeason/SeasonMatch", "MyClubSeasonAutoPlayUI"), 950, true);
         if (null != retValue) {
             retValue.Apply(_info);
         }

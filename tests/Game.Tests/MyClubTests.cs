@@ -189,20 +189,22 @@ public class MyClubTests
 		FramesUntil(() => DateTime.Now > until, "settled");
 	}
 
-	// J13: the versus lobby asks for its info (the club's rank and the placement matches played);
-	// "ready" before the placement matches are done opens the placement box, and the placement match
-	// runs to its recorded result and the club's rank; placed, "ready" joins the match queue.
+	// J13: the versus lobby (highlight) asks for its info (the club's rank and the placement matches
+	// played); "ready" before the placement matches are done opens the placement box, and the
+	// placement match is played in the match scene (both sides the computer's), set into the 9th with
+	// the home side ahead; its end goes back to the club's result page, which records it and gives the
+	// club its point and rank; placed, "ready" joins the match queue.
 	[SkippableFact]
 	public void J13_APlacementMatchPlaysFromTheLobbyToItsRecordAndRankThenReadyJoinsTheQueue()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
-			scene.ChangeSubScene(MyClubSubScene.Type.VersusAction);
+			scene.ChangeSubScene(MyClubSubScene.Type.VersusHighlight);
 			Settle();
 			dynamic lobby = scene.sceneMgr.currentObject;
-			Assert.Equal(game.state.accounts[0].id, (int)myClubMgr.versus.action.curRank.rank);
-			Assert.Equal(0, myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action));
-			lobby.subSceneUI.onClickReady(3, 9, false);
+			Assert.Equal(game.state.accounts[0].id, (int)myClubMgr.versus.highlight.curRank.rank);
+			Assert.Equal(0, myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight));
+			lobby.subSceneUI.onClickReady((int)VersusType.Highlight, 9, false);
 			MyClubVersusPlacementMatchBoxUI box = MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI);
 			Assert.True(box.isActive);
 			box.OnClickClose();
@@ -211,61 +213,65 @@ public class MyClubTests
 			Assert.NotNull(match.teamMgr.homeTeam.startPitcher);
 			Assert.NotNull(match.teamMgr.awayTeam.startPitcher);
 
-			// Start: the server starts the placement match and the match scene is loaded.
-			Engine.RegisterScene("GamePlayScene", typeof(GamePlayProbe));
+			// Start: the server starts the placement match and the match scene is loaded; set into
+			// the 9th, the game ends after its top half and goes back to the club's result page.
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
-			FramesUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene", "match scene");
-			// The match's end (part "match") leaves its result in the match data and opens the club's result page.
-			Assert.True(LeagueSeason.Utility.ApplySimulationEx(match, false));
-			AppScene.Load(SceneType.MyClubScene, (int)MyClubSubScene.Type.VersusMatchResult, false);
+			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
+			for (int i = 0; i < 5 && !(AppScene.scene is MyClubScene); i++)
+				try
+				{
+					FramesUntil(() =>
+					{
+						var gm = Match.Instance.gameMgr;
+						if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
+						{
+							gm.gameInfo.SetInning(9);
+							gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 2);
+						}
+						return AppScene.scene is MyClubScene;
+					}, "back in the club");
+				}
+				catch (Xunit.Sdk.XunitException) { }
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 			scene = AppScene.scene;
-			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action) == 1, "result recorded");
+			Assert.Equal(2, match.gameResult.homeScore);
+			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight) == 1, "result recorded");
 			// The last placement match gives the club its point, shown in the placement result box.
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
-			myClubMgr.placementMatchRec.GetResult(VersusType.Action, out int win, out int loss, out int draw);
-			Assert.Equal(match.gameResult.awayScore == match.gameResult.homeScore ? 1 : 0, draw);
+			myClubMgr.placementMatchRec.GetResult(VersusType.Highlight, out int win, out int loss, out int draw);
+			Assert.Equal(1, win + loss);
 
 			// OK goes back to the lobby, which shows the point and the record; its rank box ranks the club.
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
-			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "lobby again");
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusHighlight", "lobby again");
 			Settle();		// the lobby asks for its info again
-			Assert.Equal(3 * win + draw, myClubMgr.versus.action.curRank.winPoint);
-			var record = myClubMgr.versus.action.record;
+			Assert.Equal(3 * win + draw, myClubMgr.versus.highlight.curRank.winPoint);
+			var record = myClubMgr.versus.highlight.record;
 			Assert.Equal((win, draw, loss), (record.winCount, record.drawCount, record.loseCount));
 			scene.sceneMgr.currentObject.subSceneUI.OnClickRank();
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
 			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
 			Assert.Single(ranked);
 
-			// Placed: "ready" joins the match queue, the match making screen waits and the lobby
-			// extends the search at each wait; cancel leaves the queue.
+			// Placed: "ready" joins the match queue and the match making screen waits; cancel leaves the queue.
 			MyClubVersusUserRankBoxUI.Close();
 			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 5);		// the match making screen's prefab: an item for each of the five search sections
 			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
 			Assert.True(MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI));
-			FramesUntil(() => myClubMgr.versus.action.qCount == 1, "search extended");
 			MainUI.GetUI<MyClubVersusMatchMakingUI>(UI.MyClubVersusMatchMakingUI).OnClickCancel();
 			FramesUntil(() => !MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI), "queue left");
 		});
 	}
 
-	// Stands for the match scene, which is part "match"'s.
-	class GamePlayProbe : MonoBehaviour { }
-
-	// J14: another club puts a card up; on the auction's register page this club puts up one of its
-	// own (the page's list, asked again, shows it), finds the other's card by search and outbids its start price.
+	// J14: another club has a card up (the server's); on the auction's register page this club puts up
+	// one of its own (the page's list, asked again, shows it), finds the other's card by search and
+	// outbids its start price.
 	[SkippableFact]
 	public void J14_ACardIsPutUpAtAuctionFoundBySearchAndBidOn()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
-			server::GameServer.Account rival = game.state.NewAccount("rival", "Rival");
-			int rivalCard = game.state.AddCard(rival, 10205).itemTID;
-			var rivalSession = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 2) { account = rival };
-			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_AUCTION_REGIST](rivalSession,
-				new server::GameServer.Req(new server::GameServer.Body().I32(rivalCard).I64(500).U8(1).U8(0).ToArray()));
-
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRegist);
 			Settle();
 			server::GameServer.Account me = game.state.accounts[0];

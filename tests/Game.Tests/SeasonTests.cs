@@ -124,17 +124,18 @@ public class SeasonSceneTests
 {
     public SeasonSceneTests() { TestWorld.Reset(); }
 
-    // The season's load shows each of its steps a second at least: a few rounds of frames.
+    // The season's load shows each of its steps a second at least, a game takes its frames: a few rounds of frames.
     static void FramesUntil(System.Func<bool> done, string what)
     {
-        for (int i = 0; i < 5 && !done(); i++)
+        for (int i = 0; i < 12 && !done(); i++)
             try { MyClubTests.FramesUntil(done, what); } catch (Xunit.Sdk.XunitException) { }
         Assert.True(done(), what);
     }
 
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
-    // season's load (info, teams, records, round) opens the first round's page; its rounds' games are
-    // quick-played, their results shown and counted in the standings, the club's sent to the server.
+    // season's load (info, teams, records, round) opens the first round's page; its first game is
+    // played in highlight in the match scene, the others quick-played; their results are shown and
+    // counted in the standings, the club's sent to the server.
     [SkippableFact]
     public void J12_ASeasonStartedFromTheClubMenuQuickPlaysItsRoundsAndCountsTheirResults()
     {
@@ -158,10 +159,44 @@ public class SeasonSceneTests
             Assert.Equal(Singleton<MyClubManager>.Inst.teamTID, season.userTeamTID);
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
+            // The first round's game is played in highlight (the match select box's second choice, one
+            // game) in the match scene, set into the 9th with the club ahead at home; its end goes back
+            // to the club, which reports the round and shows the result, the club's win counted.
+            UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
+            box.OnClick_Highlight();
+            box.OnClickOK();
+            box.OnClickOK();
+            FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
+            int step = 0;
+            FramesUntil(() =>
+            {
+                var gm = Match.Instance.gameMgr;
+                var state = null == gm ? Match.GameStateType.None : gm.GetGameState();
+                if (step == 0 && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == Match.InningType.Bottom)
+                {
+                    gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 5);	// the club's runs in the 1st, told at the turn's end
+                    step = 1;
+                }
+                else if (step == 1 && state == Match.GameStateType.TurnEnd)
+                    step = 2;
+                else if (step == 2 && state == Match.GameStateType.Ready2Hit)
+                {
+                    gm.gameInfo.SetInning(9);		// the bottom of the 9th with the home side ahead: the game is over
+                    step = 3;
+                }
+                return AppScene.scene is MyClubScene;
+            }, "back in the club");
+            scene = AppScene.scene;
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");
+            Assert.Equal(1, season.teamMgr.FindTeam(season.userTeamTID).rankInfo.winCount);
+            scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the next round's page");
             // The club (team 101) plays in rounds 1, 3, 4 and 6, rounds 2 and 5 are break days: each
             // round's game is quick-played, its result shown, and the next round's page opens.
             var quick = new MyClubSeasonMatchSelectBoxUI.SetInfo { playType = Match.PlayType.Quick, playCount = 1 };
-            for (int round = 1; round <= 6; round++)
+            for (int round = 2; round <= 6; round++)
             {
                 Assert.Equal(round, season.scheduleMgr.roundNumber);
                 typeof(MyClubSeasonMatchMainScene).GetMethod("OnMatchStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { quick });

@@ -254,10 +254,15 @@ namespace GameServer
         /// <summary> A failure with no code of its own (Result.FAIL_BEGIN, the first failure). </summary>
         const int Refused = 10000;
 
+        /// <summary> The goods up at auction; on the first ask another club has a card up (guessed: a player of the tables at 500 gold). </summary>
         static List<Goods> AuctionOf(State state)
         {
             if (!auctions.TryGetValue(state, out List<Goods> list))
+            {
                 auctions[state] = list = new List<Goods>();
+                Account rival = state.NewAccount("rival", "Rival");
+                list.Add(new Goods { tradeNo = 1, seller = rival, sellType = 0, cardUID = state.AddCard(rival, 10205).itemTID, cardTID = 10205, startPrice = 500 });
+            }
             return list;
         }
 
@@ -304,13 +309,24 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.tradeNo).I32(cardUID).I64(commission).I64(a.gold));
         }
 
-        /// <summary> The goods of the asked cards (all when none is asked) and sell types, not the asker's own, one page. </summary>
+        /// <summary> The auction's first page: every other club's goods. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_DEFAULT_LIST)]
+        static void AuctionDefaultList(Session s, Req req)
+        {
+            GoodsList(s, PROTOCOL_TYPE.A_AUCTION_DEFAULT_LIST, new List<int>(), new List<int>(), req.I32());
+        }
+
         [Handles(PROTOCOL_TYPE.R_AUCTION_SEARCH)]
         static void AuctionSearch(Session s, Req req)
         {
             var cards = Enumerable.Range(0, (ushort)req.I16()).Select(_ => req.I32()).ToList();
             var types = Enumerable.Range(0, req.Byte()).Select(_ => (int)req.Byte()).ToList();
-            int page = req.I32();
+            GoodsList(s, PROTOCOL_TYPE.A_AUCTION_SEARCH, cards, types, req.I32());
+        }
+
+        /// <summary> The goods of the asked cards (all when none is asked) and sell types, not the asker's own, one page. </summary>
+        static void GoodsList(Session s, PROTOCOL_TYPE reply, List<int> cards, List<int> types, int page)
+        {
             var found = AuctionOf(s.state).Where(g => g.seller != s.account && (cards.Count == 0 || cards.Contains(g.cardTID))
                 && (types.Count == 0 || types.Contains(g.sellType))).ToList();
             var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
@@ -321,7 +337,24 @@ namespace GameServer
             foreach (Goods g in found)
                 Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I64(g.highPrice)
                     .I32(g.cardTID).I32(0).U8(0).I32(0));          // the card, its training sub id, level, condition
-            s.Send(PROTOCOL_TYPE.A_AUCTION_SEARCH, b);
+            s.Send(reply, b);
+        }
+
+        /// <summary> One goods for the bid box: the card's price range (guessed: its start price to ten times it), the goods, its card. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_GOODS_INFO)]
+        static void AuctionGoodsInfo(Session s, Req req)
+        {
+            long tradeNo = req.I64();
+            Goods g = AuctionOf(s.state).FirstOrDefault(x => x.tradeNo == tradeNo);
+            if (g == null)
+            {
+                s.Send(PROTOCOL_TYPE.A_AUCTION_GOODS_INFO, new Body().I32(Refused));
+                return;
+            }
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.startPrice).I64(g.startPrice * 10).I64(g.startPrice)
+                .I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I32(g.buyer?.id ?? 0).I64(g.highPrice)
+                .I32(g.cardTID).I32(g.cardUID).U8(0).I32(0);    // the card, its training sub id, its condition
+            s.Send(PROTOCOL_TYPE.A_AUCTION_GOODS_INFO, Training(b).I64(g.startPrice));
         }
 
         /// <summary> A bid over the highest (and at least the start price) takes the gold and becomes the highest. </summary>

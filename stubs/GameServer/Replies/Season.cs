@@ -15,8 +15,9 @@ namespace GameServer
         class Season
         {
             public int level, teamTID, series = PennantRace, round = 1, games;
-            /// <summary> The round's game as it started: away team, home team; and its score, from its end notice. </summary>
-            public int away, home, awayScore, homeScore;
+            /// <summary> The round's game as it started: away team, home team; and its runs by half-inning (top, bottom), from its notices. </summary>
+            public int away, home;
+            public int[][] board;
             /// <summary> The season's teams and their win, draw and loss counts. </summary>
             public Dictionary<int, int[]> teams = new Dictionary<int, int[]>();
         }
@@ -84,6 +85,7 @@ namespace GameServer
             var round = Tables.Rows("SeasonSchedule_01").Where(r => r[0] == season.level && r[1] == season.round).ToList();
             int[] game = round.FirstOrDefault(r => r[3] == season.teamTID || r[4] == season.teamTID) ?? round[0];
             int home = season.home = game[3], away = season.away = game[4];
+            season.board = new[] { new int[12], new int[12] };
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
                 .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
                 .I32(0).I32(0).I32(0).I32(0).I32(itemUID).I32(0)                        // staff, the item used
@@ -114,14 +116,21 @@ namespace GameServer
             else { season.series = PennantResult; season.round = 0; }
         }
 
-        /// <summary> The quick game's end: the innings' top halves (the away team's runs), then the bottom halves. </summary>
+        /// <summary> The quick game's end, or a highlight game's inning change: the innings' top halves (the away team's runs), then the bottom halves. </summary>
         [Handles(PROTOCOL_TYPE.N_SEASON_HIGHLIGHT_INGAME_SKIPPED)]
         static void GameEnd(Session s, Req req)
         {
             Season season = SeasonOf(s);
-            season.awayScore = season.homeScore = 0;
-            for (int i = 0; i < 12; i++) season.awayScore += req.I16();
-            for (int i = 0; i < 12; i++) season.homeScore += req.I16();
+            for (int half = 0; half < 2; half++)
+                for (int i = 0; i < 12; i++) season.board[half][i] = req.I16();
+        }
+
+        /// <summary> A played game's turn end, and its end: the half-inning played (inning, top or bottom) and its runs so far. </summary>
+        [Handles(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND)]
+        static void TurnEnd(Session s, Req req)
+        {
+            int inning = req.Byte(), half = req.Byte();
+            if (inning >= 1 && inning <= 12 && half < 2) SeasonOf(s).board[half][inning - 1] = req.I16();
         }
 
         /// <summary> The club's game of the round is over: it and the other games reported count, and the season goes on a round. </summary>
@@ -130,7 +139,7 @@ namespace GameServer
         {
             Season season = SeasonOf(s);
             req.I32();                                                                  // the club's MVP card
-            var games = new List<int[]> { new[] { season.away, season.home, season.awayScore, season.homeScore } };
+            var games = new List<int[]> { new[] { season.away, season.home, season.board[0].Sum(), season.board[1].Sum() } };
             for (int i = req.Byte(); i > 0; i--)
             {
                 games.Add(new[] { req.I32(), req.I32(), (ushort)req.I16(), (ushort)req.I16() });
