@@ -94,16 +94,15 @@ public class GamePlayScene : MonoBehaviour, IScene
 		// A club game goes back to the club: a season game to its finish page (which reports the
 		// round), a versus game to its result page; a game left before its end to the season's page
 		// or the club's menu.
-		bool clubPlayed = Match.GameStateType.GameExit == Match.Instance.gameMgr.GetGameState();
 		switch (Match.Instance.MatchInfo.gameSubMode)
 		{
 			case Match.GameSubMode.MyClub_Season:
-				if (clubPlayed)
+				if (played)
 					Singleton<MyClubManager>.Inst.season.OnMatchState(LeagueSeason.MatchState.Finish);
-				AppScene.Load(SceneType.MyClubScene, (int)(clubPlayed ? MyClubSubScene.Type.SeasonMatchFinish : MyClubSubScene.Type.PlaySeason_Pennant), false);
+				AppScene.Load(SceneType.MyClubScene, (int)(played ? MyClubSubScene.Type.SeasonMatchFinish : MyClubSubScene.Type.PlaySeason_Pennant), false);
 				return;
 			case Match.GameSubMode.MyClub_Versus:
-				AppScene.Load(SceneType.MyClubScene, clubPlayed ? (int)MyClubSubScene.Type.VersusMatchResult : 0, false);
+				AppScene.Load(SceneType.MyClubScene, played ? (int)MyClubSubScene.Type.VersusMatchResult : 0, false);
 				return;
 		}
 		if (Match.GameMode.League != Match.Instance.MatchInfo.gameMode)

@@ -160,7 +160,8 @@ public class SeasonSceneTests
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
             // The first round's game is played in highlight (the match select box's second choice, one
-            // game) in the match scene, set into the 9th with the club ahead at home; its end goes back
+            // game) in the match scene, the club scoring in the first bottom half shown (the halves the
+            // highlight skips went to the server already), then set into the 9th with the club ahead at home; its end goes back
             // to the club, which reports the round and shows the result, the club's win counted.
             UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
@@ -176,7 +177,7 @@ public class SeasonSceneTests
                 var state = null == gm ? Match.GameStateType.None : gm.GetGameState();
                 if (step == 0 && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == Match.InningType.Bottom)
                 {
-                    gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 5);	// the club's runs in the 1st, told at the turn's end
+                    gm.gameInfo.gameScore.SetInningScore(gm.gameInfo.inning, Match.InningType.Bottom, 5);	// the club's runs in the half being played, told at its turn's end
                     step = 1;
                 }
                 else if (step == 1 && state == Match.GameStateType.TurnEnd)
