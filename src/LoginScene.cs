@@ -20,7 +20,6 @@ public class LoginScene : MonoBehaviour, IScene
         // The account's managers start empty here; the login's account data fills them.
         UserInfo.Initialize();
         Singleton<ItemManager>.Inst.Initialize();
-        Singleton<MyClubManager>.Inst.Initialize();
         Singleton<EventModeManager>.Inst.Initialize();
         Singleton<ConditionTimer>.Inst.Initialize();
         Singleton<GameNotiManager>.Inst.Initialize();

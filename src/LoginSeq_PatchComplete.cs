@@ -18,6 +18,7 @@ public class LoginSeq_PatchComplete : LoginSceneSequenceState
 
         if (false == AppData.isValid)
             AppData.Initialize();
+        Singleton<MyClubManager>.Inst.Initialize();     // its scout slots are the tables' (MyClubFarmPlayerSlot)
 
         sequenceMgr.ChangeState(LoginSequence.SEQ_CONNECT_SERVER);
     }

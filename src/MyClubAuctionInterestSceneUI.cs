@@ -73,7 +73,7 @@ public class MyClubAuctionInterestSceneUI : UIBase
 			{
 				// Slots are built only once; a later Init only rebinds the callbacks on the slots
 				// that already exist.
-				uiGoodsList[i] = UIBase.MakeUI<MyClubAuctionGoodsUI>(go_GoodsRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionGoodsUI", uiGoodsPrefab), true, false);
+				uiGoodsList[i] = UIBase.MakeUI<MyClubAuctionGoodsUI>(go_GoodsRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionGoodsUI", uiGoodsPrefab), true);
 			}
 			if (null != uiGoodsList[i])
 			{
@@ -86,7 +86,7 @@ public class MyClubAuctionInterestSceneUI : UIBase
 
 		if (null == uiTab)
 		{
-			uiTab = MakeUI<MyClubSubTabUI>(go_TabRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionSubTabUI", uiTabPrefab), true, false);
+			uiTab = MakeUI<MyClubSubTabUI>(go_TabRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionSubTabUI", uiTabPrefab), true);
 		}
 		if (null != uiTab)
 		{

@@ -63,7 +63,7 @@ public class MyClubAuctionPageUI : UIBase
 		{
 			if (null == uiGoodsList[i])
 			{
-				uiGoodsList[i] = UIBase.MakeUI<MyClubAuctionGoodsUI>(go_GoodsRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionGoodsUI", uiGoodsPrefab), true, false);
+				uiGoodsList[i] = UIBase.MakeUI<MyClubAuctionGoodsUI>(go_GoodsRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionGoodsUI", uiGoodsPrefab), true);
 			}
 			if (null != uiGoodsList[i])
 			{
@@ -77,7 +77,7 @@ public class MyClubAuctionPageUI : UIBase
 
 		if (null == uiTab)
 		{
-			uiTab = MakeUI<MyClubSubTabUI>(go_TabRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionSubTabUI", uiTabPrefab), true, false);
+			uiTab = MakeUI<MyClubSubTabUI>(go_TabRoot, new UIResc("MyClub", "Contents/MyClubRecruit/Auction", "MyClubAuctionSubTabUI", uiTabPrefab), true);
 		}
 		if (null != uiTab)
 		{

@@ -416,11 +416,7 @@ namespace MyClub
         }
 
         public RecruitFASlot[] slots;
-        /// <summary>
-        /// The expire timer is a field that is never assigned here, so SetExpireTimer works on its
-        /// default value.
-        /// </summary>
-        public ExpireTimer expireTimer;
+        public ExpireTimer expireTimer = new ExpireTimer();
 
         public void Clear()
         {

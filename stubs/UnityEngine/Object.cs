@@ -558,6 +558,8 @@ namespace UnityEngine
                     if (f.IsInitOnly && f.FieldType.IsGenericType && typeof(ICollection).IsAssignableFrom(f.FieldType)) continue;
                     if (f.Name == "coroutines" || f.Name == "invokes" || f.Name == "children") continue;
                     object v = f.GetValue(src);
+                    // An event's listeners added at run time are not serialized: the copy's event is its own, with none.
+                    if (v is Events.UnityEventBase && f.GetValue(dst) != null) continue;
                     if (v is Array a && !(v is string) && IsSerialized(f)) v = a.Clone();
                     // A serialized plain class is the copy's own, as the engine's serializer makes it (depth as its limit).
                     else if (IsPlain(f, v) && depth < 10) { object o = MemberwiseCopy.Invoke(v, null); CopyFields(v, o, typeof(object), depth + 1); v = o; }

@@ -264,25 +264,46 @@ public class MyClubTests
 		});
 	}
 
-	// J14: another club has a card up (the server's); on the auction's register page this club puts up
-	// one of its own (the page's list, asked again, shows it), finds the other's card by search and
-	// outbids its start price.
+	// J14: a scouted player joins the club outside its lineup; the register page's slot opens the card
+	// box with it, and the register box puts it up at its start price; the search box finds another
+	// club's card by its name, and the club outbids its start price.
 	[SkippableFact]
 	public void J14_ACardIsPutUpAtAuctionFoundBySearchAndBidOn()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
+			server::GameServer.Account me = game.state.accounts[0];
+			scene.ChangeSubScene(MyClubSubScene.Type.RecruitFAPlayer);
+			Settle();
+			var fa = (Component)scene.sceneMgr.currentObject.subSceneUI;
+			fa.GetComponentInChildren<MyClubRecruitFAPlayerSlotUI>(true).OnClickRecruit();
+			MessageBoxUI.main.OnOk();
+			Settle();
+			PlayerBase scouted = Assert.Single(myClubMgr.roster.GetInvenPlayers());
+
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRegist);
 			Settle();
-			server::GameServer.Account me = game.state.accounts[0];
-			int myCard = me.cards[9].itemTID, myCardTID = me.cards[9].playerTID;
-			scene.sceneProtocol.OnSend_R_AUCTION_REGIST(myCard, 300L, 1, 0);
+			var page = (Component)scene.sceneMgr.currentObject.subSceneUI;
+			object slot = typeof(MyClubAuctionGoodsUI).GetField("uiRegist", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page.GetComponentInChildren<MyClubAuctionGoodsUI>(true));
+			((MyClubAuctionGoodsUI.RegistUI)slot).button_Action.onClick.Invoke();
+			SmallCardListBoxUI cards = MainUI.GetUI<SmallCardListBoxUI>(UI.SmallCardListBoxUI);
+			typeof(SmallCardListBoxUI).GetMethod("OnCardSelect", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cards, new object[] { scouted });
+			cards.OnClickOK();
 			Settle();
-			Assert.DoesNotContain(me.cards, c => c.itemTID == myCard);
-			Assert.Equal(myCardTID, Assert.Single(myClubMgr.auctionMgr.regist.lst).pBase.cardTID);
+			MainUI.GetUI<AuctionRegistBoxUI>(UI.AuctionRegistBoxUI).OnClickRegist();
+			MessageBoxUI.main.OnOk();
+			Settle();
+			Assert.DoesNotContain(me.cards, c => c.itemTID == scouted.cardUID);
+			Assert.Equal(scouted.cardTID, Assert.Single(myClubMgr.auctionMgr.regist.lst).pBase.cardTID);
 
-			scene.sceneProtocol.OnSend_R_AUCTION_SEARCH(new List<int> { 10205 }, 1, new List<byte>());
+			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRecruit);
 			Settle();
+			scene.sceneMgr.currentObject.subSceneUI.OnClickDetail();
+			AuctionSearchBoxUI search = MainUI.GetUI<AuctionSearchBoxUI>(UI.AuctionSearchBoxUI);
+			search.GetComponentInChildren<UnityEngine.UI.InputField>(true).text = PlayerTBL.GetData(10205).name;
+			search.OnClickSearch();
+			Settle();
+			Assert.Equal(new List<int> { 10205 }, scene.sceneMgr.currentObject.searchInfo.lstRes);
 			MyClub.AuctionGoods goods = Assert.Single(myClubMgr.auctionMgr.recruit.lst);
 			Assert.Equal(10205, goods.pBase.cardTID);
 			long gold = me.gold;

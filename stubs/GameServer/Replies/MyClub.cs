@@ -285,17 +285,27 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_LIST, b);
         }
 
+        /// <summary> A card's register box: its start price (guessed: 100) and the start prices of the same card up now (0 for none). </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_INFO)]
+        static void AuctionRegistInfo(Session s, Req req)
+        {
+            int cardTID = req.I32(), cardUID = req.I32();
+            var prices = AuctionOf(s.state).Where(g => g.cardTID == cardTID).Select(g => g.startPrice).DefaultIfEmpty().ToList();
+            s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_INFO, new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardTID).I32(cardUID)
+                .I64(100).I64(prices.Min()).I64(prices.Max()).I64((long)prices.Average()));
+        }
+
         [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST)]
         static void AuctionRegist(Session s, Req req)
         {
             int cardUID = req.I32();
             long price = req.I64();
-            req.Byte();                                         // time TID: every bid runs AuctionSeconds
-            int sellType = req.Byte();
+            int timeTID = req.Byte(), sellType = req.Byte();    // every bid runs AuctionSeconds
             Account a = s.account;
             Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
-            long commission = price / 20;
-            if (card == null || price <= 0 || a.gold < commission)
+            int[] time = Tables.Rows("MyClubAuctionRegisterCommission").FirstOrDefault(r => r[0] == timeTID);    // TID, seconds, commission %
+            long commission = time == null ? 0 : price * time[2] / 100;
+            if (card == null || time == null || price <= 0 || a.gold < commission)
             {
                 s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32(Refused));
                 return;
@@ -417,6 +427,54 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(cardUID).U8(detailStat).U8(card.trainLevel)
                 .I32(0).I64(a.myClubTP).I32(0).I32(a.myClubSP).I64(a.gold).I64(a.cash));    // no TP used, no ruby
+        }
+
+        /// <summary> The scout's offer, by account: per open farm slot (MyClubFarmPlayerSlot) a player of its group and kind (MyClubFarmPlayerProb) at random, and whether it was bought. </summary>
+        static readonly Dictionary<Account, Dictionary<int, (int card, bool bought)>> scouts = new Dictionary<Account, Dictionary<int, (int, bool)>>();
+        const int ScoutPrice = 1000, ScoutSeconds = 86400;     // guessed: a day's offer at 1,000 gold
+
+        static Dictionary<int, (int card, bool bought)> ScoutOf(Account a)
+        {
+            if (!scouts.TryGetValue(a, out var offer))
+            {
+                scouts[a] = offer = new Dictionary<int, (int, bool)>();
+                foreach (int[] slot in Tables.Rows("MyClubFarmPlayerSlot").Where(r => r[1] == 1))
+                    foreach (int[] prob in Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot[0]).Take(1))
+                    {
+                        var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3]).ToList();    // card TID, player, group, class, kind
+                        if (fit.Count > 0) offer[slot[0]] = (fit[random.Next(fit.Count)][0], false);
+                    }
+            }
+            return offer;
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_SCOUT_INFO)]
+        static void ScoutInfo(Session s, Req req)
+        {
+            var offer = ScoutOf(s.account);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(ScoutSeconds).U8(0).U8(offer.Count);
+            foreach (var (slot, o) in offer)
+                b.U8(slot).I32(o.card).U8(o.bought ? 1 : 0).U8(0).I64(ScoutPrice);      // gold
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_INFO, b);
+        }
+
+        /// <summary> The slot's player, paid in gold, joins the club's cards (not the lineup). </summary>
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_SCOUT_RECRUIT)]
+        static void ScoutRecruit(Session s, Req req)
+        {
+            int slot = req.Byte();
+            Account a = s.account;
+            var offer = ScoutOf(a);
+            if (!offer.TryGetValue(slot, out var o) || o.bought || a.gold < ScoutPrice)
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, new Body().I32(Refused));
+                return;
+            }
+            a.gold -= ScoutPrice;
+            offer[slot] = (o.card, true);
+            Card card = s.state.AddCard(a, o.card);
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot).I32(card.itemTID).I32(card.playerTID)
+                .I32(1).I32(0).I32(0).I32(0).I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));    // condition, three open skill slots
         }
 
         /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
