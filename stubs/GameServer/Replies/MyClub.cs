@@ -279,11 +279,33 @@ namespace GameServer
         {
             var mine = AuctionOf(s.state).Where(g => g.seller == s.account).ToList();
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mine.Count);
-            foreach (Goods g in mine)
-                Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount)
-                    .I32(g.buyer?.id ?? 0).I64(g.highPrice).I32(g.cardTID).I32(0).U8(0).I32(0));    // the card, its training sub id, level, condition
+            foreach (Goods g in mine) Listed(b, g);
             s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_LIST, b);
         }
+
+        /// <summary> A goods entry with its highest bidder, as the register and bid lists read it. </summary>
+        static Body Listed(Body b, Goods g) =>
+            Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount)
+                .I32(g.buyer?.id ?? 0).I64(g.highPrice).I32(g.cardTID).I32(0).U8(0).I32(0));    // the card, its training sub id, level, condition
+
+        /// <summary> The bid page: the goods this club is the highest bidder of. </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_BID_LIST)]
+        static void AuctionBidList(Session s, Req req)
+        {
+            var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(BidMax - bids.Count).U8(BidMax).U8(bids.Count);
+            foreach (Goods g in bids) Listed(b, g);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_BID_LIST, b);
+        }
+
+        /// <summary> A card followed or no longer (the client keeps the club's interest cards). </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_FAVORITE_PLAYER_ADD)]
+        static void AuctionFavoriteAdd(Session s, Req req) =>
+            s.Send(PROTOCOL_TYPE.A_AUCTION_FAVORITE_PLAYER_ADD, new Body().I32((int)ReturnCode.S_SUCCESS).I32(req.I32()));
+
+        [Handles(PROTOCOL_TYPE.R_AUCTION_FAVORITE_PLAYER_REMOVE)]
+        static void AuctionFavoriteRemove(Session s, Req req) =>
+            s.Send(PROTOCOL_TYPE.A_AUCTION_FAVORITE_PLAYER_REMOVE, new Body().I32((int)ReturnCode.S_SUCCESS).I32(req.I32()));
 
         /// <summary> A card's register box: its start price (guessed: 100) and the start prices of the same card up now (0 for none). </summary>
         [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_INFO)]
@@ -323,21 +345,27 @@ namespace GameServer
         [Handles(PROTOCOL_TYPE.R_AUCTION_DEFAULT_LIST)]
         static void AuctionDefaultList(Session s, Req req)
         {
-            GoodsList(s, PROTOCOL_TYPE.A_AUCTION_DEFAULT_LIST, new List<int>(), new List<int>(), req.I32());
+            GoodsList(s, PROTOCOL_TYPE.A_AUCTION_DEFAULT_LIST, null, new List<int>(), req.I32());
         }
 
         [Handles(PROTOCOL_TYPE.R_AUCTION_SEARCH)]
-        static void AuctionSearch(Session s, Req req)
+        static void AuctionSearch(Session s, Req req) => Found(s, req, PROTOCOL_TYPE.A_AUCTION_SEARCH);
+
+        /// <summary> The interest page: the goods of the club's interest cards (the asked ones). </summary>
+        [Handles(PROTOCOL_TYPE.R_AUCTION_FAVORITE_SEARCH)]
+        static void AuctionFavoriteSearch(Session s, Req req) => Found(s, req, PROTOCOL_TYPE.A_AUCTION_FAVORITE_SEARCH);
+
+        static void Found(Session s, Req req, PROTOCOL_TYPE reply)
         {
             var cards = Enumerable.Range(0, (ushort)req.I16()).Select(_ => req.I32()).ToList();
             var types = Enumerable.Range(0, req.Byte()).Select(_ => (int)req.Byte()).ToList();
-            GoodsList(s, PROTOCOL_TYPE.A_AUCTION_SEARCH, cards, types, req.I32());
+            GoodsList(s, reply, cards, types, req.I32());
         }
 
-        /// <summary> The goods of the asked cards (all when none is asked) and sell types, not the asker's own, one page. </summary>
+        /// <summary> The goods of the asked cards (all when null) and sell types, not the asker's own, one page. </summary>
         static void GoodsList(Session s, PROTOCOL_TYPE reply, List<int> cards, List<int> types, int page)
         {
-            var found = AuctionOf(s.state).Where(g => g.seller != s.account && (cards.Count == 0 || cards.Contains(g.cardTID))
+            var found = AuctionOf(s.state).Where(g => g.seller != s.account && (cards == null || cards.Contains(g.cardTID))
                 && (types.Count == 0 || types.Contains(g.sellType))).ToList();
             var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(found.Count).I32(1).I32(page)
