@@ -4,7 +4,9 @@
 //   click PATH        clicks the button or toggle at that object path
 //   click PATH ONXXX  calls the screen's public handler ONXXX at that path, as the prefab's button
 //                     would (the prefabs that link buttons to handlers are not part of the code);
-//                     a handler that takes a value (a goods index) gets it after: click PATH ONXXX 0
+//                     a handler that takes a value (a goods index) gets it after: click PATH ONXXX 0;
+//                     one that takes a component (a toggle) gets it from PATH, or from the child
+//                     path after: click PATH ONXXX CHILD/PATH
 //   type PATH TEXT    types TEXT into the input field at that object path
 //   press PATH N      holds the pointer down on the object at that path for N frames, then lifts it
 //                     (a long press; a card's tap is "click PATH", its pointer click)
@@ -80,7 +82,7 @@ static class Program
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("error " + (ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex).Message);
+				Console.WriteLine("error " + (ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex));
 			}
 		}
 		return 0;
@@ -134,11 +136,11 @@ static class Program
 		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
 	}
 
-	// A screen's handlers: its public methods named On... that take nothing or one bool (a toggle's).
+	// A screen's handlers: its public methods named On... that take nothing or one bool, int or component (a toggle).
 	static IEnumerable<System.Reflection.MethodInfo> Handlers(UIBase screen)
 	{
 		return screen.GetType().GetMethods().Where(m => m.Name.StartsWith("On") && m.ReturnType == typeof(void)
-			&& m.DeclaringType != typeof(MonoBehaviour) && m.GetParameters().All(p => p.ParameterType == typeof(bool) || p.ParameterType == typeof(int)) && m.GetParameters().Length < 2);
+			&& m.DeclaringType != typeof(MonoBehaviour) && m.GetParameters().All(p => p.ParameterType == typeof(bool) || p.ParameterType == typeof(int) || typeof(Component).IsAssignableFrom(p.ParameterType)) && m.GetParameters().Length < 2);
 	}
 
 	static void Handle(GameObject go, string[] handler)
@@ -147,7 +149,10 @@ static class Program
 			foreach (System.Reflection.MethodInfo m in Handlers(screen).Where(m => m.Name == handler[0]))
 			{
 				var ps = m.GetParameters();
-				m.Invoke(screen, ps.Length == 0 ? null : new object[] { handler.Length == 1 ? true : Convert.ChangeType(handler[1], ps[0].ParameterType) });
+				if (ps.Length == 1 && typeof(Component).IsAssignableFrom(ps[0].ParameterType))
+					m.Invoke(screen, new object[] { (handler.Length == 1 ? go : Find(PathOf(go.transform) + "/" + handler[1])).GetComponent(ps[0].ParameterType) });
+				else
+					m.Invoke(screen, ps.Length == 0 ? null : new object[] { handler.Length == 1 ? true : Convert.ChangeType(handler[1], ps[0].ParameterType) });
 				return;
 			}
 		throw new ArgumentException(go.name + " has no handler " + handler[0]);
@@ -172,8 +177,8 @@ static class Program
 			Console.WriteLine("text " + path + " " + text.text.Replace("\n", "\\n"));
 		if (go.GetComponent<Button>() != null)
 			Console.WriteLine("button " + path + (go.GetComponent<Button>().interactable ? "" : " disabled"));
-		if (go.GetComponent<Toggle>() != null)
-			Console.WriteLine("toggle " + path + (go.GetComponent<Toggle>().isOn ? " on" : " off"));
+		if (go.GetComponent(typeof(Toggle)) is Toggle toggle)
+			Console.WriteLine("toggle " + path + (toggle.isOn ? " on" : " off"));
 		if (go.GetComponent<InputField>() != null)
 			Console.WriteLine("input " + path + " " + go.GetComponent<InputField>().text);
 		for (int i = 0; i < t.childCount; i++)

@@ -186,9 +186,9 @@ namespace UnityEngine
             return c;
         }
 
-        // A placeholder stands for a prefab that had the game's own components (and a model's Animator, a UI object's RectTransform) wired on it: asked for one, it has it.
+        // A placeholder stands for a prefab that had the game's own components (and a model's Animator, a UI object's RectTransform, a list item's Toggle, a list's layout group) wired on it: asked for one, it has it.
         public T GetComponent<T>() => (T)(object)(GetComponent(typeof(T)) ?? (placeholder && (typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract
-            && typeof(T).Assembly != typeof(GameObject).Assembly || typeof(T) == typeof(Animator) || typeof(T) == typeof(RectTransform)) ? AddComponent(typeof(T)) : null));
+            && typeof(T).Assembly != typeof(GameObject).Assembly || typeof(T) == typeof(Animator) || typeof(T) == typeof(RectTransform) || typeof(T) == typeof(UI.Toggle) || typeof(UI.LayoutGroup).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract) ? AddComponent(typeof(T)) : null));
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;

@@ -127,10 +127,16 @@ public class ModesTests
             Assert.True(scene.sceneUI.quickMatchPrepareUI.isActive);
             Assert.Equal(103, mgr.MyTeamTID);
             Assert.Equal(102, mgr.OpponentTeamTID);
-            // (The settings popup's stadium items want a Toggle on their placeholder prefab: applied as they stand.)
-            scene.sceneUI.quickMatchSettingUI.onClickApply();
-            scene.sceneUI.quickMatchPrepareUI.onClickUniform();
-            scene.sceneUI.quickMatchUniformUI.onClickApply();
+            // The settings popup's second weather, and the uniform popup's second uniform for my team.
+            scene.sceneUI.quickMatchPrepareUI.OnClickOption();
+            scene.sceneUI.quickMatchSettingUI.OnSelectWeather(1);
+            scene.sceneUI.quickMatchSettingUI.OnClickApply();
+            Assert.Equal(2, mgr.weatherOptionTID);
+            scene.sceneUI.quickMatchPrepareUI.OnClickUniform();
+            QuickMatchUniformItemUI uniform = scene.sceneUI.quickMatchUniformUI.GetComponentsInChildren<QuickMatchUniformItemUI>()[1];
+            uniform.OnToggle(true);
+            scene.sceneUI.quickMatchUniformUI.OnClickApply();
+            Assert.Equal(ItemTBL.GetData(uniform.itemTID).itemEffectValue, mgr.myTeam.uniformTID);
 
             // Watched, as MatchTests' game: the AI plays both sides (a loader handed in first is kept).
             mgr.matchDataMgr.ApplyGameLoader(new Match.GameLoader { playTypeBegin = Match.PlayType.View, playType = Match.PlayType.View });
@@ -139,6 +145,7 @@ public class ModesTests
             Assert.True(MatchLoaded);
             // The match is played on the two prepared teams, mine as the player's.
             Assert.Equal(mgr.MyTeamTID, mgr.matchDataMgr.teamMgr.GetUserTeam().teamTID);
+            Assert.Equal(mgr.myTeam.uniformTID, mgr.matchDataMgr.teamMgr.GetUserTeam().teamUniformTID);
             Assert.Equal(mgr.OpponentTeamTID, mgr.matchDataMgr.teamMgr.GetTeam(mgr.OpponentTeamField).teamTID);
 
             // The game, set into the 9th, ends and goes back to the quick match's result.
@@ -156,6 +163,17 @@ public class ModesTests
             scene.sceneUI.quickMatchModeSelectUI.onClickStatistics();
             FramesUntil(() => mgr.data.statistic_My != null);
             Assert.Equal(1, mgr.data.statistic_My[0].win);
+
+            // A second match from the result's rematch, in the same session, plays to its end and is recorded too.
+            scene.sceneUI.matchResultUI.OnClickRematch();
+            scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
+            Assert.True(PlayToTheEnd());
+            FramesUntil(() => AppScene.scene is QuickMatchScene);
+            FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_QUICKMATCH_AI_MATCH_END));
+            scene = (QuickMatchScene)AppScene.scene;
+            scene.sceneUI.quickMatchPrepareUI.onClickRecord();
+            FramesUntil(() => mgr.matchRecord[0].lstHistory.Count > 1);
+            Assert.Equal(2, mgr.matchRecord[0].lstHistory.Count);
         }
         finally { Done(); }
     }
