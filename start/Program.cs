@@ -82,7 +82,7 @@ static class Program
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("error " + (ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex));
+				Console.WriteLine("error " + (ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex).Message);
 			}
 		}
 		return 0;
