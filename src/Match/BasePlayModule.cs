@@ -227,8 +227,14 @@ namespace Match
 			}
 		}
 
+		/// <summary>
+		/// The fielding and running AIs are told who plays each side (the AI, this player, or the
+		/// other client), as they act only for a side this client drives.
+		/// </summary>
 		protected virtual void OnEnterReady2Hit()
 		{
+			Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(attackTeam.isAI ? MControlType.AI : attackTeam.isControl ? MControlType.Player : MControlType.Server);
+			Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(defenseTeam.isAI ? MControlType.AI : defenseTeam.isControl ? MControlType.Player : MControlType.Server);
 			Module.gameMgr.OnReset();
 			ActState.PlayCheer();
 
@@ -294,9 +300,14 @@ namespace Match
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowEnd);
 			Module.gameMgr.SetGameState(GameStateType.ThrowEnd);
 		}
+		/// <summary>
+		/// The ball is met: both AIs replay the play planned at the swing from the moment of
+		/// contact (the rewind: catch, throws and the batter's run are scheduled from here).
+		/// </summary>
 		protected virtual void OnEnterHit()
 		{
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Hit);
+			ActState.OnHitRewindStart();
 		}
 		/// <summary>A ball in play is fielded in the Control state.</summary>
 		protected virtual void OnUpdateHit()

@@ -170,15 +170,18 @@ public class MatchTests
     // J20: a single-player league game on GamePlayScene, as LeagueScene starts it (the match data,
     // a game loader, league mode, then the scene), watched (the AI plays both sides), through the
     // first half-inning: each pitch is thrown by the pitcher's animator graph, flies, is swung at
-    // or not and judged, the count goes on until the third out, and the sides change.
+    // or not and judged; a ball in play is fielded (catch, throw to a base) while the batter runs,
+    // a hit leaves him on first for the next batter, a grounder thrown to first and a caught fly
+    // are outs, until the third out, and the sides change.
     [Fact]
     public void WatchedGamePlaysTheFirstHalfInningToTheThirdOut()
     {
         LoadWatchedLeagueGame();
         try
         {
-            var pitches = new System.Collections.Generic.List<HitResult>();
-            int outs = 0;
+            var plays = new System.Collections.Generic.List<HitResult>();
+            int outs = 0, outsBefore = 0, inPlayOuts = 0;
+            bool inPlay = false, runnerOnFirst = false;
             GameStateType last = GameStateType.None;
             for (int i = 0; i < 1500 && last != GameStateType.ChangeInning; i++)
             {
@@ -186,12 +189,23 @@ public class MatchTests
                 GameManager gm = Match.Instance.gameMgr;
                 if (gm == null || gm.GetGameState() == last) continue;
                 last = gm.GetGameState();
-                if (last == GameStateType.TurnEnd) { pitches.Add(gm.gameInfo.hitResult); outs = gm.gameInfo.outCount; }
+                if (last == GameStateType.Control) { inPlay = true; outsBefore = gm.gameInfo.outCount; }
+                if (last == GameStateType.TurnEnd)
+                {
+                    plays.Add(gm.gameInfo.hitResult);
+                    outs = gm.gameInfo.outCount;
+                    if (inPlay && outs > outsBefore) inPlayOuts++;
+                    inPlay = false;
+                }
+                if (last == GameStateType.BatterAdmission && Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B) != null) runnerOnFirst = true;
             }
             Assert.Equal(GameStateType.ChangeInning, last);
             Assert.Equal(3, outs);
-            Assert.True(pitches.Count >= 3);
-            Assert.All(pitches, r => Assert.True(r != HitResult.None));
+            Assert.All(plays, r => Assert.True(r != HitResult.None));
+            Assert.Contains(HitResult.GroundBall, plays);
+            Assert.Contains(HitResult.FlyOut, plays);
+            Assert.True(runnerOnFirst);                              // a hit: the batter stays on first
+            Assert.Equal(3, inPlayOuts);                             // fielded: a grounder thrown out and two flies caught
             GameInfo info = Match.Instance.gameMgr.gameInfo;
             Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
             Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
@@ -288,6 +302,7 @@ public class MatchTests
         dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
         GameData.OnMatchMode(GameMode.League, GameSubMode.None);
         Engine.ThrowExceptions = true;
+        UnityEngine.Random.InitState(5);       // one fixed draw of pitches, swings and plays
         Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
         Engine.LoadScene("GamePlayScene");
     }

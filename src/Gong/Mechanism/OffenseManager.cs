@@ -140,7 +140,7 @@ namespace Gong.Mechanism
                 }
             }
 
-            AIFunc.SetBatterHitStep(batter_hitstep.swing);
+            AIFunc.SetBatterHitStep(batter_hitstep.swing, true);
             this.OnHitRunnerState(Instance.INFO_CONTAINER.isFoul);
         }
 
