@@ -101,9 +101,10 @@ public class PlayerManager
 
     
 
+    /// <summary>The animation events' handlers that Load registered go with the game (registered again, each would run once more a game).</summary>
     public void Destoy()
     {
-
+        PlayerAnimation.AnimEvent.Remove();
     }
 
     /// <summary>

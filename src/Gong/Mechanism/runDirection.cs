@@ -20,8 +20,9 @@ namespace Gong.Mechanism
 		OnBaseH			= 12,
 		TOTAL			= 13,
 
-		// Running back a base: Return_RunToH + base gives the return to that base.
-		Return_RunToH	= RunToH,
+		// A runner who reached a base stands on it: Return_RunToH + base gives OnBase1B to OnBaseH
+		// (the judge's wait for a run at home reads OnBaseH). Running back a base: Return_RunTo1B..3B.
+		Return_RunToH	= OnBatterBox,
 		Return_RunTo1B	= Return1B,
 		Return_RunTo2B	= Return2B,
 		Return_RunTo3B	= Return3B,
