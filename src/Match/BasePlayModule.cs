@@ -323,8 +323,11 @@ namespace Match
 		protected virtual void OnUpdateThrowEnd() { }
 		protected virtual void OnUpdateControl() { }
 
+		/// <summary>A foul is a strike up to the second (it never strikes a batter out); a network game's counts come from its server.</summary>
 		protected virtual void OnEnterTurnEnd()
 		{
+			if (gameInfo.hitResult == HitResult.Foul && gameInfo.strikeCount < 2 && !Module.gameMgr.isNetworkGame)
+				gameInfo.IncStrikeCount();
 			GameKeeper.OnSend_INGAME_TURNEND();
 		}
 		protected virtual void OnUpdateTurnEnd() { }
