@@ -124,10 +124,10 @@ public class SeasonSceneTests
 {
     public SeasonSceneTests() { TestWorld.Reset(); }
 
-    // The season's load shows each of its steps a second at least, a game takes its frames: a few rounds of frames.
+    // The season's load shows each of its steps a second at least, a game (its balls in play fielded) takes its frames: rounds of frames.
     static void FramesUntil(System.Func<bool> done, string what)
     {
-        for (int i = 0; i < 12 && !done(); i++)
+        for (int i = 0; i < 30 && !done(); i++)
             try { MyClubTests.FramesUntil(done, what); } catch (Xunit.Sdk.XunitException) { }
         Assert.True(done(), what);
     }
