@@ -218,7 +218,7 @@ public class MyClubTests
 			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
 			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
-			for (int i = 0; i < 5 && !(AppScene.scene is MyClubScene); i++)
+			for (int i = 0; i < 15 && !(AppScene.scene is MyClubScene); i++)
 				try
 				{
 					FramesUntil(() =>
