@@ -10,7 +10,7 @@
 //   type PATH TEXT    types TEXT into the input field at that object path
 //   press PATH N      holds the pointer down on the object at that path for N frames, then lifts it
 //                     (a long press; a card's tap is "click PATH", its pointer click)
-//   frames N          runs N frames (30 a second of game time)
+//   frames N          runs N frames (30 a second of game time, a millisecond at least each)
 //   quit
 // Each command's output ends with a line "ok" (or "error ..."), so scripts can drive it.
 using System;
@@ -71,7 +71,7 @@ static class Program
 				{
 					case "quit": return 0;
 					case "list": List(); break;
-					case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
+					case "frames": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
 					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2].Split(' ')); else Click(Find(words[1])); break;
 					case "press": Press(Find(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
 					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
@@ -127,6 +127,16 @@ static class Program
 		ExecuteEvents.Execute(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 	}
 
+	// A millisecond at least each, as a device's frames take time: the server's replies come in meanwhile.
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			Engine.Frame();
+			System.Threading.Thread.Sleep(1);
+		}
+	}
+
 	static void Press(GameObject go, int frames)
 	{
 		var data = new PointerEventData(EventSystem.current);
@@ -161,15 +171,14 @@ static class Program
 	static void List()
 	{
 		foreach (GameObject root in Engine.Roots().ToArray())
-			Walk(root.transform);
+			Walk(root.transform, Segment(root.transform));
 	}
 
-	static void Walk(Transform t)
+	static void Walk(Transform t, string path)
 	{
 		GameObject go = t.gameObject;
 		if (!go.activeInHierarchy)
 			return;
-		string path = PathOf(t);
 		foreach (UIBase screen in go.GetComponents<UIBase>())
 			Console.WriteLine("screen " + path + " " + screen.GetType().Name + " " + string.Join(" ", Handlers(screen).Select(m => m.Name).Distinct()));
 		Text text = go.GetComponent<Text>();
@@ -182,6 +191,6 @@ static class Program
 		if (go.GetComponent<InputField>() != null)
 			Console.WriteLine("input " + path + " " + go.GetComponent<InputField>().text);
 		for (int i = 0; i < t.childCount; i++)
-			Walk(t.GetChild(i));
+			Walk(t.GetChild(i), path + "/" + Segment(t.GetChild(i)));
 	}
 }

@@ -61,13 +61,13 @@ namespace UnityEngine
             Time.Advance(FrameTime);
             foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started).ToArray())
                 if (Live(mb) && mb.isActiveAndEnabled && !mb.started) { mb.started = true; Call(mb, "Start"); }
-            foreach (MonoBehaviour mb in Behaviours().ToArray())
+            foreach (MonoBehaviour mb in With("FixedUpdate"))
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
-            foreach (MonoBehaviour mb in Behaviours().ToArray())
+            foreach (MonoBehaviour mb in With("Update"))
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
             foreach (MonoBehaviour mb in Behaviours().ToArray())
             {
-                if (!Live(mb) || !mb.isActiveAndEnabled) continue;
+                if (mb.invokes.Count == 0 || !Live(mb) || !mb.isActiveAndEnabled) continue;
                 foreach (Invocation inv in mb.invokes.ToArray())
                     if (inv.at <= Time.time && Live(mb))
                     {
@@ -76,12 +76,12 @@ namespace UnityEngine
                     }
             }
             foreach (MonoBehaviour mb in Behaviours().ToArray())
-                if (Live(mb) && mb.gameObject.activeInHierarchy)
+                if (mb.coroutines.Count > 0 && Live(mb) && mb.gameObject.activeInHierarchy)
                     foreach (Coroutine co in mb.coroutines.ToArray()) co.Resume();
             foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && !go.isAsset && go.activeInHierarchy)
+                if (!go.destroyed && !go.isAsset && go.activeInHierarchy && go.components.Exists(c => c is Animator))
                     foreach (Animator a in go.components.OfType<Animator>().ToArray()) if (a.enabled) a.Tick(Time.deltaTime);
-            foreach (MonoBehaviour mb in Behaviours().ToArray())
+            foreach (MonoBehaviour mb in With("LateUpdate"))
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "LateUpdate");
             foreach (var td in timedDestroys.ToArray())
                 if (td.at <= Time.time) { timedDestroys.Remove(td); DestroyNow(td.obj); }
@@ -108,16 +108,40 @@ namespace UnityEngine
         public static IEnumerable<GameObject> AllGameObjects() => objects.Where(g => !g.destroyed && !g.isAsset).ToArray();
         public static IEnumerable<GameObject> Roots() => AllGameObjects().Where(g => g.transform.parent == null);
 
+        // The behaviours of the live objects, in the objects' order; made again after an object or component comes or goes (never changed once made).
+        static List<MonoBehaviour> behaviours;
+        internal static void ObjectsChanged() { behaviours = null; callers.Clear(); }
+        // Of those, the ones whose class has the life-cycle method (made again with them).
+        static readonly Dictionary<string, MonoBehaviour[]> callers = new Dictionary<string, MonoBehaviour[]>();
+        static readonly Dictionary<(Type, string), bool> callable = new Dictionary<(Type, string), bool>();
+        static MonoBehaviour[] With(string method)
+        {
+            if (!callers.TryGetValue(method, out MonoBehaviour[] list))
+                callers[method] = list = Behaviours().Where(mb =>
+                {
+                    if (!callable.TryGetValue((mb.GetType(), method), out bool has))
+                        callable[(mb.GetType(), method)] = has = FindMethod(mb.GetType(), method)?.GetParameters().Length == 0;
+                    return has;
+                }).ToArray();
+            return list;
+        }
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && !go.isAsset)
-                    foreach (Component c in go.components.ToArray())
-                        if (c is MonoBehaviour mb && !mb.destroyed) yield return mb;
+            if (behaviours == null)
+            {
+                behaviours = new List<MonoBehaviour>();
+                foreach (GameObject go in objects)
+                    if (!go.destroyed && !go.isAsset)
+                        foreach (Component c in go.components)
+                            if (c is MonoBehaviour mb && !mb.destroyed) behaviours.Add(mb);
+            }
+            return behaviours;
         }
+        /// <summary>Bumped whenever an object's activity, parent, asset mark or life changes: a kept activeInHierarchy older than it is read again.</summary>
+        internal static int HierarchyVersion;
         static bool Live(Object o) => !o.destroyed;
 
-        internal static void Register(GameObject go) => objects.Add(go);
+        internal static void Register(GameObject go) { objects.Add(go); ObjectsChanged(); }
 
         internal static MethodInfo FindMethod(Type t, string name)
         {
@@ -225,7 +249,9 @@ namespace UnityEngine
             if (detach) go.transform.parent?.children.Remove(go.transform);
             go.destroyed = true;
             go.transform.destroyed = true;
+            HierarchyVersion++;
             objects.Remove(go);
+            ObjectsChanged();
         }
 
         static void DestroyComponent(Component c)
@@ -240,6 +266,7 @@ namespace UnityEngine
             }
             c.destroyed = true;
             c.gameObject?.components.Remove(c);
+            ObjectsChanged();
         }
 
         internal class Invocation

@@ -120,7 +120,8 @@ namespace UnityEngine
         /// <summary>The root of a placeholder prefab (or its copy): its fields are filled as a prefab of its own.</summary>
         internal bool prefabRoot;
         // A prefab asset (from Resources or a bundle): never woken, never in the scene's lists.
-        internal bool isAsset;
+        internal bool isAsset { get => asset; set { asset = value; Engine.HierarchyVersion++; Engine.ObjectsChanged(); } }
+        bool asset;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, (Type[])null) { }
@@ -142,6 +143,7 @@ namespace UnityEngine
         {
             c.gameObjectRef = this;
             components.Add(c);
+            Engine.ObjectsChanged();
         }
 
         public Transform transform => (Transform)components[0];
@@ -150,7 +152,21 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool isStatic { get; set; }
         public bool activeSelf => activeSelfFlag;
-        public bool activeInHierarchy => !destroyed && !isAsset && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        // Kept until any object's activity, parent, asset mark or life changes (Engine.HierarchyVersion).
+        int activeAt = -1;
+        bool activeKept;
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (activeAt != Engine.HierarchyVersion)
+                {
+                    activeKept = !destroyed && !isAsset && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+                    activeAt = Engine.HierarchyVersion;
+                }
+                return activeKept;
+            }
+        }
         public bool CompareTag(string t) => tag == t;
         public SceneManagement.Scene scene => default;
 
@@ -159,6 +175,7 @@ namespace UnityEngine
             if (activeSelfFlag == value) return;
             bool was = activeInHierarchy;
             activeSelfFlag = value;
+            Engine.HierarchyVersion++;
             bool now = activeInHierarchy;
             if (was != now) Engine.ActivationChanged(this, now);
         }
@@ -172,6 +189,7 @@ namespace UnityEngine
                 var rt = new RectTransform();
                 rt.CopyFrom(old);
                 components[0] = rt;
+                Engine.ObjectsChanged();
                 rt.gameObjectRef = this;
                 return rt;
             }
@@ -181,7 +199,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             if (placeholder) Placeholders.Fill(c, this);
-            if (placeholder && prefabRoot && Placeholders.SavedHidden(type)) activeSelfFlag = false;
+            if (placeholder && prefabRoot && Placeholders.SavedHidden(type)) { activeSelfFlag = false; Engine.HierarchyVersion++; }
             Engine.ComponentAdded(c);
             return c;
         }
@@ -385,6 +403,7 @@ namespace UnityEngine
             if (parentRef != null) parentRef.children[parentRef.children.IndexOf(o)] = this;
             children.AddRange(o.children);
             foreach (Transform c in children) c.parentRef = this;
+            Engine.HierarchyVersion++;
         }
 
         public Transform parent { get => parentRef; set => SetParent(value, true); }
@@ -401,6 +420,7 @@ namespace UnityEngine
             bool was = gameObject.activeInHierarchy;
             parentRef?.children.Remove(this);
             parentRef = p;
+            Engine.HierarchyVersion++;
             p?.children.Add(this);
             if (worldPositionStays)
             {
@@ -527,6 +547,7 @@ namespace UnityEngine
             map[src] = go; map[src.transform] = t;
             typeof(Transform).GetField("parentRef", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, parent);
             parent?.children.Add(t);
+            Engine.HierarchyVersion++;
             foreach (Component c in src.components)
             {
                 if (c is Transform || c.destroyed) continue;
