@@ -49,8 +49,9 @@ namespace Match
 
         public void SetupActorBatter()
         {
+            // An actor first made as a fielder has no runner AI: SetupAI makes it for the batter's role and registers it.
             if (actor != null && actorPosition == E_PLAYER_POSITION.ePP_BATTER)
-                Mechanism.Instance.SetRunner(actor.aiRunner);
+                Mechanism.Instance.SetupAI(actor);
         }
 
         public bool isActorSetupDone()

@@ -127,6 +127,12 @@ namespace Gong.Mechanism
                     OnBatterHit();
                     break;
 
+                case FIELD_FORMATION_EVENT.Defender_Run_To_Base:
+                    // The fielder who runs the ball to a base takes it over: there he tags its runner
+                    // (ExpectTime_BaseOwner) instead of running to it again.
+                    baseOwner[dManager.RUN_TO_BASE_MANAGER.Base] = dManager.RUN_TO_BASE_MANAGER.Player.DefenseRole;
+                    break;
+
                 case FIELD_FORMATION_EVENT.Inning_End:
                     reserved.Clear();
                     Vector3 dugout = Instance.INFO_CONTAINER.inningType == InningType.Top ? HomeDugout : AwayDugout;
