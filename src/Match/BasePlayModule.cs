@@ -328,7 +328,42 @@ namespace Match
 		{
 			if (gameInfo.hitResult == HitResult.Foul && gameInfo.strikeCount < 2 && !Module.gameMgr.isNetworkGame)
 				gameInfo.IncStrikeCount();
+			if (Module.gameMgr.isLocalGame && !Module.gameMgr.isHighlightGame)
+				RecordAtBat();
 			GameKeeper.OnSend_INGAME_TURNEND();
+		}
+
+		/// <summary>
+		/// An at-bat that ended goes to the batter's and pitcher's records and to the game's situations
+		/// (the result screen's hits, homeruns and strikeouts), as the simulator records its own; a ball
+		/// in play by the base the batter reached, or his out.
+		/// </summary>
+		void RecordAtBat()
+		{
+			RunnerAI runner = Gong.Mechanism.Instance.GetRunner(batter.actorPosition);
+			switch (gameInfo.hitResult)
+			{
+				case HitResult.StrikeOut: GameRecorder.OnStrikeOut(batter); GameRecorder.OnSituation(GameSituationType.SO, batter); break;
+				case HitResult.Balls: GameRecorder.OnBaseOnBalls(batter); GameRecorder.OnSituation(GameSituationType.BB, batter); break;
+				case HitResult.HitByPitch: GameRecorder.OnHitByPitchedBall(batter); GameRecorder.OnSituation(GameSituationType.HBP, batter); break;
+				case HitResult.Homerun: GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); break;
+				case HitResult.GroundDouble: GameRecorder.OnDoubleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_2B, batter); break;
+				case HitResult.SacrificeFly: GameRecorder.OnSacrificeHit(batter); GameRecorder.OnSituation(GameSituationType.SF, batter); break;
+				case HitResult.SacrificeBunt: GameRecorder.OnSacrificeHit(batter); GameRecorder.OnSituation(GameSituationType.SAC, batter); break;
+				case HitResult.FlyOut:
+				case HitResult.BuntOut:
+				case HitResult.GroundBall:
+					if (runner == null || runner.isOut)
+					{
+						GameRecorder.OnHitOut(batter);
+						GameRecorder.OnSituation(gameInfo.hitResult == HitResult.GroundBall ? GameSituationType.GO : GameSituationType.AO, batter);
+					}
+					else if (runner.isScore || runner.currentBase == MBaseType.BaseH) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); }
+					else if (runner.currentBase == MBaseType.Base3) { GameRecorder.OnTripleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_3B, batter); }
+					else if (runner.currentBase == MBaseType.Base2) { GameRecorder.OnDoubleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_2B, batter); }
+					else { GameRecorder.OnSingleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT, batter); }
+					break;
+			}
 		}
 		protected virtual void OnUpdateTurnEnd() { }
 		/// <summary>An at-bat that ended leaves the next batter a fresh count.</summary>

@@ -202,6 +202,8 @@ public class MatchTests
             Assert.Equal(3, outs);
             Assert.All(plays, r => Assert.True(r != HitResult.None));
             Assert.True(inPlayOuts > 0);                             // fielded: a grounder thrown out or a fly caught
+            // each at-bat that ended is in the game's situations (the result screen's hits and strikeouts)
+            Assert.Equal(plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
             GameInfo info = Match.Instance.gameMgr.gameInfo;
             Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
             Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
