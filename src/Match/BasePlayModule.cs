@@ -336,14 +336,21 @@ namespace Match
 		/// <summary>
 		/// An at-bat that ended goes to the batter's and pitcher's records and to the game's situations
 		/// (the result screen's hits, homeruns and strikeouts), as the simulator records its own; a ball
-		/// in play by the base the batter reached, or his out.
+		/// in play by the base the batter reached (home: a homerun), or an out when he reached none; a
+		/// batter safe while another runner is put out (a fielder's choice) has an at-bat and no hit.
 		/// </summary>
 		void RecordAtBat()
 		{
 			RunnerAI runner = Gong.Mechanism.Instance.GetRunner(batter.actorPosition);
+			// A third strike is judged on the pitch (hitResult Strike): its turn result tells it.
+			if (gameInfo.turnResult == TurnResult.StrikeOut)
+			{
+				GameRecorder.OnStrikeOut(batter);
+				GameRecorder.OnSituation(GameSituationType.SO, batter);
+				return;
+			}
 			switch (gameInfo.hitResult)
 			{
-				case HitResult.StrikeOut: GameRecorder.OnStrikeOut(batter); GameRecorder.OnSituation(GameSituationType.SO, batter); break;
 				case HitResult.Balls: GameRecorder.OnBaseOnBalls(batter); GameRecorder.OnSituation(GameSituationType.BB, batter); break;
 				case HitResult.HitByPitch: GameRecorder.OnHitByPitchedBall(batter); GameRecorder.OnSituation(GameSituationType.HBP, batter); break;
 				case HitResult.Homerun: GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); break;
@@ -353,12 +360,13 @@ namespace Match
 				case HitResult.FlyOut:
 				case HitResult.BuntOut:
 				case HitResult.GroundBall:
-					if (runner == null || runner.isOut)
+					if (runner == null || runner.isOut || !runner.isBaseReach && !runner.isScore)
 					{
 						GameRecorder.OnHitOut(batter);
 						GameRecorder.OnSituation(gameInfo.hitResult == HitResult.GroundBall ? GameSituationType.GO : GameSituationType.AO, batter);
 					}
-					else if (runner.isScore || runner.currentBase == MBaseType.BaseH) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); }
+					else if (AIFunc.GetRunnerCount(RunnerCountType.dead) > 0) { GameRecorder.OnAtBat(batter); GameRecorder.OnSituation(GameSituationType.GO, batter); }
+					else if (runner.isScore) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); }
 					else if (runner.currentBase == MBaseType.Base3) { GameRecorder.OnTripleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_3B, batter); }
 					else if (runner.currentBase == MBaseType.Base2) { GameRecorder.OnDoubleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_2B, batter); }
 					else { GameRecorder.OnSingleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT, batter); }

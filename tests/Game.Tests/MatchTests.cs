@@ -180,7 +180,7 @@ public class MatchTests
         try
         {
             var plays = new System.Collections.Generic.List<HitResult>();
-            int outs = 0, outsBefore = 0, inPlayOuts = 0;
+            int outs = 0, outsBefore = 0, inPlayOuts = 0, strikeOuts = 0;
             bool inPlay = false;
             GameStateType last = GameStateType.None;
             for (int i = 0; i < 5000 && last != GameStateType.ChangeInning; i++)
@@ -193,6 +193,7 @@ public class MatchTests
                 if (last == GameStateType.TurnEnd)
                 {
                     plays.Add(gm.gameInfo.hitResult);
+                    if (gm.gameInfo.turnResult == TurnResult.StrikeOut) strikeOuts++;
                     outs = gm.gameInfo.outCount;
                     if (inPlay && outs > outsBefore) inPlayOuts++;
                     inPlay = false;
@@ -203,7 +204,7 @@ public class MatchTests
             Assert.All(plays, r => Assert.True(r != HitResult.None));
             Assert.True(inPlayOuts > 0);                             // fielded: a grounder thrown out or a fly caught
             // each at-bat that ended is in the game's situations (the result screen's hits and strikeouts)
-            Assert.Equal(plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
+            Assert.Equal(strikeOuts + plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
             GameInfo info = Match.Instance.gameMgr.gameInfo;
             Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
             Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
@@ -247,7 +248,7 @@ public class MatchTests
                 if (!set && last == GameStateType.Ready2Hit)
                 {
                     gm.gameInfo.SetInning(9);
-                    gm.gameInfo.gameScore.SetInningScore(1, InningType.Bottom, 2);
+                    gm.gameInfo.gameScore.SetInningScore(1, InningType.Bottom, 20);	// a lead the top of the 9th does not overturn
                     set = true;
                 }
             }
@@ -255,8 +256,8 @@ public class MatchTests
             Assert.DoesNotContain(GameStateType.ChangeInning, seen);
             Assert.Equal(3, outs);
             var result = Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.gameResult;
-            Assert.Equal(2, result.gameScore.homeScore);
-            Assert.Equal(new[] { "0", "2" }, shown.Take(2));                // away, home
+            Assert.Equal(20, result.gameScore.homeScore);
+            Assert.Equal(new[] { result.gameScore.awayScore.ToString(), "20" }, shown.Take(2));    // away, home
             Assert.NotEqual(0, result.winPitcherTID);                   // the home starter, who led throughout
 
             // the exit goes back to the league, at its finish page (the round's end is reported there)

@@ -227,7 +227,7 @@ public class MyClubTests
 						if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
 						{
 							gm.gameInfo.SetInning(9);
-							gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 2);
+							gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 20);	// a lead the top of the 9th does not overturn
 						}
 						return AppScene.scene is MyClubScene;
 					}, "back in the club");
@@ -235,7 +235,7 @@ public class MyClubTests
 				catch (Xunit.Sdk.XunitException) { }
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 			scene = AppScene.scene;
-			Assert.Equal(2, match.gameResult.homeScore);
+			Assert.Equal(20, match.gameResult.homeScore);
 			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight) == 1, "result recorded");
 			// The last placement match gives the club its point, shown in the placement result box.
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
