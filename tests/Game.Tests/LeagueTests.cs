@@ -21,7 +21,9 @@ public class LeagueTests
 	/// <summary> Runs frames (the network's too) until done says so. </summary>
 	static void RunUntil(Func<bool> done, int frames = 600)
 	{
-		for (int i = 0; i < frames && !done(); i++)
+		// The frames, and 30 seconds at least: the server's replies take real time, whatever a frame takes.
+		DateTime until = DateTime.Now.AddSeconds(30);
+		for (int i = 0; (i < frames || DateTime.Now < until) && !done(); i++)
 		{
 			Engine.Frame();
 			Thread.Sleep(2);

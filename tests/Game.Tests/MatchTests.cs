@@ -215,6 +215,34 @@ public class MatchTests
         }
     }
 
+    // Fielding: a fielder who runs the ball to a base not his own takes it over, so there he is
+    // expected to tag (the base owner's play) instead of running to it again, zero seconds each time.
+    [Fact]
+    public void AFielderWhoRunsTheBallToABaseTagsThereInsteadOfRunningAgain()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            for (int i = 0; i < 2000 && Match.Instance.gameMgr?.GetGameState() != GameStateType.Ready2Hit; i++)
+                Engine.Frame();
+            var defense = Gong.Mechanism.Instance.DEFENSE_MANAGER;
+            Gong.Mechanism.DPlayer second = defense.GetDPlayer(E_PLAYER_POSITION.ePP_2B);
+            second.State = Gong.Mechanism.DEFENSE_STATE_TYPE.HaveBall;
+            var home = defense.TIME_EXPECT_MANAGER.TimeExpectPerBase[(int)Gong.Mechanism.MBaseType.BaseH];
+            defense.TIME_EXPECT_MANAGER.ExpectTime_Simple(second);
+            Assert.NotEqual(Gong.Mechanism.DEFENSE_STATE_TYPE.Tag, home.Type);   // home is the catcher's
+
+            defense.RUN_TO_BASE_MANAGER.Setup(new Gong.Mechanism.DBaseDefenseTimeInfo { Player = second, Base = Gong.Mechanism.MBaseType.BaseH }, defense.CurTime);
+            defense.FIELD_FORMATION_MANAGER.OnEvent(Gong.Mechanism.FIELD_FORMATION_EVENT.Defender_Run_To_Base);
+            defense.TIME_EXPECT_MANAGER.ExpectTime_Simple(second);
+            Assert.Equal(Gong.Mechanism.DEFENSE_STATE_TYPE.Tag, home.Type);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J20, the end: a watched league game set into the top of the 9th with the home side ahead
     // (through its scoreboard, as an inning change would leave it); the third out ends the game:
     // GameEnd, the result screen shows the engine's score, the records are closed and gathered.
