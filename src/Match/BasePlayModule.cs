@@ -227,14 +227,20 @@ namespace Match
 			}
 		}
 
+		/// <summary>Who plays a side: the AI, this player, or the other client.</summary>
+		static MControlType ControlTypeOf(Team team)
+		{
+			return team.isAI ? MControlType.AI : team.isControl ? MControlType.Player : MControlType.Server;
+		}
+
 		/// <summary>
-		/// The fielding and running AIs are told who plays each side (the AI, this player, or the
-		/// other client), as they act only for a side this client drives.
+		/// The fielding and running AIs are told who plays each side, as they act only for a side
+		/// this client drives.
 		/// </summary>
 		protected virtual void OnEnterReady2Hit()
 		{
-			Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(attackTeam.isAI ? MControlType.AI : attackTeam.isControl ? MControlType.Player : MControlType.Server);
-			Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(defenseTeam.isAI ? MControlType.AI : defenseTeam.isControl ? MControlType.Player : MControlType.Server);
+			Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(ControlTypeOf(attackTeam));
+			Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(ControlTypeOf(defenseTeam));
 			Module.gameMgr.OnReset();
 			ActState.PlayCheer();
 
@@ -342,15 +348,9 @@ namespace Match
 		void RecordAtBat()
 		{
 			RunnerAI runner = Gong.Mechanism.Instance.GetRunner(batter.actorPosition);
-			// A third strike is judged on the pitch (hitResult Strike): its turn result tells it.
-			if (gameInfo.turnResult == TurnResult.StrikeOut)
-			{
-				GameRecorder.OnStrikeOut(batter);
-				GameRecorder.OnSituation(GameSituationType.SO, batter);
-				return;
-			}
 			switch (gameInfo.hitResult)
 			{
+				case HitResult.StrikeOut: GameRecorder.OnStrikeOut(batter); GameRecorder.OnSituation(GameSituationType.SO, batter); break;
 				case HitResult.Balls: GameRecorder.OnBaseOnBalls(batter); GameRecorder.OnSituation(GameSituationType.BB, batter); break;
 				case HitResult.HitByPitch: GameRecorder.OnHitByPitchedBall(batter); GameRecorder.OnSituation(GameSituationType.HBP, batter); break;
 				case HitResult.Homerun: GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); break;

@@ -59,13 +59,13 @@ namespace UnityEngine
         {
             FrameCount++;
             Time.Advance(FrameTime);
-            foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started).ToArray())
+            foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started))
                 if (Live(mb) && mb.isActiveAndEnabled && !mb.started) { mb.started = true; Call(mb, "Start"); }
             foreach (MonoBehaviour mb in With("FixedUpdate"))
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in With("Update"))
                 if (Live(mb) && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
-            foreach (MonoBehaviour mb in Behaviours().ToArray())
+            foreach (MonoBehaviour mb in Behaviours())
             {
                 if (mb.invokes.Count == 0 || !Live(mb) || !mb.isActiveAndEnabled) continue;
                 foreach (Invocation inv in mb.invokes.ToArray())
@@ -75,7 +75,7 @@ namespace UnityEngine
                         Call(mb, inv.method);
                     }
             }
-            foreach (MonoBehaviour mb in Behaviours().ToArray())
+            foreach (MonoBehaviour mb in Behaviours())
                 if (mb.coroutines.Count > 0 && Live(mb) && mb.gameObject.activeInHierarchy)
                     foreach (Coroutine co in mb.coroutines.ToArray()) co.Resume();
             foreach (GameObject go in objects.ToArray())

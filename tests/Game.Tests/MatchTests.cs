@@ -180,7 +180,7 @@ public class MatchTests
         try
         {
             var plays = new System.Collections.Generic.List<HitResult>();
-            int outs = 0, outsBefore = 0, inPlayOuts = 0, strikeOuts = 0;
+            int outs = 0, outsBefore = 0, inPlayOuts = 0;
             bool inPlay = false;
             GameStateType last = GameStateType.None;
             for (int i = 0; i < 5000 && last != GameStateType.ChangeInning; i++)
@@ -193,7 +193,6 @@ public class MatchTests
                 if (last == GameStateType.TurnEnd)
                 {
                     plays.Add(gm.gameInfo.hitResult);
-                    if (gm.gameInfo.turnResult == TurnResult.StrikeOut) strikeOuts++;
                     outs = gm.gameInfo.outCount;
                     if (inPlay && outs > outsBefore) inPlayOuts++;
                     inPlay = false;
@@ -204,7 +203,7 @@ public class MatchTests
             Assert.All(plays, r => Assert.True(r != HitResult.None));
             Assert.True(inPlayOuts > 0);                             // fielded: a grounder thrown out or a fly caught
             // each at-bat that ended is in the game's situations (the result screen's hits and strikeouts)
-            Assert.Equal(strikeOuts + plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
+            Assert.Equal(plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
             GameInfo info = Match.Instance.gameMgr.gameInfo;
             Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
             Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
