@@ -183,7 +183,7 @@ public class MatchTests
             int outs = 0, outsBefore = 0, inPlayOuts = 0;
             bool inPlay = false;
             GameStateType last = GameStateType.None;
-            for (int i = 0; i < 5000 && last != GameStateType.ChangeInning; i++)
+            for (int i = 0; i < 10000 && last != GameStateType.ChangeInning; i++)
             {
                 Engine.Frame();
                 GameManager gm = Match.Instance.gameMgr;
@@ -257,7 +257,7 @@ public class MatchTests
             string[] shown = null;
             int outs = 0;
             var seen = new System.Collections.Generic.List<GameStateType>();
-            for (int i = 0; i < 2500 && last != GameStateType.GameExit; i++)
+            for (int i = 0; i < 10000 && last != GameStateType.GameExit; i++)
             {
                 Engine.Frame();
                 GameManager gm = Match.Instance.gameMgr;

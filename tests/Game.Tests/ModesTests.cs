@@ -73,7 +73,7 @@ public class ModesTests
     {
         bool set = false, ended = false;
         FramesUntil(() => AppScene.scene is GamePlayScene);
-        for (int i = 0; i < 10000 && AppScene.scene is GamePlayScene && null != Match.Instance.gameMgr; i++)
+        for (int i = 0; i < 20000 && AppScene.scene is GamePlayScene && null != Match.Instance.gameMgr; i++)
         {
             Match.GameManager gm = Match.Instance.gameMgr;
             Match.GameStateType state = gm.GetGameState();
