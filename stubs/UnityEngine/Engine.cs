@@ -113,16 +113,10 @@ namespace UnityEngine
         internal static void ObjectsChanged() { behaviours = null; callers.Clear(); }
         // Of those, the ones whose class has the life-cycle method (made again with them).
         static readonly Dictionary<string, MonoBehaviour[]> callers = new Dictionary<string, MonoBehaviour[]>();
-        static readonly Dictionary<(Type, string), bool> callable = new Dictionary<(Type, string), bool>();
         static MonoBehaviour[] With(string method)
         {
             if (!callers.TryGetValue(method, out MonoBehaviour[] list))
-                callers[method] = list = Behaviours().Where(mb =>
-                {
-                    if (!callable.TryGetValue((mb.GetType(), method), out bool has))
-                        callable[(mb.GetType(), method)] = has = FindMethod(mb.GetType(), method)?.GetParameters().Length == 0;
-                    return has;
-                }).ToArray();
+                callers[method] = list = Behaviours().Where(mb => Callable(mb.GetType(), method) != null).ToArray();
             return list;
         }
         static IEnumerable<MonoBehaviour> Behaviours()
@@ -153,10 +147,22 @@ namespace UnityEngine
             return m;
         }
 
+        // The method that Call invokes: FindMethod's, when it takes no parameters (else null).
+        static readonly Dictionary<(Type, string), MethodInfo> callable = new Dictionary<(Type, string), MethodInfo>();
+        static MethodInfo Callable(Type t, string name)
+        {
+            if (!callable.TryGetValue((t, name), out MethodInfo m))
+            {
+                m = FindMethod(t, name);
+                callable[(t, name)] = m = m?.GetParameters().Length == 0 ? m : null;
+            }
+            return m;
+        }
+
         internal static void Call(MonoBehaviour mb, string name)
         {
-            MethodInfo m = FindMethod(mb.GetType(), name);
-            if (m == null || m.GetParameters().Length != 0) return;
+            MethodInfo m = Callable(mb.GetType(), name);
+            if (m == null) return;
             try
             {
                 object r = m.Invoke(mb, null);

@@ -189,7 +189,6 @@ namespace UnityEngine
                 var rt = new RectTransform();
                 rt.CopyFrom(old);
                 components[0] = rt;
-                Engine.ObjectsChanged();
                 rt.gameObjectRef = this;
                 return rt;
             }
