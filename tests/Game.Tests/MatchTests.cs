@@ -38,6 +38,16 @@ public class MatchTests
         Assert.All(result.awayTeamRecord.batterRecords, r => Assert.True(r.GetRecord(BatterRecord.Type.Bat) + r.GetRecord(BatterRecord.Type.Balls) > 0));
     }
 
+    // A fielder who catches a relay on the run (a rounding catch) takes the motion row that the
+    // code names for it: the throw's start reads the catch's motion (a null one threw in CI).
+    [Fact]
+    public void ARoundingCatchTakesItsOwnMotion()
+    {
+        AppData.Initialize();
+        var info = new Gong.Mechanism.DThrowCatchInfo { Player = new GameObject("fielder").AddComponent<Gong.Mechanism.DPlayer>(), isRounding = true };
+        Assert.NotNull(Gong.Mechanism.DThrowCatchFunc.SelectMotion(info));
+    }
+
     // The count stops at four balls and three strikes; the full-count rule starts every batter at
     // three balls and two strikes.
     [Fact]
