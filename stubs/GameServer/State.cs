@@ -1,6 +1,7 @@
 // The stand-in server's memory: accounts with their money, club, player cards and items, seeded at
 // start. Nothing is written to disk; every start begins from the seed.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -8,6 +9,10 @@ namespace GameServer
     {
         public int itemTID, playerTID, purchaseType, trainLevel, trainLevelBeforeReset;
         public bool isNew;
+        /// <summary> The club card's training exp, lock, condition steps raised and three skill slots (a skill TID, -1 a slot it lacks). </summary>
+        public int exp, conditionUp;
+        public bool isLock;
+        public int[] skills;
     }
 
     public class Account
@@ -42,9 +47,29 @@ namespace GameServer
 
         public Card AddCard(Account a, int playerTID)
         {
-            var c = new Card { itemTID = nextCardTID++, playerTID = playerTID, isNew = true };
+            var c = new Card { itemTID = nextCardTID++, playerTID = playerTID, isNew = true, skills = NewSkills(playerTID) };
             a.cards.Add(c);
             return c;
+        }
+
+        static readonly System.Random random = new System.Random();
+
+        /// <summary>
+        /// A new card's skill slots: each slot the card has by its chance (PlayerMyClub's skillSlotPer)
+        /// holds a first-level skill of its position (MyClubPlayerSkillList: pitcher, batter or all).
+        /// </summary>
+        public static int[] NewSkills(int playerTID)
+        {
+            int[] slots = { -1, -1, -1 };
+            int[] club = Tables.Rows("PlayerMyClub").FirstOrDefault(r => r[0] == playerTID);
+            int[] player = Tables.Rows("Player").FirstOrDefault(r => r[0] == playerTID);
+            if (club == null || player == null) return slots;
+            int posType = new[] { 1, 10, 11, 12 }.Contains(player[9]) ? 1 : 2;      // PlayerPosition P, SP, RP, CP pitch
+            var fit = Tables.Rows("MyClubPlayerSkillList").Where(r => r[9] == r[8] && (r[4] == 0 || r[4] == posType)).ToList();
+            for (int i = 0; i < slots.Length; i++)
+                if (random.Next(100) < club[4 + i])
+                    slots[i] = fit.Count == 0 ? 0 : fit[random.Next(fit.Count)][0];
+            return slots;
         }
 
         /// <summary> One account (its device is taken from the first login unless given), with a club, cards and items. </summary>

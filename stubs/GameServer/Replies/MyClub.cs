@@ -8,7 +8,7 @@ using Net;
 
 namespace GameServer
 {
-    static class MyClubReplies
+    static partial class MyClubReplies
     {
         /// <summary> The club's own state, by account id (the shared State has only the created flag). </summary>
         class Club
@@ -108,13 +108,13 @@ namespace GameServer
             foreach (Card card in a.cards)
             {
                 b.I32(card.itemTID).I32(card.playerTID)
-                 .U8(card.isNew ? 1 : 0).U8(0)                  // gain state, lock
+                 .U8(card.isNew ? 1 : 0).U8(card.isLock ? 1 : 0)   // gain state, lock
                  .I32(0).U8(card.trainLevel)                    // training sub id, level
-                 .I32(1).U8(0)                                  // condition, weight
+                 .I32(ConditionTID).U8(card.conditionUp)        // condition, weight (its steps raised)
                  .U8(0).U8(0)                                   // stamina used, fatigue
                  .I64(0);                                       // last update time (0.0)
                 foreach (int stat in TrainedStats(card)) b.U8(stat);
-                for (int j = 0; j < 3; j++) b.I32(0);           // three open skill slots
+                foreach (int skill in card.skills) b.I32(skill);
             }
             b.U8(c.lineup.Count);
             foreach (var (card, position, order) in c.lineup)
@@ -428,9 +428,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A training of a card (MyClubTraining by type: 1 combined, 2 chosen; money type, price, the
-        /// detail stat's extra price): paid, the training counted up and a detail stat raised, the chosen
-        /// one or (combined, or none chosen) one at random.
+        /// A training of a card whose exp bar is full (MyClubTraining by type: 1 combined, 2 chosen;
+        /// money type, price, the detail stat's extra price): paid, the training counted up, its exp
+        /// spent and a detail stat raised: the chosen one, else one of the chosen stat's
+        /// (MyClubTrainingStat), else (combined) one at random.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_MYCLUB_CARD_TRAINING)]
         static void CardTraining(Session s, Req req)
@@ -440,18 +441,20 @@ namespace GameServer
             Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
             int[] row = Tables.Rows("MyClubTraining").FirstOrDefault(r => r[1] == type);
             bool chosen = type == 2 && detailStat < DetailStats;
+            var ofStat = Tables.Rows("MyClubTrainingStat").Where(r => type == 2 && r[0] == stat).Select(r => r[2]).ToList();
             long cost = row == null ? 0 : row[3] + (chosen ? row[4] : 0);
             ref long money = ref a.gold;
             if (row != null && row[2] == 1) money = ref a.cash;
-            if (card == null || row == null || money < cost)
+            if (card == null || row == null || money < cost || card.exp < MaxExp(card) || card.trainLevel >= MaxTrainings(card))
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32(Refused));
                 return;
             }
             money -= cost;
-            if (!chosen) detailStat = random.Next(DetailStats);
+            if (!chosen) detailStat = ofStat.Count > 0 ? ofStat[random.Next(ofStat.Count)] : random.Next(DetailStats);
             TrainedStats(card)[detailStat]++;
             card.trainLevel++;
+            card.exp = 0;
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(cardUID).U8(detailStat).U8(card.trainLevel)
                 .I32(0).I64(a.myClubTP).I32(0).I32(a.myClubSP).I64(a.gold).I64(a.cash));    // no TP used, no ruby
@@ -502,7 +505,7 @@ namespace GameServer
             offer[slot] = (o.card, true);
             Card card = s.state.AddCard(a, o.card);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot).I32(card.itemTID).I32(card.playerTID)
-                .I32(1).I32(0).I32(0).I32(0).I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));    // condition, three open skill slots
+                .I32(ConditionTID).I32(card.skills[0]).I32(card.skills[1]).I32(card.skills[2]).I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
         }
 
         /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
