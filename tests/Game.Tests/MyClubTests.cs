@@ -355,4 +355,86 @@ public class MyClubTests
 			Assert.False(trainButton.gameObject.activeSelf);		// the page shows its bar to fill again
 		});
 	}
+	// h-card
+	// J15: on the promote pages a card's chosen training (a stat, no detail) raises one of that
+	// stat's detail stats; trained to its last count, its exp bar bought full between trainings,
+	// it is upgraded and its training starts over; cards out of the lineup are changed into
+	// training points (their kind's range) and skill points.
+	[SkippableFact]
+	public void J15_APromotedCardIsTrainedToItsUpgradeAndCardsAreChangedIntoPoints()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			var me = game.state.accounts[0];
+			scene.ChangeSubScene(MyClubSubScene.Type.PromoteTraining);
+			Settle();
+			var page = (Component)scene.sceneMgr.currentObject.subSceneUI;
+			PlayerBase card = myClubMgr.roster.GetMainRosterPlayers()[0];
+			page.GetComponentInChildren<MyClubPromoteCardListUI>(true).onSelectPlayer(card);
+			PlayerDetailTrainingUI training = page.GetComponentInChildren<PlayerDetailTrainingUI>(true);
+			PlayerDetailTrainingRateUI rate = page.GetComponentInChildren<PlayerDetailTrainingRateUI>(true);
+			long gold = me.gold;
+			rate.OnClickTraining();
+			PlayerDetailTrainingBoxUI box = MainUI.GetUI<PlayerDetailTrainingBoxUI>(UI.PlayerDetailTrainingBoxUI);
+			box.OnClickChoice();
+			Private<PlayerDetailTrainingStatUI[]>(box, "uiSummaryStats")[0].OnClickSummaryStat(true);
+			box.OnClickOk();
+			MessageBoxUI.main.OnOk();
+			FramesUntil(() => card.myClubInfo.training.count == 1, "trained");
+			MessageBoxUI.main.OnOk();
+			PlayerStat chosen = card.isPitcher ? PlayerStat.P_Control : PlayerStat.B_Contact;
+			Assert.Equal(1, card.myClubTrainingStatus.Get(Manage.Utility.GetDetailStatByStat(chosen, 0)) + card.myClubTrainingStatus.Get(Manage.Utility.GetDetailStatByStat(chosen, 1)));
+			Assert.Equal(gold - MyClubTrainingTBL.GetData((int)MyClubTrainingData.Type.Choice).moneyValue_1, me.gold);
+
+			while (!card.myClubInfo.training.isTrainingMax)
+			{
+				Private<PlayerDetailTrainingSelectUI[]>(training, "uiSelects")[2].OnClickSelect(true);
+				training.OnClickExpUp();
+				MessageBoxUI.main.OnOk();
+				FramesUntil(() => card.myClubInfo.training.isAbleTraining, "exp bar full");
+				rate.OnClickTraining();
+				box.OnClickCombine();
+				box.OnClickOk();
+				MessageBoxUI.main.OnOk();
+				Settle();
+				MessageBoxUI.main.OnOk();
+			}
+			Assert.Equal(MyClub.Training.State.Upgarade, card.myClubInfo.training.state);
+			gold = me.gold;
+			rate.OnClickUpgrade();
+			PlayerDetailUpgradeBoxUI upgrade = MainUI.GetUI<PlayerDetailUpgradeBoxUI>(UI.PlayerDetailUpgradeBoxUI);
+			upgrade.OnClickNormal(true);
+			upgrade.OnClickOk();
+			FramesUntil(() => card.myClubInfo.training.count == 0, "upgraded");
+			Assert.Equal(gold - MyClubPromoteTBL.GetDataByType(1).moneyValue, me.gold);
+			Assert.Equal(0, me.cards.Find(c => c.itemTID == card.cardUID).trainLevel);
+			Assert.Equal(MyClub.Training.State.Training, card.myClubInfo.training.state);
+
+			// Two cards out of the lineup, read with the club's info.
+			int toTP = game.state.AddCard(me, 10104).itemTID, toSP = game.state.AddCard(me, 10105).itemTID;
+			scene.sceneProtocol.OnSend_R_MYCLUB_INFO();
+			Settle();
+			long tp = me.myClubTP, sp = me.myClubSP;
+			scene.ChangeSubScene(MyClubSubScene.Type.PromoteTPChange);
+			Settle();
+			scene.sceneMgr.currentObject.subSceneUI.onChangePoint(0L, 0L, new List<PlayerBase> { myClubMgr.roster.FindCard(toTP) }, null);
+			MessageBoxUI.main.OnOk();
+			Settle();
+			MyClubTrainerData range = MyClubTrainerTBL.GetData(1);
+			Assert.InRange(me.myClubTP - tp, range.valueMin, range.valueMax);
+			Assert.Equal(me.myClubTP, Singleton<UserInfo>.Inst.GetMoney(MoneyType.MyClubTP));
+			Assert.Null(myClubMgr.roster.FindCard(toTP));
+			scene.ChangeSubScene(MyClubSubScene.Type.PromoteSPChange);
+			Settle();
+			PlayerBase skilled = myClubMgr.roster.FindCard(toSP);
+			MyClubMentoringData points = MyClubMentoringTBL.GetData(1, skilled.myClubInfo.attribute.useCount);
+			scene.sceneMgr.currentObject.subSceneUI.onChangePoint(0L, new List<PlayerBase> { skilled });
+			MessageBoxUI.main.OnOk();
+			Settle();
+			Assert.Equal(sp + points.kindValue + points.countValue, me.myClubSP);
+			Assert.DoesNotContain(me.cards, c => c.itemTID == toSP);
+		});
+	}
+
+	static T Private<T>(object owner, string field) => (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 }
