@@ -20,4 +20,10 @@ public class ChallengeHomerunRaceScene : ChallengeSubScene, IScene
 		
 		MainTopUI.Active(960043);
 	}
+
+	public override void Exit()
+	{
+		sceneUI.InactiveSubSceneUI<ChallengeHomerunRaceSceneUI>(ChallengeSceneUI.UIType.HomerunRaceSceneUI);
+		base.Exit();
+	}
 }

@@ -24,8 +24,8 @@ public class ChallengeTieBreakCommonUI : UIBase
     public System.Action onClickStart;
 
     /// <summary>
-    /// True only after a comparison has found at least one side's bar missing; the None state set
-    /// by Apply does not count, so the start button stays enabled until a Refresh runs.
+    /// True while a comparison finds at least one side's bar missing, as it does from Apply until
+    /// both teams are chosen.
     /// </summary>
     public bool isNoneSelect { get { return null != uiCompare && CompareResult.Empty == uiCompare.result; } }
 
@@ -65,8 +65,8 @@ public class ChallengeTieBreakCommonUI : UIBase
     #endregion
 
     /// <summary>
-    /// Resets the comparison to None before any team is chosen, then labels the start button with
-    /// the name of the current mode's content.
+    /// Resets the comparison before any team is chosen, labels the start button with the name of
+    /// the current mode's content and disables it until both teams are chosen.
     /// </summary>
     public void Apply(Challenge.Mode mode, int curDifficult, int[] difficults)
     {
@@ -82,6 +82,7 @@ public class ChallengeTieBreakCommonUI : UIBase
         }
 
         SetStartName(mode);
+        SetEnableButton();
     }
 
     public void Refresh_MyTeam(Challenge.TieBreak.TeamType type, Roster roster, int teamTID, int overall)
@@ -240,6 +241,7 @@ public class ChallengeTieBreakCommonUI : UIBase
             uiStats[0].Apply(Utility.GetString(960516)); // 타력
             uiStats[1].Apply(Utility.GetString(960517)); // 투력
             uiStats[2].Apply(Utility.GetString(960518)); // 대인
+            SetResult();
         }
 
         public void Refresh(bool isMy, Roster roster)

@@ -42,13 +42,13 @@ public class QuickMatchStatisticsBoxUI : UIBase
 
         private void SetList()
         {
-            // This builds a single row for each entry in the display order. The position in that
-            // order is passed as displayType and the table value as order.
+            // One row for each entry in the display order: its 1-based place as order and the
+            // statistic's table index as displayType.
             int[] order = QuickMatchStatisticsTBL.GetDisplayIndex();
 
             for (int index = 0; index < order.Length; ++index)
             {
-                AddItem(order[index], index);
+                AddItem(index + 1, order[index]);
             }
         }
 

@@ -54,11 +54,13 @@ public static class RosterFactory
 		return BuildRoster_ChallengeTieBreak(lineupTID, out teamTID);
 	}
 
-	/// <summary>A lineup picked at random among the mode's opponents of the given difficulty.</summary>
+	/// <summary>A lineup picked at random among the mode's opponents (its tie-break row's opponent type) of the given difficulty.</summary>
 	public static Roster BuildRoster_ChallengeTieBreakOpponent(Challenge.Mode mode, int difficult, out int teamTID, out int lineupTID)
 	{
 		teamTID = lineupTID = 0;
-		var rows = ChallengeOpponentTeamTBL.GetData((int)mode);
+		var tieBreak = ChallengeTieBreakTBL.GetData(mode);
+		if (null == tieBreak) return null;
+		var rows = ChallengeOpponentTeamTBL.GetData(tieBreak.opponentTeamType);
 		if (null == rows) return null;
 		var found = rows.FindAll(row => row.difficults == difficult);
 		if (0 == found.Count) return null;

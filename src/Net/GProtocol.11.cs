@@ -173,8 +173,8 @@ namespace Net {
 			int iPlayCount					= reader.ReadInt32();
 			int iWinCount					= reader.ReadInt32();
 			int iLoseCount					= reader.ReadInt32();
-			// SetMatchRecord takes play, lose, win in that order, while the wire sends win before
-			// lose.
+			// SetMatchRecord takes win, lose, draw: the second value is the wins, the fourth the
+			// losses and the third the draws.
 			quickMatchMgr.SetMatchRecord((QuickMatchMode)seq, iPlayCount, iLoseCount, iWinCount);
 
 			int iUserClubCnt				= reader.ReadByte();

@@ -65,11 +65,11 @@ public class ModesTests
 
     /// <summary>
     /// Plays the loaded game into its end, watched as MatchTests' games (the AI on both sides): at
-    /// its first pitch it is set into the top of the 9th with my team 2 to 0 ahead (its
-    /// scoreboard, as an inning change leaves it), so the 9th's outs end it with my win; runs
-    /// until its exit has left the match scene. Returns whether the game came to its end.
+    /// its first pitch it is set into the top of the 9th with my team (or, for a loss, the other)
+    /// 20 to 0 ahead (its scoreboard, as an inning change leaves it), so the 9th's outs end it;
+    /// runs until its exit has left the match scene. Returns whether the game came to its end.
     /// </summary>
-    static bool PlayToTheEnd()
+    static bool PlayToTheEnd(bool myWin = true)
     {
         bool set = false, ended = false;
         FramesUntil(() => AppScene.scene is GamePlayScene);
@@ -82,7 +82,7 @@ public class ModesTests
             if (!set && state == Match.GameStateType.Ready2Hit)
             {
                 gm.gameInfo.SetInning(9);
-                gm.gameInfo.gameScore.SetInningScore(1, gm.homeTeam.isMyTeam ? Match.InningType.Bottom : Match.InningType.Top, 20);
+                gm.gameInfo.gameScore.SetInningScore(1, gm.homeTeam.isMyTeam == myWin ? Match.InningType.Bottom : Match.InningType.Top, 20);
                 set = true;
             }
             ended |= state == Match.GameStateType.GameEnd;
@@ -127,11 +127,14 @@ public class ModesTests
             Assert.True(scene.sceneUI.quickMatchPrepareUI.isActive);
             Assert.Equal(103, mgr.MyTeamTID);
             Assert.Equal(102, mgr.OpponentTeamTID);
-            // The settings popup's second weather, and the uniform popup's second uniform for my team.
+            // The settings popup's second weather and third time reach the match's settings, and the
+            // uniform popup's second uniform for my team.
             scene.sceneUI.quickMatchPrepareUI.OnClickOption();
             scene.sceneUI.quickMatchSettingUI.OnSelectWeather(1);
+            scene.sceneUI.quickMatchSettingUI.OnSelectTime(2);
             scene.sceneUI.quickMatchSettingUI.OnClickApply();
-            Assert.Equal(2, mgr.weatherOptionTID);
+            Assert.Equal((int)WeatherType.Clouding, mgr.matchDataMgr.setInfo.weatherTID);
+            Assert.Equal((int)TimeType.Night, mgr.matchDataMgr.setInfo.timeTID);
             scene.sceneUI.quickMatchPrepareUI.OnClickUniform();
             QuickMatchUniformItemUI uniform = scene.sceneUI.quickMatchUniformUI.GetComponentsInChildren<QuickMatchUniformItemUI>()[1];
             uniform.OnToggle(true);
@@ -160,9 +163,18 @@ public class ModesTests
             FramesUntil(() => scene.sceneUI.recordUI.isActive && mgr.matchRecord[0].lstHistory.Count > 0);
             Assert.Equal(1, mgr.matchRecord[0].lstHistory.Count);
             Assert.True(mgr.matchRecord[0].lstHistory[0].awayScore >= 20);		// my side's runs set in the 1st
+            Assert.Equal((int)QuickMatchRecordItemUI.GameResult.Win, mgr.matchRecord[0].lstHistory[0].state);
+            Assert.Equal((1, 0, 0), (mgr.matchRecord[0].win, mgr.matchRecord[0].draw, mgr.matchRecord[0].lose));
+            int outs = mgr.data.userPitcherRecord[0][(int)PitcherRecord.Type.Outs];
+            Assert.True(outs > 0);		// my pitchers' outs of the game (the 9th's at least)
             scene.sceneUI.quickMatchModeSelectUI.onClickStatistics();
             FramesUntil(() => mgr.data.statistic_My != null);
             Assert.Equal(1, mgr.data.statistic_My[0].win);
+            Assert.Equal(outs, mgr.data.statistic_My[0].pitcherRec.GetRecord(PitcherRecord.Type.Outs));
+            // The statistics box lists each statistic of the table once, the first the win rate.
+            var rows = UnityEngine.Object.FindObjectOfType<QuickMatchStatisticsBoxUI>().GetComponentsInChildren<QuickMatchStatisticsItemUI>();
+            Assert.Equal(2 * QuickMatchStatisticsTBL.GetMaxIndex(), rows.Length);		// the total and my tabs' rows
+            Assert.Equal(StringTBL.GetString(934101), Array.Find(rows[0].GetComponentsInChildren<UnityEngine.UI.Text>(true), t => t.name == "text_Title").text);
 
             // A second match from the result's rematch, in the same session, plays to its end and is recorded too.
             scene.sceneUI.matchResultUI.OnClickRematch();
@@ -241,10 +253,11 @@ public class ModesTests
         finally { Done(); }
     }
 
-    // J19: the challenge lobby shows the daily contents; a daily tie-break's match starts with a
-    // recommended team against the difficulty's opponent, and the game's won end goes back to its
-    // result page with the first clear's reward; the weekly tie-break's match takes a play, and
-    // its won end opens the next difficulty with the content's match reward.
+    // J19: the challenge lobby shows the daily contents; a daily tie-break's start waits for both
+    // teams, its match starts with a recommended team against a difficulty's opponent, and the
+    // game's lost end goes back to its result page with no points and no clear; the weekly
+    // tie-break's match takes a play, and its won end opens the next difficulty with the points
+    // and the content's match reward. The homerun race's page goes when it is left.
     [SkippableFact]
     public void J19_ADailyTieBreakRunsFromTheLobbyToItsResultAndReward()
     {
@@ -257,25 +270,40 @@ public class ModesTests
             FramesUntil(() => lobby.subSceneUI.isActive);
             Assert.True(lobby.subSceneUI.isActive);
 
+            scene.ChangeSubScene(ChallengeSubScene.Type.HomerunRace, false);
+            var homerunRace = UnityEngine.Object.FindObjectOfType<ChallengeHomerunRaceSceneUI>();
+            scene.ChangeSubScene(ChallengeSubScene.Type.Lobby, false);
+            Assert.False(homerunRace.isActive);
+            lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => lobby.subSceneUI.isActive);
+
             lobby.subSceneUI.onClickDaily(1);
             Assert.Equal(ChallengeSubScene.Type.TieBreakDaily, scene.sceneMgr.currentScene);
             var daily = (ChallengeTieBreakDailyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => daily.subSceneUI.isActive);
+            UnityEngine.UI.Button[] buttons = daily.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Button>(true);
+            UnityEngine.UI.Button start = Array.Find(buttons, b => b.name == "button_Start");
+            Assert.False(start.interactable);		// no team chosen yet
+            // A button for each difficulty the table holds, its number on it.
+            Assert.Equal(new[] { "1", "2", "3" }, Array.ConvertAll(Array.FindAll(buttons, b => b.name.StartsWith("button_Difficults") && b.gameObject.activeSelf),
+                b => b.GetComponentInChildren<UnityEngine.UI.Text>(true).text));
             // A recommended team against the difficulty's opponent (their buttons) starts the match;
             // its end opens the result page, which sends the match's records.
-            foreach (UnityEngine.UI.Button button in daily.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Button>())
-                if (button.name == "button_Recommends0" || button.name == "button_Difficults0") button.onClick.Invoke();
+            foreach (UnityEngine.UI.Button button in buttons)
+                if (button.name == "button_Recommends0" || button.name == "button_Difficults1") button.onClick.Invoke();
+            Assert.True(start.interactable);
             daily.subSceneUI.onClickStart();
             FramesUntil(() => MatchLoaded);
             Assert.True(MatchLoaded);
             Challenge.TieBreak tieBreak = Singleton<ChallengeManager>.Inst.exInningMgr;
-            Assert.True(PlayToTheEnd());
+            Assert.True(PlayToTheEnd(myWin: false));
             FramesUntil(() => AppScene.scene is ChallengeScene);
             scene = Assert.IsType<ChallengeScene>(AppScene.scene);
             Assert.Equal(ChallengeSubScene.Type.TieBreakDailyMatchResult, scene.sceneMgr.currentScene);
             FramesUntil(() => null != tieBreak.daily.matchReward);
-            Assert.True(tieBreak.daily.matchReward.isRecvReward);
-            Assert.True(tieBreak.daily.matchReward.totalPoint > 0);		// the records of a won match earn points
+            Assert.False(tieBreak.daily.matchReward.isRecvReward);		// a lost match clears nothing
+            Assert.Equal(0, tieBreak.daily.matchReward.totalPoint);		// nor do its records (the Lose one) earn points
+            Assert.False(tieBreak.daily.matchReward.reward.isValid);
 
             // The weekly tie-break: the lobby holds the week's content and opens at the reached
             // difficulty; a won end at it opens the next, with the content's match reward.
@@ -299,7 +327,8 @@ public class ModesTests
             FramesUntil(() => AppScene.scene is ChallengeScene);
             FramesUntil(() => null != tieBreak.weekly.matchReward);
             Assert.Equal(2, tieBreak.weekly.maxDifficult);
-            Assert.Equal(1, tieBreak.weekly.matchReward.reward.itemCount);
+            Assert.True(tieBreak.weekly.matchReward.totalPoint > 0);		// the win's record earns points
+            Assert.Equal(10, tieBreak.weekly.matchReward.reward.itemCount);
             Assert.True(((ChallengeTieBreakWeeklyMatchResultScene)((ChallengeScene)AppScene.scene).sceneMgr.currentObject).subSceneUI.isActive);
         }
         finally { Done(); }

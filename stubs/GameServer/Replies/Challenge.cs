@@ -39,7 +39,7 @@ namespace GameServer
             return (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
         }
 
-        /// <summary>Each record earns its value in points (what a record is worth is the server's own, not in the tables).</summary>
+        /// <summary>The match's records as the client writes them: (Challenge.Record, value).</summary>
         static List<(int type, int value)> Records(Req req)
         {
             var records = new List<(int type, int value)>();
@@ -47,6 +47,17 @@ namespace GameServer
             for (int i = 0; i < count; i++) records.Add((req.I32(), req.I32()));
             return records;
         }
+
+        /// <summary>A content's match rewards (ChallengeMatchReward: tID, content, condition type, condition value, item, count).</summary>
+        static List<int[]> Rewards(int contentTID) =>
+            Tables.Rows("ChallengeMatchReward").Where(r => r.Length > 5 && r[1] == contentTID).Select(r => r.Skip(2).Take(4).ToArray()).ToList();
+
+        /// <summary>A record earns its value in points only where the content's rewards name it (a Lose record earns nothing).</summary>
+        static int Earned(List<int[]> rewards, (int type, int value) r) => r.value > 0 && rewards.Any(c => c[0] == r.type) ? r.value : 0;
+
+        /// <summary>The first of the content's rewards whose condition the records reached, or null.</summary>
+        static int[] Reached(List<int[]> rewards, List<(int type, int value)> records) =>
+            rewards.FirstOrDefault(c => records.Any(x => x.type == c[0] && x.value >= c[1]));
 
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_LOBBY_ENTER)]
         static void Lobby(Session s, Req req)
@@ -88,23 +99,30 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each record earns its value in points; a match that earned points clears the content,
-        /// and the first clear of a content is its reward (the challenge points go to the account).
+        /// A match that reached one of the content's reward conditions (a win) clears it; its first
+        /// clear gives that reward's item and the points the records earned. The flag the client
+        /// reads is the content's cleared state.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END)]
         static void DailyEnd(Session s, Req req)
         {
             int contentTID = req.I32();
             var records = Records(req);
-            int total = records.Where(r => r.value > 0).Sum(r => r.value);
+            List<int[]> rewards = Rewards(contentTID);
+            int[] reached = Reached(rewards, records);
             if (!cleared.TryGetValue(s.account.id, out HashSet<int> done))
                 cleared[s.account.id] = done = new HashSet<int>();
-            bool firstClear = total > 0 && done.Add(contentTID);
-            if (firstClear) s.account.challengePoint += total;
+            bool firstClear = reached != null && done.Add(contentTID);
+            int total = firstClear ? records.Sum(r => Earned(rewards, r)) : 0;
+            if (firstClear)
+            {
+                s.account.challengePoint += total;
+                LobbyReplies.Give(s.account, reached[2], reached[3]);
+            }
 
-            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(contentTID).Bool(firstClear)
-                .I32(0).I32(firstClear ? total : 0).U8(records.Count);
-            foreach (var r in records) body.I32(r.type).I32(r.value).I32(r.value > 0 ? r.value : 0);
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(contentTID).Bool(done.Contains(contentTID))
+                .I32(firstClear ? reached[2] : 0).I32(firstClear ? reached[3] : 0).U8(records.Count);
+            foreach (var r in records) body.I32(r.type).I32(r.value).I32(firstClear ? Earned(rewards, r) : 0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_INGAME_END, body);
         }
 
@@ -130,10 +148,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won match (one with points) at the reached difficulty opens the next; within the week's
-        /// plays that earn points its points go to the week and the account. The reward is the
-        /// content's first match reward (ChallengeMatchReward: tID, content, then condition type,
-        /// condition value, item, count) whose record reached its value.
+        /// A won match (one that reached a reward condition of the content: ChallengeMatchReward) at
+        /// the reached difficulty opens the next; within the week's plays that earn points, the
+        /// points its records earned go to the week and the account, and the reward reached is given.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_END)]
         static void WeeklyEnd(Session s, Req req)
@@ -141,17 +158,19 @@ namespace GameServer
             int contentTID = req.I32();
             var records = Records(req);
             Week week = WeekOf(s.account);
-            int total = records.Where(r => r.value > 0).Sum(r => r.value);
+            List<int[]> rewards = Rewards(contentTID);
+            int[] reached = Reached(rewards, records);
             bool earns = week.plays <= WeeklyPlays();
-            if (total > 0 && week.started == week.reached) week.reached++;
-            if (total > 0 && earns) { week.points += total; s.account.challengePoint += total; }
+            int total = earns ? records.Sum(r => Earned(rewards, r)) : 0;
+            if (reached != null && week.started == week.reached) week.reached++;
+            week.points += total;
+            s.account.challengePoint += total;
+            if (reached != null && earns) LobbyReplies.Give(s.account, reached[2], reached[3]);
 
-            int[] reward = Tables.Rows("ChallengeMatchReward").Where(r => r.Length > 5 && r[1] == contentTID)
-                .SelectMany(r => Enumerable.Range(0, (r.Length - 2) / 4).Select(i => r.Skip(2 + i * 4).Take(4).ToArray()))
-                .FirstOrDefault(c => records.Any(x => x.type == c[0] && x.value >= c[1])) ?? new int[4];
+            int[] reward = reached != null && earns ? reached : new int[4];
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(week.reached).I32(contentTID)
                 .I32(reward[0]).I32(records.Where(r => r.type == reward[0]).Sum(r => r.value)).I32(reward[2]).I32(reward[3]).U8(records.Count);
-            foreach (var r in records) body.I32(r.type).I32(r.value).I32(r.value > 0 && earns ? r.value : 0);
+            foreach (var r in records) body.I32(r.type).I32(r.value).I32(earns ? Earned(rewards, r) : 0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_END, body);
         }
     }

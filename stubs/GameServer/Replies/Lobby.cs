@@ -232,7 +232,7 @@ namespace GameServer
         }
 
         /// <summary> Money items (ItemTBL: 1 gold, 2 cash, 4 mileage) go to the account's money, others to its items. </summary>
-        static void Give(Account a, int itemTID, long count)
+        internal static void Give(Account a, int itemTID, long count)
         {
             switch (itemTID)
             {

@@ -1,6 +1,7 @@
 // Replies of the quick match (J16): the scene's info (roster time and bookmarked teams), adding
-// or removing a bookmarked team, a match against the computer's result, the records of each mode
-// and the statistics by team, read by Net.GProtocol.OnRecv_A_QUICKMATCH_*.
+// or removing a bookmarked team, a match against the computer's result (its outcome, pitchers and
+// the user's players' records kept), the records of each mode and the statistics by team, summed
+// from the kept games, read by Net.GProtocol.OnRecv_A_QUICKMATCH_*.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -19,9 +20,40 @@ namespace GameServer
         class Game
         {
             public int mode, myTeamTID, oppTeamTID, myScore, oppScore, outcome;     // outcome: 0 win, 1 lose, 2 draw
+            public int winPitcher, losePitcher, savePitcher;
             public bool home;
             public DateTime date;
+            /// <summary>The user's team's records of the game: 18 values a player (BatterRecord.Type, PitcherRecord.Type).</summary>
+            public List<short[]> batters = new List<short[]>(), pitchers = new List<short[]>();
         }
+
+        const int RecordValues = 18;
+
+        /// <summary>The players' records of one game as the request writes them: a count, then each card's TID and values.</summary>
+        static List<short[]> ReadRecords(Req req)
+        {
+            var list = new List<short[]>();
+            for (int n = req.Byte(); n > 0; n--)
+            {
+                req.I32();
+                var values = new short[RecordValues];
+                for (int j = 0; j < RecordValues; j++) values[j] = req.I16();
+                list.Add(values);
+            }
+            return list;
+        }
+
+        /// <summary>The sums of the games' records, pitchers' or batters'.</summary>
+        static int[] Sum(IEnumerable<Game> list, Func<Game, List<short[]>> records)
+        {
+            var sum = new int[RecordValues];
+            foreach (Game g in list)
+                foreach (short[] values in records(g))
+                    for (int j = 0; j < RecordValues; j++) sum[j] += values[j];
+            return sum;
+        }
+
+        static void Values(Body body, int[] values) { foreach (int v in values) body.I32(v); }
 
         // Each account's played matches, by account id.
         static readonly Dictionary<int, List<Game>> games = new Dictionary<int, List<Game>>();
@@ -82,28 +114,40 @@ namespace GameServer
             g.myScore = g.home ? homeScore : awayScore;
             g.oppScore = g.home ? awayScore : homeScore;
             g.outcome = req.Byte();
+            g.winPitcher = req.I32(); g.losePitcher = req.I32(); g.savePitcher = req.I32();
+            g.batters = ReadRecords(req);
+            g.pitchers = ReadRecords(req);
             Games(s).Add(g);
             s.Send(PROTOCOL_TYPE.A_QUICKMATCH_AI_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS).U8(g.outcome).I32(0)
                 .U8(0).I32(0).U8(0).I32(0).I32(0).I32(0).I32(0).I64(s.account.gold).I64(s.account.cash).I64(s.account.mileage));
         }
 
-        /// <summary>A mode's count of games, wins and losses, and its games, latest first.</summary>
+        /// <summary>
+        /// A mode's wins, draws and losses (the order in which the client hands them to
+        /// QuickMatchManager.SetMatchRecord as win, draw, lose), the user's pitchers' and batters'
+        /// records summed over the mode's games, and its games, latest first.
+        /// </summary>
         [Handles(PROTOCOL_TYPE.R_QUICKMATCH_RECORD)]
         static void Record(Session s, Req req)
         {
             int mode = req.Byte(), page = req.I32();
             List<Game> list = Games(s).FindAll(g => g.mode == mode);
             list.Reverse();
-            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mode).I32(mode).I32(list.Count)
-                .I32(list.FindAll(g => g.outcome == 0).Count).I32(list.FindAll(g => g.outcome == 1).Count)
-                .U8(0).U8(0).U8(list.Count);
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mode).I32(mode).I32(list.FindAll(g => g.outcome == 0).Count)
+                .I32(list.FindAll(g => g.outcome == 2).Count).I32(list.FindAll(g => g.outcome == 1).Count);
+            int sections = list.Count > 0 ? 1 : 0;
+            body.U8(sections);
+            if (sections > 0) Values(body.U8(mode), Sum(list, g => g.pitchers));
+            body.U8(sections);
+            if (sections > 0) Values(body.U8(mode), Sum(list, g => g.batters));
+            body.U8(list.Count);
             foreach (Game g in list)
                 body.I32(page).U8(g.home ? 1 : 0).I32(g.myTeamTID).I32(0).I32(g.oppTeamTID).Str(s.account.name)
-                    .I16(g.myScore).I16(g.oppScore).U8(0).I32(0).I32(0).I32(0).I64(Date(g.date));
+                    .I16(g.myScore).I16(g.oppScore).U8(g.outcome).I32(g.winPitcher).I32(g.losePitcher).I32(g.savePitcher).I64(Date(g.date));
             s.Send(PROTOCOL_TYPE.A_QUICKMATCH_RECORD, body);
         }
 
-        /// <summary>Wins, draws and losses by team: the account's own, and all accounts' (no player records are kept).</summary>
+        /// <summary>Wins, draws and losses by team, with its pitchers' and batters' records summed: the account's own, and all accounts'.</summary>
         [Handles(PROTOCOL_TYPE.R_QUICKMATCH_STATISTICS)]
         static void Statistics(Session s, Req req)
         {
@@ -139,7 +183,8 @@ namespace GameServer
                 List<Game> played = list.FindAll(g => g.myTeamTID == tid);
                 body.I32(tid).I32(played.FindAll(g => g.outcome == 0).Count).I32(played.FindAll(g => g.outcome == 2).Count)
                     .I32(played.FindAll(g => g.outcome == 1).Count);
-                for (int i = 0; i < 36; i++) body.I32(0);
+                Values(body, Sum(played, g => g.pitchers));
+                Values(body, Sum(played, g => g.batters));
             }
         }
     }
