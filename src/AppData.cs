@@ -6,8 +6,10 @@ public static class AppData
 {
     public static bool isValid { get; private set; }
 
+    /// <summary> Loads every table from empty: the tables loaded before (a load that failed) are destroyed first. </summary>
     public static void Initialize()
     {
+        Destroy();
         TableRegister.OnCommonTBLs();
         TableRegister.OnAccountTBLs();
         TableRegister.OnQuickMatchTBLs();

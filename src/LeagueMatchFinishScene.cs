@@ -110,7 +110,9 @@ public class LeagueMatchFinishScene : LeagueSubScene
 		{
 			scheduleMgr.ApplyRoundFinish(false, false);
 
+			// The round's games between computer teams go with their players' records, as after the user's round.
 			sceneProtocol.OnSend_R_LEAGUE_PENNANTRACE_BREAKTIME();
+			sceneProtocol.OnSend_N_LEAGUE_PENNANTRACE_MATCHEND(1);
 		}
 	}
 

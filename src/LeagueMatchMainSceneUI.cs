@@ -74,6 +74,7 @@ public class LeagueMatchMainSceneUI : UIBase
 		if (null != allStarUI)
 		{
 			allStarUI.Init();
+			allStarUI.onMatchStart = OnOpenMatchSelect;
 		}
 
 		if (null != menuUI)

@@ -58,6 +58,7 @@ public class LeagueScene : MonoBehaviour, IScene
 		sceneProtocol.Initialize(this);
 
 		sceneMgr = new LeagueSceneManager();
+		Add(new LeagueStartScene(this, LeagueSubScene.Type.Start, true, false));
 		Add(new LeagueLoadScene(this, LeagueSubScene.Type.Load, true, false));
 		Add(new LeagueLobbyScene(this, LeagueSubScene.Type.Lobby, true, true));
 		Add(new LeagueMatchMainScene(this, LeagueSubScene.Type.MatchMain, false, false));

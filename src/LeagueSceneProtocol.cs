@@ -43,6 +43,7 @@ public class LeagueSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_LEAGUE_INFO:					OnRecv_A_LEAGUE_INFO(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_INFO_TEAM:				OnRecv_A_LEAGUE_INFO_TEAM(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_INFO_RECORD:			OnRecv_A_LEAGUE_INFO_RECORD(reader); break;
+			case PROTOCOL_TYPE.A_LEAGUE_START:					OnRecv_A_LEAGUE_START(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_END:					OnRecv_A_LEAGUE_END(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_DESTROY:				OnRecv_A_LEAGUE_DESTROY(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_MATCH_CONTINUE:			OnRecv_A_LEAGUE_MATCH_CONTINUE(reader); break;
@@ -51,7 +52,7 @@ public class LeagueSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_LEAGUE_MATCH_BREAK_TIME:		OnRecv_A_LEAGUE_MATCH_BREAK_TIME(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_REWARD:					OnRecv_A_LEAGUE_REWARD(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_ALLSTAR_START:			OnMatchStart(GProtocol.OnRecv_A_LEAGUE_ALLSTAR_START(reader)); break;
-			case PROTOCOL_TYPE.A_LEAGUE_ALLSTAR_END:			OnMatchEnd(GProtocol.OnRecv_A_LEAGUE_ALLSTAR_END(reader)); break;
+			case PROTOCOL_TYPE.A_LEAGUE_ALLSTAR_END:			OnRecv_A_LEAGUE_ALLSTAR_END(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_POSTSEASON_INFO:		OnRecv_A_LEAGUE_POSTSEASON_INFO(reader); break;
 			case PROTOCOL_TYPE.A_LEAGUE_POSTSEASON_MATCH_START:	OnMatchStart(GProtocol.OnRecv_A_LEAGUE_POSTSEASON_MATCH_START(reader)); break;
 			case PROTOCOL_TYPE.A_LEAGUE_POSTSEASON_MATCH_END:	OnMatchEnd(GProtocol.OnRecv_A_LEAGUE_POSTSEASON_MATCH_END(reader)); break;
@@ -118,6 +119,21 @@ public class LeagueSceneProtocol : IProtocol
 	}
 	#endregion
 
+	#region league start
+	/// <summary> A new league of the level, for the user's team, with the teams the league's manager holds. </summary>
+	public void OnSend_R_LEAGUE_START(int level)
+	{
+		GProtocol.OnSend_R_LEAGUE_START((byte)leagueMgr.leagueInfo.leagueType, (byte)level, leagueMgr.userTeamTID, leagueMgr.teamMgr);
+	}
+
+	/// <summary> The new league is made (the reply set the load to its first step): its load page asks for it. </summary>
+	void OnRecv_A_LEAGUE_START(PacketRead reader)
+	{
+		if (IsOK(GProtocol.OnRecv_A_LEAGUE_START(reader)))
+			scene.ChangeSubScene(LeagueSubScene.Type.Load);
+	}
+	#endregion
+
 	#region league end and destroy
 	public void OnSend_R_LEAGUE_END() { GProtocol.OnSend_R_LEAGUE_END(); }
 	public void OnSend_R_LEAGUE_REWARD() { GProtocol.OnSend_R_LEAGUE_REWARD(); }
@@ -127,7 +143,15 @@ public class LeagueSceneProtocol : IProtocol
 	{
 		LeagueEndData endData;
 		if (IsOK(GProtocol.OnRecv_A_LEAGUE_END(reader, out endData)))
+		{
+			// The server has removed the league: what was loaded of it goes (its team stays, for a
+			// new one), and the next load, a new league's or the next entry's, begins at its first step.
+			int teamTID = leagueMgr.userTeamTID;
+			leagueMgr.CleanUp();
+			leagueMgr.leagueInfo.SetLeagueTeam(teamTID);
+			leagueMgr.OnLoadState(League.LoadState.BaseInfo);
 			scene.ChangeSubScene(LeagueSubScene.Type.Result, true);
+		}
 	}
 
 	/// <summary>The league is gone: the player goes back to the main menu.</summary>
@@ -186,40 +210,73 @@ public class LeagueSceneProtocol : IProtocol
 	}
 
 	/// <summary>
-	/// A round without the user's match is over. The reply carries no schedule, so the next is the
-	/// round after this one, or the pennant race's result after its last round (as the match end's
-	/// reply gives them); leaving the finish page applies the round's results, then the schedule
-	/// goes on to the next round.
+	/// The replies of a round without the user's pennant race game (a break time, the all-star day)
+	/// carry no schedule, so the next is the round after this one, or the pennant race's result after
+	/// its last round (as the match end's reply gives them).
 	/// </summary>
-	void OnRecv_A_LEAGUE_MATCH_BREAK_TIME(PacketRead reader)
+	void NextRound()
 	{
-		if (!IsOK(GProtocol.OnRecv_A_LEAGUE_MATCH_BREAK_TIME(reader)))
-			return;
 		LeagueSeason.ScheduleManager sMgr = leagueMgr.scheduleMgr;
 		if (sMgr.roundNumber < sMgr.pennantRace.maxRoundNumber)
 			sMgr.Next(LeagueSeason.SeriesType.PennantRace, sMgr.roundNumber + 1);
 		else
 			sMgr.Next(LeagueSeason.SeriesType.PennantResult, 0);
+	}
+
+	/// <summary>
+	/// A round without the user's match is over; leaving the finish page applies the round's
+	/// results, then the schedule goes on to the next round.
+	/// </summary>
+	void OnRecv_A_LEAGUE_MATCH_BREAK_TIME(PacketRead reader)
+	{
+		if (!IsOK(GProtocol.OnRecv_A_LEAGUE_MATCH_BREAK_TIME(reader)))
+			return;
+		NextRound();
 		scene.ChangeSubScene(LeagueSubScene.Type.Lobby);
 		scene.OnNextRound(true, false, true);
 	}
 
+	/// <summary> The all-star game is over: its result page opens, which moves the schedule on to the next round. </summary>
+	void OnRecv_A_LEAGUE_ALLSTAR_END(PacketRead reader)
+	{
+		if (!IsOK(GProtocol.OnRecv_A_LEAGUE_ALLSTAR_END(reader)))
+			return;
+		NextRound();
+		scene.ChangeSubScene(LeagueSubScene.Type.MatchResult);
+	}
+
 	/// <summary>
-	/// The pennant race's reward is given: the schedule goes on to the finish, or enters the post
-	/// season and asks for its teams' seeds and games, whose reply opens its first round.
+	/// The result box over the page (the pennant race's or the post season's, as the schedule's
+	/// series is); its Next goes on. The finish and result pages close it, the post season's start its Next.
+	/// </summary>
+	static void OpenResultBox(System.Action onNext)
+	{
+		League.ResultBoxInfo info = LeagueResultBoxUI.GetSetInfo();
+		info.onResultNext = onNext;
+		LeagueResultBoxUI.Open(info);
+	}
+
+	/// <summary>
+	/// The pennant race's reward is given: its result box opens, whose Next takes the schedule on to
+	/// the finish, or into the post season, asking for its teams' seeds and games, whose reply opens
+	/// its first round.
 	/// </summary>
 	void OnRecv_A_LEAGUE_REWARD(PacketRead reader)
 	{
 		LeagueSeason.SeriesType seriesType;
 		if (!IsOK(GProtocol.OnRecv_A_LEAGUE_REWARD(reader, out seriesType)))
 			return;
-		if (LeagueSeason.SeriesType.PostSeason_C <= seriesType && seriesType <= LeagueSeason.SeriesType.PostSeason_S)
+		OpenResultBox(() =>
 		{
-			leagueMgr.scheduleMgr.Reset(seriesType, 1);
-			OnSend_R_LEAGUE_POSTSEASON_INFO();
-		}
-		else
-			scene.OnNextRound(true, false, true);
+			if (LeagueSeason.SeriesType.PostSeason_C <= seriesType && seriesType <= LeagueSeason.SeriesType.PostSeason_S)
+			{
+				LeagueResultBoxUI.Close();
+				leagueMgr.scheduleMgr.Reset(seriesType, 1);
+				OnSend_R_LEAGUE_POSTSEASON_INFO();
+			}
+			else
+				scene.OnNextRound(true, false, true);
+		});
 	}
 
 	void OnRecv_A_LEAGUE_POSTSEASON_SIMULATION(PacketRead reader)
@@ -228,10 +285,11 @@ public class LeagueSceneProtocol : IProtocol
 			scene.OnNextRound(true, false, true);
 	}
 
+	/// <summary> The post season's reward is given: its result box opens, whose Next leads to the league's result. </summary>
 	void OnRecv_A_LEAGUE_POSTSEASON_REWARD(PacketRead reader)
 	{
 		if (IsOK(GProtocol.OnRecv_A_LEAGUE_POSTSEASON_REWARD(reader)))
-			scene.ChangeSubScene(LeagueSubScene.Type.Result, true);
+			OpenResultBox(() => scene.ChangeSubScene(LeagueSubScene.Type.Result, true));
 	}
 	#endregion
 }

@@ -13,6 +13,7 @@ public class LeagueSceneUI : UIManager
 		MatchFinish,
 		MatchResult,
 		Result,
+		Start,
 		Max
 	}
 

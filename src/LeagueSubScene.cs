@@ -10,7 +10,7 @@ public class LeagueSubScene : TSceneManager<LeagueSubScene.Type>.IScene
 	public enum Type
 	{
 		None = -1,
-		// a new league (the league ended and the player starts again): no page stands for it in this build
+		// a new league (the league ended and the player starts again)
 		Start = 0,
 		Load,
 		Lobby,

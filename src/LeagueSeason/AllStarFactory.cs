@@ -43,7 +43,8 @@ namespace LeagueSeason
 		};
 		private static readonly PlayerPosition[] pitcherPositions =
 		{
-			PlayerPosition.SP, PlayerPosition.RP, PlayerPosition.RP, PlayerPosition.CP,
+			PlayerPosition.SP, PlayerPosition.SP, PlayerPosition.SP, PlayerPosition.SP, PlayerPosition.SP,
+			PlayerPosition.RP, PlayerPosition.RP, PlayerPosition.RP, PlayerPosition.RP, PlayerPosition.RP, PlayerPosition.CP,
 		};
 
 		private ScheduleManager sMgr;
@@ -94,8 +95,10 @@ namespace LeagueSeason
 		}
 
 		/// <summary>
-		/// Each batting position gets its best fielder, the designated hitter is the best batter
-		/// left, and the staff is the best starter, two relievers and a closer.
+		/// Among the teams' lineup players, each by its season record (an empty one before its first
+		/// game), each batting position gets its best fielder, the designated hitter is the best
+		/// batter left, and the staff is a team's (every pitcher slot of a match team): the five best
+		/// starters, five relievers and a closer.
 		/// </summary>
 		private AllStarTeam Pick(int teamID, List<Team> teams)
 		{
@@ -104,12 +107,19 @@ namespace LeagueSeason
 			var pitchers = new List<PlayerPoint>();
 			foreach (Team t in teams)
 			{
-				foreach (BatterRecord record in t.recordInfo.batterRecords)
-					batters.Add(PlayerPoint.GetFielderPoint(sMgr.posPointCalculator, record, t.rankInfo.gameCount, t.isUserTeam));
-				foreach (PitcherRecord record in t.recordInfo.pitcherRecords)
+				foreach (PlayerBase player in t.teamRoster.GetPlayers(RosterType.Lineup))
+				{
+					if (!player.isPitcher)
+					{
+						BatterRecord batter = t.recordInfo.FindBatterRecord(0, player.cardTID) ?? new BatterRecord(player.cardUID, player.cardTID, t.teamTID);
+						batters.Add(PlayerPoint.GetFielderPoint(sMgr.posPointCalculator, batter, t.rankInfo.gameCount, t.isUserTeam));
+						continue;
+					}
+					PitcherRecord record = t.recordInfo.FindPitcherRecord(0, player.cardTID) ?? new PitcherRecord(player.cardUID, player.cardTID, t.teamTID);
 					pitchers.Add(Manage.Utility.GetPlayerMainPosition(record.cardTID) == PlayerPosition.SP
 						? PlayerPoint.GetStarterPoint(sMgr.posPointCalculator, record, t.rankInfo.gameCount, t.isUserTeam)
 						: PlayerPoint.GetRelieferPoint(sMgr.posPointCalculator, record, t.rankInfo.gameCount, t.isUserTeam));
+				}
 			}
 			batters.Sort(PlayerPoint.Compare);
 			pitchers.Sort(PlayerPoint.Compare);

@@ -58,13 +58,19 @@ public class LeagueTests
 		return game;
 	}
 
-	/// <summary> Loads the league scene and runs it to its lobby. </summary>
-	static LeagueScene LoadToLobby()
+	/// <summary> Enters the league scene (its first entry: the league made before). </summary>
+	static void EnterLeague()
 	{
 		leagueMgr.Initialize();
 		leagueMgr.OnCreateState(League.CreateState.WasCreated);
 		Engine.RegisterScene("LeagueScene", typeof(LeagueScene));
 		Engine.LoadScene("LeagueScene");
+	}
+
+	/// <summary> Loads the league scene and runs it to its lobby. </summary>
+	static LeagueScene LoadToLobby()
+	{
+		EnterLeague();
 		LeagueScene scene = null;
 		RunUntil(() => (scene = AppScene.scene as LeagueScene) != null && scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby);
 		return scene;
@@ -104,10 +110,22 @@ public class LeagueTests
 		return box;
 	}
 
-	/// <summary> On the pennant race's result the reward is taken; the post season's final is set up from the server's seeds. </summary>
+	/// <summary> The result box that a reward's reply opens, showing the pennant race's part or the post season's: its Next goes on. </summary>
+	static void ResultBoxNext(bool pennantRace)
+	{
+		LeagueResultBoxUI box = null;
+		RunUntil(() => (box = MainUI.GetUI<LeagueResultBoxUI>(UI.LeagueResultBoxUI)) != null && box.isActive);
+		var pennantUI = box.GetComponentInChildren<LeagueResultBoxPennantUI>(true);
+		var postSeasonUI = box.GetComponentInChildren<LeagueResultBoxPostUI>(true);
+		Assert.Equal(new[] { pennantRace, !pennantRace }, new[] { pennantUI.isActive, postSeasonUI.isActive });
+		if (pennantRace) pennantUI.OnClickNext(); else postSeasonUI.OnClickNext();
+	}
+
+	/// <summary> On the pennant race's result the reward is taken; its result box's Next sets the post season's final up from the server's seeds. </summary>
 	static PostSeasonSchedule ToTheFinal(LeagueScene scene)
 	{
 		scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantResultUI>(true).OnNext();
+		ResultBoxNext(true);
 		PostSeason postSeason = leagueMgr.scheduleMgr.postSeason;
 		PostSeasonSchedule final = null;
 		RunUntil(() => postSeason.isValid && (final = postSeason.FindScheduleByMatchNo(SeriesType.PostSeason_S, 1)) != null && final.isEnable);
@@ -118,11 +136,15 @@ public class LeagueTests
 	// for the league and goes on to the lobby; the scheduler opens the round's match page, whose
 	// start button opens the match select popup; with ten quick tickets held its OK (and the count
 	// step's) hands the pennant race to the auto player: the user's games are quick-played (the
-	// quick page simulates them), the other rounds finished, each result shown, until the pennant
-	// race is over. The standings, the players' season records and the award race count the games
-	// (the server's standings its games). The reward leads to the post season, a final of the top two;
-	// a finalist starts it from the popup and the auto player plays it out, else it is simulated;
-	// the finish's reward leads to the season's result.
+	// quick page simulates them), the other rounds finished, each result shown, until the all-star
+	// day stops it; the all-star panel's start plays that game (the two sides picked from the
+	// season's records, the user's players on one), and the auto player then plays to the pennant
+	// race's end. The standings, the players' season records and the award race count the games,
+	// the server's standings the same. The reward's result box leads to the post season, a final
+	// of the top two; a finalist starts it from the popup and the auto player plays it out, else it
+	// is simulated; the finish's reward and its result box lead to the season's result, whose new
+	// league ends this one and, on the prompt's OK, opens the start page: the level chosen, the
+	// new league loads from its first round.
 	[Fact]
 	public void TheLeaguesSeasonIsQuickPlayedByTheAutoPlayerToItsResult()
 	{
@@ -142,8 +164,22 @@ public class LeagueTests
 
 			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
 			OkInPopup(4000);
-			// Six rounds: each team's four games, the user's with a ticket each; the auto player
-			// stops on the last result as the series changes.
+			Assert.Equal(LeagueSubScene.Type.MatchResult, scene.sceneMgr.currentScene);
+			Assert.Equal(4, sMgr.roundNumber);
+			Assert.True(sMgr.isPlayAllStar);
+			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
+			MatchPlay allStar = sMgr.GetUserMatchPlay();
+			Assert.Equal(new[] { 201, 202 }, new[] { allStar.awayTeamTID, allStar.homeTeamTID });
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartAllstarUI>().OnClickMatchStart();
+			OkInPopup(1000);
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.MatchResult);
+			Assert.True(allStar.isPlayed);
+			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
+			Assert.Equal(5, sMgr.roundNumber);
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			OkInPopup(4000);
+			// Seven rounds: each team's four games, the user's with a ticket each, and the all-star
+			// game; the auto player stops on the last result as the series changes.
 			Assert.Equal(SeriesType.PennantResult, sMgr.seriesType);
 			Assert.Equal(LeagueSubScene.Type.MatchResult, scene.sceneMgr.currentScene);
 			Assert.All(teams.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
@@ -156,8 +192,8 @@ public class LeagueTests
 			Assert.Contains(sMgr.playerAwardMgr.GetPlayerAwardInfo(PlayerAwardType.Season_MVP, 1).teamTID, new[] { 101, 102, 103 });
 			object league = ((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Cast<object>().Single();
 			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
-			// The server counted the user's games from their ends (a round without them sends no scores).
-			Assert.Equal(new[] { 4, teams.FindTeam(101).rankInfo.winCount }, standings[101].Take(2));
+			// The server counted the user's games from their ends and the others from their pitchers' decisions.
+			Assert.All(teams.teams, t => Assert.Equal(new[] { t.rankInfo.gameCount, t.rankInfo.winCount, t.rankInfo.drawCount, t.rankInfo.loseCount }, standings[t.teamTID]));
 
 			((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			Assert.Equal(LeagueSubScene.Type.MatchMain, scene.sceneMgr.currentScene);
@@ -172,8 +208,22 @@ public class LeagueTests
 				Assert.True(final.isSeriesEnding);
 				((LeagueMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
 			}
-			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Result);
+			ResultBoxNext(false);
+			Assert.Equal(LeagueSubScene.Type.Result, scene.sceneMgr.currentScene);
 			Assert.True(account.gold > gold);
+
+			MainUI.SettingUI();     // the message box (the finish's messages above were not shown)
+			((LeagueResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickStartNewLeague();
+			RunUntil(() => MessageBoxUI.main != null && MessageBoxUI.main.isActive);
+			MessageBoxUI.main.OnOk();
+			LeagueStartSelectLevelUI start = ((LeagueStartScene)scene.sceneMgr.currentObject).subSceneUI;
+			start.GetComponentsInChildren<LeagueStartSelectLevelItemUI>()[1].OnClickItem();
+			start.OnClickNext();
+			RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby);
+			Assert.Equal(new[] { 2, 1 }, new[] { sMgr.level, sMgr.roundNumber });
+			Assert.All(teams.teams, t => Assert.Equal(0, t.rankInfo.gameCount));
+			league = ((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Cast<object>().Single();
+			Assert.Equal(2, league.GetType().GetField("level").GetValue(league));
 		}
 		finally
 		{
@@ -181,18 +231,24 @@ public class LeagueTests
 		}
 	}
 
-	/// <summary> The server's league past its pennant race, which the user's team (101) has won, 102 second. </summary>
-	static Server.Session PennantWon(Server.Server game)
+	/// <summary> The server's league of the seeded account (as its first ask makes it). </summary>
+	static object ServerLeague(Server.Server game)
 	{
 		var session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accountsByToken.Values.Single() };
-		object league = replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
+		return replies.GetMethod("Of", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { session });
+	}
+
+	/// <summary> The server's league past its pennant race, which the user's team (101) has won, 102 second. </summary>
+	static object PennantWon(Server.Server game)
+	{
+		object league = ServerLeague(game);
 		league.GetType().GetField("series").SetValue(league, (int)SeriesType.PennantResult);
 		league.GetType().GetField("round").SetValue(league, 0);
 		var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
 		standings[101] = new[] { 4, 3, 0, 1 };
 		standings[102] = new[] { 4, 2, 0, 2 };
 		standings[103] = new[] { 4, 1, 0, 3 };
-		return session;
+		return league;
 	}
 
 	// The final's rule: a drawn game counts for neither team, and when the games laid out are
@@ -238,6 +294,38 @@ public class LeagueTests
 			Assert.Equal(3, leagueMgr.scheduleMgr.roundNumber);
 			Assert.Equal(new[] { 1, 2, 1 }, new[] { 101, 102, 103 }.Select(t => leagueMgr.teamMgr.FindTeam(t).rankInfo.gameCount));
 			Assert.Null(Singleton<ItemManager>.Inst.GetItemByUID(21));
+		}
+		finally
+		{
+			game.Stop();
+		}
+	}
+
+	// h-league: a league whose season is over ends at its load (R_LEAGUE_END), and its result's
+	// prompt offers a new one; its Cancel leads to the main menu, and the next entry loads the
+	// server's fresh league (the ended one left nothing behind) to the lobby.
+	[Fact]
+	public void AnEndedLeaguesNextEntryLoadsAFreshLeague()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			MainUI.SettingUI();
+			object ended = PennantWon(game);
+			ended.GetType().GetField("series").SetValue(ended, (int)SeriesType.SeasonResult);
+			Engine.RegisterScene("MainMenuScene", typeof(MainMenuScene));
+			EnterLeague();
+			RunUntil(() => MessageBoxUI.main.isActive);
+			Assert.Equal(LeagueSubScene.Type.Result, ((LeagueScene)AppScene.scene).sceneMgr.currentScene);
+			MessageBoxUI.main.OnCancel();
+			RunUntil(() => AppScene.scene is MainMenuScene);
+
+			Engine.LoadScene("LeagueScene");
+			LeagueScene scene = null;
+			RunUntil(() => (scene = AppScene.scene as LeagueScene) != null && scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby);
+			Assert.NotSame(ended, ServerLeague(game));
+			Assert.Equal(SeriesType.PennantRace, leagueMgr.scheduleMgr.seriesType);
+			Assert.All(leagueMgr.teamMgr.teams, t => Assert.Equal(0, t.rankInfo.gameCount));
 		}
 		finally
 		{

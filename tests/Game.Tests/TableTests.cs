@@ -50,10 +50,20 @@ public class TableTests
         Assert.Equal(ItemEffectType.Gold, ItemTBL.GetData(ItemTBL.goldTID).itemEffectType);
     }
 
+    // A missing file fails the table's load and so the program's (AppData, at login); the main
+    // menu then loads again (MainMenuScene.Start while AppData is not valid), from empty tables.
     [Fact]
     public void MissingFileFailsTheLoad()
     {
         Assert.False(LoadFrom(TeamDivisionTBL.Inst, "TeamDivision", null));
+
+        string path = TablePath("TeamDivision");
+        File.Move(path, path + ".keep");
+        try { AppData.Initialize(); }
+        finally { File.Move(path + ".keep", path); }
+        Assert.False(AppData.isValid);
+        AppData.Initialize();
+        Assert.True(AppData.isValid);
     }
 
     [Fact]
