@@ -21,8 +21,10 @@ public class EventModeChampionshipMatchStartSceneUI : UIBase
     {
         base.Init();
 
-        // The start UI is loaded only once per instance and reused on later Init calls.
+        // The start UI is loaded only once per instance and reused on later Init calls; Load leaves
+        // its Init to the caller (its set-up info is made there).
         if (null == matchStartUI) { matchStartUI = MatchStartUI.Load(gameObject); }
+        if (null != matchStartUI) { matchStartUI.Init(); }
     }
 
 	public void Apply()

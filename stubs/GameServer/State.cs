@@ -56,8 +56,9 @@ namespace GameServer
             a.myClubTP = 30; a.myClubSP = 12; a.challengePoint = 5;
             a.myClubCreated = true;
             a.patchTID = 1; a.uniformTID = 1;
-            foreach (int playerTID in new[] { 100001, 100002, 100003, 100004, 100005, 100006, 100007, 100008, 100009, 100010 })
-                s.AddCard(a, playerTID).isNew = false;
+            // The club of the first team group: its players' cards in the team's starting lineup.
+            MyClubReplies.TeamOf(s, a);
+            foreach (Card c in a.cards) c.isNew = false;
             return s;
         }
     }

@@ -1,5 +1,6 @@
 extern alias server;
 using System;
+using System.Linq;
 using System.Threading;
 using Net;
 using UnityEngine;
@@ -178,11 +179,14 @@ public class ModesTests
         finally { Done(); }
     }
 
-    // J18: the championship lobby's room creation refuses an empty title; a room with a title
-    // and a password is created on the server, and a search by its options finds it; the room is
-    // joined on the championship server, and its schedule, match result, end result and reward run.
+    // J18: the lobby lists the room that the stand-in's second account opened, secret: a wrong PIN
+    // is refused, the right one enters it; joined (its fee paid), the full room's tournament starts,
+    // and the two entrants' match goes through the match server to the match result page, its
+    // rewards, the tournament's end and its reward. A room created with a title and password (an
+    // empty title is refused) is found by the search and entered on the championship server; its
+    // forced start below the entry's minimum is refused.
     [SkippableFact]
-    public void J18_AChampionshipRoomIsCreatedWithATitleAndPasswordAndFound()
+    public void J18_AChampionshipRoomIsEnteredFromTheListAndItsMatchPlayedThroughTheMatchServer()
     {
         LogIn();
         try
@@ -190,6 +194,64 @@ public class ModesTests
             Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
             EventModeScene scene = (EventModeScene)AppScene.scene;
             var lobby = (EventModeChampionshipLobbyScene)scene.sceneMgr.currentObject;
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            FramesUntil(() => champMgr.roomList.Find(1) != null);
+            Assert.True(champMgr.roomList.Find(1).isSecret);
+            long gold = Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold);
+            foreach (string pin in new[] { "1111", "4321" })
+            {
+                lobby.subSceneUI.GetComponentsInChildren<ChampionshipRoomListItemUI>(true)[0].OnClicked();
+                var pinBox = UnityEngine.Object.FindObjectOfType<EventModeChampionshipRoomPasswordInputBoxUI>();
+                pinBox.GetComponentInChildren<UnityEngine.UI.InputField>(true).text = pin;
+                pinBox.OnClickEntry();
+                FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_JOININFO));
+                if (pin == "1111")
+                {
+                    Assert.True(MessageBoxUI.main.isActive);
+                    Assert.Equal(EventModeSubScene.Type.ChampCustomLobby, scene.sceneMgr.currentScene);
+                    MessageBoxUI.main.OnOk();
+                }
+            }
+            Assert.Equal(EventModeSubScene.Type.ChampCustompRoom, scene.sceneMgr.currentScene);
+            var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+            roomScene.subSceneUI.OnClickJoinRoom();
+            FramesUntil(() => champMgr.isPlaying);
+            Assert.Equal(2, champMgr.memberList.Count);
+            Assert.Equal(gold - ChampionshipCostOptionTBL.GetData(champMgr.roomInfo.roomSetInfo.costOptionTID).guestCost, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
+            MessageBoxUI.main.OnOk();
+
+            // Ready: the other entrant is too, and the match server sends both teams; the game,
+            // played on the match server, ends and goes back to its match result page.
+            roomScene.subSceneUI.OnClickMatchStart();
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
+            Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.ASERVER));
+            Assert.Equal(2, new[] { champMgr.matchMgr.teamMgr.awayTeam, champMgr.matchMgr.teamMgr.homeTeam }.Count(t => t.GetLineupTotalOverall(true) > 0));
+            ((EventModeChampionshipMatchStartScene)scene.sceneMgr.currentObject).subSceneUI.GetComponentInChildren<MatchStartUI>(true).OnMatchStart();
+            FramesUntil(() => AppScene.scene is GamePlayScene);
+            FramesUntil(() => AppScene.scene is EventModeScene, 5000);
+            scene = (EventModeScene)AppScene.scene;
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchResult);
+            FramesUntil(() => !Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.ASERVER) && champMgr.roomInfo.champState == EventMode.Championship.ChampState.Reward);
+            Match.GameResult result = champMgr.matchMgr.gameResult;
+            EventMode.Championship.RoundMatch final = champMgr.schedule.FindMatch(1, 1);
+            Assert.Equal(new[] { result.awayScore, result.homeScore }, new[] { final.topScore, final.botScore });
+            Assert.NotEqual(0, final.winSeedNo);
+            Assert.True(RewardEffectBoxUI.setInfo.expSetInfo.endExp > 0);
+            bool won = final.winSeedNo == champMgr.userInfo.seedNo;
+
+            ((EventModeChampionshipMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomResult);
+            gold = Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold);
+            ((EventModeChampionshipResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickReward();
+            FramesUntil(() => UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>() != null);
+            Assert.True(UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>().isActive);
+            Assert.Equal((won ? 1400 : 600), game.state.accounts[0].gold - gold);
+
+            // A room of my own: no title is refused; with a title and password it is made, found
+            // by the search and entered on the championship server.
+            scene.ChangeSubScene(EventModeSubScene.Type.ChampCustomLobby, true);
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomLobby);
+            lobby = (EventModeChampionshipLobbyScene)scene.sceneMgr.currentObject;
             lobby.OnCreateRoom();
             var box = UnityEngine.Object.FindObjectOfType<EventModeChampionshipCustomRoomCreationBoxUI>();
             Assert.True(box.isActive);
@@ -197,46 +259,25 @@ public class ModesTests
             Assert.True(MessageBoxUI.main.isActive);
             MessageBoxUI.main.OnOk();
             Assert.False(Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_CREATE));
-
             foreach (UnityEngine.UI.InputField input in box.GetComponentsInChildren<UnityEngine.UI.InputField>(true))
                 input.text = input.name == "inputField_Title" ? "SluggerCup" : "1234";
             box.OnClickOpenChampionship();
             MessageBoxUI.main.OnOk();
-            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
-            FramesUntil(() => champMgr.roomID != 0);
-            Assert.NotEqual(0, champMgr.roomID);
+            FramesUntil(() => champMgr.roomID > 1);
             int roomID = champMgr.roomID;
-
             lobby.OnSearchRoom();
             UnityEngine.Object.FindObjectOfType<EventModeChampionshipRoomSearchBoxUI>().OnClickSearch();
             FramesUntil(() => champMgr.roomList.Find(roomID) != null);
-            EventMode.Championship.RoomInfo room = champMgr.roomList.Find(roomID);
-            Assert.Equal("SluggerCup", room.roomName);
-            Assert.True(room.isSecret);
-
-            // The created room is joined on the championship server that the game server names;
-            // its owner starts the tournament, whose schedule holds my match. Ready against the
-            // empty seat wins it unearned; the final's result ends the tournament, and its result
-            // page gives the winner's reward.
-            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustompRoom && champMgr.roomInfo.isLoadComplete);
-            Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.CHAMPSERVER));
-            // The room's roster: the club's info comes from the server.
+            Assert.Equal("SluggerCup", champMgr.roomList.Find(roomID).roomName);
+            Assert.True(champMgr.roomList.Find(roomID).isSecret);
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustompRoom && champMgr.roomInfo.isLoadComplete && champMgr.roomInfo.roomID == roomID);
             FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
-            Assert.False(Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
-            var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+            roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
             Assert.True(roomScene.subSceneUI.isActive);
-            Assert.Equal(roomID, champMgr.roomInfo.roomID);
-            roomScene.subSceneUI.onForceStart();
-            FramesUntil(() => champMgr.isPlaying);
-            EventMode.Championship.RoundMatch myMatch = champMgr.schedule.FindUserMatch(champMgr.userInfo.seedNo, champMgr.curRoundNo);
-            Assert.True(myMatch.isUserMatch);
-            roomScene.subSceneUI.onMatchStart(true);
-            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomResult);
-            Assert.Equal(champMgr.userInfo.seedNo, myMatch.winSeedNo);
-            Assert.Equal(EventMode.Championship.ChampState.Reward, champMgr.roomInfo.champState);
-            ((EventModeChampionshipResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickReward();
-            FramesUntil(() => UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>() != null);
-            Assert.True(UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>().isActive);
+            Assert.Equal(1, champMgr.memberList.Count);
+            roomScene.subSceneUI.OnClickForceStart();
+            Assert.True(MessageBoxUI.main.isActive);
+            Assert.False(champMgr.isPlaying);
         }
         finally { Done(); }
     }

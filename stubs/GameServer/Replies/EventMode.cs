@@ -1,20 +1,27 @@
 // Replies of the event mode championship (J18): creating a custom room, the room list page by
-// page, the room search by options, and the championship server's address, read by
-// Net.GProtocol.OnRecv_A_CHAMP_*; and the championship server itself (PROTOCOL_TYPE_CHX), a second
-// listener of this program on 127.0.0.1: joining a room, its info, the tournament's start and
-// schedule, the match start and result, the tournament's end and its reward.
+// page, the room search by options, a room's info and its PIN check, entry by room number, joining
+// a room (its fee), and the championship server's address, read by Net.GProtocol.OnRecv_A_CHAMP_*;
+// and the championship server itself (PROTOCOL_TYPE_CHX), a second listener of this program on
+// 127.0.0.1: joining a room, its info, the tournament's start and schedule, the match start (a
+// match between two members is played on the match server, EventMode.Match.cs) and result, an
+// invite, the tournament's end and its reward. Each server state has a room opened by a second
+// account that this stand-in holds ("Rival", PIN 4321, two entrants): it readies for its matches.
 using System.Collections.Generic;
 using System.Linq;
 using Net;
 
 namespace GameServer
 {
-    static class EventModeReplies
+    static partial class EventModeReplies
     {
         const int Custom = 1;   // ChampMode.Custom
 
         const int Wait = 1, Tournament = 3, Reward = 4;  // ChampState
-        const int MatchWait = 0, MatchEnd = 2;           // MatchState
+        const int MatchWait = 0, MatchPlaying = 1, MatchEnd = 2;   // MatchState
+        const int Refused = 10000;                       // a failure with no code of its own (Net.Result.FAIL_BEGIN): a wrong PIN, too little money
+
+        const string RivalDevice = "champ-rival";
+        const int RivalPin = 4321;
 
         class Room
         {
@@ -26,16 +33,46 @@ namespace GameServer
             public readonly Dictionary<int, System.DateTime> roundStarts = new Dictionary<int, System.DateTime>();
             // The entry option (ChampionshipEntryOption: tID, entryMin, entryMax, maxRound, align).
             public int[] Entry => Tables.Rows("ChampionshipEntryOption").First(r => r[0] == entry);
+            // The cost option (ChampionshipCostOption: tID, guestCostType (MoneyType: 0 gold, 1 cash), guestCost, align).
+            public int[] Cost => Tables.Rows("ChampionshipCostOption").First(r => r[0] == cost);
             public Member BySeed(int seed) => members.FirstOrDefault(m => m.seed == seed);
         }
 
-        class Member { public Account account; public Session session; public int seed, round; public bool ready, paid; }
+        /// <summary>A member of a room (held: an account of this stand-in, which readies for its matches; paid: its reward).</summary>
+        class Member { public Account account; public Session session; public int seed, round; public bool held, ready, paid; }
 
-        class Game { public int round, no, state, top, bot, topScore, botScore, win; }
+        class Game { public int round, no, state, top, bot, topScore, botScore, win; public uint matchID; }
 
         static Server champ;
 
-        static readonly List<Room> rooms = new List<Room>();
+        static readonly Dictionary<State, List<Room>> rooms = new Dictionary<State, List<Room>>();
+
+        /// <summary>The state's rooms; on the first ask the held account opens its room (first options of each table, its PIN).</summary>
+        static List<Room> RoomsOf(State state)
+        {
+            if (!rooms.TryGetValue(state, out List<Room> list))
+            {
+                rooms[state] = list = new List<Room>();
+                Account rival = state.NewAccount(RivalDevice, "Rival");
+                rival.myClubCreated = true;
+                MyClubReplies.TeamOf(state, rival, 2);
+                var room = new Room { id = 1, name = "RivalCup", password = RivalPin, inning = 1, entry = 1, cost = 1, playerType = 1, manager = rival };
+                room.members.Add(new Member { account = rival, held = true });
+                list.Add(room);
+            }
+            return list;
+        }
+
+        static Room RoomOf(Session s, int id) => RoomsOf(s.state).FirstOrDefault(r => r.id == id);
+
+        /// <summary>The room's fee is paid from the account (false when it has too little).</summary>
+        static bool Pay(Account a, Room room)
+        {
+            int[] cost = room.Cost;
+            if ((cost[1] == 0 ? a.gold : a.cash) < cost[2]) return false;
+            if (cost[1] == 0) a.gold -= cost[2]; else a.cash -= cost[2];
+            return true;
+        }
 
         [Handles(PROTOCOL_TYPE.R_CHAMP_CREATE)]
         static void Create(Session s, Req req)
@@ -46,22 +83,20 @@ namespace GameServer
             room.password = secret ? password : 0;
             room.inning = req.I32(); room.entry = req.I32(); room.cost = req.I32(); room.playerType = req.I32();
             room.manager = s.account;
-            lock (rooms)
-            {
-                room.id = rooms.Count == 0 ? 1 : rooms.Max(r => r.id) + 1;
-                rooms.Add(room);
-            }
-            // No fee is taken here: the balances go back as they are.
+            if (!Pay(s.account, room)) { s.Send(PROTOCOL_TYPE.A_CHAMP_CREATE, new Body().I32(Refused)); return; }
+            List<Room> list = RoomsOf(s.state);
+            room.id = list.Max(r => r.id) + 1;
+            list.Add(room);
+            int[] cost = room.Cost;
             s.Send(PROTOCOL_TYPE.A_CHAMP_CREATE, new Body().I32((int)ReturnCode.S_SUCCESS).I32(room.id)
-                .I32(0).I32(0).I64(s.account.gold).I64(s.account.cash));
+                .I32(cost[1] == 1 ? cost[2] : 0).I32(cost[1] == 0 ? cost[2] : 0).I64(s.account.gold).I64(s.account.cash));
         }
 
         [Handles(PROTOCOL_TYPE.R_CHAMP_DEFAULT_LIST)]
         static void List(Session s, Req req)
         {
             int start = req.I32(), count = req.I32();
-            List<Room> all;
-            lock (rooms) all = rooms.ToList();
+            List<Room> all = RoomsOf(s.state);
             List<Room> page = Page(all, start, count);
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(start).I32(all.Count - (start - 1) - page.Count).I32(all.Count).U8(page.Count);
             foreach (Room r in page) Write(body, r);
@@ -74,8 +109,7 @@ namespace GameServer
         {
             int start = req.I32(), count = req.I32();
             int playerType = req.I32(), inning = req.I32(), entry = req.I32(), cost = req.I32();
-            List<Room> all;
-            lock (rooms) all = rooms.ToList();
+            List<Room> all = RoomsOf(s.state);
             List<Room> found = all.Where(r => Match(playerType, r.playerType) && Match(inning, r.inning) && Match(entry, r.entry) && Match(cost, r.cost)).ToList();
             List<Room> page = Page(found, start, count);
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(start).I32(start + page.Count - 1).I32(found.Count).I32(page.Count)
@@ -89,24 +123,68 @@ namespace GameServer
         // start is 1-based, as the client sends it.
         static List<Room> Page(List<Room> list, int start, int count) => list.Skip(System.Math.Max(0, start - 1)).Take(System.Math.Max(0, count)).ToList();
 
-        static void Write(Body body, Room r)
+        static Body Write(Body body, Room r)
         {
-            body.I32(r.id).U8(Custom).U8(r.state).Str(r.name).Bool(r.password > 0).I32(r.password).I32(r.round).I32(r.members.Count)
+            return body.I32(r.id).U8(Custom).U8(r.state).Str(r.name).Bool(r.password > 0).I32(r.password).I32(r.round).I32(r.members.Count)
                 .I32(r.manager.id).U8(0).Str(r.manager.name).I32(r.manager.emblemTID).I32(r.manager.skinTID).I64(r.manager.exp)
                 .I32(r.inning).I32(r.entry).I32(r.cost).I32(r.playerType).I32(0);
+        }
+
+        /// <summary>A room's info and members, to enter it: a secret room's PIN must be the one sent.</summary>
+        [Handles(PROTOCOL_TYPE.R_CHAMP_JOININFO)]
+        static void JoinInfo(Session s, Req req)
+        {
+            Room room = RoomOf(s, req.I32());
+            int password = req.I32();
+            if (room == null) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
+            if (room.password > 0 && password != room.password) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32(Refused)); return; }
+            Body body = Write(Ok(), room).U8(room.members.Count);
+            foreach (Member m in room.members) MemberInfo(body, m.account);
+            s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, body);
+        }
+
+        /// <summary>Entry by room number: whether the room asks for a PIN.</summary>
+        [Handles(PROTOCOL_TYPE.R_CHAMP_SECRET_CHECK)]
+        static void SecretCheck(Session s, Req req)
+        {
+            Room room = RoomOf(s, req.I32());
+            s.Send(PROTOCOL_TYPE.A_CHAMP_SECRET_CHECK, room == null ? new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)
+                : Ok().I32(room.id).U8(room.password > 0 ? 1 : 0));
+        }
+
+        /// <summary>The account becomes a member of a waiting room with a free seat, paying its fee.</summary>
+        [Handles(PROTOCOL_TYPE.R_CHAMP_JOIN)]
+        static void Join(Session s, Req req)
+        {
+            Room room = RoomOf(s, req.I32());
+            int code = room == null ? (int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG
+                : room.state != Wait ? (int)ReturnCode.S_CHAMP_WRONG_CHAMP_STATE
+                : room.members.Count >= room.Entry[2] ? (int)ReturnCode.ChmpFull : 0;
+            if (code == 0 && room.members.All(m => m.account != s.account))
+            {
+                if (!Pay(s.account, room)) code = Refused;
+                else room.members.Add(new Member { account = s.account });
+            }
+            if (code != 0) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOIN, new Body().I32(code)); return; }
+            s.Send(PROTOCOL_TYPE.A_CHAMP_JOIN, Ok().I32(room.id).I32(room.entry).I32(room.cost).I64(s.account.gold).I64(s.account.cash));
         }
 
         /// <summary>The championship server's address: its listener on this machine, started at the first ask (one for each server state).</summary>
         [Handles(PROTOCOL_TYPE.R_CHAMP_SERVER_CONFIG)]
         static void ServerConfig(Session s, Req req)
         {
-            if (champ == null || champ.state != s.state)
-            {
-                champ?.Stop();
-                champ = new Server(s.state, 0) { protocol = Champ };
-                champ.Start();
-            }
+            champ = Listener(champ, s.state, Champ);
             s.Send(PROTOCOL_TYPE.A_CHAMP_SERVER_CONFIG, new Body().I32((int)ReturnCode.S_SUCCESS).StrA("127.0.0.1").I16(champ.Port));
+        }
+
+        /// <summary>A listener of this program on 127.0.0.1 for the state, speaking another protocol (a new one for a new state).</summary>
+        static Server Listener(Server server, State state, System.Action<Session, ushort, Req> protocol)
+        {
+            if (server != null && server.state == state) return server;
+            server?.Stop();
+            server = new Server(state, 0) { protocol = protocol };
+            server.Start();
+            return server;
         }
 
         static void Send(Session s, PROTOCOL_TYPE_CHX type, Body body) => s.Send((ushort)type, body.ToArray());
@@ -119,16 +197,15 @@ namespace GameServer
         static Body Ok() => new Body().I32((int)ReturnCode.S_SUCCESS);
 
         /// <summary>
-        /// The club's cards and lineup for the room's roster, as the club keeps them (its team group:
-        /// the team whose starting lineup holds its first card; the first group before it has a lineup).
+        /// The club's cards and lineup for the room's roster, as the club keeps them (a club with no
+        /// lineup yet gets its team's, as the club's page does).
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO)]
         static void MyClubInfo(Session s, Req req)
         {
             Account a = s.account;
-            var lineup = MyClubReplies.LineupOf(a);
-            int[] first = lineup.Count == 0 ? null : Tables.Rows("MyClubCreateTeamLineup").FirstOrDefault(r => r[2] == a.cards.First(c => c.itemTID == lineup[0].card).playerTID);
-            Body body = Ok().U8(first == null ? 1 : Tables.Rows("TeamList").First(r => r[0] == first[0])[1]).I32(a.patchTID).I32(a.uniformTID).I16(a.cards.Count);
+            var lineup = MyClubReplies.TeamOf(s.state, a);
+            Body body = Ok().U8(MyClubReplies.TeamGroupOf(a)).I32(a.patchTID).I32(a.uniformTID).I16(a.cards.Count);
             foreach (Card c in a.cards)
             {
                 // reserved, lock, training TID and level, condition and its type, stamina, fatigue, left count; untrained stats, three open attributes
@@ -163,7 +240,7 @@ namespace GameServer
         /// <summary>The championship server's requests, read as GProtocol's OnSend_* write them.</summary>
         static void Champ(Session s, ushort type, Req req)
         {
-            Room room = rooms.FirstOrDefault(r => r.members.Any(m => m.session == s));
+            Room room = RoomsOf(s.state).FirstOrDefault(r => r.members.Any(m => m.session == s));
             Member me = room?.members.First(m => m.session == s);
             System.Console.WriteLine($"[champ] {(PROTOCOL_TYPE_CHX)type} from {s.account?.name ?? "(no account)"}");
             switch ((PROTOCOL_TYPE_CHX)type)
@@ -174,8 +251,10 @@ namespace GameServer
                         string device = req.StrA();
                         int id = req.I32();
                         s.account = s.state.accounts.FirstOrDefault(a => a.deviceID == device);
-                        room = rooms.FirstOrDefault(r => r.id == id);
+                        room = RoomsOf(s.state).FirstOrDefault(r => r.id == id);
                         if (room == null || s.account == null) { Send(s, PROTOCOL_TYPE_CHX.A_USER_JOIN, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
+                        // The account's connection is in this room only.
+                        foreach (Member m in RoomsOf(s.state).SelectMany(r => r.members).Where(m => m.account == s.account)) m.session = null;
                         me = room.members.FirstOrDefault(m => m.account == s.account);
                         if (me == null && room.members.Count < room.Entry[2]) room.members.Add(me = new Member { account = s.account });
                         if (me != null) me.session = s;
@@ -191,30 +270,47 @@ namespace GameServer
                         Games(body, room).U8(room.roundStarts.Count);
                         foreach (var t in room.roundStarts) F64(body.I32(t.Key), t.Value);
                         Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_INFO, body);
+                        // An owner that this stand-in holds starts the tournament once its room is full and the last member has the room's info.
+                        if (room.state == Wait && room.members.Count == room.Entry[2] && room.members.Any(m => m.held && m.account == room.manager))
+                            StartTournament(room);
                     }
                     return;
-                // The owner's forced start (test 2): seeds in joining order, a bracket of 2^maxRound seeds.
+                // The owner's forced start (test 2).
                 case PROTOCOL_TYPE_CHX.R_CHAMP_TEST:
                     if (req.Byte() != 2) { Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok()); return; }
-                    {
-                        int rounds = room.Entry[3];
-                        for (int i = 0; i < room.members.Count; i++) { room.members[i].seed = i + 1; room.members[i].round = 1; }
-                        for (int r = 1; r <= rounds; r++)
-                            for (int n = 1; n <= 1 << (rounds - r); n++)
-                                room.games.Add(new Game { round = r, no = n, top = r == 1 ? 2 * n - 1 : 0, bot = r == 1 ? 2 * n : 0 });
-                        room.state = Tournament;
-                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok());
-                        StartRound(room, 1, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_START);
-                    }
+                    Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok());
+                    StartTournament(room);
                     return;
-                // A member ready for its match; against an empty seat it wins unearned (the match
-                // against another member is played on the match server, which is not stood in).
+                // A member ready for its match: against an empty seat it wins unearned; with the other
+                // member ready too, their match is made on the match server.
                 case PROTOCOL_TYPE_CHX.R_CHAMP_MATCH_START:
                     {
                         me.ready = req.Byte() != 0;
                         Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_MATCH_START, Ok().Bool(me.ready));
+                        foreach (Member m in room.members.Where(m => m != me && m.session != null))
+                            Send(m.session, PROTOCOL_TYPE_CHX.E_CHAMP_CHAMGE_READY_STATE, new Body().I32(me.account.id).Bool(me.ready));
                         Game g = room.games.FirstOrDefault(x => x.round == room.round && (x.top == me.seed || x.bot == me.seed) && x.state == MatchWait);
-                        if (me.ready && g != null && room.BySeed(g.top == me.seed ? g.bot : g.top) == null) Result(room, g, me.seed);
+                        Member other = g == null ? null : room.BySeed(g.top == me.seed ? g.bot : g.top);
+                        if (me.ready && g != null && other == null) Result(room, g, me.seed);
+                        else if (me.ready && g != null && other.ready) MakeMatch(s.state, room, g);
+                    }
+                    return;
+                // Back to a match in play: its match on the match server.
+                case PROTOCOL_TYPE_CHX.R_CHAMP_MATCH_CONTINUE:
+                    {
+                        Game g = room?.games.FirstOrDefault(x => x.round == room.round && (x.top == me.seed || x.bot == me.seed) && x.state == MatchPlaying);
+                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_MATCH_CONTINUE, g == null ? new Body().I32((int)ReturnCode.S_CHAMP_NOT_STARTED_CHAMP_TOURNAMENT)
+                            : Ok().I32((int)g.matchID).StrA("127.0.0.1").I16(matchServer.Port));
+                    }
+                    return;
+                // An invite to another account: it must be one, and the waiting room must have a seat for it.
+                case PROTOCOL_TYPE_CHX.R_CHAMP_INVITE:
+                    {
+                        int id = req.I32();
+                        int code = s.state.accounts.All(a => a.id != id) ? (int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG
+                            : room.state != Wait ? (int)ReturnCode.S_CHAMP_WRONG_CHAMP_STATE
+                            : room.members.Count >= room.Entry[2] ? (int)ReturnCode.ChmpFull : 0;
+                        Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_INVITE, code != 0 ? new Body().I32(code) : Ok().I32(id));
                     }
                     return;
                 // The finished tournament's reward: the rank's share of the pooled fees (ChampionshipCustomResultRank rate, in percent), in gold.
@@ -222,9 +318,8 @@ namespace GameServer
                     {
                         Game final = room.games.Last();
                         int rank = final.win == me.seed ? 1 : final.top == me.seed || final.bot == me.seed ? 2 : 0;
-                        int[] cost = Tables.Rows("ChampionshipCostOption").First(r => r[0] == room.cost);
                         int[] share = Tables.Rows("ChampionshipCustomResultRank").FirstOrDefault(r => r[0] == Custom && r[1] == room.cost && r[2] == rank);
-                        long gold = share == null ? 0 : (long)(room.members.Count * cost[2] * (share[3] * 0.01));
+                        long gold = share == null ? 0 : (long)(room.members.Count * room.Cost[2] * (share[3] * 0.01));
                         if (!me.paid) me.account.gold += gold;
                         me.paid = true;
                         Body body = Ok().I32(me.round).I32(40000001).I32((int)gold).I32(room.entry).I32(room.cost).I32(0);
@@ -234,6 +329,18 @@ namespace GameServer
                     }
                     return;
             }
+        }
+
+        /// <summary>The tournament starts: seeds in joining order, a bracket of 2^maxRound seeds; the members this stand-in holds are ready.</summary>
+        static void StartTournament(Room room)
+        {
+            int rounds = room.Entry[3];
+            for (int i = 0; i < room.members.Count; i++) { room.members[i].seed = i + 1; room.members[i].round = 1; room.members[i].ready = room.members[i].held; }
+            for (int r = 1; r <= rounds; r++)
+                for (int n = 1; n <= 1 << (rounds - r); n++)
+                    room.games.Add(new Game { round = r, no = n, top = r == 1 ? 2 * n - 1 : 0, bot = r == 1 ? 2 * n : 0 });
+            room.state = Tournament;
+            StartRound(room, 1, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_START);
         }
 
         /// <summary>A round starts: games of two empty seats end at once (the top one goes on); the members get the schedule.</summary>
@@ -256,6 +363,7 @@ namespace GameServer
             int rounds = room.Entry[3];
             Member winner = room.BySeed(winSeed);
             if (winner != null) winner.round = g.round + 1;
+            foreach (Member m in room.members.Where(m => m.seed == g.top || m.seed == g.bot)) m.ready = m.held;
             Game next = room.games.FirstOrDefault(x => x.round == g.round + 1 && x.no == (g.no + 1) / 2);
             if (next != null) { if (g.no % 2 == 1) next.top = winSeed; else next.bot = winSeed; }
             ToAll(room, PROTOCOL_TYPE_CHX.E_CHAMP_MATCH_RESULT, new Body().I32(g.round).I32(g.no).I32(winSeed).I32(g.win == g.top ? g.bot : g.top)

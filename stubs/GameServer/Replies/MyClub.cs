@@ -53,6 +53,17 @@ namespace GameServer
         const short InvenMax = 100, StorageMax = 30;
 
         internal static List<(int card, int position, int order)> LineupOf(Account a) => ClubOf(a).lineup;
+
+        internal static int TeamGroupOf(Account a) => ClubOf(a).teamGroup;
+
+        /// <summary> The club's lineup; a club that has none gets the team group's (a club made before: the first team's). </summary>
+        internal static List<(int card, int position, int order)> TeamOf(State state, Account a, int teamGroup = 1)
+        {
+            Club c = ClubOf(a);
+            if (c.lineup.Count == 0)
+                MakeTeam(state, a, c, teamGroup);
+            return c.lineup;
+        }
         static Club ClubOf(Account a)
         {
             if (!clubs.TryGetValue(a, out Club c))
@@ -97,8 +108,7 @@ namespace GameServer
                 return;
             }
             Club c = ClubOf(a);
-            if (c.lineup.Count == 0)
-                MakeTeam(s.state, a, c, 1);                     // a club made before: the first team's lineup
+            TeamOf(s.state, a);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
                 .I16(InvenMax).I16(StorageMax)

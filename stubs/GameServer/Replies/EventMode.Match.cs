@@ -1,0 +1,233 @@
+// Stand-in for the championship's match server (SERVER_TYPE.ASERVER, PROTOCOL_TYPE_AX): a third
+// listener of this program on 127.0.0.1, at the address that E_MATCH_MATCHING_CHAMP and
+// A_CHAMP_MATCH_CONTINUE name. It does not relay a game played between two clients (the match's
+// other entrant is the account this stand-in holds): it answers the path the client takes through
+// the match server, read as Net.GProtocol and Match.MatchProtocol read it. The entrant joins
+// (R_USER_JOIN) and gets the match (E_NETOWRKMATCH_MATCH_ENTER: the rules, both clubs' teams and
+// lineups); the loaded game is told its start and intro (E_MATCH_INFO, E_MATCH_STATUS); at the
+// intro's end this stand-in plays the game itself from the two lineups (a plate appearance is a
+// hit when a roll falls under the batter's hitting against the pitcher's stats, PlayerStat) and
+// gives the innings' runs and the end; at the client's exit from the game the result and rewards
+// (E_MATCH_GAME_RESULT), and the game's result to the championship (E_CHAMP_MATCH_RESULT).
+using System.Collections.Generic;
+using System.Linq;
+using Net;
+
+namespace GameServer
+{
+    static partial class EventModeReplies
+    {
+        // Match.MatchStatus and Match.MatchPlayerStatus as the client numbers them.
+        const int StatusReady = 2, StatusStart = 3, StatusIntro = 6, StatusIntroComplete = 7, StatusEnd = 26, StatusExit = 27;
+        const int PlayerLoading = 3;
+        const int PositionMax = 13, NoSlot = 255, SP = 10;     // PlayerPosition; no slot
+        // The match's rewards (guessed): account exp and each lineup player's exp, for a win and a loss.
+        const int WinExp = 100, LoseExp = 50, PlayerExp = 10;
+
+        /// <summary>A match of two members on the match server: its game, the teams (top seed away) and, once played, each half-inning's runs.</summary>
+        class NetMatch
+        {
+            public Room room;
+            public Game game;
+            public Account away, home;
+            public Session session;
+            public List<int>[] runs;    // away's and home's runs, an inning each
+        }
+
+        static Server matchServer;
+        static readonly Dictionary<uint, NetMatch> matches = new Dictionary<uint, NetMatch>();
+        static uint lastMatchID;
+
+        /// <summary>Both members of a game are ready: the match is made on the match server, and the members in session are sent to it.</summary>
+        static void MakeMatch(State state, Room room, Game g)
+        {
+            matchServer = Listener(matchServer, state, MatchServer);
+            g.state = MatchPlaying;
+            g.matchID = ++lastMatchID;
+            matches[g.matchID] = new NetMatch { room = room, game = g, away = room.BySeed(g.top).account, home = room.BySeed(g.bot).account };
+            foreach (Member m in room.members.Where(m => m.session != null && (m.seed == g.top || m.seed == g.bot)))
+                Send(m.session, PROTOCOL_TYPE_CHX.E_MATCH_MATCHING_CHAMP, new Body().I32((int)g.matchID).I32(m.account.id).StrA("127.0.0.1").I16(matchServer.Port));
+        }
+
+        static void Send(Session s, PROTOCOL_TYPE_AX type, Body body) => s.Send((ushort)type, body.ToArray());
+
+        static int Innings(Room room) => Tables.Rows("ChampionshipInningOption").First(r => r[0] == room.inning)[2];
+
+        static int TeamTID(Account a) => Tables.Rows("TeamList").First(r => r[1] == MyClubReplies.TeamGroupOf(a))[0];
+
+        /// <summary>The match server's requests and notices, read as GProtocol and MatchProtocol write them.</summary>
+        static void MatchServer(Session s, ushort type, Req req)
+        {
+            NetMatch m = matches.Values.FirstOrDefault(x => x.session == s);
+            switch ((PROTOCOL_TYPE_AX)type)
+            {
+                // The entrant's device and match: the match's rules and both teams.
+                case PROTOCOL_TYPE_AX.R_USER_JOIN:
+                    {
+                        string device = req.StrA();
+                        matches.TryGetValue((uint)req.I32(), out m);
+                        s.account = s.state.accounts.FirstOrDefault(a => a.deviceID == device);
+                        if (m == null || s.account == null || (s.account != m.away && s.account != m.home))
+                        {
+                            Send(s, PROTOCOL_TYPE_AX.A_USER_JOIN, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG));
+                            return;
+                        }
+                        System.Console.WriteLine($"[match] {m.game.matchID} joined by {s.account.name}");
+                        m.session = s;
+                        Send(s, PROTOCOL_TYPE_AX.A_USER_JOIN, Ok());
+                        Send(s, PROTOCOL_TYPE_AX.E_NETOWRKMATCH_MATCH_ENTER, Enter(s.state, m));
+                    }
+                    return;
+                // The game loaded: it waits for the start.
+                case PROTOCOL_TYPE_AX.N_PLAYER_STATUS:
+                    if (m != null && req.Byte() == PlayerLoading) Send(s, PROTOCOL_TYPE_AX.E_MATCH_INFO, Board(m, StatusReady));
+                    return;
+                case PROTOCOL_TYPE_AX.N_MATCH_STATUS:
+                    if (m == null) return;
+                    switch (req.Byte())
+                    {
+                        case StatusReady: Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusStart)); break;
+                        case StatusStart: Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusIntro)); break;
+                        // The intro is over: the game is played here, its board given, and its end.
+                        case StatusIntroComplete:
+                            m.runs ??= Play(m);
+                            Send(s, PROTOCOL_TYPE_AX.E_MATCH_INFO, Board(m, StatusEnd));
+                            Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusEnd));
+                            break;
+                        // The client left the game for its result page: the result and rewards, and the championship's result.
+                        case StatusExit:
+                            m.runs ??= Play(m);
+                            GameResult(s, m);
+                            break;
+                    }
+                    return;
+            }
+        }
+
+        /// <summary>E_NETOWRKMATCH_MATCH_ENTER: the rules (the room's innings, the home team's stadium), the two teams, their lineups; no records, staff or play patterns.</summary>
+        static Body Enter(State state, NetMatch m)
+        {
+            int innings = Innings(m.room);
+            int stadium = Tables.Rows("TeamList").First(r => r[0] == TeamTID(m.home))[5];
+            Body b = new Body().U8(0).U8(0).U8(innings).U8(0).U8(0).U8(0)      // play type, end type, end inning, ball count, play type (Play), rule
+                .I32(stadium).I32(1).I32(1).U8(0).U8(0).U8(1).U8(1).U8(0);      // stadium, weather, time; rest day, pattern, first inning, speed
+            foreach (Account a in new[] { m.away, m.home })
+                b.I32(a.id).Str(a.name).I32(TeamTID(a)).I32(a.uniformTID).I32(0).I32(0).I32(0).I32(a.emblemTID).U8(0)
+                 .U8(0).U8(0).I32(0).I32(0);                                    // the starter's slot, formation, items
+            foreach (Account a in new[] { m.away, m.home })
+            {
+                var lineup = MyClubReplies.TeamOf(state, a);
+                b.U8(lineup.Count);
+                foreach (var (card, position, order) in lineup)
+                {
+                    Card c = a.cards.First(x => x.itemTID == card);
+                    bool pitcher = position >= SP;
+                    b.I32(card).I32(c.playerTID).I32(0).U8(c.trainLevel).U8(0).U8(0).U8(0)
+                     .U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
+                    for (int i = 0; i < 21; i++) b.U8(0);                       // training slots
+                    b.I32(0).I32(0).I32(0);                                     // attributes
+                }
+            }
+            for (int i = 0; i < 2 + 4 + 2 + 2; i++) b.U8(0);                   // change logs, season records, staff, recent games
+            return b.U8(0).U8(0).U8(0);                                         // play pattern, situations
+        }
+
+        /// <summary>E_MATCH_INFO: the board as it stands (the innings' runs once played), with the match's status.</summary>
+        static Body Board(NetMatch m, int status)
+        {
+            int innings = m.runs == null ? 1 : m.runs[0].Count;
+            bool bottom = m.runs != null && m.runs[1].Count == innings;
+            Body b = new Body().U8(0).U8(status).I32(0).I32(0).U8(0).U8(0)     // playing, pitch counts, batting orders
+                .U8(bottom ? 1 : 0).U8(innings).U8(m.runs == null ? 0 : 3).U8(0).U8(0);
+            var halves = m.runs == null ? new List<(int, int, int)>()
+                : m.runs[0].Select((r, i) => (i + 1, 0, r)).Concat(m.runs[1].Select((r, i) => (i + 1, 1, r))).ToList();
+            b.I16(halves.Count);
+            foreach (var (inning, half, r) in halves) b.U8(inning).U8(half).I16(r);
+            for (int i = 0; i < 4 + 2; i++) b.U8(0);                           // records, changes
+            for (int i = 0; i < 9; i++) b.I32(0);                               // runners, batters, pitchers
+            return b.I32(0).I32(0);                                             // pauses
+        }
+
+        /// <summary>
+        /// The game, played here: each team's nine batters in order against the other's starter; a
+        /// plate appearance is a hit when a roll of 200 falls under 50 plus the batter's contact and
+        /// impact less the pitcher's command and fastball (half of each), a homerun under an eighth
+        /// of that; a hit moves each runner a base. Extra innings while tied (to 12); no bottom
+        /// half when the home team is ahead in the last.
+        /// </summary>
+        static List<int>[] Play(NetMatch m)
+        {
+            var roll = new System.Random((int)m.game.matchID);
+            var stats = Tables.Rows("PlayerStat");
+            int Stat(Account a, int card, int index) => stats.FirstOrDefault(r => r[0] == a.cards.First(c => c.itemTID == card).playerTID)?[1 + index] ?? 0;
+            var teams = new[] { m.away, m.home };
+            var lineups = teams.Select(a => MyClubReplies.LineupOf(a)).ToArray();
+            int[][] batters = lineups.Select(l => l.Where(p => p.position < SP && p.order < 9).OrderBy(p => p.order).Select(p => p.card).ToArray()).ToArray();
+            int[] starters = lineups.Select(l => l.First(p => p.position == SP && p.order == 0).card).ToArray();
+            var runs = new[] { new List<int>(), new List<int>() };
+            int[] next = new int[2];
+            int innings = Innings(m.room);
+            for (int inning = 1; inning <= innings || (runs[0].Sum() == runs[1].Sum() && inning <= 12); inning++)
+                for (int side = 0; side < 2; side++)
+                {
+                    if (side == 1 && inning >= innings && runs[1].Sum() > runs[0].Sum()) break;
+                    int outs = 0, bases = 0, scored = 0;
+                    while (outs < 3 && !(side == 1 && inning >= innings && runs[1].Sum() + scored > runs[0].Sum()))
+                    {
+                        int batter = batters[side][next[side]++ % batters[side].Length], pitcher = starters[1 - side];
+                        int mark = 50 + (Stat(teams[side], batter, 0) + Stat(teams[side], batter, 2) - Stat(teams[1 - side], pitcher, 12) - Stat(teams[1 - side], pitcher, 14)) / 2;
+                        int r = roll.Next(200);
+                        if (r >= mark) { outs++; continue; }
+                        if (r < mark / 8) { scored += 1 + (bases & 1) + (bases >> 1 & 1) + (bases >> 2 & 1); bases = 0; }
+                        else { scored += bases >> 2 & 1; bases = (bases << 1 & 7) | 1; }
+                    }
+                    runs[side].Add(scored);
+                }
+            return runs;
+        }
+
+        /// <summary>
+        /// E_MATCH_GAME_RESULT for the entrant, as OnRecv_E_MATCH_GAME_RESULT_CHAMP reads it: the
+        /// innings' runs, the teams' players, the rewards (exp to the account and its lineup) and
+        /// the balances; then the game's result goes to the championship (the winner, the top
+        /// seed on a tie).
+        /// </summary>
+        static void GameResult(Session s, NetMatch m)
+        {
+            Account a = s.account;
+            int away = m.runs[0].Sum(), home = m.runs[1].Sum();
+            bool won = a == m.away ? away >= home : home > away;
+            var lineup = MyClubReplies.LineupOf(a);
+            Body b = new Body().U8(0).U8(m.runs[0].Count).U8(0).U8(0).U8(m.runs[1].Count == m.runs[0].Count ? 1 : 0).U8(m.runs[0].Count).U8(a == m.away ? 0 : 1);
+            var halves = m.runs[0].Select((r, i) => (i + 1, 0, r)).Concat(m.runs[1].Select((r, i) => (i + 1, 1, r))).ToList();
+            b.I16(halves.Count);
+            foreach (var (inning, half, r) in halves) b.U8(inning).U8(half).I16(r);
+            foreach (Account t in new[] { m.away, m.home })
+            {
+                var l = MyClubReplies.LineupOf(t);
+                b.U8(l.Count);
+                foreach (var (card, position, order) in l)
+                {
+                    bool pitcher = position >= SP;
+                    b.I32(t.cards.First(c => c.itemTID == card).playerTID).I32(0)
+                     .U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
+                }
+            }
+            for (int i = 0; i < 2 + 4; i++) b.U8(0);                           // changes, records
+            b.I32(0).I32(0).I32(0).U8(0);                                       // win, loss, save pitchers; situations
+            b.U8(lineup.Count);
+            foreach (var (card, _, _) in lineup) b.I32(card).I32(PlayerExp);
+            long exp = won ? WinExp : LoseExp;
+            a.exp += exp;
+            b.I64(exp).I32(0).I32(0).I32(0).I32(0)                             // match, division, total points; wins
+             .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0)                      // result, division and record rewards; training exp
+             .I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp);
+            Send(s, PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT, b);
+            if (m.game.state == MatchPlaying)
+            {
+                m.game.topScore = away; m.game.botScore = home;
+                Result(m.room, m.game, home > away ? m.game.bot : m.game.top);
+            }
+        }
+    }
+}
