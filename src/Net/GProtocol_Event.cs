@@ -17,8 +17,8 @@ namespace Net
         /// </summary>
         public static Result OnRecv_E_NETOWRKMATCH_MATCH_ENTER_CHAMP(PacketRead reader)
         {
-            // The match data is applied to the championship manager's own match manager, not to
-            // the versus manager used by the result handler below.
+            // The match data is applied to the championship manager's own match manager, which the
+            // result handler below reads too.
             Match.DataManager matchDataMgr = champMgr.matchMgr;
 
             // Fresh loaders are built on every call, so nothing from an earlier match carries over
@@ -231,9 +231,9 @@ namespace Net
             byte playInning = reader.ReadByte();
             byte teamType = reader.ReadByte();
 
-            // The result is applied to the versus manager's match data, and team IDs and user
-            // codes are copied from its current teams.
-            Match.DataManager matchDataMgr = myClubMgr.versus.matchDataMgr;
+            // The result is applied to the championship's match data (that the match enter filled),
+            // and team IDs and user codes are copied from its current teams.
+            Match.DataManager matchDataMgr = champMgr.matchMgr;
             Match.GameLoader gameLoader = new Match.GameLoader();
 
             gameLoader.isNetMode = true;

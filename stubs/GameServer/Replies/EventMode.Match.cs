@@ -4,11 +4,12 @@
 // other entrant is the account this stand-in holds): it answers the path the client takes through
 // the match server, read as Net.GProtocol and Match.MatchProtocol read it. The entrant joins
 // (R_USER_JOIN) and gets the match (E_NETOWRKMATCH_MATCH_ENTER: the rules, both clubs' teams and
-// lineups); the loaded game is told its start and intro (E_MATCH_INFO, E_MATCH_STATUS); at the
-// intro's end this stand-in plays the game itself from the two lineups (a plate appearance is a
-// hit when a roll falls under the batter's hitting against the pitcher's stats, PlayerStat) and
-// gives the innings' runs and the end; at the client's exit from the game the result and rewards
-// (E_MATCH_GAME_RESULT), and the game's result to the championship (E_CHAMP_MATCH_RESULT).
+// lineups); the loaded game is told its start (E_MATCH_INFO, E_MATCH_STATUS); started, the game is
+// played by this stand-in itself from the two lineups (a plate appearance is a hit when a roll falls
+// under the batter's hitting against the pitcher's stats, PlayerStat), with no intro and no play
+// from the client, and the board gets the innings' runs and the end; at the client's exit from the
+// game the result and rewards (E_MATCH_GAME_RESULT), and the game's result to the championship
+// (E_CHAMP_MATCH_RESULT).
 using System.Collections.Generic;
 using System.Linq;
 using Net;
@@ -18,7 +19,7 @@ namespace GameServer
     static partial class EventModeReplies
     {
         // Match.MatchStatus and Match.MatchPlayerStatus as the client numbers them.
-        const int StatusReady = 2, StatusStart = 3, StatusIntro = 6, StatusIntroComplete = 7, StatusEnd = 26, StatusExit = 27;
+        const int StatusReady = 2, StatusStart = 3, StatusEnd = 26, StatusExit = 27;
         const int PlayerLoading = 3;
         const int PositionMax = 13, NoSlot = 255, SP = 10;     // PlayerPosition; no slot
         // The match's rewards (guessed): account exp and each lineup player's exp, for a win and a loss.
@@ -87,9 +88,8 @@ namespace GameServer
                     switch (req.Byte())
                     {
                         case StatusReady: Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusStart)); break;
-                        case StatusStart: Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusIntro)); break;
-                        // The intro is over: the game is played here, its board given, and its end.
-                        case StatusIntroComplete:
+                        // Started: the game is played here (no intro), its board given, and its end.
+                        case StatusStart:
                             m.runs ??= Play(m);
                             Send(s, PROTOCOL_TYPE_AX.E_MATCH_INFO, Board(m, StatusEnd));
                             Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusEnd));
