@@ -215,8 +215,10 @@ public class ModesTests
             Assert.Equal(EventModeSubScene.Type.ChampCustompRoom, scene.sceneMgr.currentScene);
             var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
             roomScene.subSceneUI.OnClickJoinRoom();
-            FramesUntil(() => champMgr.isPlaying);
+            FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
             Assert.Equal(2, champMgr.memberList.Count);
+            // The club's lineup, before the club's page was opened: nine batters of real players.
+            Assert.Equal(9, Singleton<MyClubManager>.Inst.roster.GetMainRosterBatters().Count);
             Assert.Equal(gold - ChampionshipCostOptionTBL.GetData(champMgr.roomInfo.roomSetInfo.costOptionTID).guestCost, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
             MessageBoxUI.main.OnOk();
 
