@@ -121,15 +121,30 @@ namespace GameServer
                 foreach (var (card, position, order) in lineup)
                 {
                     Card c = a.cards.First(x => x.itemTID == card);
-                    bool pitcher = position >= SP;
-                    b.I32(card).I32(c.playerTID).I32(0).U8(c.trainLevel).U8(0).U8(0).U8(0)
-                     .U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
+                    Slots(b.I32(card).I32(c.playerTID).I32(0).U8(c.trainLevel).U8(0).U8(0).U8(0), position, order);
                     for (int i = 0; i < 21; i++) b.U8(0);                       // training slots
                     b.I32(0).I32(0).I32(0);                                     // attributes
                 }
             }
             for (int i = 0; i < 2 + 4 + 2 + 2; i++) b.U8(0);                   // change logs, season records, staff, recent games
             return b.U8(0).U8(0).U8(0);                                         // play pattern, situations
+        }
+
+        /// <summary>A player's pitcher and batter slots: a pitcher's position and order as a pitcher, a batter's as a batter.</summary>
+        static Body Slots(Body b, int position, int order)
+        {
+            bool pitcher = position >= SP;
+            return b.U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
+        }
+
+        /// <summary>The played half-innings' runs (none before the game is played): a count, then inning, half (0 top, 1 bottom) and runs.</summary>
+        static Body Halves(Body b, NetMatch m)
+        {
+            var halves = m.runs == null ? new List<(int, int, int)>()
+                : m.runs[0].Select((r, i) => (i + 1, 0, r)).Concat(m.runs[1].Select((r, i) => (i + 1, 1, r))).ToList();
+            b.I16(halves.Count);
+            foreach (var (inning, half, r) in halves) b.U8(inning).U8(half).I16(r);
+            return b;
         }
 
         /// <summary>E_MATCH_INFO: the board as it stands (the innings' runs once played), with the match's status.</summary>
@@ -139,10 +154,7 @@ namespace GameServer
             bool bottom = m.runs != null && m.runs[1].Count == innings;
             Body b = new Body().U8(0).U8(status).I32(0).I32(0).U8(0).U8(0)     // playing, pitch counts, batting orders
                 .U8(bottom ? 1 : 0).U8(innings).U8(m.runs == null ? 0 : 3).U8(0).U8(0);
-            var halves = m.runs == null ? new List<(int, int, int)>()
-                : m.runs[0].Select((r, i) => (i + 1, 0, r)).Concat(m.runs[1].Select((r, i) => (i + 1, 1, r))).ToList();
-            b.I16(halves.Count);
-            foreach (var (inning, half, r) in halves) b.U8(inning).U8(half).I16(r);
+            Halves(b, m);
             for (int i = 0; i < 4 + 2; i++) b.U8(0);                           // records, changes
             for (int i = 0; i < 9; i++) b.I32(0);                               // runners, batters, pitchers
             return b.I32(0).I32(0);                                             // pauses
@@ -199,19 +211,13 @@ namespace GameServer
             bool won = a == m.away ? away >= home : home > away;
             var lineup = MyClubReplies.LineupOf(a);
             Body b = new Body().U8(0).U8(m.runs[0].Count).U8(0).U8(0).U8(m.runs[1].Count == m.runs[0].Count ? 1 : 0).U8(m.runs[0].Count).U8(a == m.away ? 0 : 1);
-            var halves = m.runs[0].Select((r, i) => (i + 1, 0, r)).Concat(m.runs[1].Select((r, i) => (i + 1, 1, r))).ToList();
-            b.I16(halves.Count);
-            foreach (var (inning, half, r) in halves) b.U8(inning).U8(half).I16(r);
+            Halves(b, m);
             foreach (Account t in new[] { m.away, m.home })
             {
                 var l = MyClubReplies.LineupOf(t);
                 b.U8(l.Count);
                 foreach (var (card, position, order) in l)
-                {
-                    bool pitcher = position >= SP;
-                    b.I32(t.cards.First(c => c.itemTID == card).playerTID).I32(0)
-                     .U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
-                }
+                    Slots(b.I32(t.cards.First(c => c.itemTID == card).playerTID).I32(0), position, order);
             }
             for (int i = 0; i < 2 + 4; i++) b.U8(0);                           // changes, records
             b.I32(0).I32(0).I32(0).U8(0);                                       // win, loss, save pitchers; situations
