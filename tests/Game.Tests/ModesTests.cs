@@ -181,7 +181,7 @@ public class ModesTests
 
     // J18: the lobby lists the room that the stand-in's second account opened, secret: a wrong PIN
     // is refused, the right one enters it; joined (its fee paid), the full room's tournament starts,
-    // and the two entrants' match goes through the match server to the match result page, its
+    // and the two entrants' match (continued from the room) goes through the match server to the match result page, its
     // rewards, the tournament's end and its reward. A room created with a title and password (an
     // empty title is refused) is found by the search and entered on the championship server; its
     // forced start below the entry's minimum is refused.
@@ -228,6 +228,13 @@ public class ModesTests
             FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
             Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.ASERVER));
             Assert.Equal(2, new[] { champMgr.matchMgr.teamMgr.awayTeam, champMgr.matchMgr.teamMgr.homeTeam }.Count(t => t.GetLineupTotalOverall(true) > 0));
+            // Back in the room, the match in play is continued on the match server.
+            scene.ChangeSubScene(EventModeSubScene.Type.ChampCustompRoom, true);
+            FramesUntil(() => champMgr.roomInfo.isLoadComplete && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+            ((EventModeChampionshipRoomScene)scene.sceneMgr.currentObject).subSceneUI.OnClickMatchStart();
+            MessageBoxUI.main.OnOk();
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
+            Assert.Equal(EventModeSubScene.Type.ChampCustomMatchStart, scene.sceneMgr.currentScene);
             ((EventModeChampionshipMatchStartScene)scene.sceneMgr.currentObject).subSceneUI.GetComponentInChildren<MatchStartUI>(true).OnMatchStart();
             FramesUntil(() => AppScene.scene is GamePlayScene);
             FramesUntil(() => AppScene.scene is EventModeScene, 5000);
