@@ -23,10 +23,11 @@ public class AppScene
 	int popupNo;
 	int popupParam;
 
-	/// <summary>The scene now in the engine's active scene takes the back and move queries.</summary>
+	/// <summary>The scene now in the engine's active scene takes the back and move queries; it is in, so the load's waiting overlay goes.</summary>
 	public static void Push(IScene _scene)
 	{
 		scene = _scene;
+		WaitingUI.Active(false);
 		SceneType type;
 		if (System.Enum.TryParse(SceneManager.GetActiveScene().name, out type))
 			sceneType = type;
@@ -42,7 +43,7 @@ public class AppScene
 		Load(type, 0, _waiting);
 	}
 
-	/// <summary>Loads the scene named by type; with _waiting the waiting overlay shows until the new scene hides it.</summary>
+	/// <summary>Loads the scene named by type; with _waiting the waiting overlay shows until the new scene pushes itself.</summary>
 	public static void Load(SceneType type, int subScene, bool _waiting)
 	{
 		Singleton<AppScene>.Inst.subSceneType = subScene;

@@ -643,7 +643,7 @@ namespace UnityEngine.UI
         public void AddOptions(List<OptionData> list) { opts.AddRange(list); RefreshShownValue(); }
         public void AddOptions(List<string> list) { opts.AddRange(list.Select(s => new OptionData(s))); RefreshShownValue(); }
         public void AddOptions(List<Sprite> list) { opts.AddRange(list.Select(s => new OptionData(s))); RefreshShownValue(); }
-        public void ClearOptions() { opts.Clear(); m_Value = 0; RefreshShownValue(); }
+        public void ClearOptions() { opts.Clear(); RefreshShownValue(); }      // the value stays (as the engine's): setting it again raises nothing
         public bool IsExpanded { get; private set; }
         public void Show() => IsExpanded = true;
         public void Hide() => IsExpanded = false;
