@@ -8,7 +8,7 @@ using Net;
 
 namespace GameServer
 {
-    static class MyClubReplies
+    static partial class MyClubReplies
     {
         /// <summary> The club's own state, by account id (the shared State has only the created flag). </summary>
         class Club
@@ -21,6 +21,8 @@ namespace GameServer
             public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
             /// <summary> The lineup: card item TID, position and batting order. </summary>
             public List<(int card, int position, int order)> lineup = new List<(int, int, int)>();
+            /// <summary> The cards in storage (the farm); the others outside the lineup are in the inventory. </summary>
+            public List<int> storage = new List<int>();
         }
 
         /// <summary> The club's cards become the chosen team group's starting lineup (MyClubCreateTeamLineup). </summary>
@@ -30,6 +32,7 @@ namespace GameServer
             c.teamGroup = teamGroup;
             a.cards.Clear();
             c.lineup.Clear();
+            c.storage.Clear();
             foreach (int[] r in Tables.Rows("MyClubCreateTeamLineup").Where(r => r[0] == teamTID))
                 c.lineup.Add((state.AddCard(a, r[2]).itemTID, r[4], r[3]));
         }
@@ -119,7 +122,8 @@ namespace GameServer
             b.U8(c.lineup.Count);
             foreach (var (card, position, order) in c.lineup)
                 b.I32(card).U8(position).U8(order);
-            b.U8(0);                                            // storage
+            b.U8(c.storage.Count);
+            foreach (int card in c.storage) b.I32(card);
             b.U8(0);                                            // staff
             s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
         }
