@@ -103,6 +103,7 @@ public class FriendInviteBoxUI : UIBase
 		FriendInviteBoxUI uI = MainUI.GetUI<FriendInviteBoxUI>(GetUIType(inviteType));
 		if (null != uI)
 		{
+			uI.SetActive(is_active: true);
 			uI.Refresh();
 		}
 		return uI;

@@ -4,12 +4,16 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The shop: Open asks the server for the kind's goods, the answer activates the box, which shows
-/// the category tabs and the goods of the selected tab. A goods click asks for its details.
+/// the category tabs and the goods of the selected tab, each line with its tag. A goods click asks for its details.
 /// </summary>
 public class ShopBoxUI : UIBase
 {
 	[SerializeField] private ShopSubTabUI subTabUI = null;
 	[SerializeField] private Text text_Goods = null;
+	[SerializeField] private GameObject go_TagPrefab = null;	// a goods' tag (ShopTagUI)
+	[SerializeField] private GameObject go_TagLayout = null;	// the goods lines' tags, in their order
+
+	private GameObjectPool tagPool;
 
 	private static ShopBox.SetInfo setInfo = new ShopBox.SetInfo();
 	private List<GoodsData> goods = new List<GoodsData>();
@@ -57,10 +61,14 @@ public class ShopBoxUI : UIBase
 			goods.Sort((l, r) => l.orderNo.CompareTo(r.orderNo));
 		}
 
+		if (null == tagPool) tagPool = GameObjectPool.MakeComponent(gameObject, go_TagPrefab, 4, 1);
+		tagPool.Remove(go_TagLayout);
 		var sb = new System.Text.StringBuilder();
 		for (int i = 0; i < goods.Count; ++i)
 		{
 			sb.AppendLine(string.Format("{0}. {1}", i, goods[i].goodsTitle));
+			ShopTagUI tag = tagPool.AddChild<ShopTagUI>(go_TagLayout);
+			if (null != tag) tag.Apply(goods[i].eventTags.Count > 0 ? goods[i].eventTags[0] : 0);
 		}
 		UIUtil.SetText(text_Goods, sb.ToString());
 	}

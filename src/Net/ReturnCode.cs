@@ -28,5 +28,9 @@ namespace Net
         S_CHAMP_NOT_ENOUGH_PEOPLE               = 10302,
         S_CHAMP_NOT_STARTED_CHAMP_TOURNAMENT    = 10303,
         ChmpFull                                = 10304,
+        /// <summary> A buy that costs more than the account's money of the goods' kind. </summary>
+        E_NOT_ENOUGH_MONEY                      = 20000,
+        /// <summary> A real-money charge that the store took no payment for. </summary>
+        E_BILLING_UNPAID                        = 20001,
     }
 }

@@ -1,9 +1,10 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
-// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*) and the achievements
+// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's card packs (R_INVENTORY_ITEM_USE) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
-// the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND, R_FRIEND_REQUEST_RECV_CONFIRM), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
+// the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND_LIST, R_FRIEND_SEARCH, R_FRIEND_REQUEST_SEND,
+// R_FRIEND_REQUEST_RECV_CONFIRM, R_FRIEND_REQUEST_RECV_DENY), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -29,10 +30,10 @@ namespace GameServer
         public long count;
     }
 
-    /// <summary> Goods of the shop: a kind and tab, what it sells, its price in one money (MoneyType: 0 gold, 1 cash, 3 a real-money charge). </summary>
+    /// <summary> Goods of the shop: a kind and tab, what it sells, its price in one money (MoneyType: 0 gold, 1 cash, 3 a real-money charge), its tag (ShopTag, 0 none). </summary>
     public class Goods
     {
-        public int shopUID, kind, category, moneyType, itemTID, itemCount, price;
+        public int shopUID, kind, category, moneyType, itemTID, itemCount, price, tag;
         public string title;
     }
 
@@ -178,6 +179,37 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_MAILITEM_RECV, b);
         }
 
+        static readonly Random random = new Random();
+        static int packsOpened;
+
+        /// <summary>
+        /// An item of the account used from the inventory (its serial is its TID): a card pack (Item's
+        /// effect type 9) gives its effect value of cards a pack, club cards (PlayerMyClub) at random,
+        /// sent opened (E_CARDPACK_OPEN) before the use's answer; the pack's count goes down.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_INVENTORY_ITEM_USE)]
+        static void ItemUse(Session s, Req req)
+        {
+            int itemTID = req.I32(), count = req.I32();
+            Account a = s.account;
+            int[] item = Tables.Rows("Item").FirstOrDefault(r => r[0] == itemTID);     // TID, name, string, icons, effect type, effect value
+            if (item == null || item[5] != 9 || count <= 0 || !a.items.TryGetValue(itemTID, out long had) || had < count)
+            {
+                s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.E_STRING_INVAILED));
+                return;
+            }
+            if ((a.items[itemTID] = had - count) == 0) a.items.Remove(itemTID);
+            int[][] clubCards = Tables.Rows("PlayerMyClub");
+            var cards = Enumerable.Range(0, item[6] * count).Select(_ => s.state.AddCard(a, clubCards[random.Next(clubCards.Length)][0])).ToList();
+            var open = new Body().I32(++packsOpened).U8(cards.Count);
+            foreach (Card c in cards) open.I32(c.itemTID).I32(c.playerTID).I32(1).I32(0).I32(0).I32(0);    // condition, three open attributes
+            s.Send(PROTOCOL_TYPE.E_CARDPACK_OPEN, open);
+            s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .I32(itemTID).I32(count).U8(1).I64(cards.Count).I64(0).I64(0).I64(0)                 // opened, no money got
+                .I32(0).I64(a.myClubTP).I32((int)(had - count)).I64(a.exp)
+                .I64(a.gold).I64(a.cash).I64(a.mileage).I32(a.myClubSP).I64(a.myClubTP));
+        }
+
         const int UserLevel = 1;
         static readonly Dictionary<Account, List<DailyMissionState>> dailyMissions = new Dictionary<Account, List<DailyMissionState>>();
 
@@ -276,17 +308,16 @@ namespace GameServer
 
         static readonly Goods[] goods =
         {
-            new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, title = "Condition x1" },
+            new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, title = "Condition x1", tag = 1 },
             new Goods { shopUID = 102, kind = 1, category = 1, moneyType = 3, itemTID = 2, itemCount = 100, price = 1200, title = "Cash x100" },
-            new Goods { shopUID = 103, kind = 1, category = 1, moneyType = 0, itemTID = 21, itemCount = 10, price = 5000, title = "League quick x10" },
+            new Goods { shopUID = 103, kind = 1, category = 1, moneyType = 0, itemTID = 21, itemCount = 10, price = 5000, title = "League quick x10", tag = 3 },
+            new Goods { shopUID = 104, kind = 1, category = 2, moneyType = 1, itemTID = 701, itemCount = 1, price = 500, title = "Card pack x1", tag = 2 },
         };
-        /// <summary> No code of the client's names an unpaid purchase; any code but success fails the buy. </summary>
-        const ReturnCode Unpaid = (ReturnCode)20000;
 
         static Body WriteGoods(Body b, Goods g)
         {
             b.I32(g.shopUID).U8(0).U8(g.category).Str(g.title).Str("").I32(g.shopUID).I32(0).I32(0).I32(0).I32(0).I32(0)
-             .U8(g.moneyType).I32(g.itemTID).U8(0).U8(0).Str("");
+             .U8(g.moneyType).I32(g.itemTID).U8(g.tag).U8(0).Str("");
             b.I32(g.itemTID).I32(g.itemCount).I32(g.price).I32(g.price).I32(0).I32(0);
             for (int i = 1; i < 3; i++) b.I32(0).I32(0).I32(0).I32(0).I32(0).I32(0);
             return b;
@@ -320,7 +351,8 @@ namespace GameServer
             Account a = s.account;
             Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
             ReturnCode code = g == null || slot != 0 ? ReturnCode.E_STRING_INVAILED
-                : g.moneyType == 0 && a.gold >= g.price || g.moneyType == 1 && a.cash >= g.price ? ReturnCode.S_SUCCESS : Unpaid;
+                : g.moneyType != 0 && g.moneyType != 1 ? ReturnCode.E_BILLING_UNPAID
+                : (g.moneyType == 0 ? a.gold : a.cash) < g.price ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
             var b = new Body().I32((int)code);
             if (code == ReturnCode.S_SUCCESS)
             {
@@ -340,18 +372,30 @@ namespace GameServer
         /// <summary> An account's friends, the requests it sent and those it got, by account id. </summary>
         static readonly Dictionary<int, (List<int> friends, List<int> sent, List<int> received)> friends = new Dictionary<int, (List<int>, List<int>, List<int>)>();
 
-        /// <summary> Two more players, seeded on the first ask: one asked to be this account's friend, one is recommended. </summary>
+        /// <summary> When each request (from, to) was sent. </summary>
+        static readonly Dictionary<(int from, int to), DateTime> requested = new Dictionary<(int, int), DateTime>();
+
+        /// <summary> Three more players, seeded on the first ask: two asked to be this account's friend, one is recommended. </summary>
         static (List<int> friends, List<int> sent, List<int> received) Friends(State state, Account a)
         {
             if (!friends.TryGetValue(a.id, out var f))
             {
-                Account asking = state.NewAccount("npc-" + a.id + "-1", "Pitcher" + a.id), other = state.NewAccount("npc-" + a.id + "-2", "Catcher" + a.id);
-                f = friends[a.id] = (new List<int>(), new List<int>(), new List<int> { asking.id });
-                friends[asking.id] = (new List<int>(), new List<int> { a.id }, new List<int>());
+                Account asking = state.NewAccount("npc-" + a.id + "-1", "Pitcher" + a.id), other = state.NewAccount("npc-" + a.id + "-2", "Catcher" + a.id),
+                        askingToo = state.NewAccount("npc-" + a.id + "-3", "Fielder" + a.id);
+                f = friends[a.id] = (new List<int>(), new List<int>(), new List<int> { asking.id, askingToo.id });
+                foreach (Account x in new[] { asking, askingToo })
+                {
+                    friends[x.id] = (new List<int>(), new List<int> { a.id }, new List<int>());
+                    requested[(x.id, a.id)] = DateTime.Now;
+                }
                 friends[other.id] = (new List<int>(), new List<int>(), new List<int>());
             }
             return f;
         }
+
+        /// <summary> The seconds a request has left to be answered: FriendDefine's SendLimitDay (its 7th row) in days from its sending. </summary>
+        static int SecondsLeft(int from, int to) =>
+            Math.Max(0, (int)(requested[(from, to)].AddDays(Tables.Rows("FriendDefine")[6][0]) - DateTime.Now).TotalSeconds);
 
         static Body FriendBase(Body b, Account a) => b.I32(a.id).U8(1).Str(a.name).I32(a.emblemTID).I32(0).I64(0).U8(0).I32(a.id);
 
@@ -360,7 +404,7 @@ namespace GameServer
         {
             var f = Friends(s.state, s.account);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(req.Byte());
-            Requests(Requests(FriendList(b, s.state, f.friends), s.state, f.sent), s.state, f.received);
+            Requests(Requests(FriendList(b, s.state, f.friends), s, f.sent, true), s, f.received, false);
             // Recommended: the players who are none of these.
             List<Account> others = s.state.accounts.Where(x => x != s.account && !f.friends.Contains(x.id) && !f.sent.Contains(x.id) && !f.received.Contains(x.id)).ToList();
             b.U8(others.Count);
@@ -368,11 +412,12 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_FRIEND_INFO, b);
         }
 
-        /// <summary> Requests sent or got: each player with the seconds left to answer (none run out here). </summary>
-        static Body Requests(Body b, State state, List<int> ids)
+        /// <summary> Requests sent or got: each player with the seconds left to answer. </summary>
+        static Body Requests(Body b, Session s, List<int> ids, bool sent)
         {
             b.U8(ids.Count);
-            foreach (int id in ids) FriendBase(b, state.accounts.First(x => x.id == id)).I32(0);
+            foreach (int id in ids)
+                FriendBase(b, s.state.accounts.First(x => x.id == id)).I32(sent ? SecondsLeft(s.account.id, id) : SecondsLeft(id, s.account.id));
             return b;
         }
 
@@ -390,7 +435,24 @@ namespace GameServer
 
         [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_LIST)]
         static void FriendRequestsGot(Session s, Req req) =>
-            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_LIST, Requests(new Body().I32((int)ReturnCode.S_SUCCESS), s.state, Friends(s.state, s.account).received));
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_LIST, Requests(new Body().I32((int)ReturnCode.S_SUCCESS), s, Friends(s.state, s.account).received, false));
+
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_SEND_LIST)]
+        static void FriendRequestsSent(Session s, Req req) =>
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND_LIST, Requests(new Body().I32((int)ReturnCode.S_SUCCESS), s, Friends(s.state, s.account).sent, true));
+
+        /// <summary> The players (not this one) whose names hold the text searched, as many as asked. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_SEARCH)]
+        static void FriendSearch(Session s, Req req)
+        {
+            string name = req.Str();
+            int type = req.I32(), count = req.I32();
+            Friends(s.state, s.account);
+            List<Account> found = s.state.accounts.Where(x => x != s.account && x.name.Contains(name) && friends.ContainsKey(x.id)).Take(count).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).Str(name).I32(type).I32(count).I32(0).U8(found.Count);
+            foreach (Account x in found) FriendBase(b, x);
+            s.Send(PROTOCOL_TYPE.A_FRIEND_SEARCH, b);
+        }
 
         /// <summary> A request goes to a player who is not a friend yet and has not been asked. </summary>
         [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_SEND)]
@@ -400,7 +462,7 @@ namespace GameServer
             var f = Friends(s.state, s.account);
             bool ok = friends.TryGetValue(id, out var them) && id != s.account.id && !f.friends.Contains(id) && !f.sent.Contains(id);
             var b = new Body().I32((int)(ok ? ReturnCode.S_SUCCESS : ReturnCode.E_STRING_INVAILED));
-            if (ok) { f.sent.Add(id); them.received.Add(s.account.id); b.I32(id).U8(1); }
+            if (ok) { f.sent.Add(id); them.received.Add(s.account.id); requested[(s.account.id, id)] = DateTime.Now; b.I32(id).U8(1); }
             s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND, b);
         }
 
@@ -420,6 +482,23 @@ namespace GameServer
                 b.I32(id).U8(1);
             }
             s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_CONFIRM, b);
+        }
+
+        /// <summary> Refusing requests got (one, or all listed): each is dropped on both sides. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_DENY)]
+        static void FriendDeny(Session s, Req req)
+        {
+            var f = Friends(s.state, s.account);
+            var denied = new List<int>();
+            for (int i = req.Byte(); i > 0; i--)
+            {
+                int id = req.I32();
+                req.Byte();                                 // division
+                if (f.received.Remove(id)) { friends[id].sent.Remove(s.account.id); denied.Add(id); }
+            }
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(denied.Count);
+            foreach (int id in denied) b.I32(id).U8(1);
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_DENY, b);
         }
 
         /// <summary>
