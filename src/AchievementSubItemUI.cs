@@ -49,7 +49,7 @@ public class AchievementSubItemUI : UIBase
 			UIUtil.SetActive(this.go_rewardOneType, item.lstReward.Count < 2 && 0 < item.lstReward.Count);
 
 			var parentType = item.lstReward.Count < 2 ? go_rewardOneType : go_rewardTwoType;
-			this.unitItemUIs = parentType.GetComponentsInChildren<Unit.UnitItemUI>();
+			this.unitItemUIs = parentType.GetComponentsInChildren<Unit.UnitItemUI>(true);
 
 			for (int i = 0; i < item.lstReward.Count; i++)
 			{

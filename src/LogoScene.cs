@@ -14,8 +14,9 @@ public class LogoScene : MonoBehaviour, IScene
     // ------------------------------------------------------------------------
     void Awake()
     {
-        // Config is applied in Awake so it is ready before any Start runs.
+        // Config and the device's settings are applied in Awake so they are ready before any Start runs.
         AppConfig.Setting();  
+        GameSetting.Initialize();
     }
 
     void Start()

@@ -160,7 +160,7 @@ public class AchievementItemUI : UIBase
             if( null != setInfo.item.lstReward )
             {
                 GameObject selecteRewardTypeObject = ( 2 > setInfo.item.lstReward.Count ) ? go_rewardOneType : go_rewardTwoType;
-                unitItemUIs = selecteRewardTypeObject.GetComponentsInChildren<Unit.UnitItemUI>();
+                unitItemUIs = selecteRewardTypeObject.GetComponentsInChildren<Unit.UnitItemUI>(true);
                 for ( int i = 0; i < setInfo.item.lstReward.Count; ++i )
                 {
                     if ( i < unitItemUIs.Length && null != unitItemUIs[i] )

@@ -46,10 +46,10 @@ namespace Manage.Skin
             return null == data ? string.Empty : Manage.Utility.GetString(data.skinDescTID);
         }
 
-        /// <summary>The displayed skins of one kind (every kind for 0 or less), by their order number.</summary>
+        /// <summary>The displayed skins of one kind (every kind for 0 or less), by their order number; the default skin is not listed (the skin box holds an item for each other skin).</summary>
         public static System.Collections.Generic.List<UserSkinListData> GetSortList(int filterType)
         {
-            var list = UserSkinListTBL.GetList().FindAll(data => data.isOnDisplay && (filterType <= 0 || data.skinKindTID == filterType));
+            var list = UserSkinListTBL.GetList().FindAll(data => data.isOnDisplay && !data.isDefault && (filterType <= 0 || data.skinKindTID == filterType));
             list.Sort((l, r) => l.orderNo.CompareTo(r.orderNo));
             return list;
         }

@@ -1,5 +1,5 @@
 // Replies of the login (J2): log in by device, check a name, create an account, and the account's
-// data that follows a login (E_LOAD_GAMEINFO, E_LOAD_ITEMINFO), read by Net.GProtocol.OnRecv_*.
+// data that follows a login (E_LOAD_GAMEINFO, E_LOAD_MISSION_GROW, E_LOAD_ITEMINFO), read by Net.GProtocol.OnRecv_*.
 using System;
 using System.Linq;
 using Net;
@@ -63,6 +63,7 @@ namespace GameServer
             s.account = a;
             s.state.accountsByToken[s.token] = a;
             s.Send(PROTOCOL_TYPE.E_LOAD_GAMEINFO, GameInfo(a));
+            s.Send(PROTOCOL_TYPE.E_LOAD_MISSION_GROW, GrowthReplies.Load(a));
             s.Send(PROTOCOL_TYPE.E_LOAD_ITEMINFO, ItemInfo(a));
         }
 
@@ -82,12 +83,8 @@ namespace GameServer
             b.U8(a.auctionInterest.Count);
             foreach (int id in a.auctionInterest) b.I32(id);
             b.U8(0);                                        // game notifications
-            b.U8(0);                                        // emblems besides the default
-            b.U8(0);                                        // skins besides the default
-            b.U8(3);                                        // mastery points: club, league, role-playing
-            for (int i = 0; i < 3; i++) b.I32(i).I32(0);
-            b.U8(0);                                        // mastery skill keys
-            return b;
+            ProfileReplies.WriteEquips(b, a);               // emblems and skins besides the defaults
+            return ProfileReplies.WriteMastery(b, a);       // mastery points (club, league, role-playing) and skills
         }
 
         static Body ItemInfo(Account a)

@@ -105,6 +105,7 @@ namespace GameServer
             b.U8(items.Count);
             foreach ((int itemTID, long count) in items) b.I32(itemTID).I64(count);
             s.Send(PROTOCOL_TYPE.A_MISSION_ACHIEVEMENT_REWARD, b);
+            GrowthReplies.Count(s, GrowthKind.AchievementReward, done.Count);
         }
 
         static readonly Dictionary<Account, List<Mail>> mails = new Dictionary<Account, List<Mail>>();
@@ -229,10 +230,11 @@ namespace GameServer
                 }
             }
             s.Send(PROTOCOL_TYPE.A_MISSION_DAILY_RECV_REWARD, b);
+            GrowthReplies.Count(s, GrowthKind.DailyReward, done.Count);
         }
 
         /// <summary> Money items (ItemTBL: 1 gold, 2 cash, 4 mileage) go to the account's money, others to its items. </summary>
-        static void Give(Account a, int itemTID, long count)
+        internal static void Give(Account a, int itemTID, long count)
         {
             switch (itemTID)
             {

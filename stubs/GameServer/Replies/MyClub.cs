@@ -8,7 +8,7 @@ using Net;
 
 namespace GameServer
 {
-    static class MyClubReplies
+    static partial class MyClubReplies
     {
         /// <summary> The club's own state, by account id (the shared State has only the created flag). </summary>
         class Club

@@ -7,7 +7,7 @@ using Net;
 
 namespace GameServer
 {
-    static class QuickMatchReplies
+    static partial class QuickMatchReplies
     {
         /// <summary>The day the rosters were last updated: the quick match's schedule (QuickMatchSchedule) of that day applies.</summary>
         static readonly DateTime rosterUpdate = new DateTime(2026, 1, 5);

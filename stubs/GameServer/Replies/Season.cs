@@ -10,7 +10,7 @@ using Net;
 
 namespace GameServer
 {
-    static class SeasonReplies
+    static partial class SeasonReplies
     {
         class Season
         {
