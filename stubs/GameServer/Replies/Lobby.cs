@@ -106,6 +106,7 @@ namespace GameServer
             b.U8(items.Count);
             foreach ((int itemTID, long count) in items) b.I32(itemTID).I64(count);
             s.Send(PROTOCOL_TYPE.A_MISSION_ACHIEVEMENT_REWARD, b);
+            GrowthReplies.Count(s, GrowthKind.AchievementReward, done.Count);
         }
 
         static readonly Dictionary<Account, List<Mail>> mails = new Dictionary<Account, List<Mail>>();
@@ -261,6 +262,7 @@ namespace GameServer
                 }
             }
             s.Send(PROTOCOL_TYPE.A_MISSION_DAILY_RECV_REWARD, b);
+            GrowthReplies.Count(s, GrowthKind.DailyReward, done.Count);
         }
 
         /// <summary> Money items (ItemTBL: 1 gold, 2 cash, 4 mileage) go to the account's money, others to its items. </summary>
