@@ -246,8 +246,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        const int DeviceWidth = 1280, DeviceHeight = 720;
+        public static int width { get; set; } = DeviceWidth;
+        public static int height { get; set; } = DeviceHeight;
         public static float dpi => 96f;
         public static int sleepTimeout { get; set; }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
@@ -259,6 +260,8 @@ namespace UnityEngine
         public static bool fullScreen { get; set; }
         public static Rect safeArea => new Rect(0, 0, width, height);
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        /// <summary>The device's own screen again, as at a program's start.</summary>
+        internal static void Reset() => SetResolution(DeviceWidth, DeviceHeight, false);
     }
     public struct Resolution { public int width, height, refreshRate; }
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
