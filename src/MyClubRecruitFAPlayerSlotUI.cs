@@ -138,15 +138,19 @@ public class MyClubRecruitFAPlayerSlotUI : UIBase
             {
                 SetActiveOpen(true);
                 uiCard.SetPlayer(data.slotPlayer);
+
+                // 구매 여부
+                SetBuy(data.isBuyToday);
             }
             // 드로빈 대기
             else
             {
                 SetActiveOpen(false);
+                if (null != uiRecruit)
+                {
+                    uiRecruit.SetEnablings(false);
+                }
             }
-
-            // 구매 여부
-            SetBuy(data.isBuyToday);
         }
         // 슬롯 비활성화
         else

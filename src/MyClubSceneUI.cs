@@ -37,6 +37,7 @@ public class MyClubSceneUI : UIManager
 		TeamManageStorageManage,
 		TeamManageOption,
 		TeamManageStaff,
+		RecruitTrade,
 		Max
 	}
 

@@ -25,6 +25,8 @@ namespace GameServer
         public List<Card> cards = new List<Card>();
         /// <summary> Item TID and count of the account's other items. </summary>
         public Dictionary<int, long> items = new Dictionary<int, long>();
+        /// <summary> When an item with a period (a club's uniform or patch) runs out, by item TID. </summary>
+        public Dictionary<int, System.DateTime> itemEnds = new Dictionary<int, System.DateTime>();
     }
 
     public class State
@@ -55,7 +57,8 @@ namespace GameServer
             a.gold = 250000; a.cash = 1200; a.mileage = 300; a.exp = 4200;
             a.myClubTP = 30; a.myClubSP = 12; a.challengePoint = 5;
             a.myClubCreated = true;
-            a.patchTID = 1; a.uniformTID = 1;
+            a.uniformTID = 601;                 // the home uniform worn; the away uniform and a patch held, for 30 days
+            foreach (int item in new[] { 601, 602, 1001 }) { a.items[item] = 1; a.itemEnds[item] = System.DateTime.Now.AddDays(30); }
             foreach (int playerTID in new[] { 100001, 100002, 100003, 100004, 100005, 100006, 100007, 100008, 100009, 100010 })
                 s.AddCard(a, playerTID).isNew = false;
             return s;

@@ -95,10 +95,14 @@ namespace GameServer
             var b = new Body().I16(a.cards.Count + a.items.Count);
             foreach (Card c in a.cards)
                 b.I32(c.itemTID).I32(c.purchaseType).I32(c.trainLevel).Bool(c.isNew).I32(c.trainLevelBeforeReset).I32(c.playerTID);
-            foreach (var i in a.items)     // an item's serial is its TID, as the shop and mail replies give it
-                b.I32(i.Key).I32(i.Key).I32((int)i.Value).U8(0).I32(0).I32(0);
+            foreach (var i in a.items)     // an item's serial is its TID, as the shop and mail replies give it; a period in minutes
+                b.I32(i.Key).I32(i.Key).I32((int)i.Value).U8(a.itemEnds.ContainsKey(i.Key) ? 1 : 0).I32(MinutesLeft(a, i.Key)).I32(0);
             return b.I32(a.patchTID).I32(a.uniformTID);
         }
+
+        /// <summary> The minutes left of an item's period (0 for an item without one). </summary>
+        internal static int MinutesLeft(Account a, int item) =>
+            a.itemEnds.TryGetValue(item, out DateTime end) ? Math.Max(0, (int)(end - DateTime.Now).TotalMinutes) : 0;
 
         static int SecondsToNextHour() => 3600 - (int)(DateTime.Now.TimeOfDay.TotalSeconds % 3600);
     }

@@ -8,7 +8,7 @@ using Net;
 
 namespace GameServer
 {
-    static class MyClubReplies
+    static partial class MyClubReplies
     {
         /// <summary> The club's own state, by account id (the shared State has only the created flag). </summary>
         class Club
@@ -119,8 +119,8 @@ namespace GameServer
             b.U8(c.lineup.Count);
             foreach (var (card, position, order) in c.lineup)
                 b.I32(card).U8(position).U8(order);
-            b.U8(0);                                            // storage
-            b.U8(0);                                            // staff
+            Storage(b, a);
+            Staff(b, a);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
         }
 
@@ -239,7 +239,11 @@ namespace GameServer
             }
         }
     
-        /// <summary> A card put up at auction: its seller, prices and the highest bidder. </summary>
+        /// <summary>
+        /// A card put up at auction: its seller, prices and the highest bidder; it waits until open,
+        /// takes bids until end (the duration chosen at registering) and is then collected by each
+        /// bidder (the card or the bid back) and its seller (the price or the card back).
+        /// </summary>
         class Goods
         {
             public long tradeNo;
@@ -247,65 +251,96 @@ namespace GameServer
             public int sellType, cardUID, cardTID;
             public long startPrice, highPrice;
             public int bidCount;
+            public Card card;
+            public System.DateTime registered, open, end;
+            /// <summary> Each bidder not yet collected, with the gold its last bid holds. </summary>
+            public Dictionary<Account, long> bids = new Dictionary<Account, long>();
+            public bool sellerDone;
+            public bool isOpen => open <= System.DateTime.Now && !isEnded;
+            public bool isEnded => end <= System.DateTime.Now;
         }
 
         static readonly Dictionary<State, List<Goods>> auctions = new Dictionary<State, List<Goods>>();
-        const int BidMax = 10, AuctionSeconds = 3600;
+        static int BidMax => Define(MyClubCommonDefineData.AuctionBidMax);
         /// <summary> A failure with no code of its own (Result.FAIL_BEGIN, the first failure). </summary>
         const int Refused = 10000;
 
-        /// <summary> The goods up at auction; on the first ask another club has a card up (guessed: a player of the tables at 500 gold). </summary>
+        /// <summary>
+        /// The goods up at auction; another club keeps a card up (guessed: a player of the tables at
+        /// 500 gold, for the shortest duration), put up again when the last one has ended.
+        /// </summary>
         static List<Goods> AuctionOf(State state)
         {
             if (!auctions.TryGetValue(state, out List<Goods> list))
-            {
                 auctions[state] = list = new List<Goods>();
-                Account rival = state.NewAccount("rival", "Rival");
-                list.Add(new Goods { tradeNo = 1, seller = rival, sellType = 0, cardUID = state.AddCard(rival, 10205).itemTID, cardTID = 10205, startPrice = 500 });
+            Account rival = state.accounts.FirstOrDefault(x => x.deviceID == "rival") ?? state.NewAccount("rival", "Rival");
+            if (!list.Any(g => g.seller == rival && !g.isEnded))
+            {
+                Card card = state.AddCard(rival, 10205);
+                rival.cards.Remove(card);
+                var now = System.DateTime.Now;
+                list.Add(new Goods { tradeNo = list.Count == 0 ? 1 : list.Max(x => x.tradeNo) + 1, seller = rival, sellType = 0, card = card, cardUID = card.itemTID,
+                                     cardTID = 10205, startPrice = 500, registered = now, open = now,
+                                     end = now.AddSeconds(Tables.Rows("MyClubAuctionRegisterCommission").Min(r => r[1])) });
             }
             return list;
         }
 
-        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the bid's end and wait seconds. </summary>
-        static Body Training(Body b)
+        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the seconds to the bid's end and to its open. </summary>
+        static Body Training(Body b, Goods g)
         {
             for (int j = 0; j < 21; j++) b.U8(0);
             for (int j = 0; j < 3; j++) b.I32(0);
-            return b.I32(AuctionSeconds).I32(0);
+            return b.I32(SecondsTo(g.end)).I32(SecondsTo(g.open));
         }
+
+        static int SecondsTo(System.DateTime t) => System.Math.Max(0, (int)System.Math.Ceiling((t - System.DateTime.Now).TotalSeconds));
 
         [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_LIST)]
         static void AuctionRegistList(Session s, Req req)
         {
-            var mine = AuctionOf(s.state).Where(g => g.seller == s.account).ToList();
+            var mine = AuctionOf(s.state).Where(g => g.seller == s.account && !g.sellerDone).ToList();
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mine.Count);
             foreach (Goods g in mine) Listed(b, g);
             s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_LIST, b);
         }
 
-        /// <summary> A goods entry with its highest bidder, as the register and bid lists read it. </summary>
+        /// <summary> A goods entry with its buyer once it has one (ended), as the register and bid lists read it. </summary>
         static Body Listed(Body b, Goods g) =>
             Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount)
-                .I32(g.buyer?.id ?? 0).I64(g.highPrice).I32(g.cardTID).I32(0).U8(0).I32(0));    // the card, its training sub id, level, condition
+                .I32(g.isEnded ? g.buyer?.id ?? 0 : 0).I64(g.highPrice).I32(g.cardTID).I32(0).U8(0).I32(0), g);    // the card, its training sub id, level, condition
 
-        /// <summary> The bid page: the goods this club is the highest bidder of. </summary>
+        /// <summary> The goods this club bid on and has not collected. </summary>
+        static List<Goods> BidsOf(State state, Account a) => AuctionOf(state).Where(g => g.bids.ContainsKey(a)).ToList();
+
+        /// <summary> The bid page: the goods this club bid on, to collect once ended. </summary>
         [Handles(PROTOCOL_TYPE.R_AUCTION_BID_LIST)]
         static void AuctionBidList(Session s, Req req)
         {
-            var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
+            var bids = BidsOf(s.state, s.account);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(BidMax - bids.Count).U8(BidMax).U8(bids.Count);
             foreach (Goods g in bids) Listed(b, g);
             s.Send(PROTOCOL_TYPE.A_AUCTION_BID_LIST, b);
         }
 
-        /// <summary> A card followed or no longer (the client keeps the club's interest cards). </summary>
+        /// <summary> A card followed or no longer: the account's interest cards (the login's game info gives them). </summary>
         [Handles(PROTOCOL_TYPE.R_AUCTION_FAVORITE_PLAYER_ADD)]
-        static void AuctionFavoriteAdd(Session s, Req req) =>
-            s.Send(PROTOCOL_TYPE.A_AUCTION_FAVORITE_PLAYER_ADD, new Body().I32((int)ReturnCode.S_SUCCESS).I32(req.I32()));
+        static void AuctionFavoriteAdd(Session s, Req req)
+        {
+            int cardTID = req.I32();
+            List<int> interest = s.account.auctionInterest;
+            bool added = !interest.Contains(cardTID) && interest.Count < Define(MyClubCommonDefineData.AuctionFavoriteMax);
+            if (added) interest.Add(cardTID);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_FAVORITE_PLAYER_ADD, new Body().I32(added ? (int)ReturnCode.S_SUCCESS : Refused).I32(cardTID));
+        }
 
         [Handles(PROTOCOL_TYPE.R_AUCTION_FAVORITE_PLAYER_REMOVE)]
-        static void AuctionFavoriteRemove(Session s, Req req) =>
-            s.Send(PROTOCOL_TYPE.A_AUCTION_FAVORITE_PLAYER_REMOVE, new Body().I32((int)ReturnCode.S_SUCCESS).I32(req.I32()));
+        static void AuctionFavoriteRemove(Session s, Req req)
+        {
+            int cardTID = req.I32();
+            bool removed = s.account.auctionInterest.Remove(cardTID);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_FAVORITE_PLAYER_REMOVE, new Body().I32(removed ? (int)ReturnCode.S_SUCCESS : Refused).I32(cardTID));
+        }
 
         /// <summary> A card's register box: its start price (guessed: 100) and the start prices of the same card up now (0 for none). </summary>
         [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_INFO)]
@@ -322,12 +357,13 @@ namespace GameServer
         {
             int cardUID = req.I32();
             long price = req.I64();
-            int timeTID = req.Byte(), sellType = req.Byte();    // every bid runs AuctionSeconds
+            int timeTID = req.Byte(), sellType = req.Byte();
             Account a = s.account;
             Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
             int[] time = Tables.Rows("MyClubAuctionRegisterCommission").FirstOrDefault(r => r[0] == timeTID);    // TID, seconds, commission %
             long commission = time == null ? 0 : price * time[2] / 100;
-            if (card == null || time == null || price <= 0 || a.gold < commission)
+            bool full = AuctionOf(s.state).Count(g => g.seller == a && !g.sellerDone) >= Define(MyClubCommonDefineData.AuctionRegistMax);
+            if (card == null || time == null || price <= 0 || a.gold < commission || full)
             {
                 s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32(Refused));
                 return;
@@ -336,7 +372,10 @@ namespace GameServer
             ClubOf(a).lineup.RemoveAll(l => l.card == cardUID);
             a.gold -= commission;
             List<Goods> list = AuctionOf(s.state);
-            var g = new Goods { tradeNo = list.Count + 1, seller = a, sellType = sellType, cardUID = cardUID, cardTID = card.playerTID, startPrice = price };
+            var now = System.DateTime.Now;
+            var open = now.AddSeconds(Define(MyClubCommonDefineData.AuctionRegistrationWaitTime));
+            var g = new Goods { tradeNo = list.Max(x => x.tradeNo) + 1, seller = a, sellType = sellType, card = card, cardUID = cardUID, cardTID = card.playerTID, startPrice = price,
+                                registered = now, open = open, end = open.AddSeconds(time[1]) };
             list.Add(g);
             s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.tradeNo).I32(cardUID).I64(commission).I64(a.gold));
         }
@@ -362,19 +401,19 @@ namespace GameServer
             GoodsList(s, reply, cards, types, req.I32());
         }
 
-        /// <summary> The goods of the asked cards (all when null) and sell types, not the asker's own, one page. </summary>
+        /// <summary> The open goods of the asked cards (all when null) and sell types, not the asker's own, one page. </summary>
         static void GoodsList(Session s, PROTOCOL_TYPE reply, List<int> cards, List<int> types, int page)
         {
-            var found = AuctionOf(s.state).Where(g => g.seller != s.account && (cards == null || cards.Contains(g.cardTID))
+            var found = AuctionOf(s.state).Where(g => g.isOpen && g.seller != s.account && (cards == null || cards.Contains(g.cardTID))
                 && (types.Count == 0 || types.Contains(g.sellType))).ToList();
-            var bids = AuctionOf(s.state).Where(g => g.buyer == s.account).ToList();
+            var bids = BidsOf(s.state, s.account);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(found.Count).I32(1).I32(page)
                 .U8(BidMax - bids.Count).U8(BidMax).U8(bids.Count);
             foreach (Goods g in bids) b.I64(g.tradeNo).I64(g.highPrice);
             b.U8(found.Count);
             foreach (Goods g in found)
                 Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I64(g.highPrice)
-                    .I32(g.cardTID).I32(0).U8(0).I32(0));          // the card, its training sub id, level, condition
+                    .I32(g.cardTID).I32(0).U8(0).I32(0), g);          // the card, its training sub id, level, condition
             s.Send(reply, b);
         }
 
@@ -392,25 +431,30 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.startPrice).I64(g.startPrice * 10).I64(g.startPrice)
                 .I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I32(g.buyer?.id ?? 0).I64(g.highPrice)
                 .I32(g.cardTID).I32(g.cardUID).U8(0).I32(0);    // the card, its training sub id, its condition
-            s.Send(PROTOCOL_TYPE.A_AUCTION_GOODS_INFO, Training(b).I64(g.startPrice));
+            s.Send(PROTOCOL_TYPE.A_AUCTION_GOODS_INFO, Training(b, g).I64(g.startPrice));
         }
 
-        /// <summary> A bid over the highest (and at least the start price) takes the gold and becomes the highest. </summary>
+        /// <summary>
+        /// A bid on open goods over the highest (and at least the start price) holds the gold and
+        /// becomes the highest; the ones outbid get theirs back when they collect.
+        /// </summary>
         [Handles(PROTOCOL_TYPE.R_AUCTION_BID)]
         static void AuctionBid(Session s, Req req)
         {
             long tradeNo = req.I64(), price = req.I64();
             Account a = s.account;
             Goods g = AuctionOf(s.state).FirstOrDefault(x => x.tradeNo == tradeNo);
-            if (g == null || g.seller == a || price < g.startPrice || price <= g.highPrice || a.gold < price)
+            long held = g != null && g.bids.TryGetValue(a, out long h) ? h : 0;
+            bool full = g != null && !g.bids.ContainsKey(a) && BidsOf(s.state, a).Count >= BidMax;
+            if (g == null || !g.isOpen || g.sellType != 0 || g.seller == a || price < g.startPrice || price <= g.highPrice || a.gold + held < price || full)
             {
                 s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32(Refused));
                 return;
             }
-            if (g.buyer != null) g.buyer.gold += g.highPrice;  // the one outbid gets the gold back
-            a.gold -= price;
+            a.gold += held - price;                             // a raised bid holds the new price in place of the old
+            g.bids[a] = price;
             g.buyer = a; g.highPrice = price; g.bidCount++;
-            int bids = AuctionOf(s.state).Count(x => x.buyer == a);
+            int bids = BidsOf(s.state, a).Count;
             s.Send(PROTOCOL_TYPE.A_AUCTION_BID, new Body().I32((int)ReturnCode.S_SUCCESS).I64(tradeNo).I64(price)
                 .U8(BidMax - bids).U8(BidMax).I32(g.cardTID).I64(a.gold));
         }
@@ -457,7 +501,7 @@ namespace GameServer
                 .I32(0).I64(a.myClubTP).I32(0).I32(a.myClubSP).I64(a.gold).I64(a.cash));    // no TP used, no ruby
         }
 
-        /// <summary> The scout's offer, by account: per open farm slot (MyClubFarmPlayerSlot) a player of its group and kind (MyClubFarmPlayerProb) at random, and whether it was bought. </summary>
+        /// <summary> The scout's offer, by account: per open farm slot (MyClubFarmPlayerSlot) a group and kind by their odds (MyClubFarmPlayerProb), a player of them at random, and whether it was bought. </summary>
         static readonly Dictionary<Account, Dictionary<int, (int card, bool bought)>> scouts = new Dictionary<Account, Dictionary<int, (int, bool)>>();
         const int ScoutPrice = 1000, ScoutSeconds = 86400;     // guessed: a day's offer at 1,000 gold
 
@@ -467,7 +511,7 @@ namespace GameServer
             {
                 scouts[a] = offer = new Dictionary<int, (int, bool)>();
                 foreach (int[] slot in Tables.Rows("MyClubFarmPlayerSlot").Where(r => r[1] == 1))
-                    foreach (int[] prob in Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot[0]).Take(1))
+                    foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot[0]).ToList(), r => r[4]))
                     {
                         var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3]).ToList();    // card TID, player, group, class, kind
                         if (fit.Count > 0) offer[slot[0]] = (fit[random.Next(fit.Count)][0], false);
@@ -511,13 +555,14 @@ namespace GameServer
         {
             int type = req.Byte(), grade = req.Byte();
             Account a = s.account;
-            int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money type, price, seconds
-            if (staff == null || a.gold < staff[4])
+            int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money (item TID: 1 gold, 2 cash), price, seconds
+            if (staff == null || Money(a, staff[3] - 1) < staff[4])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));
                 return;
             }
-            a.gold -= staff[4];
+            Money(a, staff[3] - 1) -= staff[4];
+            Hire(a, type, staff[0], staff[5]);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(staff[0]).U8(0).I32(staff[5]).I32(0).I32(0).I64(a.gold).I64(a.cash));
         }
