@@ -31,7 +31,6 @@ public class MyClubRecruitTradeScene : MyClubSubScene, IScene
 
 	public override void Exit()
 	{
-		TradeResultBoxUI.Close();
 		sceneUI.InactiveSubSceneUI<MyClubRecruitTradeCardSelectUI>(MyClubSceneUI.UIType.RecruitTrade);
 		subSceneUI = null;
 		base.Exit();
@@ -46,10 +45,10 @@ public class MyClubRecruitTradeScene : MyClubSubScene, IScene
 			OnTradeResult();
 	}
 
-	/// <summary> The card the trade gave, with the retries left: retry picks again, OK takes the card. </summary>
+	/// <summary> The card the trade gave: retry picks again, OK takes the card. </summary>
 	public void OnTradeResult()
 	{
-		TradeResultBoxUI.Open(PlayerFactory.BuildNewCard(tradeData.tradingCardTID), tradeData.retryCount,
+		TradeResultBoxUI.Open(PlayerFactory.BuildNewCard(tradeData.tradingCardTID),
 			sceneProtocol.OnSend_R_MYCLUB_COMBINATE_RETRY, sceneProtocol.OnSend_R_MYCLUB_COMBINATE_RECRUIT, Refresh);
 	}
 

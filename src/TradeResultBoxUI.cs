@@ -1,26 +1,23 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// The box that shows a card trade's result: the card the trade gave and the retries left; retry
-/// asks for another card, OK takes this one. Closing it (the taken card's reply closes it) tells
-/// the page.
+/// The box that shows a card trade's result: the card the trade gave; retry asks for another card
+/// (while the trade's retries last), OK takes this one. Closing it (the taken card's reply closes
+/// it) tells the page.
 /// </summary>
 public class TradeResultBoxUI : UIBase
 {
 	[SerializeField] GameObject goCardRoot;
-	[SerializeField] Text text_RetryCount;
-	[SerializeField] Button button_Retry;
 
 	PlayerCard_Large uiCard;
 	Action onRetry, onRecruit, onClose;
 
-	public static TradeResultBoxUI Open(PlayerBase card, int retryCount, Action onRetry, Action onRecruit, Action onClose)
+	public static TradeResultBoxUI Open(PlayerBase card, Action onRetry, Action onRecruit, Action onClose)
 	{
 		TradeResultBoxUI ui = MainUI.ActiveUI<TradeResultBoxUI>(UI.TradeResultBoxUI, new UIResc("MyClub", "Contents/MyClubRecruit/Trade", "TradeResultBoxUI"), 920, true);
 		if (null != ui)
-			ui.Apply(card, retryCount, onRetry, onRecruit, onClose);
+			ui.Apply(card, onRetry, onRecruit, onClose);
 		return ui;
 	}
 
@@ -32,7 +29,7 @@ public class TradeResultBoxUI : UIBase
 			ui.onClose();
 	}
 
-	void Apply(PlayerBase card, int retryCount, Action onRetry, Action onRecruit, Action onClose)
+	void Apply(PlayerBase card, Action onRetry, Action onRecruit, Action onClose)
 	{
 		this.onRetry = onRetry;
 		this.onRecruit = onRecruit;
@@ -46,8 +43,6 @@ public class TradeResultBoxUI : UIBase
 		}
 		if (null != card)
 			uiCard.SetPlayer(card);
-		UIUtil.SetText(text_RetryCount, retryCount.ToString());
-		UIUtil.SetButtonEnabled(button_Retry, 0 < retryCount);
 	}
 
 	public void OnClickRetry()

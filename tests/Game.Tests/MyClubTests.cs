@@ -131,7 +131,8 @@ public class MyClubTests
 		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
 		{
 			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
-			if (type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO) { Net.GProtocol.OnRecv_E_LOAD_GAMEINFO(reader); loaded = true; }
+			if (type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO) Net.GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
+			if (type == Net.PROTOCOL_TYPE.E_LOAD_ITEMINFO) { Net.GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }		// the items come last
 		});
 		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
 		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
@@ -295,6 +296,10 @@ public class MyClubTests
 			Settle();
 			Assert.DoesNotContain(me.cards, c => c.itemTID == scouted.cardUID);
 			Assert.Equal(scouted.cardTID, Assert.Single(myClubMgr.auctionMgr.regist.lst).pBase.cardTID);
+			// h-market: the goods wait, then take bids for the duration chosen (the box's first, a minute).
+			MyClub.AuctionGoods mine = myClubMgr.auctionMgr.regist.lst[0];
+			Assert.Equal(SellState.Wating, mine.sellState);
+			Assert.InRange(mine.remainTimer.totalSeconds, 60, 120);
 
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRecruit);
 			Settle();
@@ -311,7 +316,54 @@ public class MyClubTests
 			Settle();
 			Assert.Equal(gold - 600, me.gold);
 			Assert.Equal(me.gold, Singleton<UserInfo>.Inst.gameMoney);
+
+			// h-market: the interest card is kept in the account (the login gives it back).
+			scene.sceneProtocol.OnSend_R_AUCTION_FAVORITE_PLAYER_ADD(10205);
+			Settle();
+			Assert.Contains(10205, me.auctionInterest);
+
+			// h-market: the other club bids on the club's goods once open; both goods end and are
+			// collected: the bidder takes the card, the seller the price less the sales commission.
+			server::GameServer.Account rival = game.state.accounts.Find(a => a.deviceID == "rival");
+			ShiftAuctions(game, "open");
+			var bid = new System.IO.MemoryStream();
+			new System.IO.BinaryWriter(bid).Write(mine.tradeNo);
+			new System.IO.BinaryWriter(bid).Write(200L);
+			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_AUCTION_BID](
+				new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = rival }, new server::GameServer.Req(bid.ToArray()));
+			ShiftAuctions(game, "end");
+			gold = me.gold;
+			scene.sceneProtocol.OnSend_R_AUCTION_RECV_BIDDER(goods.tradeNo);
+			Settle();
+			Assert.Contains(me.cards, c => c.playerTID == 10205);
+			MessageBoxUI.main.OnOk();
+			scene.sceneProtocol.OnSend_R_AUCTION_RECV_SELLER(mine.tradeNo);
+			Settle();
+			Assert.Equal(gold + 200 - 200 * MyClubCommonDefineTBL.GetData(MyClubCommonDefineData.AuictionSalesCommissionRate) / 100, me.gold);
+			Assert.DoesNotContain(me.cards, c => c.itemTID == scouted.cardUID);
+			MessageBoxUI.main.OnOk();
+			scene.sceneProtocol.OnSend_R_AUCTION_HISTORY_REGIST();
+			Settle();
+			MyClubAuctionHistoryBoxUI history = MainUI.GetUI<MyClubAuctionHistoryBoxUI>(UI.MyClubAuctionHistoryBoxUI);
+			Assert.True(history.isActive);
+			Assert.Single(history.GetComponentsInChildren<MyClubAuctionHistorySlotUI>());
+			history.OnClickClose();
+
+			// h-market: the hot issues open at last week's page.
+			scene.ChangeSubScene(MyClubSubScene.Type.AuctionHotIssue);
+			Settle();
+			Assert.True(UIManager.uiMainMgr.At((int)UI.MyClubScene).GetComponentInChildren<MyClubAuctionHotIssueSceneUI>().isActive);
+			Assert.False(WaitingUI.main.isActive);
 		});
+	}
+
+	/// <summary> The server's auction goods brought to their open or end, ten seconds ago (as their wait or duration would). </summary>
+	static void ShiftAuctions(server::GameServer.Server game, string time)
+	{
+		Type replies = typeof(server::GameServer.Server).Assembly.GetType("GameServer.MyClubReplies");
+		var auctions = (System.Collections.IDictionary)replies.GetField("auctions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		foreach (object g in (System.Collections.IEnumerable)auctions[game.state])
+			g.GetType().GetField(time).SetValue(g, DateTime.Now.AddSeconds(-10));
 	}
 
 	// J15: on the team management's staff page, recruiting a staff member of a type and grade is
@@ -353,6 +405,84 @@ public class MyClubTests
 			Assert.Equal(1, game.state.accounts[0].cards.Find(c => c.itemTID == card.cardUID).trainLevel);
 			Assert.True(MessageBoxUI.main.isActive);
 			Assert.False(trainButton.gameObject.activeSelf);		// the page shows its bar to fill again
+			MessageBoxUI.main.OnOk();
+
+			// h-market: each staff type has its grades: a scouter is hired beside the farm staff, paid
+			// in its money; a head coach is picked on the option page; the club's info keeps them.
+			server::GameServer.Account me = game.state.accounts[0];
+			scene.ChangeSubScene(MyClubSubScene.Type.TeamManageStaff);
+			Settle();
+			MyClubStaffConstData scouter = MyClubStaffConstTBL.GetListByType(MyClubStaffConstData.Type.Scouter)[1];
+			gold = me.gold;
+			scene.sceneMgr.currentObject.subSceneUI.onClickRecruit(scouter);
+			Settle();
+			Assert.True(myClubMgr.isTrainingBuff);
+			Assert.Equal(gold - scouter.moneyValue, me.gold);
+			scene.ChangeSubScene(MyClubSubScene.Type.TeamManageOption);
+			Settle();
+			gold = me.gold;
+			scene.sceneMgr.currentObject.subSceneUI.onClickPick();
+			MessageBoxUI.main.OnOk();
+			Settle();
+			Assert.True(myClubMgr.teamOption.headCoach.isVaild);
+			Assert.Equal(gold - MyClubHeadCoachCostTBL.GetData(1).costValue, me.gold);
+			// The seeded patch is worn.
+			scene.sceneProtocol.OnSend_R_MYCLUB_PATCH_EQUIP(1001);
+			Settle();
+			Assert.True(myClubMgr.teamOption.equip.patch.isVaild);
+			Assert.Equal(1001, me.patchTID);
+			// A new session's club (no staff, coach or patch) reads them from the club's info.
+			myClubMgr.teamStaff.Reset();
+			myClubMgr.ClearTeamHeadCoach();
+			myClubMgr.TeamUnEquip(MyClub.EquipType.Patch);
+			Net.GProtocol.OnSend_R_MYCLUB_INFO();
+			FramesUntil(() => myClubMgr.isFarmBuff && myClubMgr.isTrainingBuff && myClubMgr.teamOption.headCoach.isVaild
+				&& myClubMgr.teamOption.equip.patch.isVaild, "staff, coach and patch kept");
+
+			// h-market: the scout offers other clubs' players, which storage takes; an open slot with
+			// no player shows its recruit button off.
+			scene.ChangeSubScene(MyClubSubScene.Type.RecruitFAPlayer);
+			Settle();
+			var faSlots = ((Component)scene.sceneMgr.currentObject.subSceneUI).GetComponentsInChildren<MyClubRecruitFAPlayerSlotUI>(true);
+			faSlots[0].OnClickRecruit();
+			MessageBoxUI.main.OnOk();
+			Settle();
+			MessageBoxUI.main.OnOk();
+			PlayerBase scouted = Assert.Single(myClubMgr.roster.GetInvenPlayers());
+			Assert.False(myClubMgr.roster.IsDuplicate(scouted.playerTID));
+			scene.sceneProtocol.OnSend_R_MYCLUB_FARM_REGIST(new List<PlayerBase> { scouted });
+			Settle();
+			Assert.Equal(1, myClubMgr.roster.storageCount);
+			var empty = new RecruitFASlot(MyClubFarmPlayerSlotTBL.GetData(2));
+			empty.OnOpen(0, false);
+			faSlots[1].Apply(empty);
+			object recruit = typeof(MyClubRecruitFAPlayerSlotUI).GetField("uiRecruit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(faSlots[1]);
+			Assert.False(((MyClubRecruitFAPlayerSlotUI.ButtonUI)recruit).button_Obj.interactable);
+
+			// h-market: the trade page trades three cards outside the lineup for a card, picked again
+			// once and taken into the club.
+			foreach (int tid in new[] { 10201, 10302, 10303 }) game.state.AddCard(me, tid);
+			Net.GProtocol.OnSend_R_MYCLUB_INFO();
+			FramesUntil(() => myClubMgr.roster.GetInvenPlayers().Count == 3, "cards to trade");
+			scene.ChangeSubScene(MyClubSubScene.Type.RecruitTrade);
+			Settle();
+			List<PlayerBase> sources = myClubMgr.roster.GetInvenPlayers();
+			foreach (PlayerBase p in sources) myClubMgr.tradeData.AddCard(p);
+			gold = me.gold;
+			scene.sceneMgr.currentObject.subSceneUI.onExecTrade();
+			Settle();
+			TradeResultBoxUI result = MainUI.GetUI<TradeResultBoxUI>(UI.TradeResultBoxUI);
+			Assert.True(result.isActive);
+			Assert.Equal(gold - myClubMgr.tradeData.GetPrice(), me.gold);
+			result.OnClickRetry();
+			Settle();
+			int traded = myClubMgr.tradeData.tradingCardTID;
+			result.OnClickRecruit();
+			Settle();
+			Assert.False(result.isActive);
+			Assert.Equal(traded, Assert.Single(myClubMgr.roster.GetInvenPlayers()).cardTID);
+			Assert.Contains(me.cards, c => c.playerTID == traded);
+			Assert.DoesNotContain(me.cards, c => sources.Exists(p => p.cardUID == c.itemTID));
 		});
 	}
 }

@@ -286,7 +286,7 @@ namespace GameServer
             return list;
         }
 
-        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the seconds to the bid's end and to its open. </summary>
+        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the seconds to the bid's end and to its open (less than 0 once past). </summary>
         static Body Training(Body b, Goods g)
         {
             for (int j = 0; j < 21; j++) b.U8(0);
@@ -294,7 +294,7 @@ namespace GameServer
             return b.I32(SecondsTo(g.end)).I32(SecondsTo(g.open));
         }
 
-        static int SecondsTo(System.DateTime t) => System.Math.Max(0, (int)System.Math.Ceiling((t - System.DateTime.Now).TotalSeconds));
+        static int SecondsTo(System.DateTime t) => (int)System.Math.Ceiling((t - System.DateTime.Now).TotalSeconds);
 
         [Handles(PROTOCOL_TYPE.R_AUCTION_REGIST_LIST)]
         static void AuctionRegistList(Session s, Req req)
