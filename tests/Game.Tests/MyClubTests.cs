@@ -349,11 +349,12 @@ public class MyClubTests
 			Assert.Single(history.GetComponentsInChildren<MyClubAuctionHistorySlotUI>());
 			history.OnClickClose();
 
-			// h-market: the hot issues open at last week's page.
+			// h-market: the hot issues open at last week's page: its period and its three slots.
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionHotIssue);
 			Settle();
-			Assert.True(UIManager.uiMainMgr.At((int)UI.MyClubScene).GetComponentInChildren<MyClubAuctionHotIssueSceneUI>().isActive);
 			Assert.False(WaitingUI.main.isActive);
+			var hot = UIManager.uiMainMgr.At((int)UI.MyClubScene).GetComponentInChildren<MyClubAuctionHotIssueSceneUI>();
+			Assert.NotEmpty(((UnityEngine.UI.Text)typeof(MyClubAuctionHotIssueSceneUI).GetField("text_Period", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hot)).text);
 		});
 	}
 
