@@ -317,6 +317,18 @@ public class MyClubTests
 			Assert.Equal(gold - 600, me.gold);
 			Assert.Equal(me.gold, Singleton<UserInfo>.Inst.gameMoney);
 
+			// h-market: the other club's buyout goods are bought at their price and the buyout's fee: the card is the club's at once.
+			scene.sceneProtocol.OnSend_R_AUCTION_DEFAULT_LIST(1);
+			Settle();
+			MyClub.AuctionGoods buyout = myClubMgr.auctionMgr.recruit.lst.Find(g => g.sellType == SellType.BuyOut);
+			gold = me.gold;
+			long cash = me.cash;
+			scene.sceneProtocol.OnSend_R_AUCTION_BUYOUT(buyout.tradeNo, buyout.startPrice);
+			Settle();
+			MessageBoxUI.main.OnOk();
+			Assert.Contains(me.cards, c => c.playerTID == buyout.pBase.cardTID);
+			Assert.Equal((gold - buyout.startPrice, cash - MyClubCommonDefineTBL.GetData(MyClubCommonDefineData.AuctionImmediatelyRecruitValue)), (me.gold, me.cash));
+
 			// h-market: the interest card is kept in the account (the login gives it back).
 			scene.sceneProtocol.OnSend_R_AUCTION_FAVORITE_PLAYER_ADD(10205);
 			Settle();

@@ -266,23 +266,25 @@ namespace GameServer
         const int Refused = 10000;
 
         /// <summary>
-        /// The goods up at auction; another club keeps a card up (guessed: a player of the tables at
-        /// 500 gold, for the shortest duration), put up again when the last one has ended.
+        /// The goods up at auction; another club keeps a card of each sell type up (guessed: players
+        /// of the tables, one to bid on from 500 gold, one to buy out at 800), for the shortest
+        /// duration, and puts up another when one has ended.
         /// </summary>
         static List<Goods> AuctionOf(State state)
         {
             if (!auctions.TryGetValue(state, out List<Goods> list))
                 auctions[state] = list = new List<Goods>();
             Account rival = state.accounts.FirstOrDefault(x => x.deviceID == "rival") ?? state.NewAccount("rival", "Rival");
-            if (!list.Any(g => g.seller == rival && !g.isEnded))
-            {
-                Card card = state.AddCard(rival, 10205);
-                rival.cards.Remove(card);
-                var now = System.DateTime.Now;
-                list.Add(new Goods { tradeNo = list.Count == 0 ? 1 : list.Max(x => x.tradeNo) + 1, seller = rival, sellType = 0, card = card, cardUID = card.itemTID,
-                                     cardTID = 10205, startPrice = 500, registered = now, open = now,
-                                     end = now.AddSeconds(Tables.Rows("MyClubAuctionRegisterCommission").Min(r => r[1])) });
-            }
+            foreach (var (sellType, cardTID, price) in new[] { (0, 10205, 500L), (1, 10301, 800L) })
+                if (!list.Any(g => g.seller == rival && g.sellType == sellType && !g.isEnded))
+                {
+                    Card card = state.AddCard(rival, cardTID);
+                    rival.cards.Remove(card);
+                    var now = System.DateTime.Now;
+                    list.Add(new Goods { tradeNo = list.Count == 0 ? 1 : list.Max(x => x.tradeNo) + 1, seller = rival, sellType = sellType, card = card, cardUID = card.itemTID,
+                                         cardTID = cardTID, startPrice = price, registered = now, open = now,
+                                         end = now.AddSeconds(Tables.Rows("MyClubAuctionRegisterCommission").Min(r => r[1])) });
+                }
             return list;
         }
 
@@ -511,13 +513,19 @@ namespace GameServer
             {
                 scouts[a] = offer = new Dictionary<int, (int, bool)>();
                 foreach (int[] slot in Tables.Rows("MyClubFarmPlayerSlot").Where(r => r[1] == 1))
-                    foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot[0]).ToList(), r => r[4]))
-                    {
-                        var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3]).ToList();    // card TID, player, group, class, kind
-                        if (fit.Count > 0) offer[slot[0]] = (fit[random.Next(fit.Count)][0], false);
-                    }
+                    Scout(offer, slot[0]);
             }
             return offer;
+        }
+
+        /// <summary> A slot's player: a group and kind by their odds, a player of them at random (none when no player fits). </summary>
+        static void Scout(Dictionary<int, (int card, bool bought)> offer, int slot)
+        {
+            foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot).ToList(), r => r[4]))
+            {
+                var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3]).ToList();    // card TID, player, group, class, kind
+                if (fit.Count > 0) offer[slot] = (fit[random.Next(fit.Count)][0], false);
+            }
         }
 
         [Handles(PROTOCOL_TYPE.R_MYCLUB_SCOUT_INFO)]
@@ -528,6 +536,30 @@ namespace GameServer
             foreach (var (slot, o) in offer)
                 b.U8(slot).I32(o.card).U8(o.bought ? 1 : 0).U8(0).I64(ScoutPrice);      // gold
             s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_INFO, b);
+        }
+
+        /// <summary> A closed slot opened for its price (MyClubFarmPlayerSlot: slot, open, money type, price), with a player of its own. </summary>
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_SCOUT_SLOTEXTEND)]
+        static void ScoutSlotExtend(Session s, Req req)
+        {
+            int slot = req.Byte();
+            Account a = s.account;
+            var offer = ScoutOf(a);
+            int[] row = Tables.Rows("MyClubFarmPlayerSlot").FirstOrDefault(r => r[0] == slot);
+            if (row == null || offer.ContainsKey(slot) || Money(a, row[2]) < row[3])
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
+                return;
+            }
+            Scout(offer, slot);
+            if (!offer.TryGetValue(slot, out var o))
+            {
+                s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
+                return;
+            }
+            Money(a, row[2]) -= row[3];
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(slot).I32(o.card).U8(0).I64(ScoutPrice).I32(0).I32(0).I64(a.gold).I64(a.cash));    // recruited in gold; no tries, no period
         }
 
         /// <summary> The slot's player, paid in gold, joins the club's cards (not the lineup). </summary>
