@@ -134,13 +134,12 @@ public class PlayerDetailStat_BuffSlotUI : UIBase
         }
     }
     /// <summary>
-    /// SetDesc runs inside the first call before expireTimer is assigned, so the first countdown
-    /// text uses the previous timer (or none); Update's SetTime corrects it on the next frame.
+    /// The timer is set before the first call, whose SetDesc shows its countdown text.
     /// </summary>
     public void Apply(Type type, int value, ExpireTimer expireTimer)
     {
-        Apply(type, value);
         this.expireTimer = expireTimer;
+        Apply(type, value);
         isExpire = expireTimer.isExpire;
 
     }
