@@ -31,6 +31,17 @@ public class BatterControlUI : CommonControlUI
 
 		if (button_AutoTracking != null)
 			button_AutoTracking.onActive = SetActive_ButtonAutoTracking;
+
+		WireSteal(button_Steal1B, E_PLAYER_POSITION.ePP_RUNNER_1B);
+		WireSteal(button_Steal2B, E_PLAYER_POSITION.ePP_RUNNER_2B);
+		WireSteal(button_Steal3B, E_PLAYER_POSITION.ePP_RUNNER_3B);
+	}
+
+	/// <summary>A steal toggle sends its runner's steal to the game each time it turns on or off.</summary>
+	private void WireSteal(CommonControlItemUI item, E_PLAYER_POSITION role)
+	{
+		if (item != null && item.toggle_Object != null)
+			item.toggle_Object.onValueChanged.AddListener(isOn => gameInterface.OnSteal(role, isOn));
 	}
 
 	/// <summary>
@@ -51,8 +62,8 @@ public class BatterControlUI : CommonControlUI
 	}
 
 	/// <summary>
-	/// A steal toggle is enabled only while the batting team is the player's and a runner stands on
-	/// its base.
+	/// Before each pitch the steal toggles are cleared (the game clears its steals there too); a
+	/// toggle is enabled only while the batting team is the player's and a runner stands on its base.
 	/// </summary>
 	public void SetActive()
 	{
@@ -64,7 +75,10 @@ public class BatterControlUI : CommonControlUI
 
 	private void SetStealEnable(CommonControlItemUI item, bool myTeam, E_PLAYER_POSITION role)
 	{
-		if (item != null)
-			item.SetToggleEnable(myTeam && null != Match.Instance.GetPlayer(role));
+		if (item == null)
+			return;
+		if (item.toggle_Object != null)
+			item.toggle_Object.isOn = false;
+		item.SetToggleEnable(myTeam && null != Match.Instance.GetPlayer(role));
 	}
 }

@@ -205,7 +205,11 @@ namespace Match
 		}
 		protected virtual void OnUpdateMissionGamePlayInfo() { NextByTime(GameStateType.MissionGamePlayInfo); }
 
-		/// <summary>The next batter walks up: the pitch data is cleared, the batter made and his at-bat recorded.</summary>
+		/// <summary>
+		/// The next batter walks up: the pitch data is cleared, the batter made and his at-bat
+		/// recorded; in a local game an AI side then makes its changes (pitcher, defender, pinch
+		/// hitter or runner, one at a time), as the simulator does before each at-bat.
+		/// </summary>
 		protected virtual void OnEnterBatterAdmission()
 		{
 			gameInfo.ClearPitchingData();
@@ -217,6 +221,8 @@ namespace Match
 
 			gameAct.shift.Reset();
 			gameAct.shift.OnDefenseFormation();
+			if (Module.gameMgr.isLocalGame)
+				gameAct.change.CheckChangeAIPlayer();
 		}
 		protected virtual void OnUpdateBatterAdmission()
 		{
@@ -235,7 +241,7 @@ namespace Match
 
 		/// <summary>
 		/// The fielding and running AIs are told who plays each side, as they act only for a side
-		/// this client drives.
+		/// this client drives; an AI offense decides its runners' steals on the leads just taken.
 		/// </summary>
 		protected virtual void OnEnterReady2Hit()
 		{
@@ -245,6 +251,8 @@ namespace Match
 			ActState.PlayCheer();
 
 			gameAct.steal.OnLeadRunner();
+			if (attackTeam.isAI)
+				gameAct.steal.CheckStealBaseByAI();
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.EnterPitchAndSteal);
 
 			defenseTeam.RefreshPitchAnalysisZone();
@@ -278,10 +286,13 @@ namespace Match
 		/// <summary>
 		/// The ball leaves the pitcher's hand: its path is laid from the release point to the
 		/// chosen spot, bent by the pitch's movement; the batter's eye follows where it will cross
-		/// the plate and an AI batter makes up his mind.
+		/// the plate and an AI batter makes up his mind. A local game counts the pitch (a network
+		/// game's count comes from its server, a highlight's from its simulation).
 		/// </summary>
 		protected virtual void OnEnterThrow()
 		{
+			if (Module.gameMgr.isLocalGame && !Module.gameMgr.isHighlightGame)
+				pitcher.IncPitchCount();
 			BallData ballData = BallDataTBL.GetBallData(gameInfo.pitchTID, true);
 			Vector2 target = gameInfo.pitchPos;
 			ballMgr.BuildSplinePoint(ballData, gameInfo.ballMovement, AIFunc.GetPThrowHandPos(), new Vector3(target.x, target.y, 0f), defenseTeam.isAI);
@@ -321,10 +332,15 @@ namespace Match
 			timer.Active = false;
 			Module.gameMgr.SetGameState(GameStateType.Control);
 		}
-		/// <summary>A pitch not hit into play: strike, ball, walk or hit by pitch is judged.</summary>
+		/// <summary>
+		/// A pitch not hit into play: strike, ball, walk or hit by pitch is judged; in a local game
+		/// the defense then plays on a steal (a network game's module does it for its own).
+		/// </summary>
 		protected virtual void OnEnterThrowEnd()
 		{
 			ActState.OnThrowEnd();
+			if (gameInfo.isSteal && Module.gameMgr.isLocalGame)
+				Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.RunnerSteal);
 		}
 		protected virtual void OnUpdateThrowEnd() { }
 		protected virtual void OnUpdateControl() { }
@@ -436,7 +452,12 @@ namespace Match
 			}
 		}
 
-		protected virtual void OnEnterPause() { }
+		/// <summary>This player's pause for a change: his team's lineup is taken for the change screen.</summary>
+		protected virtual void OnEnterPause()
+		{
+			if (gameInfo.isMyPause)
+				gameAct.change.manager.Start(attackTeam.isMyTeam);
+		}
 		protected virtual void OnUpdatePause() { }
 
 		/// <summary>

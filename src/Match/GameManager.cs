@@ -355,6 +355,7 @@ namespace Match
 			FromPitcherThrowTimer.Active = false;
 
 			hitTime = 0f;
+			gameInfo.ResetResult();
 			Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Reset);
 			Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.Reset);
 			ballMgr.Reset();

@@ -152,9 +152,13 @@ namespace Match
         }
         protected override void OnUpdateThrowEnd()
         {
-            // During a steal, this waits until three outs are reached before ending the turn.
+            // During a steal the runners' play is fielded in Control, as a ball in play is, unless
+            // the third out already ended it.
             if (gameInfo.isSteal && gameInfo.outCount < 3)
+            {
+                Module.gameMgr.SetGameState(GameStateType.Control);
                 return;
+            }
 
             if (timer.Time < GetPlayTime(GameStateType.ThrowEnd))
                 return;

@@ -14,6 +14,7 @@ public class MatchTests
     public void SimulatorPlaysAWholeGameFromTwoLineups()
     {
         AppData.Initialize();     // the tables as the program loads them after login
+        Singleton<QuickMatchManager>.Inst.Initialize();       // as the login does (a pitcher change reads its mode)
         Assert.True(AppData.isValid);
         var dataMgr = new DataManager(GameMode.League);
         dataMgr.Initialize();
@@ -181,8 +182,9 @@ public class MatchTests
     // a game loader, league mode, then the scene), watched (the AI plays both sides), through the
     // first half-inning: each pitch is thrown by the pitcher's animator graph, flies, is swung at
     // or not and judged; a ball in play is fielded (catch, throw to a base) while the batter runs,
-    // until the third out, and the sides change. (The draw of plays depends on what the other
-    // tests left drawn before, so only a fielded out is asserted, not which kind.)
+    // until the third out, and the sides change. Each pitch starts clean (no swing, contact or
+    // result of the last one) and is counted to the pitcher. (The draw of plays depends on what
+    // the other tests left drawn before, so only a fielded out is asserted, not which kind.)
     [Fact]
     public void WatchedGamePlaysTheFirstHalfInningToTheThirdOut()
     {
@@ -190,15 +192,18 @@ public class MatchTests
         try
         {
             var plays = new System.Collections.Generic.List<HitResult>();
-            int outs = 0, outsBefore = 0, inPlayOuts = 0;
+            int outs = 0, outsBefore = 0, inPlayOuts = 0, pitches = 0;
             bool inPlay = false;
             GameStateType last = GameStateType.None;
-            for (int i = 0; i < 10000 && last != GameStateType.ChangeInning; i++)
+            for (int i = 0; i < 5000 && last != GameStateType.ChangeInning; i++)
             {
                 Engine.Frame();
                 GameManager gm = Match.Instance.gameMgr;
                 if (gm == null || gm.GetGameState() == last) continue;
                 last = gm.GetGameState();
+                if (last == GameStateType.Ready2Hit)
+                    Assert.False(gm.gameInfo.isSwing || gm.gameInfo.isHit || gm.gameInfo.isFoul || gm.gameInfo.hitResult != HitResult.None, "the last pitch's result leaks into this one");
+                if (last == GameStateType.Throw) pitches++;
                 if (last == GameStateType.Control) { inPlay = true; outsBefore = gm.gameInfo.outCount; }
                 if (last == GameStateType.TurnEnd)
                 {
@@ -214,6 +219,7 @@ public class MatchTests
             Assert.True(inPlayOuts > 0);                             // fielded: a grounder thrown out or a fly caught
             // each at-bat that ended is in the game's situations (the result screen's hits and strikeouts)
             Assert.Equal(plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
+            Assert.Equal(pitches, Match.Instance.gameMgr.homeTeam.pitcher.pitchCount);
             GameInfo info = Match.Instance.gameMgr.gameInfo;
             Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
             Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
@@ -267,7 +273,7 @@ public class MatchTests
             string[] shown = null;
             int outs = 0;
             var seen = new System.Collections.Generic.List<GameStateType>();
-            for (int i = 0; i < 10000 && last != GameStateType.GameExit; i++)
+            for (int i = 0; i < 5000 && last != GameStateType.GameExit; i++)
             {
                 Engine.Frame();
                 GameManager gm = Match.Instance.gameMgr;
@@ -328,6 +334,7 @@ public class MatchTests
     static void LoadWatchedLeagueGame()
     {
         AppData.Initialize();
+        Singleton<QuickMatchManager>.Inst.Initialize();
         Singleton<NetworkManager>.Inst.Initialize();
         var leagueMgr = Singleton<LeagueManager>.Inst;
         leagueMgr.Initialize();

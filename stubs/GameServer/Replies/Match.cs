@@ -1,6 +1,7 @@
 // Replies of the played match (J20): a league or season game's inning change, echoed back as
 // Net.GProtocol.OnRead_A_INGAME_INNING_CHANGE reads it (the half-inning's type, then its number),
-// which lets the game go on to the next half-inning.
+// which lets the game go on to the next half-inning; its player change (an AI side's), accepted
+// as OnRead_A_INGAME_PLAYER_CHANGE reads it (the side, then each change's out and in cards).
 using Net;
 
 namespace GameServer
@@ -17,6 +18,21 @@ namespace GameServer
         {
             int inningType = req.Byte(), inning = req.Byte();
             s.Send(reply, new Body().I32((int)ReturnCode.S_SUCCESS).U8(inningType).U8(inning));
+        }
+
+        [Handles(PROTOCOL_TYPE.R_LEAGUE_INGAME_PLAYER_CHANGE)]
+        static void LeaguePlayerChange(Session s, Req req) => PlayerChange(s, req, PROTOCOL_TYPE.A_LEAGUE_INGAME_PLAYER_CHANGE);
+
+        [Handles(PROTOCOL_TYPE.R_SEASON_INGAME_PLAYER_CHANGE)]
+        static void SeasonPlayerChange(Session s, Req req) => PlayerChange(s, req, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE);
+
+        static void PlayerChange(Session s, Req req, PROTOCOL_TYPE reply)
+        {
+            int side = req.Byte(), count = req.Byte();
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).U8(side).U8(count);
+            for (int i = 0; i < count * 2; i++)
+                body.I32(req.I32());
+            s.Send(reply, body);
         }
     }
 }
