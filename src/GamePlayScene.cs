@@ -57,6 +57,7 @@ public class GamePlayScene : MonoBehaviour, IScene
 			isLoading = false;
 			Match.Instance.LoadMatch01(sceneUI.CreateModuleUI);
 			Match.Instance.AttachDelegate("OnGameExit", OnGameExit);
+			Match.Instance.AttachDelegate("OnPlayerChange", args => Match.Instance.OnChangePlayer((System.Collections.Generic.List<Match.ChangeData>)args[0]));	// the change screen's completed changes
 			GameLoadingPageUI.Close();		// the mode's loading page, opened as it loaded this scene
 		}
 		Match.Instance.Update();

@@ -345,12 +345,17 @@ namespace Match
 		protected virtual void OnUpdateThrowEnd() { }
 		protected virtual void OnUpdateControl() { }
 
-		/// <summary>A foul is a strike up to the second (it never strikes a batter out); a network game's counts come from its server.</summary>
+		/// <summary>
+		/// A foul is a strike up to the second (it never strikes a batter out); a network game's
+		/// counts come from its server. A local game records the at-bat that ended, a highlight's
+		/// too (the simulator records only the half-innings it skips; a highlight's plays are
+		/// replayed here).
+		/// </summary>
 		protected virtual void OnEnterTurnEnd()
 		{
 			if (gameInfo.hitResult == HitResult.Foul && gameInfo.strikeCount < 2 && !Module.gameMgr.isNetworkGame)
 				gameInfo.IncStrikeCount();
-			if (Module.gameMgr.isLocalGame && !Module.gameMgr.isHighlightGame)
+			if (Module.gameMgr.isLocalGame)
 				RecordAtBat();
 			GameKeeper.OnSend_INGAME_TURNEND();
 		}

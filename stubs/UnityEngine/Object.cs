@@ -581,6 +581,8 @@ namespace UnityEngine
                     // An event's listeners added at run time are not serialized: the copy's event is its own, with none.
                     if (v is Events.UnityEventBase && f.GetValue(dst) != null) continue;
                     if (v is Array a && !(v is string) && IsSerialized(f)) v = a.Clone();
+                    // A serialized list is the copy's own too, its elements mapped as an array's (Remap).
+                    else if (IsSerializedList(f, v)) v = Activator.CreateInstance(v.GetType(), v);
                     // A serialized plain class is the copy's own, as the engine's serializer makes it (depth as its limit).
                     else if (IsPlain(f, v) && depth < 10) { object o = MemberwiseCopy.Invoke(v, null); CopyFields(v, o, typeof(object), depth + 1); v = o; }
                     f.SetValue(dst, v);
@@ -588,6 +590,8 @@ namespace UnityEngine
         }
 
         static bool IsSerialized(FieldInfo f) => f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+
+        static bool IsSerializedList(FieldInfo f, object v) => v != null && IsSerialized(f) && !f.IsNotSerialized && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>);
 
         static bool IsPlain(FieldInfo f, object v) => v != null && IsSerialized(f) && !f.IsNotSerialized && v.GetType().IsSerializable && v.GetType().IsClass
             && !(v is Object) && !(v is string) && !(v is Array) && !(v is Delegate) && v.GetType().Namespace?.StartsWith("System") != true;
@@ -602,9 +606,9 @@ namespace UnityEngine
                     object v = f.GetValue(c);
                     if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (IsPlain(f, v) && depth < 10) Remap(v, map, depth + 1);
-                    else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
-                        for (int i = 0; i < arr.Length; i++)
-                            if (arr.GetValue(i) is Object e && map.TryGetValue(e, out Object ne)) arr.SetValue(ne, i);
+                    else if (v is IList list && typeof(Object).IsAssignableFrom(v is Array ? v.GetType().GetElementType() : IsSerializedList(f, v) ? v.GetType().GetGenericArguments()[0] : typeof(object)))
+                        for (int i = 0; i < list.Count; i++)
+                            if (list[i] is Object e && map.TryGetValue(e, out Object ne)) list[i] = ne;
                 }
         }
     }

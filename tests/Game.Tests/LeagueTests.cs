@@ -53,6 +53,7 @@ public class LeagueTests
 		RunUntil(() => login != null);
 		UserInfo.Initialize();
 		Singleton<ItemManager>.Inst.Initialize();
+		Singleton<QuickMatchManager>.Inst.Initialize();   // as the login does (a simulated pitcher change reads its mode)
 		Singleton<GameNotiManager>.Inst.Initialize();
 		Singleton<UserInfo>.Inst.account.accountID = game.state.accountsByToken.Values.Single().id;
 		return game;

@@ -330,6 +330,21 @@ public class MatchTests
         Assert.False(board.IsGameEnd(3));
     }
 
+    // The result's batters' record page: a row cloned from the page's row template, as
+    // MatchResult_RecordUI.AddBatterRecord makes each, writes its own record cells; the template's
+    // (and so the next row's) stay as they were.
+    [Fact]
+    public void EachBatterRecordRowWritesItsOwnCells()
+    {
+        var template = Resources.Load<GameObject>("MatchResult_RecordItemUI").AddComponent<MatchResult_RecordItemUI>();
+        UnityEngine.UI.Text[] cells = template.GetComponentsInChildren<UnityEngine.UI.Text>(true);
+        foreach (var cell in cells) cell.text = "template";
+        MatchResult_RecordItemUI row = UnityEngine.Object.Instantiate(template);
+        row.SetBatterRecord(new System.Collections.Generic.List<MatchResult_RecordUI.RecordType>(), 0, null, null);
+        Assert.All(cells, cell => Assert.Equal("template", cell.text));
+        Assert.Contains(row.GetComponentsInChildren<UnityEngine.UI.Text>(true), cell => cell.text == "");
+    }
+
     /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides. </summary>
     static void LoadWatchedLeagueGame()
     {

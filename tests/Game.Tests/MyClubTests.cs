@@ -118,6 +118,7 @@ public class MyClubTests
 		// The account's managers, as the login scene starts them before the account data comes.
 		UserInfo.Initialize();
 		Singleton<ItemManager>.Inst.Initialize();
+		Singleton<QuickMatchManager>.Inst.Initialize();   // as the login does (a simulated pitcher change reads its mode)
 		myClubMgr.Initialize();
 		Singleton<EventModeManager>.Inst.Initialize();
 		Singleton<ConditionTimer>.Inst.Initialize();
