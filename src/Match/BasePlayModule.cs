@@ -446,7 +446,16 @@ namespace Match
 		protected virtual void OnEnterChangeInningEnd() { }
 		protected virtual void OnUpdateChangeInningEnd() { }
 
-		protected virtual void OnEnterChangePlayer() { }
+		/// <summary>A local game's changed players take the field (a network game's protocol makes them on its resume).</summary>
+		protected virtual void OnEnterChangePlayer()
+		{
+			if (Module.gameMgr.isNetworkGame)
+				return;
+			playerMgr.CreatePitcher();
+			playerMgr.CreateBatter();
+			playerMgr.CreateDefender();
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Setup);
+		}
 		/// <summary>After the change is shown, play goes on with the same batter.</summary>
 		protected virtual void OnUpdateChangePlayer()
 		{
