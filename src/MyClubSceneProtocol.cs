@@ -1761,15 +1761,17 @@ public class MyClubSceneProtocol : IProtocol
 
     /// <summary>
     /// A round without the user's match is over: the schedule goes on to the next round, or to the
-    /// pennant race's result after its last round, as the match end's reply gives them; the result
-    /// page then applies the round's results and opens the next round.
+    /// pennant race's result after its last round, as the match end's reply gives them; the round's
+    /// games count in the standings, and the next round's page opens (there is no game of the
+    /// user's to show a result of), as the league's break time does.
     /// </summary>
     void OnRecv_A_SEASON_PENNANTRACE_BREAKTIME(PacketRead reader)
     {
         LeagueSeason.ScheduleManager sMgr = seasonMgr.scheduleMgr;
         bool last = sMgr.roundNumber >= sMgr.pennantRace.maxRoundNumber;
         sMgr.Next(last ? LeagueSeason.SeriesType.PennantResult : LeagueSeason.SeriesType.PennantRace, last ? 0 : sMgr.roundNumber + 1);
-        scene.ChangeSubScene(MyClubSubScene.Type.SeasonMatchResult);
+        sMgr.ApplyRoundResult();
+        scene.ChangeSeasonScene(sMgr.OnNextRound(true));
     }
 
     public void OnSend_R_SEASON_REWARD()
@@ -2733,8 +2735,12 @@ public class MyClubSceneProtocol : IProtocol
             }
             else
             {
+                // matched: the queue is left with its match, so leaving the lobby cancels nothing
                 if (null != scene)
+                {
                     scene.versusInfo.ResetQCount();
+                    scene.ResetQStart();
+                }
 
                 MyClubVersusMatchMakingUI.Close();
                 this.scene.ChangeSubScene(MyClubSubScene.Type.VersusMatchStart, false);

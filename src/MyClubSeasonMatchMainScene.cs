@@ -62,6 +62,13 @@ public class MyClubSeasonMatchMainScene : MyClubSubScene
                 // 일하다 만 경기 있으면 바로 시작하게
                 sceneProtocol.OnSend_R_SEASON_MATCH_CONTINUE();
             }
+            else if (null == seasonMgr.scheduleMgr.GetUserMatchPlay())
+            {
+                // A round without the user's match is a break day: its games are finished at once,
+                // as the auto player's round check does.
+                seasonMgr.OnMatchState(MatchState.Finish);
+                scene.ChangeSubScene(Type.SeasonMatchFinish);
+            }
             else
             {
                 MyClubSeasonMatchSelectBoxUI.SetInfo setInfo = MyClubSeasonMatchSelectBoxUI.GetSetInfo();

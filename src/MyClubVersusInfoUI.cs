@@ -70,6 +70,7 @@ public class MyClubVersusInfoUI : UIBase
     private int selInning;
 
     public System.Action<int> onClickRank                      = null;
+    public System.Action<int> onClickRecord                    = null;
     public Action<int, int, bool> onClickReady                  = null;
 
     private List<MyClubVersusKindInningData> lstUseInning      = null;
@@ -228,6 +229,12 @@ public class MyClubVersusInfoUI : UIBase
     {
         if (null != this.onClickRank)
             this.onClickRank((int)this.versusInfo.type);
+    }
+
+    public void OnClickRecord()
+    {
+        if (null != this.onClickRecord)
+            this.onClickRecord((int)this.versusInfo.type);
     }
 
     public void OnClickInning(int inningIdx)

@@ -35,6 +35,7 @@ public class MyClubVersusLobbyScene : MyClubSubScene, IScene
 		{
 			subSceneUI.onClickReady = OnClickReady;
 			subSceneUI.onClickRank = OnClickRank;
+			subSceneUI.onClickRecord = OnClickRecord;
 		}
 		MainTopUI.Active(930172);
 		ResetQTime();
@@ -123,6 +124,8 @@ public class MyClubVersusLobbyScene : MyClubSubScene, IScene
 			return;
 		}
 
+		// a match of the queue is no placement match (the one played before keeps its flag until now)
+		myClubMgr.placementMatch.Reset();
 		versusInfo.ResetQCount();
 		isQStart = true;
 		MyClubVersusMatchMakingUI.Open(OnClickCancel, versusInfo);
@@ -141,6 +144,12 @@ public class MyClubVersusLobbyScene : MyClubSubScene, IScene
 	{
 		// the whole ranking's first page; the reply opens the rank box
 		sceneProtocol.OnSend_R_VERSUS_USER_TOP_RANK(0, versusType, 1);
+	}
+
+	void OnClickRecord(int versusType)
+	{
+		// the record box's first page of the match history; the reply opens the box
+		sceneProtocol.OnSend_R_VERSUS_RECORD_MATCH_HISTORY((byte)versusType, 1);
 	}
 
 	public bool OnBack()

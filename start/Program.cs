@@ -8,6 +8,7 @@
 //                     one that takes a component (a toggle) gets it from PATH, or from the child
 //                     path after: click PATH ONXXX CHILD/PATH
 //   type PATH TEXT    types TEXT into the input field at that object path
+//   slide PATH VALUE  sets the slider at that object path to VALUE, as a user's drag would
 //   press PATH N      holds the pointer down on the object at that path for N frames, then lifts it
 //                     (a long press; a card's tap is "click PATH", its pointer click)
 //   frames N          runs N frames (30 a second of game time, a millisecond at least each)
@@ -75,6 +76,7 @@ static class Program
 					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2].Split(' ')); else Click(Find(words[1])); break;
 					case "press": Press(Find(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
 					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
+					case "slide": Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture); break;
 					default: throw new ArgumentException("unknown command " + words[0]);
 				}
 				Engine.FlushDestroys();

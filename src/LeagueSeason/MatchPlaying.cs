@@ -125,7 +125,8 @@ namespace LeagueSeason
 		}
 
 		/// <summary>
-		/// Counts each played game not yet counted in the teams' standings, then ranks the teams.
+		/// Counts each played game not yet counted in the teams' standings, then ranks the teams (the
+		/// ranking counts the games behind the leader).
 		/// </summary>
 		public void ApplyRoundRanking(TeamRankingEx teamRanking)
 		{
@@ -142,7 +143,6 @@ namespace LeagueSeason
 				mp.isRanked = true;
 			}
 			teamRanking.ApplyRanking();
-			teamRanking.ApplyGameBehind();
 		}
 
 		/// <summary>

@@ -193,16 +193,17 @@ public class MyClubTests
 	// played); "ready" before the placement matches are done opens the placement box, and the
 	// placement match is played in the match scene (both sides the computer's), set into the 9th with
 	// the home side ahead; its end goes back to the club's result page, which records it and gives the
-	// club its point and rank; placed, "ready" joins the match queue.
+	// club its point, grade and rank; placed, "ready" joins the match queue, which makes a match with
+	// another club, played and recorded for both, shown in the record box's history.
 	[SkippableFact]
-	public void J13_APlacementMatchPlaysFromTheLobbyToItsRecordAndRankThenReadyJoinsTheQueue()
+	public void J13_APlacementMatchThenAMatchMadeWithAnotherClubPlayFromTheLobbyToTheirRecords()
 	{
 		InClub(true, "MainMenu", (game, scene) =>
 		{
 			scene.ChangeSubScene(MyClubSubScene.Type.VersusHighlight);
 			Settle();
 			dynamic lobby = scene.sceneMgr.currentObject;
-			Assert.Equal(game.state.accounts[0].id, (int)myClubMgr.versus.highlight.curRank.rank);
+			Assert.Equal(1, (int)myClubMgr.versus.highlight.curRank.rank);		// the only club: first by point
 			Assert.Equal(0, myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight));
 			lobby.subSceneUI.onClickReady((int)VersusType.Highlight, 9, false);
 			MyClubVersusPlacementMatchBoxUI box = MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI);
@@ -217,23 +218,7 @@ public class MyClubTests
 			// the 9th, the game ends after its top half and goes back to the club's result page.
 			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
-			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
-			for (int i = 0; i < 15 && !(AppScene.scene is MyClubScene); i++)
-				try
-				{
-					FramesUntil(() =>
-					{
-						var gm = Match.Instance.gameMgr;
-						if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
-						{
-							gm.gameInfo.SetInning(9);
-							gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 20);	// a lead the top of the 9th does not overturn
-						}
-						return AppScene.scene is MyClubScene;
-					}, "back in the club");
-				}
-				catch (Xunit.Sdk.XunitException) { }
-			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
+			PlayedShort();
 			scene = AppScene.scene;
 			Assert.Equal(20, match.gameResult.homeScore);
 			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight) == 1, "result recorded");
@@ -241,6 +226,12 @@ public class MyClubTests
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
 			myClubMgr.placementMatchRec.GetResult(VersusType.Highlight, out int win, out int loss, out int draw);
 			Assert.Equal(1, win + loss);
+			// The box names the grade the point falls in.
+			var grade = MyClubVersusGradePointTBL.GetDataByPoint((int)VersusType.Highlight, 3 * win + draw);
+			var gradeText = (UnityEngine.UI.Text)typeof(MyClubVersusPlacementMatchResultUI).GetField("txt_Grade", BindingFlags.NonPublic | BindingFlags.Instance)
+				.GetValue(MainUI.GetUI<MyClubVersusPlacementMatchResultUI>(UI.MyClubVersusPlacementMatchResultUI));
+			Assert.Equal(Manage.Utility.GetString(grade.stringID), gradeText.text);
+			Assert.NotEqual(grade.stringID.ToString(), gradeText.text);
 
 			// OK goes back to the lobby, which shows the point and the record; its rank box ranks the club.
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
@@ -254,14 +245,68 @@ public class MyClubTests
 			var ranked = MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true);
 			Assert.Single(ranked);
 
-			// Placed: "ready" joins the match queue and the match making screen waits; cancel leaves the queue.
+			// Placed: "ready" joins the highlight queue, and the match making screen shows the grade's
+			// search sections; the stand-in's other club, within them, is matched at one of the
+			// lobby's asks, and the match start page opens with both clubs.
 			MyClubVersusUserRankBoxUI.Close();
-			typeof(Engine).Assembly.GetType("UnityEngine.Placeholders").GetField("ArrayLength").SetValue(null, 5);		// the match making screen's prefab: an item for each of the five search sections
 			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
 			Assert.True(MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI));
-			MainUI.GetUI<MyClubVersusMatchMakingUI>(UI.MyClubVersusMatchMakingUI).OnClickCancel();
-			FramesUntil(() => !MainUI.IsActiveUI(UI.MyClubVersusMatchMakingUI), "queue left");
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "matched");
+			Settle();
+			Assert.False(MessageBoxUI.main.isActive);		// leaving the lobby with the match made cancels no queue
+			MyClub.VersusMatchInfo made = myClubMgr.versus.highlight.matchInfo;
+			Assert.Equal("Rival", made.IsHome() ? made.awayTeam.name : made.homeTeam.name);
+			// Played in highlight in the match scene (made short as above), it goes back to the
+			// result page, which reports it: both clubs have it recorded, and the club's point moves.
+			int point = myClubMgr.versus.highlight.curRank.winPoint;
+			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			PlayedShort();
+			scene = AppScene.scene;
+			FramesUntil(() => !WaitingUI.main.isActive, "the match recorded");
+			var score = myClubMgr.versus.matchDataMgr.gameResult;
+			int mine = made.IsHome() ? score.homeScore : score.awayScore, theirs = made.IsHome() ? score.awayScore : score.homeScore;
+			Assert.Equal(point + (mine > theirs ? 3 : mine == theirs ? 1 : 0), myClubMgr.versus.highlight.curRank.winPoint);
+			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusHighlight", "lobby after the match");
+			Settle();
+			Assert.Equal(2, record.winCount + record.drawCount + record.loseCount);
+			// The record button opens the record box on the team's match history: the match, with the other club.
+			scene.sceneMgr.currentObject.subSceneUI.OnClickRecord();
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusRecordBoxUI), "record box");
+			Assert.Equal("Rival", Assert.Single(record.teamSeasonRecords).teamInfo.team.name);
+
+			// The action lobby offers the inning kinds of its type.
+			MyClubVersusRecordBoxUI.Close();
+			scene.ChangeSubScene(MyClubSubScene.Type.VersusAction);
+			Settle();
+			object inning = ((Array)typeof(MyClubVersusInfoUI).GetField("ui_Innings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scene.sceneMgr.currentObject.subSceneUI)).GetValue(0);
+			Assert.Equal(Manage.Utility.GetString(MyClubVersusKindInningTBL.GetDatasByType((int)VersusType.Action)[0].stringID), ((MyClubVersusInfoUI.InningItem)inning).text_Name.text);
 		});
+	}
+
+	/// <summary>
+	/// A versus game in the match scene, set into the 9th with the home side far ahead, runs to its
+	/// end and back to the club's result page.
+	/// </summary>
+	static void PlayedShort()
+	{
+		FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
+		for (int i = 0; i < 15 && !(AppScene.scene is MyClubScene); i++)
+			try
+			{
+				FramesUntil(() =>
+				{
+					var gm = Match.Instance.gameMgr;
+					if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
+					{
+						gm.gameInfo.SetInning(9);
+						gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 20);	// a lead the top of the 9th does not overturn
+					}
+					return AppScene.scene is MyClubScene;
+				}, "back in the club");
+			}
+			catch (Xunit.Sdk.XunitException) { }
+		FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 	}
 
 	// J14: a scouted player joins the club outside its lineup; the register page's slot opens the card

@@ -53,6 +53,23 @@ public class SeasonTests
         Assert.Equal(2, third.ranking);
         Assert.Equal(-1, idle.ranking);
         Assert.Equal(2.5f, second.gameBehind);
+
+        // A round's games counted in the standings: the leader is no games behind itself while a
+        // team has not played yet (no rank), which stays half a game behind.
+        var teams = new TeamManager();
+        teams.Initialize();
+        var standings = new TeamRankingEx();
+        foreach (int id in new[] { 101, 102, 103 })
+        {
+            teams.AddTeam(new Team(id, id, new Roster(), 1, 0, id == 101));
+            standings.Add(teams.FindTeam(id).rankInfo);
+        }
+        var round = new MatchPlaying(teams);
+        var game = new MatchInfo(1, 1, 102, 101, true, 0, 0, 0);
+        game.Result(1, 4);
+        round.Add(new MatchPlay(game, 1));
+        round.ApplyRoundRanking(standings);
+        Assert.Equal(new[] { 0f, 0.5f, 1f }, new[] { 101, 103, 102 }.Select(id => teams.FindTeam(id).rankInfo.gameBehind));
     }
 
     [Fact]
@@ -124,6 +141,33 @@ public class SeasonSceneTests
 {
     public SeasonSceneTests() { TestWorld.Reset(); }
 
+    // A highlight game in the match scene made short: the club's side scores in the first bottom
+    // half played (told to the server at its turn's end), then the game is set into the 9th with the
+    // home side ahead, and ends. Each game begins again; true when no game is on.
+    static Match.GameManager shortened;
+    static int step;
+    static bool ShortGame()
+    {
+        var gm = AppScene.scene is GamePlayScene ? Match.Instance.gameMgr : null;
+        if (null == gm)
+            return true;
+        if (gm != shortened) { shortened = gm; step = 0; }
+        var state = gm.GetGameState();
+        if (step == 0 && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == Match.InningType.Bottom)
+        {
+            gm.gameInfo.gameScore.SetInningScore(gm.gameInfo.inning, Match.InningType.Bottom, 5);
+            step = 1;
+        }
+        else if (step == 1 && state == Match.GameStateType.TurnEnd)
+            step = 2;
+        else if (step == 2 && state == Match.GameStateType.Ready2Hit)
+        {
+            gm.gameInfo.SetInning(9);
+            step = 3;
+        }
+        return false;
+    }
+
     // The season's load shows each of its steps a second at least, a game (its balls in play fielded) takes its frames: rounds of frames.
     static void FramesUntil(System.Func<bool> done, string what)
     {
@@ -134,10 +178,11 @@ public class SeasonSceneTests
 
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
     // season's load (info, teams, records, round) opens the first round's page; its first game is
-    // played in highlight in the match scene, the others quick-played; their results are shown and
-    // counted in the standings, the club's sent to the server.
+    // played in highlight in the match scene, a break day passes, and the others are auto-played in
+    // highlight; their results are shown and counted in the standings, the club's sent to the
+    // server; the season's end opens the next level.
     [SkippableFact]
-    public void J12_ASeasonStartedFromTheClubMenuQuickPlaysItsRoundsAndCountsTheirResults()
+    public void J12_ASeasonStartedFromTheClubMenuPlaysItsRoundsAndCountsTheirResults()
     {
         var game = MyClubTests.LoggedIn(true);
         try
@@ -168,43 +213,42 @@ public class SeasonSceneTests
             var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
             box.OnClick_Highlight();
             box.OnClickOK();
+            box.GetComponentInChildren<UnityEngine.UI.Slider>(true).value = 1;     // one game
+            box.OnChangeValue_Slider();
             box.OnClickOK();
             FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
-            int step = 0;
-            FramesUntil(() =>
-            {
-                var gm = Match.Instance.gameMgr;
-                var state = null == gm ? Match.GameStateType.None : gm.GetGameState();
-                if (step == 0 && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == Match.InningType.Bottom)
-                {
-                    gm.gameInfo.gameScore.SetInningScore(gm.gameInfo.inning, Match.InningType.Bottom, 5);	// the club's runs in the half being played, told at its turn's end
-                    step = 1;
-                }
-                else if (step == 1 && state == Match.GameStateType.TurnEnd)
-                    step = 2;
-                else if (step == 2 && state == Match.GameStateType.Ready2Hit)
-                {
-                    gm.gameInfo.SetInning(9);		// the bottom of the 9th with the home side ahead: the game is over
-                    step = 3;
-                }
-                return AppScene.scene is MyClubScene;
-            }, "back in the club");
+            FramesUntil(() => ShortGame() && AppScene.scene is MyClubScene, "back in the club");
             scene = AppScene.scene;
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");
             Assert.Equal(1, season.teamMgr.FindTeam(season.userTeamTID).rankInfo.winCount);
             scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the next round's page");
-            // The club (team 101) plays in rounds 1, 3, 4 and 6, rounds 2 and 5 are break days: each
-            // round's game is quick-played, its result shown, and the next round's page opens.
-            var quick = new MyClubSeasonMatchSelectBoxUI.SetInfo { playType = Match.PlayType.Quick, playCount = 1 };
-            for (int round = 2; round <= 6; round++)
-            {
-                Assert.Equal(round, season.scheduleMgr.roundNumber);
-                typeof(MyClubSeasonMatchMainScene).GetMethod("OnMatchStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(scene.sceneMgr.currentObject, new object[] { quick });
-                FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");
-                scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
-                FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the next round's page");
-            }
+            // The club (team 101) plays in rounds 1, 3, 4 and 6; round 2 is a break day: its start
+            // plays the other teams' game at once and opens the next round's page (no result page:
+            // the club has no game to show).
+            Assert.Null(season.scheduleMgr.GetUserMatchPlay());
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            Assert.Equal(3, season.scheduleMgr.roundNumber);
+            Assert.Equal("SeasonMatchMain", scene.sceneMgr.currentScene.ToString());
+            Assert.Equal(new[] { 2, 1 }, new[] { 102, 103 }.Select(t => season.teamMgr.FindTeam(t).rankInfo.gameCount));
+            // The rest is auto-played in highlight, the count chosen on the box's slider (up to the
+            // season's highlight streak), the break day of round 5 on the way, to the last game's
+            // result, where the pennant race is over.
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);       // the club scene's, made again
+            box.OnClick_Highlight();
+            box.OnClickOK();
+            var slider = box.GetComponentInChildren<UnityEngine.UI.Slider>(true);
+            Assert.Equal(SeasonDefineTBL.GetData(SeasonDefineData.SeasonHighlightStreakPlayMax), (int)slider.maxValue);
+            slider.value = 3;
+            box.OnChangeValue_Slider();
+            box.OnClickOK();
+            Assert.True(Singleton<MyClub.AutoPlayer>.Inst.isPlaying);
+            FramesUntil(() => ShortGame() && AppScene.scene is MyClubScene club && null != club.sceneMgr && club.sceneMgr.currentScene.ToString() == "SeasonMatchResult"
+                && season.scheduleMgr.seriesType == SeriesType.PennantResult && !Singleton<MyClub.AutoPlayer>.Inst.isPlaying, "the last result");
+            scene = AppScene.scene;
+            scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the pennant race's result");
             // Each team has played four games; the club's results went to the server, which counts them alike.
             Assert.Equal(SeriesType.PennantResult, season.scheduleMgr.seriesType);
             Assert.All(season.teamMgr.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
@@ -225,6 +269,10 @@ public class SeasonSceneTests
             MainUI.GetUI<MyClubSeasonEndResultBoxUI>(UI.MyClubSeasonEndResultBoxUI).OnClickNoStart();
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "MainMenu", "the club's main menu");
             Assert.False(seasons.Contains(game.state.accounts[0].id));
+            // The season played opens the next level (opened by a season played) on the start page.
+            Assert.False(season.levelMgr.IsOpen(2));
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Series);
+            FramesUntil(() => season.levelMgr.IsOpen(2), "level 2 open");
         }
         finally
         {

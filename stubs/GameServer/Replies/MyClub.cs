@@ -1,5 +1,5 @@
 // Replies of my club (J11, J13, J15): create the club from the chosen team group, the club's main menu
-// figures and its full info (cards, lineup, staff, equipment), the season's play info, the versus
+// figures and its full info (cards, lineup, staff, equipment), the versus
 // lobby's info and the placement matches' results, each written in the order Net.GProtocol's
 // OnRecv_A_* reads it.
 using System.Collections.Generic;
@@ -8,13 +8,13 @@ using Net;
 
 namespace GameServer
 {
-    static class MyClubReplies
+    static partial class MyClubReplies
     {
         /// <summary> The club's own state, by account id (the shared State has only the created flag). </summary>
         class Club
         {
             public int teamGroup;
-            public int rank, highestRank, gradeLv = 1, point;
+            public int highestRank, gradeLv = 1, point;
             /// <summary> The versus type the club waits for a match in (0 none) and the search's extensions. </summary>
             public int queued, tries;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
@@ -56,7 +56,7 @@ namespace GameServer
         static Club ClubOf(Account a)
         {
             if (!clubs.TryGetValue(a, out Club c))
-                clubs[a] = c = new Club { rank = a.id, highestRank = a.id };
+                clubs[a] = c = new Club();
             return c;
         }
 
@@ -75,7 +75,7 @@ namespace GameServer
         {
             Account a = s.account;
             Club c = ClubOf(a);
-            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(c.gradeLv).I32(c.rank).I32(c.highestRank);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(c.gradeLv).I32(RankOf(s.state, a)).I32(c.highestRank);
             // The ranking and the growth ranking: the clubs ahead of this one, best first.
             var ahead = s.state.accounts.Where(x => x.myClubCreated && x != a).Take(5).ToList();
             for (int list = 0; list < 2; list++)
@@ -102,7 +102,7 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
                 .I16(InvenMax).I16(StorageMax)
-                .I32(c.rank).I32(c.highestRank)                 // attack and defence ranks
+                .I32(RankOf(s.state, a)).I32(RankOf(s.state, a))  // the action and highlight ranks (one point for both)
                 .I32(a.patchTID).I32(a.uniformTID);
             b.I16(a.cards.Count);
             foreach (Card card in a.cards)
@@ -124,14 +124,6 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
         }
 
-        [Handles(PROTOCOL_TYPE.R_SEASON_PLAY_INFO)]
-        static void SeasonPlayInfo(Session s, Req req)
-        {
-            // No season in play: series None, no schedules.
-            s.Send(PROTOCOL_TYPE.A_SEASON_PLAY_INFO, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .U8(0).U8(0).U8(0).U8(0).U8(0).U8(0));
-        }
-
         [Handles(PROTOCOL_TYPE.R_VERSUS_LOBBY_INFO)]
         static void VersusLobbyInfo(Session s, Req req)
         {
@@ -141,11 +133,14 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(0).U8(0)                                    // no season change, no match to continue
                 .I32(1).U8(type)                                // season no, type
-                .I32(c.rank).I32(c.point)                       // rank, rank point
+                .I32(RankOf(s.state, s.account)).I32(c.point)   // rank, rank point
                 .I32(0).I32(0);
-            b.I32(played.Count(p => p.result == 0)).I32(played.Count(p => p.result == 2)).I32(played.Count(p => p.result == 1));
+            VersusRecord v = VersusOf(s.account, type);
+            foreach (byte result in new byte[] { 0, 2, 1 })    // wins, draws, losses: the placement matches and the matches
+                b.I32(played.Count(p => p.result == result) + v.matches.Count(m => m.result == result));
             for (int i = 0; i < 5; i++) b.I32(0);
-            b.U8(0).U8(0).U8(0);                                // pitcher, batter and recent team records
+            Records(Records(b, v.pitchers), v.batters);         // the players' records of the type's matches
+            Recent(b, v.matches.TakeLast(RecentMax));          // the recent matches
             b.U8(played.Count);
             for (int i = 0; i < played.Count; i++)
                 b.I32(i + 1).U8(played[i].result).I32(played[i].opTeamTID).I16(played[i].awayScore).I16(played[i].homeScore);
@@ -158,7 +153,7 @@ namespace GameServer
         {
             int type = req.Byte();
             Account a = s.account;
-            int teamTID = Tables.Rows("TeamList").First(r => r[1] == ClubOf(a).teamGroup)[0];
+            int teamTID = TeamTIDOf(ClubOf(a));
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(type).I32(0).I32(0).I32(0).U8(0);
             foreach (var (tid, name) in new[] { (teamTID, a.name), (0, "COM") })
             {
@@ -205,7 +200,7 @@ namespace GameServer
         static void VersusTopRank(Session s, Req req)
         {
             int rankType = req.Byte(), type = req.Byte(), page = req.I32();
-            var ranked = s.state.accounts.Where(x => x.myClubCreated).OrderByDescending(x => ClubOf(x).point).ThenBy(x => x.id).ToList();
+            var ranked = Ranked(s.state);
             Club mine = ClubOf(s.account);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(rankType).U8(type)
                 .I32(mine.teamGroup).I32(ranked.IndexOf(s.account) + 1).I32(mine.point);
@@ -235,7 +230,7 @@ namespace GameServer
             {
                 Club c = ClubOf(s.account);
                 c.point = played.Sum(x => x.result == 0 ? 3 : x.result == 2 ? 1 : 0);
-                s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.point).I32(c.rank));
+                s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.point).I32(RankOf(s.state, s.account)));
             }
         }
     

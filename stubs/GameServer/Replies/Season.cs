@@ -2,8 +2,9 @@
 // (series, round, the user's team), the teams' standings, the team records and the round results,
 // a round's game started and ended (the club's game and the other games reported counted), the
 // pennant race's reward and the season's end,
-// each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is the
-// season level's SeasonSchedule table, as the client builds it.
+// and the season's play info (the season in play and each level's seasons played and won, which open
+// the levels), each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is
+// the season level's schedule file (SeasonSpec), as the client builds it.
 using System.Collections.Generic;
 using System.Linq;
 using Net;
@@ -23,6 +24,12 @@ namespace GameServer
         }
 
         static readonly Dictionary<int, Season> seasons = new Dictionary<int, Season>();
+        /// <summary> Per account, per level: the seasons played and the championships won. </summary>
+        static readonly Dictionary<int, Dictionary<int, int[]>> levels = new Dictionary<int, Dictionary<int, int[]>>();
+
+        /// <summary> The level's schedule (SeasonSpec: year, difficult, schedule file): round, match, home team, away team, ... (the file's first column, as the client reads it, is not the level's). </summary>
+        static List<int[]> Schedule(int level) =>
+            Tables.Rows(Tables.Cells("SeasonSpec").First(r => r[1] == level.ToString())[2]).Select(r => r.Skip(1).ToArray()).ToList();
 
         const int PennantRace = 1, PennantResult = 2, SeasonResult = 8;      // LeagueSeason.SeriesType
 
@@ -33,9 +40,8 @@ namespace GameServer
         {
             req.Byte();
             var season = new Season { level = req.Byte(), teamTID = req.I32() };
-            // SeasonSchedule: difficult, round, match, home team, away team, ...
-            foreach (int[] r in Tables.Rows("SeasonSchedule_01").Where(r => r[0] == season.level))
-                foreach (int team in new[] { r[3], r[4] })
+            foreach (int[] r in Schedule(season.level))
+                foreach (int team in new[] { r[2], r[3] })
                     season.teams[team] = new int[3];
             seasons[s.account.id] = season;
             s.Send(PROTOCOL_TYPE.A_SEASON_START, new Body().I32((int)ReturnCode.S_SUCCESS));
@@ -82,9 +88,10 @@ namespace GameServer
         {
             Season season = SeasonOf(s);
             int playType = req.Byte(), itemUID = req.I32();
-            var round = Tables.Rows("SeasonSchedule_01").Where(r => r[0] == season.level && r[1] == season.round).ToList();
-            int[] game = round.FirstOrDefault(r => r[3] == season.teamTID || r[4] == season.teamTID) ?? round[0];
-            int home = season.home = game[3], away = season.away = game[4];
+            // The club's next game: the rounds before it without the club's game are break days, which the client finishes itself.
+            int[] game = Schedule(season.level).First(r => r[0] >= season.round && (r[2] == season.teamTID || r[3] == season.teamTID));
+            season.round = game[0];
+            int home = season.home = game[2], away = season.away = game[3];
             season.board = new[] { new int[12], new int[12] };
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
                 .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
@@ -96,23 +103,25 @@ namespace GameServer
                 var lineup = Tables.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
                 b.U8(lineup.Count);
                 foreach (int[] p in lineup)
-                {
-                    bool pitcher = p[3] >= SP;                                         // starter, reliever, closer
-                    b.I32(p[1]).I32(p[1]).I32(0).U8(0).U8(0).U8(0).U8(0)
-                        .U8(pitcher ? p[3] : PositionMax).U8(pitcher ? p[2] : None).U8(pitcher ? PositionMax : p[3]).U8(pitcher ? None : p[2]);
-                    for (int i = 0; i < 21; i++) b.U8(0);                                // training slots
-                    b.I32(0).I32(0).I32(0);                                             // attributes
-                }
+                    MatchPlayer(b, p[1], p[1], 0, 0, 0, p[3], p[2], new int[21]);
             }
             b.U8(0).U8(0);                                                              // staff of each team
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
-            // A round without the club's game ends with no word to the server (the client finishes it itself).
-            if (home != season.teamTID && away != season.teamTID) NextRound(season);
+        }
+
+        /// <summary> A player of a game's team (the match player list): card, player, exp, training count, stamina, fatigue, condition, the pitcher's and the batter's position and order, the 21 training slots, three attributes. </summary>
+        internal static Body MatchPlayer(Body b, int card, int player, int exp, int training, int condition, int position, int order, IEnumerable<int> slots)
+        {
+            bool pitcher = position >= SP;                                             // starter, reliever, closer
+            b.I32(card).I32(player).I32(exp).U8(training).U8(0).U8(0).U8(condition)
+                .U8(pitcher ? position : PositionMax).U8(pitcher ? order : None).U8(pitcher ? PositionMax : position).U8(pitcher ? None : order);
+            foreach (int slot in slots) b.U8(slot);
+            return b.I32(0).I32(0).I32(0);                                              // attributes
         }
 
         static void NextRound(Season season)
         {
-            if (Tables.Rows("SeasonSchedule_01").Any(r => r[0] == season.level && r[1] == season.round + 1)) season.round++;
+            if (Schedule(season.level).Any(r => r[0] == season.round + 1)) season.round++;
             else { season.series = PennantResult; season.round = 0; }
         }
 
@@ -165,13 +174,43 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_REWARD, new Body().I32((int)ReturnCode.S_SUCCESS).U8(SeasonResult));
         }
 
-        /// <summary> The season's end: it is gone, and the club can start another. </summary>
+        /// <summary> The season's end: it is gone, counted at its level (won when no team is ahead of the club), and the club can start another. </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_END)]
         static void End(Session s, Req req)
         {
             Season season = SeasonOf(s);
             seasons.Remove(s.account.id);
+            int[] played = LevelOf(s.account.id, season.level), club = season.teams[season.teamTID];
+            played[0]++;
+            if (!season.teams.Values.Any(t => Ahead(t, club))) played[1]++;
             s.Send(PROTOCOL_TYPE.A_SEASON_END, new Body().I32((int)ReturnCode.S_SUCCESS).U8(season.series).U8(season.level));
+        }
+
+        static float WinRate(int[] wdl) => wdl[0] + wdl[2] == 0 ? 0 : (float)wdl[0] / (wdl[0] + wdl[2]);
+
+        /// <summary> Ahead in the standings, as the client ranks them: by win rate, then more wins, then fewer losses. </summary>
+        static bool Ahead(int[] t, int[] than) =>
+            WinRate(t) != WinRate(than) ? WinRate(t) > WinRate(than) : t[0] != than[0] ? t[0] > than[0] : t[2] < than[2];
+
+        static int[] LevelOf(int account, int level)
+        {
+            if (!levels.TryGetValue(account, out var mine)) levels[account] = mine = new Dictionary<int, int[]>();
+            if (!mine.TryGetValue(level, out int[] played)) mine[level] = played = new int[2];
+            return played;
+        }
+
+        /// <summary> The season in play (none: series None) and each level played: level, two unread teams' places, seasons played, two unread bytes, championships. </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_PLAY_INFO)]
+        static void PlayInfo(Session s, Req req)
+        {
+            Season season = SeasonOf(s);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(season?.level ?? 0).U8(season?.series ?? 0).U8(season?.round ?? 0).U8(season?.games ?? 0).U8(0);
+            levels.TryGetValue(s.account.id, out var mine);
+            b.U8(mine?.Count ?? 0);
+            foreach (var (level, played) in mine ?? new Dictionary<int, int[]>())
+                b.U8(level).I32(0).I32(played[0]).U8(0).U8(0).I32(played[1]);
+            s.Send(PROTOCOL_TYPE.A_SEASON_PLAY_INFO, b);
         }
 
         [Handles(PROTOCOL_TYPE.R_SEASON_INFO_ROUND)]

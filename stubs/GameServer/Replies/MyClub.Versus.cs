@@ -1,0 +1,213 @@
+// Replies of my club's versus (J13): the highlight queue, which makes a match with another club that
+// the stand-in holds (the search widens over the club's grade's sections, MyClubVersusGradePoint, at
+// each ask), the highlight match's end (both clubs' records, points and ranks), and the match history
+// pages of the record box; the clubs' rank by point. Each is written in the order Net.GProtocol's
+// OnRecv_A_VERSUS_* reads it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Net;
+
+namespace GameServer
+{
+    static partial class MyClubReplies
+    {
+        const int Highlight = 4, RecentMax = 5, HistoryPage = 10;
+
+        /// <summary> A versus match of a club: its opponent, its field (0 away, 1 home), the scores, its result (Match.MatchResult: 0 win, 1 lose, 2 draw), the point it gained, and when it was played. </summary>
+        class Versus
+        {
+            public Account opponent;
+            public int field, point;
+            public byte result;
+            public short away, home;
+            public DateTime date;
+        }
+
+        /// <summary> A club's matches of a versus type, the one made and not yet played, and its players' records (card, then the record's values). </summary>
+        class VersusRecord
+        {
+            public readonly List<Versus> matches = new List<Versus>();
+            public Versus made;
+            public readonly Dictionary<int, int[]> batters = new Dictionary<int, int[]>(), pitchers = new Dictionary<int, int[]>();
+        }
+
+        static readonly Dictionary<(Account, int), VersusRecord> versus = new Dictionary<(Account, int), VersusRecord>();
+
+        static VersusRecord VersusOf(Account a, int type)
+        {
+            if (!versus.TryGetValue((a, type), out VersusRecord v))
+                versus[(a, type)] = v = new VersusRecord();
+            return v;
+        }
+
+        /// <summary> The clubs by point, best first (then by account). </summary>
+        static List<Account> Ranked(State state) =>
+            state.accounts.Where(x => x.myClubCreated).OrderByDescending(x => ClubOf(x).point).ThenBy(x => x.id).ToList();
+
+        /// <summary> The club's place by point; its best place is kept. </summary>
+        static int RankOf(State state, Account a)
+        {
+            Club c = ClubOf(a);
+            int rank = Ranked(state).IndexOf(a) + 1;
+            c.highestRank = c.highestRank == 0 ? rank : Math.Min(c.highestRank, rank);
+            return rank;
+        }
+
+        static int TeamTIDOf(Club c) => Tables.Rows("TeamList").First(r => r[1] == c.teamGroup)[0];
+
+        /// <summary> The grade row of a versus type that the point falls in (MyClubVersusGradePoint: tid, type, kind, name, string, min and max point, icon, start point, five search sections). </summary>
+        static int[] GradeOf(int type, int point) => Tables.Rows("MyClubVersusGradePoint").First(r => r[1] == type && r[5] <= point && point <= r[6]);
+
+        /// <summary> The other club of the stand-in: made with the second team group's lineup the first time a club looks for a match. </summary>
+        static void RivalClub(State state)
+        {
+            if (state.accounts.Any(x => x.deviceID == "rival-club"))
+                return;
+            Account rival = state.NewAccount("rival-club", "Rival");
+            rival.myClubCreated = true;
+            MakeTeam(state, rival, ClubOf(rival), 2);
+        }
+
+        /// <summary>
+        /// The highlight queue, asked again at each wait with the tries so far: the first club (by
+        /// rank) of a grade within the club's first tries + 1 search sections is its opponent, or the
+        /// match making goes on. A match made: the club's field, the stadium (the home team's), both
+        /// teams (account, name, team, uniform, equipment, emblem, country, starter's slot, rank,
+        /// point), their players, staff, recent matches and players' records.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN)]
+        static void HighlightQJoin(Session s, Req req)
+        {
+            int tries = req.Byte();
+            Account a = s.account;
+            RivalClub(s.state);
+            var sections = GradeOf(Highlight, ClubOf(a).point).Skip(9).Take(Math.Min(tries, 4) + 1).ToList();
+            Account op = Ranked(s.state).FirstOrDefault(x => x != a && sections.Contains(GradeOf(Highlight, ClubOf(x).point)[0]));
+            if (op == null)
+            {
+                s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_Q_JOIN, new Body().I32((int)ReturnCode.S_VERSUS_HIGHLIGHT_MATCHING_FAIL));
+                return;
+            }
+            VersusRecord mine = VersusOf(a, Highlight);
+            mine.made = new Versus { opponent = op, field = mine.matches.Count % 2 };     // away and home by turns
+            Account[] teams = mine.made.field == 0 ? new[] { a, op } : new[] { op, a };
+            int homeTeam = TeamTIDOf(ClubOf(teams[1]));
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mine.made.field)
+                .I32(Tables.Rows("TeamList").First(r => r[0] == homeTeam)[5])            // the home team's ground
+                .I32(0).I32(0).U8(0);                                                    // wait times, no match to continue
+            foreach (Account t in teams)
+                b.I32(t.id).Str(t.name).I32(TeamTIDOf(ClubOf(t))).I32(t.uniformTID).I32(0).I32(0).I32(0)
+                 .I32(t.emblemTID).U8(0).U8(VersusOf(t, Highlight).matches.Count % 5)   // the starters in turn
+                 .I32(RankOf(s.state, t)).I32(ClubOf(t).point);
+            foreach (Account t in teams)
+            {
+                var lineup = ClubOf(t).lineup;
+                b.U8(lineup.Count);
+                foreach (var (card, position, order) in lineup)
+                {
+                    Card c = t.cards.First(x => x.itemTID == card);
+                    SeasonReplies.MatchPlayer(b, c.itemTID, c.playerTID, 0, c.trainLevel, 1, position, order, TrainedStats(c));
+                }
+            }
+            b.U8(0).U8(0);                                                               // no staff
+            foreach (Account t in new[] { teams[1], teams[0] })                          // the home team's recent matches first
+            {
+                var recent = VersusOf(t, Highlight).matches.TakeLast(RecentMax).ToList();
+                b.U8(recent.Count);
+                foreach (Versus m in recent)
+                    b.U8(m.field).I32(TeamTIDOf(ClubOf(t))).I32(TeamTIDOf(ClubOf(m.opponent))).I16(m.away).I16(m.home).U8(m.result).I64(Date(m));
+            }
+            foreach (Account t in teams)
+                Records(Records(b, VersusOf(t, Highlight).batters), VersusOf(t, Highlight).pitchers);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_Q_JOIN, b);
+        }
+
+        /// <summary> Players' records: how many, then each card and its values (as many as a pitcher's record has). </summary>
+        static Body Records(Body b, Dictionary<int, int[]> records)
+        {
+            b.U8(records.Count);
+            foreach (var (card, values) in records)
+            {
+                b.I32(card);
+                for (int i = 0; i < PitcherValues; i++) b.I16(i < values.Length ? values[i] : 0);
+            }
+            return b;
+        }
+
+        const int BatterValues = 15, PitcherValues = 18;    // BatterRecord.Type.RecordMax, PitcherRecord.Type.RecordMax
+
+        /// <summary> Recent matches, as the lobby and the match history read them: the club's field, an unread count, the opponent (account, team, name), the scores, the result, the point gained, the date. </summary>
+        static void Recent(Body b, IEnumerable<Versus> matches)
+        {
+            var list = matches.ToList();
+            b.U8(list.Count);
+            foreach (Versus m in list)
+                b.U8(m.field).I32(0).I32(m.opponent.id).I32(TeamTIDOf(ClubOf(m.opponent))).Str(m.opponent.name)
+                 .I16(m.away).I16(m.home).U8(m.result).I32(m.point).I64(Date(m));
+        }
+
+        /// <summary> A match's date as the client's double: days since 1970. </summary>
+        static long Date(Versus m) => BitConverter.DoubleToInt64Bits((m.date - DateTime.UnixEpoch).TotalDays);
+
+        /// <summary> The point a result gives (guessed, as the placement matches': 3 a win, 1 a draw). </summary>
+        static int PointOf(byte result) => result == 0 ? 3 : result == 2 ? 1 : 0;
+
+        /// <summary>
+        /// The highlight match made is over: it counts for both clubs (the opponent's result the
+        /// other way), the club's players' records of it add up, and each club's point moves by its
+        /// result. The reply: no card exp, the club's rank, the point gained, its point within its
+        /// grade, its point, its rank point, the result, no exp or rewards, the club's winning
+        /// streak and its money.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END)]
+        static void HighlightMatchEnd(Session s, Req req)
+        {
+            req.Byte(); req.Byte(); req.Byte(); req.Byte();                              // game type, result, exit code, continues
+            int field = req.Byte();
+            short away = req.I16(), home = req.I16();
+            byte result = req.Byte();
+            req.I32(); req.I32(); req.I32();                                             // the winning, losing and saving pitchers
+            Account a = s.account;
+            VersusRecord mine = VersusOf(a, Highlight);
+            if (mine.made == null || mine.made.field != field)
+            {
+                s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32(Refused));
+                return;
+            }
+            foreach (var (records, values) in new[] { (mine.batters, BatterValues), (mine.pitchers, PitcherValues) })
+                for (int n = req.Byte(); n > 0; n--)
+                {
+                    int card = req.I32();
+                    if (!records.TryGetValue(card, out int[] total)) records[card] = total = new int[values];
+                    for (int i = 0; i < values; i++) total[i] += req.I16();
+                }
+            Versus m = mine.made;
+            mine.made = null;
+            m.away = away; m.home = home; m.result = result; m.point = PointOf(result); m.date = DateTime.UtcNow;
+            mine.matches.Add(m);
+            byte theirs = (byte)(result == 2 ? 2 : 1 - result);
+            VersusOf(m.opponent, Highlight).matches.Add(new Versus { opponent = a, field = 1 - field, away = away, home = home, result = theirs, point = PointOf(theirs), date = m.date });
+            ClubOf(m.opponent).point += PointOf(theirs);
+            Club c = ClubOf(a);
+            c.point += m.point;
+            int rank = RankOf(s.state, a), streak = mine.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
+            s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
+                .U8(0).I32(rank).I32(m.point).I32(c.point - GradeOf(Highlight, c.point)[5]).I32(c.point).I32(c.point)
+                .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
+                .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
+        }
+
+        /// <summary> A page of the club's matches of a versus type, the latest first; the last page says so in its code. </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_RECORD_MATCH_HISTORY)]
+        static void MatchHistory(Session s, Req req)
+        {
+            int type = req.Byte(), page = Math.Max(1, req.I32());
+            var matches = VersusOf(s.account, type).matches.AsEnumerable().Reverse().ToList();
+            bool last = page * HistoryPage >= matches.Count;
+            var b = new Body().I32((int)(last ? ReturnCode.S_PAGE_IS_LASTPAGE : ReturnCode.S_SUCCESS)).U8(type).I32(page);
+            Recent(b, matches.Skip((page - 1) * HistoryPage).Take(HistoryPage));
+            s.Send(PROTOCOL_TYPE.A_VERSUS_RECORD_MATCH_HISTORY, b);
+        }
+    }
+}
