@@ -26,8 +26,8 @@ namespace GameServer
         /// <summary> The club's cards become the chosen team group's starting lineup (MyClubCreateTeamLineup). </summary>
         static void MakeTeam(State state, Account a, Club c, int teamGroup)
         {
-            int teamTID = Tables.Rows("TeamList").First(r => r[1] == teamGroup)[0];
             c.teamGroup = teamGroup;
+            int teamTID = TeamTIDOf(c);
             a.cards.Clear();
             c.lineup.Clear();
             foreach (int[] r in Tables.Rows("MyClubCreateTeamLineup").Where(r => r[0] == teamTID))
