@@ -246,9 +246,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        const int DeviceWidth = 1280, DeviceHeight = 720;
-        public static int width { get; set; } = DeviceWidth;
-        public static int height { get; set; } = DeviceHeight;
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
         public static float dpi => 96f;
         public static int sleepTimeout { get; set; }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
@@ -259,9 +258,12 @@ namespace UnityEngine
         public static Resolution currentResolution => new Resolution { width = width, height = height };
         public static bool fullScreen { get; set; }
         public static Rect safeArea => new Rect(0, 0, width, height);
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-        /// <summary>The device's own screen again, as at a program's start.</summary>
-        internal static void Reset() => SetResolution(DeviceWidth, DeviceHeight, false);
+        /// <summary>A size of 0 keeps the screen's own (the game passes 0 by 0 where it keeps the device's resolution).</summary>
+        public static void SetResolution(int w, int h, bool full)
+        {
+            if (w > 0 && h > 0) { width = w; height = h; }
+            fullScreen = full;
+        }
     }
     public struct Resolution { public int width, height, refreshRate; }
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }

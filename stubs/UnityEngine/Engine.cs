@@ -102,7 +102,6 @@ namespace UnityEngine
             ActiveScene = "";
             ThrowExceptions = false;
             Placeholders.ArrayLength = Placeholders.DefaultArrayLength;
-            Screen.Reset();
         }
 
         /// <summary>Every live object of the loaded scenes (prefab assets left out).</summary>
