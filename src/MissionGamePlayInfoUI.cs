@@ -276,7 +276,8 @@ public class MissionGamePlayInfoUI : UIBase, Match.IGameStateUI
     }
 
     /// <summary>
-    /// The bEnable result is never applied. The panel is always hidden on a state change.
+    /// The panel shows in a club versus game while the pitch is readied (Ready2Hit), hidden in
+    /// every other state and mode.
     /// </summary>
     public void SetActive(Match.GameStateType state)
 	{
@@ -315,7 +316,7 @@ public class MissionGamePlayInfoUI : UIBase, Match.IGameStateUI
                 break;
 		}
 
-		SetActive(false);
+		SetActive(bEnable);
 	}
     #endregion
 }

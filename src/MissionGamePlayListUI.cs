@@ -157,7 +157,7 @@ public class MissionGamePlayListUI : UIBase, Match.IGameStateUI
     }
 
     /// <summary>
-    /// As in the info panel, bEnable is ignored and every state hides this list.
+    /// The list shows on the mission screen of the game's start, hidden in every other state.
     /// </summary>
     public void SetActive(Match.GameStateType state)
 	{
@@ -169,7 +169,7 @@ public class MissionGamePlayListUI : UIBase, Match.IGameStateUI
 				break;
 		}
 
-		SetActive(false);
+		SetActive(bEnable);
 	}
 	#endregion
 }

@@ -150,7 +150,20 @@ public class MyClubScene : MonoBehaviour, IScene
 			return;
 		}
 		// the match is played in the module of its play type, as the auto player's start sets it
-		myClubMgr.season.scheduleMgr.matchDataMgr.SetModuleType(MyClub.Utility.GetModuleType(myClubMgr.season.scheduleMgr.playType));
+		Match.DataManager dataMgr = myClubMgr.season.scheduleMgr.matchDataMgr;
+		dataMgr.SetModuleType(MyClub.Utility.GetModuleType(myClubMgr.season.scheduleMgr.playType));
+		// a game played has its in-game missions: a new game's made and kept, a resumed game's read back
+		if (Match.PlayType.Play == dataMgr.playTypeBegin)
+		{
+			const int flag = (int)InGameMissionDB.Flag.Season;
+			if (dataMgr.gameLoader.isContinue)
+			{
+				ClientDBManager.Inst.Load(EClientDB.InGameMissionDB, flag);
+				dataMgr.LoadDBInGameMission(flag);
+			}
+			else
+				dataMgr.DummyDBInGameMission(flag);
+		}
 		GameData.OnMatchMode(Match.GameMode.MyClub, Match.GameSubMode.MyClub_Season);
 		GameLoadingPageUI.Open();
 		AppScene.Load(SceneType.GamePlayScene, false);

@@ -349,7 +349,8 @@ namespace Match
 		/// A foul is a strike up to the second (it never strikes a batter out); a network game's
 		/// counts come from its server. A local game records the at-bat that ended, a highlight's
 		/// too (the simulator records only the half-innings it skips; a highlight's plays are
-		/// replayed here).
+		/// replayed here). The in-game missions are checked against the play, before the turn is
+		/// reported.
 		/// </summary>
 		protected virtual void OnEnterTurnEnd()
 		{
@@ -357,6 +358,7 @@ namespace Match
 				gameInfo.IncStrikeCount();
 			if (Module.gameMgr.isLocalGame)
 				RecordAtBat();
+			Instance.dataMgr.UpdateInGameMission(Module.gameMgr);
 			GameKeeper.OnSend_INGAME_TURNEND();
 		}
 

@@ -987,6 +987,8 @@ namespace Net
         // 게임 진행 턴 통보 (지시권을 상대에게 넘김)
         public static Result OnSend_N_SEASON_INGAME_TURNEND()
         {
+            // the missions' progress is kept with the turn, for the game resumed
+            seasonMgr.scheduleMgr.matchDataMgr.OverLayDBInGameMission((int)InGameMissionDB.Flag.Season);
             return OnSend_N_INGAME_TURNEND(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND);
         }
 

@@ -372,4 +372,39 @@ public class MatchTests
             UnityEngine.Object.Destroy(scene.gameObject);
         Engine.FlushDestroys();
     }
+
+    // h-mission: in-game missions
+    // The game's mission screens: the list of the game's start shows its missions (to bat, to field)
+    // on the mission screen and hides in the other states; the panel of the pitch shows them while
+    // the pitch is readied in a club versus game, not in a season game.
+    [Fact]
+    public void TheMissionScreensShowTheGamesMissionsInTheirStates()
+    {
+        AppData.Initialize();
+        DataManager Missions(GameSubMode mode)
+        {
+            var dataMgr = new DataManager(GameMode.MyClub, mode);
+            dataMgr.AddInGameMission(new InGameMission(1, 0));      // a walk
+            dataMgr.AddInGameMission(new InGameMission(7, 0));      // three strikeouts
+            typeof(Match.Instance).GetProperty("dataMgr").SetValue(null, dataMgr);
+            return dataMgr;
+        }
+        Missions(GameSubMode.MyClub_Season);
+        var list = Resources.Load<GameObject>("MissionGamePlayListUI").AddComponent<MissionGamePlayListUI>();
+        list.OnEnter(GameStateType.MissionGamePlayInfo);
+        Assert.True(list.isActive);
+        Assert.Equal(new[] { "볼넷 1개 얻기", "삼진 3개 잡기" }, list.GetComponentsInChildren<UnityEngine.UI.Text>(true).Where(t => t.name.StartsWith("text_Mission")).Select(t => t.text).Where(t => t != ""));
+        list.OnEnter(GameStateType.BatterAdmission);
+        Assert.False(list.isActive);
+
+        var panel = Resources.Load<GameObject>("MissionGamePlayInfoUI").AddComponent<MissionGamePlayInfoUI>();
+        panel.OnEnter(GameStateType.Ready2Hit);
+        Assert.False(panel.isActive);
+        Missions(GameSubMode.MyClub_Versus);
+        panel.OnEnter(GameStateType.Ready2Hit);
+        Assert.True(panel.isActive);
+        panel.OnEnter(GameStateType.ThrowStart);
+        Assert.False(panel.isActive);
+        typeof(Match.Instance).GetProperty("dataMgr").SetValue(null, null);
+    }
 }

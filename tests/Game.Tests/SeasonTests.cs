@@ -141,9 +141,10 @@ public class SeasonSceneTests
 {
     public SeasonSceneTests() { TestWorld.Reset(); }
 
-    // A highlight game in the match scene made short: the club's side scores in the first bottom
-    // half played (told to the server at its turn's end), then the game is set into the 9th with the
-    // home side ahead, and ends. Each game begins again; true when no game is on.
+    // A game in the match scene made short, the AI at both sides' controls (a played game's too): the
+    // club's side scores in the first bottom half played (told to the server at its turn's end), then
+    // the game is set into the 9th with the home side ahead, and ends. Each game begins again; true
+    // when no game is on.
     static Match.GameManager shortened;
     static int step;
     static bool ShortGame()
@@ -152,6 +153,7 @@ public class SeasonSceneTests
         if (null == gm)
             return true;
         if (gm != shortened) { shortened = gm; step = 0; }
+        gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;
         var state = gm.GetGameState();
         if (step == 0 && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == Match.InningType.Bottom)
         {
@@ -178,9 +180,9 @@ public class SeasonSceneTests
 
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
     // season's load (info, teams, records, round) opens the first round's page; its first game is
-    // played in highlight in the match scene, a break day passes, and the others are auto-played in
-    // highlight; their results are shown and counted in the standings, the club's sent to the
-    // server; the season's end opens the next level.
+    // played in the match scene with its in-game missions, a break day passes, and the others are
+    // auto-played in highlight; their results are shown and counted in the standings, the club's
+    // sent to the server; the season's end opens the next level.
     [SkippableFact]
     public void J12_ASeasonStartedFromTheClubMenuPlaysItsRoundsAndCountsTheirResults()
     {
@@ -204,23 +206,42 @@ public class SeasonSceneTests
             Assert.Equal(Singleton<MyClubManager>.Inst.teamTID, season.userTeamTID);
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
-            // The first round's game is played in highlight (the match select box's second choice, one
-            // game) in the match scene, the club scoring in the first bottom half shown (the halves the
-            // highlight skips went to the server already), then set into the 9th with the club ahead at home; its end goes back
-            // to the club, which reports the round and shows the result, the club's win counted.
+            // The first round's game is played (the match select box's first choice) in the match
+            // scene, the club scoring in the first bottom half, then set into the 9th with the club
+            // ahead at home; its end goes back to the club, which reports the round and shows the
+            // result, the club's win counted.
             UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
             var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
-            box.OnClick_Highlight();
-            box.OnClickOK();
-            box.GetComponentInChildren<UnityEngine.UI.Slider>(true).value = 1;     // one game
-            box.OnChangeValue_Slider();
+            box.OnClick_Action();
             box.OnClickOK();
             FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
+            // A game played has its in-game missions, made at its start from the season's rows of
+            // the mission table (nine innings: five to bat, five to field) and kept in the local
+            // database for its resume.
+            var missions = season.scheduleMgr.matchDataMgr.gameMission;
+            Assert.Equal(new[] { 5, 5 }, new[] { missions.GetInGameMissions(false).Count, missions.GetInGameMissions(true).Count });
+            var stored = ((InGameMissionDB)ClientDBManager.Inst.GetDB(EClientDB.InGameMissionDB)).GetDicList((int)InGameMissionDB.Flag.Season);
+            Assert.Equal(missions.missions.Select(m => m.uID), stored.Select(m => m.tID.value));
+            UnityEngine.Random.InitState(1);       // one fixed draw of the game's plays
             FramesUntil(() => ShortGame() && AppScene.scene is MyClubScene, "back in the club");
             scene = AppScene.scene;
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");
             Assert.Equal(1, season.teamMgr.FindTeam(season.userTeamTID).rankInfo.winCount);
+            // The plays counted the missions (the club's walks, its pitchers' strikeouts), their
+            // counts kept at each turn's end; the result page shows them with the game's result
+            // (the win cleared), and its close opens the players' exp.
+            var home = season.scheduleMgr.matchDataMgr.gameResult.homeTeamRecord;
+            Match.InGameMission Mission(Match.InGameMission.TermType type) => missions.missions.Cast<Match.InGameMission>().Single(m => m.data.type == type);
+            var counted = new[] { Match.InGameMission.TermType.GAMEPLAY_ATTACK_BASEONBALLS, Match.InGameMission.TermType.GAMEPLAY_DEFENSE_STRIKEOUT }.Select(Mission).ToArray();
+            int walks = home.GetTeamBatterRecord().GetRecord(BatterRecord.Type.Balls), strikeouts = home.GetTeamPitcherRecord().GetRecord(PitcherRecord.Type.PStrikeOut);
+            Assert.True(strikeouts > 0);
+            Assert.Equal(new[] { walks, strikeouts }, counted.Select(m => m.terms.count));
+            Assert.Equal(new[] { walks, strikeouts }, counted.Select(m => stored.Single(d => d.tID.value == m.uID).count.value));
+            Assert.True(MainUI.GetUI<MatchMissonGamePlayBoxUI>(UI.MatchMissonGamePlayBoxUI).gameObject.activeSelf);
+            Assert.True(Mission(Match.InGameMission.TermType.GAMEPLAY_DEFENSE_WIN).isClear);
+            MatchMissonGamePlayBoxUI.Close();
+            Assert.True(MainUI.GetUI<MatchExpBoxUI>(UI.MatchExpBoxUI).gameObject.activeSelf);
             scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the next round's page");
             // The club (team 101) plays in rounds 1, 3, 4 and 6; round 2 is a break day: its start

@@ -76,9 +76,8 @@ namespace GameServer
         {
             Account a = s.account;
             GrowthState m = Current(a, req.I32());
-            // #tID itemTID itemCount expType expValue
-            int[] reward = m == null ? null : Tables.Rows("MissionReward").FirstOrDefault(r => r[0] == m.rewardTID);
-            if (m == null || m.count < m.goal || reward == null)
+            int[] reward = null;
+            if (m == null || m.count < m.goal || (reward = Pay(a, m.rewardTID)) == null)
             {
                 s.Send(PROTOCOL_TYPE.A_MISSION_GROW_REWARD, new Body().I32((int)ReturnCode.E_STRING_INVAILED));
                 return;
@@ -86,14 +85,23 @@ namespace GameServer
             m.cleared = true;
             int itemTID = reward[1], itemCount = reward[2];
             long exp = reward[3] > 0 ? reward[4] : 0;
-            a.exp += exp;
-            LobbyReplies.Give(a, itemTID, itemCount);
             bool money = itemTID == 1 || itemTID == 2 || itemTID == 4;
             s.Send(PROTOCOL_TYPE.A_MISSION_GROW_REWARD, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .I32(m.tID).I32(m.seasonTID).I32(m.tID).I32(m.count).Bool(true).Bool(true).I64(exp)
                 .I64(itemTID == 1 ? itemCount : 0).I64(itemTID == 2 ? itemCount : 0).I64(itemTID == 4 ? itemCount : 0)
                 .I64(a.exp).I64(a.gold).I64(a.cash).I64(a.mileage)
                 .I32(money ? 0 : itemTID).I32(money ? 0 : itemCount));
+        }
+
+        /// <summary> A mission's reward paid: its MissionReward row's money or item, and account exp; the row, or null when there is none. </summary>
+        internal static int[] Pay(Account a, int rewardTID)
+        {
+            // #tID itemTID itemCount expType expValue
+            int[] reward = Tables.Rows("MissionReward").FirstOrDefault(r => r[0] == rewardTID);
+            if (reward == null) return null;
+            a.exp += reward[3] > 0 ? reward[4] : 0;
+            LobbyReplies.Give(a, reward[1], reward[2]);
+            return reward;
         }
     }
 }
