@@ -3029,6 +3029,7 @@ public class MyClubSceneProtocol : IProtocol
             {
                 versusScene.ResetQTime();
                 versusScene.SetSendQ( false );
+                versusScene.ResetQStart();      // matched: the queue is left with its match, so leaving the lobby cancels nothing
             }
         }
         int gameNumber;

@@ -123,7 +123,8 @@ public class MyClubTests
 		Singleton<EventModeManager>.Inst.Initialize();
 		Singleton<ConditionTimer>.Inst.Initialize();
 		Singleton<GameNotiManager>.Inst.Initialize();
-		var game = new server::GameServer.Server(server::GameServer.State.Seed("myclub-test"), 0);
+		// The device's own id, as the login sends it (the match server's join sends it too).
+		var game = new server::GameServer.Server(server::GameServer.State.Seed(GameGlobal.GetDeviceID()), 0);
 		game.log = s => { };
 		game.state.accounts[0].myClubCreated = clubCreated;
 		game.Start();
@@ -139,7 +140,7 @@ public class MyClubTests
 		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
 		DateTime handshake = DateTime.Now.AddSeconds(0.5);	// the connect handshake goes out first
 		FramesUntil(() => DateTime.Now > handshake, "handshake", false);
-		Net.GProtocol.OnSend_R_ACCOUNT_LOGIN("myclub-test");
+		Net.GProtocol.OnSend_R_ACCOUNT_LOGIN(GameGlobal.GetDeviceID());
 		FramesUntil(() => loaded, "logged in", false);
 		// What the account's game info tells the club (the login part reads the rest of it).
 		myClubMgr.SetCreate(clubCreated ? MyClub.CreateState.WasCreated : MyClub.CreateState.NotCreate);
@@ -196,7 +197,8 @@ public class MyClubTests
 	// placement match is played in the match scene (both sides the computer's), set into the 9th with
 	// the home side ahead; its end goes back to the club's result page, which records it and gives the
 	// club its point, grade and rank; placed, "ready" joins the match queue, which makes a match with
-	// another club, played and recorded for both, shown in the record box's history.
+	// another club, played and recorded for both, shown in the record box's history; the action lobby
+	// likewise, its match played on the match server.
 	[SkippableFact]
 	public void J13_APlacementMatchThenAMatchMadeWithAnotherClubPlayFromTheLobbyToTheirRecords()
 	{
@@ -283,12 +285,57 @@ public class MyClubTests
 			Settle();
 			object inning = ((Array)typeof(MyClubVersusInfoUI).GetField("ui_Innings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scene.sceneMgr.currentObject.subSceneUI)).GetValue(0);
 			Assert.Equal(Manage.Utility.GetString(MyClubVersusKindInningTBL.GetDatasByType((int)VersusType.Action)[0].stringID), ((MyClubVersusInfoUI.InningItem)inning).text_Name.text);
+
+			// J13's action match (h-action): the action placement match is played (watched) in the
+			// match scene; placed, "ready" joins the action queue, which makes the match with the other
+			// club on the match server and sends the club there (E_MATCH_MATCHING): its match start
+			// page shows both clubs with their points; started, the match server plays the game from
+			// the two lineups, and the club's result page gets its result, recorded for both clubs.
+			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
+			MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI).OnClickClose();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "action placement start");
+			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			PlayedShort();
+			scene = AppScene.scene;
+			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action) == 1, "action placement recorded");
+			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "action lobby again");
+			Settle();
+			point = myClubMgr.versus.action.curRank.winPoint;
+			scene.sceneMgr.currentObject.subSceneUI.OnClickReady();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "action matched");
+			Settle();
+			Assert.False(MessageBoxUI.main.isActive);		// as above, no queue cancelled
+			Assert.True(net.IsConnected(SERVER_TYPE.ASERVER));
+			made = myClubMgr.versus.action.matchInfo;
+			MyClub.VersusMatchTeam ours = made.IsHome() ? made.homeTeam : made.awayTeam, rival = made.IsHome() ? made.awayTeam : made.homeTeam;
+			Assert.Equal(("Rival", point), (rival.name, ours.rank.winPoint));
+			int rivalPoint = rival.rank.winPoint;
+			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
+			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
+			scene = AppScene.scene;
+			FramesUntil(() => !net.IsConnected(SERVER_TYPE.ASERVER), "the match server's result");
+			score = myClubMgr.versus.matchDataMgr.gameResult;
+			mine = made.IsHome() ? score.homeScore : score.awayScore; theirs = made.IsHome() ? score.awayScore : score.homeScore;
+			Assert.Equal(point + (mine > theirs ? 3 : mine == theirs ? 1 : 0), myClubMgr.versus.action.curRank.winPoint);
+			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "action lobby after the match");
+			Settle();
+			record = myClubMgr.versus.action.record;
+			Assert.Equal(2, record.winCount + record.drawCount + record.loseCount);
+			// The other club has it too: its point moved by its own result.
+			scene.sceneMgr.currentObject.subSceneUI.OnClickRank();
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusUserRankBoxUI), "rank box");
+			var teams = Array.ConvertAll(MainUI.GetUI<MyClubVersusUserRankBoxUI>(UI.MyClubVersusUserRankBoxUI).GetComponentsInChildren<MyClubVersusUserRankListItemUI>(true),
+				item => (MyClub.VersusMatchTeam)typeof(MyClubVersusUserRankListItemUI).GetField("teamInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item));
+			Assert.Equal(rivalPoint + (theirs > mine ? 3 : mine == theirs ? 1 : 0), Array.Find(teams, t => t.name == "Rival").rank.winPoint);
 		});
 	}
 
 	/// <summary>
-	/// A versus game in the match scene, set into the 9th with the home side far ahead, runs to its
-	/// end and back to the club's result page.
+	/// A versus game in the match scene (an action game watched), set into the 9th with the home side
+	/// far ahead, runs to its end and back to the club's result page.
 	/// </summary>
 	static void PlayedShort()
 	{
@@ -299,6 +346,8 @@ public class MyClubTests
 				FramesUntil(() =>
 				{
 					var gm = Match.Instance.gameMgr;
+					if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.curModuleType == Match.PlayModuleType.SinglePlay)
+						Match.Instance.gameInterface.OnViewMode();		// an action game watched, as the watch toggle does
 					if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
 					{
 						gm.gameInfo.SetInning(9);

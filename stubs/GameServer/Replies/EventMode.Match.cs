@@ -1,15 +1,16 @@
-// Stand-in for the championship's match server (SERVER_TYPE.ASERVER, PROTOCOL_TYPE_AX): a third
-// listener of this program on 127.0.0.1, at the address that E_MATCH_MATCHING_CHAMP and
-// A_CHAMP_MATCH_CONTINUE name. It does not relay a game played between two clients (the match's
-// other entrant is the account this stand-in holds): it answers the path the client takes through
-// the match server, read as Net.GProtocol and Match.MatchProtocol read it. The entrant joins
+// Stand-in for the match server (SERVER_TYPE.ASERVER, PROTOCOL_TYPE_AX) of the championship and of
+// the club's action versus: a third listener of this program on 127.0.0.1, at the address that
+// E_MATCH_MATCHING_CHAMP and A_CHAMP_MATCH_CONTINUE (the championship) and E_MATCH_MATCHING (the
+// versus action queue, MyClub.Versus.cs) name. It does not relay a game played between two clients
+// (the match's other side is an account this stand-in holds): it answers the path the client takes
+// through the match server, read as Net.GProtocol and Match.MatchProtocol read it. The player joins
 // (R_USER_JOIN) and gets the match (E_NETOWRKMATCH_MATCH_ENTER: the rules, both clubs' teams and
 // lineups); the loaded game is told its start (E_MATCH_INFO, E_MATCH_STATUS); started, the game is
 // played by this stand-in itself from the two lineups (a plate appearance is a hit when a roll falls
 // under the batter's hitting against the pitcher's stats, PlayerStat), with no intro and no play
 // from the client, and the board gets the innings' runs and the end; at the client's exit from the
-// game the result and rewards (E_MATCH_GAME_RESULT), and the game's result to the championship
-// (E_CHAMP_MATCH_RESULT).
+// game the result and rewards (E_MATCH_GAME_RESULT), and the game's result to its mode (the
+// championship's E_CHAMP_MATCH_RESULT, or the versus match recorded for both clubs).
 using System.Collections.Generic;
 using System.Linq;
 using Net;
@@ -25,29 +26,44 @@ namespace GameServer
         // The match's rewards (guessed): account exp and each lineup player's exp, for a win and a loss.
         const int WinExp = 100, LoseExp = 50, PlayerExp = 10;
 
-        /// <summary>A match of two members on the match server: its game, the teams (top seed away) and, once played, each half-inning's runs.</summary>
-        class NetMatch
+        /// <summary>
+        /// A match on the match server: its id and innings, the teams, the player's session, each
+        /// half-inning's runs once played; each team's two figures that the match's teams carry (the
+        /// versus rank and point; none in the championship) and the mode's part of the result.
+        /// </summary>
+        internal class NetMatch
         {
-            public Room room;
-            public Game game;
+            public uint id;
+            public int innings;
             public Account away, home;
             public Session session;
             public List<int>[] runs;    // away's and home's runs, an inning each
+            public System.Func<Account, (int, int)> standing = a => (0, 0);
+            public System.Action<Session, NetMatch> result;
         }
 
         static Server matchServer;
         static readonly Dictionary<uint, NetMatch> matches = new Dictionary<uint, NetMatch>();
         static uint lastMatchID;
 
+        /// <summary>A match is made on the match server (its listener started for the state); the port it is at.</summary>
+        internal static int NewMatch(State state, NetMatch m)
+        {
+            matchServer = Listener(matchServer, state, MatchServer);
+            m.id = ++lastMatchID;
+            matches[m.id] = m;
+            return matchServer.Port;
+        }
+
         /// <summary>Both members of a game are ready: the match is made on the match server, and the members in session are sent to it.</summary>
         static void MakeMatch(State state, Room room, Game g)
         {
-            matchServer = Listener(matchServer, state, MatchServer);
             g.state = MatchPlaying;
-            g.matchID = ++lastMatchID;
-            matches[g.matchID] = new NetMatch { room = room, game = g, away = room.BySeed(g.top).account, home = room.BySeed(g.bot).account };
+            var match = new NetMatch { innings = Innings(room), away = room.BySeed(g.top).account, home = room.BySeed(g.bot).account, result = (s, m) => ChampResult(s, m, room, g) };
+            int port = NewMatch(state, match);
+            g.matchID = match.id;
             foreach (Member m in room.members.Where(m => m.session != null && (m.seed == g.top || m.seed == g.bot)))
-                Send(m.session, PROTOCOL_TYPE_CHX.E_MATCH_MATCHING_CHAMP, new Body().I32((int)g.matchID).I32(m.account.id).StrA("127.0.0.1").I16(matchServer.Port));
+                Send(m.session, PROTOCOL_TYPE_CHX.E_MATCH_MATCHING_CHAMP, new Body().I32((int)g.matchID).I32(m.account.id).StrA("127.0.0.1").I16(port));
         }
 
         static void Send(Session s, PROTOCOL_TYPE_AX type, Body body) => s.Send((ushort)type, body.ToArray());
@@ -73,7 +89,7 @@ namespace GameServer
                             Send(s, PROTOCOL_TYPE_AX.A_USER_JOIN, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG));
                             return;
                         }
-                        System.Console.WriteLine($"[match] {m.game.matchID} joined by {s.account.name}");
+                        System.Console.WriteLine($"[match] {m.id} joined by {s.account.name}");
                         m.session = s;
                         Send(s, PROTOCOL_TYPE_AX.A_USER_JOIN, Ok());
                         Send(s, PROTOCOL_TYPE_AX.E_NETOWRKMATCH_MATCH_ENTER, Enter(s.state, m));
@@ -97,23 +113,26 @@ namespace GameServer
                         // The client left the game for its result page: the result and rewards, and the championship's result.
                         case StatusExit:
                             m.runs ??= Play(m);
-                            GameResult(s, m);
+                            m.result(s, m);
                             break;
                     }
                     return;
             }
         }
 
-        /// <summary>E_NETOWRKMATCH_MATCH_ENTER: the rules (the room's innings, the home team's stadium), the two teams, their lineups; no records, staff or play patterns.</summary>
+        /// <summary>E_NETOWRKMATCH_MATCH_ENTER: the rules (the match's innings, the home team's stadium), the two teams, their lineups; no records, staff or play patterns.</summary>
         static Body Enter(State state, NetMatch m)
         {
-            int innings = Innings(m.room);
+            int innings = m.innings;
             int stadium = Tables.Rows("TeamList").First(r => r[0] == TeamTID(m.home))[5];
             Body b = new Body().U8(0).U8(0).U8(innings).U8(0).U8(0).U8(0)      // play type, end type, end inning, ball count, play type (Play), rule
                 .I32(stadium).I32(1).I32(1).U8(0).U8(0).U8(1).U8(1).U8(0);      // stadium, weather, time; rest day, pattern, first inning, speed
             foreach (Account a in new[] { m.away, m.home })
+            {
+                var (first, second) = m.standing(a);
                 b.I32(a.id).Str(a.name).I32(TeamTID(a)).I32(a.uniformTID).I32(0).I32(0).I32(0).I32(a.emblemTID).U8(0)
-                 .U8(0).U8(0).I32(0).I32(0);                                    // the starter's slot, formation, items
+                 .U8(0).U8(0).I32(first).I32(second);                           // the starter's slot, formation; the two figures
+            }
             foreach (Account a in new[] { m.away, m.home })
             {
                 var lineup = MyClubReplies.TeamOf(state, a);
@@ -169,7 +188,7 @@ namespace GameServer
         /// </summary>
         static List<int>[] Play(NetMatch m)
         {
-            var roll = new System.Random((int)m.game.matchID);
+            var roll = new System.Random((int)m.id);
             var stats = Tables.Rows("PlayerStat");
             int Stat(Account a, int card, int index) => stats.FirstOrDefault(r => r[0] == a.cards.First(c => c.itemTID == card).playerTID)?[1 + index] ?? 0;
             var teams = new[] { m.away, m.home };
@@ -178,7 +197,7 @@ namespace GameServer
             int[] starters = lineups.Select(l => l.First(p => p.position == SP && p.order == 0).card).ToArray();
             var runs = new[] { new List<int>(), new List<int>() };
             int[] next = new int[2];
-            int innings = Innings(m.room);
+            int innings = m.innings;
             for (int inning = 1; inning <= innings || (runs[0].Sum() == runs[1].Sum() && inning <= 12); inning++)
                 for (int side = 0; side < 2; side++)
                 {
@@ -199,16 +218,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// E_MATCH_GAME_RESULT for the entrant, as OnRecv_E_MATCH_GAME_RESULT_CHAMP reads it: the
-        /// innings' runs, the teams' players, the rewards (exp to the account and its lineup) and
-        /// the balances; then the game's result goes to the championship (the winner, the top
-        /// seed on a tie).
+        /// E_MATCH_GAME_RESULT's part that both modes share, as OnRecv_E_MATCH_GAME_RESULT_CHAMP and
+        /// _MYCLUB read it: the innings' runs, the teams' players, the rewards (exp to the account
+        /// and its lineup, for a win or not) up to the account's exp.
         /// </summary>
-        static void GameResult(Session s, NetMatch m)
+        internal static Body Played(NetMatch m, Account a, bool won)
         {
-            Account a = s.account;
-            int away = m.runs[0].Sum(), home = m.runs[1].Sum();
-            bool won = a == m.away ? away >= home : home > away;
             var lineup = MyClubReplies.LineupOf(a);
             Body b = new Body().U8(0).U8(m.runs[0].Count).U8(0).U8(0).U8(m.runs[1].Count == m.runs[0].Count ? 1 : 0).U8(m.runs[0].Count).U8(a == m.away ? 0 : 1);
             Halves(b, m);
@@ -225,14 +240,30 @@ namespace GameServer
             foreach (var (card, _, _) in lineup) b.I32(card).I32(PlayerExp);
             long exp = won ? WinExp : LoseExp;
             a.exp += exp;
-            b.I64(exp).I32(0).I32(0).I32(0).I32(0)                             // match, division, total points; wins
-             .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0)                      // result, division and record rewards; training exp
-             .I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp);
-            Send(s, PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT, b);
-            if (m.game.state == MatchPlaying)
+            return b.I64(exp);
+        }
+
+        /// <summary>The account's balances that end E_MATCH_GAME_RESULT; the result is sent.</summary>
+        internal static void SendResult(Session s, Body b)
+        {
+            Account a = s.account;
+            Send(s, PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT, b.I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
+        }
+
+        /// <summary>
+        /// The championship's result for the entrant (the top seed wins a tie): no points or
+        /// rewards; then the game's result goes to the championship.
+        /// </summary>
+        static void ChampResult(Session s, NetMatch m, Room room, Game g)
+        {
+            int away = m.runs[0].Sum(), home = m.runs[1].Sum();
+            bool won = s.account == m.away ? away >= home : home > away;
+            SendResult(s, Played(m, s.account, won).I32(0).I32(0).I32(0).I32(0)   // match, division, total points; wins
+                .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0));                  // result, division and record rewards; training exp
+            if (g.state == MatchPlaying)
             {
-                m.game.topScore = away; m.game.botScore = home;
-                Result(m.room, m.game, home > away ? m.game.bot : m.game.top);
+                g.topScore = away; g.botScore = home;
+                Result(room, g, home > away ? g.bot : g.top);
             }
         }
     }

@@ -1,8 +1,9 @@
-// Replies of my club's versus (J13): the highlight queue, which makes a match with another club that
-// the stand-in holds (the search widens over the club's grade's sections, MyClubVersusGradePoint, at
-// each ask), the highlight match's end (both clubs' records, points and ranks), and the match history
-// pages of the record box; the clubs' rank by point. Each is written in the order Net.GProtocol's
-// OnRecv_A_VERSUS_* reads it.
+// Replies of my club's versus (J13): the highlight and action queues, which make a match with another
+// club that the stand-in holds (the search widens over the club's grade's sections,
+// MyClubVersusGradePoint, at each ask; an action match is played on the match server's stand-in,
+// EventMode.Match.cs), the matches' ends (both clubs' records, points and ranks), and the match
+// history pages of the record box; the clubs' rank by point. Each is written in the order
+// Net.GProtocol's OnRecv_A_VERSUS_* and OnRecv_E_MATCH_* read it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,8 @@ namespace GameServer
 {
     static partial class MyClubReplies
     {
-        const int Highlight = 4, RecentMax = 5, HistoryPage = 10;
+        const int Action = 3, Highlight = 4, RecentMax = 5, HistoryPage = 10;
+        const int VersusMatching = 3;       // E_MATCH_MATCHING's kind: a club versus match
 
         /// <summary> A versus match of a club: its opponent, its field (0 away, 1 home), the scores, its result (Match.MatchResult: 0 win, 1 lose, 2 draw), the point it gained, and when it was played. </summary>
         class Versus
@@ -69,21 +71,26 @@ namespace GameServer
             MakeTeam(state, rival, ClubOf(rival), 2);
         }
 
+        /// <summary> A queue's opponent: the first other club (by rank) of a grade within the club's first tries + 1 search sections of the type, or none. </summary>
+        static Account Opponent(State state, Account a, int type, int tries)
+        {
+            RivalClub(state);
+            var sections = GradeOf(type, ClubOf(a).point).Skip(9).Take(Math.Min(tries, 4) + 1).ToList();
+            return Ranked(state).FirstOrDefault(x => x != a && sections.Contains(GradeOf(type, ClubOf(x).point)[0]));
+        }
+
         /// <summary>
-        /// The highlight queue, asked again at each wait with the tries so far: the first club (by
-        /// rank) of a grade within the club's first tries + 1 search sections is its opponent, or the
-        /// match making goes on. A match made: the club's field, the stadium (the home team's), both
-        /// teams (account, name, team, uniform, equipment, emblem, country, starter's slot, rank,
-        /// point), their players, staff, recent matches and players' records.
+        /// The highlight queue, asked again at each wait with the tries so far: the club's opponent
+        /// (Opponent), or the match making goes on. A match made: the club's field, the stadium (the
+        /// home team's), both teams (account, name, team, uniform, equipment, emblem, country,
+        /// starter's slot, rank, point), their players, staff, recent matches and players' records.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN)]
         static void HighlightQJoin(Session s, Req req)
         {
             int tries = req.Byte();
             Account a = s.account;
-            RivalClub(s.state);
-            var sections = GradeOf(Highlight, ClubOf(a).point).Skip(9).Take(Math.Min(tries, 4) + 1).ToList();
-            Account op = Ranked(s.state).FirstOrDefault(x => x != a && sections.Contains(GradeOf(Highlight, ClubOf(x).point)[0]));
+            Account op = Opponent(s.state, a, Highlight, tries);
             if (op == null)
             {
                 s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_Q_JOIN, new Body().I32((int)ReturnCode.S_VERSUS_HIGHLIGHT_MATCHING_FAIL));
@@ -154,11 +161,28 @@ namespace GameServer
         static int PointOf(byte result) => result == 0 ? 3 : result == 2 ? 1 : 0;
 
         /// <summary>
-        /// The highlight match made is over: it counts for both clubs (the opponent's result the
-        /// other way), the club's players' records of it add up, and each club's point moves by its
-        /// result. The reply: no card exp, the club's rank, the point gained, its point within its
-        /// grade, its point, its rank point, the result, no exp or rewards, the club's winning
-        /// streak and its money.
+        /// The match made of a versus type is over: it counts for both clubs (the opponent's result
+        /// the other way), and each club's point moves by its result.
+        /// </summary>
+        static Versus Recorded(Account a, int type, short away, short home, byte result)
+        {
+            VersusRecord mine = VersusOf(a, type);
+            Versus m = mine.made;
+            mine.made = null;
+            m.away = away; m.home = home; m.result = result; m.point = PointOf(result); m.date = DateTime.UtcNow;
+            mine.matches.Add(m);
+            byte theirs = (byte)(result == 2 ? 2 : 1 - result);
+            VersusOf(m.opponent, type).matches.Add(new Versus { opponent = a, field = 1 - m.field, away = away, home = home, result = theirs, point = PointOf(theirs), date = m.date });
+            ClubOf(m.opponent).point += PointOf(theirs);
+            ClubOf(a).point += m.point;
+            return m;
+        }
+
+        /// <summary>
+        /// The highlight match made is over: it is recorded (Recorded), and the club's players'
+        /// records of it add up. The reply: no card exp, the club's rank, the point gained, its point
+        /// within its grade, its point, its rank point, the result, no exp or rewards, the club's
+        /// winning streak and its money.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END)]
         static void HighlightMatchEnd(Session s, Req req)
@@ -182,20 +206,54 @@ namespace GameServer
                     if (!records.TryGetValue(card, out int[] total)) records[card] = total = new int[values];
                     for (int i = 0; i < values; i++) total[i] += req.I16();
                 }
-            Versus m = mine.made;
-            mine.made = null;
-            m.away = away; m.home = home; m.result = result; m.point = PointOf(result); m.date = DateTime.UtcNow;
-            mine.matches.Add(m);
-            byte theirs = (byte)(result == 2 ? 2 : 1 - result);
-            VersusOf(m.opponent, Highlight).matches.Add(new Versus { opponent = a, field = 1 - field, away = away, home = home, result = theirs, point = PointOf(theirs), date = m.date });
-            ClubOf(m.opponent).point += PointOf(theirs);
+            Versus m = Recorded(a, Highlight, away, home, result);
             Club c = ClubOf(a);
-            c.point += m.point;
             int rank = RankOf(s.state, a), streak = mine.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
             s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(0).I32(rank).I32(m.point).I32(c.point - GradeOf(Highlight, c.point)[5]).I32(c.point).I32(c.point)
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
+        }
+
+        /// <summary>
+        /// The action queue, asked at the join and at each extension with the tries so far: with an
+        /// opponent (Opponent), the match is made on the match server for the innings asked, the club
+        /// away and home by turns, and the club is sent to it (E_MATCH_MATCHING: the match, its kind,
+        /// the server's address); the teams it enters carry their rank and point.
+        /// </summary>
+        static void ActionMatch(Session s)
+        {
+            Account a = s.account;
+            Club c = ClubOf(a);
+            Account op = c.queued == Action ? Opponent(s.state, a, Action, c.tries) : null;
+            if (op == null)
+                return;
+            c.queued = 0;
+            VersusRecord mine = VersusOf(a, Action);
+            mine.made = new Versus { opponent = op, field = mine.matches.Count % 2 };
+            Account[] teams = mine.made.field == 0 ? new[] { a, op } : new[] { op, a };
+            var match = new EventModeReplies.NetMatch { innings = c.innings, away = teams[0], home = teams[1],
+                standing = t => (RankOf(s.state, t), ClubOf(t).point), result = ActionResult };
+            int port = EventModeReplies.NewMatch(s.state, match);
+            s.Send(PROTOCOL_TYPE.E_MATCH_MATCHING, new Body().I32((int)match.id).U8(VersusMatching).StrA("127.0.0.1").I16(port));
+        }
+
+        /// <summary>
+        /// The action match played on the match server, at the club's exit from it: recorded for both
+        /// clubs (Recorded; no players' records: the stand-in plays no pitch), and the result's
+        /// points: the point gained (all of it applied, in all) and the club's point now; no rewards.
+        /// </summary>
+        static void ActionResult(Session s, EventModeReplies.NetMatch m)
+        {
+            Account a = s.account;
+            short away = (short)m.runs[0].Sum(), home = (short)m.runs[1].Sum();
+            int lead = a == m.away ? away - home : home - away;
+            byte result = (byte)(lead > 0 ? 0 : lead < 0 ? 1 : 2);
+            VersusRecord mine = VersusOf(a, Action);
+            Versus v = mine.made != null ? Recorded(a, Action, away, home, result) : mine.matches.Last();
+            EventModeReplies.SendResult(s, EventModeReplies.Played(m, a, result == 0)
+                .I32(v.point).I32(v.point).I32(v.point).I32(ClubOf(a).point)
+                .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).I64(0).U8(0));     // result, all-inning and record rewards, extra; no missions
         }
 
         /// <summary> A page of the club's matches of a versus type, the latest first; the last page says so in its code. </summary>

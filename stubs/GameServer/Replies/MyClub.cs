@@ -15,8 +15,8 @@ namespace GameServer
         {
             public int teamGroup;
             public int highestRank, gradeLv = 1, point;
-            /// <summary> The versus type the club waits for a match in (0 none) and the search's extensions. </summary>
-            public int queued, tries;
+            /// <summary> The versus type the club waits for a match in (0 none), the search's extensions and the action match's innings. </summary>
+            public int queued, tries, innings;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
             public Dictionary<int, List<Placement>> placements = new Dictionary<int, List<Placement>>();
             /// <summary> The lineup: card item TID, position and batting order. </summary>
@@ -179,15 +179,23 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_START, b);
         }
 
-        /// <summary> The club waits in the action queue (no other club answers it here: the network match is not served). </summary>
+        /// <summary> The club waits in the action queue for a match of the innings asked (MyClubVersusKindInning), matched at once when an opponent is found (ActionMatch). </summary>
         [Handles(PROTOCOL_TYPE.R_VERSUS_ACTION_Q_JOIN)]
         static void VersusQJoin(Session s, Req req)
         {
             Club c = ClubOf(s.account);
-            req.Byte();                                         // innings
+            int inning = req.Byte();
+            int[] kind = Tables.Rows("MyClubVersusKindInning").FirstOrDefault(r => r[0] == inning && r[1] == Action);
+            if (kind == null)
+            {
+                s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_JOIN, new Body().I32(Refused));
+                return;
+            }
+            c.innings = kind[2];
             c.tries = req.Byte();
-            c.queued = 3;
+            c.queued = Action;
             s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_JOIN, new Body().I32((int)ReturnCode.S_SUCCESS));
+            ActionMatch(s);
         }
 
         /// <summary> The search reaches the next section of the club's grade (MyClubVersusGradePoint: type, point range, five sections); 0 with no grade. </summary>
@@ -198,6 +206,7 @@ namespace GameServer
             int[] grade = Tables.Rows("MyClubVersusGradePoint").FirstOrDefault(r => r[1] == 3 && r[5] <= c.point && c.point <= r[6]);
             int section = grade == null ? 0 : grade[9 + System.Math.Min(++c.tries, 4)];
             s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_EXTEND, new Body().I32(c.queued == 0 ? Refused : (int)ReturnCode.S_SUCCESS).I32(section));
+            ActionMatch(s);
         }
 
         [Handles(PROTOCOL_TYPE.R_VERSUS_Q_CANCEL)]
