@@ -110,7 +110,7 @@ namespace GameServer
                             Send(s, PROTOCOL_TYPE_AX.E_MATCH_INFO, Board(m, StatusEnd));
                             Send(s, PROTOCOL_TYPE_AX.E_MATCH_STATUS, new Body().U8(StatusEnd));
                             break;
-                        // The client left the game for its result page: the result and rewards, and the championship's result.
+                        // The client left the game for its result page: the result and rewards, and the game's result to its mode.
                         case StatusExit:
                             m.runs ??= Play(m);
                             m.result(s, m);
