@@ -83,6 +83,7 @@ public static class TableRegister
         TableManager.Inst.Register(QuickMatchScheduleTBL.Inst);
         TableManager.Inst.Register(QuickMatchCommonDefineTBL.Inst);
         TableManager.Inst.Register(QuickMatchDefaultOptionTBL.Inst);
+        TableManager.Inst.Register(PlayTypeSettingTBL.Inst);    // before the play type options, whose rule codes it converts as they load
         TableManager.Inst.Register(QuickMatchPlayTypeOptionTBL.Inst);
         TableManager.Inst.Register(QuickMatchWeatherOptionTBL.Inst);
         TableManager.Inst.Register(QuickMatchTimeOptionTBL.Inst);

@@ -76,6 +76,7 @@ static class Program
 					case "click": if (words.Length > 2) Handle(Find(words[1]), words[2].Split(' ')); else Click(Find(words[1])); break;
 					case "press": Press(Find(words[1]), words.Length > 2 ? int.Parse(words[2]) : 1); break;
 					case "type": Find(words[1]).GetComponent<InputField>().Type(words.Length > 2 ? words[2] : ""); break;
+					case "pick": Find(words[1]).GetComponent<Dropdown>().value = int.Parse(words[2]); break;
 					case "slide": Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture); break;
 					default: throw new ArgumentException("unknown command " + words[0]);
 				}

@@ -131,11 +131,17 @@ public class ModesTests
             // The settings popup's second weather and third time reach the match's settings, and the
             // uniform popup's second uniform for my team.
             scene.sceneUI.quickMatchPrepareUI.OnClickOption();
+            // The second play type (4 innings) starts the game in the 6th; the first (9) in the 1st.
+            scene.sceneUI.quickMatchSettingUI.OnSelectPlayType(1);
+            scene.sceneUI.quickMatchSettingUI.OnClickApply();
+            Assert.Equal((6, 9), (mgr.matchDataMgr.setInfo.startInning, mgr.matchDataMgr.setInfo.endInning));
+            scene.sceneUI.quickMatchSettingUI.OnSelectPlayType(0);
             scene.sceneUI.quickMatchSettingUI.OnSelectWeather(1);
             scene.sceneUI.quickMatchSettingUI.OnSelectTime(2);
             scene.sceneUI.quickMatchSettingUI.OnClickApply();
             Assert.Equal((int)WeatherType.Clouding, mgr.matchDataMgr.setInfo.weatherTID);
             Assert.Equal((int)TimeType.Night, mgr.matchDataMgr.setInfo.timeTID);
+            Assert.Equal(1, mgr.matchDataMgr.setInfo.startInning);
             scene.sceneUI.quickMatchPrepareUI.OnClickUniform();
             QuickMatchUniformItemUI uniform = scene.sceneUI.quickMatchUniformUI.GetComponentsInChildren<QuickMatchUniformItemUI>()[1];
             uniform.OnToggle(true);
