@@ -1,6 +1,7 @@
 extern alias server;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using MyClub;
 using UnityEngine;
@@ -539,7 +540,9 @@ public class MyClubTests
 			result.OnClickRecruit();
 			Settle();
 			Assert.False(result.isActive);
-			Assert.Equal(traded, Assert.Single(myClubMgr.roster.GetInvenPlayers()).cardTID);
+			PlayerBase got = Assert.Single(myClubMgr.roster.GetInvenPlayers());
+			Assert.Equal(traded, got.cardTID);
+			Assert.Equal(me.cards.Last().skills, Enumerable.Range(0, 3).Select(i => got.myClubInfo.attribute[i].tID));	// the skills the server gave it
 			Assert.Contains(me.cards, c => c.playerTID == traded);
 			Assert.DoesNotContain(me.cards, c => sources.Exists(p => p.cardUID == c.itemTID));
 		});

@@ -203,7 +203,7 @@ namespace GameServer
             int[][] clubCards = Tables.Rows("PlayerMyClub");
             var cards = Enumerable.Range(0, item[6] * count).Select(_ => s.state.AddCard(a, clubCards[random.Next(clubCards.Length)][0])).ToList();
             var open = new Body().I32(++packsOpened).U8(cards.Count);
-            foreach (Card c in cards) open.I32(c.itemTID).I32(c.playerTID).I32(1).I32(0).I32(0).I32(0);    // condition, three open attributes
+            foreach (Card c in cards) MyClubReplies.NewCard(open, c);
             s.Send(PROTOCOL_TYPE.E_CARDPACK_OPEN, open);
             s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .I32(itemTID).I32(count).U8(1).I64(cards.Count).I64(0).I64(0).I64(0)                 // opened, no money got

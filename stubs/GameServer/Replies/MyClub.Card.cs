@@ -29,6 +29,10 @@ namespace GameServer
 
         static Card CardOf(Account a, int cardUID) => a.cards.FirstOrDefault(c => c.itemTID == cardUID);
 
+        /// <summary> A new card as the scout, the trade and a card pack give it: the card, its condition, its three skill slots. </summary>
+        internal static Body NewCard(Body b, Card card) =>
+            b.I32(card.itemTID).I32(card.playerTID).I32(ConditionTID).I32(card.skills[0]).I32(card.skills[1]).I32(card.skills[2]);
+
         /// <summary>
         /// The card's versus records, a record a versus type (3 action, 4 highlight): the placement
         /// matches of the type played while it is in the lineup, as games (the placement's end reports

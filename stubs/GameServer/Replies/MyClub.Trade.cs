@@ -118,9 +118,7 @@ namespace GameServer
                 return;
             }
             trades.Remove(a);
-            Card c = s.state.AddCard(a, card);
-            s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .I32(c.itemTID).I32(c.playerTID).I32(1).I32(0).I32(0).I32(0));     // condition, three open skill slots
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RECRUIT, NewCard(new Body().I32((int)ReturnCode.S_SUCCESS), s.state.AddCard(a, card)));
         }
     }
 }

@@ -587,9 +587,8 @@ namespace GameServer
             }
             a.gold -= ScoutPrice;
             offer[slot] = (o.card, true);
-            Card card = s.state.AddCard(a, o.card);
-            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot).I32(card.itemTID).I32(card.playerTID)
-                .I32(ConditionTID).I32(card.skills[0]).I32(card.skills[1]).I32(card.skills[2]).I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, NewCard(new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot), s.state.AddCard(a, o.card))
+                .I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
         }
 
         /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
