@@ -9,10 +9,10 @@ namespace GameServer
     {
         public int itemTID, playerTID, purchaseType, trainLevel, trainLevelBeforeReset;
         public bool isNew;
-        /// <summary> The club card's training exp, lock, condition steps raised and three skill slots (a skill TID, -1 a slot it lacks). </summary>
+        /// <summary> The club card's training exp, lock, condition steps raised, trained stats (PlayerDetailStat order) and three skill slots (a skill TID, -1 a slot it lacks). </summary>
         public int exp, conditionUp;
         public bool isLock;
-        public int[] skills;
+        public int[] trainedStats = new int[MyClubReplies.DetailStats], skills;
     }
 
     public class Account

@@ -226,11 +226,17 @@ public class ModesTests
             }
             Assert.Equal(EventModeSubScene.Type.ChampCustompRoom, scene.sceneMgr.currentScene);
             var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+            Server.Card locked = game.state.accounts[0].cards[0];
+            locked.isLock = true;
             roomScene.subSceneUI.OnClickJoinRoom();
             FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
             Assert.Equal(2, champMgr.memberList.Count);
-            // The club's lineup, before the club's page was opened: nine batters of real players.
+            // The club's lineup, before the club's page was opened: nine batters of real players,
+            // the cards as the club keeps them (a lock, the skills).
             Assert.Equal(9, Singleton<MyClubManager>.Inst.roster.GetMainRosterBatters().Count);
+            PlayerBase shown = Singleton<MyClubManager>.Inst.roster.FindCard(locked.itemTID);
+            Assert.True(shown.isLock);
+            Assert.Equal(locked.skills, Enumerable.Range(0, 3).Select(i => shown.myClubInfo.attribute[i].tID));
             Assert.Equal(gold - ChampionshipCostOptionTBL.GetData(champMgr.roomInfo.roomSetInfo.costOptionTID).guestCost, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
             MessageBoxUI.main.OnOk();
 

@@ -328,6 +328,7 @@ public class MyClubTests
 			MessageBoxUI.main.OnOk();
 			Settle();
 			PlayerBase scouted = Assert.Single(myClubMgr.roster.GetInvenPlayers());
+			int[] skills = me.cards.Single(c => c.itemTID == scouted.cardUID).skills;
 
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRegist);
 			Settle();
@@ -345,6 +346,7 @@ public class MyClubTests
 			Assert.Equal(scouted.cardTID, Assert.Single(myClubMgr.auctionMgr.regist.lst).pBase.cardTID);
 			// h-market: the goods wait, then take bids for the duration chosen (the box's first, a minute).
 			MyClub.AuctionGoods mine = myClubMgr.auctionMgr.regist.lst[0];
+			Assert.Equal(skills, Enumerable.Range(0, 3).Select(i => mine.pBase.myClubInfo.attribute[i].tID));	// the goods' card as it is
 			Assert.Equal(SellState.Wating, mine.sellState);
 			Assert.InRange(mine.remainTimer.totalSeconds, 60, 120);
 

@@ -206,12 +206,7 @@ namespace GameServer
             Account a = s.account;
             var lineup = MyClubReplies.TeamOf(s.state, a);
             Body body = Ok().U8(MyClubReplies.TeamGroupOf(a)).I32(a.patchTID).I32(a.uniformTID).I16(a.cards.Count);
-            foreach (Card c in a.cards)
-            {
-                // reserved, lock, training TID and level, condition and its type, stamina, fatigue, left count; untrained stats, three open attributes
-                body.I32(c.itemTID).I32(c.playerTID).U8(0).U8(0).I32(0).U8(c.trainLevel).I32(1).U8(0).U8(0).U8(0).I64(0);
-                for (int i = 0; i < 21 + 3 * 4; i++) body.U8(0);
-            }
+            foreach (Card c in a.cards) MyClubReplies.ClubCard(body, c);
             body.U8(lineup.Count);
             foreach (var (card, position, order) in lineup) body.I32(card).U8(position).U8(order);
             s.Send(PROTOCOL_TYPE.A_CHAMP_USER_MYCLUB_INFO, body.U8(0));     // no staff

@@ -42,14 +42,8 @@ namespace GameServer
             return ref a.gold;
         }
 
-        /// <summary> The card's part of a collected goods: its card, training sub id, condition, 21 training bytes, 3 skill slots. </summary>
-        static Body CardOf(Body b, Goods g)
-        {
-            b.I32(g.cardTID).I32(g.cardUID).U8(0).I32(0);
-            for (int j = 0; j < 21; j++) b.U8(0);
-            for (int j = 0; j < 3; j++) b.I32(0);
-            return b;
-        }
+        /// <summary> The card's part of a collected goods: its card, training sub id, condition, its stats block. </summary>
+        static Body Collected(Body b, Goods g) => Stats(b.I32(g.cardTID).I32(g.cardUID).U8(0).I32(0), g.card);
 
         static Goods GoodsOf(State state, long tradeNo) => AuctionOf(state).FirstOrDefault(g => g.tradeNo == tradeNo);
 
@@ -118,7 +112,7 @@ namespace GameServer
             if (sold) a.gold += reward;
             else a.cards.Add(g.card);
             Record(soldTrades, a, g, g.highPrice, sold);
-            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_SELLER, CardOf(new Body()
+            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_SELLER, Collected(new Body()
                 .I32((int)(sold ? ReturnCode.S_AUCTION_SOLD_SUCCESS_RECV : ReturnCode.S_AUCTION_SOLD_FAIL_RECV))
                 .I64(g.tradeNo).I64(g.highPrice).I64(commission).I64(reward), g));
         }
@@ -139,7 +133,7 @@ namespace GameServer
             if (won) a.cards.Add(g.card);
             else a.gold += price;
             Record(boughtTrades, a, g, price, won);
-            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_BIDDER, CardOf(new Body()
+            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_BIDDER, Collected(new Body()
                 .I32((int)(won ? ReturnCode.S_AUCTION_BUY_SUCCESS_RECV : ReturnCode.S_AUCTION_BUY_FAIL_RECV))
                 .I64(g.tradeNo).U8(won ? 1 : 0).I64(price), g));
         }

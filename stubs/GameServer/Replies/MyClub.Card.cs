@@ -103,7 +103,7 @@ namespace GameServer
             string[] player = Tables.Cells("Player").First(r => r[0] == card.playerTID.ToString());
             card.playerTID = Tables.Cells("Player").Where(r => r[1] == player[1] && r[4] == got[5].ToString()).Select(r => int.Parse(r[0])).DefaultIfEmpty(card.playerTID).First();
             card.trainLevel = card.exp = card.conditionUp = 0;
-            trainedStats.Remove(card);
+            card.trainedStats = new int[DetailStats];
             card.skills = State.NewSkills(card.playerTID);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardUID).I32(card.playerTID).I32(ConditionTID).U8(card.skills.Length);
             for (int i = 0; i < card.skills.Length; i++) b.U8(i).I32(card.skills[i]);

@@ -118,17 +118,7 @@ namespace GameServer
                 .I32(RankOf(s.state, a)).I32(RankOf(s.state, a))  // the action and highlight ranks (one point for both)
                 .I32(a.patchTID).I32(a.uniformTID);
             b.I16(a.cards.Count);
-            foreach (Card card in a.cards)
-            {
-                b.I32(card.itemTID).I32(card.playerTID)
-                 .U8(card.isNew ? 1 : 0).U8(card.isLock ? 1 : 0)   // gain state, lock
-                 .I32(0).U8(card.trainLevel)                    // training sub id, level
-                 .I32(ConditionTID).U8(card.conditionUp)        // condition, weight (its steps raised)
-                 .U8(0).U8(0)                                   // stamina used, fatigue
-                 .I64(0);                                       // last update time (0.0)
-                foreach (int stat in TrainedStats(card)) b.U8(stat);
-                foreach (int skill in card.skills) b.I32(skill);
-            }
+            foreach (Card card in a.cards) ClubCard(b, card);
             b.U8(c.lineup.Count);
             foreach (var (card, position, order) in c.lineup)
                 b.I32(card).U8(position).U8(order);
@@ -296,13 +286,8 @@ namespace GameServer
             return list;
         }
 
-        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the seconds to the bid's end and to its open (less than 0 once past). </summary>
-        static Body Training(Body b, Goods g)
-        {
-            for (int j = 0; j < 21; j++) b.U8(0);
-            for (int j = 0; j < 3; j++) b.I32(0);
-            return b.I32(SecondsTo(g.end)).I32(SecondsTo(g.open));
-        }
+        /// <summary> The card's part of a goods entry: its stats block, the seconds to the bid's end and to its open (less than 0 once past). </summary>
+        static Body Training(Body b, Goods g) => Stats(b, g.card).I32(SecondsTo(g.end)).I32(SecondsTo(g.open));
 
         static int SecondsTo(System.DateTime t) => (int)System.Math.Ceiling((t - System.DateTime.Now).TotalSeconds);
 
@@ -469,16 +454,27 @@ namespace GameServer
                 .U8(BidMax - bids).U8(BidMax).I32(g.cardTID).I64(a.gold));
         }
 
-        /// <summary> Each card's training stats (PlayerDetailStat order), by card. </summary>
-        static readonly Dictionary<Card, int[]> trainedStats = new Dictionary<Card, int[]>();
-        const int DetailStats = 21;
+        /// <summary> The detail stats a card is trained in (PlayerDetailStat). </summary>
+        internal const int DetailStats = 21;
         static readonly System.Random random = new System.Random();
 
-        static int[] TrainedStats(Card card)
+        static int[] TrainedStats(Card card) => card.trainedStats;
+
+        /// <summary>
+        /// A club card as the club's info and the championship's roster list it: the card, gain state,
+        /// lock, training sub id and level, condition and its steps raised, stamina used, fatigue,
+        /// last update time (0.0), then its stats block.
+        /// </summary>
+        internal static Body ClubCard(Body b, Card card) =>
+            Stats(b.I32(card.itemTID).I32(card.playerTID).U8(card.isNew ? 1 : 0).U8(card.isLock ? 1 : 0).I32(0).U8(card.trainLevel)
+                .I32(ConditionTID).U8(card.conditionUp).U8(0).U8(0).I64(0), card);
+
+        /// <summary> A card's stats block: its trained stats, a byte each, and its three skill slots. </summary>
+        static Body Stats(Body b, Card card)
         {
-            if (!trainedStats.TryGetValue(card, out int[] stats))
-                trainedStats[card] = stats = new int[DetailStats];
-            return stats;
+            foreach (int stat in card.trainedStats) b.U8(stat);
+            foreach (int skill in card.skills) b.I32(skill);
+            return b;
         }
 
         /// <summary>
@@ -506,7 +502,7 @@ namespace GameServer
             }
             money -= cost;
             if (!chosen) detailStat = ofStat.Count > 0 ? ofStat[random.Next(ofStat.Count)] : random.Next(DetailStats);
-            TrainedStats(card)[detailStat]++;
+            card.trainedStats[detailStat]++;
             card.trainLevel++;
             card.exp = 0;
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
