@@ -11,15 +11,6 @@ namespace GameServer
     {
         const int VersusAction = 3, VersusHighlight = 4;       // MyClub.VersusType
 
-        /// <summary> A club's team (the first team's lineup for a club made before, as R_MYCLUB_INFO makes it). </summary>
-        static int TeamOf(State state, Account a)
-        {
-            Club c = ClubOf(a);
-            if (c.lineup.Count == 0)
-                MakeTeam(state, a, c, 1);
-            return Tables.Rows("TeamList").First(r => r[1] == c.teamGroup)[0];
-        }
-
         [Handles(PROTOCOL_TYPE.R_ACCOUNT_PLAYBOARD_MYCLUB)]
         static void PlayBoard(Session s, Req req)
         {
@@ -29,8 +20,9 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYBOARD_MYCLUB, new Body().I32((int)ReturnCode.E_MYCLUB_NEED_CREATE));
                 return;
             }
-            int teamTID = TeamOf(s.state, a);
+            TeamOf(s.state, a);                                 // a club made before gets the first team's lineup, as R_MYCLUB_INFO makes it
             Club c = ClubOf(a);
+            int teamTID = TeamTIDOf(c);
             // The season: level, series, round, rank, wins, draws, losses (all 0 before one starts).
             int[] season = SeasonReplies.Board(a) ?? new int[7];
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(teamTID).I32(teamTID).U8(0)
