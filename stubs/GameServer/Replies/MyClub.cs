@@ -90,8 +90,8 @@ namespace GameServer
             Account a = s.account;
             Club c = ClubOf(a);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(c.gradeLv).I32(RankOf(s.state, a)).I32(c.highestRank);
-            // The ranking and the growth ranking: the clubs ahead of this one, best first.
-            var ahead = s.state.accounts.Where(x => x.myClubCreated && x != a).Take(5).ToList();
+            // The ranking and the growth ranking: the clubs ahead of this one (by point, as RankOf ranks them), best first.
+            var ahead = Ranked(s.state).TakeWhile(x => x != a).Take(5).ToList();
             for (int list = 0; list < 2; list++)
             {
                 b.U8(ahead.Count);

@@ -156,13 +156,12 @@ namespace GameServer
 
     static partial class LeagueReplies
     {
-        /// <summary> The account's league: team, level, division (0), series, the team's rank by wins, wins, draws, losses; null when it has none. </summary>
+        /// <summary> The account's league: team, level, division (0), series, the team's rank in the standings (Ranked), wins, draws, losses; null when it has none. </summary>
         internal static int[] Board(Account a)
         {
             if (a == null || !leagues.TryGetValue(a.id, out League l)) return null;
             int[] st = l.standings[l.teamTID];
-            int rank = 1 + l.teams.Count(t => l.standings[t][1] > st[1]);
-            return new[] { l.teamTID, 0, l.level, l.series, rank, st[1], st[2], st[3] };
+            return new[] { l.teamTID, 0, l.level, l.series, Ranked(l).IndexOf(l.teamTID) + 1, st[1], st[2], st[3] };
         }
 
         /// <summary> The account's team's pitching and batting totals over its cards; null when it has no league. </summary>
@@ -176,12 +175,12 @@ namespace GameServer
 
     static partial class SeasonReplies
     {
-        /// <summary> The account's club season: level, series, round, the team's rank by wins, wins, draws, losses; null when none was started. </summary>
+        /// <summary> The account's club season: level, series, round, the team's rank in the standings (the teams Ahead of it), wins, draws, losses; null when none was started. </summary>
         internal static int[] Board(Account a)
         {
             if (a == null || !seasons.TryGetValue(a.id, out Season season)) return null;
             int[] wdl = season.teams[season.teamTID];
-            int rank = 1 + season.teams.Values.Count(t => t[0] > wdl[0]);
+            int rank = 1 + season.teams.Values.Count(t => Ahead(t, wdl));
             return new[] { season.level, season.series, season.round, rank, wdl[0], wdl[1], wdl[2] };
         }
     }
