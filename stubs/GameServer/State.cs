@@ -32,6 +32,14 @@ namespace GameServer
         public Dictionary<int, long> items = new Dictionary<int, long>();
         /// <summary> When an item with a period (a club's uniform or patch) runs out, by item TID. </summary>
         public Dictionary<int, System.DateTime> itemEnds = new Dictionary<int, System.DateTime>();
+
+        /// <summary> The account's money of a MoneyType (0 gold, 1 cash, 2 mileage), to check or pay from. </summary>
+        public ref long Money(int moneyType)
+        {
+            if (moneyType == 1) return ref cash;
+            if (moneyType == 2) return ref mileage;
+            return ref gold;
+        }
     }
 
     public class State

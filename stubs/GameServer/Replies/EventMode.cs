@@ -69,8 +69,8 @@ namespace GameServer
         static bool Pay(Account a, Room room)
         {
             int[] cost = room.Cost;
-            if ((cost[1] == 0 ? a.gold : a.cash) < cost[2]) return false;
-            if (cost[1] == 0) a.gold -= cost[2]; else a.cash -= cost[2];
+            if (a.Money(cost[1]) < cost[2]) return false;
+            a.Money(cost[1]) -= cost[2];
             return true;
         }
 

@@ -354,11 +354,11 @@ namespace GameServer
             Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
             ReturnCode code = g == null || slot != 0 ? ReturnCode.E_STRING_INVAILED
                 : g.moneyType != 0 && g.moneyType != 1 ? ReturnCode.E_BILLING_UNPAID
-                : (g.moneyType == 0 ? a.gold : a.cash) < g.price ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
+                : a.Money(g.moneyType) < g.price ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
             var b = new Body().I32((int)code);
             if (code == ReturnCode.S_SUCCESS)
             {
-                if (g.moneyType == 0) a.gold -= g.price; else a.cash -= g.price;
+                a.Money(g.moneyType) -= g.price;
                 Give(a, g.itemTID, g.itemCount);
                 b.I32(g.shopUID).U8(0).I32(g.itemTID).I32(g.itemCount).I32(0).I32(0).I32(0);
                 bool money = g.itemTID == 1 || g.itemTID == 2 || g.itemTID == 4;

@@ -34,14 +34,6 @@ namespace GameServer
         static void Record(Dictionary<Account, List<Trade>> history, Account a, Goods g, long price, bool done) =>
             HistoryOf(history, a).Add(new Trade { sellType = g.sellType, cardTID = g.cardTID, price = price, state = done ? 1 : 0, date = DateTime.Now.ToOADate() });
 
-        /// <summary> The account's money of a MoneyType (0 gold, 1 cash, 2 mileage). </summary>
-        static ref long Money(Account a, int moneyType)
-        {
-            if (moneyType == 1) return ref a.cash;
-            if (moneyType == 2) return ref a.mileage;
-            return ref a.gold;
-        }
-
         /// <summary> The card's part of a collected goods: its card, training sub id, condition, its stats block. </summary>
         static Body Collected(Body b, Goods g) => Stats(b.I32(g.cardTID).I32(g.cardUID).U8(0).I32(0), g.card);
 
@@ -76,13 +68,13 @@ namespace GameServer
             int feeType = Define(MyClubCommonDefineData.AuctionImmediatelyRecruitCost);
             long fee = feeType == 10 ? 0 : Define(MyClubCommonDefineData.AuctionImmediatelyRecruitValue);
             if (g == null || !g.isOpen || g.sellType != 1 || g.seller == a || price != g.startPrice || a.gold < price
-                || (fee > 0 && Money(a, feeType) < fee + (feeType == 0 ? price : 0)))
+                || (fee > 0 && a.Money(feeType) < fee + (feeType == 0 ? price : 0)))
             {
                 s.Send(PROTOCOL_TYPE.A_AUCTION_BUYOUT, new Body().I32(Refused));
                 return;
             }
             a.gold -= price;
-            if (fee > 0) Money(a, feeType) -= fee;
+            if (fee > 0) a.Money(feeType) -= fee;
             g.buyer = a; g.highPrice = price; g.bidCount++;
             g.end = DateTime.Now;
             a.cards.Add(g.card);

@@ -88,14 +88,12 @@ namespace GameServer
             int kind = card == null ? 0 : KindOf(card);
             var rows = Tables.Rows("MyClubPromote").Where(r => r[0] == kind && r[1] == type).ToList();
             bool able = Tables.Rows("MyClubPlayerPromteDefine").Any(r => r[0] == kind && r[1] == 1);
-            ref long money = ref a.gold;
-            if (rows.Count > 0 && rows[0][2] == 1) money = ref a.cash;
-            if (card == null || !able || rows.Count == 0 || card.trainLevel < MaxTrainings(card) || money < rows[0][3])
+            if (card == null || !able || rows.Count == 0 || card.trainLevel < MaxTrainings(card) || a.Money(rows[0][2]) < rows[0][3])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_UPGRADE, new Body().I32(Refused));
                 return;
             }
-            money -= rows[0][3];
+            a.Money(rows[0][2]) -= rows[0][3];
             long roll = (long)(random.NextDouble() * rows.Sum(r => (long)r[6]));
             int[] got = rows.Last();
             foreach (int[] r in rows)

@@ -61,12 +61,12 @@ namespace GameServer
             int[][] coaches = Tables.Rows("MyClubHeadCoachKind");
             var grades = Tables.Rows("MyClubHeadCoachGrade").Where(g => coaches.Any(c => c[2] == g[0])).ToList();
             int[] grade = Pick(grades, g => g[3]).FirstOrDefault();
-            if (cost == null || grade == null || Money(a, cost[4]) < cost[5])
+            if (cost == null || grade == null || a.Money(cost[4]) < cost[5])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_HEADCOACH_RECRUIT, new Body().I32(Refused));
                 return;
             }
-            Money(a, cost[4]) -= cost[5];
+            a.Money(cost[4]) -= cost[5];
             var ofGrade = coaches.Where(c => c[2] == grade[0]).ToList();
             int coach = ofGrade[random.Next(ofGrade.Count)][0];
             Hire(a, 0, coach, cost[6]);

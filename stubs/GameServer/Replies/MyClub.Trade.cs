@@ -73,12 +73,12 @@ namespace GameServer
             int point = TradePoint(cards);
             int card = cards.Count >= 3 ? TradeCard(point) : 0;
             if (TradeOf(a).card > 0 || uids.Distinct().Count() != cards.Count || card == 0 || (option != 0 && optionRow == null)
-                || Money(a, moneyType) < price)
+                || a.Money(moneyType) < price)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE, new Body().I32(Refused));
                 return;
             }
-            Money(a, moneyType) -= price;
+            a.Money(moneyType) -= price;
             a.cards.RemoveAll(cards.Contains);
             trades[a] = (card, Define(MyClubCommonDefineData.ReTradeResultCount), point);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(cards.Count);
@@ -95,12 +95,12 @@ namespace GameServer
             int moneyType = Define(MyClubCommonDefineData.ReTradeCost);
             long price = Define(MyClubCommonDefineData.ReTradeValue);
             int again = card > 0 && retries > 0 ? TradeCard(point) : 0;
-            if (again == 0 || Money(a, moneyType) < price)
+            if (again == 0 || a.Money(moneyType) < price)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RETRY, new Body().I32(Refused));
                 return;
             }
-            Money(a, moneyType) -= price;
+            a.Money(moneyType) -= price;
             trades[a] = (again, retries - 1, point);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RETRY, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .I32(again).U8(retries - 1).I32((int)price).I32(0).I64(a.gold).I64(a.cash));

@@ -493,14 +493,12 @@ namespace GameServer
             bool chosen = type == 2 && detailStat < DetailStats;
             var ofStat = Tables.Rows("MyClubTrainingStat").Where(r => type == 2 && r[0] == stat).Select(r => r[2]).ToList();
             long cost = row == null ? 0 : row[3] + (chosen ? row[4] : 0);
-            ref long money = ref a.gold;
-            if (row != null && row[2] == 1) money = ref a.cash;
-            if (card == null || row == null || money < cost || card.exp < MaxExp(card) || card.trainLevel >= MaxTrainings(card))
+            if (card == null || row == null || a.Money(row[2]) < cost || card.exp < MaxExp(card) || card.trainLevel >= MaxTrainings(card))
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32(Refused));
                 return;
             }
-            money -= cost;
+            a.Money(row[2]) -= cost;
             if (!chosen) detailStat = ofStat.Count > 0 ? ofStat[random.Next(ofStat.Count)] : random.Next(DetailStats);
             card.trainedStats[detailStat]++;
             card.trainLevel++;
@@ -553,7 +551,7 @@ namespace GameServer
             Account a = s.account;
             var offer = ScoutOf(a);
             int[] row = Tables.Rows("MyClubFarmPlayerSlot").FirstOrDefault(r => r[0] == slot);
-            if (row == null || offer.ContainsKey(slot) || Money(a, row[2]) < row[3])
+            if (row == null || offer.ContainsKey(slot) || a.Money(row[2]) < row[3])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
                 return;
@@ -564,7 +562,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
                 return;
             }
-            Money(a, row[2]) -= row[3];
+            a.Money(row[2]) -= row[3];
             s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(slot).I32(o.card).U8(0).I64(ScoutPrice).I32(0).I32(0).I64(a.gold).I64(a.cash));    // recruited in gold; no tries, no period
         }
@@ -594,12 +592,12 @@ namespace GameServer
             int type = req.Byte(), grade = req.Byte();
             Account a = s.account;
             int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money (item TID: 1 gold, 2 cash), price, seconds
-            if (staff == null || Money(a, staff[3] - 1) < staff[4])
+            if (staff == null || a.Money(staff[3] - 1) < staff[4])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));
                 return;
             }
-            Money(a, staff[3] - 1) -= staff[4];
+            a.Money(staff[3] - 1) -= staff[4];
             Hire(a, type, staff[0], staff[5]);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(staff[0]).U8(0).I32(staff[5]).I32(0).I32(0).I64(a.gold).I64(a.cash));
