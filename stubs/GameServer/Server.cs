@@ -1,6 +1,7 @@
 // Stand-in for the game's server: listens on 127.0.0.1, speaks the client's packet format (Wire.cs),
 // answers the system packets itself and every other request through the replies that the files
 // under Replies/ register with [Handles] (one file a game part), from the in-memory State.
+global using static GameServer.Codes;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,13 @@ using Net;
 
 namespace GameServer
 {
+    /// <summary> A reply's code that Net.ReturnCode has no name for (every file reads it by name: the global using above). </summary>
+    static class Codes
+    {
+        /// <summary> A failure with no code of its own (Net.Result.FAIL_BEGIN, the first failure): a wrong PIN, too little money. </summary>
+        public const int Refused = 10000;
+    }
+
     /// <summary> Marks a static method (Session, Req) as the reply to one request of the game server. </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class HandlesAttribute : Attribute

@@ -18,7 +18,6 @@ namespace GameServer
 
         const int Wait = 1, Tournament = 3, Reward = 4;  // ChampState
         const int MatchWait = 0, MatchPlaying = 1, MatchEnd = 2;   // MatchState
-        const int Refused = 10000;                       // a failure with no code of its own (Net.Result.FAIL_BEGIN): a wrong PIN, too little money
 
         const string RivalDevice = "champ-rival";
         const int RivalPin = 4321;

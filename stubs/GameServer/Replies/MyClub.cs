@@ -260,8 +260,6 @@ namespace GameServer
 
         static readonly Dictionary<State, List<Goods>> auctions = new Dictionary<State, List<Goods>>();
         static int BidMax => Define(MyClubCommonDefineData.AuctionBidMax);
-        /// <summary> A failure with no code of its own (Result.FAIL_BEGIN, the first failure). </summary>
-        const int Refused = 10000;
 
         /// <summary>
         /// The goods up at auction; another club keeps a card of each sell type up (guessed: players
