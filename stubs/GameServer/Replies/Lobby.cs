@@ -199,7 +199,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.E_STRING_INVAILED));
                 return;
             }
-            if ((a.items[itemTID] = had - count) == 0) a.items.Remove(itemTID);
+            Take(a, itemTID, count);
             int[][] clubCards = Tables.Rows("PlayerMyClub");
             var cards = Enumerable.Range(0, item[6] * count).Select(_ => s.state.AddCard(a, clubCards[random.Next(clubCards.Length)][0])).ToList();
             var open = new Body().I32(++packsOpened).U8(cards.Count);
@@ -275,6 +275,14 @@ namespace GameServer
                 case 4: a.mileage += count; break;
                 default: a.items[itemTID] = (a.items.TryGetValue(itemTID, out long had) ? had : 0) + count; break;
             }
+        }
+
+        /// <summary> Items used from the account's stack of their row (it holds that many); a stack used up goes, as the login would list it at 0. Returns the count left. </summary>
+        internal static long Take(Account a, int itemTID, long count)
+        {
+            long left = a.items[itemTID] - count;
+            if (left > 0) a.items[itemTID] = left; else a.items.Remove(itemTID);
+            return left;
         }
 
         /// <summary> The profile of the account asked for (R_ACCOUNT_GAMEINFO), read by GProtocol.OnRecv_A_ACCOUNT_GAMEINFO. </summary>

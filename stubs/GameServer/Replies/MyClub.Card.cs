@@ -140,7 +140,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_CONDITION_RECOVERY, new Body().I32(Refused));
                 return;
             }
-            a.items[invenUID] = had - count;
+            LobbyReplies.Take(a, invenUID, count);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(invenUID).I32(count).U8(condition).U8(cards.Count);
             foreach (Card card in cards)
             {
