@@ -604,13 +604,22 @@ public class MyClubTests
 			Assert.Equal(0, me.cards.Find(c => c.itemTID == card.cardUID).trainLevel);
 			Assert.Equal(MyClub.Training.State.Training, card.myClubInfo.training.state);
 
-			// Two cards out of the lineup, read with the club's info.
-			int toTP = game.state.AddCard(me, 10104).itemTID, toSP = game.state.AddCard(me, 10105).itemTID;
+			// Two cards out of the lineup, read with the club's info; a third, kept in storage, is
+			// refused as the trade refuses it.
+			int toTP = game.state.AddCard(me, 10104).itemTID, toSP = game.state.AddCard(me, 10105).itemTID, stored = game.state.AddCard(me, 10201).itemTID;
 			scene.sceneProtocol.OnSend_R_MYCLUB_INFO();
+			Settle();
+			scene.sceneProtocol.OnSend_R_MYCLUB_FARM_REGIST(new List<PlayerBase> { myClubMgr.roster.FindCard(stored) });
 			Settle();
 			long tp = me.myClubTP, sp = me.myClubSP;
 			scene.ChangeSubScene(MyClubSubScene.Type.PromoteTPChange);
 			Settle();
+			scene.sceneMgr.currentObject.subSceneUI.onChangePoint(0L, 0L, new List<PlayerBase> { myClubMgr.roster.FindCard(stored) }, null);
+			MessageBoxUI.main.OnOk();
+			Settle();
+			Assert.Equal(tp, me.myClubTP);
+			Assert.Contains(me.cards, c => c.itemTID == stored);
+			if (MessageBoxUI.main.isActive) MessageBoxUI.main.OnOk();
 			scene.sceneMgr.currentObject.subSceneUI.onChangePoint(0L, 0L, new List<PlayerBase> { myClubMgr.roster.FindCard(toTP) }, null);
 			MessageBoxUI.main.OnOk();
 			Settle();

@@ -176,12 +176,12 @@ namespace GameServer
                 .I32(skill).I32(row[23]).I32(tutor[2]).Bool(learnt).I32(card.skills[slot]).I64(a.gold).I64(a.cash).I32(a.myClubSP));
         }
 
-        /// <summary> The asked cards, the account's, out of the lineup and unlocked; null when one is not. </summary>
+        /// <summary> The asked cards, the account's, out of the lineup and storage (as the trade takes them) and unlocked; null when one is not. </summary>
         static List<Card> CardsToChange(Session s, Req req)
         {
-            Club c = ClubOf(s.account);
+            var kept = Kept(s.account);
             var cards = Enumerable.Range(0, req.I16()).Select(_ => CardOf(s.account, req.I32())).ToList();
-            return cards.Count == 0 || cards.Any(x => x == null || x.isLock || c.lineup.Any(l => l.card == x.itemTID)) ? null : cards;
+            return cards.Count == 0 || cards.Any(x => x == null || x.isLock || kept.Contains(x.itemTID)) ? null : cards;
         }
 
         static Body Changed(Body b, List<Card> cards, Account a)
@@ -189,7 +189,7 @@ namespace GameServer
             b.I16(cards.Count);
             foreach (Card card in cards)
             {
-                a.cards.Remove(card);
+                RemoveCard(a, card);
                 b.I32(card.itemTID);
             }
             return b;

@@ -127,12 +127,7 @@ namespace GameServer
         }
 
         /// <summary> The cards the club keeps in storage (card item TIDs). </summary>
-        static List<int> StorageOf(Account a)
-        {
-            List<int> list = ClubOf(a).storage;
-            list.RemoveAll(uid => !a.cards.Any(c => c.itemTID == uid));    // a card gone (put up at auction) leaves storage too
-            return list;
-        }
+        static List<int> StorageOf(Account a) => ClubOf(a).storage;
 
         static void Storage(Body b, Account a)
         {
@@ -151,7 +146,7 @@ namespace GameServer
             Account a = s.account;
             var uids = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             List<int> stored = StorageOf(a);
-            var kept = LineupOf(a).Select(l => l.card).Concat(stored).ToList();
+            var kept = Kept(a);
             var cards = uids.Select(uid => a.cards.FirstOrDefault(c => c.itemTID == uid)).ToList();
             var players = cards.Where(c => c != null).Select(c => c.playerTID)
                 .Concat(a.cards.Where(c => kept.Contains(c.itemTID)).Select(c => c.playerTID)).ToList();

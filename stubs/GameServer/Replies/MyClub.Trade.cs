@@ -65,7 +65,7 @@ namespace GameServer
             Account a = s.account;
             var uids = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             int option = req.Byte();
-            var kept = LineupOf(a).Select(l => l.card).Concat(StorageOf(a)).ToList();
+            var kept = Kept(a);
             var cards = a.cards.Where(c => uids.Contains(c.itemTID) && !kept.Contains(c.itemTID)).ToList();
             int[] optionRow = Tables.Rows("MyClubCombinationOption").FirstOrDefault(r => r[0] == option && r[2] == 1);
             int moneyType = Define(MyClubCommonDefineData.TradeCost);
@@ -79,7 +79,7 @@ namespace GameServer
                 return;
             }
             a.Money(moneyType) -= price;
-            a.cards.RemoveAll(cards.Contains);
+            foreach (Card c in cards) RemoveCard(a, c);
             trades[a] = (card, Define(MyClubCommonDefineData.ReTradeResultCount), point);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(cards.Count);
             foreach (Card c in cards) b.I32(c.itemTID);

@@ -59,6 +59,18 @@ namespace GameServer
 
         internal static int TeamGroupOf(Account a) => ClubOf(a).teamGroup;
 
+        /// <summary> The cards the club keeps, its lineup's and its storage's (card item TIDs): the others are in its inventory. </summary>
+        static List<int> Kept(Account a) => LineupOf(a).Select(l => l.card).Concat(StorageOf(a)).ToList();
+
+        /// <summary> A card leaves the club: its cards, its lineup and its storage. </summary>
+        static void RemoveCard(Account a, Card card)
+        {
+            Club c = ClubOf(a);
+            a.cards.Remove(card);
+            c.lineup.RemoveAll(l => l.card == card.itemTID);
+            c.storage.Remove(card.itemTID);
+        }
+
         /// <summary> The club's lineup; a club that has none gets the team group's (a club made before: the first team's). </summary>
         internal static List<(int card, int position, int order)> TeamOf(State state, Account a, int teamGroup = 1)
         {
@@ -361,8 +373,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32(Refused));
                 return;
             }
-            a.cards.Remove(card);
-            ClubOf(a).lineup.RemoveAll(l => l.card == cardUID);
+            RemoveCard(a, card);
             a.gold -= commission;
             List<Goods> list = AuctionOf(s.state);
             var now = System.DateTime.Now;
