@@ -15,11 +15,17 @@ using Net;
 
 namespace GameServer
 {
-    /// <summary> A reply's code that Net.ReturnCode has no name for (every file reads it by name: the global using above). </summary>
+    /// <summary> A reply's code that Net.ReturnCode has no name for, and the client's values that several reply files write (the server does not share those enums); every file reads them by name: the global using above. </summary>
     static class Codes
     {
         /// <summary> A failure with no code of its own (Net.Result.FAIL_BEGIN, the first failure): a wrong PIN, too little money. </summary>
         public const int Refused = 10000;
+        /// <summary> LeagueSeason.SeriesType (Final: PostSeason_S). </summary>
+        public const int PennantRace = 1, PennantResult = 2, PostSeasonC = 3, Final = 6, SeriesResult = 7, SeasonResult = 8;
+        /// <summary> PlayerPosition: SP, the first pitching slot (RP, CP follow); PositionMax and NoSlot, a player's other position and order (past the team's arrays). </summary>
+        public const int SP = 10, PositionMax = 13, NoSlot = 255;
+        /// <summary> BatterRecord.Type.RecordMax, PitcherRecord.Type.RecordMax: a batter's and a pitcher's record values. </summary>
+        public const int BatterValues = 15, PitcherValues = 18;
     }
 
     /// <summary> Marks a static method (Session, Req) as the reply to one request of the game server. </summary>

@@ -74,7 +74,7 @@ namespace GameServer
             int[] club = Tables.Rows("PlayerMyClub").FirstOrDefault(r => r[0] == playerTID);
             int[] player = Tables.Rows("Player").FirstOrDefault(r => r[0] == playerTID);
             if (club == null || player == null) return slots;
-            int posType = new[] { 1, 10, 11, 12 }.Contains(player[9]) ? 1 : 2;      // PlayerPosition P, SP, RP, CP pitch
+            int posType = MyClubReplies.IsPitcher(playerTID) ? 1 : 2;
             var fit = Tables.Rows("MyClubPlayerSkillList").Where(r => r[9] == r[8] && (r[4] == 0 || r[4] == posType)).ToList();
             for (int i = 0; i < slots.Length; i++)
                 if (random.Next(100) < club[4 + i])

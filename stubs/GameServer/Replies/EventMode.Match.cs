@@ -21,7 +21,6 @@ namespace GameServer
         // Match.MatchStatus and Match.MatchPlayerStatus as the client numbers them.
         const int StatusReady = 2, StatusStart = 3, StatusEnd = 26, StatusExit = 27;
         const int PlayerLoading = 3;
-        const int PositionMax = 13, NoSlot = 255, SP = 10;     // PlayerPosition; no slot
         // The match's rewards (guessed): account exp and each lineup player's exp, for a win and a loss.
         const int WinExp = 100, LoseExp = 50, PlayerExp = 10;
 
@@ -120,21 +119,12 @@ namespace GameServer
                 b.U8(lineup.Count);
                 foreach (var (card, position, order) in lineup)
                 {
-                    Card c = a.cards.First(x => x.itemTID == card);
-                    Slots(b.I32(card).I32(c.playerTID).I32(0).U8(c.trainLevel).U8(0).U8(0).U8(0), position, order);
-                    for (int i = 0; i < 21; i++) b.U8(0);                       // training slots
-                    b.I32(0).I32(0).I32(0);                                     // attributes
+                    Card c = MyClubReplies.CardOf(a, card);
+                    SeasonReplies.MatchPlayer(b, card, c.playerTID, 0, c.trainLevel, 0, position, order, new int[MyClubReplies.DetailStats]);
                 }
             }
             for (int i = 0; i < 2 + 4 + 2 + 2; i++) b.U8(0);                   // change logs, season records, staff, recent games
             return b.U8(0).U8(0).U8(0);                                         // play pattern, situations
-        }
-
-        /// <summary>A player's pitcher and batter slots: a pitcher's position and order as a pitcher, a batter's as a batter.</summary>
-        static Body Slots(Body b, int position, int order)
-        {
-            bool pitcher = position >= SP;
-            return b.U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
         }
 
         /// <summary>The played half-innings' runs (none before the game is played): a count, then inning, half (0 top, 1 bottom) and runs.</summary>
@@ -171,7 +161,7 @@ namespace GameServer
         {
             var roll = new System.Random((int)m.game.matchID);
             var stats = Tables.Rows("PlayerStat");
-            int Stat(Account a, int card, int index) => stats.FirstOrDefault(r => r[0] == a.cards.First(c => c.itemTID == card).playerTID)?[1 + index] ?? 0;
+            int Stat(Account a, int card, int index) => stats.FirstOrDefault(r => r[0] == MyClubReplies.CardOf(a, card).playerTID)?[1 + index] ?? 0;
             var teams = new[] { m.away, m.home };
             var lineups = teams.Select(a => MyClubReplies.LineupOf(a)).ToArray();
             int[][] batters = lineups.Select(l => l.Where(p => p.position < SP && p.order < 9).OrderBy(p => p.order).Select(p => p.card).ToArray()).ToArray();
@@ -217,7 +207,7 @@ namespace GameServer
                 var l = MyClubReplies.LineupOf(t);
                 b.U8(l.Count);
                 foreach (var (card, position, order) in l)
-                    Slots(b.I32(t.cards.First(c => c.itemTID == card).playerTID).I32(0), position, order);
+                    MatchReplies.Slots(b.I32(MyClubReplies.CardOf(t, card).playerTID).I32(0), position, order);
             }
             for (int i = 0; i < 2 + 4; i++) b.U8(0);                           // changes, records
             b.I32(0).I32(0).I32(0).U8(0);                                       // win, loss, save pitchers; situations

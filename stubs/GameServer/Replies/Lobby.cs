@@ -535,7 +535,7 @@ namespace GameServer
         }
 
         /// <summary> PlayerPosition's pitchers: SP, RP, CP. </summary>
-        static bool Pitcher(int position) => position >= 10 && position <= 12;
+        static bool Pitcher(int position) => position >= SP && position < PositionMax;
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
     }

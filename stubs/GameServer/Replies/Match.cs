@@ -34,5 +34,12 @@ namespace GameServer
                 body.I32(req.I32());
             s.Send(reply, body);
         }
+
+        /// <summary>A player's pitcher and batter slots in a game's team: a pitcher's position and order as a pitcher, a batter's as a batter.</summary>
+        internal static Body Slots(Body b, int position, int order)
+        {
+            bool pitcher = position >= SP;
+            return b.U8(pitcher ? position : PositionMax).U8(pitcher ? order : NoSlot).U8(pitcher ? PositionMax : position).U8(pitcher ? NoSlot : order);
+        }
     }
 }

@@ -11,8 +11,6 @@ namespace GameServer
     {
         /// <summary> The condition row every club card has (PlayerCondition), as the club info gives it. </summary>
         const int ConditionTID = 1;
-        /// <summary> The values of a batter's and a pitcher's record (BatterRecord.Type, PitcherRecord.Type). </summary>
-        const int BatterRecords = 15, PitcherRecords = 18;
 
         static int[] ClubRow(Card card) => Tables.Rows("PlayerMyClub").FirstOrDefault(r => r[0] == card.playerTID);    // card, exp table, TP, max trainings
         static int KindOf(Card card) => Tables.Rows("Player").FirstOrDefault(r => r[0] == card.playerTID)?[4] ?? 0;
@@ -27,7 +25,7 @@ namespace GameServer
             return exp == null || card.trainLevel < 1 || card.trainLevel + 1 >= exp.Length ? 0 : exp[card.trainLevel + 1];
         }
 
-        static Card CardOf(Account a, int cardUID) => a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+        internal static Card CardOf(Account a, int cardUID) => a.cards.FirstOrDefault(c => c.itemTID == cardUID);
 
         /// <summary> A new card as the scout, the trade and a card pack give it: the card, its condition, its three skill slots. </summary>
         internal static Body NewCard(Body b, Card card) =>
@@ -45,10 +43,10 @@ namespace GameServer
             Club c = ClubOf(s.account);
             bool inLineup = c.lineup.Any(l => l.card == cardUID);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardUID).U8(isPitcher).U8(2);
-            foreach (int type in new[] { 3, 4 })
+            foreach (int type in new[] { VersusAction, Highlight })
             {
                 b.U8(type).I16(inLineup ? PlacementsOf(c, type).Count : 0);
-                for (int i = 1; i < (isPitcher == 1 ? PitcherRecords : BatterRecords); i++) b.I16(0);
+                for (int i = 1; i < (isPitcher == 1 ? PitcherValues : BatterValues); i++) b.I16(0);
             }
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_RECORD_VERSUS, b);
         }

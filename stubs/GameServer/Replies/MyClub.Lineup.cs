@@ -11,12 +11,13 @@ namespace GameServer
     static partial class MyClubReplies
     {
         /// <summary> A pitcher's card: its main position (Player) is P, SP, RP or CP. </summary>
-        static bool IsPitcher(Account a, int cardUID)
+        internal static bool IsPitcher(int cardTID)
         {
-            int cardTID = a.cards.First(c => c.itemTID == cardUID).playerTID;
             int main = Tables.Rows("Player").First(r => r[0] == cardTID)[9];
-            return main == 1 || main >= 10 && main <= 12;
+            return main == 1 || main >= SP && main < PositionMax;
         }
+
+        static bool IsPitcher(Account a, int cardUID) => IsPitcher(CardOf(a, cardUID).playerTID);
 
         [Handles(PROTOCOL_TYPE.R_MYCLUB_LINEUP_REGIST_FROM_INVEN)]
         static void LineupFromInven(Session s, Req req) => Regist(s, req, PROTOCOL_TYPE.A_MYCLUB_LINEUP_REGIST_FROM_INVEN, false);
@@ -35,7 +36,7 @@ namespace GameServer
             Account a = s.account;
             Club c = ClubOf(a);
             int i = c.lineup.FindIndex(l => l.card == outUID);
-            bool outside = a.cards.Any(x => x.itemTID == inUID) && c.lineup.All(l => l.card != inUID) && c.storage.Contains(inUID) == fromStorage;
+            bool outside = CardOf(a, inUID) != null && c.lineup.All(l => l.card != inUID) && c.storage.Contains(inUID) == fromStorage;
             if (i < 0 || !outside || IsPitcher(a, inUID) != IsPitcher(a, outUID))
             {
                 s.Send(reply, new Body().I32(Refused));
@@ -74,7 +75,7 @@ namespace GameServer
             var storage = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             Account a = s.account;
             var cards = lineup.Select(l => l.card).Concat(storage).ToList();
-            if (cards.Distinct().Count() != cards.Count || cards.Any(uid => a.cards.All(x => x.itemTID != uid)) || storage.Count > StorageMax)
+            if (cards.Distinct().Count() != cards.Count || cards.Any(uid => CardOf(a, uid) == null) || storage.Count > StorageMax)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_LINEUP_AUTOSETTING, new Body().I32(Refused));
                 return;

@@ -9,8 +9,6 @@ namespace GameServer
 {
     static partial class MyClubReplies
     {
-        const int VersusAction = 3, VersusHighlight = 4;       // MyClub.VersusType
-
         [Handles(PROTOCOL_TYPE.R_ACCOUNT_PLAYBOARD_MYCLUB)]
         static void PlayBoard(Session s, Req req)
         {
@@ -27,12 +25,12 @@ namespace GameServer
             int[] season = SeasonReplies.Board(a) ?? new int[7];
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(teamTID).I32(teamTID).U8(0)
                 .U8(0).U8(season[0]).U8(season[1]).U8(season[2]).I32(0)
-                .U8(season[3]).Bool(season[1] >= ProfileReplies.PostSeasonC && season[1] <= ProfileReplies.SeriesResult)
+                .U8(season[3]).Bool(season[1] >= PostSeasonC && season[1] <= SeriesResult)
                 .U8(season[4]).U8(season[5]).U8(season[6]);
             // Each versus type's record; its rank and point once its placement matches are played.
-            int placements = Tables.Rows("MyClubCommonDefine")[0][31];
+            int placements = Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT);
             b.U8(2);
-            foreach (int type in new[] { VersusAction, VersusHighlight })
+            foreach (int type in new[] { VersusAction, Highlight })
             {
                 var played = PlacementsOf(c, type);
                 bool ranked = played.Count >= placements;
@@ -48,7 +46,7 @@ namespace GameServer
         {
             Account a = ProfileReplies.Asked(s, req);
             bool created = a != null && a.myClubCreated;
-            int wins = !created ? 0 : (SeasonReplies.Board(a)?[4] ?? 0) + new[] { VersusAction, VersusHighlight }.Sum(t => PlacementsOf(ClubOf(a), t).Count(p => p.result == 0));
+            int wins = !created ? 0 : (SeasonReplies.Board(a)?[4] ?? 0) + new[] { VersusAction, Highlight }.Sum(t => PlacementsOf(ClubOf(a), t).Count(p => p.result == 0));
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(wins).Bool(created);
             for (int i = 0; i < 36; i++) b.I32(0);
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_MYCLUB, b.U8(0).U8(0));

@@ -147,7 +147,7 @@ namespace GameServer
             var uids = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             List<int> stored = StorageOf(a);
             var kept = Kept(a);
-            var cards = uids.Select(uid => a.cards.FirstOrDefault(c => c.itemTID == uid)).ToList();
+            var cards = uids.Select(uid => CardOf(a, uid)).ToList();
             var players = cards.Where(c => c != null).Select(c => c.playerTID)
                 .Concat(a.cards.Where(c => kept.Contains(c.itemTID)).Select(c => c.playerTID)).ToList();
             if (uids.Count == 0 || cards.Any(c => c == null || kept.Contains(c.itemTID)) || players.Distinct().Count() != players.Count

@@ -12,7 +12,8 @@ namespace GameServer
 {
     static partial class MyClubReplies
     {
-        const int Highlight = 4, RecentMax = 5, HistoryPage = 10;
+        const int VersusAction = 3, Highlight = 4;      // MyClub.VersusType
+        const int RecentMax = 5, HistoryPage = 10;
 
         /// <summary> A versus match of a club: its opponent, its field (0 away, 1 home), the scores, its result (Match.MatchResult: 0 win, 1 lose, 2 draw), the point it gained, and when it was played. </summary>
         class Versus
@@ -106,8 +107,8 @@ namespace GameServer
                 b.U8(lineup.Count);
                 foreach (var (card, position, order) in lineup)
                 {
-                    Card c = t.cards.First(x => x.itemTID == card);
-                    SeasonReplies.MatchPlayer(b, c.itemTID, c.playerTID, 0, c.trainLevel, 1, position, order, TrainedStats(c));
+                    Card c = CardOf(t, card);
+                    SeasonReplies.MatchPlayer(b, card, c.playerTID, 0, c.trainLevel, ConditionTID, position, order, c.trainedStats);
                 }
             }
             b.U8(0).U8(0);                                                               // no staff
@@ -134,8 +135,6 @@ namespace GameServer
             }
             return b;
         }
-
-        const int BatterValues = 15, PitcherValues = 18;    // BatterRecord.Type.RecordMax, PitcherRecord.Type.RecordMax
 
         /// <summary> Recent matches, as the lobby and the match history read them: the club's field, an unread count, the opponent (account, team, name), the scores, the result, the point gained, the date. </summary>
         static void Recent(Body b, IEnumerable<Versus> matches)

@@ -240,11 +240,11 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
-            // The last placement match sets the club's point (guessed: 3 a win, 1 a draw) and its rank.
-            if (played.Count == Tables.Rows("MyClubCommonDefine")[0][31])
+            // The last placement match sets the club's point (PointOf each result) and its rank.
+            if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {
                 Club c = ClubOf(s.account);
-                c.point = played.Sum(x => x.result == 0 ? 3 : x.result == 2 ? 1 : 0);
+                c.point = played.Sum(x => PointOf(x.result));
                 s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.point).I32(RankOf(s.state, s.account)));
             }
         }
@@ -364,7 +364,7 @@ namespace GameServer
             long price = req.I64();
             int timeTID = req.Byte(), sellType = req.Byte();
             Account a = s.account;
-            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            Card card = CardOf(a, cardUID);
             int[] time = Tables.Rows("MyClubAuctionRegisterCommission").FirstOrDefault(r => r[0] == timeTID);    // TID, seconds, commission %
             long commission = time == null ? 0 : price * time[2] / 100;
             bool full = AuctionOf(s.state).Count(g => g.seller == a && !g.sellerDone) >= Define(MyClubCommonDefineData.AuctionRegistMax);
@@ -467,8 +467,6 @@ namespace GameServer
         internal const int DetailStats = 21;
         static readonly System.Random random = new System.Random();
 
-        static int[] TrainedStats(Card card) => card.trainedStats;
-
         /// <summary>
         /// A club card as the club's info and the championship's roster list it: the card, gain state,
         /// lock, training sub id and level, condition and its steps raised, stamina used, fatigue,
@@ -497,7 +495,7 @@ namespace GameServer
         {
             int cardUID = req.I32(), type = req.Byte(), stat = req.Byte(), detailStat = req.Byte();
             Account a = s.account;
-            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            Card card = CardOf(a, cardUID);
             int[] row = Tables.Rows("MyClubTraining").FirstOrDefault(r => r[1] == type);
             bool chosen = type == 2 && detailStat < DetailStats;
             var ofStat = Tables.Rows("MyClubTrainingStat").Where(r => type == 2 && r[0] == stat).Select(r => r[2]).ToList();

@@ -132,7 +132,6 @@ namespace GameServer
              .Bool(series >= PostSeasonC && series <= SeriesResult).U8(l[5]).U8(l[6]).U8(l[7]).I32(0).I64(0);
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYBOARD_LEAGUE, b);
         }
-        public const int PostSeasonC = 3, SeriesResult = 7;     // LeagueSeason.SeriesType
 
         /// <summary> Whether the account has a league, its team's wins and its pitching and batting totals (18 each, as the league's records give them). </summary>
         [Handles(PROTOCOL_TYPE.R_ACCOUNT_PLAYPATTERN_LEAGUE)]
@@ -140,7 +139,7 @@ namespace GameServer
         {
             Account a = Asked(s, req);
             int[] l = LeagueReplies.Board(a);
-            int[][] records = LeagueReplies.TeamRecords(a) ?? new[] { new int[18], new int[18] };
+            int[][] records = LeagueReplies.TeamRecords(a) ?? new[] { new int[PitcherValues], new int[PitcherValues] };
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(l?[5] ?? 0).Bool(l != null);
             foreach (int[] r in records) foreach (int v in r) b.I32(v);
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_LEAGUE, b.U8(0).U8(0));
@@ -168,9 +167,12 @@ namespace GameServer
         internal static int[][] TeamRecords(Account a)
         {
             if (a == null || !leagues.TryGetValue(a.id, out League l)) return null;
-            return new[] { l.pitching, l.batting }.Select(records =>
-                Enumerable.Range(0, 18).Select(i => records.Where(r => TeamOf(l, r.Key) == l.teamTID).Sum(r => r.Value[i])).ToArray()).ToArray();
+            return new[] { l.pitching, l.batting }.Select(records => Totals(l, records, l.teamTID)).ToArray();
         }
+
+        /// <summary> A team's totals of its cards' records. </summary>
+        static int[] Totals(League l, Dictionary<int, int[]> records, int team) =>
+            Enumerable.Range(0, PitcherValues).Select(i => records.Where(r => TeamOf(l, r.Key) == team).Sum(r => r.Value[i])).ToArray();
     }
 
     static partial class SeasonReplies

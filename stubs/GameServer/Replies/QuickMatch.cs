@@ -23,11 +23,9 @@ namespace GameServer
             public int winPitcher, losePitcher, savePitcher;
             public bool home;
             public DateTime date;
-            /// <summary>The user's team's records of the game: 18 values a player (BatterRecord.Type, PitcherRecord.Type).</summary>
+            /// <summary>The user's team's records of the game: as many values a player as a pitcher's record has (the request writes 18 for a batter too).</summary>
             public List<short[]> batters = new List<short[]>(), pitchers = new List<short[]>();
         }
-
-        const int RecordValues = 18;
 
         /// <summary>The players' records of one game as the request writes them: a count, then each card's TID and values.</summary>
         static List<short[]> ReadRecords(Req req)
@@ -36,8 +34,8 @@ namespace GameServer
             for (int n = req.Byte(); n > 0; n--)
             {
                 req.I32();
-                var values = new short[RecordValues];
-                for (int j = 0; j < RecordValues; j++) values[j] = req.I16();
+                var values = new short[PitcherValues];
+                for (int j = 0; j < PitcherValues; j++) values[j] = req.I16();
                 list.Add(values);
             }
             return list;
@@ -46,10 +44,10 @@ namespace GameServer
         /// <summary>The sums of the games' records, pitchers' or batters'.</summary>
         static int[] Sum(IEnumerable<Game> list, Func<Game, List<short[]>> records)
         {
-            var sum = new int[RecordValues];
+            var sum = new int[PitcherValues];
             foreach (Game g in list)
                 foreach (short[] values in records(g))
-                    for (int j = 0; j < RecordValues; j++) sum[j] += values[j];
+                    for (int j = 0; j < PitcherValues; j++) sum[j] += values[j];
             return sum;
         }
 

@@ -31,8 +31,6 @@ namespace GameServer
         static List<int[]> Schedule(int level) =>
             Tables.Rows(Tables.Cells("SeasonSpec").First(r => r[1] == level.ToString())[2]).Select(r => r.Skip(1).ToArray()).ToList();
 
-        const int PennantRace = 1, PennantResult = 2, SeasonResult = 8;      // LeagueSeason.SeriesType
-
         static Season SeasonOf(Session s) => seasons.TryGetValue(s.account.id, out Season season) ? season : null;
 
         [Handles(PROTOCOL_TYPE.R_SEASON_START)]
@@ -80,8 +78,6 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_RECORD, b);
         }
 
-        const int SP = 10, PositionMax = 13, None = 255;                      // PlayerPosition; no slot (past the team's arrays)
-
         /// <summary> The round's game (the club's own if it plays in the round) starts: both teams' season lineups. </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_START)]
         static void MatchStart(Session s, Req req)
@@ -103,7 +99,7 @@ namespace GameServer
                 var lineup = Tables.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
                 b.U8(lineup.Count);
                 foreach (int[] p in lineup)
-                    MatchPlayer(b, p[1], p[1], 0, 0, 0, p[3], p[2], new int[21]);
+                    MatchPlayer(b, p[1], p[1], 0, 0, 0, p[3], p[2], new int[MyClubReplies.DetailStats]);
             }
             b.U8(0).U8(0);                                                              // staff of each team
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
@@ -112,9 +108,7 @@ namespace GameServer
         /// <summary> A player of a game's team (the match player list): card, player, exp, training count, stamina, fatigue, condition, the pitcher's and the batter's position and order, the 21 training slots, three attributes. </summary>
         internal static Body MatchPlayer(Body b, int card, int player, int exp, int training, int condition, int position, int order, IEnumerable<int> slots)
         {
-            bool pitcher = position >= SP;                                             // starter, reliever, closer
-            b.I32(card).I32(player).I32(exp).U8(training).U8(0).U8(0).U8(condition)
-                .U8(pitcher ? position : PositionMax).U8(pitcher ? order : None).U8(pitcher ? PositionMax : position).U8(pitcher ? None : order);
+            MatchReplies.Slots(b.I32(card).I32(player).I32(exp).U8(training).U8(0).U8(0).U8(condition), position, order);
             foreach (int slot in slots) b.U8(slot);
             return b.I32(0).I32(0).I32(0);                                              // attributes
         }
