@@ -31,32 +31,11 @@ public class LeagueTests
 		Assert.True(done());
 	}
 
-	/// <summary>
-	/// What the login leaves behind: the tables loaded, a connection to a server stand-in of its
-	/// own, the seeded account logged in (the server binds it to the connection) and known.
-	/// </summary>
+	/// <summary> What the login leaves behind (TestWorld.LoggedIn), on a server stand-in of its own that keeps no leagues from other tests. </summary>
 	static Server.Server LogIn()
 	{
-		AppData.Initialize();
-		Assert.True(AppData.isValid);
-		var game = new Server.Server(Server.State.Seed(null), 0);
-		game.log = s => { };
-		game.Start();
 		((System.Collections.IDictionary)replies.GetField("leagues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		net.Initialize();
-		bool connected = false;
-		net.ConnectedToServer("127.0.0.1", game.Port, r => connected = r.bResult, SERVER_TYPE.GSERVER);
-		RunUntil(() => connected);
-		LoginResult login = null;
-		net.RegistRecvCallback((type, reader) => { if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN) GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out login); });
-		GProtocol.OnSend_R_ACCOUNT_LOGIN("LeagueTests");
-		RunUntil(() => login != null);
-		UserInfo.Initialize();
-		Singleton<ItemManager>.Inst.Initialize();
-		Singleton<QuickMatchManager>.Inst.Initialize();   // as the login does (a simulated pitcher change reads its mode)
-		Singleton<GameNotiManager>.Inst.Initialize();
-		Singleton<UserInfo>.Inst.account.accountID = game.state.accountsByToken.Values.Single().id;
-		return game;
+		return TestWorld.LoggedIn(Server.State.Seed(null), "LeagueTests");
 	}
 
 	/// <summary> Enters the league scene (its first entry: the league made before). </summary>

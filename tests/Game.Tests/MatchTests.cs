@@ -13,8 +13,7 @@ public class MatchTests
     [Fact]
     public void SimulatorPlaysAWholeGameFromTwoLineups()
     {
-        AppData.Initialize();     // the tables as the program loads them after login
-        Singleton<QuickMatchManager>.Inst.Initialize();       // as the login does (a pitcher change reads its mode)
+        TestWorld.Started();      // the tables and managers as the program has them after login
         Assert.True(AppData.isValid);
         var dataMgr = new DataManager(GameMode.League);
         dataMgr.Initialize();
@@ -348,9 +347,7 @@ public class MatchTests
     /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides. </summary>
     static void LoadWatchedLeagueGame()
     {
-        AppData.Initialize();
-        Singleton<QuickMatchManager>.Inst.Initialize();
-        Singleton<NetworkManager>.Inst.Initialize();
+        TestWorld.Started();
         var leagueMgr = Singleton<LeagueManager>.Inst;
         leagueMgr.Initialize();
         DataManager dataMgr = leagueMgr.scheduleMgr.matchDataMgr;

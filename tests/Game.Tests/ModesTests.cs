@@ -27,66 +27,23 @@ public class ModesTests
 
     static void Done() { game.Stop(); }
 
-    /// <summary>
-    /// The tables, a connection to the server stand-in and its seeded account's data, as the
-    /// login leaves them; from here the engine's faults throw (Done stops the server).
-    /// </summary>
+    /// <summary> Logged in as the login leaves it (TestWorld.LoggedIn); from here the engine's faults throw (Done stops the server). </summary>
     static void LogIn()
     {
         Skip.If(null == Resources.Load<GameObject>("PopupFrame").GetComponent<PopupFrameRC>(), "the engine stand-in's placeholder prefabs have no components of the game yet");
         Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
-        AppData.Initialize();     // the tables, as the login loads them
-        // The managers that the account's data fills (the login's part starts them).
-        UserInfo.Initialize();
-        Singleton<ItemManager>.Inst.Initialize();
-        Singleton<MyClubManager>.Inst.Initialize();
-        Singleton<EventModeManager>.Inst.Initialize();
-        Singleton<ConditionTimer>.Inst.Initialize();
-        Singleton<GameNotiManager>.Inst.Initialize();
-        MainUI.SettingUI();
-        game = new Server.Server(Server.State.Seed(null), 0);
-        game.log = s => Console.WriteLine("[server] " + s);
-        game.Start();
-        bool connected = false, loaded = false;
-        NetworkManager net = Singleton<NetworkManager>.Inst;
-        net.Initialize();
-        net.ConnectedToServer("127.0.0.1", game.Port, r => connected = r.bResult, SERVER_TYPE.GSERVER);
-        FramesUntil(() => connected);
-        net.RegistRecvCallback((PROTOCOL_TYPE type, PacketRead reader) =>
-        {
-            if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN) GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out LoginResult login);
-            if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO) GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
-            if (type == PROTOCOL_TYPE.E_LOAD_ITEMINFO) { GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }
-        });
-        GProtocol.OnSend_R_ACCOUNT_LOGIN(GameGlobal.GetDeviceID());
-        FramesUntil(() => loaded);
-        Assert.True(loaded);
+        game = TestWorld.LoggedIn(Server.State.Seed(null), GameGlobal.GetDeviceID());
         Engine.ThrowExceptions = true;
     }
 
-    /// <summary>
-    /// Plays the loaded game into its end, watched as MatchTests' games (the AI on both sides): at
-    /// its first pitch it is set into the top of the 9th with my team (or, for a loss, the other)
-    /// 20 to 0 ahead (its scoreboard, as an inning change leaves it), so the 9th's outs end it;
-    /// runs until its exit has left the match scene. Returns whether the game came to its end.
-    /// </summary>
+    /// <summary> Plays the loaded game short (TestWorld.ShortGame) until its exit has left the match scene; whether the game came to its end. </summary>
     static bool PlayToTheEnd(bool myWin = true)
     {
-        bool set = false, ended = false;
+        bool ended = false;
         FramesUntil(() => AppScene.scene is GamePlayScene);
-        for (int i = 0; i < 20000 && AppScene.scene is GamePlayScene && null != Match.Instance.gameMgr; i++)
+        for (int i = 0; i < 20000 && !TestWorld.ShortGame(myWin); i++)
         {
-            Match.GameManager gm = Match.Instance.gameMgr;
-            Match.GameStateType state = gm.GetGameState();
-            if (state == Match.GameStateType.BatterAdmission)
-                gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;
-            if (!set && state == Match.GameStateType.Ready2Hit)
-            {
-                gm.gameInfo.SetInning(9);
-                gm.gameInfo.gameScore.SetInningScore(1, gm.homeTeam.isMyTeam == myWin ? Match.InningType.Bottom : Match.InningType.Top, 20);
-                set = true;
-            }
-            ended |= state == Match.GameStateType.GameEnd;
+            ended |= Match.Instance.gameMgr.GetGameState() == Match.GameStateType.GameEnd;
             Engine.Frame();
         }
         return ended;

@@ -107,41 +107,12 @@ public class MyClubTests
 		Assert.True(done(), what);
 	}
 
-	/// <summary>
-	/// The server stand-in in-process with its seeded account (its club made or not), and the
-	/// network logged in to it as the login leaves it: the tables loaded, the account's game info read.
-	/// </summary>
+	/// <summary> The server stand-in's seeded account (its club made or not) logged in to, as the login leaves it (TestWorld.LoggedIn). </summary>
 	internal static server::GameServer.Server LoggedIn(bool clubCreated)
 	{
-		// The tables and the common screens (message box, waiting), as the login's patch step leaves them.
-		AppData.Initialize();
-		MainUI.SettingUI();
-		// The account's managers, as the login scene starts them before the account data comes.
-		UserInfo.Initialize();
-		Singleton<ItemManager>.Inst.Initialize();
-		Singleton<QuickMatchManager>.Inst.Initialize();   // as the login does (a simulated pitcher change reads its mode)
-		myClubMgr.Initialize();
-		Singleton<EventModeManager>.Inst.Initialize();
-		Singleton<ConditionTimer>.Inst.Initialize();
-		Singleton<GameNotiManager>.Inst.Initialize();
-		var game = new server::GameServer.Server(server::GameServer.State.Seed("myclub-test"), 0);
-		game.log = s => { };
-		game.state.accounts[0].myClubCreated = clubCreated;
-		game.Start();
-		bool loaded = false;
-		net.Initialize();
-		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
-		{
-			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
-			if (type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO) Net.GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
-			if (type == Net.PROTOCOL_TYPE.E_LOAD_ITEMINFO) { Net.GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }		// the items come last
-		});
-		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
-		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
-		DateTime handshake = DateTime.Now.AddSeconds(0.5);	// the connect handshake goes out first
-		FramesUntil(() => DateTime.Now > handshake, "handshake", false);
-		Net.GProtocol.OnSend_R_ACCOUNT_LOGIN("myclub-test");
-		FramesUntil(() => loaded, "logged in", false);
+		var state = server::GameServer.State.Seed("myclub-test");
+		state.accounts[0].myClubCreated = clubCreated;
+		var game = TestWorld.LoggedIn(state, "myclub-test");
 		// What the account's game info tells the club (the login part reads the rest of it).
 		myClubMgr.SetCreate(clubCreated ? MyClub.CreateState.WasCreated : MyClub.CreateState.NotCreate);
 		return game;
@@ -217,13 +188,14 @@ public class MyClubTests
 			Assert.NotNull(match.teamMgr.homeTeam.startPitcher);
 			Assert.NotNull(match.teamMgr.awayTeam.startPitcher);
 
-			// Start: the server starts the placement match and the match scene is loaded; set into
-			// the 9th, the game ends after its top half and goes back to the club's result page.
+			// Start: the server starts the placement match and the match scene is loaded; the home
+			// side given 20 and the game set into the 9th, it ends after its top half and goes back
+			// to the club's result page, the home side's runs in the match's result.
 			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
 			PlayedShort();
 			scene = AppScene.scene;
-			Assert.Equal(20, match.gameResult.homeScore);
+			Assert.True(match.gameResult.homeScore >= 20);
 			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight) == 1, "result recorded");
 			// The last placement match gives the club its point, shown in the placement result box.
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
@@ -287,27 +259,12 @@ public class MyClubTests
 		});
 	}
 
-	/// <summary>
-	/// A versus game in the match scene, set into the 9th with the home side far ahead, runs to its
-	/// end and back to the club's result page.
-	/// </summary>
+	/// <summary> A versus game in the match scene played short (TestWorld.ShortGame) to its end and back to the club's result page. </summary>
 	static void PlayedShort()
 	{
 		FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
 		for (int i = 0; i < 15 && !(AppScene.scene is MyClubScene); i++)
-			try
-			{
-				FramesUntil(() =>
-				{
-					var gm = Match.Instance.gameMgr;
-					if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
-					{
-						gm.gameInfo.SetInning(9);
-						gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 20);	// a lead the top of the 9th does not overturn
-					}
-					return AppScene.scene is MyClubScene;
-				}, "back in the club");
-			}
+			try { FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene, "back in the club"); }
 			catch (Xunit.Sdk.XunitException) { }
 		FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 	}

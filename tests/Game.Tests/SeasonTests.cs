@@ -141,33 +141,6 @@ public class SeasonSceneTests
 {
     public SeasonSceneTests() { TestWorld.Reset(); }
 
-    // A highlight game in the match scene made short: the club's side scores in the first bottom
-    // half played (told to the server at its turn's end), then the game is set into the 9th with the
-    // home side ahead, and ends. Each game begins again; true when no game is on.
-    static Match.GameManager shortened;
-    static int step;
-    static bool ShortGame()
-    {
-        var gm = AppScene.scene is GamePlayScene ? Match.Instance.gameMgr : null;
-        if (null == gm)
-            return true;
-        if (gm != shortened) { shortened = gm; step = 0; }
-        var state = gm.GetGameState();
-        if (step == 0 && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == Match.InningType.Bottom)
-        {
-            gm.gameInfo.gameScore.SetInningScore(gm.gameInfo.inning, Match.InningType.Bottom, 5);
-            step = 1;
-        }
-        else if (step == 1 && state == Match.GameStateType.TurnEnd)
-            step = 2;
-        else if (step == 2 && state == Match.GameStateType.Ready2Hit)
-        {
-            gm.gameInfo.SetInning(9);
-            step = 3;
-        }
-        return false;
-    }
-
     // The season's load shows each of its steps a second at least, a game (its balls in play fielded) takes its frames: rounds of frames.
     static void FramesUntil(System.Func<bool> done, string what)
     {
@@ -205,8 +178,8 @@ public class SeasonSceneTests
             Assert.Equal(3, season.teamMgr.teamCount);
             Assert.Equal(6, season.scheduleMgr.pennantRace.matchSchedule.matchCount);
             // The first round's game is played in highlight (the match select box's second choice, one
-            // game) in the match scene, the club scoring in the first bottom half shown (the halves the
-            // highlight skips went to the server already), then set into the 9th with the club ahead at home; its end goes back
+            // game) in the match scene, made short (TestWorld.ShortGame: the club at home scores in the first bottom half
+            // shown; the halves the highlight skips went to the server already); its end goes back
             // to the club, which reports the round and shows the result, the club's win counted.
             UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
@@ -217,7 +190,7 @@ public class SeasonSceneTests
             box.OnChangeValue_Slider();
             box.OnClickOK();
             FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
-            FramesUntil(() => ShortGame() && AppScene.scene is MyClubScene, "back in the club");
+            FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene, "back in the club");
             scene = AppScene.scene;
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");
             Assert.Equal(1, season.teamMgr.FindTeam(season.userTeamTID).rankInfo.winCount);
@@ -244,7 +217,7 @@ public class SeasonSceneTests
             box.OnChangeValue_Slider();
             box.OnClickOK();
             Assert.True(Singleton<MyClub.AutoPlayer>.Inst.isPlaying);
-            FramesUntil(() => ShortGame() && AppScene.scene is MyClubScene club && null != club.sceneMgr && club.sceneMgr.currentScene.ToString() == "SeasonMatchResult"
+            FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene club && null != club.sceneMgr && club.sceneMgr.currentScene.ToString() == "SeasonMatchResult"
                 && season.scheduleMgr.seriesType == SeriesType.PennantResult && !Singleton<MyClub.AutoPlayer>.Inst.isPlaying, "the last result");
             scene = AppScene.scene;
             scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
