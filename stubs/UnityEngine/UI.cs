@@ -498,7 +498,7 @@ namespace UnityEngine.UI
     {
         public enum ToggleTransition { None, Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
-        ToggleGroup m_Group;      // none for a placeholder: a prefab puts a toggle in a group only where it has one (a view file's group=...)
+        [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
         public ToggleTransition toggleTransition { get; set; } = ToggleTransition.Fade;
         public Graphic graphic;
