@@ -36,7 +36,7 @@ namespace GameServer
         static int WeekLeft()
         {
             System.DateTime now = System.DateTime.UtcNow;
-            return (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
+            return (int)(MyClubReplies.WeekOf(now).AddDays(7) - now).TotalSeconds;
         }
 
         /// <summary>The match's records as the client writes them: (Challenge.Record, value).</summary>

@@ -153,7 +153,7 @@ namespace GameServer
         }
 
         /// <summary> The Monday that starts the day's week, and a day as the tables write it (yyyyMMdd). </summary>
-        static DateTime WeekOf(DateTime day) => day.Date.AddDays(-(((int)day.DayOfWeek + 6) % 7));
+        internal static DateTime WeekOf(DateTime day) => day.Date.AddDays(-(((int)day.DayOfWeek + 6) % 7));
         static int Ymd(DateTime day) => day.Year * 10000 + day.Month * 100 + day.Day;
 
         /// <summary>
