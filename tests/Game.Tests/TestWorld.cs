@@ -74,11 +74,11 @@ public static class TestWorld
     static bool scored;
 
     /// <summary>
-    /// Called each frame, makes the game in the match scene short, watched (the AI plays both
-    /// sides): at a pitch before the 9th it is set into the 9th, and at the first pitch the winning
-    /// side (the home side; with myWin, my team or the other) bats to, its half-inning is given 20
-    /// runs, which that at-bat's end tells the server; the 9th's outs end the game. Each game begins
-    /// again; true when no game is on.
+    /// Called each frame, makes the game in the match scene short, the AI at both sides' controls
+    /// (a played game's too): at a pitch before the 9th it is set into the 9th, and at the first
+    /// pitch the winning side (the home side; with myWin, my team or the other) bats to, its
+    /// half-inning is given 20 runs, which that at-bat's end tells the server; the 9th's outs end
+    /// the game. Each game begins again; true when no game is on.
     /// </summary>
     public static bool ShortGame(bool? myWin = null)
     {
@@ -88,8 +88,7 @@ public static class TestWorld
         if (gm != shortened) { shortened = gm; scored = false; }
         var state = gm.GetGameState();
         var winner = null == myWin || gm.homeTeam.isMyTeam == myWin ? Match.InningType.Bottom : Match.InningType.Top;
-        if (state == Match.GameStateType.BatterAdmission)
-            gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;
+        gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;
         if (state == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
             gm.gameInfo.SetInning(9);
         if (!scored && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == winner)

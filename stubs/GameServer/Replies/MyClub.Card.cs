@@ -43,7 +43,7 @@ namespace GameServer
             Club c = ClubOf(s.account);
             bool inLineup = c.lineup.Any(l => l.card == cardUID);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardUID).U8(isPitcher).U8(2);
-            foreach (int type in new[] { VersusAction, Highlight })
+            foreach (int type in new[] { Action, Highlight })
             {
                 b.U8(type).I16(inLineup ? PlacementsOf(c, type).Count : 0);
                 for (int i = 1; i < (isPitcher == 1 ? PitcherValues : BatterValues); i++) b.I16(0);

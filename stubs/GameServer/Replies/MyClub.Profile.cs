@@ -30,7 +30,7 @@ namespace GameServer
             // Each versus type's record; its rank and point once its placement matches are played.
             int placements = Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT);
             b.U8(2);
-            foreach (int type in new[] { VersusAction, Highlight })
+            foreach (int type in new[] { Action, Highlight })
             {
                 var played = PlacementsOf(c, type);
                 bool ranked = played.Count >= placements;
@@ -46,7 +46,7 @@ namespace GameServer
         {
             Account a = ProfileReplies.Asked(s, req);
             bool created = a != null && a.myClubCreated;
-            int wins = !created ? 0 : (SeasonReplies.Board(a)?[4] ?? 0) + new[] { VersusAction, Highlight }.Sum(t => PlacementsOf(ClubOf(a), t).Count(p => p.result == 0));
+            int wins = !created ? 0 : (SeasonReplies.Board(a)?[4] ?? 0) + new[] { Action, Highlight }.Sum(t => PlacementsOf(ClubOf(a), t).Count(p => p.result == 0));
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(wins).Bool(created);
             for (int i = 0; i < 36; i++) b.I32(0);
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_MYCLUB, b.U8(0).U8(0));
