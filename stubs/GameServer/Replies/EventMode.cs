@@ -4,8 +4,8 @@
 // and the championship server itself (PROTOCOL_TYPE_CHX), a second listener of this program on
 // 127.0.0.1: joining a room, its info, the tournament's start and schedule, the match start (a
 // match between two members is played on the match server, EventMode.Match.cs) and result, an
-// invite, the tournament's end and its reward. Each server state has a room opened by a second
-// account that this stand-in holds ("Rival", PIN 4321, two entrants): it readies for its matches.
+// invite, the tournament's end and its reward. Each server state has a room opened by the second
+// account that this stand-in holds (MyClubReplies.Rival; PIN 4321, two entrants): it readies for its matches.
 using System.Collections.Generic;
 using System.Linq;
 using Net;
@@ -19,7 +19,6 @@ namespace GameServer
         const int Wait = 1, Tournament = 3, Reward = 4;  // ChampState
         const int MatchWait = 0, MatchPlaying = 1, MatchEnd = 2;   // MatchState
 
-        const string RivalDevice = "champ-rival";
         const int RivalPin = 4321;
 
         class Room
@@ -52,9 +51,7 @@ namespace GameServer
             if (!rooms.TryGetValue(state, out List<Room> list))
             {
                 rooms[state] = list = new List<Room>();
-                Account rival = state.NewAccount(RivalDevice, "Rival");
-                rival.myClubCreated = true;
-                MyClubReplies.TeamOf(state, rival, 2);
+                Account rival = MyClubReplies.Rival(state);
                 var room = new Room { id = 1, name = "RivalCup", password = RivalPin, inning = 1, entry = 1, cost = 1, playerType = 1, manager = rival };
                 room.members.Add(new Member { account = rival, held = true });
                 list.Add(room);

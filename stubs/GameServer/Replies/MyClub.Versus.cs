@@ -62,20 +62,26 @@ namespace GameServer
         /// <summary> The grade row of a versus type that the point falls in (MyClubVersusGradePoint: tid, type, kind, name, string, min and max point, icon, start point, five search sections). </summary>
         static int[] GradeOf(int type, int point) => Tables.Rows("MyClubVersusGradePoint").First(r => r[1] == type && r[5] <= point && point <= r[6]);
 
-        /// <summary> The other club of the stand-in: made with the second team group's lineup the first time a club looks for a match. </summary>
-        static void RivalClub(State state)
+        /// <summary>
+        /// The stand-in's second account, "Rival", with a club of the second team group's lineup, made
+        /// on the first ask: the versus queues' other club, the championship room's host and the
+        /// auction's other seller.
+        /// </summary>
+        internal static Account Rival(State state)
         {
-            if (state.accounts.Any(x => x.deviceID == "rival-club"))
-                return;
-            Account rival = state.NewAccount("rival-club", "Rival");
+            Account rival = state.accounts.FirstOrDefault(x => x.deviceID == "rival");
+            if (rival != null)
+                return rival;
+            rival = state.NewAccount("rival", "Rival");
             rival.myClubCreated = true;
             MakeTeam(state, rival, ClubOf(rival), 2);
+            return rival;
         }
 
         /// <summary> A queue's opponent: the first other club (by rank) of a grade within the club's first tries + 1 search sections of the type, or none. </summary>
         static Account Opponent(State state, Account a, int type, int tries)
         {
-            RivalClub(state);
+            Rival(state);
             var sections = GradeOf(type, ClubOf(a).point).Skip(9).Take(Math.Min(tries, 4) + 1).ToList();
             return Ranked(state).FirstOrDefault(x => x != a && sections.Contains(GradeOf(type, ClubOf(x).point)[0]));
         }

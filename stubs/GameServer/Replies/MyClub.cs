@@ -291,7 +291,7 @@ namespace GameServer
         {
             if (!auctions.TryGetValue(state, out List<Goods> list))
                 auctions[state] = list = new List<Goods>();
-            Account rival = state.accounts.FirstOrDefault(x => x.deviceID == "rival") ?? state.NewAccount("rival", "Rival");
+            Account rival = Rival(state);
             foreach (var (sellType, cardTID, price) in new[] { (0, 10205, 500L), (1, 10301, 800L) })
                 if (!list.Any(g => g.seller == rival && g.sellType == sellType && !g.isEnded))
                 {
