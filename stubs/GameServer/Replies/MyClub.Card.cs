@@ -32,8 +32,9 @@ namespace GameServer
             b.I32(card.itemTID).I32(card.playerTID).I32(ConditionTID).I32(card.skills[0]).I32(card.skills[1]).I32(card.skills[2]);
 
         /// <summary>
-        /// The card's versus records, a record a versus type (3 action, 4 highlight): the placement
-        /// matches of the type played while it is in the lineup, as games (the placement's end reports
+        /// The card's versus records, a record a versus type (3 action, 4 highlight): the card's record
+        /// kept from the type's matches (VersusRecord, as the versus info sends it), its games with the
+        /// placement matches of the type played while it is in the lineup (the placement's end reports
         /// no player records).
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_MYCLUB_CARD_RECORD_VERSUS)]
@@ -45,8 +46,10 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardUID).U8(isPitcher).U8(2);
             foreach (int type in new[] { Action, Highlight })
             {
-                b.U8(type).I16(inLineup ? PlacementsOf(c, type).Count : 0);
-                for (int i = 1; i < (isPitcher == 1 ? PitcherValues : BatterValues); i++) b.I16(0);
+                VersusRecord v = VersusOf(s.account, type);
+                int[] kept = (isPitcher == 1 ? v.pitchers : v.batters).GetValueOrDefault(cardUID) ?? new int[PitcherValues];
+                b.U8(type).I16(kept[0] + (inLineup ? PlacementsOf(c, type).Count : 0));
+                for (int i = 1; i < (isPitcher == 1 ? PitcherValues : BatterValues); i++) b.I16(kept[i]);
             }
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_RECORD_VERSUS, b);
         }
