@@ -9,10 +9,10 @@ namespace GameServer
     {
         public int itemTID, playerTID, purchaseType, trainLevel, trainLevelBeforeReset;
         public bool isNew;
-        /// <summary> The club card's training exp, lock, condition steps raised and three skill slots (a skill TID, -1 a slot it lacks). </summary>
+        /// <summary> The club card's training exp, lock, condition steps raised, trained stats (PlayerDetailStat order) and three skill slots (a skill TID, -1 a slot it lacks). </summary>
         public int exp, conditionUp;
         public bool isLock;
-        public int[] skills;
+        public int[] trainedStats = new int[MyClubReplies.DetailStats], skills;
     }
 
     public class Account
@@ -32,6 +32,14 @@ namespace GameServer
         public Dictionary<int, long> items = new Dictionary<int, long>();
         /// <summary> When an item with a period (a club's uniform or patch) runs out, by item TID. </summary>
         public Dictionary<int, System.DateTime> itemEnds = new Dictionary<int, System.DateTime>();
+
+        /// <summary> The account's money of a MoneyType (0 gold, 1 cash, 2 mileage), to check or pay from. </summary>
+        public ref long Money(int moneyType)
+        {
+            if (moneyType == 1) return ref cash;
+            if (moneyType == 2) return ref mileage;
+            return ref gold;
+        }
     }
 
     public class State
@@ -66,7 +74,7 @@ namespace GameServer
             int[] club = Tables.Rows("PlayerMyClub").FirstOrDefault(r => r[0] == playerTID);
             int[] player = Tables.Rows("Player").FirstOrDefault(r => r[0] == playerTID);
             if (club == null || player == null) return slots;
-            int posType = new[] { 1, 10, 11, 12 }.Contains(player[9]) ? 1 : 2;      // PlayerPosition P, SP, RP, CP pitch
+            int posType = MyClubReplies.IsPitcher(playerTID) ? 1 : 2;
             var fit = Tables.Rows("MyClubPlayerSkillList").Where(r => r[9] == r[8] && (r[4] == 0 || r[4] == posType)).ToList();
             for (int i = 0; i < slots.Length; i++)
                 if (random.Next(100) < club[4 + i])

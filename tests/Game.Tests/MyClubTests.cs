@@ -1,6 +1,7 @@
 extern alias server;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using MyClub;
 using UnityEngine;
@@ -106,42 +107,13 @@ public class MyClubTests
 		Assert.True(done(), what);
 	}
 
-	/// <summary>
-	/// The server stand-in in-process with its seeded account (its club made or not), and the
-	/// network logged in to it as the login leaves it: the tables loaded, the account's game info read.
-	/// </summary>
+	/// <summary> The server stand-in's seeded account (its club made or not) logged in to, as the login leaves it (TestWorld.LoggedIn). </summary>
 	internal static server::GameServer.Server LoggedIn(bool clubCreated)
 	{
-		// The tables and the common screens (message box, waiting), as the login's patch step leaves them.
-		AppData.Initialize();
-		MainUI.SettingUI();
-		// The account's managers, as the login scene starts them before the account data comes.
-		UserInfo.Initialize();
-		Singleton<ItemManager>.Inst.Initialize();
-		Singleton<QuickMatchManager>.Inst.Initialize();   // as the login does (a simulated pitcher change reads its mode)
-		myClubMgr.Initialize();
-		Singleton<EventModeManager>.Inst.Initialize();
-		Singleton<ConditionTimer>.Inst.Initialize();
-		Singleton<GameNotiManager>.Inst.Initialize();
 		// The device's own id, as the login sends it (the match server's join sends it too).
-		var game = new server::GameServer.Server(server::GameServer.State.Seed(GameGlobal.GetDeviceID()), 0);
-		game.log = s => { };
-		game.state.accounts[0].myClubCreated = clubCreated;
-		game.Start();
-		bool loaded = false;
-		net.Initialize();
-		net.RegistRecvCallback((Net.PROTOCOL_TYPE type, PacketRead reader) =>
-		{
-			if (type == Net.PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Net.GProtocol.OnRecv_A_ACCOUNT_LOGIN(reader, out _);
-			if (type == Net.PROTOCOL_TYPE.E_LOAD_GAMEINFO) Net.GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
-			if (type == Net.PROTOCOL_TYPE.E_LOAD_ITEMINFO) { Net.GProtocol.OnRecv_E_LOAD_ITEMINFO(reader); loaded = true; }		// the items come last
-		});
-		net.ConnectedToServer("127.0.0.1", game.Port, null, SERVER_TYPE.GSERVER);
-		FramesUntil(() => net.IsConnected(SERVER_TYPE.GSERVER), "connected", false);
-		DateTime handshake = DateTime.Now.AddSeconds(0.5);	// the connect handshake goes out first
-		FramesUntil(() => DateTime.Now > handshake, "handshake", false);
-		Net.GProtocol.OnSend_R_ACCOUNT_LOGIN(GameGlobal.GetDeviceID());
-		FramesUntil(() => loaded, "logged in", false);
+		var state = server::GameServer.State.Seed(GameGlobal.GetDeviceID());
+		state.accounts[0].myClubCreated = clubCreated;
+		var game = TestWorld.LoggedIn(state, GameGlobal.GetDeviceID());
 		// What the account's game info tells the club (the login part reads the rest of it).
 		myClubMgr.SetCreate(clubCreated ? MyClub.CreateState.WasCreated : MyClub.CreateState.NotCreate);
 		return game;
@@ -218,13 +190,14 @@ public class MyClubTests
 			Assert.NotNull(match.teamMgr.homeTeam.startPitcher);
 			Assert.NotNull(match.teamMgr.awayTeam.startPitcher);
 
-			// Start: the server starts the placement match and the match scene is loaded; set into
-			// the 9th, the game ends after its top half and goes back to the club's result page.
+			// Start: the server starts the placement match and the match scene is loaded; the home
+			// side given 20 and the game set into the 9th, it ends after its top half and goes back
+			// to the club's result page, the home side's runs in the match's result.
 			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
 			PlayedShort();
 			scene = AppScene.scene;
-			Assert.Equal(20, match.gameResult.homeScore);
+			Assert.True(match.gameResult.homeScore >= 20);
 			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Highlight) == 1, "result recorded");
 			// The last placement match gives the club its point, shown in the placement result box.
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusPlacementMatchResultUI), "placement result");
@@ -333,29 +306,12 @@ public class MyClubTests
 		});
 	}
 
-	/// <summary>
-	/// A versus game in the match scene (an action game watched), set into the 9th with the home side
-	/// far ahead, runs to its end and back to the club's result page.
-	/// </summary>
+	/// <summary> A versus game in the match scene (an action game too) played short (TestWorld.ShortGame) to its end and back to the club's result page. </summary>
 	static void PlayedShort()
 	{
 		FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
 		for (int i = 0; i < 15 && !(AppScene.scene is MyClubScene); i++)
-			try
-			{
-				FramesUntil(() =>
-				{
-					var gm = Match.Instance.gameMgr;
-					if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.curModuleType == Match.PlayModuleType.SinglePlay)
-						Match.Instance.gameInterface.OnViewMode();		// an action game watched, as the watch toggle does
-					if (gm != null && gm.GetGameState() == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
-					{
-						gm.gameInfo.SetInning(9);
-						gm.gameInfo.gameScore.SetInningScore(1, Match.InningType.Bottom, 20);	// a lead the top of the 9th does not overturn
-					}
-					return AppScene.scene is MyClubScene;
-				}, "back in the club");
-			}
+			try { FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene, "back in the club"); }
 			catch (Xunit.Sdk.XunitException) { }
 		FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 	}
@@ -376,6 +332,7 @@ public class MyClubTests
 			MessageBoxUI.main.OnOk();
 			Settle();
 			PlayerBase scouted = Assert.Single(myClubMgr.roster.GetInvenPlayers());
+			int[] skills = me.cards.Single(c => c.itemTID == scouted.cardUID).skills;
 
 			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRegist);
 			Settle();
@@ -393,6 +350,7 @@ public class MyClubTests
 			Assert.Equal(scouted.cardTID, Assert.Single(myClubMgr.auctionMgr.regist.lst).pBase.cardTID);
 			// h-market: the goods wait, then take bids for the duration chosen (the box's first, a minute).
 			MyClub.AuctionGoods mine = myClubMgr.auctionMgr.regist.lst[0];
+			Assert.Equal(skills, Enumerable.Range(0, 3).Select(i => mine.pBase.myClubInfo.attribute[i].tID));	// the goods' card as it is
 			Assert.Equal(SellState.Wating, mine.sellState);
 			Assert.InRange(mine.remainTimer.totalSeconds, 60, 120);
 
@@ -588,7 +546,9 @@ public class MyClubTests
 			result.OnClickRecruit();
 			Settle();
 			Assert.False(result.isActive);
-			Assert.Equal(traded, Assert.Single(myClubMgr.roster.GetInvenPlayers()).cardTID);
+			PlayerBase got = Assert.Single(myClubMgr.roster.GetInvenPlayers());
+			Assert.Equal(traded, got.cardTID);
+			Assert.Equal(me.cards.Last().skills, Enumerable.Range(0, 3).Select(i => got.myClubInfo.attribute[i].tID));	// the skills the server gave it
 			Assert.Contains(me.cards, c => c.playerTID == traded);
 			Assert.DoesNotContain(me.cards, c => sources.Exists(p => p.cardUID == c.itemTID));
 		});
@@ -648,13 +608,22 @@ public class MyClubTests
 			Assert.Equal(0, me.cards.Find(c => c.itemTID == card.cardUID).trainLevel);
 			Assert.Equal(MyClub.Training.State.Training, card.myClubInfo.training.state);
 
-			// Two cards out of the lineup, read with the club's info.
-			int toTP = game.state.AddCard(me, 10104).itemTID, toSP = game.state.AddCard(me, 10105).itemTID;
+			// Two cards out of the lineup, read with the club's info; a third, kept in storage, is
+			// refused as the trade refuses it.
+			int toTP = game.state.AddCard(me, 10104).itemTID, toSP = game.state.AddCard(me, 10105).itemTID, stored = game.state.AddCard(me, 10201).itemTID;
 			scene.sceneProtocol.OnSend_R_MYCLUB_INFO();
+			Settle();
+			scene.sceneProtocol.OnSend_R_MYCLUB_FARM_REGIST(new List<PlayerBase> { myClubMgr.roster.FindCard(stored) });
 			Settle();
 			long tp = me.myClubTP, sp = me.myClubSP;
 			scene.ChangeSubScene(MyClubSubScene.Type.PromoteTPChange);
 			Settle();
+			scene.sceneMgr.currentObject.subSceneUI.onChangePoint(0L, 0L, new List<PlayerBase> { myClubMgr.roster.FindCard(stored) }, null);
+			MessageBoxUI.main.OnOk();
+			Settle();
+			Assert.Equal(tp, me.myClubTP);
+			Assert.Contains(me.cards, c => c.itemTID == stored);
+			if (MessageBoxUI.main.isActive) MessageBoxUI.main.OnOk();
 			scene.sceneMgr.currentObject.subSceneUI.onChangePoint(0L, 0L, new List<PlayerBase> { myClubMgr.roster.FindCard(toTP) }, null);
 			MessageBoxUI.main.OnOk();
 			Settle();

@@ -4,8 +4,8 @@
 // and the championship server itself (PROTOCOL_TYPE_CHX), a second listener of this program on
 // 127.0.0.1: joining a room, its info, the tournament's start and schedule, the match start (a
 // match between two members is played on the match server, EventMode.Match.cs) and result, an
-// invite, the tournament's end and its reward. Each server state has a room opened by a second
-// account that this stand-in holds ("Rival", PIN 4321, two entrants): it readies for its matches.
+// invite, the tournament's end and its reward. Each server state has a room opened by the second
+// account that this stand-in holds (MyClubReplies.Rival; PIN 4321, two entrants): it readies for its matches.
 using System.Collections.Generic;
 using System.Linq;
 using Net;
@@ -18,9 +18,7 @@ namespace GameServer
 
         const int Wait = 1, Tournament = 3, Reward = 4;  // ChampState
         const int MatchWait = 0, MatchPlaying = 1, MatchEnd = 2;   // MatchState
-        const int Refused = 10000;                       // a failure with no code of its own (Net.Result.FAIL_BEGIN): a wrong PIN, too little money
 
-        const string RivalDevice = "champ-rival";
         const int RivalPin = 4321;
 
         class Room
@@ -53,9 +51,7 @@ namespace GameServer
             if (!rooms.TryGetValue(state, out List<Room> list))
             {
                 rooms[state] = list = new List<Room>();
-                Account rival = state.NewAccount(RivalDevice, "Rival");
-                rival.myClubCreated = true;
-                MyClubReplies.TeamOf(state, rival, 2);
+                Account rival = MyClubReplies.Rival(state);
                 var room = new Room { id = 1, name = "RivalCup", password = RivalPin, inning = 1, entry = 1, cost = 1, playerType = 1, manager = rival };
                 room.members.Add(new Member { account = rival, held = true });
                 list.Add(room);
@@ -69,8 +65,8 @@ namespace GameServer
         static bool Pay(Account a, Room room)
         {
             int[] cost = room.Cost;
-            if ((cost[1] == 0 ? a.gold : a.cash) < cost[2]) return false;
-            if (cost[1] == 0) a.gold -= cost[2]; else a.cash -= cost[2];
+            if (a.Money(cost[1]) < cost[2]) return false;
+            a.Money(cost[1]) -= cost[2];
             return true;
         }
 
@@ -206,12 +202,7 @@ namespace GameServer
             Account a = s.account;
             var lineup = MyClubReplies.TeamOf(s.state, a);
             Body body = Ok().U8(MyClubReplies.TeamGroupOf(a)).I32(a.patchTID).I32(a.uniformTID).I16(a.cards.Count);
-            foreach (Card c in a.cards)
-            {
-                // reserved, lock, training TID and level, condition and its type, stamina, fatigue, left count; untrained stats, three open attributes
-                body.I32(c.itemTID).I32(c.playerTID).U8(0).U8(0).I32(0).U8(c.trainLevel).I32(1).U8(0).U8(0).U8(0).I64(0);
-                for (int i = 0; i < 21 + 3 * 4; i++) body.U8(0);
-            }
+            foreach (Card c in a.cards) MyClubReplies.ClubCard(body, c);
             body.U8(lineup.Count);
             foreach (var (card, position, order) in lineup) body.I32(card).U8(position).U8(order);
             s.Send(PROTOCOL_TYPE.A_CHAMP_USER_MYCLUB_INFO, body.U8(0));     // no staff

@@ -199,11 +199,11 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.E_STRING_INVAILED));
                 return;
             }
-            if ((a.items[itemTID] = had - count) == 0) a.items.Remove(itemTID);
+            Take(a, itemTID, count);
             int[][] clubCards = Tables.Rows("PlayerMyClub");
             var cards = Enumerable.Range(0, item[6] * count).Select(_ => s.state.AddCard(a, clubCards[random.Next(clubCards.Length)][0])).ToList();
             var open = new Body().I32(++packsOpened).U8(cards.Count);
-            foreach (Card c in cards) open.I32(c.itemTID).I32(c.playerTID).I32(1).I32(0).I32(0).I32(0);    // condition, three open attributes
+            foreach (Card c in cards) MyClubReplies.NewCard(open, c);
             s.Send(PROTOCOL_TYPE.E_CARDPACK_OPEN, open);
             s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .I32(itemTID).I32(count).U8(1).I64(cards.Count).I64(0).I64(0).I64(0)                 // opened, no money got
@@ -275,6 +275,14 @@ namespace GameServer
                 case 4: a.mileage += count; break;
                 default: a.items[itemTID] = (a.items.TryGetValue(itemTID, out long had) ? had : 0) + count; break;
             }
+        }
+
+        /// <summary> Items used from the account's stack of their row (it holds that many); a stack used up goes, as the login would list it at 0. Returns the count left. </summary>
+        internal static long Take(Account a, int itemTID, long count)
+        {
+            long left = a.items[itemTID] - count;
+            if (left > 0) a.items[itemTID] = left; else a.items.Remove(itemTID);
+            return left;
         }
 
         /// <summary> The profile of the account asked for (R_ACCOUNT_GAMEINFO), read by GProtocol.OnRecv_A_ACCOUNT_GAMEINFO. </summary>
@@ -354,11 +362,11 @@ namespace GameServer
             Goods g = goods.FirstOrDefault(x => x.shopUID == uid);
             ReturnCode code = g == null || slot != 0 ? ReturnCode.E_STRING_INVAILED
                 : g.moneyType != 0 && g.moneyType != 1 ? ReturnCode.E_BILLING_UNPAID
-                : (g.moneyType == 0 ? a.gold : a.cash) < g.price ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
+                : a.Money(g.moneyType) < g.price ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
             var b = new Body().I32((int)code);
             if (code == ReturnCode.S_SUCCESS)
             {
-                if (g.moneyType == 0) a.gold -= g.price; else a.cash -= g.price;
+                a.Money(g.moneyType) -= g.price;
                 Give(a, g.itemTID, g.itemCount);
                 b.I32(g.shopUID).U8(0).I32(g.itemTID).I32(g.itemCount).I32(0).I32(0).I32(0);
                 bool money = g.itemTID == 1 || g.itemTID == 2 || g.itemTID == 4;
@@ -527,7 +535,7 @@ namespace GameServer
         }
 
         /// <summary> PlayerPosition's pitchers: SP, RP, CP. </summary>
-        static bool Pitcher(int position) => position >= 10 && position <= 12;
+        static bool Pitcher(int position) => position >= SP && position < PositionMax;
 
         static int SecondsToMidnight() => (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
     }

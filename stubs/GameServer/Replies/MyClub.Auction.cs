@@ -34,22 +34,8 @@ namespace GameServer
         static void Record(Dictionary<Account, List<Trade>> history, Account a, Goods g, long price, bool done) =>
             HistoryOf(history, a).Add(new Trade { sellType = g.sellType, cardTID = g.cardTID, price = price, state = done ? 1 : 0, date = DateTime.Now.ToOADate() });
 
-        /// <summary> The account's money of a MoneyType (0 gold, 1 cash, 2 mileage). </summary>
-        static ref long Money(Account a, int moneyType)
-        {
-            if (moneyType == 1) return ref a.cash;
-            if (moneyType == 2) return ref a.mileage;
-            return ref a.gold;
-        }
-
-        /// <summary> The card's part of a collected goods: its card, training sub id, condition, 21 training bytes, 3 skill slots. </summary>
-        static Body CardOf(Body b, Goods g)
-        {
-            b.I32(g.cardTID).I32(g.cardUID).U8(0).I32(0);
-            for (int j = 0; j < 21; j++) b.U8(0);
-            for (int j = 0; j < 3; j++) b.I32(0);
-            return b;
-        }
+        /// <summary> The card's part of a collected goods: its card, training sub id, condition, its stats block. </summary>
+        static Body Collected(Body b, Goods g) => Stats(b.I32(g.cardTID).I32(g.cardUID).U8(0).I32(0), g.card);
 
         static Goods GoodsOf(State state, long tradeNo) => AuctionOf(state).FirstOrDefault(g => g.tradeNo == tradeNo);
 
@@ -82,13 +68,13 @@ namespace GameServer
             int feeType = Define(MyClubCommonDefineData.AuctionImmediatelyRecruitCost);
             long fee = feeType == 10 ? 0 : Define(MyClubCommonDefineData.AuctionImmediatelyRecruitValue);
             if (g == null || !g.isOpen || g.sellType != 1 || g.seller == a || price != g.startPrice || a.gold < price
-                || (fee > 0 && Money(a, feeType) < fee + (feeType == 0 ? price : 0)))
+                || (fee > 0 && a.Money(feeType) < fee + (feeType == 0 ? price : 0)))
             {
                 s.Send(PROTOCOL_TYPE.A_AUCTION_BUYOUT, new Body().I32(Refused));
                 return;
             }
             a.gold -= price;
-            if (fee > 0) Money(a, feeType) -= fee;
+            if (fee > 0) a.Money(feeType) -= fee;
             g.buyer = a; g.highPrice = price; g.bidCount++;
             g.end = DateTime.Now;
             a.cards.Add(g.card);
@@ -118,7 +104,7 @@ namespace GameServer
             if (sold) a.gold += reward;
             else a.cards.Add(g.card);
             Record(soldTrades, a, g, g.highPrice, sold);
-            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_SELLER, CardOf(new Body()
+            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_SELLER, Collected(new Body()
                 .I32((int)(sold ? ReturnCode.S_AUCTION_SOLD_SUCCESS_RECV : ReturnCode.S_AUCTION_SOLD_FAIL_RECV))
                 .I64(g.tradeNo).I64(g.highPrice).I64(commission).I64(reward), g));
         }
@@ -139,7 +125,7 @@ namespace GameServer
             if (won) a.cards.Add(g.card);
             else a.gold += price;
             Record(boughtTrades, a, g, price, won);
-            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_BIDDER, CardOf(new Body()
+            s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_BIDDER, Collected(new Body()
                 .I32((int)(won ? ReturnCode.S_AUCTION_BUY_SUCCESS_RECV : ReturnCode.S_AUCTION_BUY_FAIL_RECV))
                 .I64(g.tradeNo).U8(won ? 1 : 0).I64(price), g));
         }
@@ -167,7 +153,7 @@ namespace GameServer
         }
 
         /// <summary> The Monday that starts the day's week, and a day as the tables write it (yyyyMMdd). </summary>
-        static DateTime WeekOf(DateTime day) => day.Date.AddDays(-(((int)day.DayOfWeek + 6) % 7));
+        internal static DateTime WeekOf(DateTime day) => day.Date.AddDays(-(((int)day.DayOfWeek + 6) % 7));
         static int Ymd(DateTime day) => day.Year * 10000 + day.Month * 100 + day.Day;
 
         /// <summary>

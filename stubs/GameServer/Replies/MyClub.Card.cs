@@ -11,8 +11,6 @@ namespace GameServer
     {
         /// <summary> The condition row every club card has (PlayerCondition), as the club info gives it. </summary>
         const int ConditionTID = 1;
-        /// <summary> The values of a batter's and a pitcher's record (BatterRecord.Type, PitcherRecord.Type). </summary>
-        const int BatterRecords = 15, PitcherRecords = 18;
 
         static int[] ClubRow(Card card) => Tables.Rows("PlayerMyClub").FirstOrDefault(r => r[0] == card.playerTID);    // card, exp table, TP, max trainings
         static int KindOf(Card card) => Tables.Rows("Player").FirstOrDefault(r => r[0] == card.playerTID)?[4] ?? 0;
@@ -27,11 +25,16 @@ namespace GameServer
             return exp == null || card.trainLevel < 1 || card.trainLevel + 1 >= exp.Length ? 0 : exp[card.trainLevel + 1];
         }
 
-        static Card CardOf(Account a, int cardUID) => a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+        internal static Card CardOf(Account a, int cardUID) => a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+
+        /// <summary> A new card as the scout, the trade and a card pack give it: the card, its condition, its three skill slots. </summary>
+        internal static Body NewCard(Body b, Card card) =>
+            b.I32(card.itemTID).I32(card.playerTID).I32(ConditionTID).I32(card.skills[0]).I32(card.skills[1]).I32(card.skills[2]);
 
         /// <summary>
-        /// The card's versus records, a record a versus type (3 action, 4 highlight): the placement
-        /// matches of the type played while it is in the lineup, as games (the placement's end reports
+        /// The card's versus records, a record a versus type (3 action, 4 highlight): the card's record
+        /// kept from the type's matches (VersusRecord, as the versus info sends it), its games with the
+        /// placement matches of the type played while it is in the lineup (the placement's end reports
         /// no player records).
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_MYCLUB_CARD_RECORD_VERSUS)]
@@ -41,10 +44,12 @@ namespace GameServer
             Club c = ClubOf(s.account);
             bool inLineup = c.lineup.Any(l => l.card == cardUID);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardUID).U8(isPitcher).U8(2);
-            foreach (int type in new[] { 3, 4 })
+            foreach (int type in new[] { Action, Highlight })
             {
-                b.U8(type).I16(inLineup ? PlacementsOf(c, type).Count : 0);
-                for (int i = 1; i < (isPitcher == 1 ? PitcherRecords : BatterRecords); i++) b.I16(0);
+                VersusRecord v = VersusOf(s.account, type);
+                int[] kept = (isPitcher == 1 ? v.pitchers : v.batters).GetValueOrDefault(cardUID) ?? new int[PitcherValues];
+                b.U8(type).I16(kept[0] + (inLineup ? PlacementsOf(c, type).Count : 0));
+                for (int i = 1; i < (isPitcher == 1 ? PitcherValues : BatterValues); i++) b.I16(kept[i]);
             }
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_RECORD_VERSUS, b);
         }
@@ -84,14 +89,12 @@ namespace GameServer
             int kind = card == null ? 0 : KindOf(card);
             var rows = Tables.Rows("MyClubPromote").Where(r => r[0] == kind && r[1] == type).ToList();
             bool able = Tables.Rows("MyClubPlayerPromteDefine").Any(r => r[0] == kind && r[1] == 1);
-            ref long money = ref a.gold;
-            if (rows.Count > 0 && rows[0][2] == 1) money = ref a.cash;
-            if (card == null || !able || rows.Count == 0 || card.trainLevel < MaxTrainings(card) || money < rows[0][3])
+            if (card == null || !able || rows.Count == 0 || card.trainLevel < MaxTrainings(card) || a.Money(rows[0][2]) < rows[0][3])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_UPGRADE, new Body().I32(Refused));
                 return;
             }
-            money -= rows[0][3];
+            a.Money(rows[0][2]) -= rows[0][3];
             long roll = (long)(random.NextDouble() * rows.Sum(r => (long)r[6]));
             int[] got = rows.Last();
             foreach (int[] r in rows)
@@ -99,7 +102,7 @@ namespace GameServer
             string[] player = Tables.Cells("Player").First(r => r[0] == card.playerTID.ToString());
             card.playerTID = Tables.Cells("Player").Where(r => r[1] == player[1] && r[4] == got[5].ToString()).Select(r => int.Parse(r[0])).DefaultIfEmpty(card.playerTID).First();
             card.trainLevel = card.exp = card.conditionUp = 0;
-            trainedStats.Remove(card);
+            card.trainedStats = new int[DetailStats];
             card.skills = State.NewSkills(card.playerTID);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(cardUID).I32(card.playerTID).I32(ConditionTID).U8(card.skills.Length);
             for (int i = 0; i < card.skills.Length; i++) b.U8(i).I32(card.skills[i]);
@@ -138,7 +141,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_CONDITION_RECOVERY, new Body().I32(Refused));
                 return;
             }
-            a.items[invenUID] = had - count;
+            LobbyReplies.Take(a, invenUID, count);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(invenUID).I32(count).U8(condition).U8(cards.Count);
             foreach (Card card in cards)
             {
@@ -174,12 +177,12 @@ namespace GameServer
                 .I32(skill).I32(row[23]).I32(tutor[2]).Bool(learnt).I32(card.skills[slot]).I64(a.gold).I64(a.cash).I32(a.myClubSP));
         }
 
-        /// <summary> The asked cards, the account's, out of the lineup and unlocked; null when one is not. </summary>
+        /// <summary> The asked cards, the account's, out of the lineup and storage (as the trade takes them) and unlocked; null when one is not. </summary>
         static List<Card> CardsToChange(Session s, Req req)
         {
-            Club c = ClubOf(s.account);
+            var kept = Kept(s.account);
             var cards = Enumerable.Range(0, req.I16()).Select(_ => CardOf(s.account, req.I32())).ToList();
-            return cards.Count == 0 || cards.Any(x => x == null || x.isLock || c.lineup.Any(l => l.card == x.itemTID)) ? null : cards;
+            return cards.Count == 0 || cards.Any(x => x == null || x.isLock || kept.Contains(x.itemTID)) ? null : cards;
         }
 
         static Body Changed(Body b, List<Card> cards, Account a)
@@ -187,7 +190,7 @@ namespace GameServer
             b.I16(cards.Count);
             foreach (Card card in cards)
             {
-                a.cards.Remove(card);
+                RemoveCard(a, card);
                 b.I32(card.itemTID);
             }
             return b;

@@ -61,12 +61,12 @@ namespace GameServer
             int[][] coaches = Tables.Rows("MyClubHeadCoachKind");
             var grades = Tables.Rows("MyClubHeadCoachGrade").Where(g => coaches.Any(c => c[2] == g[0])).ToList();
             int[] grade = Pick(grades, g => g[3]).FirstOrDefault();
-            if (cost == null || grade == null || Money(a, cost[4]) < cost[5])
+            if (cost == null || grade == null || a.Money(cost[4]) < cost[5])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_HEADCOACH_RECRUIT, new Body().I32(Refused));
                 return;
             }
-            Money(a, cost[4]) -= cost[5];
+            a.Money(cost[4]) -= cost[5];
             var ofGrade = coaches.Where(c => c[2] == grade[0]).ToList();
             int coach = ofGrade[random.Next(ofGrade.Count)][0];
             Hire(a, 0, coach, cost[6]);
@@ -127,12 +127,7 @@ namespace GameServer
         }
 
         /// <summary> The cards the club keeps in storage (card item TIDs). </summary>
-        static List<int> StorageOf(Account a)
-        {
-            List<int> list = ClubOf(a).storage;
-            list.RemoveAll(uid => !a.cards.Any(c => c.itemTID == uid));    // a card gone (put up at auction) leaves storage too
-            return list;
-        }
+        static List<int> StorageOf(Account a) => ClubOf(a).storage;
 
         static void Storage(Body b, Account a)
         {
@@ -151,8 +146,8 @@ namespace GameServer
             Account a = s.account;
             var uids = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             List<int> stored = StorageOf(a);
-            var kept = LineupOf(a).Select(l => l.card).Concat(stored).ToList();
-            var cards = uids.Select(uid => a.cards.FirstOrDefault(c => c.itemTID == uid)).ToList();
+            var kept = Kept(a);
+            var cards = uids.Select(uid => CardOf(a, uid)).ToList();
             var players = cards.Where(c => c != null).Select(c => c.playerTID)
                 .Concat(a.cards.Where(c => kept.Contains(c.itemTID)).Select(c => c.playerTID)).ToList();
             if (uids.Count == 0 || cards.Any(c => c == null || kept.Contains(c.itemTID)) || players.Distinct().Count() != players.Count

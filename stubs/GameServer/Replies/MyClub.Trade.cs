@@ -65,7 +65,7 @@ namespace GameServer
             Account a = s.account;
             var uids = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             int option = req.Byte();
-            var kept = LineupOf(a).Select(l => l.card).Concat(StorageOf(a)).ToList();
+            var kept = Kept(a);
             var cards = a.cards.Where(c => uids.Contains(c.itemTID) && !kept.Contains(c.itemTID)).ToList();
             int[] optionRow = Tables.Rows("MyClubCombinationOption").FirstOrDefault(r => r[0] == option && r[2] == 1);
             int moneyType = Define(MyClubCommonDefineData.TradeCost);
@@ -73,13 +73,13 @@ namespace GameServer
             int point = TradePoint(cards);
             int card = cards.Count >= 3 ? TradeCard(point) : 0;
             if (TradeOf(a).card > 0 || uids.Distinct().Count() != cards.Count || card == 0 || (option != 0 && optionRow == null)
-                || Money(a, moneyType) < price)
+                || a.Money(moneyType) < price)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE, new Body().I32(Refused));
                 return;
             }
-            Money(a, moneyType) -= price;
-            a.cards.RemoveAll(cards.Contains);
+            a.Money(moneyType) -= price;
+            foreach (Card c in cards) RemoveCard(a, c);
             trades[a] = (card, Define(MyClubCommonDefineData.ReTradeResultCount), point);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(cards.Count);
             foreach (Card c in cards) b.I32(c.itemTID);
@@ -95,12 +95,12 @@ namespace GameServer
             int moneyType = Define(MyClubCommonDefineData.ReTradeCost);
             long price = Define(MyClubCommonDefineData.ReTradeValue);
             int again = card > 0 && retries > 0 ? TradeCard(point) : 0;
-            if (again == 0 || Money(a, moneyType) < price)
+            if (again == 0 || a.Money(moneyType) < price)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RETRY, new Body().I32(Refused));
                 return;
             }
-            Money(a, moneyType) -= price;
+            a.Money(moneyType) -= price;
             trades[a] = (again, retries - 1, point);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RETRY, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .I32(again).U8(retries - 1).I32((int)price).I32(0).I64(a.gold).I64(a.cash));
@@ -118,9 +118,7 @@ namespace GameServer
                 return;
             }
             trades.Remove(a);
-            Card c = s.state.AddCard(a, card);
-            s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .I32(c.itemTID).I32(c.playerTID).I32(1).I32(0).I32(0).I32(0));     // condition, three open skill slots
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RECRUIT, NewCard(new Body().I32((int)ReturnCode.S_SUCCESS), s.state.AddCard(a, card)));
         }
     }
 }

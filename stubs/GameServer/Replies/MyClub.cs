@@ -59,6 +59,18 @@ namespace GameServer
 
         internal static int TeamGroupOf(Account a) => ClubOf(a).teamGroup;
 
+        /// <summary> The cards the club keeps, its lineup's and its storage's (card item TIDs): the others are in its inventory. </summary>
+        static List<int> Kept(Account a) => LineupOf(a).Select(l => l.card).Concat(StorageOf(a)).ToList();
+
+        /// <summary> A card leaves the club: its cards, its lineup and its storage. </summary>
+        static void RemoveCard(Account a, Card card)
+        {
+            Club c = ClubOf(a);
+            a.cards.Remove(card);
+            c.lineup.RemoveAll(l => l.card == card.itemTID);
+            c.storage.Remove(card.itemTID);
+        }
+
         /// <summary> The club's lineup; a club that has none gets the team group's (a club made before: the first team's). </summary>
         internal static List<(int card, int position, int order)> TeamOf(State state, Account a, int teamGroup = 1)
         {
@@ -90,8 +102,8 @@ namespace GameServer
             Account a = s.account;
             Club c = ClubOf(a);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(c.gradeLv).I32(RankOf(s.state, a)).I32(c.highestRank);
-            // The ranking and the growth ranking: the clubs ahead of this one, best first.
-            var ahead = s.state.accounts.Where(x => x.myClubCreated && x != a).Take(5).ToList();
+            // The ranking and the growth ranking: the clubs ahead of this one (by point, as RankOf ranks them), best first.
+            var ahead = Ranked(s.state).TakeWhile(x => x != a).Take(5).ToList();
             for (int list = 0; list < 2; list++)
             {
                 b.U8(ahead.Count);
@@ -118,17 +130,7 @@ namespace GameServer
                 .I32(RankOf(s.state, a)).I32(RankOf(s.state, a))  // the action and highlight ranks (one point for both)
                 .I32(a.patchTID).I32(a.uniformTID);
             b.I16(a.cards.Count);
-            foreach (Card card in a.cards)
-            {
-                b.I32(card.itemTID).I32(card.playerTID)
-                 .U8(card.isNew ? 1 : 0).U8(card.isLock ? 1 : 0)   // gain state, lock
-                 .I32(0).U8(card.trainLevel)                    // training sub id, level
-                 .I32(ConditionTID).U8(card.conditionUp)        // condition, weight (its steps raised)
-                 .U8(0).U8(0)                                   // stamina used, fatigue
-                 .I64(0);                                       // last update time (0.0)
-                foreach (int stat in TrainedStats(card)) b.U8(stat);
-                foreach (int skill in card.skills) b.I32(skill);
-            }
+            foreach (Card card in a.cards) ClubCard(b, card);
             b.U8(c.lineup.Count);
             foreach (var (card, position, order) in c.lineup)
                 b.I32(card).U8(position).U8(order);
@@ -247,11 +249,11 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
-            // The last placement match sets the club's point (guessed: 3 a win, 1 a draw) and its rank.
-            if (played.Count == Tables.Rows("MyClubCommonDefine")[0][31])
+            // The last placement match sets the club's point (PointOf each result) and its rank.
+            if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {
                 Club c = ClubOf(s.account);
-                c.point = played.Sum(x => x.result == 0 ? 3 : x.result == 2 ? 1 : 0);
+                c.point = played.Sum(x => PointOf(x.result));
                 s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.point).I32(RankOf(s.state, s.account)));
             }
         }
@@ -279,8 +281,6 @@ namespace GameServer
 
         static readonly Dictionary<State, List<Goods>> auctions = new Dictionary<State, List<Goods>>();
         static int BidMax => Define(MyClubCommonDefineData.AuctionBidMax);
-        /// <summary> A failure with no code of its own (Result.FAIL_BEGIN, the first failure). </summary>
-        const int Refused = 10000;
 
         /// <summary>
         /// The goods up at auction; another club keeps a card of each sell type up (guessed: players
@@ -291,7 +291,7 @@ namespace GameServer
         {
             if (!auctions.TryGetValue(state, out List<Goods> list))
                 auctions[state] = list = new List<Goods>();
-            Account rival = state.accounts.FirstOrDefault(x => x.deviceID == "rival") ?? state.NewAccount("rival", "Rival");
+            Account rival = Rival(state);
             foreach (var (sellType, cardTID, price) in new[] { (0, 10205, 500L), (1, 10301, 800L) })
                 if (!list.Any(g => g.seller == rival && g.sellType == sellType && !g.isEnded))
                 {
@@ -305,13 +305,8 @@ namespace GameServer
             return list;
         }
 
-        /// <summary> The card's part of a goods entry: 21 training bytes, 3 skill slots, the seconds to the bid's end and to its open (less than 0 once past). </summary>
-        static Body Training(Body b, Goods g)
-        {
-            for (int j = 0; j < 21; j++) b.U8(0);
-            for (int j = 0; j < 3; j++) b.I32(0);
-            return b.I32(SecondsTo(g.end)).I32(SecondsTo(g.open));
-        }
+        /// <summary> The card's part of a goods entry: its stats block, the seconds to the bid's end and to its open (less than 0 once past). </summary>
+        static Body Training(Body b, Goods g) => Stats(b, g.card).I32(SecondsTo(g.end)).I32(SecondsTo(g.open));
 
         static int SecondsTo(System.DateTime t) => (int)System.Math.Ceiling((t - System.DateTime.Now).TotalSeconds);
 
@@ -378,7 +373,7 @@ namespace GameServer
             long price = req.I64();
             int timeTID = req.Byte(), sellType = req.Byte();
             Account a = s.account;
-            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            Card card = CardOf(a, cardUID);
             int[] time = Tables.Rows("MyClubAuctionRegisterCommission").FirstOrDefault(r => r[0] == timeTID);    // TID, seconds, commission %
             long commission = time == null ? 0 : price * time[2] / 100;
             bool full = AuctionOf(s.state).Count(g => g.seller == a && !g.sellerDone) >= Define(MyClubCommonDefineData.AuctionRegistMax);
@@ -387,8 +382,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST, new Body().I32(Refused));
                 return;
             }
-            a.cards.Remove(card);
-            ClubOf(a).lineup.RemoveAll(l => l.card == cardUID);
+            RemoveCard(a, card);
             a.gold -= commission;
             List<Goods> list = AuctionOf(s.state);
             var now = System.DateTime.Now;
@@ -478,16 +472,25 @@ namespace GameServer
                 .U8(BidMax - bids).U8(BidMax).I32(g.cardTID).I64(a.gold));
         }
 
-        /// <summary> Each card's training stats (PlayerDetailStat order), by card. </summary>
-        static readonly Dictionary<Card, int[]> trainedStats = new Dictionary<Card, int[]>();
-        const int DetailStats = 21;
+        /// <summary> The detail stats a card is trained in (PlayerDetailStat). </summary>
+        internal const int DetailStats = 21;
         static readonly System.Random random = new System.Random();
 
-        static int[] TrainedStats(Card card)
+        /// <summary>
+        /// A club card as the club's info and the championship's roster list it: the card, gain state,
+        /// lock, training sub id and level, condition and its steps raised, stamina used, fatigue,
+        /// last update time (0.0), then its stats block.
+        /// </summary>
+        internal static Body ClubCard(Body b, Card card) =>
+            Stats(b.I32(card.itemTID).I32(card.playerTID).U8(card.isNew ? 1 : 0).U8(card.isLock ? 1 : 0).I32(0).U8(card.trainLevel)
+                .I32(ConditionTID).U8(card.conditionUp).U8(0).U8(0).I64(0), card);
+
+        /// <summary> A card's stats block: its trained stats, a byte each, and its three skill slots. </summary>
+        static Body Stats(Body b, Card card)
         {
-            if (!trainedStats.TryGetValue(card, out int[] stats))
-                trainedStats[card] = stats = new int[DetailStats];
-            return stats;
+            foreach (int stat in card.trainedStats) b.U8(stat);
+            foreach (int skill in card.skills) b.I32(skill);
+            return b;
         }
 
         /// <summary>
@@ -501,21 +504,19 @@ namespace GameServer
         {
             int cardUID = req.I32(), type = req.Byte(), stat = req.Byte(), detailStat = req.Byte();
             Account a = s.account;
-            Card card = a.cards.FirstOrDefault(c => c.itemTID == cardUID);
+            Card card = CardOf(a, cardUID);
             int[] row = Tables.Rows("MyClubTraining").FirstOrDefault(r => r[1] == type);
             bool chosen = type == 2 && detailStat < DetailStats;
             var ofStat = Tables.Rows("MyClubTrainingStat").Where(r => type == 2 && r[0] == stat).Select(r => r[2]).ToList();
             long cost = row == null ? 0 : row[3] + (chosen ? row[4] : 0);
-            ref long money = ref a.gold;
-            if (row != null && row[2] == 1) money = ref a.cash;
-            if (card == null || row == null || money < cost || card.exp < MaxExp(card) || card.trainLevel >= MaxTrainings(card))
+            if (card == null || row == null || a.Money(row[2]) < cost || card.exp < MaxExp(card) || card.trainLevel >= MaxTrainings(card))
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32(Refused));
                 return;
             }
-            money -= cost;
+            a.Money(row[2]) -= cost;
             if (!chosen) detailStat = ofStat.Count > 0 ? ofStat[random.Next(ofStat.Count)] : random.Next(DetailStats);
-            TrainedStats(card)[detailStat]++;
+            card.trainedStats[detailStat]++;
             card.trainLevel++;
             card.exp = 0;
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
@@ -566,7 +567,7 @@ namespace GameServer
             Account a = s.account;
             var offer = ScoutOf(a);
             int[] row = Tables.Rows("MyClubFarmPlayerSlot").FirstOrDefault(r => r[0] == slot);
-            if (row == null || offer.ContainsKey(slot) || Money(a, row[2]) < row[3])
+            if (row == null || offer.ContainsKey(slot) || a.Money(row[2]) < row[3])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
                 return;
@@ -577,7 +578,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
                 return;
             }
-            Money(a, row[2]) -= row[3];
+            a.Money(row[2]) -= row[3];
             s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(slot).I32(o.card).U8(0).I64(ScoutPrice).I32(0).I32(0).I64(a.gold).I64(a.cash));    // recruited in gold; no tries, no period
         }
@@ -596,9 +597,8 @@ namespace GameServer
             }
             a.gold -= ScoutPrice;
             offer[slot] = (o.card, true);
-            Card card = s.state.AddCard(a, o.card);
-            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot).I32(card.itemTID).I32(card.playerTID)
-                .I32(ConditionTID).I32(card.skills[0]).I32(card.skills[1]).I32(card.skills[2]).I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
+            s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, NewCard(new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot), s.state.AddCard(a, o.card))
+                .I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
         }
 
         /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
@@ -608,12 +608,12 @@ namespace GameServer
             int type = req.Byte(), grade = req.Byte();
             Account a = s.account;
             int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money (item TID: 1 gold, 2 cash), price, seconds
-            if (staff == null || Money(a, staff[3] - 1) < staff[4])
+            if (staff == null || a.Money(staff[3] - 1) < staff[4])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));
                 return;
             }
-            Money(a, staff[3] - 1) -= staff[4];
+            a.Money(staff[3] - 1) -= staff[4];
             Hire(a, type, staff[0], staff[5]);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(staff[0]).U8(0).I32(staff[5]).I32(0).I32(0).I64(a.gold).I64(a.cash));

@@ -132,7 +132,6 @@ namespace GameServer
              .Bool(series >= PostSeasonC && series <= SeriesResult).U8(l[5]).U8(l[6]).U8(l[7]).I32(0).I64(0);
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYBOARD_LEAGUE, b);
         }
-        public const int PostSeasonC = 3, SeriesResult = 7;     // LeagueSeason.SeriesType
 
         /// <summary> Whether the account has a league, its team's wins and its pitching and batting totals (18 each, as the league's records give them). </summary>
         [Handles(PROTOCOL_TYPE.R_ACCOUNT_PLAYPATTERN_LEAGUE)]
@@ -140,7 +139,7 @@ namespace GameServer
         {
             Account a = Asked(s, req);
             int[] l = LeagueReplies.Board(a);
-            int[][] records = LeagueReplies.TeamRecords(a) ?? new[] { new int[18], new int[18] };
+            int[][] records = LeagueReplies.TeamRecords(a) ?? new[] { new int[PitcherValues], new int[PitcherValues] };
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(l?[5] ?? 0).Bool(l != null);
             foreach (int[] r in records) foreach (int v in r) b.I32(v);
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_LEAGUE, b.U8(0).U8(0));
@@ -156,32 +155,34 @@ namespace GameServer
 
     static partial class LeagueReplies
     {
-        /// <summary> The account's league: team, level, division (0), series, the team's rank by wins, wins, draws, losses; null when it has none. </summary>
+        /// <summary> The account's league: team, level, division (0), series, the team's rank in the standings (Ranked), wins, draws, losses; null when it has none. </summary>
         internal static int[] Board(Account a)
         {
             if (a == null || !leagues.TryGetValue(a.id, out League l)) return null;
             int[] st = l.standings[l.teamTID];
-            int rank = 1 + l.teams.Count(t => l.standings[t][1] > st[1]);
-            return new[] { l.teamTID, 0, l.level, l.series, rank, st[1], st[2], st[3] };
+            return new[] { l.teamTID, 0, l.level, l.series, Ranked(l).IndexOf(l.teamTID) + 1, st[1], st[2], st[3] };
         }
 
         /// <summary> The account's team's pitching and batting totals over its cards; null when it has no league. </summary>
         internal static int[][] TeamRecords(Account a)
         {
             if (a == null || !leagues.TryGetValue(a.id, out League l)) return null;
-            return new[] { l.pitching, l.batting }.Select(records =>
-                Enumerable.Range(0, 18).Select(i => records.Where(r => TeamOf(l, r.Key) == l.teamTID).Sum(r => r.Value[i])).ToArray()).ToArray();
+            return new[] { l.pitching, l.batting }.Select(records => Totals(l, records, l.teamTID)).ToArray();
         }
+
+        /// <summary> A team's totals of its cards' records. </summary>
+        static int[] Totals(League l, Dictionary<int, int[]> records, int team) =>
+            Enumerable.Range(0, PitcherValues).Select(i => records.Where(r => TeamOf(l, r.Key) == team).Sum(r => r.Value[i])).ToArray();
     }
 
     static partial class SeasonReplies
     {
-        /// <summary> The account's club season: level, series, round, the team's rank by wins, wins, draws, losses; null when none was started. </summary>
+        /// <summary> The account's club season: level, series, round, the team's rank in the standings (the teams Ahead of it), wins, draws, losses; null when none was started. </summary>
         internal static int[] Board(Account a)
         {
             if (a == null || !seasons.TryGetValue(a.id, out Season season)) return null;
             int[] wdl = season.teams[season.teamTID];
-            int rank = 1 + season.teams.Values.Count(t => t[0] > wdl[0]);
+            int rank = 1 + season.teams.Values.Count(t => Ahead(t, wdl));
             return new[] { season.level, season.series, season.round, rank, wdl[0], wdl[1], wdl[2] };
         }
     }
