@@ -79,6 +79,19 @@ namespace GameServer
             return Ranked(state).FirstOrDefault(x => x != a && sections.Contains(GradeOf(type, ClubOf(x).point)[0]));
         }
 
+        /// <summary> A club's lineup as a game's player list: its count, then each card (its player, training, position and order). </summary>
+        internal static Body LineupPlayers(Body b, Account t)
+        {
+            var lineup = ClubOf(t).lineup;
+            b.U8(lineup.Count);
+            foreach (var (card, position, order) in lineup)
+            {
+                Card c = t.cards.First(x => x.itemTID == card);
+                SeasonReplies.MatchPlayer(b, c.itemTID, c.playerTID, 0, c.trainLevel, 1, position, order, TrainedStats(c));
+            }
+            return b;
+        }
+
         /// <summary>
         /// The highlight queue, asked again at each wait with the tries so far: the club's opponent
         /// (Opponent), or the match making goes on. A match made: the club's field, the stadium (the
@@ -108,15 +121,7 @@ namespace GameServer
                  .I32(t.emblemTID).U8(0).U8(VersusOf(t, Highlight).matches.Count % 5)   // the starters in turn
                  .I32(RankOf(s.state, t)).I32(ClubOf(t).point);
             foreach (Account t in teams)
-            {
-                var lineup = ClubOf(t).lineup;
-                b.U8(lineup.Count);
-                foreach (var (card, position, order) in lineup)
-                {
-                    Card c = t.cards.First(x => x.itemTID == card);
-                    SeasonReplies.MatchPlayer(b, c.itemTID, c.playerTID, 0, c.trainLevel, 1, position, order, TrainedStats(c));
-                }
-            }
+                LineupPlayers(b, t);
             b.U8(0).U8(0);                                                               // no staff
             foreach (Account t in new[] { teams[1], teams[0] })                          // the home team's recent matches first
             {

@@ -82,7 +82,7 @@ namespace GameServer
 
         const int SP = 10, PositionMax = 13, None = 255;                      // PlayerPosition; no slot (past the team's arrays)
 
-        /// <summary> The round's game (the club's own if it plays in the round) starts: both teams' season lineups. </summary>
+        /// <summary> The round's game (the club's own if it plays in the round) starts: the club's lineup and the other team's season lineup. </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_START)]
         static void MatchStart(Session s, Req req)
         {
@@ -99,6 +99,11 @@ namespace GameServer
                 .I32(away).I32(home).U8(0).U8(0);
             foreach (int team in new[] { away, home })
             {
+                if (team == season.teamTID)
+                {
+                    MyClubReplies.LineupPlayers(b, s.account);
+                    continue;
+                }
                 // SeasonLineup: team, card, batting order, position, ...
                 var lineup = Tables.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
                 b.U8(lineup.Count);
