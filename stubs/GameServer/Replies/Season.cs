@@ -78,7 +78,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_RECORD, b);
         }
 
-        /// <summary> The round's game (the club's own if it plays in the round) starts: both teams' season lineups. </summary>
+        /// <summary> The round's game (the club's own if it plays in the round) starts: the club's lineup and the other team's season lineup. </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_START)]
         static void MatchStart(Session s, Req req)
         {
@@ -95,6 +95,11 @@ namespace GameServer
                 .I32(away).I32(home).U8(0).U8(0);
             foreach (int team in new[] { away, home })
             {
+                if (team == season.teamTID)
+                {
+                    MyClubReplies.LineupPlayers(b, s.account);
+                    continue;
+                }
                 // SeasonLineup: team, card, batting order, position, ...
                 var lineup = Tables.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
                 b.U8(lineup.Count);
