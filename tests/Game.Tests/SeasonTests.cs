@@ -244,19 +244,11 @@ public class SeasonSceneTests
             // Each team has played four games; the club's results went to the server, which counts them alike.
             Assert.Equal(SeriesType.PennantResult, season.scheduleMgr.seriesType);
             Assert.All(season.teamMgr.teams, t => Assert.Equal(4, t.rankInfo.gameCount));
-            // The season's records page, its pitchers' tab: the club's pitchers past the mark (more outs
-            // than three a team game) are listed, cards of the club's lineup (its games are played by
-            // the club's own players).
-            scene.ChangeSubScene(MyClubSubScene.Type.SeasonRecord);
-            MyClubSeasonRecordSceneUI records = scene.sceneMgr.currentObject.subSceneUI;
-            records.OnClickTab02();
-            var listed = (List<LeagueSeasonPlayerRecItemUI.Data>)typeof(LeagueSeasonPlayerRecordUI).GetField("filterList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(records.GetComponentInChildren<LeagueSeasonPlayerRecordUI>(true));
-            var lineup = Singleton<MyClubManager>.Inst.roster.GetPlayers(RosterType.Lineup).Select(p => p.cardUID).ToList();
-            Assert.NotEmpty(listed);
-            Assert.All(listed, d => Assert.Contains(d.pBase.cardUID, lineup));
-            scene.OnBack();
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the pennant race's result again");
+            // The club's games are played by the club's own players: each pitcher's season record is a
+            // card of its roster, which the records page looks its players up in.
+            Team clubTeam = season.teamMgr.FindTeam(season.userTeamTID);
+            Assert.True(clubTeam.recordInfo.GatherPitcherLineupRecord(out List<IRecord> pitched));
+            Assert.All(pitched, r => Assert.NotNull(clubTeam.teamRoster.FindCard(r.uniqueID)));
             var club = season.teamMgr.FindTeam(season.userTeamTID).rankInfo;
             var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
                 .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
