@@ -365,7 +365,8 @@ namespace Match
 		/// <summary>
 		/// An at-bat that ended goes to the batter's and pitcher's records and to the game's situations
 		/// (the result screen's hits, homeruns and strikeouts), as the simulator records its own; a ball
-		/// in play by the base the batter reached (home: a homerun), or an out when he reached none; a
+		/// in play by the base the batter reached (home: a homerun), or an out when the field put him out
+		/// (at the turn's end a batter safe may not have reached his base yet); a
 		/// batter safe while another runner is put out (a fielder's choice) has an at-bat and no hit.
 		/// </summary>
 		void RecordAtBat()
@@ -383,7 +384,7 @@ namespace Match
 				case HitResult.FlyOut:
 				case HitResult.BuntOut:
 				case HitResult.GroundBall:
-					if (runner == null || runner.isOut || !runner.isBaseReach && !runner.isScore)
+					if (runner == null || runner.isOut)
 					{
 						GameRecorder.OnHitOut(batter);
 						GameRecorder.OnSituation(gameInfo.hitResult == HitResult.GroundBall ? GameSituationType.GO : GameSituationType.AO, batter);

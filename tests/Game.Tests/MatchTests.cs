@@ -219,6 +219,7 @@ public class MatchTests
             // each at-bat that ended is in the game's situations (the result screen's hits and strikeouts)
             Assert.Equal(plays.Count(r => r != HitResult.Strike && r != HitResult.Ball && r != HitResult.Foul), Match.Instance.gameMgr.gameSituation.count);
             Assert.Equal(pitches, Match.Instance.gameMgr.homeTeam.pitcher.pitchCount);
+            Assert.Equal(3, Match.Instance.gameMgr.gameRecorder.homeTeam.playerRecorders.Sum(p => p.pitcherRecord.GetRecord(PitcherRecord.Type.Outs)));   // the side's outs are the half's three
             GameInfo info = Match.Instance.gameMgr.gameInfo;
             Assert.Equal(InningType.Bottom, info.inningType);        // the home side bats now
             Assert.Equal(0, info.outCount + info.ballCount + info.strikeCount);
