@@ -134,13 +134,8 @@ namespace GameServer
             }
             foreach (Account a in new[] { m.away, m.home })
             {
-                var lineup = MyClubReplies.TeamOf(state, a);
-                b.U8(lineup.Count);
-                foreach (var (card, position, order) in lineup)
-                {
-                    Card c = MyClubReplies.CardOf(a, card);
-                    SeasonReplies.MatchPlayer(b, card, c.playerTID, 0, c.trainLevel, 0, position, order, new int[MyClubReplies.DetailStats]);
-                }
+                MyClubReplies.TeamOf(state, a);                                  // the club's team, made if it has none yet
+                MyClubReplies.LineupPlayers(b, a);
             }
             for (int i = 0; i < 2 + 4 + 2 + 2; i++) b.U8(0);                   // change logs, season records, staff, recent games
             return b.U8(0).U8(0).U8(0);                                         // play pattern, situations
