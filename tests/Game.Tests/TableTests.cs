@@ -48,6 +48,9 @@ public class TableTests
         Assert.True(AppData.isValid);
         Assert.Equal("라이온즈", StringTBL.GetString(TeamGroupTBL.GetData(TeamListTBL.GetData(101).teamGroupTID).teamNameFullNo));
         Assert.Equal(ItemEffectType.Gold, ItemTBL.GetData(ItemTBL.goldTID).itemEffectType);
+        // An item's name id names the item (a tie-break's gold reward reads 골드).
+        foreach (int tid in new[] { ItemTBL.goldTID, ItemTBL.cashTID, ItemTBL.myClubTPTID, ItemTBL.challengePointTID })
+            Assert.Equal(ItemTBL.GetData(tid).itemName, StringTBL.GetString(ItemTBL.GetData(tid).nameStringTID));
     }
 
     // A missing file fails the table's load and so the program's (AppData, at login); the main
