@@ -1634,6 +1634,8 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
         if (result.isOK)
         {
+            // A reset made: the next one's price and the resets left count from it.
+            Singleton<MissionManager>.Inst.dailyMission.missionResetInfo.resetCount++;
             MainTopUI.Refresh();
             MainMenuScene.RefreshMoney();
 

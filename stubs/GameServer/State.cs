@@ -27,6 +27,8 @@ namespace GameServer
         public bool myClubCreated, leagueCreated;
         public int patchTID, uniformTID;
         public List<int> auctionInterest = new List<int>();
+        /// <summary> When the account was made (a friend's last time on: the stand-in's other players play no more after). </summary>
+        public System.DateTime made = System.DateTime.Now;
         public List<Card> cards = new List<Card>();
         /// <summary> Item TID and count of the account's other items. </summary>
         public Dictionary<int, long> items = new Dictionary<int, long>();

@@ -1,5 +1,5 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
-// R_MISSION_DAILY_RECV_REWARD, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
+// R_MISSION_DAILY_RECV_REWARD, R_MISSION_DAILY_RECV_RESET, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's card packs (R_INVENTORY_ITEM_USE) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
@@ -234,10 +234,52 @@ namespace GameServer
         static void DailyInfo(Session s, Req req)
         {
             List<DailyMissionState> list = DailyMissions(s.account);
-            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(SecondsToMidnight()).U8(UserLevel).U8(list.Count);
+            s.Send(PROTOCOL_TYPE.A_MISSION_DAILY_INFO, WriteMissions(new Body().I32((int)ReturnCode.S_SUCCESS).I32(SecondsToMidnight()).U8(UserLevel), list));
+        }
+
+        /// <summary> The missions' count, then each one's slot, row, count, goal and whether its reward waits. </summary>
+        static Body WriteMissions(Body b, List<DailyMissionState> list)
+        {
+            b.U8(list.Count);
             foreach (DailyMissionState m in list)
                 b.U8(m.slot).I32(m.missionTID).I32(m.count).I32(m.goal).Bool(m.ready);
-            s.Send(PROTOCOL_TYPE.A_MISSION_DAILY_INFO, b);
+            return b;
+        }
+
+        /// <summary> The resets of its daily missions each account has made (MissionDailyChange: a row a reset, in order). </summary>
+        static readonly Dictionary<Account, int> dailyResets = new Dictionary<Account, int>();
+
+        /// <summary>
+        /// The daily missions changed (read by GProtocol.OnRecv_A_MISSION_DAILY_RESET): the account's next
+        /// MissionDailyChange row (money type, price) is paid, none left or too little money refused; each
+        /// slot takes the MissionDaily row after its own, from its start, with its goal and reward row.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_MISSION_DAILY_RECV_RESET)]
+        static void DailyReset(Session s, Req req)
+        {
+            Account a = s.account;
+            dailyResets.TryGetValue(a, out int made);
+            int[] change = Tables.Rows("MissionDailyChange").FirstOrDefault(r => r[0] == made + 1);
+            ReturnCode code = change == null ? (ReturnCode)Refused : a.Money(change[1]) < change[2] ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
+            var b = new Body().I32((int)code);
+            if (code == ReturnCode.S_SUCCESS)
+            {
+                dailyResets[a] = made + 1;
+                a.Money(change[1]) -= change[2];
+                int[][] rows = Tables.Rows("MissionDaily"), rewards = Tables.Rows("MissionDailyReward");
+                List<DailyMissionState> list = DailyMissions(a);
+                foreach (DailyMissionState m in list)
+                {
+                    int[] next = rows[(Array.FindIndex(rows, r => r[0] == m.missionTID) + 1) % rows.Length], reward = rewards.First(r => r[0] == next[0]);
+                    (m.missionTID, m.count, m.goal, m.rewarded) = (next[0], 0, next[4], false);
+                    m.rewards = new[] { (reward[1], (long)reward[2]), (reward[3], (long)reward[4]) }.Where(x => x.Item1 > 0).ToArray();
+                }
+                // The gold's or the cash's item TID (ItemTBL: 1, 2) where the reset was paid in it, its price and money type, the account's money.
+                b.I32(change[2] > 0 && change[1] == 0 ? 1 : 0).I32(change[2] > 0 && change[1] == 1 ? 2 : 0).I32(change[2]).U8(change[1])
+                 .I64(a.gold).I64(a.cash).I64(a.mileage);
+                WriteMissions(b, list);
+            }
+            s.Send(PROTOCOL_TYPE.A_MISSION_DAILY_RECV_RESET, b);
         }
 
         [Handles(PROTOCOL_TYPE.R_MISSION_DAILY_RECV_REWARD)]
@@ -407,7 +449,8 @@ namespace GameServer
         static int SecondsLeft(int from, int to) =>
             Math.Max(0, (int)(requested[(from, to)].AddDays(Tables.Rows("FriendDefine")[6][0]) - DateTime.Now).TotalSeconds);
 
-        static Body FriendBase(Body b, Account a) => b.I32(a.id).U8(1).Str(a.name).I32(a.emblemTID).I32(0).I64(0).U8(0).I32(a.id);
+        /// <summary> A player as GProtocol.OnRead_FRIEND_BASE reads one: id, level, name, emblem, style, exp, its login state (0: not on) and the seconds since it was last on. </summary>
+        static Body FriendBase(Body b, Account a) => b.I32(a.id).U8(1).Str(a.name).I32(a.emblemTID).I32(0).I64(0).U8(0).I32((int)(DateTime.Now - a.made).TotalSeconds);
 
         [Handles(PROTOCOL_TYPE.R_FRIEND_INFO)]
         static void FriendInfo(Session s, Req req)
