@@ -114,6 +114,8 @@ public class ModesTests
             Assert.Equal(mgr.MyTeamTID, mgr.matchDataMgr.teamMgr.GetUserTeam().teamTID);
             Assert.Equal(mgr.myTeam.uniformTID, mgr.matchDataMgr.teamMgr.GetUserTeam().teamUniformTID);
             Assert.Equal(mgr.OpponentTeamTID, mgr.matchDataMgr.teamMgr.GetTeam(mgr.OpponentTeamField).teamTID);
+            string aiName = mgr.matchDataMgr.teamMgr.GetTeam(mgr.OpponentTeamField).teamName;
+            Assert.False(int.TryParse(aiName, out _), aiName);		// the computer's name, not a string id
 
             // The game, set into the 9th, ends and goes back to the quick match's result.
             Assert.True(PlayToTheEnd());
