@@ -223,6 +223,8 @@ public class EventModeChampionshipEndResultBoxUI : UIBase
             {
                 // Not advancing but still marked second winner shows the second-winner message.
                 tid = !setInfo.isSecondWinner ? 950557 : 950559;
+                // So marked (a one-round event's final lost), it shows the second winner's reward.
+                if (setInfo.isSecondWinner) rewardItemCount = setInfo.secondWinnerUserInfo.rewardItemCount;
             }
         }
 

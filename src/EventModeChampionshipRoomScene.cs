@@ -142,6 +142,9 @@ public class EventModeChampionshipRoomScene : EventModeSubScene, IScene
                 // expiry flag comes from the round timer.
                 subSceneUI.SetActive(true);
                 subSceneUI.Apply();
+                // The visitor's team too, the club's, as a member's room info has it applied (the
+                // lineup box shows it).
+                sceneProtocol.OnSend_R_CHAMP_USER_MYCLUB_INFO();
             }
         }
 

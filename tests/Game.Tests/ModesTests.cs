@@ -202,7 +202,8 @@ public class ModesTests
             PlayerBase shown = Singleton<MyClubManager>.Inst.roster.FindCard(locked.itemTID);
             Assert.True(shown.isLock);
             Assert.Equal(locked.skills, Enumerable.Range(0, 3).Select(i => shown.myClubInfo.attribute[i].tID));
-            Assert.Equal(gold - ChampionshipCostOptionTBL.GetData(champMgr.roomInfo.roomSetInfo.costOptionTID).guestCost, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
+            gold -= ChampionshipCostOptionTBL.GetData(champMgr.roomInfo.roomSetInfo.costOptionTID).guestCost;
+            Assert.Equal(gold, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
             MessageBoxUI.main.OnOk();
 
             // Ready: the other entrant is too, and the match server sends both teams; the game,
@@ -233,11 +234,15 @@ public class ModesTests
 
             ((EventModeChampionshipMatchResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickOk();
             FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomResult);
-            gold = Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold);
+            // The tournament's end paid my reward (70 % or 30 % of the two fees): the account and the top bar have it, the end box shows it as mine.
+            long prize = won ? 1400 : 600;
+            Assert.Equal((gold + prize, gold + prize), (game.state.accounts[0].gold, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold)));
             ((EventModeChampionshipResultScene)scene.sceneMgr.currentObject).subSceneUI.OnClickReward();
             FramesUntil(() => UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>() != null);
-            Assert.True(UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>().isActive);
-            Assert.Equal((won ? 1400 : 600), game.state.accounts[0].gold - gold);
+            var endBox = UnityEngine.Object.FindObjectOfType<EventModeChampionshipEndResultBoxUI>();
+            Assert.True(endBox.isActive);
+            Assert.Equal(prize.ToString("n0"), Array.Find(endBox.GetComponentsInChildren<UnityEngine.UI.Text>(true), t => t.name == "text_MyGoldount").text);
+            Assert.Equal(gold + prize, game.state.accounts[0].gold);
 
             // A room of my own: no title is refused; with a title and password it is made, found
             // by the search and entered on the championship server.
@@ -270,6 +275,41 @@ public class ModesTests
             roomScene.subSceneUI.OnClickForceStart();
             Assert.True(MessageBoxUI.main.isActive);
             Assert.False(champMgr.isPlaying);
+        }
+        finally { Done(); }
+    }
+
+    /// <summary> Enters a room by its number and PIN, as the lobby's entry does; the room scene after its info. </summary>
+    static EventModeChampionshipRoomScene EnterRoom(EventModeScene scene, int roomID, int pin)
+    {
+        Singleton<EventModeManager>.Inst.champMgr.EnterRoom(roomID, pin);
+        scene.sceneProtocol.OnSend_R_CHAMP_JOININFO(roomID, pin);
+        FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_JOININFO));
+        FramesUntil(() => !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO) && !Packet.IsLock(PROTOCOL_TYPE_CHX.R_CHAMP_INFO));
+        return (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+    }
+
+    // J18: RivalCup entered before joining: its lineup box has the club's team; with a room of my
+    // own open on the championship server, RivalCup entered then is the room shown.
+    [SkippableFact]
+    public void J18_ARoomEnteredBeforeJoiningShowsMyLineupAndIsTheRoomShownBesideMyOwn()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            EnterRoom(scene, 1, 4321).subSceneUI.OnClickLineup();
+            Assert.Equal(9, EventModeChampionshipLineupBoxUI.setInfo.teamRoster.GetMainRosterBatters().Count);
+            EventModeChampionshipLineupBoxUI.Close();
+
+            scene.sceneProtocol.OnSend_R_CHAMP_CREATE(new EventMode.Championship.RoomSetInfo { roomName = "OwlCup", password = 1234, playerTypeTID = 1, inningOptionTID = 1, entryOptionTID = 1, costOptionTID = 1 });
+            FramesUntil(() => champMgr.roomInfo.isLoadComplete && champMgr.roomInfo.roomName == "OwlCup");
+            Assert.True(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.CHAMPSERVER));
+            EnterRoom(scene, 1, 4321);
+            Assert.True(champMgr.roomInfo.isLoadComplete);
+            Assert.Equal(("RivalCup", 1), (champMgr.roomInfo.roomName, champMgr.memberList.Count));
         }
         finally { Done(); }
     }

@@ -236,20 +236,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The championship's result for the entrant (the top seed wins a tie): no points or
-        /// rewards; then the game's result goes to the championship.
+        /// The game's result goes to the championship (the top seed wins a tie; the final's end pays
+        /// the tournament's rewards), then the championship's result to the entrant: no points or
+        /// rewards of the match, the balances with the tournament's reward.
         /// </summary>
         static void ChampResult(Session s, NetMatch m, Room room, Game g)
         {
             int away = m.runs[0].Sum(), home = m.runs[1].Sum();
             bool won = s.account == m.away ? away >= home : home > away;
-            SendResult(s, Played(m, s.account, won).I32(0).I32(0).I32(0).I32(0)   // match, division, total points; wins
-                .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0));                  // result, division and record rewards; training exp
             if (g.state == MatchPlaying)
             {
                 g.topScore = away; g.botScore = home;
                 Result(room, g, home > away ? g.bot : g.top);
             }
+            SendResult(s, Played(m, s.account, won).I32(0).I32(0).I32(0).I32(0)   // match, division, total points; wins
+                .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0));                  // result, division and record rewards; training exp
         }
     }
 }

@@ -36,14 +36,17 @@ namespace GameServer
             public Member BySeed(int seed) => members.FirstOrDefault(m => m.seed == seed);
         }
 
-        /// <summary>A member of a room (held: an account of this stand-in, which readies for its matches; paid: its reward).</summary>
-        class Member { public Account account; public Session session; public int seed, round; public bool held, ready, paid; }
+        /// <summary>A member of a room (held: an account of this stand-in, which readies for its matches).</summary>
+        class Member { public Account account; public Session session; public int seed, round; public bool held, ready; }
 
         class Game { public int round, no, state, top, bot, topScore, botScore, win; public uint matchID; }
 
         static Server champ;
 
         static readonly Dictionary<State, List<Room>> rooms = new Dictionary<State, List<Room>>();
+
+        /// <summary>The room each account entered last (its info given, or joined on the championship server): the one its championship connection's room info is of.</summary>
+        static readonly Dictionary<Account, Room> entered = new Dictionary<Account, Room>();
 
         /// <summary>The state's rooms; on the first ask the held account opens its room (first options of each table, its PIN).</summary>
         static List<Room> RoomsOf(State state)
@@ -134,6 +137,7 @@ namespace GameServer
             int password = req.I32();
             if (room == null) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
             if (room.password > 0 && password != room.password) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32(Refused)); return; }
+            entered[s.account] = room;
             Body body = Write(Ok(), room).U8(room.members.Count);
             foreach (Member m in room.members) MemberInfo(body, m.account);
             s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, body);
@@ -249,11 +253,13 @@ namespace GameServer
                         me = room.members.FirstOrDefault(m => m.account == s.account);
                         if (me == null && room.members.Count < room.Entry[2]) room.members.Add(me = new Member { account = s.account });
                         if (me != null) me.session = s;
+                        entered[s.account] = room;
                         Send(s, PROTOCOL_TYPE_CHX.A_USER_JOIN, Ok().I32(room.id));
                     }
                     return;
                 case PROTOCOL_TYPE_CHX.R_CHAMP_INFO:
                     {
+                        room = entered[s.account];
                         Body body = Ok().U8(room.state);
                         Write(body, room);
                         body.U8(room.members.Count);
@@ -304,22 +310,26 @@ namespace GameServer
                         Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_INVITE, code != 0 ? new Body().I32(code) : Ok().I32(id));
                     }
                     return;
-                // The finished tournament's reward: the rank's share of the pooled fees (ChampionshipCustomResultRank rate, in percent), in gold.
+                // The finished tournament's reward (paid at its end, Result).
                 case PROTOCOL_TYPE_CHX.R_CHAMP_TOURNAMENT_REWARD:
                     {
                         Game final = room.games.Last();
-                        int rank = final.win == me.seed ? 1 : final.top == me.seed || final.bot == me.seed ? 2 : 0;
-                        int[] share = Tables.Rows("ChampionshipCustomResultRank").FirstOrDefault(r => r[0] == Custom && r[1] == room.cost && r[2] == rank);
-                        long gold = share == null ? 0 : (long)(room.members.Count * room.Cost[2] * (share[3] * 0.01));
-                        if (!me.paid) me.account.gold += gold;
-                        me.paid = true;
-                        Body body = Ok().I32(me.round).I32(40000001).I32((int)gold).I32(room.entry).I32(room.cost).I32(0);
+                        Body body = Ok().I32(me.round).I32(40000001).I32((int)Prize(room, me.seed)).I32(room.entry).I32(room.cost).I32(0);
                         foreach (int seed in new[] { final.win, final.win == final.top ? final.bot : final.top })
                             MemberInfo(body, room.BySeed(seed)?.account).I32(room.games.Count(x => x.win == seed)).I32(0).I32(room.games.Count(x => x.state == MatchEnd && x.win != seed && (x.top == seed || x.bot == seed)));
                         Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TOURNAMENT_REWARD, body);
                     }
                     return;
             }
+        }
+
+        /// <summary>A member's reward, by its seed, once the tournament has ended: its rank's share of the pooled fees (ChampionshipCustomResultRank rate, in percent), in gold.</summary>
+        static long Prize(Room room, int seed)
+        {
+            Game final = room.games.Last();
+            int rank = final.win == seed ? 1 : final.top == seed || final.bot == seed ? 2 : 0;
+            int[] share = Tables.Rows("ChampionshipCustomResultRank").FirstOrDefault(r => r[0] == Custom && r[1] == room.cost && r[2] == rank);
+            return share == null ? 0 : (long)(room.members.Count * room.Cost[2] * (share[3] * 0.01));
         }
 
         /// <summary>The tournament starts: seeds in joining order, a bracket of 2^maxRound seeds; the members this stand-in holds are ready.</summary>
@@ -346,7 +356,7 @@ namespace GameServer
             ToAll(room, type, body);
         }
 
-        /// <summary>A game's result: the winner goes on to the next round's game; the last game ends the tournament.</summary>
+        /// <summary>A game's result: the winner goes on to the next round's game; the last game ends the tournament, its members paid their rewards.</summary>
         static void Result(Room room, Game g, int winSeed)
         {
             g.win = winSeed;
@@ -362,6 +372,7 @@ namespace GameServer
             if (room.games.Any(x => x.round == g.round && x.state != MatchEnd)) return;
             if (g.round < rounds) { StartRound(room, g.round + 1, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_UPDATE); return; }
             room.state = Reward;
+            foreach (Member m in room.members) m.account.gold += Prize(room, m.seed);
             foreach (Member m in room.members) if (m.session != null) Send(m.session, PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_END, new Body().Bool(m.seed == winSeed));
         }
     }
