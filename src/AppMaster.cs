@@ -19,7 +19,7 @@ public static class AppMaster
 		{
 			if (msgID == MsgID.Ok)
 				ForceQuit();
-		}, string.Empty);
+		}, Manage.Utility.GetString(929075));
 	}
 
 	public static void ForceQuit()
