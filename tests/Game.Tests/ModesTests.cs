@@ -194,9 +194,9 @@ public class ModesTests
             roomScene.subSceneUI.OnClickJoinRoom();
             FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
             Assert.Equal(2, champMgr.memberList.Count);
-            // The club's lineup, before the club's page was opened: nine batters of real players,
-            // the cards as the club keeps them (a lock, the skills).
-            Assert.Equal(9, Singleton<MyClubManager>.Inst.roster.GetMainRosterBatters().Count);
+            // The club's lineup, before the club's page was opened: nine batters and five on the bench,
+            // of real players, the cards as the club keeps them (a lock, the skills).
+            Assert.Equal(14, Singleton<MyClubManager>.Inst.roster.GetMainRosterBatters().Count);
             PlayerBase shown = Singleton<MyClubManager>.Inst.roster.FindCard(locked.itemTID);
             Assert.True(shown.isLock);
             Assert.Equal(locked.skills, Enumerable.Range(0, 3).Select(i => shown.myClubInfo.attribute[i].tID));

@@ -151,9 +151,9 @@ public class MyClubTests
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "MainMenu", "main menu");
 			Assert.True(game.state.accounts[0].myClubCreated);
 			Assert.Equal(MyClub.CreateState.WasCreated, myClubMgr.createState);
-			// The team chosen on the page (the start team, group 3) is the club's, with its lineup.
+			// The team chosen on the page (the start team, group 3) is the club's, with its lineup and bench.
 			Assert.Equal(3, myClubMgr.teamGroupTID);
-			Assert.Equal(20, myClubMgr.roster.GetMainRosterPlayers().Count);
+			Assert.Equal(25, myClubMgr.roster.GetMainRosterPlayers().Count);
 		});
 	}
 
