@@ -361,7 +361,7 @@ public class MyClubTests
 			search.GetComponentInChildren<UnityEngine.UI.InputField>(true).text = PlayerTBL.GetData(10205).name;
 			search.OnClickSearch();
 			Settle();
-			Assert.Equal(new List<int> { 10205 }, scene.sceneMgr.currentObject.searchInfo.lstRes);
+			Assert.Equal(new List<int> { 10205, 30205 }, scene.sceneMgr.currentObject.searchInfo.lstRes);	// the player's cards, its legend card too
 			MyClub.AuctionGoods goods = Assert.Single(myClubMgr.auctionMgr.recruit.lst);
 			Assert.Equal(10205, goods.pBase.cardTID);
 			long gold = me.gold;
