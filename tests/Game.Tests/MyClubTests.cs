@@ -151,9 +151,9 @@ public class MyClubTests
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "MainMenu", "main menu");
 			Assert.True(game.state.accounts[0].myClubCreated);
 			Assert.Equal(MyClub.CreateState.WasCreated, myClubMgr.createState);
-			// The team chosen on the page (the start team, group 3) is the club's, with its lineup.
+			// The team chosen on the page (the start team, group 3) is the club's, with its lineup and bench.
 			Assert.Equal(3, myClubMgr.teamGroupTID);
-			Assert.Equal(20, myClubMgr.roster.GetMainRosterPlayers().Count);
+			Assert.Equal(25, myClubMgr.roster.GetMainRosterPlayers().Count);
 		});
 	}
 
@@ -361,7 +361,7 @@ public class MyClubTests
 			search.GetComponentInChildren<UnityEngine.UI.InputField>(true).text = PlayerTBL.GetData(10205).name;
 			search.OnClickSearch();
 			Settle();
-			Assert.Equal(new List<int> { 10205 }, scene.sceneMgr.currentObject.searchInfo.lstRes);
+			Assert.Equal(new List<int> { 10205, 30205 }, scene.sceneMgr.currentObject.searchInfo.lstRes);	// the player's cards, its legend card too
 			MyClub.AuctionGoods goods = Assert.Single(myClubMgr.auctionMgr.recruit.lst);
 			Assert.Equal(10205, goods.pBase.cardTID);
 			long gold = me.gold;
