@@ -301,7 +301,7 @@ public class ModesTests
             EventModeScene scene = (EventModeScene)AppScene.scene;
             EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
             EnterRoom(scene, 1, 4321).subSceneUI.OnClickLineup();
-            Assert.Equal(9, EventModeChampionshipLineupBoxUI.setInfo.teamRoster.GetMainRosterBatters().Count);
+            Assert.Equal(14, EventModeChampionshipLineupBoxUI.setInfo.teamRoster.GetMainRosterBatters().Count);
             EventModeChampionshipLineupBoxUI.Close();
 
             scene.sceneProtocol.OnSend_R_CHAMP_CREATE(new EventMode.Championship.RoomSetInfo { roomName = "OwlCup", password = 1234, playerTypeTID = 1, inningOptionTID = 1, entryOptionTID = 1, costOptionTID = 1 });
