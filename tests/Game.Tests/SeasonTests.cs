@@ -149,6 +149,47 @@ public class SeasonSceneTests
         Assert.True(done(), what);
     }
 
+    // J12: a new login loads the season where the server has it: the round after the one reported,
+    // and the games reported, their results in the schedule and counted in the standings.
+    [SkippableFact]
+    public void J12_ANewLoginLoadsTheSeasonsRoundAndTheResultsReported()
+    {
+        var game = MyClubTests.LoggedIn(true);
+        var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
+            .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        try
+        {
+            // An earlier login's first round: the rookie season started with the club's team (101), its
+            // game (the round's only one) started, the club at home scoring 3 in the 1st, its end reported.
+            var earlier = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] };
+            void Send(server::Net.PROTOCOL_TYPE type, System.Action<System.IO.BinaryWriter> body)
+            {
+                var request = new System.IO.MemoryStream();
+                body(new System.IO.BinaryWriter(request));
+                server::GameServer.Server.replies[type](earlier, new server::GameServer.Req(request.ToArray()));
+            }
+            Send(server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+            Send(server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
+            Send(server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); });
+            Send(server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
+
+            dynamic scene = MyClubTests.ClubScene("MainMenu");
+            var season = Singleton<MyClubManager>.Inst.season;
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
+            Assert.Equal(2, season.scheduleMgr.roundNumber);
+            Assert.True(season.scheduleMgr.pennantRace.matchSchedule.GetRoundUserMatch(1, out MatchInfo first));
+            Assert.True(first.isMatchEnd);
+            Assert.Equal((0, 3), (first.awayTeamScore, first.homeTeamScore));
+            Assert.Equal(1, season.teamMgr.FindTeam(101).rankInfo.winCount);
+        }
+        finally
+        {
+            seasons.Remove(game.state.accounts[0].id);
+            game.Stop();
+        }
+    }
+
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
     // season's load (info, teams, records, round) opens the first round's page; its first game is
     // played in the match scene with its in-game missions, a break day passes, and the others are

@@ -21,6 +21,8 @@ namespace GameServer
             public int[][] board;
             /// <summary> The season's teams and their win, draw and loss counts. </summary>
             public Dictionary<int, int[]> teams = new Dictionary<int, int[]>();
+            /// <summary> The games counted, as the round results give them back: round, away team, away and home runs, their starters. </summary>
+            public List<int[]> played = new List<int[]>();
         }
 
         static readonly Dictionary<int, Season> seasons = new Dictionary<int, Season>();
@@ -147,16 +149,15 @@ namespace GameServer
         {
             Season season = SeasonOf(s);
             req.I32();                                                                  // the club's MVP card
-            var games = new List<int[]> { new[] { season.away, season.home, season.board[0].Sum(), season.board[1].Sum() } };
+            // The games: away, home, their runs and starters (the club's own are not reported).
+            var games = new List<int[]> { new[] { season.away, season.home, season.board[0].Sum(), season.board[1].Sum(), 0, 0 } };
             for (int i = req.Byte(); i > 0; i--)
-            {
-                games.Add(new[] { req.I32(), req.I32(), (ushort)req.I16(), (ushort)req.I16() });
-                req.I32(); req.I32();                                                   // the starters
-            }
+                games.Add(new[] { req.I32(), req.I32(), (ushort)req.I16(), (ushort)req.I16(), req.I32(), req.I32() });
             foreach (int[] g in games)
             {
                 season.teams[g[0]][g[2] > g[3] ? 0 : g[2] == g[3] ? 1 : 2]++;
                 season.teams[g[1]][g[3] > g[2] ? 0 : g[2] == g[3] ? 1 : 2]++;
+                season.played.Add(new[] { season.round, g[0], g[2], g[3], g[4], g[5] });
             }
             season.games++;
             NextRound(season);
@@ -212,10 +213,18 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_PLAY_INFO, b);
         }
 
+        /// <summary>
+        /// The games counted (a new login's schedule takes their results back): series, round, away
+        /// team, runs, starters. A break day's games are not among them: no request reports them.
+        /// </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_INFO_ROUND)]
         static void InfoRound(Session s, Req req)
         {
-            s.Send(PROTOCOL_TYPE.A_SEASON_INFO_ROUND, new Body().I32((int)ReturnCode.S_SUCCESS).I16(0));
+            List<int[]> played = SeasonOf(s).played;
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I16(played.Count);
+            foreach (int[] g in played)
+                b.U8(PennantRace).I32(g[0]).I32(g[1]).I16(g[2]).I16(g[3]).I32(g[4]).I32(g[5]);
+            s.Send(PROTOCOL_TYPE.A_SEASON_INFO_ROUND, b);
         }
     }
 }
