@@ -380,6 +380,7 @@ public class MyClubTests
 			Settle();
 			MessageBoxUI.main.OnOk();
 			Assert.Contains(me.cards, c => c.playerTID == buyout.pBase.cardTID);
+			Assert.Contains(myClubMgr.roster.GetInvenPlayers(), p => p.cardTID == buyout.pBase.cardTID);	// the club's info after it
 			Assert.Equal((gold - buyout.startPrice, cash - MyClubCommonDefineTBL.GetData(MyClubCommonDefineData.AuctionImmediatelyRecruitValue)), (me.gold, me.cash));
 
 			// h-market: the interest card is kept in the account (the login gives it back).

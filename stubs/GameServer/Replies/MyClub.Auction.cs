@@ -1,7 +1,8 @@
 // Replies of the club's auction (J14) beside the lists, register and bid in MyClub.cs: a register
 // cancelled while it waits, a buyout, the ended goods collected by their seller and bidders, the
 // number of goods up, the trade history of each side and the weekly hot issues, each written in
-// the order Net.GProtocol's OnRecv_A_AUCTION_* reads it.
+// the order Net.GProtocol's OnRecv_A_AUCTION_* reads it. A card that joins the club or comes back is
+// in the club's info sent after the reply (A_MYCLUB_INFO, whose handler takes it on any page).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,6 +53,7 @@ namespace GameServer
             AuctionOf(s.state).Remove(g);
             s.account.cards.Add(g.card);
             s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_CANCEL, new Body().I32((int)ReturnCode.S_SUCCESS).I64(g.tradeNo).I32(g.cardUID));
+            Info(s, req);
         }
 
         /// <summary>
@@ -81,6 +83,7 @@ namespace GameServer
             Record(boughtTrades, a, g, price, true);
             s.Send(PROTOCOL_TYPE.A_AUCTION_BUYOUT, new Body().I32((int)ReturnCode.S_SUCCESS).I64(tradeNo).I32(g.cardTID)
                 .I64(g.cardUID).I32(0).I32(0).I32(0).I64(a.gold).I64(a.cash).I64(a.mileage));      // the card, its value, training level, condition
+            Info(s, req);
         }
 
         /// <summary>
@@ -107,6 +110,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_SELLER, Collected(new Body()
                 .I32((int)(sold ? ReturnCode.S_AUCTION_SOLD_SUCCESS_RECV : ReturnCode.S_AUCTION_SOLD_FAIL_RECV))
                 .I64(g.tradeNo).I64(g.highPrice).I64(commission).I64(reward), g));
+            if (!sold) Info(s, req);
         }
 
         /// <summary> A bidder collects ended goods: the highest, the card; the others, their bid's gold back. </summary>
@@ -128,6 +132,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_AUCTION_RECV_BIDDER, Collected(new Body()
                 .I32((int)(won ? ReturnCode.S_AUCTION_BUY_SUCCESS_RECV : ReturnCode.S_AUCTION_BUY_FAIL_RECV))
                 .I64(g.tradeNo).U8(won ? 1 : 0).I64(price), g));
+            if (won) Info(s, req);
         }
 
         /// <summary> The number of goods the club has up (registered and not collected). </summary>
