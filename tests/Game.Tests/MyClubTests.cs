@@ -540,6 +540,7 @@ public class MyClubTests
 			Settle();
 			TradeResultBoxUI result = MainUI.GetUI<TradeResultBoxUI>(UI.TradeResultBoxUI);
 			Assert.True(result.isActive);
+			Assert.Contains(result.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == PlayerTBL.GetData(myClubMgr.tradeData.tradingCardTID).name);
 			Assert.Equal(gold - myClubMgr.tradeData.GetPrice(), me.gold);
 			result.OnClickRetry();
 			Settle();
