@@ -231,6 +231,11 @@ public class MyClubTests
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "matched");
 			Settle();
 			Assert.False(MessageBoxUI.main.isActive);		// leaving the lobby with the match made cancels no queue
+			// A cancel once the match is made is refused: the box tells the failure's code.
+			scene.sceneProtocol.OnSend_R_VERSUS_Q_CANCEL(VersusType.Highlight);
+			Settle();
+			Assert.Contains(MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>(true), t => t.text.Contains(Net.Result.FAIL_BEGIN.ToString()));
+			MessageBoxUI.main.OnOk();
 			MyClub.VersusMatchInfo made = myClubMgr.versus.highlight.matchInfo;
 			Assert.Equal("Rival", made.IsHome() ? made.awayTeam.name : made.homeTeam.name);
 			// Played in highlight in the match scene (made short as above), it goes back to the
@@ -284,6 +289,7 @@ public class MyClubTests
 			MyClub.VersusMatchTeam ours = made.IsHome() ? made.homeTeam : made.awayTeam, rival = made.IsHome() ? made.awayTeam : made.homeTeam;
 			Assert.Equal(("Rival", point), (rival.name, ours.rank.winPoint));
 			int rivalPoint = rival.rank.winPoint;
+			Assert.Equal(0, rivalPoint);		// its highlight match's point is not its action point
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
 			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");

@@ -35,7 +35,7 @@ namespace GameServer
                 var played = PlacementsOf(c, type);
                 bool ranked = played.Count >= placements;
                 b.U8(type).I32(played.Count(p => p.result == 0)).I32(played.Count(p => p.result == 2)).I32(played.Count(p => p.result == 1))
-                 .I32(ranked ? RankOf(s.state, a) : 0).I32(ranked ? c.point : 0).I32(0);
+                 .I32(ranked ? RankOf(s.state, a, type) : 0).I32(ranked ? Points(a, type) : 0).I32(0);
             }
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYBOARD_MYCLUB, b);
         }

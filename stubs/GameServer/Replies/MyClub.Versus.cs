@@ -44,16 +44,19 @@ namespace GameServer
             return v;
         }
 
-        /// <summary> The clubs by point, best first (then by account). </summary>
-        static List<Account> Ranked(State state) =>
-            state.accounts.Where(x => x.myClubCreated).OrderByDescending(x => ClubOf(x).point).ThenBy(x => x.id).ToList();
+        /// <summary> The club's point of a versus type; of both (type 0), for its rank on the club's main menu. </summary>
+        static int Points(Account a, int type) => type == 0 ? ClubOf(a).points.Sum() : ClubOf(a).points[type];
 
-        /// <summary> The club's place by point; its best place is kept. </summary>
-        static int RankOf(State state, Account a)
+        /// <summary> The clubs by point of a versus type (of both: 0), best first (then by account). </summary>
+        static List<Account> Ranked(State state, int type = 0) =>
+            state.accounts.Where(x => x.myClubCreated).OrderByDescending(x => Points(x, type)).ThenBy(x => x.id).ToList();
+
+        /// <summary> The club's place by point of a versus type (of both: 0); its best place of both is kept. </summary>
+        static int RankOf(State state, Account a, int type = 0)
         {
             Club c = ClubOf(a);
-            int rank = Ranked(state).IndexOf(a) + 1;
-            c.highestRank = c.highestRank == 0 ? rank : Math.Min(c.highestRank, rank);
+            int rank = Ranked(state, type).IndexOf(a) + 1;
+            if (type == 0) c.highestRank = c.highestRank == 0 ? rank : Math.Min(c.highestRank, rank);
             return rank;
         }
 
@@ -82,8 +85,8 @@ namespace GameServer
         static Account Opponent(State state, Account a, int type, int tries)
         {
             Rival(state);
-            var sections = GradeOf(type, ClubOf(a).point).Skip(9).Take(Math.Min(tries, 4) + 1).ToList();
-            return Ranked(state).FirstOrDefault(x => x != a && sections.Contains(GradeOf(type, ClubOf(x).point)[0]));
+            var sections = GradeOf(type, Points(a, type)).Skip(9).Take(Math.Min(tries, 4) + 1).ToList();
+            return Ranked(state, type).FirstOrDefault(x => x != a && sections.Contains(GradeOf(type, Points(x, type))[0]));
         }
 
         /// <summary> A club's lineup as a game's player list: its count, then each card (its player, training, position and order). </summary>
@@ -111,6 +114,7 @@ namespace GameServer
             int tries = req.Byte();
             Account a = s.account;
             Account op = Opponent(s.state, a, Highlight, tries);
+            ClubOf(a).queued = op == null ? Highlight : 0;
             if (op == null)
             {
                 s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_Q_JOIN, new Body().I32((int)ReturnCode.S_VERSUS_HIGHLIGHT_MATCHING_FAIL));
@@ -126,7 +130,7 @@ namespace GameServer
             foreach (Account t in teams)
                 b.I32(t.id).Str(t.name).I32(TeamTIDOf(ClubOf(t))).I32(t.uniformTID).I32(0).I32(0).I32(0)
                  .I32(t.emblemTID).U8(0).U8(VersusOf(t, Highlight).matches.Count % 5)   // the starters in turn
-                 .I32(RankOf(s.state, t)).I32(ClubOf(t).point);
+                 .I32(RankOf(s.state, t, Highlight)).I32(Points(t, Highlight));
             foreach (Account t in teams)
                 LineupPlayers(b, t);
             b.U8(0).U8(0);                                                               // no staff
@@ -183,8 +187,8 @@ namespace GameServer
             mine.matches.Add(m);
             byte theirs = (byte)(result == 2 ? 2 : 1 - result);
             VersusOf(m.opponent, type).matches.Add(new Versus { opponent = a, field = 1 - m.field, away = away, home = home, result = theirs, point = PointOf(theirs), date = m.date });
-            ClubOf(m.opponent).point += PointOf(theirs);
-            ClubOf(a).point += m.point;
+            ClubOf(m.opponent).points[type] += PointOf(theirs);
+            ClubOf(a).points[type] += m.point;
             return m;
         }
 
@@ -217,10 +221,10 @@ namespace GameServer
                     for (int i = 0; i < values; i++) total[i] += req.I16();
                 }
             Versus m = Recorded(a, Highlight, away, home, result);
-            Club c = ClubOf(a);
-            int rank = RankOf(s.state, a), streak = mine.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
+            int point = Points(a, Highlight);
+            int rank = RankOf(s.state, a, Highlight), streak = mine.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
             s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .U8(0).I32(rank).I32(m.point).I32(c.point - GradeOf(Highlight, c.point)[5]).I32(c.point).I32(c.point)
+                .U8(0).I32(rank).I32(m.point).I32(point - GradeOf(Highlight, point)[5]).I32(point).I32(point)
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
         }
@@ -243,7 +247,7 @@ namespace GameServer
             mine.made = new Versus { opponent = op, field = mine.matches.Count % 2 };
             Account[] teams = mine.made.field == 0 ? new[] { a, op } : new[] { op, a };
             var match = new EventModeReplies.NetMatch { innings = c.innings, away = teams[0], home = teams[1],
-                standing = t => (RankOf(s.state, t), ClubOf(t).point), result = ActionResult };
+                standing = t => (RankOf(s.state, t, Action), Points(t, Action)), result = ActionResult };
             int port = EventModeReplies.NewMatch(s.state, match);
             s.Send(PROTOCOL_TYPE.E_MATCH_MATCHING, new Body().I32((int)match.id).U8(VersusMatching).StrA("127.0.0.1").I16(port));
         }
@@ -262,7 +266,7 @@ namespace GameServer
             VersusRecord mine = VersusOf(a, Action);
             Versus v = mine.made != null ? Recorded(a, Action, away, home, result) : mine.matches.Last();
             EventModeReplies.SendResult(s, EventModeReplies.Played(m, a, result == 0)
-                .I32(v.point).I32(v.point).I32(v.point).I32(ClubOf(a).point)
+                .I32(v.point).I32(v.point).I32(v.point).I32(Points(a, Action))
                 .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).I64(0).U8(0));     // result, all-inning and record rewards, extra; no missions
         }
 

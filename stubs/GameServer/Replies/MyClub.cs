@@ -14,7 +14,9 @@ namespace GameServer
         class Club
         {
             public int teamGroup;
-            public int highestRank, gradeLv = 1, point;
+            public int highestRank, gradeLv = 1;
+            /// <summary> Per versus type (3 action, 4 highlight): the club's point. </summary>
+            public int[] points = new int[5];
             /// <summary> The versus type the club waits for a match in (0 none), the search's extensions and the action match's innings. </summary>
             public int queued, tries, innings;
             /// <summary> Per versus type (3 action, 4 highlight): the placement matches played. </summary>
@@ -127,7 +129,7 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
                 .I16(InvenMax).I16(StorageMax)
-                .I32(RankOf(s.state, a)).I32(RankOf(s.state, a))  // the action and highlight ranks (one point for both)
+                .I32(RankOf(s.state, a, Action)).I32(RankOf(s.state, a, Highlight))  // the action and highlight ranks
                 .I32(a.patchTID).I32(a.uniformTID);
             b.I16(a.cards.Count);
             foreach (Card card in a.cards) ClubCard(b, card);
@@ -148,7 +150,7 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(0).U8(0)                                    // no season change, no match to continue
                 .I32(1).U8(type)                                // season no, type
-                .I32(RankOf(s.state, s.account)).I32(c.point)   // rank, rank point
+                .I32(RankOf(s.state, s.account, type)).I32(Points(s.account, type))   // rank, rank point
                 .I32(0).I32(0);
             VersusRecord v = VersusOf(s.account, type);
             foreach (byte result in new byte[] { 0, 2, 1 })    // wins, draws, losses: the placement matches and the matches
@@ -205,18 +207,22 @@ namespace GameServer
         static void VersusQExtend(Session s, Req req)
         {
             Club c = ClubOf(s.account);
-            int[] grade = Tables.Rows("MyClubVersusGradePoint").FirstOrDefault(r => r[1] == 3 && r[5] <= c.point && c.point <= r[6]);
+            int point = Points(s.account, Action);
+            int[] grade = Tables.Rows("MyClubVersusGradePoint").FirstOrDefault(r => r[1] == Action && r[5] <= point && point <= r[6]);
             int section = grade == null ? 0 : grade[9 + System.Math.Min(++c.tries, 4)];
             s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_EXTEND, new Body().I32(c.queued == 0 ? Refused : (int)ReturnCode.S_SUCCESS).I32(section));
             ActionMatch(s);
         }
 
+        /// <summary> The club leaves the type's queue; refused once its match is made (out of the queue with a match to play). </summary>
         [Handles(PROTOCOL_TYPE.R_VERSUS_Q_CANCEL)]
         static void VersusQCancel(Session s, Req req)
         {
             int type = req.Byte();
-            ClubOf(s.account).queued = 0;
-            s.Send(PROTOCOL_TYPE.A_VERSUS_Q_CANCEL, new Body().I32((int)ReturnCode.S_SUCCESS).U8(type));
+            Club c = ClubOf(s.account);
+            bool made = c.queued != type && VersusOf(s.account, type).made != null;
+            c.queued = 0;
+            s.Send(PROTOCOL_TYPE.A_VERSUS_Q_CANCEL, made ? new Body().I32(Refused) : new Body().I32((int)ReturnCode.S_SUCCESS).U8(type));
         }
 
         /// <summary> The clubs' ranking of a versus type by point (then account), one page of 20. </summary>
@@ -224,14 +230,14 @@ namespace GameServer
         static void VersusTopRank(Session s, Req req)
         {
             int rankType = req.Byte(), type = req.Byte(), page = req.I32();
-            var ranked = Ranked(s.state);
+            var ranked = Ranked(s.state, type);
             Club mine = ClubOf(s.account);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(rankType).U8(type)
-                .I32(mine.teamGroup).I32(ranked.IndexOf(s.account) + 1).I32(mine.point);
+                .I32(mine.teamGroup).I32(ranked.IndexOf(s.account) + 1).I32(Points(s.account, type));
             var shown = ranked.Skip((page - 1) * 20).Take(20).ToList();
             b.U8(shown.Count);
             foreach (Account x in shown)
-                b.I32(x.id).I32(ranked.IndexOf(x) + 1).Str(x.name).U8(ClubOf(x).teamGroup).I32(x.emblemTID).I32(ClubOf(x).point);
+                b.I32(x.id).I32(ranked.IndexOf(x) + 1).Str(x.name).U8(ClubOf(x).teamGroup).I32(x.emblemTID).I32(Points(x, type));
             s.Send(PROTOCOL_TYPE.A_VERSUS_USER_TOP_RANK, b);
         }
 
@@ -253,8 +259,8 @@ namespace GameServer
             if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {
                 Club c = ClubOf(s.account);
-                c.point = played.Sum(x => PointOf(x.result));
-                s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.point).I32(RankOf(s.state, s.account)));
+                c.points[type] = played.Sum(x => PointOf(x.result));
+                s.Send(PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT, new Body().U8(type).I32(c.points[type]).I32(RankOf(s.state, s.account, type)));
             }
         }
     
