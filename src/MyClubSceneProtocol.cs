@@ -2946,6 +2946,9 @@ public class MyClubSceneProtocol : IProtocol
         var result = GProtocol.OnRecv_A_VERSUS_PLACEMENT_MATCH_START( reader );
         if (result.isOK)
         {
+            // the action placement game is played: its in-game missions made and kept, as a season game's
+            if (Match.PlayType.Play == myClubMgr.versus.matchDataMgr.playTypeBegin)
+                myClubMgr.versus.matchDataMgr.DummyDBInGameMission((int)InGameMissionDB.Flag.Versus_Action);
             GameData.OnMatchMode( Match.GameMode.MyClub, Match.GameSubMode.MyClub_Versus );
             GameLoadingPageUI.Open();
             AppScene.Load( SceneType.GamePlayScene, false );
