@@ -40,7 +40,10 @@ public class MyClubVersusMatchResultScene : MyClubSubScene, IScene
 			sceneProtocol.OnSend_N_MATCH_STATUS(Match.MatchStatus.Exit);
 
 			if(myClubMgr.placementMatch.matchInfo.isPlacemnetMatch)
+			{
 				sceneProtocol.OnSend_R_VERSUS_PLACEMENT_MATCH_END(VersusType.Action);
+				myClubMgr.versus.matchDataMgr.RemoveGameMission();		// its game's missions end with it (no result box shows them)
+			}
 		}
 		else
 		{

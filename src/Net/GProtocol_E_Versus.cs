@@ -73,7 +73,6 @@ namespace Net
 
             Match.DataManager dataMgr = myClubMgr.versus.matchDataMgr;
             dataMgr.SetModuleType(PlayModuleType.NetPlay);
-            dataMgr.RemoveGameMission();        // a match server's game: the placement game's missions stay out of it
             // The play module is set to NetPlay before the team data is read and applied.
             myClubMgr.versus.OnStatus((MatchStatus)status);
             //////////////////////////////////////////////////////////////

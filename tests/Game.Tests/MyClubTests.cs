@@ -273,12 +273,14 @@ public class MyClubTests
 			MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI).OnClickClose();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "action placement start");
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
-			PlayedShort();
-			scene = AppScene.scene;
-			// Played, it had its in-game missions (the versus' four-inning rows: three to bat, three to field).
+			// Played, it has its in-game missions (the versus' four-inning rows: three to bat, three to field).
+			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
 			var missions = myClubMgr.versus.matchDataMgr.gameMission;
 			Assert.Equal(new[] { 3, 3 }, new[] { missions.GetInGameMissions(false).Count, missions.GetInGameMissions(true).Count });
+			PlayedShort();
+			scene = AppScene.scene;
 			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action) == 1, "action placement recorded");
+			Assert.False(missions.isUseMission);		// they end with its game, kept from the versus games that follow
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "action lobby again");
 			Settle();
@@ -298,7 +300,6 @@ public class MyClubTests
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 			scene = AppScene.scene;
 			FramesUntil(() => !net.IsConnected(SERVER_TYPE.ASERVER), "the match server's result");
-			Assert.False(missions.isUseMission);		// the placement game's missions stayed out of it
 			score = myClubMgr.versus.matchDataMgr.gameResult;
 			mine = made.IsHome() ? score.homeScore : score.awayScore; theirs = made.IsHome() ? score.awayScore : score.homeScore;
 			Assert.Equal(point + (mine > theirs ? 3 : mine == theirs ? 1 : 0), myClubMgr.versus.action.curRank.winPoint);
