@@ -231,6 +231,11 @@ public class MyClubTests
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "matched");
 			Settle();
 			Assert.False(MessageBoxUI.main.isActive);		// leaving the lobby with the match made cancels no queue
+			// A cancel once the match is made is refused: the box tells the failure's code.
+			scene.sceneProtocol.OnSend_R_VERSUS_Q_CANCEL(VersusType.Highlight);
+			Settle();
+			Assert.Contains(MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>(true), t => t.text.Contains(Net.Result.FAIL_BEGIN.ToString()));
+			MessageBoxUI.main.OnOk();
 			MyClub.VersusMatchInfo made = myClubMgr.versus.highlight.matchInfo;
 			Assert.Equal("Rival", made.IsHome() ? made.awayTeam.name : made.homeTeam.name);
 			// Played in highlight in the match scene (made short as above), it goes back to the
@@ -268,9 +273,14 @@ public class MyClubTests
 			MainUI.GetUI<MyClubVersusPlacementMatchBoxUI>(UI.MyClubVersusPlacementMatchBoxUI).OnClickClose();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "action placement start");
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			// Played, it has its in-game missions (the versus' four-inning rows: three to bat, three to field).
+			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
+			var missions = myClubMgr.versus.matchDataMgr.gameMission;
+			Assert.Equal(new[] { 3, 3 }, new[] { missions.GetInGameMissions(false).Count, missions.GetInGameMissions(true).Count });
 			PlayedShort();
 			scene = AppScene.scene;
 			FramesUntil(() => myClubMgr.placementMatchRec.GetCurrRound(VersusType.Action) == 1, "action placement recorded");
+			Assert.False(missions.isUseMission);		// they end with its game, kept from the versus games that follow
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusAction", "action lobby again");
 			Settle();
@@ -284,6 +294,7 @@ public class MyClubTests
 			MyClub.VersusMatchTeam ours = made.IsHome() ? made.homeTeam : made.awayTeam, rival = made.IsHome() ? made.awayTeam : made.homeTeam;
 			Assert.Equal(("Rival", point), (rival.name, ours.rank.winPoint));
 			int rivalPoint = rival.rank.winPoint;
+			Assert.Equal(0, rivalPoint);		// its highlight match's point is not its action point
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
 			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
 			FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
@@ -380,6 +391,7 @@ public class MyClubTests
 			Settle();
 			MessageBoxUI.main.OnOk();
 			Assert.Contains(me.cards, c => c.playerTID == buyout.pBase.cardTID);
+			Assert.Contains(myClubMgr.roster.GetInvenPlayers(), p => p.cardTID == buyout.pBase.cardTID);	// the club's info after it
 			Assert.Equal((gold - buyout.startPrice, cash - MyClubCommonDefineTBL.GetData(MyClubCommonDefineData.AuctionImmediatelyRecruitValue)), (me.gold, me.cash));
 
 			// h-market: the interest card is kept in the account (the login gives it back).
@@ -539,6 +551,7 @@ public class MyClubTests
 			Settle();
 			TradeResultBoxUI result = MainUI.GetUI<TradeResultBoxUI>(UI.TradeResultBoxUI);
 			Assert.True(result.isActive);
+			Assert.Contains(result.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == PlayerTBL.GetData(myClubMgr.tradeData.tradingCardTID).name);
 			Assert.Equal(gold - myClubMgr.tradeData.GetPrice(), me.gold);
 			result.OnClickRetry();
 			Settle();
