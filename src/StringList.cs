@@ -51,13 +51,16 @@ public class StringList
     }
 
     /// <summary>
-    /// A bad ID throws; a repeated ID keeps the last row.
+    /// A bad ID throws; a repeated ID keeps the last row. A row is one line of the file, so a text's
+    /// line break is written \n in it.
     /// </summary>
     private bool LoadData(TableReader tr)
     {
         string[] buffer;
         while (tr.ReadLine(out buffer))
         {
+            for (int i = 1; i < buffer.Length; ++i)
+                buffer[i] = buffer[i].Replace("\\n", "\n");
             this.dicData[int.Parse(buffer[0])] = buffer;
         }
         tr.Close();

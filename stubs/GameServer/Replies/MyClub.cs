@@ -540,17 +540,18 @@ namespace GameServer
             {
                 scouts[a] = offer = new Dictionary<int, (int, bool)>();
                 foreach (int[] slot in Tables.Rows("MyClubFarmPlayerSlot").Where(r => r[1] == 1))
-                    Scout(offer, slot[0]);
+                    Scout(a, offer, slot[0]);
             }
             return offer;
         }
 
-        /// <summary> A slot's player: a group and kind by their odds, a player of them at random (none when no player fits). </summary>
-        static void Scout(Dictionary<int, (int card, bool bought)> offer, int slot)
+        /// <summary> A slot's player: a group and kind by their odds, a player of them that the club does not hold (its storage takes no second card of a player) at random (none when no player fits). </summary>
+        static void Scout(Account a, Dictionary<int, (int card, bool bought)> offer, int slot)
         {
+            var held = Kept(a).Select(uid => CardOf(a, uid)?.playerTID).ToList();
             foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot).ToList(), r => r[4]))
             {
-                var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3]).ToList();    // card TID, player, group, class, kind
+                var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3] && !held.Contains(r[1])).ToList();    // card TID, player, group, class, kind
                 if (fit.Count > 0) offer[slot] = (fit[random.Next(fit.Count)][0], false);
             }
         }
@@ -578,7 +579,7 @@ namespace GameServer
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
                 return;
             }
-            Scout(offer, slot);
+            Scout(a, offer, slot);
             if (!offer.TryGetValue(slot, out var o))
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND, new Body().I32(Refused));
