@@ -76,10 +76,13 @@ namespace Match
 			return 0f;
 		}
 
-		/// <summary>The play of a pitch may end once the defense's catches, tags and throws are done.</summary>
+		/// <summary>
+		/// The play of a pitch may end once the runners stand on their bases and, where this client
+		/// fields, the defense's catches, tags and throws are done (the engine's turn-end check).
+		/// </summary>
 		protected bool IsEnabledTurnEnd()
 		{
-			return Gong.Mechanism.Instance.DEFENSE_MANAGER.IsEnableTurnEnd();
+			return Gong.Mechanism.Utility.IsEnableTurnEnd();
 		}
 
 		public override void OnEnter(GameStateType state)
@@ -241,7 +244,9 @@ namespace Match
 
 		/// <summary>
 		/// The fielding and running AIs are told who plays each side, as they act only for a side
-		/// this client drives; an AI offense decides its runners' steals on the leads just taken.
+		/// this client drives; the catcher leads the pitch (its kind and spot, which an AI pitcher
+		/// throws; the option change redoes it while the batter waits); an AI offense decides its
+		/// runners' steals on the leads just taken.
 		/// </summary>
 		protected virtual void OnEnterReady2Hit()
 		{
@@ -249,6 +254,7 @@ namespace Match
 			Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(ControlTypeOf(defenseTeam));
 			Module.gameMgr.OnReset();
 			ActState.PlayCheer();
+			gameAct.pitching.CatcherLead();
 
 			gameAct.steal.OnLeadRunner();
 			if (attackTeam.isAI)
@@ -261,14 +267,11 @@ namespace Match
 
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Ready2Hit);
 		}
-		/// <summary>An AI defense chooses its pitch here; a player's pitch comes through the interface.</summary>
+		/// <summary>An AI defense throws the pitch led; a player's pitch comes through the interface.</summary>
 		protected virtual void OnUpdateReady2Hit()
 		{
 			if (defenseTeam.isAI && 100000 > gameInfo.pitchTID)
-			{
-				gameAct.pitching.CatcherLead();
 				gameAct.pitching.OnPitchInfo();
-			}
 		}
 
 		protected virtual void OnEnterThrowRelease() { }
@@ -365,9 +368,10 @@ namespace Match
 		/// <summary>
 		/// An at-bat that ended goes to the batter's and pitcher's records and to the game's situations
 		/// (the result screen's hits, homeruns and strikeouts), as the simulator records its own; a ball
-		/// in play by the base the batter reached (home: a homerun), or an out when the field put him out
-		/// (at the turn's end a batter safe may not have reached his base yet); a
-		/// batter safe while another runner is put out (a fielder's choice) has an at-bat and no hit.
+		/// in play by the base the batter reached (the turn ends once the runners stand on their bases;
+		/// home: a homerun, though the engine scores no batter who runs home himself), or an out when
+		/// the field put him out; a batter safe while another runner is put out (a fielder's choice)
+		/// has an at-bat and no hit.
 		/// </summary>
 		void RecordAtBat()
 		{
@@ -390,7 +394,7 @@ namespace Match
 						GameRecorder.OnSituation(gameInfo.hitResult == HitResult.GroundBall ? GameSituationType.GO : GameSituationType.AO, batter);
 					}
 					else if (AIFunc.GetRunnerCount(RunnerCountType.dead) > 0) { GameRecorder.OnAtBat(batter); GameRecorder.OnSituation(GameSituationType.GO, batter); }
-					else if (runner.isScore) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); }
+					else if (runner.isScore || runner.currentBase == MBaseType.BaseH) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); }
 					else if (runner.currentBase == MBaseType.Base3) { GameRecorder.OnTripleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_3B, batter); }
 					else if (runner.currentBase == MBaseType.Base2) { GameRecorder.OnDoubleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_2B, batter); }
 					else { GameRecorder.OnSingleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT, batter); }

@@ -232,6 +232,13 @@ namespace Match
 
             int score = AIFunc.GetRunnerCount(RunnerCountType.score);
             gameInfo.AddScore(score, InningType.Max);
+            // Each runner home has his run, charged to the pitcher who let him on.
+            for (E_PLAYER_POSITION p = E_PLAYER_POSITION.ePP_BATTER; p <= E_PLAYER_POSITION.ePP_RUNNER_3B; p++)
+            {
+                RunnerAI runner = Gong.Mechanism.Instance.GetRunner(p);
+                if (runner != null && runner.isScore)
+                    GameRecorder.OnRunsSocred(playerMgr.GetPlayer(p));
+            }
             // Runs batted in are credited only when fewer than two runners are out, so a double
             // play gives no RBI.
             if (AIFunc.GetRunnerCount(RunnerCountType.dead) < 2)

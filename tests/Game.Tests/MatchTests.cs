@@ -230,6 +230,88 @@ public class MatchTests
         }
     }
 
+    // J20 watched (J16's watch toggle, the AI at both sides) until a run and an extra-base hit: the
+    // AI's pitches are aimed across the zone, some judged balls (the catcher's lead was never made in
+    // the watch module, a careless pitch was certain: every pitch to the middle); a ball in play ends
+    // once its runners stand on their bases (it ended with the batter on his way, recorded by the
+    // base he had left, and a runner on his way home was taken off without his run), each leg run
+    // from its start (no runner covers 2 m in a frame: a leg's timer ran on from the last); the
+    // batter's hit is recorded by the base it gave him, and each run is the runner's and charged to
+    // the pitcher who let him on (a played game charged none).
+    [Fact]
+    public void AWatchedGamesHitsAreRecordedByTheBaseReachedAndItsRunsChargedToThePitchers()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            var kinds = new[] { BatterRecord.Type.Hit1, BatterRecord.Type.Hit2, BatterRecord.Type.Hit3, BatterRecord.Type.Homerun };
+            var at = new System.Collections.Generic.Dictionary<Gong.Mechanism.RunnerAI, Vector3>();
+            var spots = new System.Collections.Generic.HashSet<Vector2>();
+            int[] before = null;
+            int extraBase = 0, balls = 0;
+            GameStateType last = GameStateType.None;
+            GameManager gm = null;
+            for (int i = 0; i < 20000 && (extraBase == 0 || gm.gameInfo.awayScore + gm.gameInfo.homeScore == 0); i++)
+            {
+                Engine.Frame();
+                gm = Match.Instance.gameMgr;
+                if (gm == null) continue;
+                GameStateType state = gm.GetGameState();
+                if (state == GameStateType.Ready2Hit && gm.curModuleType == PlayModuleType.SinglePlay)
+                    gm.gameInterface.OnViewMode();
+                if (state == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();          // the league's server lets the sides change
+                for (var p = E_PLAYER_POSITION.ePP_BATTER; p <= E_PLAYER_POSITION.ePP_RUNNER_3B; p++)
+                {
+                    var runner = Gong.Mechanism.Instance.GetRunner(p);
+                    if (runner == null || state != GameStateType.Control) continue;
+                    Vector3 now = runner.model.gameObject.transform.position;
+                    if (at.TryGetValue(runner, out Vector3 was))
+                        Assert.True((now - was).magnitude < 2f, $"{p} jumped from {was} to {now}");
+                    at[runner] = now;
+                }
+                if (state == last) continue;
+                last = state;
+                at.Clear();
+                Player batter = gm.attackTeam.curBatter;
+                if (state == GameStateType.ThrowEnd || state == GameStateType.Hit)
+                {
+                    spots.Add(gm.gameInfo.pitchPos);
+                    if (gm.gameInfo.hitResult == HitResult.Ball || gm.gameInfo.hitResult == HitResult.Balls) balls++;
+                }
+                if (state == GameStateType.Control)
+                    before = kinds.Select(k => batter.batterRec.GetRecord(k)).ToArray();
+                if (state == GameStateType.TurnEnd && before != null)
+                {
+                    var runner = Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_BATTER);
+                    HitResult play = gm.gameInfo.hitResult;
+                    if ((play == HitResult.GroundBall || play == HitResult.FlyOut) && !runner.isOut && gm.gameInfo.outCount < 3 && Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.dead) == 0)
+                    {
+                        Assert.NotEqual(Gong.Mechanism.MBaseType.None, runner.currentBase);   // on his base, not on his way
+                        Assert.Equal(runner.currentBase, runner.targetBase);
+                        int reached = (int)runner.currentBase - 1;
+                        Assert.Equal(before.Select((n, k) => n + (k == reached ? 1 : 0)), kinds.Select(k => batter.batterRec.GetRecord(k)));
+                        if (reached > 0) extraBase++;
+                    }
+                    before = null;
+                }
+            }
+            Assert.True(extraBase > 0 && gm.gameInfo.awayScore + gm.gameInfo.homeScore > 0, "a run and an extra-base hit");
+            int ER(TeamRecorder t) => t.playerRecorders.Sum(r => r.pitcherRecord.GetRecord(PitcherRecord.Type.ER));
+            int R(TeamRecorder t) => t.playerRecorders.Sum(r => r.batterRecord.GetRecord(BatterRecord.Type.Runs));
+            Assert.Equal(gm.gameInfo.awayScore, ER(gm.gameRecorder.homeTeam));
+            Assert.Equal(gm.gameInfo.homeScore, ER(gm.gameRecorder.awayTeam));
+            Assert.Equal(gm.gameInfo.awayScore + gm.gameInfo.homeScore, R(gm.gameRecorder.awayTeam) + R(gm.gameRecorder.homeTeam));
+            Rect zone = MatchUtility.strikeZoneSize;
+            Assert.Contains(spots, s => Mathf.Abs(s.x - zone.center.x) > zone.width / 6 || Mathf.Abs(s.y - zone.center.y) > zone.height / 6);   // not only the middle
+            Assert.True(balls > 0);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // Fielding: a fielder who runs the ball to a base not his own takes it over, so there he is
     // expected to tag (the base owner's play) instead of running to it again, zero seconds each time.
     [Fact]
