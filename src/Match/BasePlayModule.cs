@@ -279,29 +279,32 @@ namespace Match
 		protected virtual void OnEnterThrowWait() { }
 		protected virtual void OnUpdateThrowWait() { }
 
-		/// <summary>The pitcher starts his motion.</summary>
+		/// <summary>
+		/// The pitcher starts his motion: the ball's path is laid from the release point (the
+		/// motion's, from its table) to the chosen spot, bent by the pitch's movement; the batter's
+		/// eye follows where it will cross the plate and an AI batter makes up his mind (a
+		/// highlight then forces its replayed swing or take on this pitch's crossing).
+		/// </summary>
 		protected virtual void OnEnterThrowStart()
 		{
 			ActState.OnPitchingStart();
-			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowMotionStart);
-			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.PitcherThrowMotionStart);
-		}
-		/// <summary>
-		/// The ball leaves the pitcher's hand: its path is laid from the release point to the
-		/// chosen spot, bent by the pitch's movement; the batter's eye follows where it will cross
-		/// the plate and an AI batter makes up his mind. A local game counts the pitch (a network
-		/// game's count comes from its server, a highlight's from its simulation).
-		/// </summary>
-		protected virtual void OnEnterThrow()
-		{
-			if (Module.gameMgr.isLocalGame && !Module.gameMgr.isHighlightGame)
-				pitcher.IncPitchCount();
 			BallData ballData = BallDataTBL.GetBallData(gameInfo.pitchTID, true);
 			Vector2 target = gameInfo.pitchPos;
 			ballMgr.BuildSplinePoint(ballData, gameInfo.ballMovement, AIFunc.GetPThrowHandPos(), new Vector3(target.x, target.y, 0f), defenseTeam.isAI);
 			gameAct.batting.CalcAutoTrackingPos(ballMgr.splineZeroPos);
 			if (attackTeam.isAI)
 				gameAct.batting.SetupBattingAI(ballMgr);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowMotionStart);
+			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.PitcherThrowMotionStart);
+		}
+		/// <summary>
+		/// The ball leaves the pitcher's hand on its path. A local game counts the pitch (a network
+		/// game's count comes from its server, a highlight's from its simulation).
+		/// </summary>
+		protected virtual void OnEnterThrow()
+		{
+			if (Module.gameMgr.isLocalGame && !Module.gameMgr.isHighlightGame)
+				pitcher.IncPitchCount();
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.PitcherThrowBall);
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.EnterThrow);
 		}

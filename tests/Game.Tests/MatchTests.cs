@@ -312,6 +312,40 @@ public class MatchTests
         }
     }
 
+    // A league game in highlight (J12's and J13's highlight games): a walk the simulator drew is
+    // replayed as four balls taken (the AI batter made up his mind after the highlight had forced
+    // the take, and swung at the balls for strikes: a replayed half lost its walks).
+    [Fact]
+    public void AHighlightGameReplaysItsWalksAsWalks()
+    {
+        LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
+        try
+        {
+            int walks = 0;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 30000 && walks < 2; i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();
+                var replayed = Match.Instance.matchSimulator.GetSimulationData();
+                if (last == GameStateType.TurnEnd && replayed != null && replayed.situation == GameSituationType.BB)
+                {
+                    Assert.True(gm.gameInfo.hitResult == HitResult.Ball || gm.gameInfo.hitResult == HitResult.Balls, $"a replayed walk's pitch was {gm.gameInfo.hitResult}");
+                    if (gm.gameInfo.hitResult == HitResult.Balls) walks++;
+                }
+            }
+            Assert.Equal(2, walks);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // Fielding: a fielder who runs the ball to a base not his own takes it over, so there he is
     // expected to tag (the base owner's play) instead of running to it again, zero seconds each time.
     [Fact]
@@ -428,7 +462,7 @@ public class MatchTests
     }
 
     /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides. </summary>
-    static void LoadWatchedLeagueGame()
+    static void LoadWatchedLeagueGame(PlayModuleType module = PlayModuleType.SinglePlay)
     {
         TestWorld.Started();
         var leagueMgr = Singleton<LeagueManager>.Inst;
@@ -438,6 +472,7 @@ public class MatchTests
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
         dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
+        dataMgr.SetModuleType(module);
         GameData.OnMatchMode(GameMode.League, GameSubMode.None);
         Engine.ThrowExceptions = true;
         UnityEngine.Random.InitState(5);       // one fixed draw of pitches, swings and plays
