@@ -82,6 +82,9 @@ namespace Match
                     case 0:
                         _careless               =   CalcCarelessPitch(_pitchPos);
                         AdjustPitching( _careless, ref _pitchTID, ref _pitchPos, ref _release );
+                        // The pitch strays from its aim within the pitcher's control (the
+                        // screen's tension ring shows its range).
+                        _pitchPos               +=  MatchUtility.CorrectionPitchPos(_pitchPos);
                         break;
 
 

@@ -230,14 +230,15 @@ public class MatchTests
         }
     }
 
-    // J20 watched (J16's watch toggle, the AI at both sides) until a run and an extra-base hit: the
-    // AI's pitches are aimed across the zone, some judged balls (the catcher's lead was never made in
-    // the watch module, a careless pitch was certain: every pitch to the middle); a ball in play ends
-    // once its runners stand on their bases (it ended with the batter on his way, recorded by the
-    // base he had left, and a runner on his way home was taken off without his run), each leg run
-    // from its start (no runner covers 2 m in a frame: a leg's timer ran on from the last); the
-    // batter's hit is recorded by the base it gave him, and each run is the runner's and charged to
-    // the pitcher who let him on (a played game charged none).
+    // J20 watched (J16's watch toggle, the AI at both sides) until a run, an extra-base hit and 30
+    // pitches: the catcher leads each pitch's kind and spot (the watch module threw the same pitch
+    // to the middle each time), few pitches are careless ones to the middle (each one was), a pitch
+    // strays from its aim by the pitcher's control (the scatter had no caller: no pitch left the
+    // zone), some are judged balls; a ball in play ends once its runners stand on their bases (it
+    // ended with the batter on his way, recorded by the base he had left, and a runner on his way
+    // home was taken off without his run), each leg run from its start (no runner covers 2 m in a
+    // frame: a leg's timer ran on from the last); the batter's hit is recorded by the base it gave
+    // him, and each run is the runner's and charged to the pitcher who let him on (none was).
     [Fact]
     public void AWatchedGamesHitsAreRecordedByTheBaseReachedAndItsRunsChargedToThePitchers()
     {
@@ -246,12 +247,13 @@ public class MatchTests
         {
             var kinds = new[] { BatterRecord.Type.Hit1, BatterRecord.Type.Hit2, BatterRecord.Type.Hit3, BatterRecord.Type.Homerun };
             var at = new System.Collections.Generic.Dictionary<Gong.Mechanism.RunnerAI, Vector3>();
-            var spots = new System.Collections.Generic.HashSet<Vector2>();
+            var pitches = new System.Collections.Generic.List<PitchInfo>();
+            var results = new System.Collections.Generic.List<HitResult>();
             int[] before = null;
-            int extraBase = 0, balls = 0;
+            int extraBase = 0;
             GameStateType last = GameStateType.None;
             GameManager gm = null;
-            for (int i = 0; i < 20000 && (extraBase == 0 || gm.gameInfo.awayScore + gm.gameInfo.homeScore == 0); i++)
+            for (int i = 0; i < 20000 && (extraBase == 0 || gm.gameInfo.awayScore + gm.gameInfo.homeScore == 0 || pitches.Count < 30); i++)
             {
                 Engine.Frame();
                 gm = Match.Instance.gameMgr;
@@ -274,11 +276,10 @@ public class MatchTests
                 last = state;
                 at.Clear();
                 Player batter = gm.attackTeam.curBatter;
-                if (state == GameStateType.ThrowEnd || state == GameStateType.Hit)
-                {
-                    spots.Add(gm.gameInfo.pitchPos);
-                    if (gm.gameInfo.hitResult == HitResult.Ball || gm.gameInfo.hitResult == HitResult.Balls) balls++;
-                }
+                if (state == GameStateType.Throw)
+                    pitches.Add(new PitchInfo { pitchTID = gm.gameInfo.pitchTID, pitchPos = gm.gameInfo.pitchPos, carelessPitch = gm.gameInfo.carelessPitch });
+                if (state == GameStateType.ThrowEnd)
+                    results.Add(gm.gameInfo.hitResult);
                 if (state == GameStateType.Control)
                     before = kinds.Select(k => batter.batterRec.GetRecord(k)).ToArray();
                 if (state == GameStateType.TurnEnd && before != null)
@@ -302,9 +303,10 @@ public class MatchTests
             Assert.Equal(gm.gameInfo.awayScore, ER(gm.gameRecorder.homeTeam));
             Assert.Equal(gm.gameInfo.homeScore, ER(gm.gameRecorder.awayTeam));
             Assert.Equal(gm.gameInfo.awayScore + gm.gameInfo.homeScore, R(gm.gameRecorder.awayTeam) + R(gm.gameRecorder.homeTeam));
-            Rect zone = MatchUtility.strikeZoneSize;
-            Assert.Contains(spots, s => Mathf.Abs(s.x - zone.center.x) > zone.width / 6 || Mathf.Abs(s.y - zone.center.y) > zone.height / 6);   // not only the middle
-            Assert.True(balls > 0);
+            Assert.True(pitches.Select(p => p.pitchTID).Distinct().Count() > 1);
+            Assert.Contains(pitches, p => p.carelessPitch == CarelessPitchType.Max);
+            Assert.Contains(pitches, p => !MatchUtility.strikeZoneSize.Contains(p.pitchPos));
+            Assert.Contains(results, r => r == HitResult.Ball || r == HitResult.Balls);
         }
         finally
         {
