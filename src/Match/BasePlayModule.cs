@@ -97,7 +97,14 @@ namespace Match
 				case GameStateType.WeatherInfo: OnEnterWeatherInfo(); break;
 				case GameStateType.MissionGamePlayInfo: OnEnterMissionGamePlayInfo(); break;
 				case GameStateType.BatterAdmission: OnEnterBatterAdmission(); break;
-				case GameStateType.Ready2Hit: OnEnterReady2Hit(); break;
+				case GameStateType.Ready2Hit:
+					// The fielding and running AIs act only for a side this client drives: they are
+					// told who plays each side before any module's own Ready2Hit (a highlight's
+					// passes no base one).
+					Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(ControlTypeOf(attackTeam));
+					Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(ControlTypeOf(defenseTeam));
+					OnEnterReady2Hit();
+					break;
 				case GameStateType.ThrowRelease: OnEnterThrowRelease(); break;
 				case GameStateType.ThrowWait: OnEnterThrowWait(); break;
 				case GameStateType.ThrowStart: OnEnterThrowStart(); break;
@@ -243,15 +250,12 @@ namespace Match
 		}
 
 		/// <summary>
-		/// The fielding and running AIs are told who plays each side, as they act only for a side
-		/// this client drives; the catcher leads the pitch (its kind and spot, which an AI pitcher
-		/// throws; the option change redoes it while the batter waits); an AI offense decides its
-		/// runners' steals on the leads just taken.
+		/// The catcher leads the pitch (its kind and spot, which an AI pitcher throws; the option
+		/// change redoes it while the batter waits); an AI offense decides its runners' steals on
+		/// the leads just taken.
 		/// </summary>
 		protected virtual void OnEnterReady2Hit()
 		{
-			Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(ControlTypeOf(attackTeam));
-			Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(ControlTypeOf(defenseTeam));
 			Module.gameMgr.OnReset();
 			ActState.PlayCheer();
 			gameAct.pitching.CatcherLead();

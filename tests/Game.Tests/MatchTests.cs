@@ -316,7 +316,9 @@ public class MatchTests
 
     // A league game in highlight (J12's and J13's highlight games): a walk the simulator drew is
     // replayed as four balls taken (the AI batter made up his mind after the highlight had forced
-    // the take, and swung at the balls for strikes: a replayed half lost its walks).
+    // the take, and swung at the balls for strikes: a replayed half lost its walks); a replayed ball
+    // in play is run and fielded by the AIs (nothing told them who played each side in a highlight:
+    // its batters stopped at first, its fielders threw no one out).
     [Fact]
     public void AHighlightGameReplaysItsWalksAsWalks()
     {
@@ -333,6 +335,11 @@ public class MatchTests
                 last = gm.GetGameState();
                 if (last == GameStateType.ChangeInningEnd)
                     GameKeeper.UnPauseInningChange();
+                if (last == GameStateType.Control)
+                {
+                    Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.OffenseControlType);
+                    Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.DefenseControlType);
+                }
                 var replayed = Match.Instance.matchSimulator.GetSimulationData();
                 if (last == GameStateType.TurnEnd && replayed != null && replayed.situation == GameSituationType.BB)
                 {
