@@ -53,8 +53,7 @@ public class GameAlarmUI : UIBase
     // Play
     void Update()
     {
-        // The timer is never reset here, so Time carries over from the previous opening of the
-        // popup.
+        // Time counts from the popup's opening (the open tween turns the timer on, from 0).
         if (delayCheck && delayTimer.Active)
         {
             delayTimer.Time += Time.deltaTime;

@@ -15,8 +15,7 @@ namespace Gong.Mechanism
 
         public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
-            // Each entry re-arms the timer; the elapsed time is not reset here, so a later entry
-            // can fire as soon as its next update.
+            // Each entry re-arms the timer, from 0.
             m_Timer.Active = true;
         }
 

@@ -945,8 +945,8 @@ namespace Gong.Mechanism
 
         private void OnEnterSteal()
         {
-            // The timer is paused while the steal decision is made, then restarted. Its value is
-            // not reset here.
+            // The timer is stopped while the steal decision is made, then turned on again, so the
+            // steal's delay counts from 0.
             timer.Active = false;
 
             isSteal = AIFunc.IsStealScene();
@@ -1520,8 +1520,8 @@ namespace Gong.Mechanism
             timer.Active = true;
         }
         /// <summary>
-        /// The turn lasts time_turn seconds on the timer, then running resumes. The timer's value
-        /// is not reset on entry.
+        /// The turn lasts time_turn seconds on the timer, turned on afresh on entry, then running
+        /// resumes.
         /// </summary>
         private void OnUpdateTurn()
         {

@@ -200,8 +200,8 @@ namespace Gong.Mechanism
         }
 
         /// <summary>
-        /// isForcePlay is not read here. The timer is started but not rewound, so the new path
-        /// continues from the timer's current time.
+        /// isForcePlay is not read here. A stopped timer is started from 0; a running one is left
+        /// running, so the new path continues from the timer's current time.
         /// </summary>
         public void SetPath(RunPathData path, bool isForcePlay = true)
         {

@@ -91,8 +91,8 @@ namespace Gong.Mechanism
         }
 
         /// <summary>
-        /// Faces endPos once, at setup, rather than every frame. isForcePlay is not read. The timer
-        /// is not rewound, so a running timer carries its elapsed time into the new segment.
+        /// Faces endPos once, at setup, rather than every frame. isForcePlay is not read. A stopped
+        /// timer is started from 0; a running one carries its elapsed time into the new segment.
         /// </summary>
         public void SetPath(Vector3 _start, Vector3 _end, float _reachTime, bool isForcePlay = true, bool isLookat = true)
         {
