@@ -230,6 +230,131 @@ public class MatchTests
         }
     }
 
+    // J20 watched (J16's watch toggle, the AI at both sides) until a run, an extra-base hit and 30
+    // pitches: the catcher leads each pitch's kind and spot (the watch module threw the same pitch
+    // to the middle each time), few pitches are careless ones to the middle (each one was), a pitch
+    // strays from its aim by the pitcher's control (the scatter had no caller: no pitch left the
+    // zone), some are judged balls; a ball in play ends once its runners stand on their bases (it
+    // ended with the batter on his way, recorded by the base he had left, and a runner on his way
+    // home was taken off without his run), each leg run from its start (no runner covers 2 m in a
+    // frame: a leg's timer ran on from the last); the batter's hit is recorded by the base it gave
+    // him, and each run is the runner's and charged to the pitcher who let him on (none was).
+    [Fact]
+    public void AWatchedGamesHitsAreRecordedByTheBaseReachedAndItsRunsChargedToThePitchers()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            var kinds = new[] { BatterRecord.Type.Hit1, BatterRecord.Type.Hit2, BatterRecord.Type.Hit3, BatterRecord.Type.Homerun };
+            var at = new System.Collections.Generic.Dictionary<Gong.Mechanism.RunnerAI, Vector3>();
+            var pitches = new System.Collections.Generic.List<PitchInfo>();
+            var results = new System.Collections.Generic.List<HitResult>();
+            int[] before = null;
+            int extraBase = 0;
+            GameStateType last = GameStateType.None;
+            GameManager gm = null;
+            for (int i = 0; i < 20000 && (extraBase == 0 || gm.gameInfo.awayScore + gm.gameInfo.homeScore == 0 || pitches.Count < 30); i++)
+            {
+                Engine.Frame();
+                gm = Match.Instance.gameMgr;
+                if (gm == null) continue;
+                GameStateType state = gm.GetGameState();
+                if (state == GameStateType.Ready2Hit && gm.curModuleType == PlayModuleType.SinglePlay)
+                    gm.gameInterface.OnViewMode();
+                if (state == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();          // the league's server lets the sides change
+                for (var p = E_PLAYER_POSITION.ePP_BATTER; p <= E_PLAYER_POSITION.ePP_RUNNER_3B; p++)
+                {
+                    var runner = Gong.Mechanism.Instance.GetRunner(p);
+                    if (runner == null || state != GameStateType.Control) continue;
+                    Vector3 now = runner.model.gameObject.transform.position;
+                    if (at.TryGetValue(runner, out Vector3 was))
+                        Assert.True((now - was).magnitude < 2f, $"{p} jumped from {was} to {now}");
+                    at[runner] = now;
+                }
+                if (state == last) continue;
+                last = state;
+                at.Clear();
+                Player batter = gm.attackTeam.curBatter;
+                if (state == GameStateType.Throw)
+                    pitches.Add(new PitchInfo { pitchTID = gm.gameInfo.pitchTID, pitchPos = gm.gameInfo.pitchPos, carelessPitch = gm.gameInfo.carelessPitch });
+                if (state == GameStateType.ThrowEnd)
+                    results.Add(gm.gameInfo.hitResult);
+                if (state == GameStateType.Control)
+                    before = kinds.Select(k => batter.batterRec.GetRecord(k)).ToArray();
+                if (state == GameStateType.TurnEnd && before != null)
+                {
+                    var runner = Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_BATTER);
+                    HitResult play = gm.gameInfo.hitResult;
+                    if ((play == HitResult.GroundBall || play == HitResult.FlyOut) && !runner.isOut && gm.gameInfo.outCount < 3 && Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.dead) == 0)
+                    {
+                        Assert.NotEqual(Gong.Mechanism.MBaseType.None, runner.currentBase);   // on his base, not on his way
+                        Assert.Equal(runner.currentBase, runner.targetBase);
+                        int reached = (int)runner.currentBase - 1;
+                        Assert.Equal(before.Select((n, k) => n + (k == reached ? 1 : 0)), kinds.Select(k => batter.batterRec.GetRecord(k)));
+                        if (reached > 0) extraBase++;
+                    }
+                    before = null;
+                }
+            }
+            Assert.True(extraBase > 0 && gm.gameInfo.awayScore + gm.gameInfo.homeScore > 0, "a run and an extra-base hit");
+            int ER(TeamRecorder t) => t.playerRecorders.Sum(r => r.pitcherRecord.GetRecord(PitcherRecord.Type.ER));
+            int R(TeamRecorder t) => t.playerRecorders.Sum(r => r.batterRecord.GetRecord(BatterRecord.Type.Runs));
+            Assert.Equal(gm.gameInfo.awayScore, ER(gm.gameRecorder.homeTeam));
+            Assert.Equal(gm.gameInfo.homeScore, ER(gm.gameRecorder.awayTeam));
+            Assert.Equal(gm.gameInfo.awayScore + gm.gameInfo.homeScore, R(gm.gameRecorder.awayTeam) + R(gm.gameRecorder.homeTeam));
+            Assert.True(pitches.Select(p => p.pitchTID).Distinct().Count() > 1);
+            Assert.Contains(pitches, p => p.carelessPitch == CarelessPitchType.Max);
+            Assert.Contains(pitches, p => !MatchUtility.strikeZoneSize.Contains(p.pitchPos));
+            Assert.Contains(results, r => r == HitResult.Ball || r == HitResult.Balls);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
+    // A league game in highlight (J12's and J13's highlight games): a walk the simulator drew is
+    // replayed as four balls taken (the AI batter made up his mind after the highlight had forced
+    // the take, and swung at the balls for strikes: a replayed half lost its walks); a replayed ball
+    // in play is run and fielded by the AIs (nothing told them who played each side in a highlight:
+    // its batters stopped at first, its fielders threw no one out).
+    [Fact]
+    public void AHighlightGameReplaysItsWalksAsWalks()
+    {
+        LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
+        try
+        {
+            int walks = 0;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 30000 && walks < 2; i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();
+                if (last == GameStateType.Control)
+                {
+                    Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.OffenseControlType);
+                    Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.DefenseControlType);
+                }
+                var replayed = Match.Instance.matchSimulator.GetSimulationData();
+                if (last == GameStateType.TurnEnd && replayed != null && replayed.situation == GameSituationType.BB)
+                {
+                    Assert.True(gm.gameInfo.hitResult == HitResult.Ball || gm.gameInfo.hitResult == HitResult.Balls, $"a replayed walk's pitch was {gm.gameInfo.hitResult}");
+                    if (gm.gameInfo.hitResult == HitResult.Balls) walks++;
+                }
+            }
+            Assert.Equal(2, walks);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // Fielding: a fielder who runs the ball to a base not his own takes it over, so there he is
     // expected to tag (the base owner's play) instead of running to it again, zero seconds each time.
     [Fact]
@@ -346,7 +471,7 @@ public class MatchTests
     }
 
     /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides. </summary>
-    static void LoadWatchedLeagueGame()
+    static void LoadWatchedLeagueGame(PlayModuleType module = PlayModuleType.SinglePlay)
     {
         TestWorld.Started();
         var leagueMgr = Singleton<LeagueManager>.Inst;
@@ -356,6 +481,7 @@ public class MatchTests
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
         dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
+        dataMgr.SetModuleType(module);
         GameData.OnMatchMode(GameMode.League, GameSubMode.None);
         Engine.ThrowExceptions = true;
         UnityEngine.Random.InitState(5);       // one fixed draw of pitches, swings and plays
