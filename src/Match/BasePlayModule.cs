@@ -100,9 +100,10 @@ namespace Match
 				case GameStateType.Ready2Hit:
 					// The fielding and running AIs act only for a side this client drives: they are
 					// told who plays each side before any module's own Ready2Hit (a highlight's
-					// passes no base one).
-					Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(ControlTypeOf(attackTeam));
-					Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(ControlTypeOf(defenseTeam));
+					// passes no base one); the player's side under the auto defense or auto running
+					// option is the AI's there.
+					Gong.Mechanism.Instance.INFO_CONTAINER.SetOffenseControlType(ControlTypeOf(attackTeam, attackTeam.autoBaseRun));
+					Gong.Mechanism.Instance.INFO_CONTAINER.SetDefenseControlType(ControlTypeOf(defenseTeam, defenseTeam.autoDefThrow));
 					OnEnterReady2Hit();
 					break;
 				case GameStateType.ThrowRelease: OnEnterThrowRelease(); break;
@@ -243,10 +244,10 @@ namespace Match
 			}
 		}
 
-		/// <summary>Who plays a side: the AI, this player, or the other client.</summary>
-		static MControlType ControlTypeOf(Team team)
+		/// <summary>Who plays a side: the AI (or the player's side under its auto option), this player, or the other client.</summary>
+		static MControlType ControlTypeOf(Team team, bool isAuto)
 		{
-			return team.isAI ? MControlType.AI : team.isControl ? MControlType.Player : MControlType.Server;
+			return team.isAI || isAuto ? MControlType.AI : team.isControl ? MControlType.Player : MControlType.Server;
 		}
 
 		/// <summary>

@@ -470,8 +470,50 @@ public class MatchTests
         Assert.Contains(row.GetComponentsInChildren<UnityEngine.UI.Text>(true), cell => cell.text == "");
     }
 
-    /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides. </summary>
-    static void LoadWatchedLeagueGame(PlayModuleType module = PlayModuleType.SinglePlay)
+    // J20 with the option box's auto defense and auto running on (OptionUI's toggles), my side at
+    // home: my pitcher's pitches pressed, my fielders field and throw as the AI would, with no
+    // throw control on screen, to the half's third out (the options reached no fielding or
+    // running AI: a fielder held a grounder and the batter was safe).
+    [Fact]
+    public void ThePlayersSideUnderTheAutoOptionsFieldsByItself()
+    {
+        GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
+        GameSetting.UpdateSetting(SettingType.PlayOptionAutoRunning, true);
+        LoadWatchedLeagueGame(PlayModuleType.SinglePlay, true);
+        try
+        {
+            int inPlayOuts = 0, outsBefore = 0;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 20000 && last != GameStateType.ChangeInning; i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (i % 60 == 0 && gm?.GetGameState() == GameStateType.Ready2Hit)
+                    UnityEngine.Object.FindObjectOfType<PitcherControlUI>().OnPitchPress();
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.Control)
+                {
+                    outsBefore = gm.gameInfo.outCount;
+                    Assert.True(gm.defenseTeam.isControl);
+                    Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.DefenseControlType);
+                }
+                if (last == GameStateType.TurnEnd && gm.gameInfo.outCount > outsBefore && gm.gameInfo.hitResult != HitResult.Strike)
+                    inPlayOuts++;
+            }
+            Assert.Equal(GameStateType.ChangeInning, last);
+            Assert.True(inPlayOuts > 0);
+        }
+        finally
+        {
+            UnloadGame();
+            GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+            GameSetting.UpdateSetting(SettingType.PlayOptionAutoRunning, false);
+        }
+    }
+
+    /// <summary> A single-player league game as LeagueScene starts it (the match data, a game loader, league mode, then the scene), watched: the AI plays both sides (my side at home, as the player's, if homePlayed). </summary>
+    static void LoadWatchedLeagueGame(PlayModuleType module = PlayModuleType.SinglePlay, bool homePlayed = false)
     {
         TestWorld.Started();
         var leagueMgr = Singleton<LeagueManager>.Inst;
@@ -479,7 +521,7 @@ public class MatchTests
         DataManager dataMgr = leagueMgr.scheduleMgr.matchDataMgr;
         dataMgr.Initialize();
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101, 0, homePlayed));
         dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
         dataMgr.SetModuleType(module);
         GameData.OnMatchMode(GameMode.League, GameSubMode.None);
