@@ -581,10 +581,16 @@ namespace UnityEngine
                     // An event's listeners added at run time are not serialized: the copy's event is its own, with none.
                     if (v is Events.UnityEventBase && f.GetValue(dst) != null) continue;
                     if (v is Array a && !(v is string) && IsSerialized(f)) v = a.Clone();
-                    // A serialized list is the copy's own too, its elements mapped as an array's (Remap).
-                    else if (IsSerializedList(f, v)) v = Activator.CreateInstance(v.GetType(), v);
+                    // A serialized list is the copy's own too, its elements mapped as an array's (Remap), a plain
+                    // class element copied as a plain field is.
+                    else if (IsSerializedList(f, v))
+                    {
+                        var l = (IList)Activator.CreateInstance(v.GetType(), v);
+                        for (int i = 0; i < l.Count && depth < 10; i++) if (IsPlainValue(l[i])) l[i] = CopyPlain(l[i], depth);
+                        v = l;
+                    }
                     // A serialized plain class is the copy's own, as the engine's serializer makes it (depth as its limit).
-                    else if (IsPlain(f, v) && depth < 10) { object o = MemberwiseCopy.Invoke(v, null); CopyFields(v, o, typeof(object), depth + 1); v = o; }
+                    else if (IsPlain(f, v) && depth < 10) v = CopyPlain(v, depth);
                     f.SetValue(dst, v);
                 }
         }
@@ -593,8 +599,17 @@ namespace UnityEngine
 
         static bool IsSerializedList(FieldInfo f, object v) => v != null && IsSerialized(f) && !f.IsNotSerialized && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>);
 
-        static bool IsPlain(FieldInfo f, object v) => v != null && IsSerialized(f) && !f.IsNotSerialized && v.GetType().IsSerializable && v.GetType().IsClass
+        static bool IsPlain(FieldInfo f, object v) => v != null && IsSerialized(f) && !f.IsNotSerialized && IsPlainValue(v);
+
+        static bool IsPlainValue(object v) => v != null && v.GetType().IsSerializable && v.GetType().IsClass
             && !(v is Object) && !(v is string) && !(v is Array) && !(v is Delegate) && v.GetType().Namespace?.StartsWith("System") != true;
+
+        static object CopyPlain(object v, int depth)
+        {
+            object o = MemberwiseCopy.Invoke(v, null);
+            CopyFields(v, o, typeof(object), depth + 1);
+            return o;
+        }
 
         static readonly MethodInfo MemberwiseCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
@@ -607,8 +622,12 @@ namespace UnityEngine
                     if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (IsPlain(f, v) && depth < 10) Remap(v, map, depth + 1);
                     else if (v is IList list && typeof(Object).IsAssignableFrom(v is Array ? v.GetType().GetElementType() : IsSerializedList(f, v) ? v.GetType().GetGenericArguments()[0] : typeof(object)))
+                    {
                         for (int i = 0; i < list.Count; i++)
                             if (list[i] is Object e && map.TryGetValue(e, out Object ne)) list[i] = ne;
+                    }
+                    else if (IsSerializedList(f, v) && depth < 10)
+                        foreach (object element in (IList)v) if (IsPlainValue(element)) Remap(element, map, depth + 1);
                 }
         }
     }

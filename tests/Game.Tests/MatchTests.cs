@@ -455,19 +455,23 @@ public class MatchTests
         Assert.False(board.IsGameEnd(3));
     }
 
-    // The result's batters' record page: a row cloned from the page's row template, as
-    // MatchResult_RecordUI.AddBatterRecord makes each, writes its own record cells; the template's
-    // (and so the next row's) stay as they were.
+    // The result's record pages: a row cloned from the page's row template, as
+    // MatchResult_RecordUI.AddBatterRecord and AddPitcherRecord make each, writes its own record
+    // cells, a pitcher's figures too (they went into the template's, and so into every later
+    // row's); the template's stay as they were.
     [Fact]
-    public void EachBatterRecordRowWritesItsOwnCells()
+    public void EachRecordRowWritesItsOwnCells()
     {
         var template = Resources.Load<GameObject>("MatchResult_RecordItemUI").AddComponent<MatchResult_RecordItemUI>();
         UnityEngine.UI.Text[] cells = template.GetComponentsInChildren<UnityEngine.UI.Text>(true);
         foreach (var cell in cells) cell.text = "template";
         MatchResult_RecordItemUI row = UnityEngine.Object.Instantiate(template);
         row.SetBatterRecord(new System.Collections.Generic.List<MatchResult_RecordUI.RecordType>(), 0, null, null);
+        MatchResult_RecordItemUI pitcherRow = UnityEngine.Object.Instantiate(template);
+        pitcherRow.SetPitcherRecord(new System.Collections.Generic.List<MatchResult_RecordUI.RecordType>(), 0, PitcherRecord.Type.RecordMax, new PitcherRecord(0, 0, 0));
         Assert.All(cells, cell => Assert.Equal("template", cell.text));
         Assert.Contains(row.GetComponentsInChildren<UnityEngine.UI.Text>(true), cell => cell.text == "");
+        Assert.Contains(pitcherRow.GetComponentsInChildren<UnityEngine.UI.Text>(true), cell => cell.text == "IP");
     }
 
     // J20 with the option box's auto defense and auto running on (OptionUI's toggles), my side at
