@@ -487,6 +487,7 @@ public class MatchTests
         try
         {
             int inPlayOuts = 0, outsBefore = 0;
+            bool inPlay = false;
             GameStateType last = GameStateType.None;
             for (int i = 0; i < 20000 && last != GameStateType.ChangeInning; i++)
             {
@@ -498,12 +499,16 @@ public class MatchTests
                 last = gm.GetGameState();
                 if (last == GameStateType.Control)
                 {
+                    inPlay = true;
                     outsBefore = gm.gameInfo.outCount;
                     Assert.True(gm.defenseTeam.isControl);
                     Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.DefenseControlType);
                 }
-                if (last == GameStateType.TurnEnd && gm.gameInfo.outCount > outsBefore && gm.gameInfo.hitResult != HitResult.Strike)
-                    inPlayOuts++;
+                if (last == GameStateType.TurnEnd)
+                {
+                    if (inPlay && gm.gameInfo.outCount > outsBefore) inPlayOuts++;
+                    inPlay = false;
+                }
             }
             Assert.Equal(GameStateType.ChangeInning, last);
             Assert.True(inPlayOuts > 0);
