@@ -1,6 +1,6 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, R_MISSION_DAILY_RECV_RESET, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
-// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's card packs (R_INVENTORY_ITEM_USE) and the achievements
+// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's items (R_INVENTORY_ITEM_USE) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
 // the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND_LIST, R_FRIEND_SEARCH, R_FRIEND_REQUEST_SEND,
@@ -184,29 +184,35 @@ namespace GameServer
         static int packsOpened;
 
         /// <summary>
-        /// An item of the account used from the inventory (its serial is its TID): a card pack (Item's
-        /// effect type 9) gives its effect value of cards a pack, club cards (PlayerMyClub) at random,
-        /// sent opened (E_CARDPACK_OPEN) before the use's answer; the pack's count goes down.
+        /// An item of the account used from the inventory (its serial is its TID), one whose Item row
+        /// says usable (use method 1), as many as it holds: its count goes down. A card pack (effect
+        /// type 9) gives its effect value of cards a pack, club cards (PlayerMyClub) at random, sent
+        /// opened (E_CARDPACK_OPEN) before the use's answer; any other item is used up and answered
+        /// not opened (the client then tells that it was used).
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_INVENTORY_ITEM_USE)]
         static void ItemUse(Session s, Req req)
         {
             int itemTID = req.I32(), count = req.I32();
             Account a = s.account;
-            int[] item = Tables.Rows("Item").FirstOrDefault(r => r[0] == itemTID);     // TID, name, string, icons, effect type, effect value
-            if (item == null || item[5] != 9 || count <= 0 || !a.items.TryGetValue(itemTID, out long had) || had < count)
+            int[] item = Tables.Rows("Item").FirstOrDefault(r => r[0] == itemTID);     // TID, name, string, icons, effect type, effect value, storage, kind, use method
+            if (item == null || item[9] != 1 || count <= 0 || !a.items.TryGetValue(itemTID, out long had) || had < count)
             {
                 s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.E_STRING_INVAILED));
                 return;
             }
             Take(a, itemTID, count);
+            bool pack = item[5] == 9;
             int[][] clubCards = Tables.Rows("PlayerMyClub");
-            var cards = Enumerable.Range(0, item[6] * count).Select(_ => s.state.AddCard(a, clubCards[random.Next(clubCards.Length)][0])).ToList();
-            var open = new Body().I32(++packsOpened).U8(cards.Count);
-            foreach (Card c in cards) MyClubReplies.NewCard(open, c);
-            s.Send(PROTOCOL_TYPE.E_CARDPACK_OPEN, open);
+            var cards = Enumerable.Range(0, pack ? item[6] * count : 0).Select(_ => s.state.AddCard(a, clubCards[random.Next(clubCards.Length)][0])).ToList();
+            if (pack)
+            {
+                var open = new Body().I32(++packsOpened).U8(cards.Count);
+                foreach (Card c in cards) MyClubReplies.NewCard(open, c);
+                s.Send(PROTOCOL_TYPE.E_CARDPACK_OPEN, open);
+            }
             s.Send(PROTOCOL_TYPE.A_INVENTORY_ITEM_USE, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .I32(itemTID).I32(count).U8(1).I64(cards.Count).I64(0).I64(0).I64(0)                 // opened, no money got
+                .I32(itemTID).I32(count).Bool(pack).I64(cards.Count).I64(0).I64(0).I64(0)             // opened or not, no money got
                 .I32(0).I64(a.myClubTP).I32((int)(had - count)).I64(a.exp)
                 .I64(a.gold).I64(a.cash).I64(a.mileage).I32(a.myClubSP).I64(a.myClubTP));
         }
