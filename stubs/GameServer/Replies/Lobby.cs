@@ -4,7 +4,7 @@
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
 // the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND_LIST, R_FRIEND_SEARCH, R_FRIEND_REQUEST_SEND,
-// R_FRIEND_REQUEST_RECV_CONFIRM, R_FRIEND_REQUEST_RECV_DENY), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
+// R_FRIEND_REQUEST_RECV_CONFIRM, R_FRIEND_REQUEST_RECV_DENY, R_FRIEND_REQUEST_SEND_CANCEL), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -545,19 +545,26 @@ namespace GameServer
 
         /// <summary> Refusing requests got (one, or all listed): each is dropped on both sides. </summary>
         [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_DENY)]
-        static void FriendDeny(Session s, Req req)
+        static void FriendDeny(Session s, Req req) => s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_DENY, DropRequests(s, req, false));
+
+        /// <summary> Cancelling requests sent (one, or all listed): each is dropped on both sides. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_SEND_CANCEL)]
+        static void FriendCancel(Session s, Req req) => s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND_CANCEL, DropRequests(s, req, true));
+
+        /// <summary> The requests listed (a count, then each player and division), sent or got, dropped on both sides: each one dropped with its level. </summary>
+        static Body DropRequests(Session s, Req req, bool sent)
         {
             var f = Friends(s.state, s.account);
-            var denied = new List<int>();
+            var dropped = new List<int>();
             for (int i = req.Byte(); i > 0; i--)
             {
                 int id = req.I32();
                 req.Byte();                                 // division
-                if (f.received.Remove(id)) { friends[id].sent.Remove(s.account.id); denied.Add(id); }
+                if ((sent ? f.sent : f.received).Remove(id)) { (sent ? friends[id].received : friends[id].sent).Remove(s.account.id); dropped.Add(id); }
             }
-            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(denied.Count);
-            foreach (int id in denied) b.I32(id).U8(1);
-            s.Send(PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_DENY, b);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(dropped.Count);
+            foreach (int id in dropped) b.I32(id).U8(1);
+            return b;
         }
 
         /// <summary>
