@@ -19,6 +19,7 @@ public class LoginSeq_PatchComplete : LoginSceneSequenceState
         if (false == AppData.isValid)
             AppData.Initialize();
         Singleton<MyClubManager>.Inst.Initialize();     // its scout slots are the tables' (MyClubFarmPlayerSlot)
+        Singleton<UserInfo>.Inst.masteryMgr.Reset();    // its list is the tables' (UserMasteryList): LoginScene started it before they loaded
 
         sequenceMgr.ChangeState(LoginSequence.SEQ_CONNECT_SERVER);
     }

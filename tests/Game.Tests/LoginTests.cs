@@ -62,6 +62,8 @@ public class LoginTests
             Assert.Equal(GPSDK.getUser().platformUID, account.deviceID);
             Assert.Equal(account.name, Singleton<UserInfo>.Inst.account.accountName);
             Assert.Equal(account.gold, Singleton<UserInfo>.Inst.gameMoney);
+            // The mastery list is built from the tables the login loaded (J10's mastery tab lists its rows).
+            Assert.Equal(UserMasteryListTBL.Inst.lst.Count, Singleton<UserInfo>.Inst.masteryMgr.lstMasteryBase.Count);
         }
         finally
         {
