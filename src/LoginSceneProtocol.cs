@@ -80,7 +80,7 @@ public class LoginSceneProtocol : IProtocol
         if (result.isOK)
             GProtocol.OnSend_R_ACCOUNT_CREATE();
         else
-            sceneUI.SetResultText(result.GetMessage());
+            sceneUI.SetResultText(NameRefusal(result));
     }
 
     void OnRecv_A_ACCOUNT_CREATE(PacketRead reader)
@@ -89,6 +89,13 @@ public class LoginSceneProtocol : IProtocol
         if (result.isOK)
             Singleton<UserInfo>.Inst.isCreate = true;
         else
-            sceneUI.SetResultText(result.GetMessage());
+            sceneUI.SetResultText(NameRefusal(result));
+    }
+
+    /// <summary> A refused name's text, as the name change box shows the same codes. </summary>
+    static string NameRefusal(Result result)
+    {
+        var check = new UserNameChangeBoxUI.SetInfo { returnCode = result.returnCode };
+        return Manage.Utility.GetString(UserNameChangeBoxUI.GetResultStringID(check.nameCheckRes));
     }
 }

@@ -247,6 +247,12 @@ public class UserNameChangeBoxUI : UIBase
 
     private void SetResultText(NameCheck result)
     {
+        UIUtil.SetText(text_Result, GetResultStringID(result));
+    }
+
+    /// <summary>The text of a name check's result (the login's account creation shows it too).</summary>
+    public static int GetResultStringID(NameCheck result)
+    {
         int stringID = 0;
         switch (result)
         {
@@ -260,7 +266,7 @@ public class UserNameChangeBoxUI : UIBase
 
 			case NameCheck.Error: stringID = 928021; break;
 		}
-        UIUtil.SetText(text_Result, stringID);
+        return stringID;
     }
 
     private void SetResultIcon(NameCheck result)

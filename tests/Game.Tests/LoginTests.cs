@@ -81,8 +81,17 @@ public class LoginTests
             RunUntil(() => create.activeSelf);
             Assert.True(create.activeSelf);
 
-            scene.sceneUI.GetComponentsInChildren<InputField>(true).Single().Type("Rookie7");
-            scene.sceneUI.GetComponentsInChildren<Button>(true).Single(b => b.name == "btn_Create").onClick.Invoke();
+            // A name taken is refused with the name box's text for it, and the creation stays.
+            InputField name = create.GetComponentsInChildren<InputField>().Single();
+            Button button = create.GetComponentsInChildren<Button>().Single(b => b.name == "btn_Create");
+            Text refusal = scene.sceneUI.GetComponentsInChildren<Text>().Single(t => t.name == "text_Result");
+            name.Type("Slugger");
+            button.onClick.Invoke();
+            RunUntil(() => refusal.text != "");
+            Assert.Equal(Manage.Utility.GetString(928013), refusal.text);
+
+            name.Type("Rookie7");
+            button.onClick.Invoke();
             RunUntil(() => false);
 
             Assert.Equal("MainMenuScene", Engine.ActiveScene);
