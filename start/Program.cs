@@ -12,7 +12,7 @@
 //   press PATH N      holds the pointer down on the object at that path for N frames, then lifts it
 //                     (a long press; a card's tap is "click PATH", its pointer click)
 //   frames N          runs N frames (30 a second of game time, a millisecond at least each)
-//   quit
+//   quit              (the game's own Application.Quit ends the program too, after its command)
 // Each command's output ends with a line "ok" (or "error ..."), so scripts can drive it.
 using System;
 using System.Collections.Generic;
@@ -82,6 +82,9 @@ static class Program
 				}
 				Engine.FlushDestroys();
 				Console.WriteLine("ok");
+				// The game asked to quit (Application.Quit): the program ends, as a device's player does.
+				if (Application.isQuitting)
+					return 0;
 			}
 			catch (Exception ex)
 			{
@@ -133,7 +136,7 @@ static class Program
 	// A millisecond at least each, as a device's frames take time: the server's replies come in meanwhile.
 	static void Frames(int n)
 	{
-		for (int i = 0; i < n; i++)
+		for (int i = 0; i < n && !Application.isQuitting; i++)
 		{
 			Engine.Frame();
 			System.Threading.Thread.Sleep(1);
