@@ -6,7 +6,7 @@ namespace MyClub
 		public int myActionRank { get; private set; }
 		public int myHighlightRank { get; private set; }
 		public int teamGradeLv { get; private set; }
-		public int myOverall { get { return Singleton<MyClubManager>.Inst.teamOverall; } }
+		public int myOverall { get { return Singleton<MyClubManager>.Inst.mainRosterOverall; } }
 
 		public MainMenu.RankerEx rankers { get; private set; }
 
