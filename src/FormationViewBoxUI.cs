@@ -37,7 +37,7 @@ public class FormationViewBoxUI : UIManager
         {
             return null;
         }
-        FormationViewBoxUI ui = MainUI.ActiveUI<FormationViewBoxUI>(UI.FormationBoxUI, new UIResc("Common", "Roster/FormationViewBoxUI"), 920);
+        FormationViewBoxUI ui = MainUI.ActiveUI<FormationViewBoxUI>(UI.FormationBoxUI, new UIResc("Common", "Roster/FormationViewBoxUI"), 920, true);
         if (null != ui)
         {
             ui.Apply(setInfo);
