@@ -256,6 +256,10 @@ public class MyClubTests
 			scene.sceneMgr.currentObject.subSceneUI.OnClickRecord();
 			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusRecordBoxUI), "record box");
 			Assert.Equal("Rival", Assert.Single(record.teamSeasonRecords).teamInfo.team.name);
+			// Its Top5 tab ranks the versus type's pitchers by the clubs' records (R_VERSUS_PLAYER_PITCHER_TOP_RANK).
+			var recordBox = MainUI.GetUI<MyClubVersusRecordBoxUI>(UI.MyClubVersusRecordBoxUI);
+			recordBox.OnClickTop5(true);
+			FramesUntil(() => recordBox.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == Manage.Utility.GetStringFormat(930295, 1)), "Top5 ranked");
 
 			// The action lobby offers the inning kinds of its type.
 			MyClubVersusRecordBoxUI.Close();

@@ -2,7 +2,7 @@
 // club that the stand-in holds (the search widens over the club's grade's sections,
 // MyClubVersusGradePoint, at each ask; an action match is played on the match server's stand-in,
 // EventMode.Match.cs), the matches' ends (both clubs' records, points and ranks), and the match
-// history pages of the record box; the clubs' rank by point. Each is written in the order
+// history pages of the record box and its Top5 players by their records; the clubs' rank by point. Each is written in the order
 // Net.GProtocol's OnRecv_A_VERSUS_* and OnRecv_E_MATCH_* read it.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ namespace GameServer
     static partial class MyClubReplies
     {
         const int Action = 3, Highlight = 4;      // MyClub.VersusType
-        const int RecentMax = 5, HistoryPage = 10;
+        const int RecentMax = 5, HistoryPage = 10, TopRankPage = 5;
         const int VersusMatching = 3;       // E_MATCH_MATCHING's kind: a club versus match
 
         /// <summary> A versus match of a club: its opponent, its field (0 away, 1 home), the scores, its result (Match.MatchResult: 0 win, 1 lose, 2 draw), the point it gained, and when it was played. </summary>
@@ -268,6 +268,55 @@ namespace GameServer
             EventModeReplies.SendResult(s, EventModeReplies.Played(m, a, result == 0)
                 .I32(v.point).I32(v.point).I32(v.point).I32(Points(a, Action))
                 .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).I64(0).U8(0));     // result, all-inning and record rewards, extra; no missions
+        }
+
+        /// <summary>
+        /// A player's figure of a Top5 record (the record box's filter: a pitcher's ERA, strikeouts,
+        /// hits by batters faced and quality starts; a batter's AVG, homeruns, OBP and RBI) from his
+        /// versus record (PitcherRecord.Type, BatterRecord.Type order) as the client's RecordCalc
+        /// counts it, none where its count is 0, and whether less is better. The client reads the
+        /// figure as an int: a rate goes without its point (ERA in hundredths, averages in thousandths).
+        /// </summary>
+        static (double? value, bool lower) TopFigure(bool pitcher, int recordType, int[] r)
+        {
+            int ab = Math.Max(0, r[1] - r[2] - r[10] - r[11]), hits = r[3] + r[4] + r[5] + r[6], on = ab + r[10] + r[11] + r[2];
+            switch (pitcher ? recordType : recordType + 4)
+            {
+                case 0: return (r[1] > 0 ? r[9] * 2700.0 / r[1] : null, true);
+                case 1: return (r[10], false);
+                case 2: return (r[5] > 0 ? r[7] * 1000.0 / r[5] : null, true);
+                case 3: return (r[13], false);
+                case 4: return (ab > 0 ? hits * 1000.0 / ab : null, false);
+                case 5: return (r[6], false);
+                case 6: return (on > 0 ? (hits + r[10] + r[11]) * 1000.0 / on : null, false);
+                default: return (r[7], false);
+            }
+        }
+
+        [Handles(PROTOCOL_TYPE.R_VERSUS_PLAYER_PITCHER_TOP_RANK)]
+        static void PitcherTopRank(Session s, Req req) => TopRank(s, req, true);
+
+        [Handles(PROTOCOL_TYPE.R_VERSUS_PLAYER_BATTER_TOP_RANK)]
+        static void BatterTopRank(Session s, Req req) => TopRank(s, req, false);
+
+        /// <summary>
+        /// A page of a versus type's best pitchers or batters by a record, over every club's players'
+        /// records (TopFigure), best first: each one's club, rank, club name, card, team group,
+        /// emblem and figure.
+        /// </summary>
+        static void TopRank(Session s, Req req, bool pitcher)
+        {
+            int type = req.Byte(), recordType = req.Byte(), page = Math.Max(1, req.I32());
+            var ranked = s.state.accounts.Where(x => x.myClubCreated)
+                .SelectMany(t => (pitcher ? VersusOf(t, type).pitchers : VersusOf(t, type).batters)
+                    .Select(r => (t, card: CardOf(t, r.Key), f: TopFigure(pitcher, recordType, r.Value))))
+                .Where(x => x.card != null && x.f.value != null).OrderBy(x => x.f.lower ? x.f.value : -x.f.value)
+                .Skip((page - 1) * TopRankPage).Take(TopRankPage).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(type).U8(recordType).I32(page).U8(ranked.Count);
+            int rank = (page - 1) * TopRankPage;
+            foreach (var (t, card, f) in ranked)
+                b.I32(t.id).I32(++rank).Str(t.name).I32(card.playerTID).U8(ClubOf(t).teamGroup).I32(t.emblemTID).I32((int)Math.Round(f.value.Value));
+            s.Send(pitcher ? PROTOCOL_TYPE.A_VERSUS_PLAYER_PITCHER_TOP_RANK : PROTOCOL_TYPE.A_VERSUS_PLAYER_BATTER_TOP_RANK, b);
         }
 
         /// <summary> A page of the club's matches of a versus type, the latest first; the last page says so in its code. </summary>
