@@ -545,10 +545,10 @@ namespace GameServer
             return offer;
         }
 
-        /// <summary> A slot's player: a group and kind by their odds, a player of them that the club does not hold (its storage takes no second card of a player) at random (none when no player fits). </summary>
+        /// <summary> A slot's player: a group and kind by their odds, a player of them that the club does not hold (in its lineup, storage or inventory, or as its trade's card waiting) at random (none when no player fits). </summary>
         static void Scout(Account a, Dictionary<int, (int card, bool bought)> offer, int slot)
         {
-            var held = Kept(a).Select(uid => CardOf(a, uid)?.playerTID).ToList();
+            var held = a.cards.Select(c => c.playerTID).Append(TradeOf(a).card).Select(tid => Tables.Rows("Player").FirstOrDefault(r => r[0] == tid)?[1]).ToList();
             foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot).ToList(), r => r[4]))
             {
                 var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3] && !held.Contains(r[1])).ToList();    // card TID, player, group, class, kind
@@ -608,19 +608,19 @@ namespace GameServer
                 .I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
         }
 
-        /// <summary> The staff of the asked type and grade (MyClubStaff), paid in gold, for its time. </summary>
+        /// <summary> The staff of the asked type and grade (MyClubStaff), paid in its money, for its time. </summary>
         [Handles(PROTOCOL_TYPE.R_MYCLUB_STAFF_RECRUIT)]
         static void StaffRecruit(Session s, Req req)
         {
             int type = req.Byte(), grade = req.Byte();
             Account a = s.account;
-            int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money (item TID: 1 gold, 2 cash), price, seconds
-            if (staff == null || a.Money(staff[3] - 1) < staff[4])
+            int[] staff = Tables.Rows("MyClubStaff").FirstOrDefault(r => r[1] == type && r[2] == grade);    // TID, type, grade, money type, price, seconds
+            if (staff == null || a.Money(staff[3]) < staff[4])
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32(Refused));
                 return;
             }
-            a.Money(staff[3] - 1) -= staff[4];
+            a.Money(staff[3]) -= staff[4];
             Hire(a, type, staff[0], staff[5]);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(staff[0]).U8(0).I32(staff[5]).I32(0).I32(0).I64(a.gold).I64(a.cash));
