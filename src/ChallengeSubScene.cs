@@ -34,8 +34,8 @@ public class ChallengeSubScene : TSceneManager<ChallengeSubScene.Type>.IScene
     public virtual void Enter() { }
     public virtual void Execute() { }
     public virtual void Exit() { }
-    /// <summary>The back key in this part; true when it was handled.</summary>
-    public virtual bool Back() { return false; }
+    /// <summary>The back key in this part; true when it was handled. A part that adds none goes back to the part it came from (the lobby).</summary>
+    public virtual bool Back() { return scene.sceneMgr.Return(); }
     /// <summary>Refreshes what changed while the part was open (play counts, points).</summary>
     public virtual void Adjust() { }
 
