@@ -14,6 +14,7 @@ namespace GameServer
         static readonly Dictionary<int, HashSet<int>> cleared = new Dictionary<int, HashSet<int>>();
 
         const int Daily = 1, Weekly = 2;    // Challenge.Mode
+        const int AllUser = 2;              // Challenge.Achievement
 
         // The weekly tie-break of each account: its plays this week, the difficulty it has reached
         // and the one its running match started at, and its points this week.
@@ -28,6 +29,16 @@ namespace GameServer
             if (!File.Exists(Tables.PathOf("ChallengeContentList"))) return new List<int>();
             return Tables.Cells("ChallengeContentList").Where(c => c.Length > 1 && int.Parse(c[1]) == mode).Select(c => int.Parse(c[0])).ToList();
         }
+
+        /// <summary>The week's content: the table's first weekly one.</summary>
+        static int WeekContent() => Contents(Weekly).FirstOrDefault();
+
+        /// <summary>
+        /// The week's achievement schedule, the first of ChallengeAchievementReward (scheduleTID,
+        /// kind, group, count, rewards), and the kind of record its all-user achievement counts.
+        /// </summary>
+        static int Schedule() => File.Exists(Tables.PathOf("ChallengeAchievementReward")) ? Tables.Rows("ChallengeAchievementReward")[0][0] : 0;
+        static int Kind() => Schedule() == 0 ? 0 : Tables.Rows("ChallengeAchievementReward").First(r => r[0] == Schedule() && r[2] == AllUser)[1];
 
         /// <summary>The plays a week earns points for (CHALLENGE_WEEKLY_GET_CP_PLAY_COUNT, the second cell of the common define).</summary>
         static int WeeklyPlays() => Tables.Rows("ChallengeCommonDefine")[0][1];
@@ -63,23 +74,23 @@ namespace GameServer
         static void Lobby(Session s, Req req)
         {
             cleared.TryGetValue(s.account.id, out HashSet<int> done);
-            List<int> daily = Contents(Daily), weekly = Contents(Weekly);
+            List<int> daily = Contents(Daily);
             Week week = WeekOf(s.account);
-            // The week's content is the table's first weekly one; no all-user achievement runs.
-            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(0).I32(s.account.challengePoint)
-                .I32(weekly.FirstOrDefault()).I32(weekly.Count > 0 ? WeekLeft() : 0).I32(week.points).I32(0)
+            // The all-user achievement: the points all accounts earned this week.
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(Schedule()).I32(s.account.challengePoint)
+                .I32(WeekContent()).I32(WeekContent() > 0 ? WeekLeft() : 0).I32(week.points).I32(s.state.accounts.Sum(a => WeekOf(a).points))
                 .I32(week.plays).I32(WeeklyPlays()).U8(daily.Count);
             foreach (int tid in daily) body.I32(tid).Bool(done != null && done.Contains(tid));
             body.U8(0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_LOBBY_ENTER, body);
         }
 
-        /// <summary>The main menu's challenge page: no weekly schedule running, and the five accounts with the most challenge points.</summary>
+        /// <summary>The main menu's challenge page: the week's schedule and content, the account's points this week, and the five accounts with the most challenge points.</summary>
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_MAIN_ENTER)]
         static void MainEnter(Session s, Req req)
         {
             List<Account> top = s.state.accounts.OrderByDescending(a => a.challengePoint).Take(5).ToList();
-            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(0).I32(0).I32(top.IndexOf(s.account) + 1).I32(0).U8(top.Count);
+            Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(Schedule()).I32(WeekContent()).I32(top.IndexOf(s.account) + 1).I32(WeekOf(s.account).points).U8(top.Count);
             for (int i = 0; i < top.Count; i++) body.I32(top[i].id).I32(i + 1).Str(top[i].name);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_MAIN_ENTER, body);
         }
@@ -168,8 +179,9 @@ namespace GameServer
             if (reached != null && earns) LobbyReplies.Give(s.account, reached[2], reached[3]);
 
             int[] reward = reached != null && earns ? reached : new int[4];
+            // The achievement: the week's kind of record and what the match recorded of it.
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(week.reached).I32(contentTID)
-                .I32(reward[0]).I32(records.Where(r => r.type == reward[0]).Sum(r => r.value)).I32(reward[2]).I32(reward[3]).U8(records.Count);
+                .I32(Kind()).I32(records.Where(r => r.type == Kind()).Sum(r => r.value)).I32(reward[2]).I32(reward[3]).U8(records.Count);
             foreach (var r in records) body.I32(r.type).I32(r.value).I32(earns ? Earned(rewards, r) : 0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_END, body);
         }
