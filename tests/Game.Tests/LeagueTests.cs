@@ -258,7 +258,8 @@ public class LeagueTests
 
 	// The auto player's rule: each game of a run needs a quick ticket; when they run out it
 	// stops before the next game starts, on that round's match page. (With one ticket the popup
-	// has no count step: its OK asks for as many games as the count allows.)
+	// has no count step: its OK asks for as many games as the count allows.) The next ticket's
+	// game starts with the starters the page names.
 	[Fact]
 	public void TheAutoPlayerStopsWhenTheQuickTicketsRunOut()
 	{
@@ -274,6 +275,17 @@ public class LeagueTests
 			Assert.Equal(3, leagueMgr.scheduleMgr.roundNumber);
 			Assert.Equal(new[] { 1, 2, 1 }, new[] { 101, 102, 103 }.Select(t => leagueMgr.teamMgr.FindTeam(t).rankInfo.gameCount));
 			Assert.Null(Singleton<ItemManager>.Inst.GetItemByUID(21));
+
+			// Round 3's game starts with the starters its page names: each side's turn of its
+			// rotation by the games it has played (slot 1 here).
+			MatchPlay match = leagueMgr.scheduleMgr.GetUserMatchPlay();
+			int[] named = new[] { match.matchInfo.awayTeamID, match.matchInfo.homeTeamID }.Select(t => leagueMgr.teamMgr.FindTeam(t))
+				.Select(t => t.teamRoster.FindCardByLineupIndex(t.starter, true).cardUID).ToArray();
+			Tickets(game, 1);
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			OkInPopup(2000);
+			Match.TeamManager teams = leagueMgr.scheduleMgr.matchDataMgr.teamMgr;
+			Assert.Equal(named, new[] { teams.awayTeam.startPitcherUID, teams.homeTeam.startPitcherUID });
 		}
 		finally
 		{

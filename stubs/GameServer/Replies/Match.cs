@@ -35,6 +35,9 @@ namespace GameServer
             s.Send(reply, body);
         }
 
+        /// <summary>The starter's pitcher slot of a team that has played the games: its rotation of five starters turns a game at a time (LeagueSeason.Team.starter).</summary>
+        internal static int Starter(int games) => games % 5;
+
         /// <summary>A player's pitcher and batter slots in a game's team: a pitcher's position and order as a pitcher, a batter's as a batter.</summary>
         internal static Body Slots(Body b, int position, int order)
         {
