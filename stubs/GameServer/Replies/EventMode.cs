@@ -29,6 +29,7 @@ namespace GameServer
             public readonly List<Member> members = new List<Member>();
             public readonly List<Game> games = new List<Game>();
             public readonly Dictionary<int, System.DateTime> roundStarts = new Dictionary<int, System.DateTime>();
+            public readonly System.DateTime made = System.DateTime.Now;
             // The entry option (ChampionshipEntryOption: tID, entryMin, entryMax, maxRound, align).
             public int[] Entry => Tables.Rows("ChampionshipEntryOption").First(r => r[0] == entry);
             // The cost option (ChampionshipCostOption: tID, guestCostType (MoneyType: 0 gold, 1 cash), guestCost, align).
@@ -126,8 +127,12 @@ namespace GameServer
         {
             return body.I32(r.id).U8(Custom).U8(r.state).Str(r.name).Bool(r.password > 0).I32(r.password).I32(r.round).I32(r.members.Count)
                 .I32(r.manager.id).U8(0).Str(r.manager.name).I32(r.manager.emblemTID).I32(r.manager.skinTID).I64(r.manager.exp)
-                .I32(r.inning).I32(r.entry).I32(r.cost).I32(r.playerType).I32(0);
+                .I32(r.inning).I32(r.entry).I32(r.cost).I32(r.playerType).I32(RecruitLeft(r));
         }
+
+        /// <summary>A waiting room's seconds left of its recruiting (ChampionshipDefine's ChampionshipRecruitTime, minutes, from the room's making), else 0.</summary>
+        static int RecruitLeft(Room r) =>
+            r.state != Wait ? 0 : System.Math.Max(0, Tables.Rows("ChampionshipDefine")[8][0] * 60 - (int)(System.DateTime.Now - r.made).TotalSeconds);
 
         /// <summary>A room's info and members, to enter it: a secret room's PIN must be the one sent.</summary>
         [Handles(PROTOCOL_TYPE.R_CHAMP_JOININFO)]
