@@ -149,6 +149,17 @@ public class SeasonSceneTests
         Assert.True(done(), what);
     }
 
+    // The round's game started from its page, played (the match select box's first choice): the match scene loads.
+    static void StartPlayed(dynamic scene)
+    {
+        UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+        scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+        var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
+        box.OnClick_Action();
+        box.OnClickOK();
+        FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
+    }
+
     // J12: a new login loads the season where the server has it: the round after the one reported,
     // and the games reported, their results in the schedule and counted in the standings.
     [SkippableFact]
@@ -182,6 +193,15 @@ public class SeasonSceneTests
             Assert.True(first.isMatchEnd);
             Assert.Equal((0, 3), (first.awayTeamScore, first.homeTeamScore));
             Assert.Equal(1, season.teamMgr.FindTeam(101).rankInfo.winCount);
+            // Round 2, a break day, passes at its start; round 3's page names each side's starter, its
+            // rotation a slot on for each game played (the club's 투수1-1, 103's second too), and its game
+            // starts with them.
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            StartPlayed(scene);
+            var match = season.scheduleMgr.matchDataMgr.teamMgr;
+            int[] named = new[] { 103, 101 }.Select(t => season.teamMgr.FindTeam(t)).Select(t => t.teamRoster.FindCardByLineupIndex(t.starter, true).cardTID).ToArray();
+            Assert.Equal(new[] { 10311, 10111 }, named);
+            Assert.Equal(named, new[] { match.homeTeam, match.awayTeam }.Select(t => t.startPitcher.cardTID));
         }
         finally
         {
@@ -222,12 +242,7 @@ public class SeasonSceneTests
             // scene, made short (TestWorld.ShortGame: the club at home scores in the bottom of the
             // 9th); its end goes back to the club, which reports the round and shows the result, the
             // club's win counted.
-            UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
-            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
-            var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
-            box.OnClick_Action();
-            box.OnClickOK();
-            FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
+            StartPlayed(scene);
             // A game played has its in-game missions, made at its start from the season's rows of
             // the mission table (nine innings: five to bat, five to field) and kept in the local
             // database for its resume.
@@ -268,7 +283,7 @@ public class SeasonSceneTests
             // season's highlight streak), the break day of round 5 on the way, to the last game's
             // result, where the pennant race is over.
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
-            box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);       // the club scene's, made again
+            var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);       // the club scene's, made again
             box.OnClick_Highlight();
             box.OnClickOK();
             var slider = box.GetComponentInChildren<UnityEngine.UI.Slider>(true);

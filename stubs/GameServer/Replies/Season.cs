@@ -94,7 +94,7 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
                 .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
                 .I32(0).I32(0).I32(0).I32(0).I32(itemUID).I32(0)                        // staff, the item used
-                .I32(away).I32(home).U8(0).U8(0);
+                .I32(away).I32(home).U8(Starter(season, away)).U8(Starter(season, home));
             foreach (int team in new[] { away, home })
             {
                 if (team == season.teamTID)
@@ -111,6 +111,15 @@ namespace GameServer
             b.U8(0).U8(0);                                                              // staff of each team
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
         }
+
+        /// <summary>
+        /// A team's starter (its pitchers' slot) in the round's game: the rotation of its five starters turned
+        /// a slot each game it played in the rounds before (LeagueSeason.Team.starter, which the round page names).
+        /// </summary>
+        static int Starter(Season season, int team) =>
+            Schedule(season.level).Count(r => r[0] < season.round && (r[2] == team || r[3] == team)) % Starters;
+
+        const int Starters = 5;
 
         /// <summary> A player of a game's team (the match player list): card, player, exp, training count, stamina, fatigue, condition, the pitcher's and the batter's position and order, the 21 training slots, three attributes. </summary>
         internal static Body MatchPlayer(Body b, int card, int player, int exp, int training, int condition, int position, int order, IEnumerable<int> slots)
