@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Builds the rosters of the computer's and the tables' teams: every row of a team's lineup table
-/// becomes a lineup card at its lineup index and position, numbered 1, 2, ... within the roster.
+/// becomes a lineup card at its lineup index and position, numbered 1, 2, ... within the roster (a
+/// season's computer team's cards by their player, as its match team's cards and the server's are).
 /// </summary>
 public static class RosterFactory
 {
@@ -23,7 +24,7 @@ public static class RosterFactory
 		if (null == rows) return null;
 		Roster roster = new Roster();
 		foreach (var row in rows)
-			Add(roster, row.cardTID, row.lineupIndex, row.position, row.conditionTID);
+			Add(roster, row.cardTID, row.lineupIndex, row.position, row.conditionTID, row.cardTID);
 		return roster;
 	}
 
@@ -80,9 +81,9 @@ public static class RosterFactory
 		return roster;
 	}
 
-	static void Add(Roster roster, int cardTID, int lineupIndex, int position, int conditionTID)
+	static void Add(Roster roster, int cardTID, int lineupIndex, int position, int conditionTID, int cardUID = 0)
 	{
-		PlayerBase card = roster.BuildToLineup(roster.GetPlayers().Count + 1, cardTID, lineupIndex, (PlayerPosition)position);
+		PlayerBase card = roster.BuildToLineup(0 < cardUID ? cardUID : roster.GetPlayers().Count + 1, cardTID, lineupIndex, (PlayerPosition)position);
 		if (null != card && 0 < conditionTID)
 			Manage.Utility.SetPlayerBaseCondition(ref card, conditionTID);
 	}

@@ -181,7 +181,7 @@ public class SeasonSceneTests
             }
             Send(server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
             Send(server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
-            Send(server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); });
+            Send(server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[6]); });
             Send(server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
 
             dynamic scene = MyClubTests.ClubScene("MainMenu");
@@ -312,6 +312,24 @@ public class SeasonSceneTests
             var standings = (Dictionary<int, int[]>)served.GetType().GetField("teams").GetValue(served);
             Assert.Equal(new[] { club.winCount, club.drawCount, club.loseCount }, standings[season.userTeamTID]);
             Assert.True(club.ranking > 0);
+            // A new login (the program's state gone, the server's kept) loads the season's records as its
+            // games' turns reported them: the club's totals and each of its players' records.
+            static string Records(TeamRecordInfo t) => string.Join(" ", t.pitcherRecords.Select(r => r.uniqueID + ":" + string.Join(",", Enumerable.Range(0, 18).Select(i => r[i])))
+                .Concat(t.batterRecords.Select(r => r.uniqueID + ":" + string.Join(",", Enumerable.Range(0, 15).Select(i => r[i])))).OrderBy(r => r));
+            string kept = Records(clubTeam.recordInfo);
+            var (avg, era) = (clubTeam.recordInfo.totalRecord.batterRecords.AVG, clubTeam.recordInfo.totalRecord.pitcherRecords.ERA);
+            var state = game.state;
+            game.Stop();
+            TestWorld.Reset();
+            game = TestWorld.LoggedIn(state, GameGlobal.GetDeviceID());
+            Singleton<MyClubManager>.Inst.SetCreate(MyClub.CreateState.WasCreated);
+            scene = MyClubTests.ClubScene("MainMenu");
+            season = Singleton<MyClubManager>.Inst.season;
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the pennant race's result, loaded");
+            clubTeam = season.teamMgr.FindTeam(season.userTeamTID);
+            Assert.Equal(kept, Records(clubTeam.recordInfo));
+            Assert.Equal((avg, era), (clubTeam.recordInfo.totalRecord.batterRecords.AVG, clubTeam.recordInfo.totalRecord.pitcherRecords.ERA));
             // The pennant race's result page asks for its reward, and the series result page opens; its
             // next step finishes the season.
             ((System.Action)scene.sceneMgr.currentObject.subSceneUI.onResultNext)();

@@ -147,7 +147,7 @@ namespace GameServer
         }
 
         /// <summary> Players' records: how many, then each card and its values (as many as a pitcher's record has). </summary>
-        static Body Records(Body b, Dictionary<int, int[]> records)
+        internal static Body Records(Body b, Dictionary<int, int[]> records)
         {
             b.U8(records.Count);
             foreach (var (card, values) in records)

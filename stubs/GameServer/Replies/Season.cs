@@ -1,7 +1,7 @@
 // Replies of my club's season (J12): start a season at a level with the club's team, its info
-// (series, round, the user's team), the teams' standings, the team records and the round results,
-// a round's game started and ended (the club's game and the other games reported counted), the
-// pennant race's reward and the season's end,
+// (series, round, the user's team), the teams' standings, the records its games reported and the
+// round results, a round's game started and ended (the club's game and the other games reported
+// counted), the pennant race's reward and the season's end,
 // and the season's play info (the season in play and each level's seasons played and won, which open
 // the levels), each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is
 // the season level's schedule file (SeasonSpec), as the client builds it.
@@ -23,6 +23,8 @@ namespace GameServer
             public Dictionary<int, int[]> teams = new Dictionary<int, int[]>();
             /// <summary> The games counted, as the round results give them back: round, away team, away and home runs, their starters. </summary>
             public List<int[]> played = new List<int[]>();
+            /// <summary> The players' records (PitcherRecord's, BatterRecord's values, games first) by team, pitching or batting, card: the season's, and the game in play's as its turn ends report them. </summary>
+            public Dictionary<(int team, bool batting, int card), int[]> records = new Dictionary<(int, bool, int), int[]>(), game;
         }
 
         static readonly Dictionary<int, Season> seasons = new Dictionary<int, Season>();
@@ -70,14 +72,37 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_TEAM, b);
         }
 
+        /// <summary>
+        /// The season's records as the club's games reported them: the club's wins, losses and draws, its
+        /// pitching and batting totals; each team's pitching totals, then its batting totals; the players'
+        /// pitching, then their batting records, by the card the client's season rosters hold (the club's own
+        /// cards it still has).
+        /// </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_INFO_RECORD)]
         static void InfoRecord(Session s, Req req)
         {
-            int[] wdl = SeasonOf(s).teams[SeasonOf(s).teamTID];
+            Season season = SeasonOf(s);
+            int[] wdl = season.teams[season.teamTID];
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(wdl[0]).I32(wdl[2]).I32(wdl[1]);
-            for (int i = 0; i < 36; i++) b.I32(0);                                      // the team's pitching and batting totals
-            b.U8(0).U8(0).U8(0).U8(0);                                                  // no team or player records yet
+            Totals(b, season, season.teamTID, false);
+            Totals(b, season, season.teamTID, true);
+            foreach (bool batting in new[] { false, true })
+            {
+                b.U8(season.teams.Count);
+                foreach (int team in season.teams.Keys)
+                    Totals(b.I32(team), season, team, batting);
+            }
+            foreach (bool batting in new[] { false, true })
+                MyClubReplies.Records(b, season.records.Where(r => r.Key.batting == batting && (r.Key.team != season.teamTID || MyClubReplies.CardOf(s.account, r.Key.card) != null))
+                    .ToDictionary(r => r.Key.card, r => r.Value));
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_RECORD, b);
+        }
+
+        /// <summary> A team's season totals: its players' pitching or batting records summed. </summary>
+        static void Totals(Body b, Season season, int team, bool batting)
+        {
+            for (int i = 0; i < PitcherValues; i++)
+                b.I32(season.records.Where(r => r.Key.team == team && r.Key.batting == batting).Sum(r => r.Value[i]));
         }
 
         /// <summary> The round's game (the club's own if it plays in the round) starts: the club's lineup and the other team's season lineup. </summary>
@@ -91,22 +116,28 @@ namespace GameServer
             season.round = game[0];
             int home = season.home = game[2], away = season.away = game[3];
             season.board = new[] { new int[12], new int[12] };
+            season.game = new Dictionary<(int, bool, int), int[]>();
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
                 .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
                 .I32(0).I32(0).I32(0).I32(0).I32(itemUID).I32(0)                        // staff, the item used
                 .I32(away).I32(home).U8(Starter(season, away)).U8(Starter(season, home));
             foreach (int team in new[] { away, home })
             {
+                // SeasonLineup: team, card, batting order, position, ...
+                var lineup = team == season.teamTID ? MyClubReplies.LineupOf(s.account)
+                    : Tables.Rows("SeasonLineup").Where(r => r[0] == team).Select(r => (card: r[1], position: r[3], order: r[2])).ToList();
+                // The batters at a field's position and the starter play the game from its start.
+                foreach (var (card, position, order) in lineup)
+                    if (position < SP || position == SP && order == Starter(season, team))
+                        season.game[(team, position < SP, card)] = new int[PitcherValues];
                 if (team == season.teamTID)
                 {
                     MyClubReplies.LineupPlayers(b, s.account);
                     continue;
                 }
-                // SeasonLineup: team, card, batting order, position, ...
-                var lineup = Tables.Rows("SeasonLineup").Where(r => r[0] == team).ToList();
                 b.U8(lineup.Count);
-                foreach (int[] p in lineup)
-                    MatchPlayer(b, p[1], p[1], 0, 0, 0, p[3], p[2], new int[MyClubReplies.DetailStats]);
+                foreach (var (card, position, order) in lineup)
+                    MatchPlayer(b, card, card, 0, 0, 0, position, order, new int[MyClubReplies.DetailStats]);
             }
             b.U8(0).U8(0);                                                              // staff of each team
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
@@ -135,21 +166,53 @@ namespace GameServer
             else { season.series = PennantResult; season.round = 0; }
         }
 
-        /// <summary> The quick game's end, or a highlight game's inning change: the innings' top halves (the away team's runs), then the bottom halves. </summary>
+        /// <summary>
+        /// The quick game's end, or a highlight game's inning change: the innings' top halves (the away team's
+        /// runs), then the bottom halves; its home runs and trajectories (none sent), and the players' records.
+        /// </summary>
         [Handles(PROTOCOL_TYPE.N_SEASON_HIGHLIGHT_INGAME_SKIPPED)]
         static void GameEnd(Session s, Req req)
         {
             Season season = SeasonOf(s);
             for (int half = 0; half < 2; half++)
                 for (int i = 0; i < 12; i++) season.board[half][i] = req.I16();
+            for (int list = 0; list < 2; list++)
+                for (int i = req.Byte(); i > 0; i--) { req.I32(); req.I32(); req.I32(); }
+            GameRecords(s, season, req);
         }
 
-        /// <summary> A played game's turn end, and its end: the half-inning played (inning, top or bottom) and its runs so far. </summary>
+        /// <summary>
+        /// A played game's turn end, and its end: the half-inning played (inning, top or bottom) and its runs
+        /// so far; the players' results and situations (none sent), and the players' records.
+        /// </summary>
         [Handles(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND)]
         static void TurnEnd(Session s, Req req)
         {
-            int inning = req.Byte(), half = req.Byte();
-            if (inning >= 1 && inning <= 12 && half < 2) SeasonOf(s).board[half][inning - 1] = req.I16();
+            Season season = SeasonOf(s);
+            int inning = req.Byte(), half = req.Byte(), runs = req.I16();
+            if (inning >= 1 && inning <= 12 && half < 2) season.board[half][inning - 1] = runs;
+            for (int list = 0; list < 2; list++)
+                for (int i = req.Byte(); i > 0; i--) { req.I32(); req.I32(); req.I32(); }
+            GameRecords(s, season, req);
+        }
+
+        /// <summary>
+        /// The players' records a turn changed, the away team's pitchers, the home team's, then their batters:
+        /// each player's card, the record's type and the game's value so far. The club's players are its cards
+        /// in the lineup (the client's season roster holds them by these), the other teams' their players.
+        /// </summary>
+        static void GameRecords(Session s, Season season, Req req)
+        {
+            foreach (var (team, batting) in new[] { (season.away, false), (season.home, false), (season.away, true), (season.home, true) })
+                for (int i = req.Byte(); i > 0; i--)
+                {
+                    int player = req.I32(), type = req.Byte(), value = req.Byte();
+                    int card = team != season.teamTID ? player
+                        : MyClubReplies.LineupOf(s.account).Select(l => l.card).FirstOrDefault(c => MyClubReplies.CardOf(s.account, c).playerTID == player);
+                    if (!season.game.TryGetValue((team, batting, card), out int[] values))
+                        season.game[(team, batting, card)] = values = new int[PitcherValues];
+                    values[type] = value;
+                }
         }
 
         /// <summary> The club's game of the round is over: it and the other games reported count, and the season goes on a round. </summary>
@@ -168,6 +231,14 @@ namespace GameServer
                 season.teams[g[1]][g[3] > g[2] ? 0 : g[2] == g[3] ? 1 : 2]++;
                 season.played.Add(new[] { season.round, g[0], g[2], g[3], g[4], g[5] });
             }
+            // The game's records add to the season's, a game played for each player who entered it.
+            foreach (var (player, values) in season.game)
+            {
+                if (!season.records.TryGetValue(player, out int[] total))
+                    season.records[player] = total = new int[PitcherValues];
+                for (int i = 0; i < PitcherValues; i++) total[i] += i == 0 ? 1 : values[i];
+            }
+            season.game.Clear();
             season.games++;
             NextRound(season);
             // next round, games played, games added, round, series, ranks (none yet), post season, no player exp
