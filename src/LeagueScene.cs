@@ -119,6 +119,8 @@ public class LeagueScene : MonoBehaviour, IScene
 			ChangeSubScene(LeagueSubScene.Type.MatchQuick);
 			return;
 		}
+		// the match is played in the module of its play type (the auto player's quick start left none)
+		leagueMgr.scheduleMgr.matchDataMgr.SetModuleType(League.Utility.GetModuleType(leagueMgr.scheduleMgr.playType));
 		GameData.OnMatchMode(Match.GameMode.League, Match.GameSubMode.None);
 		GameLoadingPageUI.Open();
 		AppScene.Load(SceneType.GamePlayScene, false);

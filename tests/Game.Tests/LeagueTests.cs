@@ -258,8 +258,9 @@ public class LeagueTests
 
 	// The auto player's rule: each game of a run needs a quick ticket; when they run out it
 	// stops before the next game starts, on that round's match page. (With one ticket the popup
-	// has no count step: its OK asks for as many games as the count allows.) The next ticket's
-	// game starts with the starters the page names.
+	// has no count step: its OK asks for as many games as the count allows.) The next game, played
+	// (the popup's play), loads the match scene in the play module and starts with the starters
+	// the page names.
 	[Fact]
 	public void TheAutoPlayerStopsWhenTheQuickTicketsRunOut()
 	{
@@ -281,9 +282,12 @@ public class LeagueTests
 			MatchPlay match = leagueMgr.scheduleMgr.GetUserMatchPlay();
 			int[] named = new[] { match.matchInfo.awayTeamID, match.matchInfo.homeTeamID }.Select(t => leagueMgr.teamMgr.FindTeam(t))
 				.Select(t => t.teamRoster.FindCardByLineupIndex(t.starter, true).cardUID).ToArray();
-			Tickets(game, 1);
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
-			OkInPopup(2000);
+			var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
+			box.OnClick_Action();
+			box.OnClickOK();
+			RunUntil(() => AppScene.scene is GamePlayScene && Match.Instance.gameMgr.curModuleType == Match.PlayModuleType.SinglePlay);
 			Match.TeamManager teams = leagueMgr.scheduleMgr.matchDataMgr.teamMgr;
 			Assert.Equal(named, new[] { teams.awayTeam.startPitcherUID, teams.homeTeam.startPitcherUID });
 		}
