@@ -440,7 +440,7 @@ namespace Match
 				Module.gameMgr.SetGameState(GameStateType.ChangeInningEnd);
 			}
 		}
-		/// <summary>The new defense takes the field (in a local game; see OnEnterChangeInning).</summary>
+		/// <summary>The new defense takes the field, a tie-break's half with its runners (in a local game; see OnEnterChangeInning).</summary>
 		protected virtual void OnExitChangeInning()
 		{
 			if (Module.gameMgr.isNetworkGame)
@@ -457,6 +457,8 @@ namespace Match
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Reset);
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.Reset);
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Setup);
+			if (Module.gameMgr.isTieBreaking)
+				ActState.SetTieBreakingRunner();
 		}
 		protected virtual void OnEnterChangeInningEnd() { }
 		protected virtual void OnUpdateChangeInningEnd() { }

@@ -144,6 +144,8 @@ namespace Match
                 gameMgr.playerMgr.CreateDefender();
 
                 Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(Gong.Mechanism.DEFENSE_EVENT_TYPE.Setup, -1);
+                if (gameMgr.isTieBreaking)
+                    ActState.SetTieBreakingRunner();
             }
 
             return true;

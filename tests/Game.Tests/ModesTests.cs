@@ -395,6 +395,38 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J19: each half of a tie-break (the 10th's top as the game starts, its bottom after the
+    // sides change) starts with runners on second and first, its third batter at the plate
+    // (both halves started with the bases empty).
+    [SkippableFact]
+    public void J19_EachHalfOfATieBreakStartsWithRunnersOnFirstAndSecond()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
+            ChallengeScene scene = (ChallengeScene)AppScene.scene;
+            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => lobby.subSceneUI.isActive);
+            lobby.subSceneUI.onClickDaily(1);
+            var daily = (ChallengeTieBreakDailyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => daily.subSceneUI.isActive);
+            foreach (UnityEngine.UI.Button button in daily.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Button>(true))
+                if (button.name == "button_Recommends0" || button.name == "button_Difficults1") button.onClick.Invoke();
+            daily.subSceneUI.onClickStart();
+            FramesUntil(() => MatchLoaded);
+            foreach (Match.InningType half in new[] { Match.InningType.Top, Match.InningType.Bottom })
+            {
+                FramesUntil(() => Match.Instance.gameMgr?.GetGameState() == Match.GameStateType.Ready2Hit && Match.Instance.gameMgr.gameInfo.inningType == half, 20000);
+                Match.GameManager gm = Match.Instance.gameMgr;
+                gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;     // the AI plays on to the next half
+                Assert.Equal((Match.GameStateType.Ready2Hit, 10, half, 2), (gm.GetGameState(), gm.gameInfo.inning, gm.gameInfo.inningType, gm.attackTeam.curBattingOrder));
+                Assert.Equal(new[] { gm.attackTeam.batters[1], gm.attackTeam.batters[0] }, new[] { E_PLAYER_POSITION.ePP_RUNNER_1B, E_PLAYER_POSITION.ePP_RUNNER_2B }.Select(p => null == Gong.Mechanism.Instance.GetRunner(p) ? null : gm.playerMgr.GetPlayer(p)));
+            }
+        }
+        finally { Done(); }
+    }
+
     class RoomPartUI : UIBase { }
 
     // J16: the quick match scene is loaded with a state as its sub-scene; the protocol takes the
