@@ -395,6 +395,30 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J19: the weekly page's add-count, confirmed, buys a play at the content's price (100 cash).
+    [SkippableFact]
+    public void J19_TheWeeklyAddCountBuysAPlayWithTheAccountsCash()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
+            ChallengeScene scene = (ChallengeScene)AppScene.scene;
+            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => lobby.subSceneUI.isActive);
+            lobby.subSceneUI.onClickWeekly();
+            var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => weekly.subSceneUI.isActive);
+            Assert.Equal(5, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount);
+            weekly.subSceneUI.OnClickAddCount();
+            MessageBoxUI.main.OnOk();
+            FramesUntil(() => Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash) < 1200);
+            Assert.Equal(1100, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash));		// the seed's 1200 cash less 100
+            Assert.Equal(6, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount);
+        }
+        finally { Done(); }
+    }
+
     class RoomPartUI : UIBase { }
 
     // J16: the quick match scene is loaded with a state as its sub-scene; the protocol takes the

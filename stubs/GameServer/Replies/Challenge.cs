@@ -16,9 +16,9 @@ namespace GameServer
         const int Daily = 1, Weekly = 2;    // Challenge.Mode
         const int AllUser = 2;              // Challenge.Achievement
 
-        // The weekly tie-break of each account: its plays this week, the difficulty it has reached
-        // and the one its running match started at, and its points this week.
-        class Week { public int plays, reached = 1, started, points; }
+        // The weekly tie-break of each account: its plays this week and those it bought, the
+        // difficulty it has reached and the one its running match started at, and its points this week.
+        class Week { public int plays, bought, reached = 1, started, points; }
         static readonly Dictionary<int, Week> weeks = new Dictionary<int, Week>();
 
         static Week WeekOf(Account a) => weeks.TryGetValue(a.id, out Week w) ? w : weeks[a.id] = new Week();
@@ -79,7 +79,7 @@ namespace GameServer
             // The all-user achievement: the points all accounts earned this week.
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).I32(Schedule()).I32(s.account.challengePoint)
                 .I32(WeekContent()).I32(WeekContent() > 0 ? WeekLeft() : 0).I32(week.points).I32(s.state.accounts.Sum(a => WeekOf(a).points))
-                .I32(week.plays).I32(WeeklyPlays()).U8(daily.Count);
+                .I32(week.plays - week.bought).I32(WeeklyPlays()).U8(daily.Count);
             foreach (int tid in daily) body.I32(tid).Bool(done != null && done.Contains(tid));
             body.U8(0);
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_LOBBY_ENTER, body);
@@ -145,7 +145,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_LOBBY_ENTER, new Body().I32((int)ReturnCode.S_SUCCESS).I32(rank).I32(WeekOf(s.account).reached));
         }
 
-        /// <summary>A match takes a play; the client sets its first count as the plays and its second as the maximum.</summary>
+        /// <summary>A match takes a play; the client sets its first count as the plays (less those bought) and its second as the maximum.</summary>
         [Handles(PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START)]
         static void WeeklyStart(Session s, Req req)
         {
@@ -155,7 +155,31 @@ namespace GameServer
             Week week = WeekOf(s.account);
             week.started = difficulty;
             week.plays++;
-            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START, new Body().I32((int)ReturnCode.S_SUCCESS).I32(week.plays).I32(WeeklyPlays()));
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_WEEKLY_INGAME_START, new Body().I32((int)ReturnCode.S_SUCCESS).I32(week.plays - week.bought).I32(WeeklyPlays()));
+        }
+
+        /// <summary>
+        /// A play bought for the week (read by GProtocol.OnRecv_A_CHALLENGE_WEEKLY_BUY_PLAY_COUNT): the
+        /// content's price (ChallengeContentAttribute's playCountBuyType and playCountBuyPrice) is paid
+        /// from the account, too little money refused; the plays counted (less those bought), the money
+        /// type and what is left of it.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_CHALLENGE_WEEKLY_BUY_PLAY_COUNT)]
+        static void BuyPlay(Session s, Req req)
+        {
+            int contentTID = req.I32();
+            int[] content = Tables.Rows("ChallengeContentAttribute").First(r => r[0] == contentTID);
+            Account a = s.account;
+            Week week = WeekOf(a);
+            bool paid = a.Money(content[8]) >= content[9];
+            Body body = new Body().I32((int)(paid ? ReturnCode.S_SUCCESS : ReturnCode.E_NOT_ENOUGH_MONEY));
+            if (paid)
+            {
+                a.Money(content[8]) -= content[9];
+                week.bought++;
+                body.I32(week.plays - week.bought).I32(content[8]).I64(a.Money(content[8]));
+            }
+            s.Send(PROTOCOL_TYPE.A_CHALLENGE_WEEKLY_BUY_PLAY_COUNT, body);
         }
 
         /// <summary>
