@@ -409,12 +409,12 @@ public class ModesTests
             lobby.subSceneUI.onClickWeekly();
             var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => weekly.subSceneUI.isActive);
-            Assert.Equal(5, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount);
+            int left = Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount;
             weekly.subSceneUI.OnClickAddCount();
             MessageBoxUI.main.OnOk();
             FramesUntil(() => Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash) < 1200);
             Assert.Equal(1100, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash));		// the seed's 1200 cash less 100
-            Assert.Equal(6, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount);
+            Assert.Equal(left + 1, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount);
         }
         finally { Done(); }
     }

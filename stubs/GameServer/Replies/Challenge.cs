@@ -1,6 +1,7 @@
 // Replies of the challenge (J19): the lobby (the daily contents of the client's content table,
 // each with whether this account cleared it, and the week's content), the daily and the weekly
-// tie-break's lobby, match start and match end, read by Net.GProtocol.OnRecv_A_CHALLENGE_*.
+// tie-break's lobby, match start and match end, and the weekly's bought plays, read by
+// Net.GProtocol.OnRecv_A_CHALLENGE_*.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
