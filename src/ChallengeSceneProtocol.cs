@@ -76,7 +76,10 @@ public class ChallengeSceneProtocol : IProtocol
 	void OnRecv_A_CHALLENGE_WEEKLY_BUY_PLAY_COUNT(PacketRead reader)
 	{
 		ChallengeTieBreakWeeklyScene weekly = Current<ChallengeTieBreakWeeklyScene>();
-		if (Check(GProtocol.OnRecv_A_CHALLENGE_WEEKLY_BUY_PLAY_COUNT(reader)) && null != weekly)
+		if (false == Check(GProtocol.OnRecv_A_CHALLENGE_WEEKLY_BUY_PLAY_COUNT(reader)))
+			return;
+		MainTopUI.Refresh();
+		if (null != weekly)
 			weekly.Refresh_PlayCount();
 	}
 

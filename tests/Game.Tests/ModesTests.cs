@@ -395,6 +395,30 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J19: the weekly page's add-count, confirmed, buys a play at the content's price (100 cash).
+    [SkippableFact]
+    public void J19_TheWeeklyAddCountBuysAPlayWithTheAccountsCash()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
+            ChallengeScene scene = (ChallengeScene)AppScene.scene;
+            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => lobby.subSceneUI.isActive);
+            lobby.subSceneUI.onClickWeekly();
+            var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
+            FramesUntil(() => weekly.subSceneUI.isActive);
+            int left = Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount;
+            weekly.subSceneUI.OnClickAddCount();
+            MessageBoxUI.main.OnOk();
+            FramesUntil(() => Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash) < 1200);
+            Assert.Equal(1100, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash));		// the seed's 1200 cash less 100
+            Assert.Equal(left + 1, Singleton<ChallengeManager>.Inst.weeklyList.activeContent.playCount.remainPlayCount);
+        }
+        finally { Done(); }
+    }
+
     // J19: each half of a tie-break (the 10th's top as the game starts, its bottom after the
     // sides change) starts with runners on second and first, its third batter at the plate
     // (both halves started with the bases empty).
