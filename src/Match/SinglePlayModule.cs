@@ -239,6 +239,7 @@ namespace Match
                 if (runner != null && runner.isScore)
                     GameRecorder.OnRunsSocred(playerMgr.GetPlayer(p));
             }
+            Module.gameMgr.gameRecorder.ChangeScore();     // the lead's decisions, as the simulator's turns follow it
             // Runs batted in are credited only when fewer than two runners are out, so a double
             // play gives no RBI.
             if (AIFunc.GetRunnerCount(RunnerCountType.dead) < 2)

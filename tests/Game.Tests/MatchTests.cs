@@ -440,6 +440,44 @@ public class MatchTests
         }
     }
 
+    // J16/J20: the loss goes to the pitcher charged with the deciding run, not to his side's last
+    // pitcher: a watched game's first run, its pitcher then relieved, the game set into the 9th.
+    [Fact]
+    public void TheLossGoesToThePitcherChargedWithTheDecidingRun()
+    {
+        Engine.RegisterScene("LeagueScene", typeof(LeagueScene));
+        LoadWatchedLeagueGame();
+        try
+        {
+            Player charged = null;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 30000 && last != GameStateType.GameExit; i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();
+                if (charged == null && last == GameStateType.Ready2Hit && gm.gameInfo.awayScore + gm.gameInfo.homeScore > 0)
+                {
+                    charged = gm.defenseTeam.pitcher;
+                    var change = new ChangeData(gm.defenseTeam.pitchers.First(p => p.isLineupSubPlayer).cardTID, charged.cardTID);
+                    gm.gameAct.change.ChangePlayer(gm.defenseTeam, new System.Collections.Generic.List<ChangeData> { change }, null);
+                    gm.SetGameState(GameStateType.ChangePlayer, true);      // as the change screen's completion
+                    gm.gameInfo.SetInning(9);
+                    gm.gameInfo.gameScore.SetInningScore(2, gm.gameInfo.awayScore > 0 ? InningType.Top : InningType.Bottom, 20);   // a lead the 9th keeps
+                }
+            }
+            Assert.NotNull(charged);
+            Assert.Equal(charged.cardTID, Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.gameResult.losePitcherTID);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // The home side leading after the top of the 9th has no need to bat: the third out ends the
     // game there; with the away side ahead the bottom half is played.
     [Fact]
