@@ -408,6 +408,17 @@ namespace Match
 					else { GameRecorder.OnSingleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT, batter); }
 					break;
 			}
+			// A runner who ran on a pitch not put in play has his steal, stolen or caught (the result
+			// screen's steals), as the simulator records its own.
+			if (gameInfo.hitResult == HitResult.Strike || gameInfo.hitResult == HitResult.Ball || gameInfo.hitResult == HitResult.StrikeOut)
+				for (int b = 0; b < 3; b++)
+					if (Gong.Mechanism.Instance.INFO_CONTAINER.GetIsSteal(StealType.Base1ToBase2 + b))
+					{
+						Player stealer = playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + b);
+						bool stolen = !Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B + b).isOut;
+						GameRecorder.OnStolenBase(stealer, stolen);
+						GameRecorder.OnSituation(stolen ? GameSituationType.SB : GameSituationType.CS, stealer);
+					}
 		}
 		protected virtual void OnUpdateTurnEnd() { }
 		/// <summary>An at-bat that ended leaves the next batter a fresh count.</summary>

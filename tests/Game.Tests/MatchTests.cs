@@ -478,6 +478,38 @@ public class MatchTests
         }
     }
 
+    // J20: a runner sent on the pitch (the batter's steal toggle) who reaches second with no out has
+    // his stolen base in the records and the result screen's steals (neither counted one).
+    [Fact]
+    public void ARunnerWhoStealsSecondHasHisStolenBaseRecorded()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            Player stealer = null;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 20000 && !(stealer != null && last == GameStateType.TurnEnd); i++)
+            {
+                Engine.Frame();
+                GameManager gm = Match.Instance.gameMgr;
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();
+                if (stealer == null && last == GameStateType.Ready2Hit && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) == null
+                    && (stealer = gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B)) != null)
+                    gm.gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_1B, true);       // the toggle's call
+            }
+            Assert.Equal(Gong.Mechanism.MBaseType.Base2, Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).currentBase);
+            Assert.Equal(1, stealer.batterRec.GetRecord(BatterRecord.Type.StealSuccess));
+            Assert.Single(Match.Instance.gameMgr.gameSituation.GetListByType(GameSituationType.SB, Match.Instance.gameMgr.gameInfo.inningType));
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // The home side leading after the top of the 9th has no need to bat: the third out ends the
     // game there; with the away side ahead the bottom half is played.
     [Fact]
