@@ -71,6 +71,7 @@ namespace Match
                 case ObjectReportType.BallDead:
                     if(gameInfo.hitResult == HitResult.Homerun)
                     {
+                        Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(Gong.Mechanism.OFFENSE_EVENT_TYPE.HomeRun, -1);
                         _gameMgr.SetGameState(GameStateType.HomeRun, true);
                     }
                     else if(gameInfo.hitResult == HitResult.GroundDouble)
@@ -504,7 +505,7 @@ namespace Match
                     break;
 
                 case Gong.Mechanism.AI_REPORT.eAR_ATTACKER_BASE_REACH:
-                    Gong.Mechanism.AIFunc.IsValidScore(player.actorPosition);
+                    if (Gong.Mechanism.AIFunc.IsValidScore(player.actorPosition)) runner.SetScore(true);
                     if (defenseTeam.isControl == true || defenseTeam.isAI == true)
                     {
                         // A local game settles the score here. Otherwise the reach is sent to the

@@ -377,7 +377,7 @@ namespace Match
 		/// An at-bat that ended goes to the batter's and pitcher's records and to the game's situations
 		/// (the result screen's hits, homeruns and strikeouts), as the simulator records its own; a ball
 		/// in play by the base the batter reached (the turn ends once the runners stand on their bases;
-		/// home: a homerun, though the engine scores no batter who runs home himself), or an out when
+		/// home: a homerun), or an out when
 		/// the field put him out; a batter safe while another runner is put out (a fielder's choice)
 		/// has an at-bat and no hit.
 		/// </summary>

@@ -314,6 +314,60 @@ public class MatchTests
         }
     }
 
+    // J20's homer: a batter who runs all the way home, and a ball over the fence with runners on
+    // (its dead ball reported as the ball's flight reports it), score the batter and every runner:
+    // the board, their R, the batter's RBI and the pitcher's runs allowed (neither scored the
+    // batter, the fence no runner either: nothing sent the homer's event).
+    [Fact]
+    public void AHomerScoresItsBatterAndItsRunners()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            GameManager gm = null;
+            int Sum(System.Func<PlayerRecorder, int> f) => new[] { gm.gameRecorder.awayTeam, gm.gameRecorder.homeTeam }.Sum(t => t.playerRecorders.Sum(f));
+            int[] Now() => new[] { gm.gameInfo.awayScore + gm.gameInfo.homeScore, Sum(r => r.batterRecord.GetRecord(BatterRecord.Type.Runs)),
+                Sum(r => r.batterRecord.GetRecord(BatterRecord.Type.RBI)), Sum(r => r.pitcherRecord.GetRecord(PitcherRecord.Type.ER)) };
+            int[] before = null, mine = null;
+            int on = -1;
+            bool ranHome = false;
+            GameStateType last = GameStateType.None;
+            for (int i = 0; i < 10000 && !(on >= 0 && last == GameStateType.TurnEnd); i++)
+            {
+                Engine.Frame();
+                gm = Match.Instance.gameMgr;
+                if (gm == null || gm.GetGameState() == last) continue;
+                last = gm.GetGameState();
+                if (last == GameStateType.ChangeInningEnd)
+                    GameKeeper.UnPauseInningChange();
+                BatterRecord batter = gm.attackTeam.curBatter.batterRec;
+                if (last == GameStateType.Control)
+                {
+                    before = Now();
+                    mine = new[] { batter.GetRecord(BatterRecord.Type.Homerun), batter.GetRecord(BatterRecord.Type.Runs) };
+                    if (ranHome && Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.alive) > 0)
+                    {
+                        on = Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.alive);
+                        gm.gameInfo.SetHitResult(HitResult.Homerun);
+                        ActState.OnBallReport(ObjectReportType.BallDead);
+                    }
+                }
+                if (last == GameStateType.TurnEnd && mine != null && on < 0 && batter.GetRecord(BatterRecord.Type.Homerun) > mine[0])
+                {
+                    Assert.Equal(mine[1] + 1, batter.GetRecord(BatterRecord.Type.Runs));     // the batter who ran home
+                    Assert.Equal(Enumerable.Repeat(Now()[0] - before[0], 4), Now().Select((n, k) => n - before[k]));
+                    ranHome = true;
+                }
+            }
+            Assert.True(on > 0, "a homer with runners on");
+            Assert.Equal(before.Select(n => n + on + 1), Now());
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // A league game in highlight (J12's and J13's highlight games): a walk the simulator drew is
     // replayed as four balls taken (the AI batter made up his mind after the highlight had forced
     // the take, and swung at the balls for strikes: a replayed half lost its walks); a replayed ball
