@@ -389,7 +389,7 @@ namespace Match
 				case HitResult.StrikeOut: GameRecorder.OnStrikeOut(batter); GameRecorder.OnSituation(GameSituationType.SO, batter); break;
 				case HitResult.Balls: GameRecorder.OnBaseOnBalls(batter); GameRecorder.OnSituation(GameSituationType.BB, batter); break;
 				case HitResult.HitByPitch: GameRecorder.OnHitByPitchedBall(batter); GameRecorder.OnSituation(GameSituationType.HBP, batter); break;
-				case HitResult.Homerun: GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); break;
+				case HitResult.Homerun: GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter, AIFunc.GetRunnerCount(RunnerCountType.score)); break;
 				case HitResult.GroundDouble: GameRecorder.OnDoubleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_2B, batter); break;
 				case HitResult.SacrificeFly: GameRecorder.OnSacrificeHit(batter); GameRecorder.OnSituation(GameSituationType.SF, batter); break;
 				case HitResult.SacrificeBunt: GameRecorder.OnSacrificeHit(batter); GameRecorder.OnSituation(GameSituationType.SAC, batter); break;
@@ -402,7 +402,7 @@ namespace Match
 						GameRecorder.OnSituation(gameInfo.hitResult == HitResult.GroundBall ? GameSituationType.GO : GameSituationType.AO, batter);
 					}
 					else if (AIFunc.GetRunnerCount(RunnerCountType.dead) > 0) { GameRecorder.OnAtBat(batter); GameRecorder.OnSituation(GameSituationType.GO, batter); }
-					else if (runner.isScore || runner.currentBase == MBaseType.BaseH) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter); }
+					else if (runner.isScore || runner.currentBase == MBaseType.BaseH) { GameRecorder.OnHomeRun(batter); GameRecorder.OnSituation(GameSituationType.HR, batter, AIFunc.GetRunnerCount(RunnerCountType.score)); }
 					else if (runner.currentBase == MBaseType.Base3) { GameRecorder.OnTripleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_3B, batter); }
 					else if (runner.currentBase == MBaseType.Base2) { GameRecorder.OnDoubleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT_2B, batter); }
 					else { GameRecorder.OnSingleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT, batter); }

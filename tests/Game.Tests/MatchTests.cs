@@ -361,6 +361,7 @@ public class MatchTests
             }
             Assert.True(on > 0, "a homer with runners on");
             Assert.Equal(before.Select(n => n + on + 1), Now());
+            Assert.Equal(on + 1, gm.gameSituation.GetListByType(GameSituationType.HR, gm.gameInfo.inningType).Last().extraValue);   // the record's `(N회 N점)`
         }
         finally
         {
