@@ -188,6 +188,7 @@ public class MatchTests
     public void WatchedGamePlaysTheFirstHalfInningToTheThirdOut()
     {
         LoadWatchedLeagueGame();
+        UnityEngine.Random.InitState(7);       // a draw whose first half has a fielded out (5's has none now its batters who run home score)
         try
         {
             var plays = new System.Collections.Generic.List<HitResult>();
