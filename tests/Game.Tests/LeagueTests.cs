@@ -297,6 +297,33 @@ public class LeagueTests
 		}
 	}
 
+	// h-leag2: the user's game watched in highlight counts in the server's standings as it ended:
+	// its runs as its turn ends and inning skips reported them, counted at the match's end (the
+	// short game's home side, 101, scores its 20 runs in the 9th, after the last skip).
+	[Fact]
+	public void AHighlightGameCountsInTheServersStandingsAsItEnded()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			LeagueScene scene = ToMatchPage();
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
+			box.OnClick_Highlight();
+			box.OnClickOK();
+			RunUntil(() => TestWorld.ShortGame() && AppScene.scene is LeagueScene played && played.sceneMgr?.currentScene == LeagueSubScene.Type.MatchResult, 100000);
+			object league = ServerLeague(game);
+			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
+			Assert.Equal(new[] { 1, 0, 0, 1 }, standings[102]);
+			Assert.All(leagueMgr.teamMgr.teams, t => Assert.Equal(new[] { t.rankInfo.gameCount, t.rankInfo.winCount, t.rankInfo.drawCount, t.rankInfo.loseCount }, standings[t.teamTID]));
+		}
+		finally
+		{
+			game.Stop();
+		}
+	}
+
 	// h-league: a league whose season is over ends at its load (R_LEAGUE_END), and its result's
 	// prompt offers a new one; its Cancel leads to the main menu, and the next entry loads the
 	// server's fresh league (the ended one left nothing behind) to the lobby.

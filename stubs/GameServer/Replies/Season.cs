@@ -174,11 +174,17 @@ namespace GameServer
         static void GameEnd(Session s, Req req)
         {
             Season season = SeasonOf(s);
+            SkippedBoard(req, season.board);
+            GameRecords(s, season, req);
+        }
+
+        /// <summary> A skip's runs into the board (the league's too): the innings' top halves, then the bottom halves; its home runs and trajectories. </summary>
+        internal static void SkippedBoard(Req req, int[][] board)
+        {
             for (int half = 0; half < 2; half++)
-                for (int i = 0; i < 12; i++) season.board[half][i] = req.I16();
+                for (int i = 0; i < 12; i++) board[half][i] = req.I16();
             for (int list = 0; list < 2; list++)
                 for (int i = req.Byte(); i > 0; i--) { req.I32(); req.I32(); req.I32(); }
-            GameRecords(s, season, req);
         }
 
         /// <summary>
@@ -189,11 +195,17 @@ namespace GameServer
         static void TurnEnd(Session s, Req req)
         {
             Season season = SeasonOf(s);
+            TurnEndBoard(req, season.board);
+            GameRecords(s, season, req);
+        }
+
+        /// <summary> A turn end's half-inning and its runs so far into the board (the league's too); the players' results and situations. </summary>
+        internal static void TurnEndBoard(Req req, int[][] board)
+        {
             int inning = req.Byte(), half = req.Byte(), runs = req.I16();
-            if (inning >= 1 && inning <= 12 && half < 2) season.board[half][inning - 1] = runs;
+            if (inning >= 1 && inning <= 12 && half < 2) board[half][inning - 1] = runs;
             for (int list = 0; list < 2; list++)
                 for (int i = req.Byte(); i > 0; i--) { req.I32(); req.I32(); req.I32(); }
-            GameRecords(s, season, req);
         }
 
         /// <summary>
