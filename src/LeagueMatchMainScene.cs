@@ -84,6 +84,13 @@ public class LeagueMatchMainScene : LeagueSubScene
 			// 경기 이어서..
 			sceneProtocol.OnSend_R_LEAGUE_MATCH_CONTINUE();
 		}
+		else if (null == leagueMgr.scheduleMgr.GetUserMatchPlay())
+		{
+			// A round without the user's match is a break: its games are finished at once, as the
+			// auto player's round start does.
+			leagueMgr.OnMatchState(MatchState.Finish);
+			scene.ChangeSubScene(Type.MatchFinish);
+		}
 		else
 		{
 			var info = SingleMatchSelectBoxUI.GetSetInfo();

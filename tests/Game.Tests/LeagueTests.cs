@@ -297,9 +297,10 @@ public class LeagueTests
 		}
 	}
 
-	// h-leag2: the user's game watched in highlight counts in the server's standings as it ended:
+	// J17: the user's game watched in highlight counts in the server's standings as it ended:
 	// its runs as its turn ends and inning skips reported them, counted at the match's end (the
-	// short game's home side, 101, scores its 20 runs in the 9th, after the last skip).
+	// short game's home side, 101, scores its 20 runs in the 9th, after the last skip). The next
+	// round, a break without the user's game, is finished by its page's start (no ticket held).
 	[Fact]
 	public void AHighlightGameCountsInTheServersStandingsAsItEnded()
 	{
@@ -317,6 +318,11 @@ public class LeagueTests
 			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
 			Assert.Equal(new[] { 1, 0, 0, 1 }, standings[102]);
 			Assert.All(leagueMgr.teamMgr.teams, t => Assert.Equal(new[] { t.rankInfo.gameCount, t.rankInfo.winCount, t.rankInfo.drawCount, t.rankInfo.loseCount }, standings[t.teamTID]));
+			((LeagueScene)AppScene.scene).sceneUI.GetComponentInChildren<LeagueMatchResultSceneUI>().OnClickOk();
+			RunUntil(() => 2 == leagueMgr.scheduleMgr.roundNumber && !WaitingUI.main.isActive);
+			((LeagueScene)AppScene.scene).sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			RunUntil(() => 3 == leagueMgr.scheduleMgr.roundNumber && !WaitingUI.main.isActive);
+			Assert.Equal((3, 2), (leagueMgr.scheduleMgr.roundNumber, leagueMgr.teamMgr.FindTeam(102).rankInfo.gameCount));
 		}
 		finally
 		{
@@ -324,7 +330,7 @@ public class LeagueTests
 		}
 	}
 
-	// h-league: a league whose season is over ends at its load (R_LEAGUE_END), and its result's
+	// J17: a league whose season is over ends at its load (R_LEAGUE_END), and its result's
 	// prompt offers a new one; its Cancel leads to the main menu, and the next entry loads the
 	// server's fresh league (the ended one left nothing behind) to the lobby.
 	[Fact]
