@@ -238,11 +238,12 @@ public class MyClubTests
 			MessageBoxUI.main.OnOk();
 			MyClub.VersusMatchInfo made = myClubMgr.versus.highlight.matchInfo;
 			Assert.Equal("Rival", made.IsHome() ? made.awayTeam.name : made.homeTeam.name);
-			// Played in highlight in the match scene (made short as above), it goes back to the
-			// result page, which reports it: both clubs have it recorded, and the club's point moves.
+			// Played in highlight in the match scene (made short as above, the club winning: its pitcher
+			// fields a whole half), it goes back to the result page, which reports it: both clubs have it
+			// recorded, and the club's point moves.
 			int point = myClubMgr.versus.highlight.curRank.winPoint;
 			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
-			PlayedShort();
+			PlayedShort(true);
 			scene = AppScene.scene;
 			FramesUntil(() => !WaitingUI.main.isActive, "the match recorded");
 			var score = myClubMgr.versus.matchDataMgr.gameResult;
@@ -321,12 +322,12 @@ public class MyClubTests
 		});
 	}
 
-	/// <summary> A versus game in the match scene (an action game too) played short (TestWorld.ShortGame) to its end and back to the club's result page. </summary>
-	static void PlayedShort()
+	/// <summary> A versus game in the match scene (an action game too) played short (TestWorld.ShortGame, its myWin) to its end and back to the club's result page. </summary>
+	static void PlayedShort(bool? myWin = null)
 	{
 		FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
 		for (int i = 0; i < 15 && !(AppScene.scene is MyClubScene); i++)
-			try { FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene, "back in the club"); }
+			try { FramesUntil(() => TestWorld.ShortGame(myWin) && AppScene.scene is MyClubScene, "back in the club"); }
 			catch (Xunit.Sdk.XunitException) { }
 		FramesUntil(() => AppScene.scene is MyClubScene club && club.sceneMgr != null && club.sceneMgr.currentScene.ToString() == "VersusMatchResult", "result page");
 	}
