@@ -332,15 +332,9 @@ public class MatchTests
             int[] before = null, mine = null;
             int on = -1;
             bool ranHome = false;
-            GameStateType last = GameStateType.None;
-            for (int i = 0; i < 10000 && !(on >= 0 && last == GameStateType.TurnEnd); i++)
+            EachState(10000, last => on >= 0 && last == GameStateType.TurnEnd, (game, last) =>
             {
-                Engine.Frame();
-                gm = Match.Instance.gameMgr;
-                if (gm == null || gm.GetGameState() == last) continue;
-                last = gm.GetGameState();
-                if (last == GameStateType.ChangeInningEnd)
-                    GameKeeper.UnPauseInningChange();
+                gm = game;
                 BatterRecord batter = gm.attackTeam.curBatter.batterRec;
                 if (last == GameStateType.Control)
                 {
@@ -359,7 +353,7 @@ public class MatchTests
                     Assert.Equal(Enumerable.Repeat(Now()[0] - before[0], 4), Now().Select((n, k) => n - before[k]));
                     ranHome = true;
                 }
-            }
+            });
             Assert.True(on > 0, "a homer with runners on");
             Assert.Equal(before.Select(n => n + on + 1), Now());
             Assert.Equal(on + 1, gm.gameSituation.GetListByType(GameSituationType.HR, gm.gameInfo.inningType).Last().extraValue);   // the record's `(N회 N점)`
@@ -382,15 +376,8 @@ public class MatchTests
         try
         {
             int walks = 0;
-            GameStateType last = GameStateType.None;
-            for (int i = 0; i < 30000 && walks < 2; i++)
+            EachState(30000, last => walks >= 2, (gm, last) =>
             {
-                Engine.Frame();
-                GameManager gm = Match.Instance.gameMgr;
-                if (gm == null || gm.GetGameState() == last) continue;
-                last = gm.GetGameState();
-                if (last == GameStateType.ChangeInningEnd)
-                    GameKeeper.UnPauseInningChange();
                 if (last == GameStateType.Control)
                 {
                     Assert.Equal(Gong.Mechanism.MControlType.AI, Gong.Mechanism.Instance.INFO_CONTAINER.OffenseControlType);
@@ -402,7 +389,7 @@ public class MatchTests
                     Assert.True(gm.gameInfo.hitResult == HitResult.Ball || gm.gameInfo.hitResult == HitResult.Balls, $"a replayed walk's pitch was {gm.gameInfo.hitResult}");
                     if (gm.gameInfo.hitResult == HitResult.Balls) walks++;
                 }
-            }
+            });
             Assert.Equal(2, walks);
         }
         finally
@@ -506,15 +493,8 @@ public class MatchTests
         try
         {
             Player charged = null;
-            GameStateType last = GameStateType.None;
-            for (int i = 0; i < 30000 && last != GameStateType.GameExit; i++)
+            EachState(30000, last => last == GameStateType.GameExit, (gm, last) =>
             {
-                Engine.Frame();
-                GameManager gm = Match.Instance.gameMgr;
-                if (gm == null || gm.GetGameState() == last) continue;
-                last = gm.GetGameState();
-                if (last == GameStateType.ChangeInningEnd)
-                    GameKeeper.UnPauseInningChange();
                 if (charged == null && last == GameStateType.Ready2Hit && gm.gameInfo.awayScore + gm.gameInfo.homeScore > 0)
                 {
                     charged = gm.defenseTeam.pitcher;
@@ -524,7 +504,7 @@ public class MatchTests
                     gm.gameInfo.SetInning(9);
                     gm.gameInfo.gameScore.SetInningScore(2, gm.gameInfo.awayScore > 0 ? InningType.Top : InningType.Bottom, 20);   // a lead the 9th keeps
                 }
-            }
+            });
             Assert.NotNull(charged);
             Assert.Equal(charged.cardTID, Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.gameResult.losePitcherTID);
         }
@@ -543,19 +523,12 @@ public class MatchTests
         try
         {
             Player stealer = null;
-            GameStateType last = GameStateType.None;
-            for (int i = 0; i < 20000 && !(stealer != null && last == GameStateType.TurnEnd); i++)
+            EachState(20000, last => stealer != null && last == GameStateType.TurnEnd, (gm, last) =>
             {
-                Engine.Frame();
-                GameManager gm = Match.Instance.gameMgr;
-                if (gm == null || gm.GetGameState() == last) continue;
-                last = gm.GetGameState();
-                if (last == GameStateType.ChangeInningEnd)
-                    GameKeeper.UnPauseInningChange();
                 if (stealer == null && last == GameStateType.Ready2Hit && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) == null
                     && (stealer = gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B)) != null)
                     gm.gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_1B, true);       // the toggle's call
-            }
+            });
             Assert.Equal(Gong.Mechanism.MBaseType.Base2, Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).currentBase);
             Assert.Equal(1, stealer.batterRec.GetRecord(BatterRecord.Type.StealSuccess));
             Assert.Single(Match.Instance.gameMgr.gameSituation.GetListByType(GameSituationType.SB, Match.Instance.gameMgr.gameInfo.inningType));
@@ -664,6 +637,25 @@ public class MatchTests
         UnityEngine.Random.InitState(5);       // one fixed draw of pitches, swings and plays
         Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
         Engine.LoadScene("GamePlayScene");
+    }
+
+    /// <summary>
+    /// Runs the loaded game's frames (limit at most) until done says so of the state it is in, and
+    /// hands each state it enters, with its game, to onState; an inning change goes on at once.
+    /// </summary>
+    static void EachState(int limit, System.Func<GameStateType, bool> done, System.Action<GameManager, GameStateType> onState)
+    {
+        GameStateType last = GameStateType.None;
+        for (int i = 0; i < limit && !done(last); i++)
+        {
+            Engine.Frame();
+            GameManager gm = Match.Instance.gameMgr;
+            if (gm == null || gm.GetGameState() == last) continue;
+            last = gm.GetGameState();
+            if (last == GameStateType.ChangeInningEnd)
+                GameKeeper.UnPauseInningChange();
+            onState(gm, last);
+        }
     }
 
     static void UnloadGame()

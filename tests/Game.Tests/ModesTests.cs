@@ -57,6 +57,16 @@ public class ModesTests
         Engine.Frames(3);
     }
 
+    /// <summary> Opens the challenge scene, as the main menu does, and waits for its lobby. </summary>
+    static (ChallengeScene, ChallengeLobbyScene) ChallengeLobby()
+    {
+        Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
+        var scene = (ChallengeScene)AppScene.scene;
+        var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
+        FramesUntil(() => lobby.subSceneUI.isActive);
+        return (scene, lobby);
+    }
+
     static bool MatchLoaded => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GamePlayScene";
 
     // J16: the mode select opens the prepare screen of a match against the computer; the schedule
@@ -325,10 +335,7 @@ public class ModesTests
         LogIn();
         try
         {
-            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
-            ChallengeScene scene = (ChallengeScene)AppScene.scene;
-            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
-            FramesUntil(() => lobby.subSceneUI.isActive);
+            var (scene, lobby) = ChallengeLobby();
             Assert.True(lobby.subSceneUI.isActive);
 
             scene.ChangeSubScene(ChallengeSubScene.Type.HomerunRace, false);
@@ -402,10 +409,7 @@ public class ModesTests
         LogIn();
         try
         {
-            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
-            ChallengeScene scene = (ChallengeScene)AppScene.scene;
-            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
-            FramesUntil(() => lobby.subSceneUI.isActive);
+            var (scene, lobby) = ChallengeLobby();
             lobby.subSceneUI.onClickWeekly();
             var weekly = (ChallengeTieBreakWeeklyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => weekly.subSceneUI.isActive);
@@ -428,10 +432,7 @@ public class ModesTests
         LogIn();
         try
         {
-            Open(SceneType.ChallengeScene, typeof(ChallengeScene), 0);
-            ChallengeScene scene = (ChallengeScene)AppScene.scene;
-            var lobby = (ChallengeLobbyScene)scene.sceneMgr.currentObject;
-            FramesUntil(() => lobby.subSceneUI.isActive);
+            var (scene, lobby) = ChallengeLobby();
             lobby.subSceneUI.onClickDaily(1);
             var daily = (ChallengeTieBreakDailyScene)scene.sceneMgr.currentObject;
             FramesUntil(() => daily.subSceneUI.isActive);
