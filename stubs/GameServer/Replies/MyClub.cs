@@ -532,27 +532,32 @@ namespace GameServer
 
         /// <summary> The scout's offer, by account: per open farm slot (MyClubFarmPlayerSlot) a group and kind by their odds (MyClubFarmPlayerProb), a player of them at random, and whether it was bought. </summary>
         static readonly Dictionary<Account, Dictionary<int, (int card, bool bought)>> scouts = new Dictionary<Account, Dictionary<int, (int, bool)>>();
+        static readonly Dictionary<Account, System.DateTime> scoutEnds = new Dictionary<Account, System.DateTime>();
         const int ScoutPrice = 1000, ScoutSeconds = 86400;     // guessed: a day's offer at 1,000 gold
 
+        /// <summary> The account's offer; once its day is over, a new one for the same slots. </summary>
         static Dictionary<int, (int card, bool bought)> ScoutOf(Account a)
         {
-            if (!scouts.TryGetValue(a, out var offer))
+            if (!scouts.TryGetValue(a, out var offer) || scoutEnds[a] <= System.DateTime.Now)
             {
+                var slots = offer?.Keys.ToList() ?? Tables.Rows("MyClubFarmPlayerSlot").Where(r => r[1] == 1).Select(r => r[0]).ToList();
                 scouts[a] = offer = new Dictionary<int, (int, bool)>();
-                foreach (int[] slot in Tables.Rows("MyClubFarmPlayerSlot").Where(r => r[1] == 1))
-                    Scout(a, offer, slot[0]);
+                scoutEnds[a] = System.DateTime.Now.AddSeconds(ScoutSeconds);
+                foreach (int slot in slots)
+                    Scout(a, offer, slot);
             }
             return offer;
         }
 
-        /// <summary> A slot's player: a group and kind by their odds, a player of them that the club does not hold (in its lineup, storage or inventory, or as its trade's card waiting) at random (none when no player fits). </summary>
+        /// <summary> A slot's player: of the slot's groups and kinds with a player that the club does not hold (in its lineup, storage or inventory, or as its trade's card waiting), one by their odds, and a player of it at random (none when no player fits). </summary>
         static void Scout(Account a, Dictionary<int, (int card, bool bought)> offer, int slot)
         {
             var held = a.cards.Select(c => c.playerTID).Append(TradeOf(a).card).Select(tid => Tables.Rows("Player").FirstOrDefault(r => r[0] == tid)?[1]).ToList();
-            foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot).ToList(), r => r[4]))
+            List<int[]> Fit(int[] prob) => Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3] && !held.Contains(r[1])).ToList();    // card TID, player, group, class, kind
+            foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot && Fit(r).Count > 0).ToList(), r => r[4]))
             {
-                var fit = Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3] && !held.Contains(r[1])).ToList();    // card TID, player, group, class, kind
-                if (fit.Count > 0) offer[slot] = (fit[random.Next(fit.Count)][0], false);
+                var fit = Fit(prob);
+                offer[slot] = (fit[random.Next(fit.Count)][0], false);
             }
         }
 
@@ -560,7 +565,7 @@ namespace GameServer
         static void ScoutInfo(Session s, Req req)
         {
             var offer = ScoutOf(s.account);
-            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(ScoutSeconds).U8(0).U8(offer.Count);
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(SecondsTo(scoutEnds[s.account])).U8(0).U8(offer.Count);
             foreach (var (slot, o) in offer)
                 b.U8(slot).I32(o.card).U8(o.bought ? 1 : 0).U8(0).I64(ScoutPrice);      // gold
             s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_INFO, b);
