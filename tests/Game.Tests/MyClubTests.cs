@@ -625,6 +625,7 @@ public class MyClubTests
 			Assert.Equal(gold - MyClubPromoteTBL.GetDataByType(1).moneyValue, me.gold);
 			Assert.Equal(0, me.cards.Find(c => c.itemTID == card.cardUID).trainLevel);
 			Assert.Equal(MyClub.Training.State.Training, card.myClubInfo.training.state);
+			Assert.Equal(MyClubPromoteTBL.GetDataByType(1).growCardKindTID, card.cardKindTID);
 
 			// Two cards out of the lineup, read with the club's info; a third, kept in storage, is
 			// refused as the trade refuses it.
