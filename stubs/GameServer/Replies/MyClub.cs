@@ -503,7 +503,9 @@ namespace GameServer
         /// A training of a card whose exp bar is full (MyClubTraining by type: 1 combined, 2 chosen;
         /// money type, price, the detail stat's extra price): paid, the training counted up, its exp
         /// spent and a detail stat raised: the chosen one, else one of the chosen stat's
-        /// (MyClubTrainingStat), else (combined) one at random.
+        /// (MyClubTrainingStat), else (combined) one of the card's kind at random (as the client's
+        /// detail pages split them: a batter's hitting, running and fielding stats 0-11, a
+        /// pitcher's fielding and pitching stats 8-19).
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_MYCLUB_CARD_TRAINING)]
         static void CardTraining(Session s, Req req)
@@ -521,7 +523,7 @@ namespace GameServer
                 return;
             }
             a.Money(row[2]) -= cost;
-            if (!chosen) detailStat = ofStat.Count > 0 ? ofStat[random.Next(ofStat.Count)] : random.Next(DetailStats);
+            if (!chosen) detailStat = ofStat.Count > 0 ? ofStat[random.Next(ofStat.Count)] : random.Next(12) + (IsPitcher(card.playerTID) ? 8 : 0);
             card.trainedStats[detailStat]++;
             card.trainLevel++;
             card.exp = 0;
