@@ -12,6 +12,6 @@ public class LoginSeq_Error : LoginSceneSequenceState
         base.Enter();
 
         WaitingUI.Active(false);
-        MessageBoxUI.Open(MsgType.Ok, string.Format(Manage.Utility.GetString(999999), SERVER_TYPE.GSERVER));
+        MessageBoxUI.Open(MsgType.Ok, AppCrash.RestartGame, string.Format(Manage.Utility.GetString(999999), SERVER_TYPE.GSERVER));
     }
 }
