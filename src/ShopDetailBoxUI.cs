@@ -41,7 +41,7 @@ public class ShopDetailBoxUI : UIBase
 		for (int i = 0; i < goods.buyOptions.Count; ++i)
 		{
 			Shop.BuyOption option = goods.buyOptions[i];
-			sb.AppendLine(string.Format("{0}. x{1} : {2} {3}", i, option.itemCount, option.priceDiscount, goods.moneyType));
+			sb.AppendLine(string.Format("{0}. x{1} : {2} {3}", i, option.itemCount, option.priceDiscount, Manage.Utility.GetMoneyString(goods.moneyType)));
 		}
 		UIUtil.SetText(text_Options, sb.ToString());
 	}

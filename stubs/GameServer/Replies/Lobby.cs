@@ -34,7 +34,6 @@ namespace GameServer
     public class Goods
     {
         public int shopUID, kind, category, moneyType, itemTID, itemCount, price, tag;
-        public string title;
     }
 
     /// <summary> One achievement group of an account: the steps rewarded and the count reached. </summary>
@@ -367,15 +366,15 @@ namespace GameServer
 
         static readonly Goods[] goods =
         {
-            new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, title = "Condition x1", tag = 1 },
-            new Goods { shopUID = 102, kind = 1, category = 1, moneyType = 3, itemTID = 2, itemCount = 100, price = 1200, title = "Cash x100" },
-            new Goods { shopUID = 103, kind = 1, category = 1, moneyType = 0, itemTID = 21, itemCount = 10, price = 5000, title = "League quick x10", tag = 3 },
-            new Goods { shopUID = 104, kind = 1, category = 2, moneyType = 1, itemTID = 701, itemCount = 1, price = 500, title = "Card pack x1", tag = 2 },
+            new Goods { shopUID = 101, kind = 1, category = 1, moneyType = 0, itemTID = 52, itemCount = 1, price = 1000, tag = 1 },
+            new Goods { shopUID = 102, kind = 1, category = 1, moneyType = 3, itemTID = 2, itemCount = 100, price = 1200 },
+            new Goods { shopUID = 103, kind = 1, category = 1, moneyType = 0, itemTID = 21, itemCount = 10, price = 5000, tag = 3 },
+            new Goods { shopUID = 104, kind = 1, category = 2, moneyType = 1, itemTID = 701, itemCount = 1, price = 500, tag = 2 },
         };
 
         static Body WriteGoods(Body b, Goods g)
         {
-            b.I32(g.shopUID).U8(0).U8(g.category).Str(g.title).Str("").I32(g.shopUID).I32(0).I32(0).I32(0).I32(0).I32(0)
+            b.I32(g.shopUID).U8(0).U8(g.category).Str(Tables.Cells("Item").First(r => r[0] == g.itemTID.ToString())[1] + " x" + g.itemCount).Str("").I32(g.shopUID).I32(0).I32(0).I32(0).I32(0).I32(0)
              .U8(g.moneyType).I32(g.itemTID).U8(g.tag).U8(0).Str("");
             b.I32(g.itemTID).I32(g.itemCount).I32(g.price).I32(g.price).I32(0).I32(0);
             for (int i = 1; i < 3; i++) b.I32(0).I32(0).I32(0).I32(0).I32(0).I32(0);
