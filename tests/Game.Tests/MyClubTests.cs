@@ -249,6 +249,9 @@ public class MyClubTests
 			var score = myClubMgr.versus.matchDataMgr.gameResult;
 			int mine = made.IsHome() ? score.homeScore : score.awayScore, theirs = made.IsHome() ? score.awayScore : score.homeScore;
 			Assert.Equal(point + (mine > theirs ? 3 : mine == theirs ? 1 : 0), myClubMgr.versus.highlight.curRank.winPoint);
+			// Its reward box's 누적 승점 (920125) is that point, the point before added to the match's points.
+			var rewards = MainUI.GetUI<MatchRewardUI>(UI.RewardBoxUI).GetComponentsInChildren<MatchRewardItemUI>(true);
+			Assert.Equal(myClubMgr.versus.highlight.curRank.winPoint.ToString(), Array.Find(rewards, r => r.txtDesc.text == Manage.Utility.GetString(920125)).txtCount.text);
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusHighlight", "lobby after the match");
 			Settle();

@@ -195,8 +195,9 @@ namespace GameServer
         /// <summary>
         /// The highlight match made is over: it is recorded (Recorded), and the club's players'
         /// records of it add up. The reply: no card exp, the club's rank, the point gained, its point
-        /// within its grade, its point, its rank point, the result, no exp or rewards, the club's
-        /// winning streak and its money.
+        /// within its grade, the point gained in all (the reward box adds the point before, as the
+        /// action result's), its point, the result, no exp or rewards, the club's winning streak and
+        /// its money.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END)]
         static void HighlightMatchEnd(Session s, Req req)
@@ -224,7 +225,7 @@ namespace GameServer
             int point = Points(a, Highlight);
             int rank = RankOf(s.state, a, Highlight), streak = mine.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
             s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .U8(0).I32(rank).I32(m.point).I32(point - GradeOf(Highlight, point)[5]).I32(point).I32(point)
+                .U8(0).I32(rank).I32(m.point).I32(point - GradeOf(Highlight, point)[5]).I32(m.point).I32(point)
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
         }
