@@ -408,6 +408,10 @@ namespace Match
 					else { GameRecorder.OnSingleHit(batter); GameRecorder.OnSituation(GameSituationType.HIT, batter); }
 					break;
 			}
+			// A runner put out on the play (forced, doubled off, caught stealing) is an out in the
+			// pitcher's innings, as the simulator records its own.
+			for (int i = AIFunc.GetRunnerCount(RunnerCountType.dead); i > 0; i--)
+				GameRecorder.OnRunnerOut(pitcher);
 			// A runner who ran on a pitch not put in play has his steal, stolen or caught (the result
 			// screen's steals), as the simulator records its own.
 			if (gameInfo.hitResult == HitResult.Strike || gameInfo.hitResult == HitResult.Ball || gameInfo.hitResult == HitResult.StrikeOut)
@@ -474,13 +478,14 @@ namespace Match
 		protected virtual void OnEnterChangeInningEnd() { }
 		protected virtual void OnUpdateChangeInningEnd() { }
 
-		/// <summary>A local game's changed players take the field (a network game's protocol makes them on its resume).</summary>
+		/// <summary>A local game's changed players take the field (a network game's protocol makes them on its resume), the batter up facing the pitcher who now throws to him.</summary>
 		protected virtual void OnEnterChangePlayer()
 		{
 			if (Module.gameMgr.isNetworkGame)
 				return;
 			playerMgr.CreatePitcher();
 			playerMgr.CreateBatter();
+			GameRecorder.OnEnterAtBat(attackTeam.curBatter, defenseTeam.pitcher);
 			playerMgr.CreateDefender();
 			Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.Setup);
 		}

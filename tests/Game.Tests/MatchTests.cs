@@ -514,6 +514,66 @@ public class MatchTests
         }
     }
 
+    // J20: a pitcher brought in with a batter up (the change screen's completion; the AI's change
+    // as the batter walks up takes the same state) has that batter's at-bat (it went to the pitcher
+    // replaced, taken as the batter walked up, with its runs and so the decision).
+    [Fact]
+    public void TheBatterUpAtAChangeIsChargedToTheNewPitcher()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            Player starter = null, reliever = null;
+            EachState(5000, last => last == GameStateType.ChangeInning, (gm, last) =>
+            {
+                if (starter == null && last == GameStateType.Ready2Hit)
+                {
+                    starter = gm.defenseTeam.pitcher;
+                    reliever = gm.defenseTeam.pitchers.First(p => p.isLineupSubPlayer);
+                    var change = new ChangeData(reliever.cardTID, starter.cardTID);
+                    gm.gameAct.change.ChangePlayer(gm.defenseTeam, new System.Collections.Generic.List<ChangeData> { change }, null);
+                    gm.SetGameState(GameStateType.ChangePlayer, true);      // as the change screen's completion
+                }
+            });
+            Assert.Equal(0, starter.pitcherRec.GetRecord(PitcherRecord.Type.OpponentBat));
+            Assert.True(reliever.pitcherRec.GetRecord(PitcherRecord.Type.OpponentBat) >= 3);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
+    // J20: an out made on a runner (forced, doubled off, caught stealing) is an out in the
+    // pitcher's innings, as the simulator counts it: a watched game whose runners on first steal
+    // (the toggle's call) until one is caught; its pitchers' outs add up to three a half (the
+    // batters' outs alone counted).
+    [Fact]
+    public void ARunnersOutCountsInThePitchersInnings()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            int halves = 0, runnerOuts = 0;
+            EachState(20000, last => runnerOuts > 0 && last == GameStateType.ChangeInning, (gm, last) =>
+            {
+                if (last == GameStateType.Ready2Hit && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) == null && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B) != null)
+                    gm.gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_1B, true);
+                if (last == GameStateType.TurnEnd)
+                    runnerOuts += Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.dead);
+                if (last == GameStateType.ChangeInning)
+                    halves++;
+            });
+            GameRecorder rec = Match.Instance.gameMgr.gameRecorder;
+            Assert.True(runnerOuts > 0, "a runner put out");
+            Assert.Equal(3 * halves, new[] { rec.awayTeam, rec.homeTeam }.Sum(t => t.playerRecorders.Sum(p => p.pitcherRecord.GetRecord(PitcherRecord.Type.Outs))));
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J20: a runner sent on the pitch (the batter's steal toggle) who reaches second with no out has
     // his stolen base in the records and the result screen's steals (neither counted one).
     [Fact]
