@@ -315,6 +315,33 @@ public class MatchTests
         }
     }
 
+    // J20 watched at its home team's ground (as LeagueSeason.Utility.BuildMatchTeams sets it): each
+    // pitch finds the outfielders at their formation's spots (they came out of the dugout only as
+    // far as the formation's walk took them before the pitch, so outfield hits rolled on for triples).
+    [Fact]
+    public void TheOutfieldersStandAtTheirFormationSpotsForEachPitch()
+    {
+        LoadWatchedLeagueGame();
+        int stadium = Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.setInfo.stadiumTID = Manage.Utility.GetStadiumTIDFromTeamTID(101);
+        try
+        {
+            FormationData formation = DefenseFormationTBL.GetFormationData_ByGroupTID(stadium, (int)AIDefenseConstTBL.GetData(AIDefenseConstantsType.Default_Formation_ID));
+            int pitches = 0;
+            EachState(5000, last => last == GameStateType.ChangeInning, (gm, last) =>
+            {
+                if (last != GameStateType.Throw) return;
+                pitches++;
+                for (var p = E_PLAYER_POSITION.ePP_LF; p <= E_PLAYER_POSITION.ePP_RF; p++)
+                    Assert.True((Gong.Mechanism.Instance.DEFENSE_MANAGER.GetDPlayer(p).FootStepPos - formation.position[(int)p - 1]).magnitude < 1f, $"{p} at {Gong.Mechanism.Instance.DEFENSE_MANAGER.GetDPlayer(p).FootStepPos}");
+            });
+            Assert.True(pitches > 3);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J20's homer: a batter who runs all the way home, and a ball over the fence with runners on
     // (its dead ball reported as the ball's flight reports it), score the batter and every runner:
     // the board, their R, the batter's RBI and the pitcher's runs allowed (neither scored the

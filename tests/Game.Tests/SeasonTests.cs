@@ -250,7 +250,7 @@ public class SeasonSceneTests
             Assert.Equal(new[] { 5, 5 }, new[] { missions.GetInGameMissions(false).Count, missions.GetInGameMissions(true).Count });
             var stored = ((InGameMissionDB)ClientDBManager.Inst.GetDB(EClientDB.InGameMissionDB)).GetDicList((int)InGameMissionDB.Flag.Season);
             Assert.Equal(missions.missions.Select(m => m.uID), stored.Select(m => m.tID.value));
-            UnityEngine.Random.InitState(1);       // one fixed draw of the game's plays
+            UnityEngine.Random.InitState(2);       // one fixed draw of the game's plays (with a strikeout: 1's, the fielders at their spots, had none)
             FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene, "back in the club");
             scene = AppScene.scene;
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the result page");

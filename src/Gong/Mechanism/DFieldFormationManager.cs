@@ -183,8 +183,11 @@ namespace Gong.Mechanism
         }
 
         /// <summary>
-        /// Moves every fielder to the formation's spot; with a runner on first or third the
-        /// corner infielder takes the formation's holding spot instead.
+        /// Puts every fielder at the formation's spot as the batter comes up (the play clock stands
+        /// while the pitch is readied and starts again at the pitch, so a walk on it from where the
+        /// last play or the dugout left him would not get there) and reserves the move, as the peer
+        /// sees it; with a runner on first or third the corner infielder takes the formation's
+        /// holding spot instead.
         /// </summary>
         public void OnFormationShift(FormationData data, bool bHomerunFormation, RunnerAI runner1, RunnerAI runner3)
         {
@@ -196,6 +199,7 @@ namespace Gong.Mechanism
                     target = data.positionFB;
                 else if (pos == E_PLAYER_POSITION.ePP_3B && runner3 != null && data.runner3B != 0)
                     target = data.positionTB;
+                dManager.GetDPlayer(pos)?.SetPosition(target);
                 Reserve(pos, FIELD_FORMATION_BEHAVIOUR.Move_To_Defense_Position, target, dManager.CurTime);
             }
         }
