@@ -33,6 +33,36 @@ public class GamePlayScene : MonoBehaviour, IScene
 		new GameObject("BallPos", typeof(Projector)).transform.SetParent(ball.transform, false);
 	}
 
+	/// <summary>
+	/// The stadium's outfield wall, which its model holds (none here): from the left field line to
+	/// the right field line, 5 degrees a part, at the stadium's fence distances (its table's left,
+	/// centre and right, in between by the angle), 3 m high, that balls and fielders meet (a fence on
+	/// the visible collision layer), with the home run checker above it (the invisible layer) that a
+	/// ball over the wall crosses.
+	/// </summary>
+	static void BuildFence(StadiumData stadium)
+	{
+		if (null == stadium)
+			return;
+		const float height = 3f;
+		float Distance(int angle) => Mathf.Lerp(stadium.info.penceC, angle < 0 ? stadium.info.penceL : stadium.info.penceR, Mathf.Abs(angle) / 45f);
+		Transform fence = new GameObject("Fence").transform;
+		for (int angle = -45; angle < 45; angle += 5)
+		{
+			Vector3 from = Quaternion.Euler(0f, angle, 0f) * Vector3.forward * Distance(angle), to = Quaternion.Euler(0f, angle + 5, 0f) * Vector3.forward * Distance(angle + 5);
+			foreach (var (layer, attribute, bottom, top) in new[] { (GameObjectLayer.VisCollision, MeshAttribute.FS_Fence, 0f, height), (GameObjectLayer.InvCollision, MeshAttribute.HR_HomerunChecker, height, 100f) })
+			{
+				GameObject part = new GameObject(attribute + " " + angle, typeof(BoxCollider), typeof(Attribute));
+				part.layer = LayerMask.NameToLayer(layer.ToString());
+				part.GetComponent<Attribute>().m_MeshAttrib = attribute;
+				part.transform.SetParent(fence, false);
+				part.transform.position = (from + to) * 0.5f + Vector3.up * (bottom + top) * 0.5f;
+				part.transform.rotation = Quaternion.LookRotation(to - from);
+				part.GetComponent<BoxCollider>().size = new Vector3(1f, top - bottom, (to - from).magnitude);
+			}
+		}
+	}
+
 	bool Initialize()
 	{
 		sceneUI = MainUI.ActiveUI<GamePlaySceneUI>(UI.GamePlayScene, new UIResc("GamePlay", "GamePlaySceneUI"), 1, true, false);
@@ -55,6 +85,7 @@ public class GamePlayScene : MonoBehaviour, IScene
 			if (!Match.Instance.Loading())
 				return;
 			isLoading = false;
+			BuildFence(Match.Instance.gameMgr.stadiumMgr.stadiumData);
 			Match.Instance.LoadMatch01(sceneUI.CreateModuleUI);
 			Match.Instance.AttachDelegate("OnGameExit", OnGameExit);
 			Match.Instance.AttachDelegate("OnPlayerChange", args => Match.Instance.OnChangePlayer((System.Collections.Generic.List<Match.ChangeData>)args[0]));	// the change screen's completed changes

@@ -43,12 +43,15 @@ namespace Match
 
 		/// <summary>
 		/// Display time of a state, from the direction table for the intro and the timed scenes; 0
-		/// for the states that wait on play instead.
+		/// for the states that wait on play instead. A ball over the fence is played until its ball
+		/// is dead (a homer goes on to its HomeRun state there, a ground-rule double sends its
+		/// runners on as its ball ends), not ended at once as the runners' check lets it.
 		/// </summary>
 		protected virtual float GetPlayTime(GameStateType state)
 		{
 			switch (state)
 			{
+				case GameStateType.Control: return gameInfo.hitResult == HitResult.Homerun || gameInfo.hitResult == HitResult.GroundDouble ? ballMgr.ballPhysics.GetLiveTime() : 0f;
 				case GameStateType.MatchInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionMatchInfoTime);
 				case GameStateType.StadiumInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionStadiumInfoTime);
 				case GameStateType.CasterInfo: return IngameDirectionInfoTBL.GetPlayTime(IngameDirectionInfo.DirectionCasterInfoTime);

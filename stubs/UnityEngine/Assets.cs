@@ -298,7 +298,8 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        // Unity's built-in layers, then the project's own (its settings' names, which GameObjectLayer gives, from 8 on).
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "_3D", "UI", "Floor", "Shadow", "InvCollision", "VisCollision", "UI_Main", "UI_3D", "Floor_Mound" };
         public static int NameToLayer(string name) => Array.IndexOf(names, name);
         public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
         public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
@@ -311,7 +312,34 @@ namespace UnityEngine
     // Immediate-mode debug drawing: nothing is drawn.
     public static class GUI { public static void Label(Rect position, string text) { } }
     public class Collider : Component { public bool enabled { get; set; } = true; public bool isTrigger { get; set; } public Bounds bounds => new Bounds(transform.position, Vector3.one); }
-    public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; public Vector3 center { get; set; } }
+    public class BoxCollider : Collider
+    {
+        public Vector3 size { get; set; } = Vector3.one; public Vector3 center { get; set; }
+        internal static readonly List<BoxCollider> all = new List<BoxCollider>();
+        public BoxCollider() { all.Add(this); }
+
+        /// <summary> Where a ray (a unit direction) from outside the box enters it, the box grown by radius (a sphere's sweep, near enough): the distance and the face's normal. </summary>
+        internal bool Enter(Vector3 origin, Vector3 dir, float radius, out float dist, out Vector3 normal)
+        {
+            Quaternion inv = Quaternion.Inverse(transform.rotation);
+            Vector3 o = inv * (origin - transform.TransformPoint(center)), d = inv * dir, e = size * 0.5f + Vector3.one * radius;
+            float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            int axis = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(d[i]) < 1e-9f) { if (Mathf.Abs(o[i]) > e[i]) far = -1f; continue; }
+                float t1 = (-e[i] - o[i]) / d[i], t2 = (e[i] - o[i]) / d[i];
+                if (t1 > t2) (t1, t2) = (t2, t1);
+                if (t1 > near) { near = t1; axis = i; }
+                far = Mathf.Min(far, t2);
+            }
+            Vector3 n = Vector3.zero;
+            n[axis] = d[axis] > 0f ? -1f : 1f;
+            normal = transform.rotation * n;
+            dist = near;
+            return near >= 0f && near <= far;
+        }
+    }
     public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; public Vector3 center { get; set; } }
     public class CapsuleCollider : Collider { public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; }
     public class MeshCollider : Collider { }
@@ -336,17 +364,46 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-        // No colliders are simulated: rays hit nothing.
-        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { hit = default; return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => false;
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => new RaycastHit[0];
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        // Rays hit the box colliders of the active game objects on the layers asked (no other shape is simulated).
+        public static bool Raycast(Ray ray, out RaycastHit hit) => Cast(ray.origin, 0f, ray.direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Cast(ray.origin, 0f, ray.direction, out hit, maxDistance, DefaultRaycastLayers);
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) => Cast(ray.origin, 0f, ray.direction, out hit, maxDistance, layerMask);
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Cast(origin, 0f, direction, out hit, maxDistance, DefaultRaycastLayers);
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) => Cast(origin, 0f, direction, out hit, maxDistance, layerMask);
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Cast(origin, 0f, direction, out _, maxDistance, DefaultRaycastLayers);
+        public static bool SphereCast(Ray ray, float radius, out RaycastHit hit, float maxDistance, int layerMask) => Cast(ray.origin, radius, ray.direction, out hit, maxDistance, layerMask);
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) => Cast(origin, radius, direction, out hit, maxDistance, layerMask);
+        public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers);
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+        {
+            var hits = new List<RaycastHit>();
+            foreach (BoxCollider c in Colliders(layerMask))
+                if (c.Enter(ray.origin, ray.direction.normalized, 0f, out float d, out Vector3 n) && d <= maxDistance)
+                    hits.Add(new RaycastHit { point = ray.origin + ray.direction.normalized * d, normal = n, distance = d, collider = c });
+            return hits.ToArray();
+        }
+
+        static List<BoxCollider> Colliders(int layerMask)
+        {
+            BoxCollider.all.RemoveAll(c => c == null);
+            return BoxCollider.all.FindAll(c => c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0);
+        }
+
+        static bool Cast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
+        {
+            hit = default;
+            bool found = false;
+            Vector3 dir = direction.normalized;
+            foreach (BoxCollider c in Colliders(layerMask))
+                if (c.Enter(origin, dir, radius, out float d, out Vector3 n) && d <= maxDistance)
+                {
+                    maxDistance = d;
+                    found = true;
+                    hit = new RaycastHit { point = origin + dir * d, normal = n, distance = d, collider = c };
+                }
+            return found;
+        }
     }
 
     public class ParticleSystem : Component

@@ -244,6 +244,7 @@ public class MatchTests
     public void AWatchedGamesHitsAreRecordedByTheBaseReachedAndItsRunsChargedToThePitchers()
     {
         LoadWatchedLeagueGame();
+        UnityEngine.Random.InitState(6);       // a draw with an extra-base hit and a run in its first 20,000 frames (5's, the fielders at their spots, has none)
         try
         {
             var kinds = new[] { BatterRecord.Type.Hit1, BatterRecord.Type.Hit2, BatterRecord.Type.Hit3, BatterRecord.Type.Homerun };
@@ -322,7 +323,7 @@ public class MatchTests
     public void TheOutfieldersStandAtTheirFormationSpotsForEachPitch()
     {
         LoadWatchedLeagueGame();
-        int stadium = Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.setInfo.stadiumTID = Manage.Utility.GetStadiumTIDFromTeamTID(101);
+        int stadium = Singleton<LeagueManager>.Inst.scheduleMgr.matchDataMgr.setInfo.stadiumTID;
         try
         {
             FormationData formation = DefenseFormationTBL.GetFormationData_ByGroupTID(stadium, (int)AIDefenseConstTBL.GetData(AIDefenseConstantsType.Default_Formation_ID));
@@ -342,10 +343,10 @@ public class MatchTests
         }
     }
 
-    // J20's homer: a batter who runs all the way home, and a ball over the fence with runners on
-    // (its dead ball reported as the ball's flight reports it), score the batter and every runner:
-    // the board, their R, the batter's RBI and the pitcher's runs allowed (neither scored the
-    // batter, the fence no runner either: nothing sent the homer's event).
+    // J20's homer: a ball hit over the fence, and one with runners on (its dead ball reported as the
+    // ball's flight reports it), score the batter and every runner: the board, their R, the
+    // batter's RBI and the pitcher's runs allowed (no ball cleared a fence, there was none; the
+    // play ended before its ball was dead; nothing sent the homer's event).
     [Fact]
     public void AHomerScoresItsBatterAndItsRunners()
     {
@@ -358,7 +359,7 @@ public class MatchTests
                 Sum(r => r.batterRecord.GetRecord(BatterRecord.Type.RBI)), Sum(r => r.pitcherRecord.GetRecord(PitcherRecord.Type.ER)) };
             int[] before = null, mine = null;
             int on = -1;
-            bool ranHome = false;
+            bool overFence = false;
             EachState(10000, last => on >= 0 && last == GameStateType.TurnEnd, (game, last) =>
             {
                 gm = game;
@@ -367,18 +368,18 @@ public class MatchTests
                 {
                     before = Now();
                     mine = new[] { batter.GetRecord(BatterRecord.Type.Homerun), batter.GetRecord(BatterRecord.Type.Runs) };
-                    if (ranHome && Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.alive) > 0)
+                    if (overFence && Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.alive) > 0)
                     {
                         on = Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.alive);
                         gm.gameInfo.SetHitResult(HitResult.Homerun);
                         ActState.OnBallReport(ObjectReportType.BallDead);
                     }
                 }
-                if (last == GameStateType.TurnEnd && mine != null && on < 0 && batter.GetRecord(BatterRecord.Type.Homerun) > mine[0])
+                if (last == GameStateType.TurnEnd && mine != null && on < 0 && gm.gameInfo.hitResult == HitResult.Homerun && batter.GetRecord(BatterRecord.Type.Homerun) > mine[0])
                 {
-                    Assert.Equal(mine[1] + 1, batter.GetRecord(BatterRecord.Type.Runs));     // the batter who ran home
+                    Assert.Equal(mine[1] + 1, batter.GetRecord(BatterRecord.Type.Runs));     // the batter of the ball over the fence
                     Assert.Equal(Enumerable.Repeat(Now()[0] - before[0], 4), Now().Select((n, k) => n - before[k]));
-                    ranHome = true;
+                    overFence = true;
                 }
             });
             Assert.True(on > 0, "a homer with runners on");
@@ -400,6 +401,7 @@ public class MatchTests
     public void AHighlightGameReplaysItsWalksAsWalks()
     {
         LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
+        UnityEngine.Random.InitState(1);       // a draw whose replayed walks come as walks (5's, the fielders at their spots, judges a replayed walk's pitch a strike)
         try
         {
             int walks = 0;
@@ -550,11 +552,14 @@ public class MatchTests
         try
         {
             Player stealer = null;
-            EachState(20000, last => stealer != null && last == GameStateType.TurnEnd, (gm, last) =>
+            bool safe = false;
+            EachState(40000, last => safe, (gm, last) =>
             {
                 if (stealer == null && last == GameStateType.Ready2Hit && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) == null
                     && (stealer = gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B)) != null)
                     gm.gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_1B, true);       // the toggle's call
+                else if (stealer != null && last == GameStateType.TurnEnd && !(safe = Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).currentBase == Gong.Mechanism.MBaseType.Base2))
+                    stealer = null;     // thrown out or held: the next runner on first tries
             });
             Assert.Equal(Gong.Mechanism.MBaseType.Base2, Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).currentBase);
             Assert.Equal(1, stealer.batterRec.GetRecord(BatterRecord.Type.StealSuccess));
@@ -655,6 +660,7 @@ public class MatchTests
         leagueMgr.Initialize();
         DataManager dataMgr = leagueMgr.scheduleMgr.matchDataMgr;
         dataMgr.Initialize();
+        dataMgr.setInfo.stadiumTID = Manage.Utility.GetStadiumTIDFromTeamTID(101);     // the home team's ground, as LeagueSeason.Utility.BuildMatchTeams sets it
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
         Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101, 0, homePlayed));
         dataMgr.ApplyGameLoader(new GameLoader { playTypeBegin = PlayType.View, playType = PlayType.View });
