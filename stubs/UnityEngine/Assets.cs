@@ -2,6 +2,7 @@
 // cameras, canvases, renderers, animation and audio): they keep their state and draw or play nothing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -375,32 +376,28 @@ namespace UnityEngine
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hit, float maxDistance, int layerMask) => Cast(ray.origin, radius, ray.direction, out hit, maxDistance, layerMask);
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) => Cast(origin, radius, direction, out hit, maxDistance, layerMask);
         public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers);
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-        {
-            var hits = new List<RaycastHit>();
-            foreach (BoxCollider c in Colliders(layerMask))
-                if (c.Enter(ray.origin, ray.direction.normalized, 0f, out float d, out Vector3 n) && d <= maxDistance)
-                    hits.Add(new RaycastHit { point = ray.origin + ray.direction.normalized * d, normal = n, distance = d, collider = c });
-            return hits.ToArray();
-        }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => Hits(ray.origin, 0f, ray.direction, maxDistance, layerMask).ToArray();
 
-        static List<BoxCollider> Colliders(int layerMask)
+        // Every box collider of an active game object on the layers asked that the ray (or the sphere) meets within maxDistance.
+        static IEnumerable<RaycastHit> Hits(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask)
         {
+            Vector3 dir = direction.normalized;
             BoxCollider.all.RemoveAll(c => c == null);
-            return BoxCollider.all.FindAll(c => c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0);
+            foreach (BoxCollider c in BoxCollider.all)
+                if (c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Enter(origin, dir, radius, out float d, out Vector3 n) && d <= maxDistance)
+                    yield return new RaycastHit { point = origin + dir * d, normal = n, distance = d, collider = c };
         }
 
+        // The nearest of the hits (the last of those as near).
         static bool Cast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = default;
             bool found = false;
-            Vector3 dir = direction.normalized;
-            foreach (BoxCollider c in Colliders(layerMask))
-                if (c.Enter(origin, dir, radius, out float d, out Vector3 n) && d <= maxDistance)
+            foreach (RaycastHit h in Hits(origin, radius, direction, maxDistance, layerMask))
+                if (!found || h.distance <= hit.distance)
                 {
-                    maxDistance = d;
+                    hit = h;
                     found = true;
-                    hit = new RaycastHit { point = origin + dir * d, normal = n, distance = d, collider = c };
                 }
             return found;
         }
