@@ -24,7 +24,7 @@ namespace Match
 			subPitchers = new List<PlayerChangeData>();
 		}
 
-		/// <summary>Main players are the batting order, then the pitcher when he does not bat.</summary>
+		/// <summary>Main players are the batting order, then the pitcher when he does not bat; the bench leaves out who has left the game.</summary>
 		public void Start(bool isOffense)
 		{
 			Clear();
@@ -35,7 +35,7 @@ namespace Match
 
 			foreach (Player p in team.batters)
 			{
-				if (p == null) continue;
+				if (p == null || (p.isLineupSubPlayer && !p.isChangable)) continue;
 				if (p.isLineupSubPlayer) subBatters.Add(new PlayerChangeData(p));
 				else mainPlayers.Add(new PlayerChangeData(p));
 			}
@@ -44,7 +44,7 @@ namespace Match
 				mainPlayers.Add(new PlayerChangeData(pitcher));
 			foreach (Player p in team.pitchers)
 			{
-				if (p != null && p.isLineupSubPlayer && p != pitcher)
+				if (p != null && p.isLineupSubPlayer && p != pitcher && p.isChangable)
 					subPitchers.Add(new PlayerChangeData(p));
 			}
 		}

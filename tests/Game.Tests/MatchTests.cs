@@ -573,6 +573,36 @@ public class MatchTests
         }
     }
 
+    // J16/J20: a player who has left the game is not offered again: the change screen's plan takes
+    // out the pitcher and is applied; at the next opening of the change he is not on the bench list.
+    [Fact]
+    public void APlayerReplacedIsNotOnTheBenchAtTheNextChange()
+    {
+        LoadWatchedLeagueGame();
+        try
+        {
+            Player starter = null;
+            ChangeManager mgr = null;
+            EachState(5000, last => starter != null && last == GameStateType.Ready2Hit, (gm, last) =>
+            {
+                if (starter != null || last != GameStateType.Ready2Hit) return;
+                mgr = gm.gameAct.change.manager;
+                starter = gm.defenseTeam.pitcher;
+                mgr.Start(false);
+                mgr.Change(mgr.subPitchers[0].cardTID, starter.cardTID);     // as OnClickChange: the bench pick, then the player out
+                mgr.ChangeComplete(out var list);
+                gm.gameAct.change.ChangePlayer(gm.defenseTeam, list, null);
+                gm.SetGameState(GameStateType.ChangePlayer, true);      // as the change screen's completion
+            });
+            mgr.Start(false);
+            Assert.DoesNotContain(mgr.subPitchers, d => d.player == starter);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J20: an out made on a runner (forced, doubled off, caught stealing) is an out in the
     // pitcher's innings, as the simulator counts it: a watched game whose runners on first steal
     // (the toggle's call) until one is caught; its pitchers' outs add up to three a half (the
