@@ -580,7 +580,12 @@ namespace UnityEngine
                     object v = f.GetValue(src);
                     // An event's listeners added at run time are not serialized: the copy's event is its own, with none.
                     if (v is Events.UnityEventBase && f.GetValue(dst) != null) continue;
-                    if (v is Array a && !(v is string) && IsSerialized(f)) v = a.Clone();
+                    // A serialized array is the copy's own, a plain class element copied as a plain field is (a tab bar's tabs).
+                    if (v is Array a && !(v is string) && IsSerialized(f))
+                    {
+                        v = a = (Array)a.Clone();
+                        for (int i = 0; i < a.Length && depth < 10; i++) if (IsPlainValue(a.GetValue(i))) a.SetValue(CopyPlain(a.GetValue(i), depth), i);
+                    }
                     // A serialized list is the copy's own too, its elements mapped as an array's (Remap), a plain
                     // class element copied as a plain field is.
                     else if (IsSerializedList(f, v))
@@ -626,7 +631,7 @@ namespace UnityEngine
                         for (int i = 0; i < list.Count; i++)
                             if (list[i] is Object e && map.TryGetValue(e, out Object ne)) list[i] = ne;
                     }
-                    else if (IsSerializedList(f, v) && depth < 10)
+                    else if ((IsSerializedList(f, v) || v is Array && IsSerialized(f)) && depth < 10)
                         foreach (object element in (IList)v) if (IsPlainValue(element)) Remap(element, map, depth + 1);
                 }
         }
