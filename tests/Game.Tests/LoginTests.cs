@@ -109,7 +109,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void AServerThatDoesNotAnswerEndsInTheErrorStepsMessageBox()
+    public void AServerThatDoesNotAnswerEndsInTheErrorStepsMessageBoxWhoseOkStartsAgain()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -121,5 +121,14 @@ public class LoginTests
         Assert.Equal(LoginSequence.ERROR, scene.sequenceMgr.currentState);
         Assert.True(MessageBoxUI.main.isActive);
         Assert.Contains(MessageBoxUI.main.GetComponentsInChildren<Text>(true), t => t.text.Contains("GSERVER"));
+
+        // Its OK starts the game again from the logo (the network's frames read on, no exception) to the login.
+        Engine.RegisterScene("LogoScene", typeof(LogoScene));
+        Engine.ThrowExceptions = true;
+        MessageBoxUI.main.OnOk();
+        Engine.Frame();
+        Assert.Equal("LogoScene", Engine.ActiveScene);
+        for (int i = 0; i < 200 && Engine.ActiveScene != "LoginScene"; i++) Engine.Frame();
+        Assert.Equal("LoginScene", Engine.ActiveScene);
     }
 }
