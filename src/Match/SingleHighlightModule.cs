@@ -95,7 +95,7 @@ namespace Match
                 case GameStateType.Hold:
                     return this.time_Hold;
                 case GameStateType.Control:
-                    return this.time_Control;
+                    return Mathf.Max(this.time_Control, base.GetPlayTime(state));    // a ball over the fence plays until its ball is dead
                 case GameStateType.TurnEnd:
                     return this.time_TurnEnd;
 

@@ -427,6 +427,38 @@ public class MatchTests
         }
     }
 
+    // J12, J13, J17: a homer replayed in a highlight game scores its batter and its runners: the
+    // board, the batter's RBI and R (the highlight's fixed fielding time ended the play before its
+    // ball was dead: its HomeRun state never came, and the homer scored nobody).
+    [Fact]
+    public void AHighlightGamesHomerScoresItsRuns()
+    {
+        LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
+        UnityEngine.Random.InitState(5);       // a draw whose first replayed homer comes with two on
+        try
+        {
+            int[] before = null, after = null;
+            int on = 0;
+            EachState(60000, last => after != null, (gm, last) =>
+            {
+                BatterRecord batter = gm.attackTeam.curBatter.batterRec;
+                int[] Now() => new[] { gm.gameInfo.awayScore + gm.gameInfo.homeScore, batter.GetRecord(BatterRecord.Type.RBI), batter.GetRecord(BatterRecord.Type.Runs), batter.GetRecord(BatterRecord.Type.Homerun) };
+                if (last == GameStateType.Control)
+                {
+                    before = Now();
+                    on = Enumerable.Range(0, 3).Count(b => gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + b) != null);
+                }
+                if (last == GameStateType.TurnEnd && before != null && Now()[3] > before[3])
+                    after = Now();
+            });
+            Assert.Equal(new[] { before[0] + on + 1, before[1] + on + 1, before[2] + 1, before[3] + 1 }, after);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // Fielding: a fielder who runs the ball to a base not his own takes it over, so there he is
     // expected to tag (the base owner's play) instead of running to it again, zero seconds each time.
     [Fact]
