@@ -580,17 +580,11 @@ namespace UnityEngine
                     object v = f.GetValue(src);
                     // An event's listeners added at run time are not serialized: the copy's event is its own, with none.
                     if (v is Events.UnityEventBase && f.GetValue(dst) != null) continue;
-                    // A serialized array is the copy's own, a plain class element copied as a plain field is (a tab bar's tabs).
-                    if (v is Array a && !(v is string) && IsSerialized(f))
+                    // A serialized array or list is the copy's own, its elements mapped (Remap), a plain class
+                    // element copied as a plain field is (a tab bar's tabs).
+                    if (v is Array && IsSerialized(f) || IsSerializedList(f, v))
                     {
-                        v = a = (Array)a.Clone();
-                        for (int i = 0; i < a.Length && depth < 10; i++) if (IsPlainValue(a.GetValue(i))) a.SetValue(CopyPlain(a.GetValue(i), depth), i);
-                    }
-                    // A serialized list is the copy's own too, its elements mapped as an array's (Remap), a plain
-                    // class element copied as a plain field is.
-                    else if (IsSerializedList(f, v))
-                    {
-                        var l = (IList)Activator.CreateInstance(v.GetType(), v);
+                        var l = v is Array a ? (IList)a.Clone() : (IList)Activator.CreateInstance(v.GetType(), v);
                         for (int i = 0; i < l.Count && depth < 10; i++) if (IsPlainValue(l[i])) l[i] = CopyPlain(l[i], depth);
                         v = l;
                     }
