@@ -635,6 +635,41 @@ public class MatchTests
         }
     }
 
+    // J16/J20: the change box opened while watching shows its wait group alone: a user who taps
+    // what it shows, the pitcher's row and then a bench pitcher's (the lineup and bench of the last,
+    // played, opening stayed shown), its change and completion, and OK, sends no change (one was
+    // completed while watching, where the code allows a change only in a played game).
+    [Fact]
+    public void TheChangeBoxOpenedWhileWatchingCompletesNoChange()
+    {
+        LoadWatchedLeagueGame(PlayModuleType.SinglePlay, true);
+        try
+        {
+            EachState(5000, last => last == GameStateType.Ready2Hit, (gm, last) => { });
+            System.Collections.Generic.List<ChangeData> sent = null;
+            GameManager game = Match.Instance.gameMgr;
+            GameMenuUI menu = Object.FindObjectOfType<GameMenuUI>();
+            menu.OnPlayerChange();      // the menu's player change button: played, the box's change group
+            Object.FindObjectOfType<GamePlayerChangeUI>().Shuts();
+            for (int i = 0; i < 30; i++) Engine.Frame();
+            menu.tg_playTypeChange[3].isOn = true;
+            menu.OnToggle_PlayModeChange(menu.tg_playTypeChange[3]);     // watched from here
+            GameKeeper.onSendPlayerChange = (side, changes) => { sent = changes; return Net.Result.OK; };     // where a league game's completion sends its change (a module's start links the protocol's)
+            menu.OnPlayerChange();
+            GamePlayerChangeUI box = Object.FindObjectOfType<GamePlayerChangeUI>();
+            box.GetComponentsInChildren<GamePlayerChangeItem>().FirstOrDefault(i => i.cardTID == game.homeTeam.pitcher.cardTID)?.OnClickItem();
+            box.GetComponentsInChildren<GamePlayerChangeSubPlayerUI>().SelectMany(l => l.GetComponentsInChildren<GamePlayerChangeItem>()).FirstOrDefault()?.OnClickItem();
+            box.OnClickChange();
+            box.OnClickComplete();
+            MessageBoxUI.main.OnOk();
+            Assert.Null(sent);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J20: an out made on a runner (forced, doubled off, caught stealing) is an out in the
     // pitcher's innings, as the simulator counts it: a watched game whose runners on first steal
     // (the toggle's call) until one is caught; its pitchers' outs add up to three a half (the
