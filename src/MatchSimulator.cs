@@ -312,6 +312,9 @@ public class MatchSimulator
 
             Gong.Mechanism.Actor actor = Gong.Mechanism.Instance.GetActor(E_PLAYER_POSITION.ePP_BATTER);
             Gong.Mechanism.Instance.SetupAI(actor);
+            // Without a model SetupAI resets no runner state: the batter starts at no base, so the turn's
+            // end (a steal's, an out's) does not move him to the base he last ran to and his out counts once.
+            actor.aiRunner.SetTargetBase(Gong.Mechanism.MBaseType.None, true);
             GameRecorder.OnEnterAtBat(batter, pitcher);
         }
 

@@ -38,6 +38,28 @@ public class MatchTests
         Assert.All(result.awayTeamRecord.batterRecords, r => Assert.True(r.GetRecord(BatterRecord.Type.Bat) + r.GetRecord(BatterRecord.Type.Balls) > 0));
     }
 
+    // J17, J21: each out of a simulated game is credited once to its pitcher: the home side's pitchers
+    // the away side's three outs an inning, the away side's no more than the home side batted (a
+    // batter left on a base after a steal or an out had his own out counted as a runner's too).
+    [Fact]
+    public void SimulatedPitchersAreCreditedTheOutsTheOtherSideMade()
+    {
+        TestWorld.Started();
+        UnityEngine.Random.InitState(3);
+        for (int game = 0; game < 10; game++)
+        {
+            var dataMgr = new DataManager(GameMode.League);
+            dataMgr.Initialize();
+            Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+            Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+            Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
+            GameResult result = dataMgr.gameResult;
+            int innings = result.gameScore.inning;
+            Assert.Equal(3 * innings, result.homeTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)));
+            Assert.InRange(result.awayTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)), 3 * innings - 3, 3 * innings);
+        }
+    }
+
     // A fielder who catches a relay on the run (a rounding catch) takes the motion row that the
     // code names for it: the throw's start reads the catch's motion (a null one threw in CI).
     [Fact]
