@@ -71,10 +71,11 @@ namespace Net
                     info.record.drawCount = drawCount;
                     info.record.loseCount = loseCount;
 
-                    // Clears earlier season records before the pitcher and batter blocks rebuild
-                    // them. The win, draw and loss counts set just above are assigned before this
-                    // call.
+                    // Clears earlier season records (the UID lists and the players' records) before
+                    // the pitcher and batter blocks rebuild them. The win, draw and loss counts set
+                    // just above are assigned before this call.
                     info.record.Reset();
+                    info.ResetSeasonRecord();
 
                     Byte pitcherLen = reader.ReadByte();
 

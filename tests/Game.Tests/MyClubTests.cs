@@ -325,6 +325,38 @@ public class MyClubTests
 		});
 	}
 
+	// J13 (issue 45): the record box's team summary counts a game once, however often the lobby's
+	// info is asked (the result page asks it twice): each reply makes the players' season records anew.
+	[SkippableFact]
+	public void J13_TwoLobbyRepliesCountAGameOnce()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			// A highlight match made and ended at the server: a batter of the club's 2 hits in 4 at bats.
+			server::GameServer.Account me = game.state.accounts[0];
+			void Send(server::Net.PROTOCOL_TYPE type, Action<System.IO.BinaryWriter> body)
+			{
+				var req = new System.IO.MemoryStream();
+				body(new System.IO.BinaryWriter(req));
+				server::GameServer.Server.replies[type](new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = me }, new server::GameServer.Req(req.ToArray()));
+			}
+			Send(server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN, w => w.Write((byte)4));
+			Send(server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END, w =>
+			{
+				w.Write(new byte[5]); w.Write((short)1); w.Write((short)0); w.Write((byte)0); w.Write(new byte[12]);   // away, 1 to 0, a win
+				w.Write((byte)1); w.Write(myClubMgr.roster.GetBatters()[0].cardUID);
+				for (int i = 0; i < (int)BatterRecord.Type.RecordMax; i++) w.Write((short)(i == 1 ? 4 : i == 3 ? 2 : 0));
+				w.Write((byte)0);
+			});
+			for (int i = 0; i < 2; i++)
+			{
+				scene.sceneProtocol.OnSend_R_VERSUS_LOBBY_INFO((byte)VersusType.Highlight);
+				Settle();
+			}
+			Assert.Equal(2, myClubMgr.versus.highlight.record.playerSeasonRecord.GetTeamBatterRecord().HIT);
+		});
+	}
+
 	/// <summary> A versus game in the match scene (an action game too) played short (TestWorld.ShortGame, its myWin) to its end and back to the club's result page. </summary>
 	static void PlayedShort(bool? myWin = null)
 	{
