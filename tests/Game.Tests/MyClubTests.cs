@@ -337,7 +337,7 @@ public class MyClubTests
 
 	// J14: a scouted player joins the club outside its lineup; the register page's slot opens the card
 	// box with it, and the register box puts it up at its start price; the search box finds another
-	// club's card by its name, and the club outbids its start price.
+	// club's card by its name, and the club outbids its start price (and, outbid, bids again and wins it).
 	[SkippableFact]
 	public void J14_ACardIsPutUpAtAuctionFoundBySearchAndBidOn()
 	{
@@ -388,6 +388,18 @@ public class MyClubTests
 			Settle();
 			Assert.Equal(gold - 600, me.gold);
 			Assert.Equal(me.gold, Singleton<UserInfo>.Inst.gameMoney);
+			// Outbid by a third club, the club may bid again (its list names only the goods whose top bid is its own).
+			var outbid = new System.IO.MemoryStream();
+			new System.IO.BinaryWriter(outbid).Write(goods.tradeNo);
+			new System.IO.BinaryWriter(outbid).Write(700L);
+			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_AUCTION_BID](new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0)
+				{ account = game.state.NewAccount("other-device", "Other") }, new server::GameServer.Req(outbid.ToArray()));
+			scene.sceneProtocol.OnSend_R_AUCTION_DEFAULT_LIST(1);
+			Settle();
+			Assert.False(myClubMgr.auctionMgr.recruit.lst.Find(g => g.tradeNo == goods.tradeNo).isRegistBid);
+			scene.sceneProtocol.OnSend_R_AUCTION_BID(goods.tradeNo, 800L);
+			Settle();
+			Assert.Equal(gold - 800, me.gold);
 
 			// h-market: the other club's buyout goods are bought at their price and the buyout's fee: the card is the club's at once.
 			scene.sceneProtocol.OnSend_R_AUCTION_DEFAULT_LIST(1);

@@ -426,9 +426,10 @@ namespace GameServer
             var found = AuctionOf(s.state).Where(g => g.isOpen && g.seller != s.account && (cards == null || cards.Contains(g.cardTID))
                 && (types.Count == 0 || types.Contains(g.sellType))).ToList();
             var bids = BidsOf(s.state, s.account);
+            var top = bids.Where(g => g.isOpen && g.buyer == s.account).ToList();     // the open goods whose top bid is the club's, with its bid
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(found.Count).I32(1).I32(page)
-                .U8(BidMax - bids.Count).U8(BidMax).U8(bids.Count);
-            foreach (Goods g in bids) b.I64(g.tradeNo).I64(g.highPrice);
+                .U8(BidMax - bids.Count).U8(BidMax).U8(top.Count);
+            foreach (Goods g in top) b.I64(g.tradeNo).I64(g.bids[s.account]);
             b.U8(found.Count);
             foreach (Goods g in found)
                 Training(b.I64(g.tradeNo).U8(g.sellType).I32(g.seller.id).I64(g.startPrice).I32(g.bidCount).I64(g.highPrice)
