@@ -459,6 +459,50 @@ public class MatchTests
         }
     }
 
+    // J12, J13, J17: a highlight game's runs follow its plays: a walk puts its batter on, one with
+    // the bases loaded forces its run at the walk, a homer scores every runner on and its batter
+    // and leaves the bases empty, a pitch not put in play leaves the runners on; the board, the
+    // batter's RBI and the side's R agree (a batter who had walked was never set on his base: the
+    // next pitch took him off, a walk behind him dropped one, a homer left him on to score again).
+    [Fact]
+    public void AHighlightGamesWalksAndHomersScoreWhatThePlaysGive()
+    {
+        LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
+        UnityEngine.Random.InitState(10);      // a draw with walks with the bases loaded and a homer with runners on
+        try
+        {
+            int[] before = null;
+            int on = 0, after = -1, loadedWalks = 0, homersOn = 0;
+            EachState(60000, last => last == GameStateType.GameEnd, (gm, last) =>
+            {
+                int[] Now() => new[] { gm.gameInfo.awayScore + gm.gameInfo.homeScore, gm.attackTeam.curBatter.batterRec.GetRecord(BatterRecord.Type.RBI),
+                    gm.attackTeam.batters.Where(p => p != null).Sum(p => p.batterRec.GetRecord(BatterRecord.Type.Runs)) };
+                if (last == GameStateType.Ready2Hit)
+                {
+                    on = Enumerable.Range(0, 3).Count(b => gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + b) != null);
+                    if (after >= 0) Assert.Equal(after, on);
+                    after = -1;
+                    before = Now();
+                }
+                if (last == GameStateType.TurnEnd && before != null)
+                {
+                    HitResult result = gm.gameInfo.hitResult;
+                    bool homer = result == HitResult.Homerun, walk = result == HitResult.Balls;
+                    if (homer || walk)
+                        Assert.Equal(Enumerable.Repeat(homer ? on + 1 : on == 3 ? 1 : 0, 3), Now().Select((n, k) => n - before[k]));
+                    after = homer ? 0 : walk ? System.Math.Min(on + 1, 3) : result == HitResult.Ball || result == HitResult.Strike || result == HitResult.Foul ? on : -1;
+                    loadedWalks += walk && on == 3 ? 1 : 0;
+                    homersOn += homer && on > 0 ? 1 : 0;
+                }
+            });
+            Assert.True(loadedWalks > 0 && homersOn > 0, $"{loadedWalks} walks with the bases loaded, {homersOn} homers with runners on");
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // Fielding: a fielder who runs the ball to a base not his own takes it over, so there he is
     // expected to tag (the base owner's play) instead of running to it again, zero seconds each time.
     [Fact]
@@ -650,6 +694,8 @@ public class MatchTests
             {
                 if (last == GameStateType.Ready2Hit && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) == null && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B) != null)
                     gm.gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_1B, true);
+                if (last == GameStateType.Ready2Hit && gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_3B) != null)
+                    gm.gameInterface.OnSteal(E_PLAYER_POSITION.ePP_RUNNER_3B, true);
                 if (last == GameStateType.TurnEnd)
                     runnerOuts += Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.dead);
                 if (last == GameStateType.ChangeInning)

@@ -62,7 +62,7 @@ namespace Gong.Mechanism
             if (aiRunner != null)
             {
                 if (isBatter || isRunner)
-                    aiRunner.SetRunnerState(runnerState.wait);
+                    aiRunner.SetRunnerState(runnerState.wait, true);
             }
         }
 
