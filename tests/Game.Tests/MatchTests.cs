@@ -680,9 +680,9 @@ public class MatchTests
     }
 
     // J20: an out made on a runner (forced, doubled off, caught stealing) is an out in the
-    // pitcher's innings, as the simulator counts it: a watched game whose runners on first steal
-    // (the toggle's call) until one is caught; its pitchers' outs add up to three a half (the
-    // batters' outs alone counted).
+    // pitcher's innings, as the simulator counts it: a watched game whose runners on first (second
+    // open) and on third steal (the toggle's call) until one is caught; its pitchers' outs add up
+    // to three a half (the batters' outs alone counted).
     [Fact]
     public void ARunnersOutCountsInThePitchersInnings()
     {
