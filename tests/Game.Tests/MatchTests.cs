@@ -15,13 +15,7 @@ public class MatchTests
     {
         TestWorld.Started();      // the tables and managers as the program has them after login
         Assert.True(AppData.isValid);
-        var dataMgr = new DataManager(GameMode.League);
-        dataMgr.Initialize();
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
-
-        Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
-        GameResult result = dataMgr.gameResult;
+        GameResult result = SimulateLeagueGame();
         GameScoreboard score = result.gameScore;
         Assert.True(score.inning >= 9);
         int away = 0, home = 0;
@@ -48,16 +42,22 @@ public class MatchTests
         UnityEngine.Random.InitState(3);
         for (int game = 0; game < 10; game++)
         {
-            var dataMgr = new DataManager(GameMode.League);
-            dataMgr.Initialize();
-            Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
-            Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
-            Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
-            GameResult result = dataMgr.gameResult;
+            GameResult result = SimulateLeagueGame();
             int innings = result.gameScore.inning;
             Assert.Equal(3 * innings, result.homeTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)));
             Assert.InRange(result.awayTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)), 3 * innings - 3, 3 * innings);
         }
+    }
+
+    // A league game that the simulator plays between two table lineups (102 away at 101), as the season's simulate pages call it.
+    static GameResult SimulateLeagueGame()
+    {
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
+        return dataMgr.gameResult;
     }
 
     // A fielder who catches a relay on the run (a rounding catch) takes the motion row that the
