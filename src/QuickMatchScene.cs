@@ -44,6 +44,7 @@ public class QuickMatchScene : MonoBehaviour, IScene
     {
         // The match's two teams, as prepared: my team under my account, the opponent under its team.
         QuickMatchManager mgr = Singleton<QuickMatchManager>.Inst;
+        mgr.matchDataMgr.teamMgr.Cleanup();
         foreach (QuickMatch.Team team in new[] { mgr.myTeam, mgr.opTeam })
             TeamFactory.BuildQuickMatchTeam(mgr.matchDataMgr, team.roster.GetMainRosterPlayers(), team.isMyTeam ? Singleton<UserInfo>.Inst.accountID : team.teamTID, team.fieldType,
                 team.teamTID, team.emblemTID, team.uniformTID, team.starter, 0, team.isMyTeam ? Singleton<UserInfo>.Inst.accountName : mgr.opPlayerName, team.isMyTeam);

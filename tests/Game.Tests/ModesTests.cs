@@ -72,7 +72,7 @@ public class ModesTests
     // J16: the mode select opens the prepare screen of a match against the computer; the schedule
     // gives the opponent of my team, the settings and the uniform are applied, and play loads the
     // match; the game's end goes back to the quick match's result screen, which reports it, and
-    // the records and statistics show it.
+    // the records and statistics show it; a new match from the result plays the opponent chosen for it.
     [SkippableFact]
     public void J16_AQuickMatchIsSetUpAndItsResultShowsInTheRecordsAndStatistics()
     {
@@ -162,6 +162,17 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.onClickRecord();
             FramesUntil(() => mgr.matchRecord[0].lstHistory.Count > 1);
             Assert.Equal(2, mgr.matchRecord[0].lstHistory.Count);
+
+            // A new match from the result, against the team choose's next team (101, not the
+            // schedule's 102), plays that team's cards, not the last opponent's (10201).
+            scene.sceneUI.matchResultUI.OnClickNewMatch();
+            scene.sceneUI.OnOpenTeamChoose_A();
+            scene.sceneUI.quickMatchTeamSelectUI.GetComponentInChildren<TeamSelectUI>().OnClickNext();
+            scene.sceneUI.quickMatchTeamSelectUI.OnClickSelectTeam();
+            Assert.Equal(101, mgr.OpponentTeamTID);
+            scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
+            FramesUntil(() => MatchLoaded);
+            Assert.Equal(10101, mgr.matchDataMgr.teamMgr.GetTeam(mgr.OpponentTeamField).startPitcher.cardTID);
         }
         finally { Done(); }
     }
