@@ -172,7 +172,8 @@ public class MyClubScene : MonoBehaviour, IScene
 	public bool OnBack()
 	{
 		MyClubSubScene subScene = null == sceneMgr ? null : sceneMgr.currentObject as MyClubSubScene;
-		return null != subScene && subScene.Back();
+		// A page whose Back leaves the press to the scene answers it by its own OnBack.
+		return null != subScene && (subScene.Back() || (subScene is IScene && ((IScene)subScene).OnBack()));
 	}
 
 	public bool OnMove(int subScene, int subTab)
