@@ -83,4 +83,14 @@ public class ShopBoxUI : UIBase
 	{
 		MainUI.InactiveUI<ShopBoxUI>(UI.ShopBoxUI);
 	}
+
+	/// <summary>Back closes the goods' detail first, then the shop.</summary>
+	public override bool Shuts()
+	{
+		if (MainUI.IsActiveUI(UI.ShopDetailBoxUI))
+			ShopDetailBoxUI.Close();
+		else
+			OnClickClose();
+		return true;
+	}
 }
