@@ -2,7 +2,8 @@
 // club that the stand-in holds (the search widens over the club's grade's sections,
 // MyClubVersusGradePoint, at each ask; an action match is played on the match server's stand-in,
 // EventMode.Match.cs), the matches' ends (both clubs' records, points and ranks), and the match
-// history pages of the record box and its Top5 players by their records; the clubs' rank by point. Each is written in the order
+// history pages of the record box and its Top5 players by their records; the clubs' rank by point;
+// another club's lineup (a rank row's, a championship room member's). Each is written in the order
 // Net.GProtocol's OnRecv_A_VERSUS_* and OnRecv_E_MATCH_* read it.
 using System;
 using System.Collections.Generic;
@@ -168,6 +169,13 @@ namespace GameServer
                  .I16(m.away).I16(m.home).U8(m.result).I32(m.point).I64(Date(m));
         }
 
+        /// <summary> The club's games of a versus type with a result (0 win, 1 lose, 2 draw): its placement matches' and its matches'. </summary>
+        static int Games(Account a, int type, byte result) =>
+            PlacementsOf(ClubOf(a), type).Count(p => p.result == result) + VersusOf(a, type).matches.Count(m => m.result == result);
+
+        /// <summary> The club's winning streak in its matches of a versus type. </summary>
+        static int Streak(VersusRecord v) => v.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
+
         /// <summary> A match's date as the client's double: days since 1970. </summary>
         static long Date(Versus m) => BitConverter.DoubleToInt64Bits((m.date - DateTime.UnixEpoch).TotalDays);
 
@@ -223,7 +231,7 @@ namespace GameServer
                 }
             Versus m = Recorded(a, Highlight, away, home, result);
             int point = Points(a, Highlight);
-            int rank = RankOf(s.state, a, Highlight), streak = mine.matches.AsEnumerable().Reverse().TakeWhile(x => x.result == 0).Count();
+            int rank = RankOf(s.state, a, Highlight), streak = Streak(mine);
             s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(0).I32(rank).I32(m.point).I32(point - GradeOf(Highlight, point)[5]).I32(m.point).I32(point)
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
@@ -318,6 +326,44 @@ namespace GameServer
             foreach (var (t, card, f) in ranked)
                 b.I32(t.id).I32(++rank).Str(t.name).I32(card.playerTID).U8(ClubOf(t).teamGroup).I32(t.emblemTID).I32((int)Math.Round(f.value.Value));
             s.Send(pitcher ? PROTOCOL_TYPE.A_VERSUS_PLAYER_PITCHER_TOP_RANK : PROTOCOL_TYPE.A_VERSUS_PLAYER_BATTER_TOP_RANK, b);
+        }
+
+        /// <summary>
+        /// Another club's lineup box (a rank row's, a championship room member's): the account asked
+        /// (its id, exp, team group, name, emblem, uniform and patch with their effects), its lineup's
+        /// cards (card, player, condition and its steps raised, stamina used, then the stats block),
+        /// its lineup, its staff (type, TID, level; the client keeps the head coach), each versus
+        /// type's record (wins, draws, losses, point, winning streak, best point: a point never falls;
+        /// last season's rank: there was none) and no players' records (the client drops them). An
+        /// account with no club has no cards and no lineup; one the server does not hold is refused.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_USER_LINEUP)]
+        static void UserLineup(Session s, Req req)
+        {
+            Account t = ProfileReplies.Asked(s, req);
+            if (t == null)
+            {
+                s.Send(PROTOCOL_TYPE.A_VERSUS_USER_LINEUP, new Body().I32(Refused));
+                return;
+            }
+            if (t.myClubCreated) TeamOf(s.state, t);
+            var cards = LineupOf(t).Select(l => CardOf(t, l.card)).ToList();
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS).I32(t.id).I64(t.exp).U8(ClubOf(t).teamGroup).Str(t.name).I32(t.emblemTID);
+            foreach (int item in new[] { t.uniformTID, t.patchTID })
+                b.I32(item).I32(item > 0 ? Tables.Rows("Item").First(r => r[0] == item)[6] : 0);     // the item's effect (itemEffectValue)
+            b.U8(cards.Count);
+            foreach (Card card in cards)
+                Stats(b.I32(card.itemTID).I32(card.playerTID).I32(ConditionTID).U8(card.conditionUp).U8(0), card);
+            Lineup(b, t);
+            var staff = StaffOf(t).Where(x => x.Value.end > DateTime.Now).ToList();
+            b.U8(staff.Count);
+            foreach (var (type, (tid, _)) in staff)
+                b.U8(type).I32(tid).U8(0);
+            b.U8(2);
+            foreach (int type in new[] { Action, Highlight })
+                b.U8(type).I32(Games(t, type, 0)).I32(Games(t, type, 2)).I32(Games(t, type, 1))
+                 .I32(Points(t, type)).I32(Streak(VersusOf(t, type))).I32(Points(t, type)).I32(0);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_USER_LINEUP, b.U8(0).U8(0));
         }
 
         /// <summary> A page of the club's matches of a versus type, the latest first; the last page says so in its code. </summary>

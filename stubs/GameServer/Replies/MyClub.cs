@@ -133,12 +133,19 @@ namespace GameServer
                 .I32(a.patchTID).I32(a.uniformTID);
             b.I16(a.cards.Count);
             foreach (Card card in a.cards) ClubCard(b, card);
-            b.U8(c.lineup.Count);
-            foreach (var (card, position, order) in c.lineup)
-                b.I32(card).U8(position).U8(order);
+            Lineup(b, a);
             Storage(b, a);
             Staff(b, a);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_INFO, b);
+        }
+
+        /// <summary> The club's lineup as its info and another club's lineup give it: its count, then each card, position and batting order. </summary>
+        static void Lineup(Body b, Account a)
+        {
+            var lineup = LineupOf(a);
+            b.U8(lineup.Count);
+            foreach (var (card, position, order) in lineup)
+                b.I32(card).U8(position).U8(order);
         }
 
         [Handles(PROTOCOL_TYPE.R_VERSUS_LOBBY_INFO)]
@@ -153,8 +160,8 @@ namespace GameServer
                 .I32(RankOf(s.state, s.account, type)).I32(Points(s.account, type))   // rank, rank point
                 .I32(0).I32(0);
             VersusRecord v = VersusOf(s.account, type);
-            foreach (byte result in new byte[] { 0, 2, 1 })    // wins, draws, losses: the placement matches and the matches
-                b.I32(played.Count(p => p.result == result) + v.matches.Count(m => m.result == result));
+            foreach (byte result in new byte[] { 0, 2, 1 })    // wins, draws, losses
+                b.I32(Games(s.account, type, result));
             for (int i = 0; i < 5; i++) b.I32(0);
             Records(Records(b, v.pitchers), v.batters);         // the players' records of the type's matches
             Recent(b, v.matches.TakeLast(RecentMax));          // the recent matches
