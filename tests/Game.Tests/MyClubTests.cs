@@ -357,6 +357,30 @@ public class MyClubTests
 		});
 	}
 
+	// J3, J13, J18: a rank row's or a room member's lineup is asked by its account; the server's reply,
+	// read by the client, opens the lineup box with that club's name and lineup; an account the
+	// server does not hold is refused.
+	[SkippableFact]
+	public void J13_AnotherClubsLineupIsShownAndAnUnknownAccountRefused()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			server::GameServer.Account other = game.state.NewAccount("other", "Other");
+			other.myClubCreated = true;
+			Singleton<DataGlobalProtocol>.Inst.OnSend_R_VERSUS_USER_LINEUP(other.id);
+			Settle();
+			Assert.True(MainUI.IsActiveUI(UI.MyClubLineupViewBoxUI));
+			Lineup.VersusViewSetInfo shown = MyClubLineupViewBoxUI.GetSetInfo();
+			Assert.Equal("Other", shown.account.accountName);
+			Assert.Equal(other.cards.Select(c => c.playerTID).OrderBy(t => t), shown.teamRoster.GetMainRosterPlayers().Select(p => p.cardTID).OrderBy(t => t));
+			MyClubLineupViewBoxUI.Close();
+			Singleton<DataGlobalProtocol>.Inst.OnSend_R_VERSUS_USER_LINEUP(other.id + 100);
+			Settle();
+			Assert.True(MessageBoxUI.main.isActive);
+			Assert.False(MainUI.IsActiveUI(UI.MyClubLineupViewBoxUI));
+		});
+	}
+
 	/// <summary> A versus game in the match scene (an action game too) played short (TestWorld.ShortGame, its myWin) to its end and back to the club's result page. </summary>
 	static void PlayedShort(bool? myWin = null)
 	{
