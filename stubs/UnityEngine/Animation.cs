@@ -336,22 +336,29 @@ namespace UnityEngine
     }
     public class TrackedReference { }
 
-    // The legacy Animation component: clips by name, the one playing, and its state.
+    // The legacy Animation component: clips by name, the one playing, and its state; a clip that does not loop ends after its length.
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> states = new List<AnimationState>();
         AnimationState playing;
+        float startedAt;
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool isPlaying => playing != null;
+        public bool isPlaying => playing != null && (Loops(playing) || Time.time - startedAt < playing.length);
+        // A state's wrap mode, else its clip's, else the component's.
+        bool Loops(AnimationState s)
+        {
+            WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : s.clip != null && s.clip.wrapMode != WrapMode.Default ? s.clip.wrapMode : wrapMode;
+            return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever;
+        }
         public AnimationState this[string name] { get { AnimationState s = states.FirstOrDefault(x => x.name == name); if (s == null) { s = new AnimationState { name = name, clip = new AnimationClip { name = name } }; states.Add(s); } return s; } }
         public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
         public void RemoveClip(string name) => states.RemoveAll(s => s.name == name);
         public int GetClipCount() => states.Count;
         public AnimationClip GetClip(string name) => states.FirstOrDefault(s => s.name == name)?.clip;
-        public bool Play() { playing = clip != null ? this[clip.name] : states.FirstOrDefault(); return playing != null; }
-        public bool Play(string name) { playing = this[name]; return true; }
+        public bool Play() { playing = clip != null ? this[clip.name] : states.FirstOrDefault(); startedAt = Time.time; return playing != null; }
+        public bool Play(string name) { playing = this[name]; startedAt = Time.time; return true; }
         public bool Play(PlayMode mode) => Play();
         public bool Play(string name, PlayMode mode) => Play(name);
         public void CrossFade(string name) => Play(name);
@@ -364,7 +371,7 @@ namespace UnityEngine
         public void Rewind() { }
         public void Rewind(string name) { }
         public void Sample() { }
-        public bool IsPlaying(string name) => playing?.name == name;
+        public bool IsPlaying(string name) => isPlaying && playing.name == name;
         public void Blend(string name, float target = 1f, float fade = 0.3f) { }
         public IEnumerator GetEnumerator() => states.GetEnumerator();
     }
