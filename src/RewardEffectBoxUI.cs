@@ -260,7 +260,10 @@ public class RewardEffectBoxUI : UIBase
 
             var askItem = new ItemUnitEx(data.giftItemID, data.giftItemValue);
             if (null != askItem && askItem.isValid)
+            {
+                levelUpSetInfo.type = Type.LevelUpReward;
                 levelUpSetInfo.Add(askItem);
+            }
         }
 
         // 다음 단계

@@ -29,7 +29,7 @@ public class RewardExpUI : UIBase, IState
 
     SetInfo setInfo = null;
 
-    ExpireTimer skipTimer;
+    ExpireTimer skipTimer = new ExpireTimer();
 
     bool isActiveAutoSkip = false;
     bool isUseAutoSkip = false;
