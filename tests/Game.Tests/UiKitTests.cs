@@ -67,6 +67,53 @@ public class UiKitTests
         Assert.Equal(new[] { 4, 5, 6 }, updated);
     }
 
+    // The reward box (a growth mission's reward, a versus result's): the exp page counts from its
+    // start exp to its end one once the prefab starts it, a touch goes on to the level-up page and
+    // then to the mission page, each taking a touch only once its item's animation has played, and
+    // the last touch closes the box, calling its onClose.
+    [Fact]
+    public void RewardBoxGoesThroughItsPagesToItsClose()
+    {
+        TestWorld.Started();
+        Engine.ThrowExceptions = true;
+        Singleton<UserInfo>.Inst.account.accountExp = 5510;                 // level 6, from 5490 (level 5)
+        RewardEffectBoxUI.SetInfo info = RewardEffectBoxUI.setInfo;
+        info.expSetInfo.startExp = 0;
+        info.expSetInfo.endExp = 20;
+        info.expSetInfo.prevExp = 5490;
+        info.expSetInfo.startLevel = 5;
+        info.expSetInfo.endLevel = 6;
+        info.expSetInfo.Apply();
+        info.SetLevelUp();
+        info.missionSetInfo.type = RewardEffectBoxUI.Type.MissionReward;
+        info.missionSetInfo.Add(new ItemUnitEx(1, 500));
+        info.startType = RewardEffectBoxUI.Type.Exp;
+        bool closed = false;
+        RewardEffectBoxUI box = RewardEffectBoxUI.Open(info, () => closed = true);
+        RewardExpUI exp = box.GetComponentInChildren<RewardExpUI>();
+        RewardItemUI levelUp = box.transform.Find("uiLevelUp").GetComponent<RewardItemUI>(), mission = box.transform.Find("uiMission").GetComponent<RewardItemUI>();
+
+        exp.OnStartState();
+        Assert.Equal("0", exp.transform.Find("label_Exp").GetComponent<Text>().text);
+        for (int i = 0; i < 150 && !levelUp.gameObject.activeInHierarchy; i++)
+        {
+            Engine.Frame();
+            if (exp.transform.Find("label_Exp").GetComponent<Text>().text == "20") exp.OnClickTouch();
+        }
+        Assert.True(levelUp.gameObject.activeInHierarchy);
+        foreach (RewardItemUI page in new[] { levelUp, mission })
+        {
+            Assert.True(page.gameObject.activeInHierarchy);
+            page.OnClickTouch();                                            // its item still coming in
+            Assert.True(page.gameObject.activeInHierarchy);
+            for (int i = 0; i < 40; i++) Engine.Frame();
+            page.OnClickTouch();
+            Assert.False(page.gameObject.activeInHierarchy);
+        }
+        Assert.True(closed);
+        Assert.False(box.gameObject.activeSelf);
+    }
+
     [Fact]
     public void SoundBreakStopsOnlyOneShotSoundsAndVolumeFollowsTheGroupVolume()
     {
