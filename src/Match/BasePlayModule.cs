@@ -381,7 +381,8 @@ namespace Match
 		/// (the result screen's hits, homeruns and strikeouts), as the simulator records its own; a ball
 		/// in play by the base the batter reached (the turn ends once the runners stand on their bases;
 		/// home: a homerun), or an out when
-		/// the field put him out; a batter safe while another runner is put out (a fielder's choice)
+		/// the field put him out (a fly caught on which a runner scored: a sacrifice fly, no at-bat, as
+		/// the simulator's); a batter safe while another runner is put out (a fielder's choice)
 		/// has an at-bat and no hit.
 		/// </summary>
 		void RecordAtBat()
@@ -399,6 +400,8 @@ namespace Match
 				case HitResult.FlyOut:
 				case HitResult.BuntOut:
 				case HitResult.GroundBall:
+					if (gameInfo.hitResult == HitResult.FlyOut && (runner == null || runner.isOut) && AIFunc.GetRunnerCount(RunnerCountType.score) > 0)
+						goto case HitResult.SacrificeFly;
 					if (runner == null || runner.isOut)
 					{
 						GameRecorder.OnHitOut(batter);

@@ -768,6 +768,43 @@ public class MatchTests
         }
     }
 
+    // J12, J13, J17, J20: a played fly caught with a runner on third who scores is a sacrifice fly
+    // (SF, as the simulator records it): a plate appearance with no at-bat (it was AO, an at-bat).
+    [Fact]
+    public void APlayedFlyOnWhichARunnerScoresIsASacrificeFly()
+    {
+        LoadWatchedLeagueGame();
+        UnityEngine.Random.InitState(1);       // a draw with a fly caught in the 3rd, one out, its runner on third home
+        try
+        {
+            BatterRecord batter = null;
+            int ab = -1, bat = 0, outs = 0;
+            bool sacrifice = false;
+            EachState(60000, last => sacrifice, (gm, last) =>
+            {
+                if (last == GameStateType.Ready2Hit)
+                {
+                    batter = gm.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_3B) != null && gm.gameInfo.outCount < 2 ? gm.attackTeam.curBatter.batterRec : null;
+                    ab = batter?.AB ?? -1;
+                    bat = batter?.GetRecord(BatterRecord.Type.Bat) ?? 0;
+                    outs = gm.gameInfo.outCount;
+                }
+                if (last == GameStateType.TurnEnd && batter != null && gm.gameInfo.hitResult == HitResult.FlyOut && gm.gameInfo.outCount > outs
+                    && Gong.Mechanism.AIFunc.GetRunnerCount(Gong.Mechanism.RunnerCountType.score) > 0)
+                {
+                    Assert.Equal(GameSituationType.SF, gm.gameSituation[gm.gameSituation.count - 1].situation);
+                    Assert.Equal(new[] { ab, bat + 1 }, new[] { batter.AB, batter.GetRecord(BatterRecord.Type.Bat) });
+                    sacrifice = true;
+                }
+            });
+            Assert.True(sacrifice, "a fly caught with a runner scoring from third");
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J20: a runner sent on the pitch (the batter's steal toggle) who reaches second with no out has
     // his stolen base in the records and the result screen's steals (neither counted one).
     [Fact]
