@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// One team's player records for a game (or, through LeagueSeason.TeamRecordInfo, a season): a
@@ -109,13 +110,15 @@ public class TeamRecord
 	}
 
 	/// <summary>
-	/// The team's batting totals: every batter record summed into a new record.
+	/// The team's batting totals: every batter record summed into a new record, its games the team's
+	/// (the most any of its players played: a game's record counts its game once, not once a player).
 	/// </summary>
 	public BatterRecord GetTeamBatterRecord()
 	{
 		var total = new BatterRecord(0, 0, teamTID);
 		foreach (var record in batterRecords)
 			total.Add(record);
+		total.SetRecord(BatterRecord.Type.Game, batterRecords.Select(r => r.GetRecord(BatterRecord.Type.Game)).DefaultIfEmpty().Max());
 		return total;
 	}
 
@@ -124,6 +127,7 @@ public class TeamRecord
 		var total = new PitcherRecord(0, 0, teamTID);
 		foreach (var record in pitcherRecords)
 			total.Add(record);
+		total.SetRecord(PitcherRecord.Type.Game, pitcherRecords.Select(r => r.GetRecord(PitcherRecord.Type.Game)).DefaultIfEmpty().Max());
 		return total;
 	}
 

@@ -98,11 +98,11 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO_RECORD, b);
         }
 
-        /// <summary> A team's season totals: its players' pitching or batting records summed. </summary>
+        /// <summary> A team's season totals: its games counted in the standings, its players' pitching or batting records summed. </summary>
         static void Totals(Body b, Season season, int team, bool batting)
         {
             for (int i = 0; i < PitcherValues; i++)
-                b.I32(season.records.Where(r => r.Key.team == team && r.Key.batting == batting).Sum(r => r.Value[i]));
+                b.I32(i == 0 ? season.teams[team].Sum() : season.records.Where(r => r.Key.team == team && r.Key.batting == batting).Sum(r => r.Value[i]));
         }
 
         /// <summary> The round's game (the club's own if it plays in the round) starts: the club's lineup and the other team's season lineup. </summary>
