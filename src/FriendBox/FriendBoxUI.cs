@@ -334,7 +334,7 @@ public class FriendBoxUI : UIBase
   {
     var friendMgr = setInfo.friendMgr;
     var lstFriend = friendMgr.GetFriendList(Friend.ValidSending);
-    if (lstFriend.Count <= 0)
+    if (lstFriend == null || lstFriend.Count <= 0)
     {
       MessageBoxUI.Open(MsgType.Ok, 991057);  //전송할 대상이 없습니다.
       return;

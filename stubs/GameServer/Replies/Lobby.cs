@@ -4,7 +4,7 @@
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
 // the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND_LIST, R_FRIEND_SEARCH, R_FRIEND_REQUEST_SEND,
-// R_FRIEND_REQUEST_RECV_CONFIRM, R_FRIEND_REQUEST_RECV_DENY, R_FRIEND_REQUEST_SEND_CANCEL), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
+// R_FRIEND_REQUEST_RECV_CONFIRM, R_FRIEND_REQUEST_RECV_DENY, R_FRIEND_REQUEST_SEND_CANCEL, R_FRIEND_GIFT_SEND, R_FRIEND_REMOVE), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
 // achievements are kept here, seeded on its first request.
 using System;
 using System.Collections.Generic;
@@ -463,7 +463,7 @@ namespace GameServer
         {
             var f = Friends(s.state, s.account);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(req.Byte());
-            Requests(Requests(FriendList(b, s.state, f.friends), s, f.sent, true), s, f.received, false);
+            Requests(Requests(FriendList(b, s, f.friends), s, f.sent, true), s, f.received, false);
             // Recommended: the players who are none of these.
             List<Account> others = s.state.accounts.Where(x => x != s.account && !f.friends.Contains(x.id) && !f.sent.Contains(x.id) && !f.received.Contains(x.id)).ToList();
             b.U8(others.Count);
@@ -480,17 +480,67 @@ namespace GameServer
             return b;
         }
 
-        /// <summary> Friends: each player with no gifts sent or got and no time running. </summary>
-        static Body FriendList(Body b, State state, List<int> ids)
+        /// <summary> The friendship points each player's gifts gave another (from, to) and the day of the last gift. </summary>
+        static readonly Dictionary<(int from, int to), (int points, DateTime day)> gifts = new Dictionary<(int, int), (int, DateTime)>();
+
+        /// <summary> Friends: each player with the points of the gifts sent and got, whether one was sent and got today, no reward taken and the day's time left. </summary>
+        static Body FriendList(Body b, Session s, List<int> ids)
         {
             b.U8(ids.Count);
-            foreach (int id in ids) FriendBase(b, state.accounts.First(x => x.id == id)).I16(0).I16(0).U8(0).U8(0).I16(0).U8(0).U8(0).I32(0).I32(0);
+            foreach (int id in ids)
+            {
+                gifts.TryGetValue((s.account.id, id), out var sent);
+                gifts.TryGetValue((id, s.account.id), out var got);
+                FriendBase(b, s.state.accounts.First(x => x.id == id)).I16(sent.points).I16(got.points)
+                    .Bool(sent.day == DateTime.Today).Bool(got.day == DateTime.Today).I16(0).U8(0).U8(0).I32(SecondsToMidnight()).I32(0);
+            }
             return b;
         }
 
         [Handles(PROTOCOL_TYPE.R_FRIEND_LIST)]
         static void FriendsList(Session s, Req req) =>
-            s.Send(PROTOCOL_TYPE.A_FRIEND_LIST, FriendList(new Body().I32((int)ReturnCode.S_SUCCESS), s.state, Friends(s.state, s.account).friends));
+            s.Send(PROTOCOL_TYPE.A_FRIEND_LIST, FriendList(new Body().I32((int)ReturnCode.S_SUCCESS), s, Friends(s.state, s.account).friends));
+
+        /// <summary>
+        /// Gifts to the friends listed (a count, then each player and division): each one not given one today
+        /// and below FriendDefine's FriendshipMax gets its FriendshipDayStack more points; none given is refused.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_GIFT_SEND)]
+        static void FriendGift(Session s, Req req)
+        {
+            var f = Friends(s.state, s.account);
+            int max = Tables.Rows("FriendDefine")[8][0], stack = Tables.Rows("FriendDefine")[9][0], given = 0;
+            for (int i = req.Byte(); i > 0; i--)
+            {
+                int id = req.I32();
+                req.Byte();                                 // division
+                gifts.TryGetValue((s.account.id, id), out var g);
+                if (!f.friends.Contains(id) || g.day == DateTime.Today || g.points >= max) continue;
+                gifts[(s.account.id, id)] = (Math.Min(max, g.points + stack), DateTime.Today);
+                given++;
+            }
+            s.Send(PROTOCOL_TYPE.A_FRIEND_GIFT_SEND, new Body().I32(given > 0 ? (int)ReturnCode.S_SUCCESS : Refused));
+        }
+
+        /// <summary> Friends removed (a count, then each player and division) on both sides with their gifts' points; each one removed with its division, none removed refused. </summary>
+        [Handles(PROTOCOL_TYPE.R_FRIEND_REMOVE)]
+        static void FriendRemove(Session s, Req req)
+        {
+            var f = Friends(s.state, s.account);
+            var removed = new List<(int id, int division)>();
+            for (int i = req.Byte(); i > 0; i--)
+            {
+                int id = req.I32(), division = req.Byte();
+                if (!f.friends.Remove(id)) continue;
+                friends[id].friends.Remove(s.account.id);
+                gifts.Remove((s.account.id, id));
+                gifts.Remove((id, s.account.id));
+                removed.Add((id, division));
+            }
+            var b = new Body().I32(removed.Count > 0 ? (int)ReturnCode.S_SUCCESS : Refused).U8(removed.Count);
+            foreach ((int id, int division) in removed) b.I32(id).U8(division);
+            s.Send(PROTOCOL_TYPE.A_FRIEND_REMOVE, b);
+        }
 
         [Handles(PROTOCOL_TYPE.R_FRIEND_REQUEST_RECV_LIST)]
         static void FriendRequestsGot(Session s, Req req) =>
