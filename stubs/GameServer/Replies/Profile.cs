@@ -1,7 +1,8 @@
 // Replies of the profile box (J10), each written in the order Net.GProtocol's OnRecv_A_ACCOUNT_* reads
 // it: an account's play board and play pattern of the quick match and the league (R_ACCOUNT_PLAYBOARD_*,
 // R_ACCOUNT_PLAYPATTERN_*; the club's are in MyClub.Profile.cs), its mastery points and skills
-// (R_ACCOUNT_PLAYBOARD_MASTERY) and the emblem and skin it wears (R_ACCOUNT_EQUIP_EMBLEM, _SKIN). An
+// (R_ACCOUNT_PLAYBOARD_MASTERY), their level-ups and page resets (R_ACCOUNT_MASTERY_LEVELUP,
+// R_MASTERY_PAGE_RESET) and the emblem and skin it wears (R_ACCOUNT_EQUIP_EMBLEM, _SKIN). An
 // account's emblems, skins and mastery are kept here, seeded on its first ask, and sent after its login.
 // The stand-in keeps no records of how the user pitched and batted (zones, directions), nor the teams'
 // overall, which the client never sends: those go as none and 0.
@@ -57,8 +58,7 @@ namespace GameServer
         public static Body WriteMastery(Body b, Account a)
         {
             Profile p = Of(a);
-            b.U8(p.masteryPoints.Length);
-            for (int i = 0; i < p.masteryPoints.Length; i++) b.I32(p.masteryLevels[i]).I32(p.masteryPoints[i]);
+            WritePages(b, p);
             b.U8(p.masterySkills.Count);
             foreach ((int listTID, int level) in p.masterySkills) b.I32(a.id).I32(listTID).I32(level);
             return b;
@@ -69,6 +69,67 @@ namespace GameServer
         {
             req.I32();          // the page asked; every page goes
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_PLAYBOARD_MASTERY, WriteMastery(new Body().I32((int)ReturnCode.S_SUCCESS), s.account));
+        }
+
+        /// <summary> The mastery pages' count, then each page's level and points. </summary>
+        static Body WritePages(Body b, Profile p)
+        {
+            b.U8(p.masteryPoints.Length);
+            for (int i = 0; i < p.masteryPoints.Length; i++) b.I32(p.masteryLevels[i]).I32(p.masteryPoints[i]);
+            return b;
+        }
+
+        /// <summary> The page (club, league, role-playing) whose points a Mastery.Type (MyClub 1, League 3, Roleplaying 4) spends; -1 for one with none (Challenge). </summary>
+        static int Page(int type) => System.Array.IndexOf(new[] { 1, 3, 4 }, type);
+
+        /// <summary>
+        /// A mastery skill (its UserMasteryList TID) raised from the level asked, the account's, to the next: that
+        /// UserMasterySkill row's points are paid from its type's page; no next row, another level, no page or too few
+        /// points refused. The skill's new level, then every page's level and points.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_ACCOUNT_MASTERY_LEVELUP)]
+        static void MasteryLevelUp(Session s, Req req)
+        {
+            int gameIndex = req.I32(), listTID = req.I32(), level = req.I32();
+            Profile p = Of(s.account);
+            int[] list = Tables.Rows("UserMasteryList").FirstOrDefault(r => r[0] == listTID);
+            int[] next = Tables.Rows("UserMasterySkill").FirstOrDefault(r => r[1] == listTID && r[2] == level + 1);
+            int page = list == null ? -1 : Page(list[1]);
+            if (level != p.masterySkills.FirstOrDefault(k => k.listTID == listTID).level || next == null || page < 0 || p.masteryPoints[page] < next[3])
+            {
+                s.Send(PROTOCOL_TYPE.A_ACCOUNT_MASTERY_LEVELUP, new Body().I32(Refused));
+                return;
+            }
+            p.masteryPoints[page] -= next[3];
+            p.masterySkills.RemoveAll(k => k.listTID == listTID);
+            p.masterySkills.Add((listTID, level + 1));
+            s.Send(PROTOCOL_TYPE.A_ACCOUNT_MASTERY_LEVELUP, WritePages(new Body().I32((int)ReturnCode.S_SUCCESS).I32(gameIndex).I32(listTID).I32(level + 1), p));
+        }
+
+        /// <summary>
+        /// A mastery page (its Mastery.Type) reset for its UserMasteryReset row's price: its skills are dropped and
+        /// the points they took go back to the page; no row, no page, no skill learned or too little money refused.
+        /// The money type paid in, the money left, the page's points and the page.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_MASTERY_PAGE_RESET)]
+        static void MasteryReset(Session s, Req req)
+        {
+            int type = req.I32(), page = Page(type);
+            Account a = s.account;
+            Profile p = Of(a);
+            int[] price = Tables.Rows("UserMasteryReset").FirstOrDefault(r => r[0] == type);
+            var learned = p.masterySkills.Where(k => Tables.Rows("UserMasteryList").Any(r => r[0] == k.listTID && r[1] == type)).ToList();
+            ReturnCode code = price == null || page < 0 || learned.Count == 0 ? (ReturnCode)Refused
+                : a.Money(price[1]) < price[2] ? ReturnCode.E_NOT_ENOUGH_MONEY : ReturnCode.S_SUCCESS;
+            var b = new Body().I32((int)code);
+            if (code == ReturnCode.S_SUCCESS)
+            {
+                a.Money(price[1]) -= price[2];
+                p.masteryPoints[page] += learned.Sum(k => Tables.Rows("UserMasterySkill").Where(r => r[1] == k.listTID && r[2] <= k.level).Sum(r => r[3]));
+                p.masterySkills.RemoveAll(learned.Contains);
+                b.I32(price[1]).I32((int)a.Money(price[1])).I32(p.masteryPoints[page]).I32(type);
+            }
+            s.Send(PROTOCOL_TYPE.A_MASTERY_PAGE_RESET, b);
         }
 
         [Handles(PROTOCOL_TYPE.R_ACCOUNT_EQUIP_EMBLEM)]
