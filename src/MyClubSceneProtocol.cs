@@ -2539,6 +2539,7 @@ public class MyClubSceneProtocol : IProtocol
 				// The record box has no network access of its own; these handlers send its tab,
 				// lineup and ranking requests.
 				ui.onClickTeamSeasonChangeRecord = OnSend_R_VERSUS_RECORD_MATCH_HISTORY;
+				ui.onClickTeamTotalRecord = OnSend_R_VERSUS_RECORD_TOTAL;
 				ui.onClickLineup = Singleton<DataGlobalProtocol>.Inst.OnSend_R_VERSUS_USER_LINEUP;
 				ui.onClickUserRankFilter = OnSend_R_VERSUS_USER_TOP_RANK;
 				ui.onClickTop5Pitcher = OnSend_R_VERSUS_PLAYER_PITCHER_TOP_RANK;
@@ -2596,6 +2597,7 @@ public class MyClubSceneProtocol : IProtocol
         var result = GProtocol.OnRecv_A_VERSUS_RECORD_TOTAL( reader, out btType );
         if (result.isOK)
         {
+            MyClubVersusRecordBoxUI.Refresh_TeamTotal(btType == (int)MyClub.VersusType.Action ? myClubMgr.versus.action : myClubMgr.versus.highlight);
         }
         else
         {

@@ -463,7 +463,8 @@ public class MyClubVersusRecordBoxUI : UIBase
 
     void OnClickTeamTotalRecord()
     {
-        SetTeamTotalRecord(vsInfo);
+        if (null != onClickTeamTotalRecord)
+            onClickTeamTotalRecord((byte)vsInfo.type);
     }
 
     void OnClickUserRankFilter(int rankType)

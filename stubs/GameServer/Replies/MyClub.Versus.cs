@@ -2,9 +2,9 @@
 // club that the stand-in holds (the search widens over the club's grade's sections,
 // MyClubVersusGradePoint, at each ask; an action match is played on the match server's stand-in,
 // EventMode.Match.cs), the matches' ends (both clubs' records, points and ranks), and the match
-// history pages of the record box and its Top5 players by their records; the clubs' rank by point;
-// another club's lineup (a rank row's, a championship room member's). Each is written in the order
-// Net.GProtocol's OnRecv_A_VERSUS_* and OnRecv_E_MATCH_* read it.
+// history pages of the record box, its all-time records and its Top5 players by their records; the
+// clubs' rank by point; another club's lineup (a rank row's, a championship room member's). Each is
+// written in the order Net.GProtocol's OnRecv_A_VERSUS_* and OnRecv_E_MATCH_* read it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -376,6 +376,38 @@ namespace GameServer
             var b = new Body().I32((int)(last ? ReturnCode.S_PAGE_IS_LASTPAGE : ReturnCode.S_SUCCESS)).U8(type).I32(page);
             Recent(b, matches.Skip((page - 1) * HistoryPage).Take(HistoryPage));
             s.Send(PROTOCOL_TYPE.A_VERSUS_RECORD_MATCH_HISTORY, b);
+        }
+
+        /// <summary>
+        /// The club's all-time record of a versus type (the record box's all-time view): its games'
+        /// wins, draws and losses (Games), its longest winning streak in its matches, and the team's
+        /// pitching and batting (its players' records summed, its games the most any one played); the
+        /// same for each season played (the stand-in's one, 1, once a game is played); then each
+        /// pitcher's and batter's record. Each record goes as a pitcher's count of 32-bit values.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_RECORD_TOTAL)]
+        static void RecordTotal(Session s, Req req)
+        {
+            int type = req.Byte();
+            Account a = s.account;
+            VersusRecord v = VersusOf(a, type);
+            int best = v.matches.Aggregate((run: 0, best: 0), (x, m) => m.result == 0 ? (x.run + 1, Math.Max(x.best, x.run + 1)) : (0, x.best)).best;
+            Body Values(Body b, int[] values) { for (int i = 0; i < PitcherValues; i++) b.I32(i < values.Length ? values[i] : 0); return b; }
+            int[] Team(Dictionary<int, int[]> records, int values) => Enumerable.Range(0, values)
+                .Select(i => i == 0 ? records.Values.Select(r => r[0]).DefaultIfEmpty().Max() : records.Values.Sum(r => r[i])).ToArray();
+            Body Totals(Body b) => Values(Values(b.I32(Games(a, type, 0)).I32(Games(a, type, 2)).I32(Games(a, type, 1)).I32(best),
+                Team(v.pitchers, PitcherValues)), Team(v.batters, BatterValues));
+            var body = Totals(new Body().I32((int)ReturnCode.S_SUCCESS).U8(type));
+            bool played = new byte[] { 0, 1, 2 }.Any(r => Games(a, type, r) > 0);
+            body.U8(played ? 1 : 0);
+            if (played) Totals(body.I32(1));
+            foreach (var records in new[] { v.pitchers, v.batters })
+            {
+                body.U8(records.Count);
+                foreach (var (card, values) in records)
+                    Values(body.I32(card), values);
+            }
+            s.Send(PROTOCOL_TYPE.A_VERSUS_RECORD_TOTAL, body);
         }
     }
 }
