@@ -1,7 +1,7 @@
 // Replies of my club's season (J12): start a season at a level with the club's team, its info
 // (series, round, the user's team), the teams' standings, the records its games reported and the
 // round results, a round's game started and ended (the club's game and the other games reported
-// counted), the pennant race's reward and the season's end,
+// counted), the pennant race's reward, the season's end and its destruction,
 // and the season's play info (the season in play and each level's seasons played and won, which open
 // the levels), each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is
 // the season level's schedule file (SeasonSpec), as the client builds it.
@@ -199,13 +199,14 @@ namespace GameServer
             GameRecords(s, season, req);
         }
 
-        /// <summary> A turn end's half-inning and its runs so far into the board (the league's too); the players' results and situations. </summary>
-        internal static void TurnEndBoard(Req req, int[][] board)
+        /// <summary> A turn end's half-inning (given back) and its runs so far into the board (the league's too); the players' results and situations. </summary>
+        internal static (int inning, int half) TurnEndBoard(Req req, int[][] board)
         {
             int inning = req.Byte(), half = req.Byte(), runs = req.I16();
             if (inning >= 1 && inning <= 12 && half < 2) board[half][inning - 1] = runs;
             for (int list = 0; list < 2; list++)
                 for (int i = req.Byte(); i > 0; i--) { req.I32(); req.I32(); req.I32(); }
+            return (inning, half);
         }
 
         /// <summary>
@@ -276,6 +277,13 @@ namespace GameServer
             played[0]++;
             if (!season.teams.Values.Any(t => Ahead(t, club))) played[1]++;
             s.Send(PROTOCOL_TYPE.A_SEASON_END, new Body().I32((int)ReturnCode.S_SUCCESS).U8(season.series).U8(season.level));
+        }
+
+        /// <summary> The season given up (the round page's reset): it is gone, counted at no level, and the club can start another; refused with none in play. </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_DESTROY)]
+        static void Destroy(Session s, Req req)
+        {
+            s.Send(PROTOCOL_TYPE.A_SEASON_DESTROY, new Body().I32(seasons.Remove(s.account.id) ? (int)ReturnCode.S_SUCCESS : Refused));
         }
 
         static float WinRate(int[] wdl) => wdl[0] + wdl[2] == 0 ? 0 : (float)wdl[0] / (wdl[0] + wdl[2]);
