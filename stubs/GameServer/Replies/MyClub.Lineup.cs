@@ -75,7 +75,7 @@ namespace GameServer
             var storage = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             Account a = s.account;
             var cards = lineup.Select(l => l.card).Concat(storage).ToList();
-            if (cards.Distinct().Count() != cards.Count || cards.Any(uid => CardOf(a, uid) == null) || storage.Count > StorageMax)
+            if (cards.Distinct().Count() != cards.Count || cards.Any(uid => CardOf(a, uid) == null) || storage.Count > ClubOf(a).storageMax)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_LINEUP_AUTOSETTING, new Body().I32(Refused));
                 return;

@@ -1,7 +1,7 @@
 // Replies of the club's team management (J15): the staff and head coach the club has hired (kept
 // for their time and given in the club's info), a head coach picked by the odds of its grade, the
-// uniform and patch worn, items thrown away, and the cards kept in storage, each written in the
-// order Net.GProtocol's OnRecv_A_MYCLUB_* reads it.
+// uniform and patch worn, items thrown away, the cards kept in storage and the sizes of the inventory
+// and storage, each written in the order Net.GProtocol's OnRecv_A_MYCLUB_* reads it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -151,7 +151,7 @@ namespace GameServer
             var players = cards.Where(c => c != null).Select(c => c.playerTID)
                 .Concat(a.cards.Where(c => kept.Contains(c.itemTID)).Select(c => c.playerTID)).ToList();
             if (uids.Count == 0 || cards.Any(c => c == null || kept.Contains(c.itemTID)) || players.Distinct().Count() != players.Count
-                || stored.Count + uids.Count > StorageMax)
+                || stored.Count + uids.Count > ClubOf(a).storageMax)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_FARM_REGIST, new Body().I32(Refused));
                 return;
@@ -170,7 +170,7 @@ namespace GameServer
             var uids = Enumerable.Range(0, req.Byte()).Select(_ => req.I32()).ToList();
             List<int> stored = StorageOf(a);
             int inven = a.cards.Count - LineupOf(a).Count - stored.Count;
-            if (uids.Count == 0 || uids.Any(uid => !stored.Contains(uid)) || uids.Distinct().Count() != uids.Count || inven + uids.Count > InvenMax)
+            if (uids.Count == 0 || uids.Any(uid => !stored.Contains(uid)) || uids.Distinct().Count() != uids.Count || inven + uids.Count > ClubOf(a).invenMax)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_FARM_REGIST_CANCEL, new Body().I32(Refused));
                 return;
@@ -179,6 +179,36 @@ namespace GameServer
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(uids.Count);
             foreach (int uid in uids) b.I32(uid);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_FARM_REGIST_CANCEL, b);
+        }
+
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_INVENTORY_EXTEND)]
+        static void InventoryExtend(Session s, Req req) => Extend(s, req.I16(), true);
+
+        [Handles(PROTOCOL_TYPE.R_MYCLUB_FARM_EXTEND)]
+        static void FarmExtend(Session s, Req req) => Extend(s, req.I16(), false);
+
+        /// <summary>
+        /// The inventory or the storage grown by one step of its MyClubInventory row (TID, type: 1
+        /// inventory, 2 storage; start size, chance, step, most, money type, price), paid for; refused
+        /// past its most, short of money, or when the size the page showed is not the club's.
+        /// </summary>
+        static void Extend(Session s, short shown, bool inven)
+        {
+            Account a = s.account;
+            Club c = ClubOf(a);
+            PROTOCOL_TYPE reply = inven ? PROTOCOL_TYPE.A_MYCLUB_INVENTORY_EXTEND : PROTOCOL_TYPE.A_MYCLUB_FARM_EXTEND;
+            ref short size = ref inven ? ref c.invenMax : ref c.storageMax;
+            int[] row = Tables.Rows("MyClubInventory").FirstOrDefault(r => r[1] == (inven ? 1 : 2));
+            if (row == null || shown != size || size + row[4] > row[5] || a.Money(row[6]) < row[7])
+            {
+                s.Send(reply, new Body().I32(Refused));
+                return;
+            }
+            a.Money(row[6]) -= row[7];
+            short old = size;
+            size += (short)row[4];
+            s.Send(reply, new Body().I32((int)ReturnCode.S_SUCCESS).I32(0).I32(old)     // no log
+                .I64(a.gold).I64(a.cash).I16(size));
         }
     }
 }

@@ -25,6 +25,8 @@ namespace GameServer
             public List<(int card, int position, int order)> lineup = new List<(int, int, int)>();
             /// <summary> The cards in storage (the farm); the others outside the lineup are in the inventory. </summary>
             public List<int> storage = new List<int>();
+            /// <summary> The sizes of the inventory and the storage, grown by their MyClubInventory rows. </summary>
+            public short invenMax = InvenMax, storageMax = StorageMax;
         }
 
         /// <summary> The club's cards become the chosen team group's starting lineup (MyClubCreateTeamLineup). </summary>
@@ -128,7 +130,7 @@ namespace GameServer
             TeamOf(s.state, a);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(c.teamGroup).I64(a.myClubTP).I32(a.myClubSP)
-                .I16(InvenMax).I16(StorageMax)
+                .I16(c.invenMax).I16(c.storageMax)
                 .I32(RankOf(s.state, a, Action)).I32(RankOf(s.state, a, Highlight))  // the action and highlight ranks
                 .I32(a.patchTID).I32(a.uniformTID);
             b.I16(a.cards.Count);
