@@ -1,8 +1,8 @@
 // Replies of the profile box (J10), each written in the order Net.GProtocol's OnRecv_A_ACCOUNT_* reads
 // it: an account's play board and play pattern of the quick match and the league (R_ACCOUNT_PLAYBOARD_*,
-// R_ACCOUNT_PLAYPATTERN_*; the club's are in MyClub.Profile.cs), its mastery points and skills
-// (R_ACCOUNT_PLAYBOARD_MASTERY), their level-ups and page resets (R_ACCOUNT_MASTERY_LEVELUP,
-// R_MASTERY_PAGE_RESET) and the emblem and skin it wears (R_ACCOUNT_EQUIP_EMBLEM, _SKIN). An
+// R_ACCOUNT_PLAYPATTERN_*; the club's are in MyClub.Profile.cs), its mastery points (earned with its
+// levels, UserLevel's columns) and skills (R_ACCOUNT_PLAYBOARD_MASTERY), their level-ups and page resets
+// (R_ACCOUNT_MASTERY_LEVELUP, R_MASTERY_PAGE_RESET) and the emblem and skin it wears (R_ACCOUNT_EQUIP_EMBLEM, _SKIN). An
 // account's emblems, skins and mastery are kept here, seeded on its first ask, and sent after its login.
 // The stand-in keeps no records of how the user pitched and batted (zones, directions), nor the teams'
 // overall, which the client never sends: those go as none and 0.
@@ -12,11 +12,11 @@ using Net;
 
 namespace GameServer
 {
-    /// <summary> An account's emblems and skins besides the defaults (owned ones), and its mastery: a level and points each page (club, league, role-playing), and its skills (list TID, level). </summary>
+    /// <summary> An account's emblems and skins besides the defaults (owned ones), and its mastery: a level each page (club, league, role-playing), and its skills (list TID, level). </summary>
     public class Profile
     {
         public List<int> emblems, skins;
-        public int[] masteryLevels, masteryPoints;
+        public int[] masteryLevels;
         public List<(int listTID, int level)> masterySkills = new List<(int, int)>();
     }
 
@@ -24,14 +24,14 @@ namespace GameServer
     {
         static readonly Dictionary<Account, Profile> profiles = new Dictionary<Account, Profile>();
 
-        /// <summary> The account's profile: two emblems (UserEmblemList 2, 3) and a skin (UserSkinList 1) besides the defaults, some mastery points to spend. </summary>
+        /// <summary> The account's profile: two emblems (UserEmblemList 2, 3) and a skin (UserSkinList 1) besides the defaults, the mastery pages' levels. </summary>
         public static Profile Of(Account a)
         {
             if (!profiles.TryGetValue(a, out Profile p))
                 profiles[a] = p = new Profile
                 {
                     emblems = new List<int> { 2, 3 }, skins = new List<int> { 1 },
-                    masteryLevels = new[] { 2, 1, 1 }, masteryPoints = new[] { 3, 1, 0 },
+                    masteryLevels = new[] { 2, 1, 1 },
                 };
             return p;
         }
@@ -58,7 +58,7 @@ namespace GameServer
         public static Body WriteMastery(Body b, Account a)
         {
             Profile p = Of(a);
-            WritePages(b, p);
+            WritePages(b, a);
             b.U8(p.masterySkills.Count);
             foreach ((int listTID, int level) in p.masterySkills) b.I32(a.id).I32(listTID).I32(level);
             return b;
@@ -72,11 +72,24 @@ namespace GameServer
         }
 
         /// <summary> The mastery pages' count, then each page's level and points. </summary>
-        static Body WritePages(Body b, Profile p)
+        static Body WritePages(Body b, Account a)
         {
-            b.U8(p.masteryPoints.Length);
-            for (int i = 0; i < p.masteryPoints.Length; i++) b.I32(p.masteryLevels[i]).I32(p.masteryPoints[i]);
+            b.U8(Of(a).masteryLevels.Length);
+            for (int i = 0; i < Of(a).masteryLevels.Length; i++) b.I32(Of(a).masteryLevels[i]).I32(Points(a, i));
             return b;
+        }
+
+        /// <summary>
+        /// A page's points: its UserLevel column (getMCPoint, getLMPoint, getPMPoint for club, league, role-playing) over
+        /// the levels the account's exp has reached (as UserLevelTBL.GetLevel counts them: a level is reached once the exp
+        /// of those before it is), less the UserMasterySkill rows its learned skills' levels took.
+        /// </summary>
+        static int Points(Account a, int page)
+        {
+            int[][] levels = Tables.Rows("UserLevel");
+            return levels.Where((r, i) => levels.Take(i).Sum(x => (long)x[1]) <= a.exp).Sum(r => r[4 + page])
+                - Of(a).masterySkills.Where(k => Tables.Rows("UserMasteryList").Any(r => r[0] == k.listTID && Page(r[1]) == page))
+                    .Sum(k => Tables.Rows("UserMasterySkill").Where(r => r[1] == k.listTID && r[2] <= k.level).Sum(r => r[3]));
         }
 
         /// <summary> The page (club, league, role-playing) whose points a Mastery.Type (MyClub 1, League 3, Roleplaying 4) spends; -1 for one with none (Challenge). </summary>
@@ -95,15 +108,14 @@ namespace GameServer
             int[] list = Tables.Rows("UserMasteryList").FirstOrDefault(r => r[0] == listTID);
             int[] next = Tables.Rows("UserMasterySkill").FirstOrDefault(r => r[1] == listTID && r[2] == level + 1);
             int page = list == null ? -1 : Page(list[1]);
-            if (level != p.masterySkills.FirstOrDefault(k => k.listTID == listTID).level || next == null || page < 0 || p.masteryPoints[page] < next[3])
+            if (level != p.masterySkills.FirstOrDefault(k => k.listTID == listTID).level || next == null || page < 0 || Points(s.account, page) < next[3])
             {
                 s.Send(PROTOCOL_TYPE.A_ACCOUNT_MASTERY_LEVELUP, new Body().I32(Refused));
                 return;
             }
-            p.masteryPoints[page] -= next[3];
             p.masterySkills.RemoveAll(k => k.listTID == listTID);
             p.masterySkills.Add((listTID, level + 1));
-            s.Send(PROTOCOL_TYPE.A_ACCOUNT_MASTERY_LEVELUP, WritePages(new Body().I32((int)ReturnCode.S_SUCCESS).I32(gameIndex).I32(listTID).I32(level + 1), p));
+            s.Send(PROTOCOL_TYPE.A_ACCOUNT_MASTERY_LEVELUP, WritePages(new Body().I32((int)ReturnCode.S_SUCCESS).I32(gameIndex).I32(listTID).I32(level + 1), s.account));
         }
 
         /// <summary>
@@ -125,9 +137,8 @@ namespace GameServer
             if (code == ReturnCode.S_SUCCESS)
             {
                 a.Money(price[1]) -= price[2];
-                p.masteryPoints[page] += learned.Sum(k => Tables.Rows("UserMasterySkill").Where(r => r[1] == k.listTID && r[2] <= k.level).Sum(r => r[3]));
                 p.masterySkills.RemoveAll(learned.Contains);
-                b.I32(price[1]).I32((int)a.Money(price[1])).I32(p.masteryPoints[page]).I32(type);
+                b.I32(price[1]).I32((int)a.Money(price[1])).I32(Points(a, page)).I32(type);
             }
             s.Send(PROTOCOL_TYPE.A_MASTERY_PAGE_RESET, b);
         }
