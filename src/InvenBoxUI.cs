@@ -43,7 +43,7 @@ public class InvenBoxUI : UIBase
 		var sb = new System.Text.StringBuilder();
 		for (int i = 0; i < items.Count; ++i)
 		{
-			sb.AppendLine(string.Format("{0}. {1} x{2}", i, items[i].itemData.itemName, items[i].itemCount));
+			sb.AppendLine(string.Format("{0}. {1} {2}", i, items[i].itemData.itemName, Items.Utility.GetItemCountByEffectType(items[i])));
 		}
 		UIUtil.SetText(text_Items, sb.ToString());
 

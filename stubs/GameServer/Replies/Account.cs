@@ -92,8 +92,8 @@ namespace GameServer
             var b = new Body().I16(a.cards.Count + a.items.Count);
             foreach (Card c in a.cards)
                 b.I32(c.itemTID).I32(c.purchaseType).I32(c.trainLevel).Bool(c.isNew).I32(c.trainLevelBeforeReset).I32(c.playerTID);
-            foreach (var i in a.items)     // an item's serial is its TID, as the shop and mail replies give it; a period in minutes
-                b.I32(i.Key).I32(i.Key).I32((int)i.Value).U8(a.itemEnds.ContainsKey(i.Key) ? 1 : 0).I32(MinutesLeft(a, i.Key)).I32(0);
+            foreach (var i in a.items)     // an item's serial is its TID, as the shop and mail replies give it; a timed item's count is its hours left, its period in minutes
+                b.I32(i.Key).I32(i.Key).I32(a.itemEnds.ContainsKey(i.Key) ? MinutesLeft(a, i.Key) / 60 : (int)i.Value).U8(a.itemEnds.ContainsKey(i.Key) ? 1 : 0).I32(MinutesLeft(a, i.Key)).I32(0);
             return b.I32(a.patchTID).I32(a.uniformTID);
         }
 
