@@ -228,8 +228,9 @@ namespace Match
         }
 
         /// <summary>
-        /// Rebuilds the team totals from scratch out of the player records, so it can be called
-        /// repeatedly without double counting. Only records marked as in play count.
+        /// Rebuilds the team's hits, walks and errors from scratch out of the player records, so it
+        /// can be called repeatedly without double counting; the runs stay the scoreboard's. Only
+        /// records marked as in play count.
         /// </summary>
         public void RefreshRecords()
         {
@@ -239,7 +240,9 @@ namespace Match
             }
             // Clearing first is what makes this idempotent; without it each call would add the
             // players' totals on top of the previous sum.
+            int runs = this.record.runs;
             this.record.Reset();
+            this.record.SetRuns(runs);
             foreach (PlayerRecorder playerRecorder in this.playerRecorders)
             {
                 if (playerRecorder.batterRecord.isGamePlay)
