@@ -364,7 +364,7 @@ namespace Match
 		/// counts come from its server. A local game records the at-bat that ended, a highlight's
 		/// too (the simulator records only the half-innings it skips; a highlight's plays are
 		/// replayed here). The in-game missions are checked against the play, before the turn is
-		/// reported.
+		/// reported (as it is left).
 		/// </summary>
 		protected virtual void OnEnterTurnEnd()
 		{
@@ -373,7 +373,6 @@ namespace Match
 			if (Module.gameMgr.isLocalGame)
 				RecordAtBat();
 			Instance.dataMgr.UpdateInGameMission(Module.gameMgr);
-			GameKeeper.OnSend_INGAME_TURNEND();
 		}
 
 		/// <summary>
@@ -431,10 +430,14 @@ namespace Match
 					}
 		}
 		protected virtual void OnUpdateTurnEnd() { }
-		/// <summary>An at-bat that ended leaves the next batter a fresh count.</summary>
+		/// <summary>
+		/// An at-bat that ended leaves the next batter a fresh count; the turn is then reported as it
+		/// leaves the game (the batter to come, his count), which a continued game goes on from.
+		/// </summary>
 		protected virtual void OnExitTurnEnd()
 		{
 			gameInfo.ProcessTurnEnd();
+			GameKeeper.OnSend_INGAME_TURNEND();
 		}
 
 		protected virtual void OnUpdateHomeRun() { }
