@@ -1,7 +1,9 @@
 // Replies of the played match (J20): a league or season game's inning change, echoed back as
 // Net.GProtocol.OnRead_A_INGAME_INNING_CHANGE reads it (the half-inning's type, then its number),
 // which lets the game go on to the next half-inning; its player change (an AI side's), accepted
-// as OnRead_A_INGAME_PLAYER_CHANGE reads it (the side, then each change's out and in cards).
+// as OnRead_A_INGAME_PLAYER_CHANGE reads it (the side, then each change's out and in cards), a
+// league game's kept for its continue.
+using System.Collections.Generic;
 using Net;
 
 namespace GameServer
@@ -21,18 +23,24 @@ namespace GameServer
         }
 
         [Handles(PROTOCOL_TYPE.R_LEAGUE_INGAME_PLAYER_CHANGE)]
-        static void LeaguePlayerChange(Session s, Req req) => PlayerChange(s, req, PROTOCOL_TYPE.A_LEAGUE_INGAME_PLAYER_CHANGE);
+        static void LeaguePlayerChange(Session s, Req req) => LeagueReplies.Changed(s, PlayerChange(s, req, PROTOCOL_TYPE.A_LEAGUE_INGAME_PLAYER_CHANGE));
 
         [Handles(PROTOCOL_TYPE.R_SEASON_INGAME_PLAYER_CHANGE)]
         static void SeasonPlayerChange(Session s, Req req) => PlayerChange(s, req, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE);
 
-        static void PlayerChange(Session s, Req req, PROTOCOL_TYPE reply)
+        /// <summary> The changes accepted: side, out card, in card each. </summary>
+        static List<int[]> PlayerChange(Session s, Req req, PROTOCOL_TYPE reply)
         {
             int side = req.Byte(), count = req.Byte();
             Body body = new Body().I32((int)ReturnCode.S_SUCCESS).U8(side).U8(count);
-            for (int i = 0; i < count * 2; i++)
-                body.I32(req.I32());
+            var changes = new List<int[]>();
+            for (int i = 0; i < count; i++)
+            {
+                changes.Add(new[] { side, req.I32(), req.I32() });
+                body.I32(changes[i][1]).I32(changes[i][2]);
+            }
             s.Send(reply, body);
+            return changes;
         }
 
         /// <summary>The starter's pitcher slot of a team that has played the games: its rotation of five starters turns a game at a time (LeagueSeason.Team.starter).</summary>
