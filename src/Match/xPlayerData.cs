@@ -36,9 +36,10 @@ namespace Match
 		{
 			PlayerBase player = new PlayerBase(uniqueID, cardTID);
 			player.batterPosition = (PlayerPosition)batter_pos;
-			player.batterIndex = batter_idx;
+			// A slot a list's byte leaves empty (255) is none, as a team's own data has it (-1).
+			player.batterIndex = batter_idx == byte.MaxValue ? -1 : batter_idx;
 			player.pitcherPosition = (PlayerPosition)pitcher_pos;
-			player.pitcherIndex = pitcher_idx;
+			player.pitcherIndex = pitcher_idx == byte.MaxValue ? -1 : pitcher_idx;
 			player.useStamina = useStamina;
 			player.fatigue = fatigue;
 			player.SetCondition((ConditionState)condition);
