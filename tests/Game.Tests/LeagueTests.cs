@@ -330,6 +330,56 @@ public class LeagueTests
 		}
 	}
 
+	/// <summary> The plays on a game's record page (inning, half, player, what he did), and both sides' batters' at-bats. </summary>
+	static string[] Plays(Match.GameManager gm) => Enumerable.Range(0, gm.gameSituation.count).Select(i => gm.gameSituation[i])
+		.Select(p => $"{p.inning} {p.inningType} {p.cardTID} {p.situation}").Concat(new[] { gm.awayTeam, gm.homeTeam }
+		.SelectMany(t => t.batters.Take(9)).Select(b => $"{b.cardTID} AB {b.batterRec.AB}")).ToArray();
+
+	// J17: a game left in play goes on after a new login (the program started again on the same
+	// server) as it was left: a highlight game quit after an at-bat of the 5th or later (the
+	// at-bat's run given it, as TestWorld.ShortGame gives runs) continues with that half-inning
+	// and outs, the board's runs, every play before the quit on the record page (those of the
+	// half-innings played out unseen too, which their skip reports) and each batter's at-bats, and
+	// the batter after the one whose at-bat ended.
+	[Fact]
+	public void AContinuedGameGoesOnAsItWasLeft()
+	{
+		Server.Server game = LogIn(), again = null;
+		try
+		{
+			LeagueScene scene = ToMatchPage();
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+			var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
+			box.OnClick_Highlight();
+			box.OnClickOK();
+			Match.GameManager gm = null;
+			RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).gameInfo.inning is >= 5 and < 9
+				&& gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2, 100000);
+			var board = gm.gameInfo.gameScore;
+			board.SetInningScore(board.inning, board.inningType, board.inningScore + 1);
+			var left = (board.inning, board.inningType, gm.gameInfo.outCount, (gm.attackTeam.curBattingOrder + 1) % 9, board.awayScore, board.homeScore);
+			string[] plays = Plays(gm);
+			RunUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd);
+			for (int i = 0; i < 10; i++) { Engine.Frame(); Thread.Sleep(10); }     // the turn's report goes out
+
+			TestWorld.Reset();
+			again = TestWorld.LoggedIn(game.state, "LeagueTests");
+			scene = ToMatchPage();
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();      // R_LEAGUE_MATCH_CONTINUE
+			RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit);
+			board = gm.gameInfo.gameScore;
+			Assert.Equal(left, (board.inning, board.inningType, gm.gameInfo.outCount, gm.attackTeam.curBattingOrder, board.awayScore, board.homeScore));
+			Assert.Equal(plays, Plays(gm));
+		}
+		finally
+		{
+			game.Stop();
+			again?.Stop();
+		}
+	}
+
 	// J17: a league whose season is over ends at its load (R_LEAGUE_END), and its result's
 	// prompt offers a new one; its Cancel leads to the main menu, and the next entry loads the
 	// server's fresh league (the ended one left nothing behind) to the lobby.
