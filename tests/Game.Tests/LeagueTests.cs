@@ -72,6 +72,17 @@ public class LeagueTests
 		return scene;
 	}
 
+	/// <summary> The round's game started from its match page in highlight. </summary>
+	static void StartHighlight()
+	{
+		LeagueScene scene = ToMatchPage();
+		Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+		scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
+		var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
+		box.OnClick_Highlight();
+		box.OnClickOK();
+	}
+
 	/// <summary>
 	/// The match select popup that the page's start button opened: OK starts what it shows chosen
 	/// (quick while tickets are held), after the step that sets how many games when several are held;
@@ -307,12 +318,7 @@ public class LeagueTests
 		Server.Server game = LogIn();
 		try
 		{
-			LeagueScene scene = ToMatchPage();
-			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
-			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
-			var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
-			box.OnClick_Highlight();
-			box.OnClickOK();
+			StartHighlight();
 			RunUntil(() => TestWorld.ShortGame() && AppScene.scene is LeagueScene played && played.sceneMgr?.currentScene == LeagueSubScene.Type.MatchResult, 100000);
 			object league = ServerLeague(game);
 			var standings = (System.Collections.Generic.Dictionary<int, int[]>)league.GetType().GetField("standings").GetValue(league);
@@ -347,12 +353,7 @@ public class LeagueTests
 		Server.Server game = LogIn(), again = null;
 		try
 		{
-			LeagueScene scene = ToMatchPage();
-			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
-			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();
-			var box = MainUI.GetUI<SingleMatchSelectBoxUI>(UI.SingleMatchSelectBoxUI);
-			box.OnClick_Highlight();
-			box.OnClickOK();
+			StartHighlight();
 			Match.GameManager gm = null;
 			RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).gameInfo.inning is >= 5 and < 9
 				&& gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2, 100000);
@@ -365,7 +366,7 @@ public class LeagueTests
 
 			TestWorld.Reset();
 			again = TestWorld.LoggedIn(game.state, "LeagueTests");
-			scene = ToMatchPage();
+			LeagueScene scene = ToMatchPage();
 			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
 			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();      // R_LEAGUE_MATCH_CONTINUE
 			RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit);
