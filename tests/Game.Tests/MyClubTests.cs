@@ -252,6 +252,7 @@ public class MyClubTests
 			// Its reward box's 누적 승점 (920125) is that point, the point before added to the match's points.
 			var rewards = MainUI.GetUI<MatchRewardUI>(UI.RewardBoxUI).GetComponentsInChildren<MatchRewardItemUI>(true);
 			Assert.Equal(myClubMgr.versus.highlight.curRank.winPoint.ToString(), Array.Find(rewards, r => r.txtDesc.text == Manage.Utility.GetString(920125)).txtCount.text);
+			Assert.True(RewardEffectBoxUI.setInfo.expSetInfo.endExp > 0);		// its exp box counts the account exp it gave
 			scene.sceneMgr.currentObject.subSceneUI.onClickOk();
 			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusHighlight", "lobby after the match");
 			Settle();

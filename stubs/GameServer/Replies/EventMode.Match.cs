@@ -223,10 +223,13 @@ namespace GameServer
             b.I32(0).I32(0).I32(0).U8(0);                                       // win, loss, save pitchers; situations
             b.U8(lineup.Count);
             foreach (var (card, _, _) in lineup) b.I32(card).I32(PlayerExp);
-            long exp = won ? WinExp : LoseExp;
+            long exp = AccountExp(won);
             a.exp += exp;
             return b.I64(exp);
         }
+
+        /// <summary>The account exp a match gives (a highlight versus match's too), for a win or not.</summary>
+        internal static long AccountExp(bool won) => won ? WinExp : LoseExp;
 
         /// <summary>The account's balances that end E_MATCH_GAME_RESULT; the result is sent.</summary>
         internal static void SendResult(Session s, Body b)

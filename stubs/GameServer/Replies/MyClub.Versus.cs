@@ -201,11 +201,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The highlight match made is over: it is recorded (Recorded), and the club's players'
-        /// records of it add up. The reply: no card exp, the club's rank, the point gained, its point
-        /// within its grade, the point gained in all (the reward box adds the point before, as the
-        /// action result's), its point, the result, no exp or rewards, the club's winning streak and
-        /// its money.
+        /// The highlight match made is over: it is recorded (Recorded), the club's players' records
+        /// of it add up, and the account gains its exp as from an action match (AccountExp). The
+        /// reply: no card exp, the club's rank, the point gained, its point within its grade, the
+        /// point gained in all (the reward box adds the point before, as the action result's), its
+        /// point, the result, no rewards, the club's winning streak, its money and its exp.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END)]
         static void HighlightMatchEnd(Session s, Req req)
@@ -230,6 +230,7 @@ namespace GameServer
                     for (int i = 0; i < values; i++) total[i] += req.I16();
                 }
             Versus m = Recorded(a, Highlight, away, home, result);
+            a.exp += EventModeReplies.AccountExp(result == 0);
             int point = Points(a, Highlight);
             int rank = RankOf(s.state, a, Highlight), streak = Streak(mine);
             s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
