@@ -77,8 +77,9 @@ public static class TestWorld
     /// Called each frame, makes the game in the match scene short, the AI at both sides' controls
     /// (a played game's too): at a pitch before the 9th it is set into the 9th, and at the first
     /// pitch the winning side (the home side; with myWin, my team or the other) bats to, its
-    /// half-inning is given 20 runs, which that at-bat's end tells the server; the 9th's outs end
-    /// the game. Each game begins again; true when no game is on.
+    /// half-inning is given 20 runs, which that at-bat's end tells the server (the away side's at
+    /// the first pitch of either half: a highlight may show none of its half before the home
+    /// side's); the 9th's outs end the game. Each game begins again; true when no game is on.
     /// </summary>
     public static bool ShortGame(bool? myWin = null)
     {
@@ -91,7 +92,7 @@ public static class TestWorld
         gm.awayTeam.controlType = gm.homeTeam.controlType = Match.ControlType.AI;
         if (state == Match.GameStateType.Ready2Hit && gm.gameInfo.inning < 9)
             gm.gameInfo.SetInning(9);
-        if (!scored && state == Match.GameStateType.Ready2Hit && gm.gameInfo.inningType == winner)
+        if (!scored && state == Match.GameStateType.Ready2Hit && (gm.gameInfo.inningType == winner || winner == Match.InningType.Top))
         {
             gm.gameInfo.gameScore.SetInningScore(gm.gameInfo.inning, winner, 20);      // a lead the 9th does not overturn
             scored = true;
