@@ -1,5 +1,5 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
-// R_MISSION_DAILY_RECV_REWARD, R_MISSION_DAILY_RECV_RESET, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*) and the mail box
+// R_MISSION_DAILY_RECV_REWARD, R_MISSION_DAILY_RECV_RESET, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*; E_MISSION_DAILY_CLEAR) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's items (R_INVENTORY_ITEM_USE) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
@@ -21,6 +21,14 @@ namespace GameServer
         /// <summary> Item TID and count of each reward, as the client's MissionDailyReward row of the mission gives them. </summary>
         public (int itemTID, long count)[] rewards;
         public bool ready => count >= goal && !rewarded;
+    }
+
+    /// <summary> What a daily mission counts (MissionDaily's missionType column). </summary>
+    public enum DailyKind
+    {
+        GameEnd = 1,            // a game played to its end
+        Training = 2,           // a player trained
+        FriendGift = 3,         // a gift sent to a friend
     }
 
     /// <summary> One mail: an amount of one item, kept remainSec more seconds. </summary>
@@ -249,6 +257,26 @@ namespace GameServer
             foreach (DailyMissionState m in list)
                 b.U8(m.slot).I32(m.missionTID).I32(m.count).I32(m.goal).Bool(m.ready);
             return b;
+        }
+
+        /// <summary>
+        /// n more of a kind: each of the account's daily missions that counts it (its MissionDaily row's
+        /// type) goes on, up to its goal; those that reach it are told (E_MISSION_DAILY_CLEAR, read by
+        /// DataGlobalProtocol.OnRecv_E_MISSION_DAILY_CLEAR: their count, then each one's row).
+        /// </summary>
+        public static void CountDaily(Session s, DailyKind kind, int n)
+        {
+            var cleared = new List<int>();
+            foreach (DailyMissionState m in DailyMissions(s.account))
+            {
+                if (m.count >= m.goal || Tables.Rows("MissionDaily").FirstOrDefault(r => r[0] == m.missionTID)?[3] != (int)kind) continue;
+                m.count = Math.Min(m.goal, m.count + n);
+                if (m.count == m.goal) cleared.Add(m.missionTID);
+            }
+            if (cleared.Count == 0) return;
+            var b = new Body().U8(cleared.Count);
+            foreach (int tid in cleared) b.I32(tid);
+            s.Send(PROTOCOL_TYPE.E_MISSION_DAILY_CLEAR, b);
         }
 
         /// <summary> The resets of its daily missions each account has made (MissionDailyChange: a row a reset, in order). </summary>
@@ -520,6 +548,7 @@ namespace GameServer
                 given++;
             }
             s.Send(PROTOCOL_TYPE.A_FRIEND_GIFT_SEND, new Body().I32(given > 0 ? (int)ReturnCode.S_SUCCESS : Refused));
+            CountDaily(s, DailyKind.FriendGift, given);
         }
 
         /// <summary> Friends removed (a count, then each player and division) on both sides with their gifts' points; each one removed with its division, none removed refused. </summary>

@@ -237,6 +237,7 @@ namespace GameServer
                 .U8(0).I32(rank).I32(m.point).I32(point - GradeOf(Highlight, point)[5]).I32(m.point).I32(point)
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
+            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
         }
 
         /// <summary>

@@ -264,6 +264,7 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
+            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
             // The last placement match sets the club's point (PointOf each result) and its rank.
             if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {
@@ -540,6 +541,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(cardUID).U8(detailStat).U8(card.trainLevel)
                 .I32(0).I64(a.myClubTP).I32(0).I32(a.myClubSP).I64(a.gold).I64(a.cash));    // no TP used, no ruby
+            LobbyReplies.CountDaily(s, DailyKind.Training, 1);
         }
 
         /// <summary> The scout's offer, by account: per open farm slot (MyClubFarmPlayerSlot) a group and kind by their odds (MyClubFarmPlayerProb), a player of them at random, and whether it was bought. </summary>
