@@ -41,14 +41,16 @@ namespace GameServer
             return point;
         }
 
-        /// <summary> A card for a trade point: the point's odds (MyClubCombinatePlayerKindProb: point range, class, kind, odds), then a player of that class and kind at random. </summary>
-        static int TradeCard(int point)
+        /// <summary> A card for a trade point: the point's odds (MyClubCombinatePlayerKindProb: point range, class, kind, odds), of those with a player that the club does not hold (Held, as the scout's), then a player of that class and kind at random. </summary>
+        static int TradeCard(Account a, int point)
         {
             int[][] players = Tables.Rows("Player");
-            var odds = Tables.Rows("MyClubCombinatePlayerKindProb").Where(r => r[0] <= point && point <= r[1]).ToList();
+            var held = Held(a);
+            List<int[]> Fit(int[] o) => players.Where(r => r[3] == o[2] && r[4] == o[3] && !held.Contains(r[1])).ToList();
+            var odds = Tables.Rows("MyClubCombinatePlayerKindProb").Where(r => r[0] <= point && point <= r[1] && Fit(r).Count > 0).ToList();
             foreach (int[] o in Pick(odds, r => r[4]))
             {
-                var fit = players.Where(r => r[3] == o[2] && r[4] == o[3]).ToList();
+                var fit = Fit(o);
                 if (fit.Count > 0) return fit[random.Next(fit.Count)][0];
             }
             return 0;
@@ -71,7 +73,7 @@ namespace GameServer
             int moneyType = Define(MyClubCommonDefineData.TradeCost);
             long price = Define(MyClubCommonDefineData.TradeValue) + (optionRow == null ? 0 : optionRow[4]);
             int point = TradePoint(cards);
-            int card = cards.Count >= 3 ? TradeCard(point) : 0;
+            int card = cards.Count >= 3 ? TradeCard(a, point) : 0;
             if (TradeOf(a).card > 0 || uids.Distinct().Count() != cards.Count || card == 0 || (option != 0 && optionRow == null)
                 || a.Money(moneyType) < price)
             {
@@ -94,7 +96,7 @@ namespace GameServer
             var (card, retries, point) = TradeOf(a);
             int moneyType = Define(MyClubCommonDefineData.ReTradeCost);
             long price = Define(MyClubCommonDefineData.ReTradeValue);
-            int again = card > 0 && retries > 0 ? TradeCard(point) : 0;
+            int again = card > 0 && retries > 0 ? TradeCard(a, point) : 0;
             if (again == 0 || a.Money(moneyType) < price)
             {
                 s.Send(PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RETRY, new Body().I32(Refused));

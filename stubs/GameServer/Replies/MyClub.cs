@@ -563,10 +563,13 @@ namespace GameServer
             return offer;
         }
 
-        /// <summary> A slot's player: of the slot's groups and kinds with a player that the club does not hold (in its lineup, storage or inventory, or as its trade's card waiting), one by their odds, and a player of it at random (none when no player fits). </summary>
+        /// <summary> The players the club holds: in its lineup, storage or inventory, or as its trade's card waiting. </summary>
+        static List<int?> Held(Account a) => a.cards.Select(c => c.playerTID).Append(TradeOf(a).card).Select(tid => Tables.Rows("Player").FirstOrDefault(r => r[0] == tid)?[1]).ToList();
+
+        /// <summary> A slot's player: of the slot's groups and kinds with a player that the club does not hold (Held), one by their odds, and a player of it at random (none when no player fits). </summary>
         static void Scout(Account a, Dictionary<int, (int card, bool bought)> offer, int slot)
         {
-            var held = a.cards.Select(c => c.playerTID).Append(TradeOf(a).card).Select(tid => Tables.Rows("Player").FirstOrDefault(r => r[0] == tid)?[1]).ToList();
+            var held = Held(a);
             List<int[]> Fit(int[] prob) => Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3] && !held.Contains(r[1])).ToList();    // card TID, player, group, class, kind
             foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot && Fit(r).Count > 0).ToList(), r => r[4]))
             {
