@@ -19,7 +19,8 @@ public class LoginSeq_PatchComplete : LoginSceneSequenceState
         if (false == AppData.isValid)
             AppData.Initialize();
         Singleton<MyClubManager>.Inst.Initialize();     // its scout slots are the tables' (MyClubFarmPlayerSlot)
-        Singleton<UserInfo>.Inst.masteryMgr.Reset();    // its list is the tables' (UserMasteryList): LoginScene started it before they loaded
+        if (AppData.isValid)
+            Singleton<UserInfo>.Inst.masteryMgr.Reset();    // its list is the loaded tables' (UserMasteryList): LoginScene started it before they loaded
 
         sequenceMgr.ChangeState(LoginSequence.SEQ_CONNECT_SERVER);
     }

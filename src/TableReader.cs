@@ -38,7 +38,7 @@ public class TableReader
         while (null != lines && next < lines.Length)
         {
             string line = lines[next++].TrimEnd('\r');
-            if (line.Length == 0 || line[0] == '#')
+            if (line.Trim().Length == 0 || line[0] == '#')
                 continue;
             cells = line.Split('\t');
             return true;

@@ -1,5 +1,5 @@
-// The game's data tables as the stand-in server reads them: a row a line, cells split by tabs,
-// '#' lines skipped (the client's shipped files, so both sides agree on teams, lineups, schedules).
+// The game's data tables as the stand-in server reads them: a row a line, cells split by tabs, blank lines (or of spaces)
+// and '#' lines skipped (the client's shipped files, so both sides agree on teams, lineups, schedules).
 using System;
 using System.IO;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace GameServer
 
         /// <summary> Each row's cells as written. </summary>
         public static string[][] Cells(string table) =>
-            File.ReadAllLines(PathOf(table)).Where(l => l.Length > 0 && l[0] != '#').Select(l => l.Split('\t')).ToArray();
+            File.ReadAllLines(PathOf(table)).Where(l => l.Trim().Length > 0 && l[0] != '#').Select(l => l.Split('\t')).ToArray();
 
         /// <summary> Each row's cells as numbers (0 where a cell is not one). </summary>
         public static int[][] Rows(string table) =>
