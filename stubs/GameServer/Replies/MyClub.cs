@@ -264,6 +264,7 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
+            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
             // The last placement match sets the club's point (PointOf each result) and its rank.
             if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {
@@ -540,6 +541,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(cardUID).U8(detailStat).U8(card.trainLevel)
                 .I32(0).I64(a.myClubTP).I32(0).I32(a.myClubSP).I64(a.gold).I64(a.cash));    // no TP used, no ruby
+            LobbyReplies.CountDaily(s, DailyKind.Training, 1);
         }
 
         /// <summary> The scout's offer, by account: per open farm slot (MyClubFarmPlayerSlot) a group and kind by their odds (MyClubFarmPlayerProb), a player of them at random, and whether it was bought. </summary>
@@ -561,10 +563,13 @@ namespace GameServer
             return offer;
         }
 
-        /// <summary> A slot's player: of the slot's groups and kinds with a player that the club does not hold (in its lineup, storage or inventory, or as its trade's card waiting), one by their odds, and a player of it at random (none when no player fits). </summary>
+        /// <summary> The players the club holds: in its lineup, storage or inventory, or as its trade's card waiting. </summary>
+        static List<int?> Held(Account a) => a.cards.Select(c => c.playerTID).Append(TradeOf(a).card).Select(tid => Tables.Rows("Player").FirstOrDefault(r => r[0] == tid)?[1]).ToList();
+
+        /// <summary> A slot's player: of the slot's groups and kinds with a player that the club does not hold (Held), one by their odds, and a player of it at random (none when no player fits). </summary>
         static void Scout(Account a, Dictionary<int, (int card, bool bought)> offer, int slot)
         {
-            var held = a.cards.Select(c => c.playerTID).Append(TradeOf(a).card).Select(tid => Tables.Rows("Player").FirstOrDefault(r => r[0] == tid)?[1]).ToList();
+            var held = Held(a);
             List<int[]> Fit(int[] prob) => Tables.Rows("Player").Where(r => r[2] == prob[2] && r[4] == prob[3] && !held.Contains(r[1])).ToList();    // card TID, player, group, class, kind
             foreach (int[] prob in Pick(Tables.Rows("MyClubFarmPlayerProb").Where(r => r[1] == slot && Fit(r).Count > 0).ToList(), r => r[4]))
             {
