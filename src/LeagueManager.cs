@@ -153,7 +153,8 @@ public class LeagueManager : Singleton<LeagueManager>
 
     #region Convert
     /// <summary>
-    /// Unknown play types map to 0, the same byte as Play.
+    /// Unknown play types map to 0, the same byte as Play. View (a game switched to watching) is 3,
+    /// so a continued game comes back watching.
     /// </summary>
     public static byte ConvertPlayTypeToByte(PlayType pType)
     {
@@ -161,12 +162,13 @@ public class LeagueManager : Singleton<LeagueManager>
         case PlayType.Play:         return 0;
         case PlayType.Highlight:    return 1;
         case PlayType.Quick:        return 2;
+        case PlayType.View:         return 3;
         }
         return 0;
     }
     /// <summary>
-    /// Bytes other than 0-2 fall back to Play, so a round trip through ConvertPlayTypeToByte is
-    /// stable for the three known types.
+    /// Bytes other than 0-3 fall back to Play, so a round trip through ConvertPlayTypeToByte is
+    /// stable for the four known types.
     /// </summary>
     public static PlayType ConvertByteToPlayType(byte btType)
     {
@@ -174,6 +176,7 @@ public class LeagueManager : Singleton<LeagueManager>
         case 0: return PlayType.Play;
         case 1: return PlayType.Highlight;
         case 2: return PlayType.Quick;
+        case 3: return PlayType.View;
         }
         return PlayType.Play;
     }

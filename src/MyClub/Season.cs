@@ -209,7 +209,8 @@ namespace MyClub
 
 		/// <summary>
 		/// Must stay the mirror of ConvertByteToPlayType. Unknown values fall back to Play (0) in
-		/// both directions.
+		/// both directions; View (a game switched to watching) is 3, as LeagueManager's, which
+		/// reads the continue.
 		/// </summary>
 		public static byte ConvertPlayTypeToByte(Match.PlayType pType)
 		{
@@ -218,6 +219,7 @@ namespace MyClub
 			case Match.PlayType.Play:		return 0;
 			case Match.PlayType.Highlight:	return 1;
 			case Match.PlayType.Quick:		return 2;
+			case Match.PlayType.View:		return 3;
 			}//switch
 
 			return 0;
@@ -230,6 +232,7 @@ namespace MyClub
 			case 0:	return Match.PlayType.Play;
 			case 1:	return Match.PlayType.Highlight;
 			case 2:	return Match.PlayType.Quick;
+			case 3:	return Match.PlayType.View;
 			}//switch
 
 			return Match.PlayType.Play;
