@@ -1,8 +1,8 @@
 // Replies of the played match (J20): a league or season game's inning change, echoed back as
 // Net.GProtocol.OnRead_A_INGAME_INNING_CHANGE reads it (the half-inning's type, then its number),
 // which lets the game go on to the next half-inning; its player change (an AI side's), accepted
-// as OnRead_A_INGAME_PLAYER_CHANGE reads it (the side, then each change's out and in cards), a
-// league game's kept for its continue.
+// as OnRead_A_INGAME_PLAYER_CHANGE reads it (the side, then each change's out and in cards), kept
+// for the game's continue.
 using System.Collections.Generic;
 using Net;
 
@@ -26,7 +26,7 @@ namespace GameServer
         static void LeaguePlayerChange(Session s, Req req) => LeagueReplies.Changed(s, PlayerChange(s, req, PROTOCOL_TYPE.A_LEAGUE_INGAME_PLAYER_CHANGE));
 
         [Handles(PROTOCOL_TYPE.R_SEASON_INGAME_PLAYER_CHANGE)]
-        static void SeasonPlayerChange(Session s, Req req) => PlayerChange(s, req, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE);
+        static void SeasonPlayerChange(Session s, Req req) => SeasonReplies.Changed(s, PlayerChange(s, req, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE));
 
         /// <summary> The changes accepted: side, out card, in card each. </summary>
         static List<int[]> PlayerChange(Session s, Req req, PROTOCOL_TYPE reply)

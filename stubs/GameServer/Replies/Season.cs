@@ -1,7 +1,8 @@
 // Replies of my club's season (J12): start a season at a level with the club's team, its info
 // (series, round, the user's team), the teams' standings, the records its games reported and the
 // round results, a round's game started and ended (the club's game and the other games reported
-// counted), the pennant race's reward, the season's end and its destruction,
+// counted), the club's game left in play continued after a new login (kept and sent as the league's),
+// the pennant race's reward, the season's end and its destruction,
 // and the season's play info (the season in play and each level's seasons played and won, which open
 // the levels), each written in the order Net.GProtocol's OnRecv_A_SEASON_* reads it. The schedule is
 // the season level's schedule file (SeasonSpec), as the client builds it.
@@ -16,14 +17,14 @@ namespace GameServer
         class Season
         {
             public int level, teamTID, series = PennantRace, round = 1, games;
-            /// <summary> The round's game as it started: away team, home team; and its runs by half-inning (top, bottom), from its notices. </summary>
+            /// <summary> The round's game as it started: away team, home team; and the game in play as its notices left it (none: null). </summary>
             public int away, home;
-            public int[][] board;
+            public LeagueReplies.Game play;
             /// <summary> The season's teams and their win, draw and loss counts. </summary>
             public Dictionary<int, int[]> teams = new Dictionary<int, int[]>();
             /// <summary> The games counted, as the round results give them back: round, away team, away and home runs, their starters. </summary>
             public List<int[]> played = new List<int[]>();
-            /// <summary> The players' records (PitcherRecord's, BatterRecord's values, games first) by team, pitching or batting, card: the season's, and the game in play's as its turn ends report them. </summary>
+            /// <summary> The players' records (PitcherRecord's, BatterRecord's values, games first) by team, pitching or batting, card: the season's, and the game in play's at its end. </summary>
             public Dictionary<(int team, bool batting, int card), int[]> records = new Dictionary<(int, bool, int), int[]>(), game;
         }
 
@@ -58,7 +59,8 @@ namespace GameServer
                 b.U8(0).U8(0).I32(0);                                                   // no series: none in play
             else
                 b.U8(season.level).U8(season.series).I32(season.teamTID);
-            b.U8(season?.round ?? 0).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0);  // round, series wins, scores, game counts
+            b.U8(season?.round ?? 0).U8(0).U8(0)                                       // round, series wins
+                .U8(season?.play != null ? 1 : 0).U8(0).U8(0).U8(0).U8(0).U8(0);        // the club's game in play, scores, game counts
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO, b);
         }
 
@@ -115,33 +117,70 @@ namespace GameServer
             int[] game = Schedule(season.level).First(r => r[0] >= season.round && (r[2] == season.teamTID || r[3] == season.teamTID));
             season.round = game[0];
             int home = season.home = game[2], away = season.away = game[3];
-            season.board = new[] { new int[12], new int[12] };
+            season.play = new LeagueReplies.Game();
+            season.play.Begin(playType);
             season.game = new Dictionary<(int, bool, int), int[]>();
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(playType).U8(away == season.teamTID ? 0 : 1)
                 .I32(1).I32(1).U8(20)                                                   // weather, time, temperature
                 .I32(0).I32(0).I32(0).I32(0).I32(itemUID).I32(0)                        // staff, the item used
                 .I32(away).I32(home).U8(Starter(season, away)).U8(Starter(season, home));
             foreach (int team in new[] { away, home })
-            {
-                // SeasonLineup: team, card, batting order, position, ...
-                var lineup = team == season.teamTID ? MyClubReplies.LineupOf(s.account)
-                    : Tables.Rows("SeasonLineup").Where(r => r[0] == team).Select(r => (card: r[1], position: r[3], order: r[2])).ToList();
                 // The batters at a field's position and the starter play the game from its start.
-                foreach (var (card, position, order) in lineup)
+                foreach (var (card, position, order) in Lineup(s, season, team))
                     if (position < SP || position == SP && order == Starter(season, team))
                         season.game[(team, position < SP, card)] = new int[PitcherValues];
+            s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, Players(b, s, season));
+        }
+
+        /// <summary> A team's lineup in the round's game: the club's, or the other team's season lineup (SeasonLineup: team, card, batting order, position, ...). </summary>
+        static List<(int card, int position, int order)> Lineup(Session s, Season season, int team) => team == season.teamTID ? MyClubReplies.LineupOf(s.account)
+            : Tables.Rows("SeasonLineup").Where(r => r[0] == team).Select(r => (card: r[1], position: r[3], order: r[2])).ToList();
+
+        /// <summary> Both teams' players of the round's game, away then home, and each team's staff (none), as its start and its continue give them. </summary>
+        static Body Players(Body b, Session s, Season season)
+        {
+            foreach (int team in new[] { season.away, season.home })
+            {
                 if (team == season.teamTID)
                 {
                     MyClubReplies.LineupPlayers(b, s.account);
                     continue;
                 }
+                var lineup = Lineup(s, season, team);
                 b.U8(lineup.Count);
                 foreach (var (card, position, order) in lineup)
                     MatchPlayer(b, card, card, 0, 0, 0, position, order, new int[MyClubReplies.DetailStats]);
             }
-            b.U8(0).U8(0);                                                              // staff of each team
-            s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_START, b);
+            return b.U8(0).U8(0);                                                       // staff of each team
         }
+
+        /// <summary>
+        /// Back to the club's game left in play (after a new login), as the league's (LeagueReplies.MatchContinue): its
+        /// settings and both teams as it started, the play type it started with and the one it was left in, and where
+        /// its last turn end or skip left it; none in play is refused.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_SEASON_MATCH_CONTINUE)]
+        static void MatchContinue(Session s, Req req)
+        {
+            Season season = SeasonOf(s);
+            LeagueReplies.Game play = season?.play;
+            if (play == null)
+            {
+                s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_CONTINUE, new Body().I32(Refused));
+                return;
+            }
+            var b = LeagueReplies.Settings(new Body().I32((int)ReturnCode.S_SUCCESS), play, season.home, season.away == season.teamTID)
+                .I32(0).I32(0).I32(0).I32(0);                                           // staff
+            LeagueReplies.Teams(b, play, season.away, season.home, Starter(season, season.away), Starter(season, season.home));
+            s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_CONTINUE, LeagueReplies.Left(Players(b, s, season), play));
+        }
+
+        /// <summary> The club's game goes on in another play type (0 play, 1 highlight, 2 quick, 3 watched), kept for its continue. </summary>
+        [Handles(PROTOCOL_TYPE.N_SEASON_INGAME_PLAYTYPE_CHANGE)]
+        static void PlayTypeChange(Session s, Req req) => SeasonOf(s).play.playTypeNow = req.Byte();
+
+        /// <summary> Player changes accepted in the club's game (side, out card, in card each), kept for its continue. </summary>
+        internal static void Changed(Session s, List<int[]> changes) => SeasonOf(s)?.play?.changes.AddRange(changes);
 
         /// <summary>
         /// A team's starter (its pitchers' slot) in the round's game: the rotation of its five starters turned
@@ -168,15 +207,11 @@ namespace GameServer
 
         /// <summary>
         /// The quick game's end, or a highlight game's inning change: the innings' top halves (the away team's
-        /// runs), then the bottom halves; its home runs and trajectories (none sent), and the players' records.
+        /// runs), then the bottom halves; its home runs and trajectories (none sent), the players' records, and
+        /// where the half-innings played out unseen leave it (kept as the league's).
         /// </summary>
         [Handles(PROTOCOL_TYPE.N_SEASON_HIGHLIGHT_INGAME_SKIPPED)]
-        static void GameEnd(Session s, Req req)
-        {
-            Season season = SeasonOf(s);
-            SkippedBoard(req, season.board);
-            GameRecords(s, season, req);
-        }
+        static void GameEnd(Session s, Req req) => LeagueReplies.Skipped(SeasonOf(s).play, req);
 
         /// <summary> A skip's runs into the board (the league's too): the innings' top halves, then the bottom halves; its home runs and trajectories. </summary>
         internal static void SkippedBoard(Req req, int[][] board)
@@ -189,15 +224,11 @@ namespace GameServer
 
         /// <summary>
         /// A played game's turn end, and its end: the half-inning played (inning, top or bottom) and its runs
-        /// so far; the players' results and situations (none sent), and the players' records.
+        /// so far; the players' results and situations (none sent), the players' records, and where it leaves the
+        /// game (kept as the league's).
         /// </summary>
         [Handles(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND)]
-        static void TurnEnd(Session s, Req req)
-        {
-            Season season = SeasonOf(s);
-            TurnEndBoard(req, season.board);
-            GameRecords(s, season, req);
-        }
+        static void TurnEnd(Session s, Req req) => LeagueReplies.TurnEnded(SeasonOf(s).play, req);
 
         /// <summary> A turn end's half-inning (given back) and its runs so far into the board (the league's too); the players' results and situations. </summary>
         internal static (int inning, int half) TurnEndBoard(Req req, int[][] board)
@@ -210,22 +241,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The players' records a turn changed, the away team's pitchers, the home team's, then their batters:
-        /// each player's card, the record's type and the game's value so far. The club's players are its cards
-        /// in the lineup (the client's season roster holds them by these), the other teams' their players.
+        /// The players' records of the game as its turn ends and skips left them (side, pitching or batting, player,
+        /// the record's type: the game's value). The club's players are its cards in the lineup (the client's season
+        /// roster holds them by these), the other teams' their players.
         /// </summary>
-        static void GameRecords(Session s, Season season, Req req)
+        static void GameRecords(Session s, Season season)
         {
-            foreach (var (team, batting) in new[] { (season.away, false), (season.home, false), (season.away, true), (season.home, true) })
-                for (int i = req.Byte(); i > 0; i--)
-                {
-                    int player = req.I32(), type = req.Byte(), value = req.Byte();
-                    int card = team != season.teamTID ? player
-                        : MyClubReplies.LineupOf(s.account).Select(l => l.card).FirstOrDefault(c => MyClubReplies.CardOf(s.account, c).playerTID == player);
-                    if (!season.game.TryGetValue((team, batting, card), out int[] values))
-                        season.game[(team, batting, card)] = values = new int[PitcherValues];
-                    values[type] = value;
-                }
+            foreach (var ((side, batting, player, type), value) in season.play.records)
+            {
+                int team = side == 0 ? season.away : season.home;
+                int card = team != season.teamTID ? player
+                    : MyClubReplies.LineupOf(s.account).Select(l => l.card).FirstOrDefault(c => MyClubReplies.CardOf(s.account, c).playerTID == player);
+                if (!season.game.TryGetValue((team, batting, card), out int[] values))
+                    season.game[(team, batting, card)] = values = new int[PitcherValues];
+                values[type] = value;
+            }
         }
 
         /// <summary> The club's game of the round is over: it and the other games reported count, and the season goes on a round. </summary>
@@ -235,7 +265,7 @@ namespace GameServer
             Season season = SeasonOf(s);
             req.I32();                                                                  // the club's MVP card
             // The games: away, home, their runs and starters (the club's own are not reported).
-            var games = new List<int[]> { new[] { season.away, season.home, season.board[0].Sum(), season.board[1].Sum(), 0, 0 } };
+            var games = new List<int[]> { new[] { season.away, season.home, season.play.board[0].Sum(), season.play.board[1].Sum(), 0, 0 } };
             for (int i = req.Byte(); i > 0; i--)
                 games.Add(new[] { req.I32(), req.I32(), (ushort)req.I16(), (ushort)req.I16(), req.I32(), req.I32() });
             foreach (int[] g in games)
@@ -245,6 +275,7 @@ namespace GameServer
                 season.played.Add(new[] { season.round, g[0], g[2], g[3], g[4], g[5] });
             }
             // The game's records add to the season's, a game played for each player who entered it.
+            GameRecords(s, season);
             foreach (var (player, values) in season.game)
             {
                 if (!season.records.TryGetValue(player, out int[] total))
@@ -252,6 +283,7 @@ namespace GameServer
                 for (int i = 0; i < PitcherValues; i++) total[i] += i == 0 ? 1 : values[i];
             }
             season.game.Clear();
+            season.play = null;
             season.games++;
             NextRound(season);
             // next round, games played, games added, round, series, ranks (none yet), post season, no player exp
