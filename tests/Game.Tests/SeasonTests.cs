@@ -160,6 +160,15 @@ public class SeasonSceneTests
         FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
     }
 
+    // A request of an earlier login of the account, as the game's code sends it, answered by the server stand-in.
+    static void Send(server::GameServer.Server game, server::Net.PROTOCOL_TYPE type, System.Action<System.IO.BinaryWriter> body)
+    {
+        var request = new System.IO.MemoryStream();
+        body(new System.IO.BinaryWriter(request));
+        var earlier = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] };
+        server::GameServer.Server.replies[type](earlier, new server::GameServer.Req(request.ToArray()));
+    }
+
     // J12: a new login loads the season where the server has it: the round after the one reported,
     // and the games reported, their results in the schedule and counted in the standings.
     [SkippableFact]
@@ -172,17 +181,11 @@ public class SeasonSceneTests
         {
             // An earlier login's first round: the rookie season started with the club's team (101), its
             // game (the round's only one) started, the club at home scoring 3 in the 1st, its end reported.
-            var earlier = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] };
-            void Send(server::Net.PROTOCOL_TYPE type, System.Action<System.IO.BinaryWriter> body)
-            {
-                var request = new System.IO.MemoryStream();
-                body(new System.IO.BinaryWriter(request));
-                server::GameServer.Server.replies[type](earlier, new server::GameServer.Req(request.ToArray()));
-            }
-            Send(server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
-            Send(server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
-            Send(server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[6]); });
-            Send(server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
+            // (The turn end reports no records, runners or plays: its other fields are zero.)
+            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
+            Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
+            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
 
             dynamic scene = MyClubTests.ClubScene("MainMenu");
             var season = Singleton<MyClubManager>.Inst.season;
@@ -350,4 +353,65 @@ public class SeasonSceneTests
             game.Stop();
         }
     }
+
+    // J12: a season game left in play goes on after a new login (the program started again on the same server)
+    // as it was left, as the league's does: a highlight game quit after an at-bat (the runs of its half-inning
+    // so far one more, as TestWorld.ShortGame gives runs) continues at that half-inning and outs, with the
+    // board's runs, every play before the quit on the record page and each batter's at-bats, and the batter after.
+    [SkippableFact]
+    public void J12_AGameLeftInPlayGoesOnAfterANewLoginAsItWasLeft()
+    {
+        var game = MyClubTests.LoggedIn(true);
+        var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
+            .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        try
+        {
+            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+            dynamic scene = MyClubTests.ClubScene("MainMenu");
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
+            UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            var box = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
+            box.OnClick_Highlight();
+            box.OnClickOK();
+            box.GetComponentInChildren<UnityEngine.UI.Slider>(true).value = 1;      // one game
+            box.OnChangeValue_Slider();
+            box.OnClickOK();
+            Match.GameManager gm = null;
+            FramesUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).gameInfo.inning is >= 3 and < 9
+                && gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2, "an at-bat's end");
+            var board = gm.gameInfo.gameScore;
+            board.SetInningScore(board.inning, board.inningType, board.inningScore + 1);
+            var left = (board.inning, board.inningType, gm.gameInfo.outCount, (gm.attackTeam.curBattingOrder + 1) % 9, board.awayScore, board.homeScore);
+            string[] plays = Plays(gm);
+            FramesUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd, "the turn's end");
+            for (int i = 0; i < 10; i++) { UnityEngine.Engine.Frame(); System.Threading.Thread.Sleep(10); }     // the turn's report goes out
+
+            var state = game.state;
+            game.Stop();
+            TestWorld.Reset();
+            game = TestWorld.LoggedIn(state, GameGlobal.GetDeviceID());
+            Singleton<MyClubManager>.Inst.SetCreate(MyClub.CreateState.WasCreated);
+            scene = MyClubTests.ClubScene("MainMenu");
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page, loaded");
+            UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();                  // R_SEASON_MATCH_CONTINUE
+            FramesUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit, "the game continued");
+            board = gm.gameInfo.gameScore;
+            Assert.Equal(left, (board.inning, board.inningType, gm.gameInfo.outCount, gm.attackTeam.curBattingOrder, board.awayScore, board.homeScore));
+            Assert.Equal(plays, Plays(gm));
+        }
+        finally
+        {
+            seasons.Remove(game.state.accounts[0].id);
+            game.Stop();
+        }
+    }
+
+    // The plays on a game's record page (inning, half, player, what he did), and both sides' batters' at-bats.
+    static string[] Plays(Match.GameManager gm) => Enumerable.Range(0, gm.gameSituation.count).Select(i => gm.gameSituation[i])
+        .Select(p => $"{p.inning} {p.inningType} {p.cardTID} {p.situation}").Concat(new[] { gm.awayTeam, gm.homeTeam }
+        .SelectMany(t => t.batters.Take(9)).Select(b => $"{b.cardTID} AB {b.batterRec.AB}")).ToArray();
 }
