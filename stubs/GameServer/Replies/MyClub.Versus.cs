@@ -1,7 +1,9 @@
 // Replies of my club's versus (J13): the highlight and action queues, which make a match with another
 // club that the stand-in holds (the search widens over the club's grade's sections,
 // MyClubVersusGradePoint, at each ask; an action match is played on the match server's stand-in,
-// EventMode.Match.cs), the matches' ends (both clubs' records, points and ranks), and the match
+// EventMode.Match.cs), a match left in play continued from the lobby (a highlight match as its turn
+// ends and skips left it, an action match back on the match server), the matches' ends (both
+// clubs' records, points and ranks), and the match
 // history pages of the record box, its all-time records and its Top5 players by their records; the
 // clubs' rank by point; another club's lineup (a rank row's, a championship room member's). Each is
 // written in the order Net.GProtocol's OnRecv_A_VERSUS_* and OnRecv_E_MATCH_* read it.
@@ -26,6 +28,11 @@ namespace GameServer
             public byte result;
             public short away, home;
             public DateTime date;
+            /// <summary> A highlight match made: the away and home starters' slots, and the game as its turn ends and skips leave it; an action match made: its match on the match server and the server's port. </summary>
+            public int[] starters;
+            public LeagueReplies.Game play;
+            public uint matchID;
+            public int port;
         }
 
         /// <summary> A club's matches of a versus type, the one made and not yet played, and its players' records (card, then the record's values). </summary>
@@ -122,15 +129,17 @@ namespace GameServer
                 return;
             }
             VersusRecord mine = VersusOf(a, Highlight);
-            mine.made = new Versus { opponent = op, field = mine.matches.Count % 2 };     // away and home by turns
+            mine.made = new Versus { opponent = op, field = mine.matches.Count % 2, play = new LeagueReplies.Game() };     // away and home by turns
+            mine.made.play.Begin(1);                                                     // played in highlight
             Account[] teams = mine.made.field == 0 ? new[] { a, op } : new[] { op, a };
+            mine.made.starters = teams.Select(t => VersusOf(t, Highlight).matches.Count % 5).ToArray();   // the starters in turn
             int homeTeam = TeamTIDOf(ClubOf(teams[1]));
             var b = new Body().I32((int)ReturnCode.S_SUCCESS).U8(mine.made.field)
                 .I32(Tables.Rows("TeamList").First(r => r[0] == homeTeam)[5])            // the home team's ground
                 .I32(0).I32(0).U8(0);                                                    // wait times, no match to continue
             foreach (Account t in teams)
                 b.I32(t.id).Str(t.name).I32(TeamTIDOf(ClubOf(t))).I32(t.uniformTID).I32(0).I32(0).I32(0)
-                 .I32(t.emblemTID).U8(0).U8(VersusOf(t, Highlight).matches.Count % 5)   // the starters in turn
+                 .I32(t.emblemTID).U8(0).U8(mine.made.starters[Array.IndexOf(teams, t)])
                  .I32(RankOf(s.state, t, Highlight)).I32(Points(t, Highlight));
             foreach (Account t in teams)
                 LineupPlayers(b, t);
@@ -239,6 +248,66 @@ namespace GameServer
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
         }
 
+        /// <summary> The highlight match's turn ends (its end too) and skips, kept for its continue as the league's game's (LeagueReplies.TurnEnded, Skipped). </summary>
+        [Handles(PROTOCOL_TYPE.N_VERSUS_HIGHLIGHT_INGAME_TURNEND)]
+        static void HighlightTurnEnd(Session s, Req req)
+        {
+            LeagueReplies.Game play = VersusOf(s.account, Highlight).made?.play;
+            if (play != null) LeagueReplies.TurnEnded(play, req);
+        }
+
+        [Handles(PROTOCOL_TYPE.N_VERSUS_HIGHLIGHT_INGAME_SKIPPED)]
+        static void HighlightSkipped(Session s, Req req)
+        {
+            LeagueReplies.Game play = VersusOf(s.account, Highlight).made?.play;
+            if (play != null) LeagueReplies.Skipped(play, req);
+        }
+
+        /// <summary>
+        /// Back to the highlight match left in play (the lobby's question): the stadium (the home team's ground;
+        /// no weather or time, as its making gave none), the game mode, the club's field, starter, team, emblem
+        /// and uniform (no staff), the opponent's account, name, team, emblem, country, starter, rank, point and
+        /// uniform (no staff), each side's pitch count and batter, no hold condition, the count, both teams'
+        /// players and staff as its making gave them, then where its turn ends and skips left it as the league's
+        /// continue gives it (LeagueReplies.Left); none made is refused.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_CONTINUE)]
+        static void HighlightMatchContinue(Session s, Req req)
+        {
+            Account a = s.account;
+            Versus m = VersusOf(a, Highlight).made;
+            if (m == null)
+            {
+                s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_CONTINUE, new Body().I32(Refused));
+                return;
+            }
+            Account op = m.opponent;
+            Account[] teams = m.field == 0 ? new[] { a, op } : new[] { op, a };
+            int[] t = m.play.turn;
+            var b = new Body().I32((int)ReturnCode.S_SUCCESS)
+                .I32(Tables.Rows("TeamList").First(r => r[0] == TeamTIDOf(ClubOf(teams[1])))[5]).I32(0).I32(0).U8(0)
+                .U8(m.field).U8(m.starters[m.field]).I32(TeamTIDOf(ClubOf(a))).I32(a.emblemTID).I32(a.uniformTID).I32(0).I32(0).I32(0)
+                .I32(op.id).Str(op.name).I32(TeamTIDOf(ClubOf(op))).I32(op.emblemTID).U8(0).U8(m.starters[1 - m.field])
+                .I32(RankOf(s.state, op, Highlight)).I32(Points(op, Highlight)).I32(op.uniformTID).I32(0).I32(0).I32(0)
+                .I32(m.play.pitchCount[0]).I32(m.play.pitchCount[1]).U8(m.play.batterIndex[0]).U8(m.play.batterIndex[1]).U8(0).U8(0)
+                .U8(t[1]).U8(t[0]).U8(t[2]).U8(t[3]).U8(t[4]);
+            foreach (Account x in teams)
+                LineupPlayers(b, x);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_CONTINUE, LeagueReplies.Left(b.U8(0).U8(0), m.play));
+        }
+
+        /// <summary>
+        /// Back to the action match left in play (the lobby's question): the club is sent to its match on the
+        /// match server, as the championship's continue does (the match, the server's address); none made is refused.
+        /// </summary>
+        [Handles(PROTOCOL_TYPE.R_VERSUS_ACTION_Q_MATCH_CONTINUE)]
+        static void ActionMatchContinue(Session s, Req req)
+        {
+            Versus m = VersusOf(s.account, Action).made;
+            s.Send(PROTOCOL_TYPE.A_VERSUS_ACTION_Q_MATCH_CONTINUE, m == null ? new Body().I32(Refused)
+                : new Body().I32((int)ReturnCode.S_SUCCESS).I32((int)m.matchID).StrA("127.0.0.1").I16(m.port));
+        }
+
         /// <summary>
         /// The action queue, asked at the join and at each extension with the tries so far: with an
         /// opponent (Opponent), the match is made on the match server for the innings asked, the club
@@ -258,7 +327,8 @@ namespace GameServer
             Account[] teams = mine.made.field == 0 ? new[] { a, op } : new[] { op, a };
             var match = new EventModeReplies.NetMatch { innings = c.innings, away = teams[0], home = teams[1],
                 standing = t => (RankOf(s.state, t, Action), Points(t, Action)), result = ActionResult };
-            int port = EventModeReplies.NewMatch(s.state, match);
+            int port = mine.made.port = EventModeReplies.NewMatch(s.state, match);
+            mine.made.matchID = match.id;
             s.Send(PROTOCOL_TYPE.E_MATCH_MATCHING, new Body().I32((int)match.id).U8(VersusMatching).StrA("127.0.0.1").I16(port));
         }
 

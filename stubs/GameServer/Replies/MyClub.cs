@@ -157,7 +157,7 @@ namespace GameServer
             Club c = ClubOf(s.account);
             List<Placement> played = PlacementsOf(c, type);
             var b = new Body().I32((int)ReturnCode.S_SUCCESS)
-                .U8(0).U8(0)                                    // no season change, no match to continue
+                .U8(0).U8(VersusOf(s.account, type).made != null ? 1 : 0)   // no season change; a match of the type made and not yet ended is in play
                 .I32(1).U8(type)                                // season no, type
                 .I32(RankOf(s.state, s.account, type)).I32(Points(s.account, type))   // rank, rank point
                 .I32(0).I32(0);
