@@ -358,6 +358,48 @@ public class MyClubTests
 		});
 	}
 
+	// J13: a highlight match made and left in play is asked after by the lobby (930318), whose OK
+	// continues it; quit after an at-bat of the 3rd or later, a new login's lobby continues it with
+	// that half-inning, its outs, the board's runs and the next batter, as its turn ends left them.
+	[SkippableFact]
+	public void J13_AHighlightMatchLeftInPlayIsContinuedFromTheLobby()
+	{
+		var game = LoggedIn(true);
+		server::GameServer.Server again = null;
+		Match.GameManager gm = null;
+		object Continued()
+		{
+			dynamic scene = ClubScene("MainMenu");
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+			scene.ChangeSubScene(MyClubSubScene.Type.VersusHighlight);
+			FramesUntil(() => MessageBoxUI.main.isActive, "the lobby asks");
+			MessageBoxUI.main.OnOk();
+			FramesUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit, "continued");
+			return (gm.gameInfo.inning, gm.gameInfo.inningType, gm.gameInfo.outCount, gm.attackTeam.curBattingOrder, gm.gameInfo.gameScore.awayScore, gm.gameInfo.gameScore.homeScore);
+		}
+		try
+		{
+			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN](new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] }, new server::GameServer.Req(new byte[] { 4 }));
+			Continued();
+			bool AtBatEnded() => gm.gameInfo.inning >= 3 && gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2;
+			for (DateTime until = DateTime.Now.AddSeconds(60); DateTime.Now < until && !AtBatEnded(); System.Threading.Thread.Sleep(1))
+				Engine.Frame();		// frames as fast as they run: the highlight's pace is the frames'
+			Assert.True(AtBatEnded());
+			var left = (gm.gameInfo.inning, gm.gameInfo.inningType, gm.gameInfo.outCount, (gm.attackTeam.curBattingOrder + 1) % 9, gm.gameInfo.gameScore.awayScore, gm.gameInfo.gameScore.homeScore);
+			FramesUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd, "the turn's report", false);
+			Settle();
+			TestWorld.Reset();
+			again = TestWorld.LoggedIn(game.state, GameGlobal.GetDeviceID());
+			myClubMgr.SetCreate(MyClub.CreateState.WasCreated);
+			Assert.Equal(left, Continued());
+		}
+		finally
+		{
+			game.Stop();
+			again?.Stop();
+		}
+	}
+
 	// J3, J13, J18: a rank row's or a room member's lineup is asked by its account; the server's reply,
 	// read by the client, opens the lineup box with that club's name and lineup; an account the
 	// server does not hold is refused.
