@@ -311,7 +311,8 @@ namespace Match
 
         /// <summary>
         /// Priority order: game end, then three outs (inning change), otherwise resume play.
-        /// isContinue resumes at the pitch; otherwise play restarts from batting setup.
+        /// isContinue resumes at the pitch, past BatterAdmission, so the batter at the plate enters
+        /// his at-bat against the pitcher on the mound here; otherwise play restarts from batting setup.
         /// </summary>
         private bool ApplyGameState(GameManager gameMgr)
         {
@@ -325,6 +326,8 @@ namespace Match
             }
             else
             {
+                if (isContinue)
+                    GameRecorder.OnEnterAtBat(gameMgr.attackTeam.curBatter, gameMgr.defenseTeam.pitcher);
                 gameMgr.SetGameState(isContinue ? GameStateType.Ready2Hit : GameStateType.BatterAdmission, false);
             }
 

@@ -336,6 +336,31 @@ public class LeagueTests
 		}
 	}
 
+	/// <summary> A highlight game started, at an at-bat's end of the 5th or later with 1 or 2 out. </summary>
+	static Match.GameManager LeftAtAnAtBatsEnd()
+	{
+		StartHighlight();
+		Match.GameManager gm = null;
+		RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).gameInfo.inning is >= 5 and < 9
+			&& gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2, 100000);
+		return gm;
+	}
+
+	/// <summary> The game left as its turn's report goes out, continued after a new login on the same server, at its pitch. </summary>
+	static Match.GameManager Continued(Server.Server game, Match.GameManager gm, out Server.Server again)
+	{
+		RunUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd);
+		for (int i = 0; i < 10; i++) { Engine.Frame(); Thread.Sleep(10); }     // the turn's report goes out
+
+		TestWorld.Reset();
+		again = TestWorld.LoggedIn(game.state, "LeagueTests");
+		LeagueScene scene = ToMatchPage();
+		Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+		scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();      // R_LEAGUE_MATCH_CONTINUE
+		RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit);
+		return gm;
+	}
+
 	/// <summary> The plays on a game's record page (inning, half, player, what he did), and both sides' batters' at-bats. </summary>
 	static string[] Plays(Match.GameManager gm) => Enumerable.Range(0, gm.gameSituation.count).Select(i => gm.gameSituation[i])
 		.Select(p => $"{p.inning} {p.inningType} {p.cardTID} {p.situation}").Concat(new[] { gm.awayTeam, gm.homeTeam }
@@ -353,26 +378,36 @@ public class LeagueTests
 		Server.Server game = LogIn(), again = null;
 		try
 		{
-			StartHighlight();
-			Match.GameManager gm = null;
-			RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).gameInfo.inning is >= 5 and < 9
-				&& gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2, 100000);
+			Match.GameManager gm = LeftAtAnAtBatsEnd();
 			var board = gm.gameInfo.gameScore;
 			board.SetInningScore(board.inning, board.inningType, board.inningScore + 1);
 			var left = (board.inning, board.inningType, gm.gameInfo.outCount, (gm.attackTeam.curBattingOrder + 1) % 9, board.awayScore, board.homeScore);
 			string[] plays = Plays(gm);
-			RunUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd);
-			for (int i = 0; i < 10; i++) { Engine.Frame(); Thread.Sleep(10); }     // the turn's report goes out
-
-			TestWorld.Reset();
-			again = TestWorld.LoggedIn(game.state, "LeagueTests");
-			LeagueScene scene = ToMatchPage();
-			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
-			scene.sceneUI.GetComponentInChildren<LeagueMatchStartPennantRaceUI>().OnClickMatchStart();      // R_LEAGUE_MATCH_CONTINUE
-			RunUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit);
+			gm = Continued(game, gm, out again);
 			board = gm.gameInfo.gameScore;
 			Assert.Equal(left, (board.inning, board.inningType, gm.gameInfo.outCount, gm.attackTeam.curBattingOrder, board.awayScore, board.homeScore));
 			Assert.Equal(plays, Plays(gm));
+		}
+		finally
+		{
+			game.Stop();
+			again?.Stop();
+		}
+	}
+
+	// J17: the batter at the plate at a continue has his at-bat against the pitcher on the mound:
+	// as it ends (whatever it ends in), the pitcher has faced one batter more.
+	[Fact]
+	public void AContinuedAtBatIsThePitchersOnTheMound()
+	{
+		Server.Server game = LogIn(), again = null;
+		try
+		{
+			Match.GameManager gm = Continued(game, LeftAtAnAtBatsEnd(), out again);
+			Match.PlayerRecorder pitcher = gm.defenseTeam.pitcher.recorder;
+			int faced = pitcher.GetRecord(PitcherRecord.Type.OpponentBat);
+			RunUntil(() => gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter(), 100000);
+			Assert.Equal(faced + 1, pitcher.GetRecord(PitcherRecord.Type.OpponentBat));
 		}
 		finally
 		{
