@@ -616,8 +616,9 @@ public class MatchSimulator
 
     /// <summary>
     /// Closes a turn. Queued outs are applied first so outCount is current for the next turn. Runs
-    /// are added to the game score except in highlight mode, where they build up in inningScore. A
-    /// steal turn always returns _STEAL_BASE, even when a home steal scores.
+    /// are added to the game score except in highlight mode, where they build up in inningScore; a
+    /// home steal's run too (GetScore gives it, Recording credits it to the runner). A steal turn
+    /// always returns _STEAL_BASE, even when a home steal scores.
     /// </summary>
     protected SimulationTurnResult CalcAITurnEnd(bool bIncBatting)
     {
@@ -626,7 +627,7 @@ public class MatchSimulator
 
         SimulationTurnResult result = SimulationTurnResult._NONE;
         int score = GetScore();
-        if (bIncBatting)
+        if (bIncBatting || score > 0)
         {
             if (score > 0)
             {
@@ -645,7 +646,7 @@ public class MatchSimulator
                 result = SimulationTurnResult._NEXT_BATTER;
             }
         }
-        else
+        if (!bIncBatting)
         {
             result = SimulationTurnResult._STEAL_BASE;
         }

@@ -49,6 +49,21 @@ public class MatchTests
         }
     }
 
+    // J21: a simulated game's runs on the board are its batters' runs, a steal of home's among them
+    // (the 14th game here has one).
+    [Fact]
+    public void ASimulatedStealOfHomeScores()
+    {
+        TestWorld.Started();
+        UnityEngine.Random.InitState(3);
+        for (int game = 0; game < 20; game++)
+        {
+            GameResult result = SimulateLeagueGame();
+            Assert.Equal(result.gameScore.awayScore, result.awayTeamRecord.batterRecords.Sum(r => r.GetRecord(BatterRecord.Type.Runs)));
+            Assert.Equal(result.gameScore.homeScore, result.homeTeamRecord.batterRecords.Sum(r => r.GetRecord(BatterRecord.Type.Runs)));
+        }
+    }
+
     // A league game that the simulator plays between two table lineups (102 away at 101), as the season's simulate pages call it.
     static GameResult SimulateLeagueGame()
     {
