@@ -160,10 +160,11 @@ namespace Match
                 // it, the current batter is admitted without forced values.
                 for (int i = 0; i < 1000; ++i, simulCount++)
                 {
-                    // On the first admission of a continued game, no simulation runs. The batter
-                    // is forced only when their card matches the one configured for this module
-                    // type.
-                    if (simulCount == 0 && isContinue)
+                    // On the first admission of a continued game, no simulation runs, unless the
+                    // continued at-bat ended its half-inning, whose change the simulation makes (the
+                    // next batter leads off the next half). The batter is forced only when their
+                    // card matches the one configured for this module type.
+                    if (simulCount == 0 && isContinue && gameInfo.outCount < 3)
                     {
                         simulCount++;
 

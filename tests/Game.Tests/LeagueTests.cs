@@ -396,7 +396,9 @@ public class LeagueTests
 	}
 
 	// J17: the batter at the plate at a continue has his at-bat against the pitcher on the mound:
-	// as it ends (whatever it ends in), the pitcher has faced one batter more.
+	// as it ends (whatever it ends in), the pitcher has faced one batter more; and an at-bat that
+	// ends the half-inning (its third out set, as ShortGame sets runs) ends it: no one bats after
+	// it in that half.
 	[Fact]
 	public void AContinuedAtBatIsThePitchersOnTheMound()
 	{
@@ -404,10 +406,14 @@ public class LeagueTests
 		try
 		{
 			Match.GameManager gm = Continued(game, LeftAtAnAtBatsEnd(), out again);
+			var half = (gm.gameInfo.inning, gm.gameInfo.inningType);
 			Match.PlayerRecorder pitcher = gm.defenseTeam.pitcher.recorder;
 			int faced = pitcher.GetRecord(PitcherRecord.Type.OpponentBat);
 			RunUntil(() => gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter(), 100000);
 			Assert.Equal(faced + 1, pitcher.GetRecord(PitcherRecord.Type.OpponentBat));
+			gm.gameInfo.SetOutCount(3);
+			RunUntil(() => gm.GetGameState() is Match.GameStateType.Ready2Hit or Match.GameStateType.GameEnd, 100000);
+			Assert.NotEqual(half, (gm.gameInfo.inning, gm.gameInfo.inningType));
 		}
 		finally
 		{
