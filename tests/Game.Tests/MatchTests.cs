@@ -34,31 +34,19 @@ public class MatchTests
 
     // J17, J21: each out of a simulated game is credited once to its pitcher: the home side's pitchers
     // the away side's three outs an inning, the away side's no more than the home side batted (a
-    // batter left on a base after a steal or an out had his own out counted as a runner's too).
+    // batter left on a base after a steal or an out had his own out counted as a runner's too); and
+    // its runs on the board are its batters' runs, a steal of home's among them (the 14th game here has one).
     [Fact]
-    public void SimulatedPitchersAreCreditedTheOutsTheOtherSideMade()
-    {
-        TestWorld.Started();
-        UnityEngine.Random.InitState(3);
-        for (int game = 0; game < 10; game++)
-        {
-            GameResult result = SimulateLeagueGame();
-            int innings = result.gameScore.inning;
-            Assert.Equal(3 * innings, result.homeTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)));
-            Assert.InRange(result.awayTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)), 3 * innings - 3, 3 * innings);
-        }
-    }
-
-    // J21: a simulated game's runs on the board are its batters' runs, a steal of home's among them
-    // (the 14th game here has one).
-    [Fact]
-    public void ASimulatedStealOfHomeScores()
+    public void SimulatedOutsAreCreditedToThePitchersAndRunsToTheBoard()
     {
         TestWorld.Started();
         UnityEngine.Random.InitState(3);
         for (int game = 0; game < 20; game++)
         {
             GameResult result = SimulateLeagueGame();
+            int innings = result.gameScore.inning;
+            Assert.Equal(3 * innings, result.homeTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)));
+            Assert.InRange(result.awayTeamRecord.pitcherRecords.Sum(r => r.GetRecord(PitcherRecord.Type.Outs)), 3 * innings - 3, 3 * innings);
             Assert.Equal(result.gameScore.awayScore, result.awayTeamRecord.batterRecords.Sum(r => r.GetRecord(BatterRecord.Type.Runs)));
             Assert.Equal(result.gameScore.homeScore, result.homeTeamRecord.batterRecords.Sum(r => r.GetRecord(BatterRecord.Type.Runs)));
         }

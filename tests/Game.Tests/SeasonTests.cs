@@ -160,6 +160,10 @@ public class SeasonSceneTests
         FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
     }
 
+    // The server stand-in's seasons in play, by account.
+    static System.Collections.IDictionary Seasons(object game) => (System.Collections.IDictionary)game.GetType().Assembly
+        .GetType("GameServer.SeasonReplies").GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+
     // A request of an earlier login of the account, as the game's code sends it, answered by the server stand-in.
     static void Send(server::GameServer.Server game, server::Net.PROTOCOL_TYPE type, System.Action<System.IO.BinaryWriter> body)
     {
@@ -175,8 +179,7 @@ public class SeasonSceneTests
     public void J12_ANewLoginLoadsTheSeasonsRoundAndTheResultsReported()
     {
         var game = MyClubTests.LoggedIn(true);
-        var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
-            .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        var seasons = Seasons(game);
         try
         {
             // An earlier login's first round: the rookie season started with the club's team (101), its
@@ -309,8 +312,7 @@ public class SeasonSceneTests
             Assert.True(clubTeam.recordInfo.GatherPitcherLineupRecord(out List<IRecord> pitched));
             Assert.All(pitched, r => Assert.NotNull(clubTeam.teamRoster.FindCard(r.uniqueID)));
             var club = season.teamMgr.FindTeam(season.userTeamTID).rankInfo;
-            var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
-                .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            var seasons = Seasons(game);
             object served = seasons[game.state.accounts[0].id];
             var standings = (Dictionary<int, int[]>)served.GetType().GetField("teams").GetValue(served);
             Assert.Equal(new[] { club.winCount, club.drawCount, club.loseCount }, standings[season.userTeamTID]);
@@ -362,8 +364,7 @@ public class SeasonSceneTests
     public void J12_AGameLeftInPlayGoesOnAfterANewLoginAsItWasLeft()
     {
         var game = MyClubTests.LoggedIn(true);
-        var seasons = (System.Collections.IDictionary)game.GetType().Assembly.GetType("GameServer.SeasonReplies")
-            .GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        var seasons = Seasons(game);
         try
         {
             Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
