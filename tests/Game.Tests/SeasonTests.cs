@@ -160,6 +160,20 @@ public class SeasonSceneTests
         FramesUntil(() => AppScene.scene is GamePlayScene, "the match scene");
     }
 
+    // A new login of the account on the same server (the program started again), on the club's season page.
+    static dynamic SeasonPageAfterANewLogin(ref server::GameServer.Server game, string what)
+    {
+        var state = game.state;
+        game.Stop();
+        TestWorld.Reset();
+        game = TestWorld.LoggedIn(state, GameGlobal.GetDeviceID());
+        Singleton<MyClubManager>.Inst.SetCreate(MyClub.CreateState.WasCreated);
+        dynamic scene = MyClubTests.ClubScene("MainMenu");
+        scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+        FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", what);
+        return scene;
+    }
+
     // The server stand-in's seasons in play, by account.
     static System.Collections.IDictionary Seasons(object game) => (System.Collections.IDictionary)game.GetType().Assembly
         .GetType("GameServer.SeasonReplies").GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
@@ -323,15 +337,8 @@ public class SeasonSceneTests
                 .Concat(t.batterRecords.Select(r => r.uniqueID + ":" + string.Join(",", Enumerable.Range(0, 15).Select(i => r[i])))).OrderBy(r => r));
             string kept = Records(clubTeam.recordInfo);
             var (avg, era) = (clubTeam.recordInfo.totalRecord.batterRecords.AVG, clubTeam.recordInfo.totalRecord.pitcherRecords.ERA);
-            var state = game.state;
-            game.Stop();
-            TestWorld.Reset();
-            game = TestWorld.LoggedIn(state, GameGlobal.GetDeviceID());
-            Singleton<MyClubManager>.Inst.SetCreate(MyClub.CreateState.WasCreated);
-            scene = MyClubTests.ClubScene("MainMenu");
+            scene = SeasonPageAfterANewLogin(ref game, "the pennant race's result, loaded");
             season = Singleton<MyClubManager>.Inst.season;
-            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the pennant race's result, loaded");
             clubTeam = season.teamMgr.FindTeam(season.userTeamTID);
             Assert.Equal(kept, Records(clubTeam.recordInfo));
             Assert.Equal((avg, era), (clubTeam.recordInfo.totalRecord.batterRecords.AVG, clubTeam.recordInfo.totalRecord.pitcherRecords.ERA));
@@ -389,14 +396,7 @@ public class SeasonSceneTests
             FramesUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd, "the turn's end");
             for (int i = 0; i < 10; i++) { UnityEngine.Engine.Frame(); System.Threading.Thread.Sleep(10); }     // the turn's report goes out
 
-            var state = game.state;
-            game.Stop();
-            TestWorld.Reset();
-            game = TestWorld.LoggedIn(state, GameGlobal.GetDeviceID());
-            Singleton<MyClubManager>.Inst.SetCreate(MyClub.CreateState.WasCreated);
-            scene = MyClubTests.ClubScene("MainMenu");
-            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page, loaded");
+            scene = SeasonPageAfterANewLogin(ref game, "the round's page, loaded");
             UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();                  // R_SEASON_MATCH_CONTINUE
             FramesUntil(() => AppScene.scene is GamePlayScene && (gm = Match.Instance.gameMgr).GetGameState() == Match.GameStateType.Ready2Hit, "the game continued");
