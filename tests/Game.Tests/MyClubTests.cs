@@ -386,8 +386,8 @@ public class MyClubTests
 				Engine.Frame();		// frames as fast as they run: the highlight's pace is the frames'
 			Assert.True(AtBatEnded());
 			var left = (gm.gameInfo.inning, gm.gameInfo.inningType, gm.gameInfo.outCount, (gm.attackTeam.curBattingOrder + 1) % 9, gm.gameInfo.gameScore.awayScore, gm.gameInfo.gameScore.homeScore);
-			FramesUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd, "the turn's report", false);
-			Settle();
+			FramesUntil(() => gm.GetGameState() != Match.GameStateType.TurnEnd, "the turn's end", false);
+			for (int i = 0; i < 10; i++) { Engine.Frame(); System.Threading.Thread.Sleep(10); }     // the turn's report goes out, not the next
 			TestWorld.Reset();
 			again = TestWorld.LoggedIn(game.state, GameGlobal.GetDeviceID());
 			myClubMgr.SetCreate(MyClub.CreateState.WasCreated);
