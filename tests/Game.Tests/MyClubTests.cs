@@ -119,6 +119,15 @@ public class MyClubTests
 		return game;
 	}
 
+	/// <summary> A request of an earlier login of the seeded account, as the game's code sends it, answered by the server stand-in. </summary>
+	internal static void Send(server::GameServer.Server game, server::Net.PROTOCOL_TYPE type, Action<System.IO.BinaryWriter> body)
+	{
+		var request = new System.IO.MemoryStream();
+		body(new System.IO.BinaryWriter(request));
+		var earlier = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] };
+		server::GameServer.Server.replies[type](earlier, new server::GameServer.Req(request.ToArray()));
+	}
+
 	/// <summary> Logged in, the club scene opened at its page, the body run; then logged out. </summary>
 	static void InClub(bool clubCreated, string page, Action<server::GameServer.Server, dynamic> body)
 	{
@@ -334,15 +343,8 @@ public class MyClubTests
 		InClub(true, "MainMenu", (game, scene) =>
 		{
 			// A highlight match made and ended at the server: a batter of the club's 2 hits in 4 at bats.
-			server::GameServer.Account me = game.state.accounts[0];
-			void Send(server::Net.PROTOCOL_TYPE type, Action<System.IO.BinaryWriter> body)
-			{
-				var req = new System.IO.MemoryStream();
-				body(new System.IO.BinaryWriter(req));
-				server::GameServer.Server.replies[type](new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = me }, new server::GameServer.Req(req.ToArray()));
-			}
-			Send(server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN, w => w.Write((byte)4));
-			Send(server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END, w =>
+			Send(game, server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN, w => w.Write((byte)4));
+			Send(game, server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_MATCH_END, w =>
 			{
 				w.Write(new byte[5]); w.Write((short)1); w.Write((short)0); w.Write((byte)0); w.Write(new byte[12]);   // away, 1 to 0, a win
 				w.Write((byte)1); w.Write(myClubMgr.roster.GetBatters()[0].cardUID);
@@ -379,7 +381,7 @@ public class MyClubTests
 		}
 		try
 		{
-			server::GameServer.Server.replies[server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN](new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] }, new server::GameServer.Req(new byte[] { 4 }));
+			Send(game, server::Net.PROTOCOL_TYPE.R_VERSUS_HIGHLIGHT_Q_JOIN, w => w.Write((byte)4));
 			Continued();
 			bool AtBatEnded() => gm.gameInfo.inning >= 3 && gm.GetGameState() == Match.GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && gm.gameInfo.outCount is 1 or 2;
 			for (DateTime until = DateTime.Now.AddSeconds(60); DateTime.Now < until && !AtBatEnded(); System.Threading.Thread.Sleep(1))

@@ -178,15 +178,6 @@ public class SeasonSceneTests
     static System.Collections.IDictionary Seasons(object game) => (System.Collections.IDictionary)game.GetType().Assembly
         .GetType("GameServer.SeasonReplies").GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 
-    // A request of an earlier login of the account, as the game's code sends it, answered by the server stand-in.
-    static void Send(server::GameServer.Server game, server::Net.PROTOCOL_TYPE type, System.Action<System.IO.BinaryWriter> body)
-    {
-        var request = new System.IO.MemoryStream();
-        body(new System.IO.BinaryWriter(request));
-        var earlier = new server::GameServer.Session(game.state, new System.IO.MemoryStream(), 0) { account = game.state.accounts[0] };
-        server::GameServer.Server.replies[type](earlier, new server::GameServer.Req(request.ToArray()));
-    }
-
     // J12: a new login loads the season where the server has it: the round after the one reported,
     // and the games reported, their results in the schedule and counted in the standings.
     [SkippableFact]
@@ -199,10 +190,10 @@ public class SeasonSceneTests
             // An earlier login's first round: the rookie season started with the club's team (101), its
             // game (the round's only one) started, the club at home scoring 3 in the 1st, its end reported.
             // (The turn end reports no records, runners or plays: its other fields are zero.)
-            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
-            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
-            Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
-            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
 
             dynamic scene = MyClubTests.ClubScene("MainMenu");
             var season = Singleton<MyClubManager>.Inst.season;
@@ -374,7 +365,7 @@ public class SeasonSceneTests
         var seasons = Seasons(game);
         try
         {
-            Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
             dynamic scene = MyClubTests.ClubScene("MainMenu");
             scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
             FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
