@@ -1,7 +1,7 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, R_MISSION_DAILY_RECV_RESET, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*; E_MISSION_DAILY_CLEAR) and the mail box
 // (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's items (R_INVENTORY_ITEM_USE) and the achievements
-// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD), the profile and the name change
+// (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD; E_MISSION_ACHIEVEMENT_CLEAR), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
 // the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND_LIST, R_FRIEND_SEARCH, R_FRIEND_REQUEST_SEND,
 // R_FRIEND_REQUEST_RECV_CONFIRM, R_FRIEND_REQUEST_RECV_DENY, R_FRIEND_REQUEST_SEND_CANCEL, R_FRIEND_GIFT_SEND, R_FRIEND_REMOVE), the club's lineup (R_MYCLUB_LINEUP_SWAP). Each account's missions, mails and
@@ -29,6 +29,13 @@ namespace GameServer
         GameEnd = 1,            // a game played to its end
         Training = 2,           // a player trained
         FriendGift = 3,         // a gift sent to a friend
+    }
+
+    /// <summary> What an achievement counts (Achievement's type column). </summary>
+    public enum AchievementKind
+    {
+        GameWon = 1,            // a game won
+        ScoutRecruit = 2,       // a player recruited by the scout
     }
 
     /// <summary> One mail: an amount of one item, kept remainSec more seconds. </summary>
@@ -277,6 +284,26 @@ namespace GameServer
             var b = new Body().U8(cleared.Count);
             foreach (int tid in cleared) b.I32(tid);
             s.Send(PROTOCOL_TYPE.E_MISSION_DAILY_CLEAR, b);
+        }
+
+        /// <summary>
+        /// One more of a kind: each of the account's achievement groups that counts it (its Achievement
+        /// rows' type) goes on; the steps whose count it reaches are told (E_MISSION_ACHIEVEMENT_CLEAR, read
+        /// by DataGlobalProtocol.OnRecv_E_MISSION_ACHIEVEMENT_CLEAR: their count, then each one's group and step less one).
+        /// </summary>
+        public static void CountAchievement(Session s, AchievementKind kind)
+        {
+            var cleared = new List<(int group, int step)>();
+            foreach (AchievementState x in Achievements(s.account))
+            {
+                if (Tables.Rows("Achievement").FirstOrDefault(r => r[2] == x.group)?[6] != (int)kind) continue;
+                x.clearCount++;
+                cleared.AddRange(achievementSteps.Keys.Where(k => k.group == x.group && achievementSteps[k].countMax == x.clearCount));
+            }
+            if (cleared.Count == 0) return;
+            var b = new Body().U8(cleared.Count);
+            foreach ((int group, int step) in cleared) b.U8(group).U8(step - 1);
+            s.Send(PROTOCOL_TYPE.E_MISSION_ACHIEVEMENT_CLEAR, b);
         }
 
         /// <summary> The resets of its daily missions each account has made (MissionDailyChange: a row a reset, in order). </summary>

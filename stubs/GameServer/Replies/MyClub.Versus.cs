@@ -247,6 +247,7 @@ namespace GameServer
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
             LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
+            if (result == 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
         }
 
         /// <summary> The highlight match's turn ends (its end too) and skips, kept for its continue as the league's game's (LeagueReplies.TurnEnded, Skipped). </summary>

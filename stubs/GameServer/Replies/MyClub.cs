@@ -265,6 +265,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
             LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
+            if (p.result == 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
             // The last placement match sets the club's point (PointOf each result) and its rank.
             if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {
@@ -628,6 +629,7 @@ namespace GameServer
             offer[slot] = (o.card, true);
             s.Send(PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT, NewCard(new Body().I32((int)ReturnCode.S_SUCCESS).U8(slot), s.state.AddCard(a, o.card))
                 .I32(ScoutSeconds).I32(0).I64(a.gold).I64(a.cash));
+            LobbyReplies.CountAchievement(s, AchievementKind.ScoutRecruit);
         }
 
         /// <summary> The staff of the asked type and grade (MyClubStaff), paid in its money, for its time. </summary>

@@ -119,6 +119,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_QUICKMATCH_AI_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS).U8(g.outcome).I32(0)
                 .U8(0).I32(0).U8(0).I32(0).I32(0).I32(0).I32(0).I64(s.account.gold).I64(s.account.cash).I64(s.account.mileage));
             LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
+            if (g.outcome == 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
         }
 
         /// <summary>
