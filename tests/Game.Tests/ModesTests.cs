@@ -162,6 +162,8 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.onClickRecord();
             FramesUntil(() => mgr.matchRecord[0].lstHistory.Count > 1);
             Assert.Equal(2, mgr.matchRecord[0].lstHistory.Count);
+            // The record box's G is the team's games, not its players' summed.
+            Assert.Equal((2, 2), (mgr.data.userPitcherRecord[0][(int)PitcherRecord.Type.Game], mgr.data.userBatterRecord[0][(int)BatterRecord.Type.Game]));
 
             // A new match from the result, against the team choose's next team (101, not the
             // schedule's 102), plays that team's cards, not the last opponent's (10201).

@@ -41,13 +41,14 @@ namespace GameServer
             return list;
         }
 
-        /// <summary>The sums of the games' records, pitchers' or batters'.</summary>
-        static int[] Sum(IEnumerable<Game> list, Func<Game, List<short[]>> records)
+        /// <summary>The sums of the games' records, pitchers' or batters', G the games (a team's record counts each game once).</summary>
+        static int[] Sum(List<Game> list, Func<Game, List<short[]>> records)
         {
             var sum = new int[PitcherValues];
             foreach (Game g in list)
                 foreach (short[] values in records(g))
                     for (int j = 0; j < PitcherValues; j++) sum[j] += values[j];
+            sum[0] = list.Count;
             return sum;
         }
 
