@@ -256,6 +256,7 @@ public class MyClubVersusRecordBoxUI : UIBase
         AppSound.PlayUISound(UIEffectSound.MenuSelect);
 
         OnChangeTab(Type.Pitcher);
+        UIUtil.SetActive(uiPitcher, true);
         // Pitcher and batter tabs are filled again from vsInfo every time they are selected,
         // instead of being cached.
         SetPlayerRecord(uiPitcher, vsInfo);
@@ -266,6 +267,7 @@ public class MyClubVersusRecordBoxUI : UIBase
         AppSound.PlayUISound(UIEffectSound.MenuSelect);
 
         OnChangeTab(Type.Batter);
+        UIUtil.SetActive(uiBatter, true);
         SetPlayerRecord(uiBatter, vsInfo);
     }
 

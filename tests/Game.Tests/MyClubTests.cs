@@ -360,6 +360,24 @@ public class MyClubTests
 		});
 	}
 
+	// J13 (issue 61): the record box's pitcher and batter tabs each show their panel, its players'
+	// season table alone, which the tab's change hid with the other tabs' panels.
+	[SkippableFact]
+	public void J13_TheRecordBoxsPlayerTabsShowTheirSeasonTables()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			scene.sceneProtocol.OnSend_R_VERSUS_RECORD_MATCH_HISTORY((byte)VersusType.Highlight, 1);
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusRecordBoxUI), "record box");
+			var box = MainUI.GetUI<MyClubVersusRecordBoxUI>(UI.MyClubVersusRecordBoxUI);
+			box.OnClickPitcher();
+			Assert.Single(box.GetComponentsInChildren<MyClubVersusRecordPitcherUI>());
+			box.OnClickBatter();
+			Assert.Empty(box.GetComponentsInChildren<MyClubVersusRecordPitcherUI>());
+			Assert.Single(box.GetComponentsInChildren<MyClubVersusRecordBatterUI>());
+		});
+	}
+
 	// J13: a highlight match made and left in play is asked after by the lobby (930318), whose OK
 	// continues it; quit after an at-bat of the 3rd or later, a new login's lobby continues it with
 	// that half-inning, its outs, the board's runs and the next batter, as its turn ends left them.
