@@ -283,6 +283,7 @@ namespace GameServer
                 for (int i = 0; i < PitcherValues; i++) total[i] += i == 0 ? 1 : values[i];
             }
             season.game.Clear();
+            bool won = season.play.Won(season.away == season.teamTID);
             season.play = null;
             season.games++;
             NextRound(season);
@@ -290,7 +291,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(season.round).U8(season.games).U8(0).U8(season.round).U8(season.series).U8(0).U8(0).U8(0).U8(0));
             LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
-            if ((games[0][2] - games[0][3]) * (games[0][0] == season.teamTID ? 1 : -1) > 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
+            if (won) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
         }
 
         /// <summary> The pennant race's reward: the season goes on to its result (the match ends told the client it has no post season). </summary>
