@@ -118,9 +118,10 @@ public class Achievement
 
     public List<Root> lstRoot { get; private set; }
 
+    /// <summary> The board from the tables at once (made after they load), no progress known yet. </summary>
     public Achievement()
     {
-        lstRoot = new List<Root>();
+        Build();
     }
 
     public void SetItems(List<ItemPacket> lstItemPacket)
@@ -191,13 +192,16 @@ public class Achievement
         }
     }
 
-    /// <summary> The item of that group at that step; null when the group is at another step. </summary>
+    /// <summary> The item of that group at that step, the one on the board or one of its group's other steps. </summary>
     public Item FindItem(int group, int step)
     {
         foreach (Item item in items)
         {
             if (item.tblData.group == group && item.step == step)
                 return item;
+            Item sub = item.lstSubItem.Find(x => x.tblData.group == group && x.step == step);
+            if (null != sub)
+                return sub;
         }
         return null;
     }
