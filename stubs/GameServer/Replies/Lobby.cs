@@ -396,7 +396,7 @@ namespace GameServer
             var b = new Body().I32((int)(a == null ? ReturnCode.E_STRING_INVAILED : ReturnCode.S_SUCCESS));
             if (a != null)
                 b.I32(a.id).U8(0).Str(a.name).I32(a.emblemTID).I32(a.skinTID).I64(a.exp)
-                 .I32(Achievements(a).Sum(x => x.rewardStep)).U8(a.myClubCreated ? 1 : 0).U8(a.myClubCreated ? MyClubReplies.ClubOverall(a) : 0)
+                 .I32(Achievements(a).Count(x => x.rewardStep == Tables.Rows("Achievement").Count(r => r[2] == x.group))).U8(a.myClubCreated ? 1 : 0).U8(a.myClubCreated ? MyClubReplies.ClubOverall(a) : 0)
                  .I32(0).I32(0).I32(0).I32(0).U8(0);     // challenge rank and targets, no versus grades
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO, b);
         }
