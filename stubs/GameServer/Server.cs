@@ -102,7 +102,7 @@ namespace GameServer
                         // The token of an earlier connection gets its account back.
                         int oldToken = req.I32(), tokenKey = req.I32();
                         bool known = state.accountsByToken.TryGetValue(oldToken, out Account a);
-                        if (known) { account = a; state.accountsByToken[token] = a; }
+                        if (known) { account = a; a.session = this; state.accountsByToken[token] = a; }
                         Send((ushort)PROTOCOL_SYSTEM.NET_USER_RECONNECT_RESULT, new Body().U8(known ? 0 : 1).I32(token).I32(tokenKey).ToArray());
                     }
                     return;

@@ -21,6 +21,8 @@ namespace GameServer
         /// <summary> The device that plays it; null for the seeded account until a device first logs in. </summary>
         public string deviceID;
         public string name;
+        /// <summary> Its connection to the game server (the last login's): where the match server's game ends count its missions. </summary>
+        public Session session;
         public int nameChangeCount;
         public long gold, cash, mileage, exp;
         public int emblemTID, skinTID, myClubTP, myClubSP, challengePoint;

@@ -420,6 +420,28 @@ public class MyClubTests
 		}
 	}
 
+	// J13 (issue 64): an action match played to its end on the match server counts for the daily
+	// mission 경기 3번 하기 (its count asked after, as the mission box does), as every other mode's game does.
+	[SkippableFact]
+	public void J13_AnActionMatchPlayedToItsEndCountsForTheDailyGameMission()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			Send(game, server::Net.PROTOCOL_TYPE.R_MISSION_DAILY_RECV_RESET, w => { });		// 경기 3번 하기 0/3
+			Send(game, server::Net.PROTOCOL_TYPE.R_VERSUS_ACTION_Q_JOIN, w => { w.Write((byte)2); w.Write((byte)4); });	// made with Rival
+			Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+			scene.ChangeSubScene(MyClubSubScene.Type.VersusAction);
+			FramesUntil(() => MessageBoxUI.main.isActive, "the lobby asks");
+			MessageBoxUI.main.OnOk();
+			FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "VersusMatchStart", "match start");
+			scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+			FramesUntil(() => AppScene.scene is GamePlayScene, "match scene");
+			FramesUntil(() => AppScene.scene is MyClubScene && !net.IsConnected(SERVER_TYPE.ASERVER), "the match server's result");
+			DataGlobalProtocol.Inst.OnSend_R_MISSION_DAILY_INFO();
+			FramesUntil(() => Singleton<MissionManager>.Inst.dailyMission.FindMissionBaseFromTID(1)?.taskCount == 1, "경기 3번 하기 1/3");
+		});
+	}
+
 	// J3, J13, J18: a rank row's or a room member's lineup is asked by its account; the server's reply,
 	// read by the client, opens the lineup box with that club's name and lineup; an account the
 	// server does not hold is refused.

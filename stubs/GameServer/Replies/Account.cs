@@ -61,6 +61,7 @@ namespace GameServer
         static void Enter(Session s, Account a)
         {
             s.account = a;
+            a.session = s;
             s.state.accountsByToken[s.token] = a;
             s.Send(PROTOCOL_TYPE.E_LOAD_GAMEINFO, GameInfo(a));
             s.Send(PROTOCOL_TYPE.E_LOAD_MISSION_GROW, GrowthReplies.Load(a));

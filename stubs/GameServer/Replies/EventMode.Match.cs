@@ -241,7 +241,8 @@ namespace GameServer
         /// <summary>
         /// The game's result goes to the championship (the top seed wins a tie; the final's end pays
         /// the tournament's rewards), then the championship's result to the entrant: no points or
-        /// rewards of the match, the balances with the tournament's reward.
+        /// rewards of the match, the balances with the tournament's reward; the game's end counted as
+        /// the action match's (MyClubReplies.ActionResult).
         /// </summary>
         static void ChampResult(Session s, NetMatch m, Room room, Game g)
         {
@@ -254,6 +255,8 @@ namespace GameServer
             }
             SendResult(s, Played(m, s.account, won).I32(0).I32(0).I32(0).I32(0)   // match, division, total points; wins
                 .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0));                  // result, division and record rewards; training exp
+            LobbyReplies.CountDaily(s.account.session, DailyKind.GameEnd, 1);
+            if (won && away != home) LobbyReplies.CountAchievement(s.account.session, AchievementKind.GameWon);    // a tie the top seed takes is no game won
         }
     }
 }

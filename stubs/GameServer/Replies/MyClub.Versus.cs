@@ -338,6 +338,8 @@ namespace GameServer
         /// The action match played on the match server, at the club's exit from it: recorded for both
         /// clubs (Recorded; no players' records: the stand-in plays no pitch), and the result's
         /// points: the point gained (all of it applied, in all) and the club's point now; no rewards.
+        /// The game's end counts for the daily missions, a win for the achievements, told on the
+        /// account's game-server connection, where the client reads them.
         /// </summary>
         static void ActionResult(Session s, EventModeReplies.NetMatch m)
         {
@@ -350,6 +352,8 @@ namespace GameServer
             EventModeReplies.SendResult(s, EventModeReplies.Played(m, a, result == 0)
                 .I32(v.point).I32(v.point).I32(v.point).I32(Points(a, Action))
                 .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).I64(0).U8(0));     // result, all-inning and record rewards, extra; no missions
+            LobbyReplies.CountDaily(a.session, DailyKind.GameEnd, 1);
+            if (result == 0) LobbyReplies.CountAchievement(a.session, AchievementKind.GameWon);
         }
 
         /// <summary>
