@@ -336,6 +336,27 @@ public class LeagueTests
 		}
 	}
 
+	// J17: a quick ticket goes to a quick game alone: the user's game started in highlight with
+	// tickets held (the popup sends the held ticket with any start) leaves them as they were, on
+	// the server and in the client.
+	[Fact]
+	public void AGameNotQuickLeavesTheQuickTickets()
+	{
+		Server.Server game = LogIn();
+		try
+		{
+			Tickets(game, 2);
+			StartHighlight();
+			RunUntil(() => AppScene.scene is GamePlayScene);
+			Assert.Equal(2, game.state.accountsByToken.Values.Single().items[21]);
+			Assert.Equal(2, Singleton<ItemManager>.Inst.GetItemByUID(21).itemCount);
+		}
+		finally
+		{
+			game.Stop();
+		}
+	}
+
 	/// <summary> A highlight game started, at an at-bat's end of the 5th or later with 1 or 2 out. </summary>
 	static Match.GameManager LeftAtAnAtBatsEnd()
 	{
