@@ -255,8 +255,7 @@ namespace GameServer
             }
             SendResult(s, Played(m, s.account, won).I32(0).I32(0).I32(0).I32(0)   // match, division, total points; wins
                 .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).U8(0));                  // result, division and record rewards; training exp
-            LobbyReplies.CountDaily(s.account.session, DailyKind.GameEnd, 1);
-            if (won && away != home) LobbyReplies.CountAchievement(s.account.session, AchievementKind.GameWon);    // a tie the top seed takes is no game won
+            LobbyReplies.CountGame(s.account.session, won && away != home);    // a tie the top seed takes is no game won
         }
     }
 }

@@ -306,6 +306,13 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.E_MISSION_ACHIEVEMENT_CLEAR, b);
         }
 
+        /// <summary> A game played to its end: the daily games mission, and a game the club won the achievements. </summary>
+        public static void CountGame(Session s, bool won)
+        {
+            CountDaily(s, DailyKind.GameEnd, 1);
+            if (won) CountAchievement(s, AchievementKind.GameWon);
+        }
+
         /// <summary> The resets of its daily missions each account has made (MissionDailyChange: a row a reset, in order). </summary>
         static readonly Dictionary<Account, int> dailyResets = new Dictionary<Account, int>();
 
@@ -396,7 +403,7 @@ namespace GameServer
             var b = new Body().I32((int)(a == null ? ReturnCode.E_STRING_INVAILED : ReturnCode.S_SUCCESS));
             if (a != null)
                 b.I32(a.id).U8(0).Str(a.name).I32(a.emblemTID).I32(a.skinTID).I64(a.exp)
-                 .I32(Achievements(a).Count(x => x.rewardStep == Tables.Rows("Achievement").Count(r => r[2] == x.group))).U8(a.myClubCreated ? 1 : 0).U8(a.myClubCreated ? MyClubReplies.ClubOverall(a) : 0)
+                 .I32(Achievements(a).Count(x => x.rewardStep == achievementSteps.Keys.Count(k => k.group == x.group))).U8(a.myClubCreated ? 1 : 0).U8(a.myClubCreated ? MyClubReplies.ClubOverall(a) : 0)
                  .I32(0).I32(0).I32(0).I32(0).U8(0);     // challenge rank and targets, no versus grades
             s.Send(PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO, b);
         }

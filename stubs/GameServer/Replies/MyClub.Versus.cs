@@ -246,8 +246,7 @@ namespace GameServer
                 .U8(0).I32(rank).I32(m.point).I32(point - GradeOf(Highlight, point)[5]).I32(m.point).I32(point)
                 .U8(result == 0 ? 1 : 0).I32(0).I64(0).U8(0).I32(0).U8(0).I32(0)
                 .I64(streak).U8(0).I64(a.gold).I64(a.cash).I64(a.mileage).I64(a.exp));
-            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
-            if (result == 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
+            LobbyReplies.CountGame(s, result == 0);
         }
 
         /// <summary> The highlight match's turn ends (its end too) and skips, kept for its continue as the league's game's (LeagueReplies.TurnEnded, Skipped). </summary>
@@ -352,8 +351,7 @@ namespace GameServer
             EventModeReplies.SendResult(s, EventModeReplies.Played(m, a, result == 0)
                 .I32(v.point).I32(v.point).I32(v.point).I32(Points(a, Action))
                 .U8(0).I32(0).U8(0).I32(0).U8(0).I32(0).I64(0).U8(0));     // result, all-inning and record rewards, extra; no missions
-            LobbyReplies.CountDaily(a.session, DailyKind.GameEnd, 1);
-            if (result == 0) LobbyReplies.CountAchievement(a.session, AchievementKind.GameWon);
+            LobbyReplies.CountGame(a.session, result == 0);
         }
 
         /// <summary>

@@ -264,8 +264,7 @@ namespace GameServer
             played.Add(p);
             s.Send(PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(type).I32(played.Count).U8(p.result).I32(opTeamTID).I16(away).I16(home));
-            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
-            if (p.result == 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
+            LobbyReplies.CountGame(s, p.result == 0);
             // The last placement match sets the club's point (PointOf each result) and its rank.
             if (played.Count == Define(MyClubCommonDefineData.VERSUS_PLACEMENT_MATCH_MAX_COUNT))
             {

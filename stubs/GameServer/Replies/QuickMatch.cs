@@ -119,8 +119,7 @@ namespace GameServer
             Games(s).Add(g);
             s.Send(PROTOCOL_TYPE.A_QUICKMATCH_AI_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS).U8(g.outcome).I32(0)
                 .U8(0).I32(0).U8(0).I32(0).I32(0).I32(0).I32(0).I64(s.account.gold).I64(s.account.cash).I64(s.account.mileage));
-            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
-            if (g.outcome == 0) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
+            LobbyReplies.CountGame(s, g.outcome == 0);
         }
 
         /// <summary>

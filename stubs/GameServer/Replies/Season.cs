@@ -290,8 +290,7 @@ namespace GameServer
             // next round, games played, games added, round, series, ranks (none yet), post season, no player exp
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
                 .U8(season.round).U8(season.games).U8(0).U8(season.round).U8(season.series).U8(0).U8(0).U8(0).U8(0));
-            LobbyReplies.CountDaily(s, DailyKind.GameEnd, 1);
-            if (won) LobbyReplies.CountAchievement(s, AchievementKind.GameWon);
+            LobbyReplies.CountGame(s, won);
         }
 
         /// <summary> The pennant race's reward: the season goes on to its result (the match ends told the client it has no post season). </summary>
