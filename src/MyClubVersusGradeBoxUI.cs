@@ -57,4 +57,10 @@ public class MyClubVersusGradeBoxUI : UIBase
         AppSound.PlayUISound(UIEffectSound.Cancel, true, 0f, 0f);
         SetActive(false);
     }
+
+    public override bool Shuts()
+    {
+        OnClickClose();
+        return true;
+    }
 }
