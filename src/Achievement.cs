@@ -192,16 +192,13 @@ public class Achievement
         }
     }
 
-    /// <summary> The item of that group at that step, the one on the board or one of its group's other steps. </summary>
+    /// <summary> The board's item of that group holding that step: at that step, or with it among its group's other steps (the row the board shows). </summary>
     public Item FindItem(int group, int step)
     {
         foreach (Item item in items)
         {
-            if (item.tblData.group == group && item.step == step)
+            if (item.tblData.group == group && (item.step == step || item.lstSubItem.Exists(x => x.step == step)))
                 return item;
-            Item sub = item.lstSubItem.Find(x => x.tblData.group == group && x.step == step);
-            if (null != sub)
-                return sub;
         }
         return null;
     }
