@@ -337,6 +337,37 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J18: a player joining my room is told me at once (E_CHAMP_JOIN): my page lists both, 2/2, and
+    // my forced start goes on.
+    [SkippableFact]
+    public void J18_MyRoomsOwnerIsToldOfAJoiner()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            scene.sceneProtocol.OnSend_R_CHAMP_CREATE(new EventMode.Championship.RoomSetInfo { roomName = "OwlCup", password = 1234, playerTypeTID = 1, inningOptionTID = 1, entryOptionTID = 1, costOptionTID = 1 });
+            FramesUntil(() => champMgr.roomInfo.isLoadComplete && champMgr.roomInfo.roomName == "OwlCup" && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+            // Another device's account joins it (its join on the game server).
+            var join = new System.IO.MemoryStream();
+            new System.IO.BinaryWriter(join).Write(champMgr.roomID);
+            lock (game.state)
+                Server.Server.replies[server::Net.PROTOCOL_TYPE.R_CHAMP_JOIN](new Server.Session(game.state, new System.IO.MemoryStream(), 0)
+                    { account = game.state.NewAccount("other-device", "Owl7") }, new Server.Req(join.ToArray()));
+            FramesUntil(() => champMgr.memberList.Count == 2);
+            Assert.Equal(2, champMgr.memberList.Count);
+            Assert.Equal(new[] { "Owl7", "Slugger" }, Enumerable.Range(0, 2).Select(i => champMgr.memberList[i].accountName).OrderBy(n => n));
+            var roomScene = (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
+            Assert.Equal("OwlCup ( 2/2 )", Array.Find(roomScene.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Text>(true), t => t.name == "text_RoomName").text);
+            roomScene.subSceneUI.OnClickForceStart();
+            FramesUntil(() => champMgr.isPlaying);
+            Assert.True(champMgr.isPlaying);
+        }
+        finally { Done(); }
+    }
+
     // J19: the challenge lobby shows the daily contents; a daily tie-break's start waits for both
     // teams, its match starts with a recommended team against a difficulty's opponent, and the
     // game's lost end goes back to its result page with no points and no clear; the weekly

@@ -1,6 +1,6 @@
 // Replies of the event mode championship (J18): creating a custom room, the room list page by
 // page, the room search by options, a room's info and its PIN check, entry by room number, joining
-// a room (its fee), and the championship server's address, read by Net.GProtocol.OnRecv_A_CHAMP_*;
+// a room (its fee; the members told), and the championship server's address, read by Net.GProtocol.OnRecv_A_CHAMP_*;
 // and the championship server itself (PROTOCOL_TYPE_CHX), a second listener of this program on
 // 127.0.0.1: joining a room, its info, the tournament's start and schedule, the match start (a
 // match between two members is played on the match server, EventMode.Match.cs) and result, an
@@ -168,10 +168,19 @@ namespace GameServer
             if (code == 0 && room.members.All(m => m.account != s.account))
             {
                 if (!Pay(s.account, room)) code = Refused;
-                else room.members.Add(new Member { account = s.account });
+                else AddMember(room, s.account);
             }
             if (code != 0) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOIN, new Body().I32(code)); return; }
             s.Send(PROTOCOL_TYPE.A_CHAMP_JOIN, Ok().I32(room.id).I32(room.entry).I32(room.cost).I64(s.account.gold).I64(s.account.cash));
+        }
+
+        /// <summary>A new member of the room: the members on the championship server are told (E_CHAMP_JOIN, its member info).</summary>
+        static Member AddMember(Room room, Account a)
+        {
+            ToAll(room, PROTOCOL_TYPE_CHX.E_CHAMP_JOIN, MemberInfo(new Body(), a));
+            Member m = new Member { account = a };
+            room.members.Add(m);
+            return m;
         }
 
         /// <summary>The championship server's address: its listener on this machine, started at the first ask (one for each server state).</summary>
@@ -256,7 +265,7 @@ namespace GameServer
                         // The account's connection is in this room only.
                         foreach (Member m in RoomsOf(s.state).SelectMany(r => r.members).Where(m => m.account == s.account)) m.session = null;
                         me = room.members.FirstOrDefault(m => m.account == s.account);
-                        if (me == null && room.members.Count < room.Entry[2]) room.members.Add(me = new Member { account = s.account });
+                        if (me == null && room.members.Count < room.Entry[2]) me = AddMember(room, s.account);
                         if (me != null) me.session = s;
                         entered[s.account] = room;
                         Send(s, PROTOCOL_TYPE_CHX.A_USER_JOIN, Ok().I32(room.id));
