@@ -368,6 +368,56 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J18 (issue 67): the final between two clients, Rival's (a raw connection) joining the match
+    // after mine: each gets the one board and its result, and the tournament's prizes are paid once.
+    [SkippableFact]
+    public void J18_AMatchBetweenTwoClientsServesBothSides()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
+            FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+            MessageBoxUI.main.OnOk();
+            ((EventModeChampionshipRoomScene)scene.sceneMgr.currentObject).subSceneUI.OnClickMatchStart();
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
+            Server.Account me = game.state.accounts[0], rival = game.state.accounts.First(a => a.name == "Rival");
+            rival.session = new Server.Session(game.state, new System.IO.MemoryStream(), 0) { account = rival };     // its game-server connection
+            long gold = me.gold + rival.gold, exp = rival.exp;
+            Singleton<NetworkManager>.Inst.FindAddress(SERVER_TYPE.ASERVER, out ConnectAddress at);
+            using var other = new System.Net.Sockets.TcpClient("127.0.0.1", at.Port) { ReceiveTimeout = 10000 };
+            var framing = new Server.Framing();
+            byte[] buf = new byte[1 << 16];
+            int len = 0;
+            void Exchange(PROTOCOL_TYPE_AX type, Server.Body body, PROTOCOL_TYPE_AX until)
+            {
+                other.GetStream().Write(framing.Frame((ushort)type, body.ToArray()));
+                for (ushort got = 0; got != (ushort)until;)
+                    if (framing.Unframe(buf, len, out got, out int used) == null) len += other.GetStream().Read(buf, len, buf.Length - len);
+                    else Array.Copy(buf, used, buf, 0, len -= used);
+            }
+            Exchange(PROTOCOL_TYPE_AX.R_USER_JOIN, new Server.Body().StrA(rival.deviceID).I32((int)champMgr.matchID), PROTOCOL_TYPE_AX.E_NETOWRKMATCH_MATCH_ENTER);
+
+            ((EventModeChampionshipMatchStartScene)scene.sceneMgr.currentObject).subSceneUI.GetComponentInChildren<MatchStartUI>(true).OnMatchStart();
+            FramesUntil(() => AppScene.scene is GamePlayScene);
+            FramesUntil(() => AppScene.scene is EventModeScene, 5000);
+            Assert.True(AppScene.scene is EventModeScene, "my game played to its result");
+            scene = (EventModeScene)AppScene.scene;
+            FramesUntil(() => !Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.ASERVER) && champMgr.roomInfo.champState == EventMode.Championship.ChampState.Reward);
+            EventMode.Championship.RoundMatch final = champMgr.schedule.FindMatch(1, 1);
+            Assert.Equal((final.topScore, final.botScore), (champMgr.matchMgr.gameResult.awayScore, champMgr.matchMgr.gameResult.homeScore));
+            // Rival's game: started, its board; left, its result and rewards.
+            Exchange(PROTOCOL_TYPE_AX.N_MATCH_STATUS, new Server.Body().U8((int)Match.MatchStatus.Start), PROTOCOL_TYPE_AX.E_MATCH_STATUS);
+            Exchange(PROTOCOL_TYPE_AX.N_MATCH_STATUS, new Server.Body().U8((int)Match.MatchStatus.Exit), PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT);
+            Assert.True(rival.exp > exp);
+            Assert.Equal(gold + 2000, me.gold + rival.gold);      // the two fees, paid out once
+        }
+        finally { Done(); }
+    }
+
     // J19: the challenge lobby shows the daily contents; a daily tie-break's start waits for both
     // teams, its match starts with a recommended team against a difficulty's opponent, and the
     // game's lost end goes back to its result page with no points and no clear; the weekly

@@ -26,7 +26,7 @@ namespace GameServer
         const int WinExp = 100, LoseExp = 50, PlayerExp = 10;
 
         /// <summary>
-        /// A match on the match server: its id and innings, the teams, the player's session, each
+        /// A match on the match server: its id and innings, the teams, each side's session, each
         /// half-inning's runs once played; each team's two figures that the match's teams carry (the
         /// versus rank and point; none in the championship) and the mode's part of the result.
         /// </summary>
@@ -35,7 +35,7 @@ namespace GameServer
             public uint id;
             public int innings;
             public Account away, home;
-            public Session session;
+            public Session[] sessions = new Session[2];    // away's and home's
             public List<int>[] runs;    // away's and home's runs, an inning each
             public System.Func<Account, (int, int)> standing = a => (0, 0);
             public System.Action<Session, NetMatch> result;
@@ -74,7 +74,7 @@ namespace GameServer
         /// <summary>The match server's requests and notices, read as GProtocol and MatchProtocol write them.</summary>
         static void MatchServer(Session s, ushort type, Req req)
         {
-            NetMatch m = matches.Values.FirstOrDefault(x => x.session == s);
+            NetMatch m = matches.Values.FirstOrDefault(x => x.sessions.Contains(s));
             switch ((PROTOCOL_TYPE_AX)type)
             {
                 // The entrant's device and match: the match's rules and both teams.
@@ -89,7 +89,7 @@ namespace GameServer
                             return;
                         }
                         System.Console.WriteLine($"[match] {m.id} joined by {s.account.name}");
-                        m.session = s;
+                        m.sessions[s.account == m.away ? 0 : 1] = s;
                         Send(s, PROTOCOL_TYPE_AX.A_USER_JOIN, Ok());
                         Send(s, PROTOCOL_TYPE_AX.E_NETOWRKMATCH_MATCH_ENTER, Enter(s.state, m));
                     }
