@@ -2,7 +2,7 @@
 // the club's action versus: a third listener of this program on 127.0.0.1, at the address that
 // E_MATCH_MATCHING_CHAMP and A_CHAMP_MATCH_CONTINUE (the championship) and E_MATCH_MATCHING and
 // A_VERSUS_ACTION_Q_MATCH_CONTINUE (the versus action queue, MyClub.Versus.cs) name. It does not relay a game played between two clients
-// (the match's other side is an account this stand-in holds): it answers the path the client takes
+// (each side, an account this stand-in holds or a client, gets the board played here): it answers the path the client takes
 // through the match server, read as Net.GProtocol and Match.MatchProtocol read it. The player joins
 // (R_USER_JOIN) and gets the match (E_NETOWRKMATCH_MATCH_ENTER: the rules, both clubs' teams and
 // lineups); the loaded game is told its start (E_MATCH_INFO, E_MATCH_STATUS); started, the game is
