@@ -50,6 +50,12 @@ public class Achievement
 
         public Item(AchievementTBLData tblData, long clearCount, int rewardStep)
         {
+            Set(tblData, clearCount, rewardStep);
+        }
+
+        /// <summary> The item at that step and count (the board built again keeps its items, so one held, an alarm's, stays the board's). </summary>
+        internal void Set(AchievementTBLData tblData, long clearCount, int rewardStep)
+        {
             this.tblData = tblData;
             this.clearCount = clearCount;
             if (tblData.step <= rewardStep)
@@ -116,6 +122,9 @@ public class Achievement
     /// <summary> By group: the last step rewarded and the count reached. </summary>
     readonly Dictionary<int, ItemPacket> progress = new Dictionary<int, ItemPacket>();
 
+    /// <summary> By group: its item on the board, kept from one build to the next. </summary>
+    readonly Dictionary<int, Item> itemByGroup = new Dictionary<int, Item>();
+
     public List<Root> lstRoot { get; private set; }
 
     /// <summary> The board from the tables at once (made after they load), no progress known yet. </summary>
@@ -171,7 +180,11 @@ public class Achievement
                     List<AchievementTBLData> steps = rows.FindAll(x => x.subCategoryTID == branchData.TID && x.group == group);
                     steps.Sort((l, r) => l.step.CompareTo(r.step));
                     AchievementTBLData current = steps.Find(x => x.step > rewardStep) ?? steps[steps.Count - 1];
-                    var item = new Item(current, count, rewardStep);
+                    Item item;
+                    if (itemByGroup.TryGetValue(group, out item))
+                        item.Set(current, count, rewardStep);
+                    else
+                        itemByGroup[group] = item = new Item(current, count, rewardStep);
                     item.lstSubItem = steps.FindAll(x => x != current).ConvertAll(x => new Item(x, count, rewardStep));
                     branch.lstItem.Add(item);
                 }
