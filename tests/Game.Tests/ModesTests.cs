@@ -418,6 +418,44 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J18 (issue 70): the match's exp that takes the account to a level mails that level's gift (its
+    // UserLevel row, as the level-up box shows it), received from the mail box.
+    [SkippableFact]
+    public void J18_ALevelReachedByAMatchMailsItsGift()
+    {
+        LogIn();
+        try
+        {
+            Server.Account me = game.state.accounts[0];
+            me.exp = UserLevelTBL.GetDataByLevel(5).accExp - 1;       // one short of level 6
+            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
+            FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+            MessageBoxUI.main.OnOk();
+            ((EventModeChampionshipRoomScene)scene.sceneMgr.currentObject).subSceneUI.OnClickMatchStart();
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
+            ((EventModeChampionshipMatchStartScene)scene.sceneMgr.currentObject).subSceneUI.GetComponentInChildren<MatchStartUI>(true).OnMatchStart();
+            FramesUntil(() => AppScene.scene is GamePlayScene);
+            FramesUntil(() => AppScene.scene is EventModeScene, 5000);
+            FramesUntil(() => !Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.ASERVER));
+            UserLevelData level = UserLevelTBL.GetDataByLevel(6);
+            ItemUnitEx shown = RewardEffectBoxUI.setInfo.levelUpSetInfo.lst.Single();
+            Assert.Equal((level.giftItemID, (long)level.giftItemValue), (shown.itemTID, shown.itemCount));
+
+            MailInvenBoxUI.Open();
+            FramesUntil(() => MailInvenBoxUI.GetSetInfo().lstMail.Count == 4);
+            MailBox.MailData mail = MailInvenBoxUI.GetSetInfo().lstMail.Last();
+            Assert.Equal((shown.itemTID, shown.itemCount), (mail.item.itemTID, mail.item.itemCount));
+            long gold = me.gold;
+            MainUI.GetUI<MailInvenBoxUI>(UI.MailInvenBoxUI).GetComponentInChildren<MailBoxUI>(true).OnClickRecv(3);
+            FramesUntil(() => MailInvenBoxUI.GetSetInfo().lstMail.Count == 3);
+            Assert.Equal(gold + level.giftItemValue, me.gold);
+        }
+        finally { Done(); }
+    }
+
     // J19: the challenge lobby shows the daily contents; a daily tie-break's start waits for both
     // teams, its match starts with a recommended team against a difficulty's opponent, and the
     // game's lost end goes back to its result page with no points and no clear; the weekly

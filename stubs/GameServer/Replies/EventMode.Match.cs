@@ -224,7 +224,7 @@ namespace GameServer
             b.U8(lineup.Count);
             foreach (var (card, _, _) in lineup) b.I32(card).I32(PlayerExp);
             long exp = AccountExp(won);
-            a.exp += exp;
+            LobbyReplies.AddExp(a, exp);
             return b.I64(exp);
         }
 

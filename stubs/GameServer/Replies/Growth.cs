@@ -99,7 +99,7 @@ namespace GameServer
             // #tID itemTID itemCount expType expValue
             int[] reward = Tables.Rows("MissionReward").FirstOrDefault(r => r[0] == rewardTID);
             if (reward == null) return null;
-            a.exp += reward[3] > 0 ? reward[4] : 0;
+            LobbyReplies.AddExp(a, reward[3] > 0 ? reward[4] : 0);
             LobbyReplies.Give(a, reward[1], reward[2]);
             return reward;
         }

@@ -1,6 +1,6 @@
 // Replies of the lobby's screens (J3..J10): the daily missions (R_MISSION_DAILY_INFO,
 // R_MISSION_DAILY_RECV_REWARD, R_MISSION_DAILY_RECV_RESET, read by Net.GProtocol.OnRecv_A_MISSION_DAILY_*; E_MISSION_DAILY_CLEAR) and the mail box
-// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*), the inventory's items (R_INVENTORY_ITEM_USE) and the achievements
+// (R_MAILITEM_LIST, R_MAILITEM_RECV, read by OnRecv_A_MAILITEM_*; each level an account's exp reaches mails its gift, AddExp), the inventory's items (R_INVENTORY_ITEM_USE) and the achievements
 // (R_MISSION_ACHIEVEMENT_INFO, R_MISSION_ACHIEVEMENT_REWARD; E_MISSION_ACHIEVEMENT_CLEAR), the profile and the name change
 // (R_ACCOUNT_GAMEINFO, R_ACCOUNT_CHANGE_NAME), the shop (R_SHOP_LIST, R_SHOP_ELEMENT, R_SHOP_BUY) and
 // the friends (R_FRIEND_INFO, R_FRIEND_LIST, R_FRIEND_REQUEST_RECV_LIST, R_FRIEND_REQUEST_SEND_LIST, R_FRIEND_SEARCH, R_FRIEND_REQUEST_SEND,
@@ -124,6 +124,7 @@ namespace GameServer
         }
 
         static readonly Dictionary<Account, List<Mail>> mails = new Dictionary<Account, List<Mail>>();
+        static readonly Dictionary<Account, int> lastMailUIDs = new Dictionary<Account, int>();   // the last uid each account's mails were given
 
         /// <summary> The account's mails: gold, condition recovery items and a card pack. </summary>
         public static List<Mail> Mails(Account a)
@@ -137,8 +138,31 @@ namespace GameServer
                     new Mail { uid = 3, type = 1, itemTID = 701, count = 1, remainSec = 3 * 86400 },
                 };
                 mails[a] = list;
+                lastMailUIDs[a] = list.Count;
             }
             return list;
+        }
+
+        /// <summary> A mail of an amount of one item added to the account's mails (type: CommonMailType), its uid one above the last the account was given. </summary>
+        internal static void Post(Account a, int type, int itemTID, long count)
+        {
+            List<Mail> list = Mails(a);
+            list.Add(new Mail { uid = ++lastMailUIDs[a], type = type, itemTID = itemTID, count = count, remainSec = 7 * 86400 });
+        }
+
+        /// <summary>
+        /// Exp added to the account; each level it reaches by it (UserLevel: as UserLevelTBL.GetLevel counts, a level is
+        /// reached once the exp of those before it is) mails that row's gift (giftItemID, giftItemValue) as a reward mail.
+        /// </summary>
+        internal static void AddExp(Account a, long exp)
+        {
+            long before = a.exp, need = 0;
+            a.exp += exp;
+            foreach (int[] r in Tables.Rows("UserLevel"))
+            {
+                if (before < need && need <= a.exp) Post(a, 2, r[2], r[3]);
+                need += r[1];
+            }
         }
 
         [Handles(PROTOCOL_TYPE.R_MAILITEM_LIST)]

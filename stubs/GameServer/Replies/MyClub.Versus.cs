@@ -239,7 +239,7 @@ namespace GameServer
                     for (int i = 0; i < values; i++) total[i] += req.I16();
                 }
             Versus m = Recorded(a, Highlight, away, home, result);
-            a.exp += EventModeReplies.AccountExp(result == 0);
+            LobbyReplies.AddExp(a, EventModeReplies.AccountExp(result == 0));
             int point = Points(a, Highlight);
             int rank = RankOf(s.state, a, Highlight), streak = Streak(mine);
             s.Send(PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
