@@ -418,6 +418,31 @@ public class ModesTests
         finally { Done(); }
     }
 
+    // J18 (issue 70): RivalCup's final entered again from its info while it is on: its round's time
+    // left is what is left of its inning option's 15 minutes (not 0), its match start is on, and it goes on.
+    [SkippableFact]
+    public void J18_ARoomEnteredFromItsInfoDuringATournamentStartsItsMatch()
+    {
+        LogIn();
+        try
+        {
+            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
+            EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
+            FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+            MessageBoxUI.main.OnOk();
+            var roomScene = EnterRoom(scene, 1, 4321);
+            Engine.Frames(3);
+            Assert.InRange(champMgr.roomInfo.roundRemainSec, 15 * 60 - 30, 15 * 60);
+            Assert.True(Array.Find(roomScene.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Button>(true), b => b.name == "button_MatchStart").interactable);
+            roomScene.subSceneUI.OnClickMatchStart();
+            FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
+            Assert.Equal(EventModeSubScene.Type.ChampCustomMatchStart, scene.sceneMgr.currentScene);
+        }
+        finally { Done(); }
+    }
+
     // J19: the challenge lobby shows the daily contents; a daily tie-break's start waits for both
     // teams, its match starts with a recommended team against a difficulty's opponent, and the
     // game's lost end goes back to its result page with no points and no clear; the weekly

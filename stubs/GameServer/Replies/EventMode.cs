@@ -127,12 +127,20 @@ namespace GameServer
         {
             return body.I32(r.id).U8(Custom).U8(r.state).Str(r.name).Bool(r.password > 0).I32(r.password).I32(r.round).I32(r.members.Count)
                 .I32(r.manager.id).U8(0).Str(r.manager.name).I32(r.manager.emblemTID).I32(r.manager.skinTID).I64(r.manager.exp)
-                .I32(r.inning).I32(r.entry).I32(r.cost).I32(r.playerType).I32(RecruitLeft(r));
+                .I32(r.inning).I32(r.entry).I32(r.cost).I32(r.playerType).I32(SecondsLeft(r));
         }
 
-        /// <summary>A waiting room's seconds left of its recruiting (ChampionshipDefine's ChampionshipRecruitTime, minutes, from the room's making), else 0.</summary>
-        static int RecruitLeft(Room r) =>
-            r.state != Wait ? 0 : System.Math.Max(0, Tables.Rows("ChampionshipDefine")[8][0] * 60 - (int)(System.DateTime.Now - r.made).TotalSeconds);
+        /// <summary>
+        /// A room's seconds left: a waiting room's of its recruiting (ChampionshipDefine's ChampionshipRecruitTime, minutes, from the room's making),
+        /// a tournament's of its round (the inning option's intervalTime, minutes, from the round's start), else 0.
+        /// </summary>
+        static int SecondsLeft(Room r) =>
+            r.state == Wait ? Left(r.made, Tables.Rows("ChampionshipDefine")[8][0]) : r.state == Tournament ? Left(r.roundStarts[r.round], RoundMinutes(r)) : 0;
+
+        static int Left(System.DateTime from, int minutes) => System.Math.Max(0, minutes * 60 - (int)(System.DateTime.Now - from).TotalSeconds);
+
+        // The inning option's intervalTime (ChampionshipInningOption: tID, versusKind, inning, intervalTime, ...).
+        static int RoundMinutes(Room r) => Tables.Rows("ChampionshipInningOption").First(x => x[0] == r.inning)[3];
 
         /// <summary>A room's info and members, to enter it: a secret room's PIN must be the one sent.</summary>
         [Handles(PROTOCOL_TYPE.R_CHAMP_JOININFO)]
@@ -364,7 +372,7 @@ namespace GameServer
             room.round = round;
             room.roundStarts[round] = System.DateTime.Now;
             foreach (Game g in room.games.Where(x => x.round == round && room.BySeed(x.top) == null && room.BySeed(x.bot) == null).ToList()) Result(room, g, g.top);
-            Body body = new Body().I32(round).I32(600);
+            Body body = new Body().I32(round).I32(Left(room.roundStarts[round], RoundMinutes(room)));
             if (type == PROTOCOL_TYPE_CHX.E_CHAMP_TOURNAMENT_START) body.U8(room.state);
             F64(Games(Seeds(body, room), room), room.roundStarts[round]);
             ToAll(room, type, body);
