@@ -418,10 +418,12 @@ public class ModesTests
         finally { Done(); }
     }
 
-    // J18 (issue 70): the match's exp that takes the account to a level mails that level's gift (its
-    // UserLevel row, as the level-up box shows it), received from the mail box.
+    // J18 (issue 70): RivalCup's final entered again from its info while it is on: its round's time
+    // left is what is left of its inning option's 15 minutes (not 0), its match start is on, and it goes on;
+    // the match's exp that takes the account to a level mails that level's gift (its UserLevel row, as the
+    // level-up box shows it), received from the mail box.
     [SkippableFact]
-    public void J18_ALevelReachedByAMatchMailsItsGift()
+    public void J18_ARoomEnteredFromItsInfoDuringATournamentStartsItsMatch()
     {
         LogIn();
         try
@@ -434,7 +436,11 @@ public class ModesTests
             EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
             FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
             MessageBoxUI.main.OnOk();
-            ((EventModeChampionshipRoomScene)scene.sceneMgr.currentObject).subSceneUI.OnClickMatchStart();
+            var roomScene = EnterRoom(scene, 1, 4321);
+            Engine.Frames(3);
+            Assert.InRange(champMgr.roomInfo.roundRemainSec, 15 * 60 - 30, 15 * 60);
+            Assert.True(Array.Find(roomScene.subSceneUI.GetComponentsInChildren<UnityEngine.UI.Button>(true), b => b.name == "button_MatchStart").interactable);
+            roomScene.subSceneUI.OnClickMatchStart();
             FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
             ((EventModeChampionshipMatchStartScene)scene.sceneMgr.currentObject).subSceneUI.GetComponentInChildren<MatchStartUI>(true).OnMatchStart();
             FramesUntil(() => AppScene.scene is GamePlayScene);
