@@ -402,6 +402,60 @@ public class SeasonSceneTests
         }
     }
 
+    // J12: the season's end pays its rewards: the last game's end gives the club's place in the standings (the
+    // pennant race's rank, by which the end box finds its reward), and the reward's request pays the account
+    // what the end box shows (the place's reward and the club's award players').
+    [SkippableFact]
+    public void J12_ASeasonsEndPaysTheRewardItsEndBoxShows()
+    {
+        var game = MyClubTests.LoggedIn(true);
+        var seasons = Seasons(game);
+        var account = game.state.accounts[0];
+        try
+        {
+            // An earlier login's rounds 1, 3 and 4 (the club's games, the home side scoring 3 in the 1st).
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+            for (int i = 0; i < 3; i++)
+            {
+                MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
+                MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
+                MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
+            }
+            // Round 5, a break day, passes at its start; round 6's game, in highlight, goes to the pennant race's result.
+            dynamic scene = MyClubTests.ClubScene("MainMenu");
+            var season = Singleton<MyClubManager>.Inst.season;
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
+            scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
+            var select = MainUI.GetUI<MyClubSeasonMatchSelectBoxUI>(UI.MyClubSeasonMatchSelectBoxUI);
+            select.OnClick_Highlight();
+            select.OnClickOK();
+            select.OnClickOK();
+            FramesUntil(() => TestWorld.ShortGame() && AppScene.scene is MyClubScene club && null != club.sceneMgr && club.sceneMgr.currentScene.ToString() == "SeasonMatchResult", "the last result");
+            scene = AppScene.scene;
+            scene.sceneMgr.currentObject.subSceneUI.OnClickOk();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the pennant race's result");
+            Assert.Equal(SeriesType.PennantResult, season.scheduleMgr.seriesType);
+            Assert.True(season.scheduleMgr.scheduleInfo.pennatRaceRank > 0);
+            long gold = account.gold;
+            ((System.Action)scene.sceneMgr.currentObject.subSceneUI.onResultNext)();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonSeriesResult", "the series result page");
+            scene.sceneMgr.currentObject.subSceneUI.OnClickNextSeries();
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonResult", "the season's result");
+            var box = MainUI.GetUI<MyClubSeasonEndResultBoxUI>(UI.MyClubSeasonEndResultBoxUI);
+            var total = (UnityEngine.UI.Text)typeof(MyClubSeasonEndResultBoxUI).GetField("text_TotalReward", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+            Assert.True(account.gold > gold);
+            Assert.Equal(Items.Utility.GetItemNameWithCount(ItemTBL.goldTID, account.gold - gold), total.text);
+        }
+        finally
+        {
+            seasons.Remove(account.id);
+            game.Stop();
+        }
+    }
+
     // The plays on a game's record page (inning, half, player, what he did), and both sides' batters' at-bats.
     static string[] Plays(Match.GameManager gm) => Enumerable.Range(0, gm.gameSituation.count).Select(i => gm.gameSituation[i])
         .Select(p => $"{p.inning} {p.inningType} {p.cardTID} {p.situation}").Concat(new[] { gm.awayTeam, gm.homeTeam }

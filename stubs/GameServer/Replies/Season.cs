@@ -60,7 +60,8 @@ namespace GameServer
             else
                 b.U8(season.level).U8(season.series).I32(season.teamTID);
             b.U8(season?.round ?? 0).U8(0).U8(0)                                       // round, series wins
-                .U8(season?.play != null ? 1 : 0).U8(0).U8(0).U8(0).U8(0).U8(0);        // the club's game in play, scores, game counts
+                .U8(season?.play != null ? 1 : 0).U8(0)                                 // the club's game in play, no post season
+                .U8(0).U8(season == null ? 0 : Rank(season)).U8(0).U8(0);               // the series' rank (none), the pennant race's, game counts
             s.Send(PROTOCOL_TYPE.A_SEASON_INFO, b);
         }
 
@@ -287,17 +288,33 @@ namespace GameServer
             season.play = null;
             season.games++;
             NextRound(season);
-            // next round, games played, games added, round, series, ranks (none yet), post season, no player exp
+            // next round, games played, games added, round, series, the pennant race's rank and the series' (none), post season, no player exp
             s.Send(PROTOCOL_TYPE.A_SEASON_MATCH_END, new Body().I32((int)ReturnCode.S_SUCCESS)
-                .U8(season.round).U8(season.games).U8(0).U8(season.round).U8(season.series).U8(0).U8(0).U8(0).U8(0));
+                .U8(season.round).U8(season.games).U8(0).U8(season.round).U8(season.series).U8(Rank(season)).U8(0).U8(0).U8(0));
             LobbyReplies.CountGame(s, won);
         }
 
-        /// <summary> The pennant race's reward: the season goes on to its result (the match ends told the client it has no post season). </summary>
+        /// <summary>
+        /// The pennant race's reward, as the series result and the end box show it: the club's award players
+        /// (type, ranking, card, team) their rows of SeasonPlayerReward at the season's level, and the club's
+        /// place its row of SeasonPennantRaceReward, paid to the account; the season goes on to its result (the
+        /// match ends told the client it has no post season).
+        /// </summary>
         [Handles(PROTOCOL_TYPE.R_SEASON_REWARD)]
         static void Reward(Session s, Req req)
         {
-            SeasonOf(s).series = SeasonResult;
+            Season season = SeasonOf(s);
+            var rewards = Tables.Rows("SeasonPennantRaceReward").Where(r => r[0] == season.level && r[1] == Rank(season)).ToList();
+            for (int i = req.Byte(); i > 0; i--)
+            {
+                int type = req.Byte(), ranking = req.Byte(), card = req.I32(), team = req.I32();
+                if (team == season.teamTID)
+                    rewards.AddRange(Tables.Rows("SeasonPlayerReward").Where(r => r[0] == season.level && r[1] == type && r[2] == ranking));
+            }
+            if (season.series == PennantResult)                                         // paid once, as the pennant race's result passes
+                foreach (int[] r in rewards)                                            // each row ends in its item and count
+                    LobbyReplies.Give(s.account, r[r.Length - 2], r[r.Length - 1]);
+            season.series = SeasonResult;
             s.Send(PROTOCOL_TYPE.A_SEASON_REWARD, new Body().I32((int)ReturnCode.S_SUCCESS).U8(SeasonResult));
         }
 
@@ -319,6 +336,10 @@ namespace GameServer
         {
             s.Send(PROTOCOL_TYPE.A_SEASON_DESTROY, new Body().I32(seasons.Remove(s.account.id) ? (int)ReturnCode.S_SUCCESS : Refused));
         }
+
+        /// <summary> The club's place in the season's standings (the teams ahead of it and one), once its pennant race is over (none before). </summary>
+        static int Rank(Season season) =>
+            season.series == PennantRace ? 0 : 1 + season.teams.Values.Count(t => Ahead(t, season.teams[season.teamTID]));
 
         static float WinRate(int[] wdl) => wdl[0] + wdl[2] == 0 ? 0 : (float)wdl[0] / (wdl[0] + wdl[2]);
 
