@@ -174,6 +174,19 @@ public class SeasonSceneTests
         return scene;
     }
 
+    // The rookie season started with the club's team (101) and its first rounds' games played: each
+    // started, the club at home scoring 3 in the 1st, its end reported (the turn end's other fields zero).
+    static void EarlierRounds(server::GameServer.Server game, int rounds)
+    {
+        MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
+        for (int i = 0; i < rounds; i++)
+        {
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
+            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
+        }
+    }
+
     // The server stand-in's seasons in play, by account.
     static System.Collections.IDictionary Seasons(object game) => (System.Collections.IDictionary)game.GetType().Assembly
         .GetType("GameServer.SeasonReplies").GetField("seasons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
@@ -187,13 +200,8 @@ public class SeasonSceneTests
         var seasons = Seasons(game);
         try
         {
-            // An earlier login's first round: the rookie season started with the club's team (101), its
-            // game (the round's only one) started, the club at home scoring 3 in the 1st, its end reported.
-            // (The turn end reports no records, runners or plays: its other fields are zero.)
-            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
-            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
-            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
-            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
+            // An earlier login's first round (its game the round's only one).
+            EarlierRounds(game, 1);
 
             dynamic scene = MyClubTests.ClubScene("MainMenu");
             var season = Singleton<MyClubManager>.Inst.season;
@@ -414,13 +422,7 @@ public class SeasonSceneTests
         try
         {
             // An earlier login's rounds 1, 3 and 4 (the club's games, the home side scoring 3 in the 1st).
-            MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_START, w => { w.Write((byte)0); w.Write((byte)1); w.Write(101); });
-            for (int i = 0; i < 3; i++)
-            {
-                MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_START, w => { w.Write((byte)0); w.Write(0); });
-                MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, w => { w.Write((byte)1); w.Write((byte)1); w.Write((short)3); w.Write(new byte[54]); });
-                MyClubTests.Send(game, server::Net.PROTOCOL_TYPE.R_SEASON_MATCH_END, w => { w.Write(0); w.Write((byte)0); });
-            }
+            EarlierRounds(game, 3);
             // Round 5, a break day, passes at its start; round 6's game, in highlight, goes to the pennant race's result.
             dynamic scene = MyClubTests.ClubScene("MainMenu");
             var season = Singleton<MyClubManager>.Inst.season;
