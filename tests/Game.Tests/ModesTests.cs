@@ -312,6 +312,17 @@ public class ModesTests
         return (EventModeChampionshipRoomScene)scene.sceneMgr.currentObject;
     }
 
+    /// <summary> The event mode opened and RivalCup joined, as its room's join does (its tournament, the final, started); the scene. </summary>
+    static EventModeScene JoinRivalCup()
+    {
+        Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
+        EventModeScene scene = (EventModeScene)AppScene.scene;
+        EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
+        FramesUntil(() => Singleton<EventModeManager>.Inst.champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
+        MessageBoxUI.main.OnOk();
+        return scene;
+    }
+
     // J18: RivalCup entered before joining: its lineup box has the club's team; with a room of my
     // own open on the championship server, RivalCup entered then is the room shown.
     [SkippableFact]
@@ -376,12 +387,8 @@ public class ModesTests
         LogIn();
         try
         {
-            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
-            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventModeScene scene = JoinRivalCup();
             EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
-            EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
-            FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
-            MessageBoxUI.main.OnOk();
             ((EventModeChampionshipRoomScene)scene.sceneMgr.currentObject).subSceneUI.OnClickMatchStart();
             FramesUntil(() => scene.sceneMgr.currentScene == EventModeSubScene.Type.ChampCustomMatchStart);
             Server.Account me = game.state.accounts[0], rival = game.state.accounts.First(a => a.name == "Rival");
@@ -430,12 +437,8 @@ public class ModesTests
         {
             Server.Account me = game.state.accounts[0];
             me.exp = UserLevelTBL.GetDataByLevel(5).accExp - 1;       // one short of level 6
-            Open(SceneType.EventModeScene, typeof(EventModeScene), 1);
-            EventModeScene scene = (EventModeScene)AppScene.scene;
+            EventModeScene scene = JoinRivalCup();
             EventMode.ChampionshipManager champMgr = Singleton<EventModeManager>.Inst.champMgr;
-            EnterRoom(scene, 1, 4321).subSceneUI.OnClickJoinRoom();
-            FramesUntil(() => champMgr.isPlaying && !Packet.IsLock(PROTOCOL_TYPE.R_CHAMP_USER_MYCLUB_INFO));
-            MessageBoxUI.main.OnOk();
             var roomScene = EnterRoom(scene, 1, 4321);
             Engine.Frames(3);
             Assert.InRange(champMgr.roomInfo.roundRemainSec, 15 * 60 - 30, 15 * 60);
