@@ -304,7 +304,8 @@ namespace GameServer
         static void Reward(Session s, Req req)
         {
             Season season = SeasonOf(s);
-            var rewards = Tables.Rows("SeasonPennantRaceReward").Where(r => r[0] == season.level && r[1] == Rank(season)).ToList();
+            int rank = Rank(season);
+            var rewards = Tables.Rows("SeasonPennantRaceReward").Where(r => r[0] == season.level && r[1] == rank).ToList();
             for (int i = req.Byte(); i > 0; i--)
             {
                 int type = req.Byte(), ranking = req.Byte(), card = req.I32(), team = req.I32();
