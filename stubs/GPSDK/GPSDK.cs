@@ -1,6 +1,6 @@
 // Stand-in for the publisher's sign-in SDK (GPSDK, GPListener, GPUser, GPPlatform in
 // Gong.Platform). The sign-in services are not rebuilt: every sign-in succeeds at once as this
-// machine's own account (its user key is made once and kept in PlayerPrefs), and the SDK's answers
+// machine's own account (its user key is made once and kept in PlayerPrefs, with its push consents), and the SDK's answers
 // come through the GPListener callbacks on the next frame, as from a real SDK.
 using System;
 using System.Collections.Generic;
@@ -70,7 +70,8 @@ namespace Gong.Platform
                     key = Guid.NewGuid().ToString("N");
                     PlayerPrefs.SetString("GPSDK.platformUID", key);
                 }
-                user = new GPUser { platformUID = key, uid = key };
+                user = new GPUser { platformUID = key, uid = key, isAgreedPush = PlayerPrefs.GetInt("GPSDK.isAgreedPush", 1) == 1,
+                                    isAgreedNightPush = PlayerPrefs.GetInt("GPSDK.isAgreedNightPush", 0) == 1 };
             }
             return user;
         }
@@ -113,8 +114,8 @@ namespace Gong.Platform
 
         public static void GetAccountLinkStatus() => SdkRunner.Post(() => GPListener.onFinishedGetAccountLinkStatus?.Invoke());
 
-        public static void AgreePushNotification(bool agree) => getUser().isAgreedPush = agree;
-        public static void AgreeNightPushNotification(bool agree) => getUser().isAgreedNightPush = agree;
+        public static void AgreePushNotification(bool agree) => PlayerPrefs.SetInt("GPSDK.isAgreedPush", (getUser().isAgreedPush = agree) ? 1 : 0);
+        public static void AgreeNightPushNotification(bool agree) => PlayerPrefs.SetInt("GPSDK.isAgreedNightPush", (getUser().isAgreedNightPush = agree) ? 1 : 0);
 
         public static void ShowAgreementView(string text) => Debug.Log(text);
 

@@ -69,6 +69,13 @@ namespace GameServer
 
         static int Innings(Room room) => Tables.Rows("ChampionshipInningOption").First(r => r[0] == room.inning)[2];
 
+        /// <summary>The match's first and last innings: its play type's PlayTypeSetting row (code 1, 4 or 9, the innings asked), as the client's net game takes them.</summary>
+        static (int first, int last) Span(NetMatch m)
+        {
+            int[] row = Tables.Rows("PlayTypeSetting").First(r => r[0] == m.innings);
+            return (row[2], row[3]);
+        }
+
         static int TeamTID(Account a) => Tables.Rows("TeamList").First(r => r[1] == MyClubReplies.TeamGroupOf(a))[0];
 
         /// <summary>The match server's requests and notices, read as GProtocol and MatchProtocol write them.</summary>
@@ -144,8 +151,9 @@ namespace GameServer
         /// <summary>The played half-innings' runs (none before the game is played): a count, then inning, half (0 top, 1 bottom) and runs.</summary>
         static Body Halves(Body b, NetMatch m)
         {
+            int first = Span(m).first;
             var halves = m.runs == null ? new List<(int, int, int)>()
-                : m.runs[0].Select((r, i) => (i + 1, 0, r)).Concat(m.runs[1].Select((r, i) => (i + 1, 1, r))).ToList();
+                : m.runs[0].Select((r, i) => (first + i, 0, r)).Concat(m.runs[1].Select((r, i) => (first + i, 1, r))).ToList();
             b.I16(halves.Count);
             foreach (var (inning, half, r) in halves) b.U8(inning).U8(half).I16(r);
             return b;
@@ -154,8 +162,8 @@ namespace GameServer
         /// <summary>E_MATCH_INFO: the board as it stands (the innings' runs once played), with the match's status.</summary>
         static Body Board(NetMatch m, int status)
         {
-            int innings = m.runs == null ? 1 : m.runs[0].Count;
-            bool bottom = m.runs != null && m.runs[1].Count == innings;
+            int played = m.runs == null ? 0 : m.runs[0].Count, innings = Span(m).first + System.Math.Max(played, 1) - 1;
+            bool bottom = m.runs != null && m.runs[1].Count == played;
             Body b = new Body().U8(0).U8(status).I32(0).I32(0).U8(0).U8(0)     // playing, pitch counts, batting orders
                 .U8(bottom ? 1 : 0).U8(innings).U8(m.runs == null ? 0 : 3).U8(0).U8(0);
             Halves(b, m);
@@ -168,8 +176,8 @@ namespace GameServer
         /// The game, played here: each team's nine batters in order against the other's starter; a
         /// plate appearance is a hit when a roll of 200 falls under 50 plus the batter's contact and
         /// impact less the pitcher's command and fastball (half of each), a homerun under an eighth
-        /// of that; a hit moves each runner a base. Extra innings while tied (to 12); no bottom
-        /// half when the home team is ahead in the last.
+        /// of that; a hit moves each runner a base. The play type's innings (Span), a tie after the
+        /// last left as the client's board ends it; no bottom half when the home team is ahead in the last.
         /// </summary>
         static List<int>[] Play(NetMatch m)
         {
@@ -182,8 +190,8 @@ namespace GameServer
             int[] starters = lineups.Select(l => l.First(p => p.position == SP && p.order == 0).card).ToArray();
             var runs = new[] { new List<int>(), new List<int>() };
             int[] next = new int[2];
-            int innings = m.innings;
-            for (int inning = 1; inning <= innings || (runs[0].Sum() == runs[1].Sum() && inning <= 12); inning++)
+            var (first, innings) = Span(m);
+            for (int inning = first; inning <= innings; inning++)
                 for (int side = 0; side < 2; side++)
                 {
                     if (side == 1 && inning >= innings && runs[1].Sum() > runs[0].Sum()) break;
@@ -210,7 +218,8 @@ namespace GameServer
         internal static Body Played(NetMatch m, Account a, bool won)
         {
             var lineup = MyClubReplies.LineupOf(a);
-            Body b = new Body().U8(0).U8(m.runs[0].Count).U8(0).U8(0).U8(m.runs[1].Count == m.runs[0].Count ? 1 : 0).U8(m.runs[0].Count).U8(a == m.away ? 0 : 1);
+            int last = Span(m).first + m.runs[0].Count - 1;
+            Body b = new Body().U8(0).U8(last).U8(0).U8(0).U8(m.runs[1].Count == m.runs[0].Count ? 1 : 0).U8(last).U8(a == m.away ? 0 : 1);
             Halves(b, m);
             foreach (Account t in new[] { m.away, m.home })
             {
