@@ -20,7 +20,7 @@ public class MatchResultChampUI : UIBase
 	public static MatchResultChampUI Open(Match.DataManager dataMgr)
 	{
 		// Apply runs only if the popup could be activated, and the result may be null.
-		MatchResultChampUI ui = MainUI.ActiveUI<MatchResultChampUI>(UI.MatchResultChampUI, new UIResc("Match", string.Empty, "MatchResultChampUI"), 920);
+		MatchResultChampUI ui = MainUI.ActiveUI<MatchResultChampUI>(UI.MatchResultChampUI, new UIResc("Match", string.Empty, "MatchResultChampUI"), 920, true);
 		if (null != ui)
 		{
 			ui.Apply(dataMgr);
