@@ -46,6 +46,8 @@ namespace GameServer
         public string newDeviceID, checkedName;
         /// <summary> Where the requests go when this session's server speaks another protocol (the championship server's). </summary>
         public Action<Session, ushort, Req> protocol;
+        /// <summary> Whether the client has gone. </summary>
+        public bool closed;
 
         readonly Stream stream;
         readonly Framing framing = new Framing();
@@ -131,6 +133,8 @@ namespace GameServer
         public readonly State state;
         public Action<string> log = Console.WriteLine;
         public Action<Session, ushort, Req> protocol;
+        /// <summary> Whether the client has gone. </summary>
+        public bool closed;
         readonly TcpListener listener;
         int nextToken = 1000;
 
@@ -163,7 +167,7 @@ namespace GameServer
                     {
                         try { session.Run(log); }
                         catch (Exception e) when (e is IOException || e is InvalidDataException) { log("connection dropped: " + e.Message); }
-                        finally { client.Close(); }
+                        finally { session.closed = true; client.Close(); }
                     });
                 }
             }

@@ -143,15 +143,16 @@ namespace GameServer
         static int RoundMinutes(Room r) => Tables.Rows("ChampionshipInningOption").First(x => x[0] == r.inning)[3];
 
         /// <summary>
-        /// A room's info and members, to enter it: a secret room's PIN must be the one sent. A room past its waiting
-        /// is entered by its members alone, and an ended one by no one (the client has no visitor's bracket).
+        /// A room's info and members, to enter it: a secret room's PIN must be the one sent. A room whose tournament is on
+        /// is entered by its members on its championship server alone (the client draws a bracket from that server only),
+        /// and an ended one by no one.
         /// </summary>
         [Handles(PROTOCOL_TYPE.R_CHAMP_JOININFO)]
         static void JoinInfo(Session s, Req req)
         {
             Room room = RoomOf(s, req.I32());
             int password = req.I32();
-            if (room == null || room.state == Reward || room.state != Wait && room.members.All(m => m.account != s.account)) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
+            if (room == null || room.state == Reward || room.state != Wait && !room.members.Any(m => m.account == s.account && m.session?.closed == false)) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
             if (room.password > 0 && password != room.password) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32(Refused)); return; }
             entered[s.account] = room;
             Body body = Write(Ok(), room).U8(room.members.Count);
