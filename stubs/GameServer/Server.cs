@@ -133,8 +133,6 @@ namespace GameServer
         public readonly State state;
         public Action<string> log = Console.WriteLine;
         public Action<Session, ushort, Req> protocol;
-        /// <summary> Whether the client has gone. </summary>
-        public bool closed;
         readonly TcpListener listener;
         int nextToken = 1000;
 
