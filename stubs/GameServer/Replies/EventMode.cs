@@ -83,6 +83,7 @@ namespace GameServer
             room.password = secret ? password : 0;
             room.inning = req.I32(); room.entry = req.I32(); room.cost = req.I32(); room.playerType = req.I32();
             room.manager = s.account;
+            if (InRoom(s) != null) { s.Send(PROTOCOL_TYPE.A_CHAMP_CREATE, new Body().I32((int)ReturnCode.S_CHAMP_WRONG_CHAMP_STATE)); return; }
             if (!Pay(s.account, room)) { s.Send(PROTOCOL_TYPE.A_CHAMP_CREATE, new Body().I32(Refused)); return; }
             List<Room> list = RoomsOf(s.state);
             room.id = list.Max(r => r.id) + 1;
@@ -169,15 +170,19 @@ namespace GameServer
                 : Ok().I32(room.id).U8(room.password > 0 ? 1 : 0));
         }
 
-        /// <summary>The account becomes a member of a waiting room with a free seat, paying its fee.</summary>
+        /// <summary>
+        /// The account becomes a member of a waiting room with a free seat, paying its fee (a member joins again, without one);
+        /// not while its championship connection is in another room.
+        /// </summary>
         [Handles(PROTOCOL_TYPE.R_CHAMP_JOIN)]
         static void Join(Session s, Req req)
         {
             Room room = RoomOf(s, req.I32());
+            bool member = room != null && room.members.Any(m => m.account == s.account);
             int code = room == null ? (int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG
-                : room.state != Wait ? (int)ReturnCode.S_CHAMP_WRONG_CHAMP_STATE
-                : room.members.Count >= room.Entry[2] ? (int)ReturnCode.ChmpFull : 0;
-            if (code == 0 && room.members.All(m => m.account != s.account))
+                : room.state != Wait || (InRoom(s) ?? room) != room ? (int)ReturnCode.S_CHAMP_WRONG_CHAMP_STATE
+                : !member && room.members.Count >= room.Entry[2] ? (int)ReturnCode.ChmpFull : 0;
+            if (code == 0 && !member)
             {
                 if (!Pay(s.account, room)) code = Refused;
                 else AddMember(room, s.account);
@@ -185,6 +190,10 @@ namespace GameServer
             if (code != 0) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOIN, new Body().I32(code)); return; }
             s.Send(PROTOCOL_TYPE.A_CHAMP_JOIN, Ok().I32(room.id).I32(room.entry).I32(room.cost).I64(s.account.gold).I64(s.account.cash));
         }
+
+        /// <summary>The room, its tournament not ended, that the account's championship connection is in (null when none).</summary>
+        static Room InRoom(Session s) =>
+            RoomsOf(s.state).FirstOrDefault(r => r.state != Reward && r.members.Any(m => m.account == s.account && m.session?.closed == false));
 
         /// <summary>A new member of the room: the members on the championship server are told (E_CHAMP_JOIN, its member info).</summary>
         static Member AddMember(Room room, Account a)
@@ -298,8 +307,9 @@ namespace GameServer
                             StartTournament(room);
                     }
                     return;
-                // The owner's forced start (test 2).
+                // The owner's forced start (test 2); a connection in no room (the start sent before its join) has none to start.
                 case PROTOCOL_TYPE_CHX.R_CHAMP_TEST:
+                    if (room == null) { Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
                     if (req.Byte() != 2) { Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok()); return; }
                     Send(s, PROTOCOL_TYPE_CHX.A_CHAMP_TEST, Ok());
                     StartTournament(room);
