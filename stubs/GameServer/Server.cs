@@ -56,8 +56,10 @@ namespace GameServer
 
         public void Send(PROTOCOL_TYPE type, Body body) => Send((ushort)type, body.ToArray());
 
+        /// <summary> Sends a packet to the client; to a client that has gone, nothing. </summary>
         public void Send(ushort type, byte[] body)
         {
+            if (closed) return;
             byte[] packet = framing.Frame(type, body);
             stream.Write(packet, 0, packet.Length);
         }
