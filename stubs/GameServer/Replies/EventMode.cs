@@ -153,7 +153,7 @@ namespace GameServer
         {
             Room room = RoomOf(s, req.I32());
             int password = req.I32();
-            if (room == null || room.state == Reward || room.state != Wait && !room.members.Any(m => m.account == s.account && m.session?.closed == false)) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
+            if (room == null || room.state == Reward || room.state != Wait && InRoom(s) != room) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32((int)ReturnCode.S_CHAMP_NOT_BUILD_IN_CONFIG)); return; }
             if (room.password > 0 && password != room.password) { s.Send(PROTOCOL_TYPE.A_CHAMP_JOININFO, new Body().I32(Refused)); return; }
             entered[s.account] = room;
             Body body = Write(Ok(), room).U8(room.members.Count);
