@@ -110,7 +110,7 @@ public class AISituationTBL : Singleton<AISituationTBL>, ITable
             // both ends, e.g. min 1 and max 3 accept 1, 2 and 3.
             if ((data.scoreUnitMin == -1 && data.scoreUnitMax == -1) ||(data.scoreUnitMin <= scoreUnit && scoreUnit <= data.scoreUnitMax))
             {
-                if (data.runnerState == baseState || data.runnerState == baseState)
+                if (data.runnerState == BaseRunnerState.Any || data.runnerState == baseState)
                 {
                     if (data.scoreType == ScoreType.Any || (int)data.scoreType == scoreType)
                     {
