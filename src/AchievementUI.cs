@@ -217,9 +217,9 @@ public class AchievementUI : MissionUI
 	public void ApplyRootPageButtons()
 	{
 		// With rootDisplayCount 4, index 3 is on the first page, so Prev is disabled; Next is
-		// disabled once the index reaches the start of the last page's span.
+		// disabled when the index is on the last page.
 		bool flag = this.rootIndex < this.rootDisplayCount;
-		bool flag2 = this.rootIndex >= this.achievement.lstRoot.Count - this.rootDisplayCount;
+		bool flag2 = (this.rootIndex / this.rootDisplayCount + 1) * this.rootDisplayCount >= this.achievement.lstRoot.Count;
 		UIUtil.SetButtonEnabled(this.button_RootPagePrev, !flag);
 		UIUtil.SetButtonEnabled(this.button_RootPageNext, !flag2);
 	}
@@ -476,7 +476,7 @@ public class AchievementUI : MissionUI
 		this.rootIndex = num;
 		this.branchIndex = num2;
 		this.itemIndex = num3;
-		this.updateOption = AchievementUI.ScrollUpdateOption.Focusing;
+		this.updateOption = AchievementUI.ScrollUpdateOption.LockScrollPosition | AchievementUI.ScrollUpdateOption.Focusing;
 	}
 
 	/// <summary>
