@@ -87,7 +87,7 @@ public class AIPlayerChangeConstTBL : Singleton<AIPlayerChangeConstTBL>, ITable
             data.hits = int.Parse(split[cell++]);
             data.homerun = int.Parse(split[cell++]);
             data.BSD = int.Parse(split[cell++]);
-            data.stamina = float.Parse(split[cell++]);
+            data.stamina = float.Parse(split[cell++], System.Globalization.CultureInfo.InvariantCulture);
             data.inningRuns = int.Parse(split[cell++]);
             data.runs = int.Parse(split[cell++]);
             data.outs = int.Parse(split[cell++]);

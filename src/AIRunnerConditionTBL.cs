@@ -56,8 +56,8 @@ public class AIRunnerConditionTBL : Singleton<AIRunnerConditionTBL>, ITable
             data.runnerSpeedMin = int.Parse(split[cell++]);
             data.runnerSpeedMax = int.Parse(split[cell++]);
             data.stealChance = int.Parse(split[cell++]);
-            data.stealTryMin = float.Parse(split[cell++]);
-            data.stealTryMax = float.Parse(split[cell++]);
+            data.stealTryMin = float.Parse(split[cell++], System.Globalization.CultureInfo.InvariantCulture);
+            data.stealTryMax = float.Parse(split[cell++], System.Globalization.CultureInfo.InvariantCulture);
             data.situationID = int.Parse(split[cell++]);
 
             listData.Add(data);

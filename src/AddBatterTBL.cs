@@ -39,7 +39,7 @@ public class AddBatterTBL : Singleton<AddBatterTBL>, ITable
         {
             // Only the first cell of each row is read. float.Parse throws on a cell it cannot
             // parse, which aborts the load before Close runs.
-            data.Add(float.Parse(split[0]));
+            data.Add(float.Parse(split[0], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         reader.Close();

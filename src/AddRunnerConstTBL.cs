@@ -37,7 +37,7 @@ public class AddRunnerConstTBL : Singleton<AddRunnerConstTBL>, ITable
         string[] split;
         while (reader.ReadLine(out split))
         {
-            data.Add(float.Parse(split[0]));
+            data.Add(float.Parse(split[0], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         reader.Close();

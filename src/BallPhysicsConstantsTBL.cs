@@ -39,7 +39,7 @@ public class BallPhysicsConstantsTBL : Singleton<BallPhysicsConstantsTBL>, ITabl
 		// value that reads it.
 		while (tblReader.ReadLine(out arrayString))
 		{
-			AddData(index, float.Parse(arrayString[0]));
+			AddData(index, float.Parse(arrayString[0], System.Globalization.CultureInfo.InvariantCulture));
 			index++;
 		}
 		

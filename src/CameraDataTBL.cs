@@ -59,15 +59,15 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 			data.action      = (CameraActionType)System.Enum.Parse(typeof(CameraActionType), arrayString[index++]);
 			data.type        = (CameraType)System.Enum.Parse(typeof(CameraType)  , arrayString[index++]);
 			data.level       = (CameraLevel)System.Enum.Parse(typeof(CameraLevel), arrayString[index++]);
-			data.position.x  = float.Parse(arrayString[index++]);
-			data.position.y  = float.Parse(arrayString[index++]);
-			data.position.z  = float.Parse(arrayString[index++]);
-			data.rotation.x  = float.Parse(arrayString[index++]);
-			data.rotation.y  = float.Parse(arrayString[index++]);
-			data.rotation.z  = float.Parse(arrayString[index++]);
-			data.fov         = float.Parse(arrayString[index++]);
-			data.near        = float.Parse(arrayString[index++]);
-			data.far         = float.Parse(arrayString[index++]);
+			data.position.x  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.position.y  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.position.z  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.rotation.x  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.rotation.y  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.rotation.z  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.fov         = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.near        = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.far         = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.activeName  = bool.Parse(arrayString[index++]);
 			data.activeCatcherArm = bool.Parse(arrayString[index++]);
 			data.animationClip    = arrayString[index++];
@@ -76,14 +76,14 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 			{
 				data.animationClip = null;
 			}
-			data.offset.x         = float.Parse(arrayString[index++]);
-			data.offset.y         = float.Parse(arrayString[index++]);
-			data.offset.z         = float.Parse(arrayString[index++]);
-			data.damping		  = float.Parse(arrayString[index++]);
+			data.offset.x         = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.offset.y         = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.offset.z         = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.damping		  = float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
 			// 버전 이상에서만 로드 하지않아도 됨
 			if (index < arrayString.Length)
 			{
-				data.shadowDistance		= float.Parse(arrayString[index++]);
+				data.shadowDistance		= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			
 			lstData.Add(data);

@@ -38,18 +38,18 @@ public class DHitCatchMotionInfoTBL : Singleton<DHitCatchMotionInfoTBL>,ITable
 			int key = int.Parse( index[0] );
 			item.ParameterValue = key;
 			item.MotionName = index[1];
-			item.MotionTime = float.Parse( index[2] );
-			item.DelayTime = float.Parse( index[3] );
-			item.CommonEndMotionTime = float.Parse( index[4] );
+			item.MotionTime = float.Parse( index[2] , System.Globalization.CultureInfo.InvariantCulture);
+			item.DelayTime = float.Parse( index[3] , System.Globalization.CultureInfo.InvariantCulture);
+			item.CommonEndMotionTime = float.Parse( index[4] , System.Globalization.CultureInfo.InvariantCulture);
 			item.HasEndMotion = int.Parse( index[5] );
 			item.MoveType = int.Parse( index[6] );
 			item.RunMotion = int.Parse( index[7] );
 			item.RotateType = int.Parse( index[8] );
-			item.ActStartPosAdjustX = float.Parse( index[9] );
-			item.ActStartPosAdjustZ = float.Parse( index[10] );
-			item.CatchPosAdjustX = float.Parse( index[11] );
-			item.CatchPosAdjustZ = float.Parse( index[12] );
-			item.ActStartAdjustDist = float.Parse( index[13] );
+			item.ActStartPosAdjustX = float.Parse( index[9] , System.Globalization.CultureInfo.InvariantCulture);
+			item.ActStartPosAdjustZ = float.Parse( index[10] , System.Globalization.CultureInfo.InvariantCulture);
+			item.CatchPosAdjustX = float.Parse( index[11] , System.Globalization.CultureInfo.InvariantCulture);
+			item.CatchPosAdjustZ = float.Parse( index[12] , System.Globalization.CultureInfo.InvariantCulture);
+			item.ActStartAdjustDist = float.Parse( index[13] , System.Globalization.CultureInfo.InvariantCulture);
 			item.DelayRotateType = int.Parse(index[14]);
 			// Dictionary.Add throws on a repeated key, so a duplicate first column stops the whole
 			// load.

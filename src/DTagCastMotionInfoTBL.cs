@@ -36,8 +36,8 @@ public class DTagCastMotionInfoTBL : Singleton<DTagCastMotionInfoTBL>,ITable
 			int key = int.Parse( index[0] );
 			item.ParameterValue = key;
 			item.MotionName = index[1];
-			item.MotionTime = float.Parse( index[2] );
-			item.DelayTime = float.Parse( index[3] );
+			item.MotionTime = float.Parse( index[2] , System.Globalization.CultureInfo.InvariantCulture);
+			item.DelayTime = float.Parse( index[3] , System.Globalization.CultureInfo.InvariantCulture);
 			lstData.Add(key, item);
 		}
 		

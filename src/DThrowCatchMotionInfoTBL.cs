@@ -36,16 +36,16 @@ public class DThrowCatchMotionInfoTBL : Singleton<DThrowCatchMotionInfoTBL>,ITab
 			int key = int.Parse( index[0] );
 			item.ParameterValue = key;
 			item.MotionName = index[1];
-			item.MotionTime = float.Parse( index[2] );
-			item.DelayTime = float.Parse( index[3] );
+			item.MotionTime = float.Parse( index[2] , System.Globalization.CultureInfo.InvariantCulture);
+			item.DelayTime = float.Parse( index[3] , System.Globalization.CultureInfo.InvariantCulture);
 			// Any value other than 1, including 2, reads as false.
 			item.OriginalDelayMotion = int.Parse( index[4] ) == 1;
 			item.OriginalEndMotion = int.Parse( index[5] ) == 1;
 			item.AttachToHand = int.Parse( index[6] ) == 1;
 			item.CatchPosAdjust = int.Parse( index[7] ) == 1;
-			item.XAdjust = float.Parse( index[8] );
-			item.YAdjust = float.Parse( index[9] );
-			item.ZAdjust = float.Parse( index[10] );
+			item.XAdjust = float.Parse( index[8] , System.Globalization.CultureInfo.InvariantCulture);
+			item.YAdjust = float.Parse( index[9] , System.Globalization.CultureInfo.InvariantCulture);
+			item.ZAdjust = float.Parse( index[10] , System.Globalization.CultureInfo.InvariantCulture);
 			item.AdjustCalcType = int.Parse( index[11] );
 			lstData.Add(key, item);
 		}

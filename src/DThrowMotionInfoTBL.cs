@@ -48,9 +48,9 @@ public class DThrowMotionInfoTBL : Singleton<DThrowMotionInfoTBL>, ITable
             int i = 0;
             data.ParameterValue = int.Parse(line[i++]);
             data.MotionName = line[i++];
-            data.MotionTime = float.Parse(line[i++]);
-            data.DelayTime = float.Parse(line[i++]);
-            data.BeforeDelay = float.Parse(line[i++]);
+            data.MotionTime = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.DelayTime = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.BeforeDelay = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
             data.AttachToHand = 1 == int.Parse(line[i++]);
             data.RotateType = int.Parse(line[i++]);
             dicData.Add(data.ParameterValue, data);

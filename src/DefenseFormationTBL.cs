@@ -77,20 +77,20 @@ public class DefenseFormationTBL : Singleton<DefenseFormationTBL>, ITable
 			// That makes 18 columns, so orderNo sits at column 23.
 			for (int i = 0; i < 9; ++i)
 			{
-				posX	= float.Parse(arrayString[index++]);
-				posZ	= float.Parse(arrayString[index++]);
+				posX	= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+				posZ	= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 				data.position[i]		= new Vector3(posX, 0.0f, posZ);
 			}
 
 			data.orderNo		= int.Parse(arrayString[index++]);
 			data.runner1B		= int.Parse(arrayString[index++]);
-			posX				= float.Parse(arrayString[index++]);
-			posZ				= float.Parse(arrayString[index++]);
+			posX				= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			posZ				= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.positionFB	 = new Vector3(posX, 0.0f, posZ);
 			data.runner3B		= int.Parse(arrayString[index++]);
-			posX				= float.Parse(arrayString[index++]);
-			posZ				= float.Parse(arrayString[index++]);
+			posX				= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
+			posZ				= float.Parse(arrayString[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.positionTB	 = new Vector3(posX, 0.0f, posZ);
 
 			lstData.Add(data);

@@ -36,7 +36,7 @@ public class GameConfigTBL : Singleton<GameConfigTBL>, ITable
         {
             float[] values = new float[(int)Match.GameLevel.Max];
             for (int i = 0; i < values.Length; i++)
-                values[i] = float.Parse(line[i + 1]);
+                values[i] = float.Parse(line[i + 1], System.Globalization.CultureInfo.InvariantCulture);
             data[(GameConfigType)System.Enum.Parse(typeof(GameConfigType), line[0])] = values;
         }
 

@@ -33,7 +33,7 @@ public class GameSpeedTBL : Singleton<GameSpeedTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(GameSpeedType)System.Enum.Parse(typeof(GameSpeedType), line[0])] = float.Parse(line[1]);
+            data[(GameSpeedType)System.Enum.Parse(typeof(GameSpeedType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

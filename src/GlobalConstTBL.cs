@@ -36,7 +36,7 @@ public class GlobalConstTBL : Singleton<GlobalConstTBL>, ITable
         {
             float[] values = new float[(int)Match.GameLevel.Max];
             for (int i = 0; i < values.Length; i++)
-                values[i] = float.Parse(line[i + 1]);
+                values[i] = float.Parse(line[i + 1], System.Globalization.CultureInfo.InvariantCulture);
             data[(GlobalConstType)System.Enum.Parse(typeof(GlobalConstType), line[0])] = values;
         }
 

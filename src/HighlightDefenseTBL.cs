@@ -47,12 +47,12 @@ public class HighlightDefenseTBL : Singleton<HighlightDefenseTBL>, ITable
             HighlightDefenseData data = new HighlightDefenseData();
             int i = 0;
             data.TID = int.Parse(line[i++]);
-            data.HitForceMin = float.Parse(line[i++]);
-            data.HitForceMax = float.Parse(line[i++]);
-            data.LRValueMin = float.Parse(line[i++]);
-            data.LRValueMax = float.Parse(line[i++]);
-            data.LHValueMin = float.Parse(line[i++]);
-            data.LHValueMax = float.Parse(line[i++]);
+            data.HitForceMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.HitForceMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.LRValueMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.LRValueMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.LHValueMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.LHValueMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
             lstData.Add(data);
         }
 

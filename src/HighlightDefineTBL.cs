@@ -33,7 +33,7 @@ public class HighlightDefineTBL : Singleton<HighlightDefineTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(HighlightDefineType)System.Enum.Parse(typeof(HighlightDefineType), line[0])] = float.Parse(line[1]);
+            data[(HighlightDefineType)System.Enum.Parse(typeof(HighlightDefineType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

@@ -33,7 +33,7 @@ public class HighlightHomerunDefineTBL : Singleton<HighlightHomerunDefineTBL>, I
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(HighlightHomerunDefineType)System.Enum.Parse(typeof(HighlightHomerunDefineType), line[0])] = float.Parse(line[1]);
+            data[(HighlightHomerunDefineType)System.Enum.Parse(typeof(HighlightHomerunDefineType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

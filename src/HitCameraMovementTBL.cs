@@ -33,7 +33,7 @@ public class HitCameraMovementTBL : Singleton<HitCameraMovementTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(HitCameraMovementDataType)System.Enum.Parse(typeof(HitCameraMovementDataType), line[0])] = float.Parse(line[1]);
+            data[(HitCameraMovementDataType)System.Enum.Parse(typeof(HitCameraMovementDataType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

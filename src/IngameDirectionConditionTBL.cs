@@ -70,7 +70,7 @@ public class IngameDirectionConditionTBL : Singleton<IngameDirectionConditionTBL
             }
             data.directionLink = int.Parse(line[i++]);
             data.probability = int.Parse(line[i++]);
-            data.directionTime = float.Parse(line[i++]);
+            data.directionTime = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
             data.camTarget = int.Parse(line[i++]);
             data.camType = line[i++];
             data.motionPlayer = int.Parse(line[i++]);

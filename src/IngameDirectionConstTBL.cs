@@ -32,7 +32,7 @@ public class IngameDirectionConstTBL : Singleton<IngameDirectionConstTBL>, ITabl
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(eIngameDirectionConst)System.Enum.Parse(typeof(eIngameDirectionConst), line[0])] = float.Parse(line[1]);
+            data[(eIngameDirectionConst)System.Enum.Parse(typeof(eIngameDirectionConst), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

@@ -33,7 +33,7 @@ public class IngameDirectionInfoTBL : Singleton<IngameDirectionInfoTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(IngameDirectionInfo)System.Enum.Parse(typeof(IngameDirectionInfo), line[0])] = new float[] { float.Parse(line[1]), float.Parse(line[2]) };
+            data[(IngameDirectionInfo)System.Enum.Parse(typeof(IngameDirectionInfo), line[0])] = new float[] { float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[2], System.Globalization.CultureInfo.InvariantCulture) };
         }
 
         reader.Close();

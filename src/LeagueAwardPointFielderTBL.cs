@@ -84,8 +84,8 @@ public class LeagueAwardPointFielderTBL : Singleton<LeagueAwardPointFielderTBL>,
             FloatRecordPoint avgPoint = new FloatRecordPoint();
             // AVG bounds are parsed as float, so the decimal format depends on the current
             // culture.
-            avgPoint.minValue = float.Parse(each[index++]); 
-            avgPoint.maxValue = float.Parse(each[index++]);
+            avgPoint.minValue = float.Parse(each[index++], System.Globalization.CultureInfo.InvariantCulture); 
+            avgPoint.maxValue = float.Parse(each[index++], System.Globalization.CultureInfo.InvariantCulture);
             avgPoint.point = int.Parse(each[index++]);
             lstAVGPoint.Add(avgPoint);
 

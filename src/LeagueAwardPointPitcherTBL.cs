@@ -56,8 +56,8 @@ public class LeagueAwardPointPitcherTBL
 			int it = 0;
 
 			var erapoint = new FloatRecordPoint();
-			erapoint.minValue = float.Parse(line[it++]);
-			erapoint.maxValue = float.Parse(line[it++]);
+			erapoint.minValue = float.Parse(line[it++], System.Globalization.CultureInfo.InvariantCulture);
+			erapoint.maxValue = float.Parse(line[it++], System.Globalization.CultureInfo.InvariantCulture);
 			erapoint.point = int.Parse(line[it++]);
 			lstERAPoint.Add(erapoint);
 
@@ -80,8 +80,8 @@ public class LeagueAwardPointPitcherTBL
 			lstSOPoint.Add(sopoint);
 
 			var whippoint = new FloatRecordPoint();
-			whippoint.minValue = float.Parse(line[it++]);
-			whippoint.maxValue = float.Parse(line[it++]);
+			whippoint.minValue = float.Parse(line[it++], System.Globalization.CultureInfo.InvariantCulture);
+			whippoint.maxValue = float.Parse(line[it++], System.Globalization.CultureInfo.InvariantCulture);
 			whippoint.point = int.Parse(line[it++]);
 			lstWHIPPoint.Add(whippoint);
 		}

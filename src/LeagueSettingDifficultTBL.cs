@@ -68,7 +68,7 @@ public class LeagueSettingDifficultTBL : Singleton<LeagueSettingDifficultTBL>, I
 			}
 			data.gameCount = int.Parse(strArray[index++]);
 			data.gameCountString = strArray[index++];
-			data.rewardRate = double.Parse(strArray[index++]);
+			data.rewardRate = double.Parse(strArray[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.openTerms = int.Parse(strArray[index++]);
 			data.openTermsStringID = int.Parse(strArray[index++]);
 			data.openTermsValue = int.Parse(strArray[index++]);

@@ -67,7 +67,7 @@ public class MotionPitchPointTBL : Singleton<MotionPitchPointTBL>, ITable
     {
         string[] line;
         reader.ReadLine(out line);
-        return float.Parse(line[0]);
+        return float.Parse(line[0], System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static MotionPitchPointData GetData(string name)

@@ -111,7 +111,7 @@ public class PartsMaterialTBL : Singleton<PartsMaterialTBL>, ITable
             for (cnt = 0; cnt < shaderColCash.Length; ++cnt)
                 shaderColCash[cnt] = int.Parse(line[i++]);
             for (cnt = 0; cnt < shaderValCash.Length; ++cnt)
-                shaderValCash[cnt] = float.Parse(line[i++]);
+                shaderValCash[cnt] = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
 
             // The empty string, 0 and 0f passed here are the fill values the converter is given
             // for the target arrays.

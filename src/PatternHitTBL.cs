@@ -85,9 +85,9 @@ public class PatternHitTBL : Singleton<PatternHitTBL>, ITable
 
             // The first column chooses the list by its number, not by a key.
             type = int.Parse(line[j++]);
-            data.degreeY = float.Parse(line[j++]);
-            data.degreeX = float.Parse(line[j++]);
-            data.hitForce = float.Parse(line[j++]);
+            data.degreeY = float.Parse(line[j++], System.Globalization.CultureInfo.InvariantCulture);
+            data.degreeX = float.Parse(line[j++], System.Globalization.CultureInfo.InvariantCulture);
+            data.hitForce = float.Parse(line[j++], System.Globalization.CultureInfo.InvariantCulture);
 
             AddData(type, data);
         }

@@ -70,7 +70,7 @@ public class PlayerBaseRecordTBL : Singleton<PlayerBaseRecordTBL>, ITable
             // The fixed 22 sets how many float columns are read after cardTID.
             data.baseRecord = new float[22];
             for (int j = 0; j < data.baseRecord.Length; ++j)
-                data.baseRecord[j] = float.Parse(line[i++]);
+                data.baseRecord[j] = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
 
             // The duplicate is only logged; the Add that follows still throws on the same key.
             if (this.dicData.ContainsKey(data.cardTID)) Debug.LogFormat("{0} 키 중복!", data.cardTID);

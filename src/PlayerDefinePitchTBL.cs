@@ -86,10 +86,10 @@ public class PlayerDefinePitchTBL : Singleton<PlayerDefinePitchTBL>, ITable
             data.pitchStatSection = new byte[5];
             for (int j = 0; j < 5; ++j)
                 data.pitchStatSection[j] = byte.Parse(line[i++]);
-            data.pitchStartX100 = float.Parse(line[i++]);
-            data.pitchStartX40 = float.Parse(line[i++]);
-            data.pitchStartY100 = float.Parse(line[i++]);
-            data.pitchStartY40 = float.Parse(line[i++]);
+            data.pitchStartX100 = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.pitchStartX40 = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.pitchStartY100 = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.pitchStartY40 = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
 
             // A duplicate TID throws from Add.
             this.dicData.Add(data.TID, data);

@@ -45,7 +45,7 @@ public class PlayerReportPitcherTBL : Singleton<PlayerReportPitcherTBL>, ITable
             data.cardTID = int.Parse(line[i++]);
             data.courseWeight = new float[14];
             for (int k = 0; k < 14; k++)
-                data.courseWeight[k] = float.Parse(line[i++]);
+                data.courseWeight[k] = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
             data.pitchWeight = new int[8];
             for (int k = 0; k < 8; k++)
                 data.pitchWeight[k] = int.Parse(line[i++]);

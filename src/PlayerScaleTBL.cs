@@ -63,9 +63,9 @@ public class PlayerScaleTBL : Singleton<PlayerScaleTBL>, ITable
             {
                 PlayerScaleDataItem item = new PlayerScaleDataItem();
                 item.name = line[i++];
-                item.position = new Vector3(float.Parse(line[i++]), float.Parse(line[i++]), float.Parse(line[i++]));
-                item.rotation = new Vector3(float.Parse(line[i++]), float.Parse(line[i++]), float.Parse(line[i++]));
-                item.scale = new Vector3(float.Parse(line[i++]), float.Parse(line[i++]), float.Parse(line[i++]));
+                item.position = new Vector3(float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture));
+                item.rotation = new Vector3(float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture));
+                item.scale = new Vector3(float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture));
                 data.boneData[k] = item;
             }
             dicData.Add(data.TID, data);

@@ -67,16 +67,16 @@ public class RunPathTBL : Singleton<RunPathTBL>, ITable
             data.type = (runPathType)int.Parse(line[i++]);
             data.stdBase = int.Parse(line[i++]);
             data.sectionStartBase = int.Parse(line[i++]);
-            data.startPos = new Vector3(float.Parse(line[i++]), float.Parse(line[i++]), float.Parse(line[i++]));
-            data.endPos = new Vector3(float.Parse(line[i++]), float.Parse(line[i++]), float.Parse(line[i++]));
-            data.curveAngleMin = float.Parse(line[i++]);
-            data.curveDistMin = float.Parse(line[i++]);
-            data.linearAngleMin = float.Parse(line[i++]);
-            data.linearDistMin = float.Parse(line[i++]);
-            data.curveAngleMax = float.Parse(line[i++]);
-            data.curveDistMax = float.Parse(line[i++]);
-            data.linearAngleMax = float.Parse(line[i++]);
-            data.linearDistMax = float.Parse(line[i++]);
+            data.startPos = new Vector3(float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture));
+            data.endPos = new Vector3(float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture));
+            data.curveAngleMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.curveDistMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.linearAngleMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.linearDistMin = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.curveAngleMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.curveDistMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.linearAngleMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.linearDistMax = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
 
             Dictionary<int, List<RunPathData>> bases;
             if (false == hashData.TryGetValue(data.type, out bases))

@@ -33,7 +33,7 @@ public class RunnerMotionConstTBL : Singleton<RunnerMotionConstTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(RunnerMotionConstType)System.Enum.Parse(typeof(RunnerMotionConstType), line[0])] = float.Parse(line[1]);
+            data[(RunnerMotionConstType)System.Enum.Parse(typeof(RunnerMotionConstType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

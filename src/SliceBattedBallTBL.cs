@@ -33,7 +33,7 @@ public class SliceBattedBallTBL : Singleton<SliceBattedBallTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(SliceBattedBallData)System.Enum.Parse(typeof(SliceBattedBallData), line[0])] = float.Parse(line[1]);
+            data[(SliceBattedBallData)System.Enum.Parse(typeof(SliceBattedBallData), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

@@ -33,7 +33,7 @@ public class SoundGroupTBL : Singleton<SoundGroupTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(SoundGroupType)System.Enum.Parse(typeof(SoundGroupType), line[0])] = float.Parse(line[1]);
+            data[(SoundGroupType)System.Enum.Parse(typeof(SoundGroupType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

@@ -33,7 +33,7 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL>, ITable
         string[] line;
         while (reader.ReadLine(out line))
         {
-            data[(StadiumConfigType)System.Enum.Parse(typeof(StadiumConfigType), line[0])] = float.Parse(line[1]);
+            data[(StadiumConfigType)System.Enum.Parse(typeof(StadiumConfigType), line[0])] = float.Parse(line[1], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         reader.Close();

@@ -65,10 +65,10 @@ public class StadiumTBL : Singleton<StadiumTBL>, ITable
             data.info.name = line[i++];
             data.info.regionName = line[i++];
             data.info.seatCount = int.Parse(line[i++]);
-            data.info.penceL = float.Parse(line[i++]);
-            data.info.penceC = float.Parse(line[i++]);
-            data.info.penceR = float.Parse(line[i++]);
-            data.info.length = float.Parse(line[i++]);
+            data.info.penceL = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.info.penceC = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.info.penceR = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
+            data.info.length = float.Parse(line[i++], System.Globalization.CultureInfo.InvariantCulture);
             data.info.home = int.Parse(line[i++]);
             data.info.isDome = 1 == int.Parse(line[i++]);
             dicData.Add(data.TID, data);
