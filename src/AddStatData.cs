@@ -41,10 +41,11 @@ public class AddStatData
         if (addStat.statType == statType)
         {
             statValue += addStat.statValue;
+            return true;
         }
 
-        // Every path ends here returning false, so callers cannot tell a merge that happened from
-        // one that did not.
+        // A different stat type ends here returning false, so callers can tell a merge that
+        // happened from one that did not.
         Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
         return false;
     }
@@ -70,8 +71,7 @@ public class AddStatData
         // For example, with statValue 5 and a stored 40, the slot becomes 45.
         addStat[(int)statType] = addStat[(int)statType] + statValue;
 
-        Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
-        return false;
+        return true;
     }
 
     /// <summary>
@@ -93,8 +93,7 @@ public class AddStatData
 
         stat.Add(statType, statValue);
 
-        Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
-        return false;
+        return true;
     }
 
     /// <summary>
