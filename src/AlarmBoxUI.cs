@@ -208,6 +208,7 @@ public class AlarmBoxUI : UIBase
 
     private void OnOpenTween()
     {
+        CancelInvoke("OnCloseTween");
         if (null == unit_Tweener)
             return;
 
@@ -333,6 +334,7 @@ public class AlarmBoxUI : UIBase
         if (coroutine != null)
             StopCoroutine(coroutine);
 
+        CancelInvoke("OnCloseTween");
         isInviting = false;
     }
 
