@@ -31,6 +31,7 @@ public class AuctionBidGraphUI : UIBase
                 {
                     // Float casts avoid integer division. Example: cur 500 and max 2000 give 0.25.
                     float val = (float)curPrice / (float)maxPrice;
+                    UIUtil.SetActive(slider_Graph, true);
                     slider_Graph.value = val;
                 }
                 else
