@@ -143,6 +143,8 @@ public class AuctionSearchDetailListUI : UIBase
 
 		// object on/off.
 		UIUtil.SetActive(limitedScrollGroup, false);
+		UIUtil.SetActive(infiniteScrollGroup, true);
+		scrollType = ScrollType.Infinite;
 
 		// apply
 		if (null != infiniteLoopScrollUI)
@@ -192,11 +194,20 @@ public class AuctionSearchDetailListUI : UIBase
 	{
 		// refresh only color for selected item.
 		if (null != limitedScrollSnap &&
+			scrollType == ScrollType.Limit &&
 			null != detailItemUIList && detailItemUIList.Count > 0 &&
+			detailItemUIList.Count == itemCount &&
 			limitedScrollSnap.CurrentPage == itemCount - 1)
 		{
 			// When the list is already built and resting on the first item's page, only the
-			// highlight is refreshed and the nodes are kept.
+			// node contents and highlight are refreshed and the nodes are kept.
+			for (int i = 0; i < itemCount; i++)
+			{
+				if (null != detailItemUIList[i])
+				{
+					detailItemUIList[i].Apply(setInfo.lstItems[itemCount - i - 1]);
+				}
+			}
 			SetDetailItemColor(itemCount - 1);
 			return;
 		}
@@ -225,6 +236,8 @@ public class AuctionSearchDetailListUI : UIBase
 
 		// object on/off.
 		UIUtil.SetActive(infiniteScrollGroup, false);
+		UIUtil.SetActive(limitedScrollGroup, true);
+		scrollType = ScrollType.Limit;
 
 		// 노드 생성.
 		int startPage = 0;
@@ -245,13 +258,13 @@ public class AuctionSearchDetailListUI : UIBase
 			// The last page holds item 0, so the list opens on the first item.
 			startPage = itemCount - 1;
 
-			// Skipped when the snap already rests on that page, which leaves the page listener and
-			// highlight unchanged.
-			if (null != limitedScrollSnap && limitedScrollSnap.CurrentPage != startPage)
+			// The snap is set up on that page, with the page listener and highlight applied.
+			if (null != limitedScrollSnap)
 			{
 				limitedScrollSnap.StartingScreen = startPage;
 
 				limitedScrollSnap.Initialize();
+				limitedScrollSnap.OnSelectionPageChangedEvent.RemoveListener(OnPageChangedInLimitedScroll);
 				limitedScrollSnap.OnSelectionPageChangedEvent.AddListener(OnPageChangedInLimitedScroll);
 				limitedScrollSnap.UpdateLayout();
 				limitedScrollSnap.GoToScreen(startPage);
