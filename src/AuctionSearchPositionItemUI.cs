@@ -111,13 +111,11 @@ public class AuctionSearchPositionItemUI : UIBase
 	{
 		get
 		{
-			// These six positions count as Pitcher, and every other value counts as Batter.
+			// These four positions count as Pitcher, and every other value counts as Batter.
 			if (Position == PlayerPosition.SP ||
-				Position == PlayerPosition.FB ||
+				Position == PlayerPosition.P ||
 				Position == PlayerPosition.RP ||
-				Position == PlayerPosition.SS ||
-				Position == PlayerPosition.CP ||
-				Position == PlayerPosition.RF )
+				Position == PlayerPosition.CP )
 			{
 				return PositionType.Pitcher;
 			}
