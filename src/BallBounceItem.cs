@@ -209,13 +209,13 @@ public class BallBounceItem
         qrt = Quaternion.identity;
 
         // 패널티가 나서 스트라이크 존에 시간이 있으면 sliceD를 구하지 말자
-        if (m_fGroundImpactTime < m_fStartTime) {
+        if (m_fGroundImpactTime < 0f) {
             return false;
         }
 
-        // The slide begins at SliceStartPoint, a 0–1 fraction of the time to the ground. With
-        // start 0, ground 1.0 s and 0.5, it begins at 0.5 s.
-        float fSliedStart = (m_fGroundImpactTime - m_fStartTime) * SliceStartPoint + m_fStartTime;
+        // The slide begins at SliceStartPoint, a 0–1 fraction of the time to the ground, both
+        // measured from the segment start. With ground 1.0 s and 0.5, it begins at 0.5 s.
+        float fSliedStart = m_fGroundImpactTime * SliceStartPoint;
         if (fTIme < fSliedStart) {
             return false;
         }
@@ -1053,8 +1053,8 @@ public class BallBounceItem
 		Vector3 v3Pos;
 		float fTime;
 		CalcMaxY (out v3Pos, out fTime);
-		// Adds the start height to the apex position height.
-		return v3Pos.y + m_v3StartPos.y;
+		// The apex position already includes the start height.
+		return v3Pos.y;
     }
 
     public bool    CheckMyTimeRange (float fTime)
