@@ -48,8 +48,8 @@ public class BallCompetenceUI : UIBase, Match.IGameStateUI
 		//position.x = Sign * (BoundsX + Cell Size X + Bound_Pull)
 		float posX		= sign * ((sizeX * 0.5f) * scale.x + grid.cellSize.x + 40.0f * scale.x);
 
-		// Only x is computed; y and z take the strike zone's scale values, not its position.
-		transform.localPosition				= new Vector3(posX, scale.y, scale.z);
+		// Only x is computed; y and z follow the strike zone's position.
+		transform.localPosition				= new Vector3(posX, sz_pos.y, sz_pos.z);
 	}
 
 	private void Refresh(Player pitcher, Player batter)
@@ -78,6 +78,7 @@ public class BallCompetenceUI : UIBase, Match.IGameStateUI
 			Sprite bgGrade;			
 
 			MatchUtility.GetPitchGrade(atlas, stat.average, out pitchGrade, out bgGrade);
+			UIUtil.SetActive(pitchType[index].gameObject, true);
 			pitchType[index].Apply(stat.pitchTID, pitchGrade, pitcher.pitchUseRate.GetPitchUseRate((PitchType)i), bgGrade);
 			index++;
 		}
