@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -100,11 +101,11 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 			for ( int j = 0; j < data.count; ++j )
 			{
 				line    = reader.ReadLine();
-				pos.x   = float.Parse(line);
+				pos.x   = float.Parse(line, CultureInfo.InvariantCulture);
 				line    = reader.ReadLine();
-				pos.y   = float.Parse(line);
+				pos.y   = float.Parse(line, CultureInfo.InvariantCulture);
 				line    = reader.ReadLine();
-				pos.z   = float.Parse(line);
+				pos.z   = float.Parse(line, CultureInfo.InvariantCulture);
 
 				data.SPMax[j] = pos;
 			}
@@ -114,29 +115,29 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 			for ( int j = 0; j < data.count; ++j )
 			{
 				line    = reader.ReadLine();
-				pos.x   = float.Parse(line);
+				pos.x   = float.Parse(line, CultureInfo.InvariantCulture);
 				line    = reader.ReadLine();
-				pos.y   = float.Parse(line);
+				pos.y   = float.Parse(line, CultureInfo.InvariantCulture);
 				line    = reader.ReadLine();
-				pos.z   = float.Parse(line);
+				pos.z   = float.Parse(line, CultureInfo.InvariantCulture);
 
 				data.SPMin[j] = pos;
 			}
 
 			line    = reader.ReadLine();
-			data.inTime = float.Parse(line);
+			data.inTime = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line    = reader.ReadLine();
-			data.outTime = float.Parse(line);
+			data.outTime = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line    = reader.ReadLine();
-			data.minSpeed = float.Parse(line);
+			data.minSpeed = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line    = reader.ReadLine();
-			data.maxSpeed = float.Parse(line);
+			data.maxSpeed = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line    = reader.ReadLine();
-			data.throwSpeedRatio    = float.Parse(line);
+			data.throwSpeedRatio    = float.Parse(line, CultureInfo.InvariantCulture);
 
 			if (!isAI)
 			{
