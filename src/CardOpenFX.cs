@@ -96,7 +96,7 @@ public class CardOpenFX : MonoBehaviour
 		newCards.Sort(Sorting);
 
 		PlayerCardEffectData cardEffect = PlayerCardEffectTBL.GetData(newCards[0].cardKindTID);
-		if (cardEffect.effectType == 0)
+		if (null == cardEffect || cardEffect.effectType == 0)
 		{
 			normalCardFX.SetActive(true);
 			goodCardFX.SetActive(false);
