@@ -141,7 +141,7 @@ namespace Challenge
 				if (null == teams)
 					return;
 
-				for (int i = 0; i < teams.Count; i++)
+				for (int i = 0; i < teams.Count && i < difficults.Length; i++)
 					difficults[i] = teams[i].difficults;
 
 				// The first listed difficulty becomes the default selection.
