@@ -323,7 +323,7 @@ namespace Challenge
             }
 
             //Start Game
-            GameData.OnMatchMode(Match.GameMode.Challenge, Match.GameSubMode.Challenge_Daily_ExInning);
+            GameData.OnMatchMode(Match.GameMode.Challenge, gameSubMode);
 
             MainTopUI.Hide();
             GameLoadingPageUI.Open();
