@@ -71,7 +71,7 @@ public static partial class Config {
 
     public static void OnPatchMode(bool value) {
         LOG("PatchMode : {0} > {1}", isPatchMode, value);
-        isPatchMode = false;    // PatchModeは一方通行
+        isPatchMode |= value;    // PatchModeは一方通行
     }
 
     public static void OnWithoutDH(bool value) {
