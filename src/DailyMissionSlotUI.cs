@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -299,8 +300,10 @@ public class DailyMissionSlotUI : UIBase
 					if(rewardUIs[i] != null)
 					{
 						rewardUIs[i].text_Count.rectTransform.localPosition = new Vector2(TWO_ITEM_TEXT_POSITION_X, rewardUIs[i].text_Count.rectTransform.localPosition.y);
-						UIUtil.SetActive(rewardUIs[i].go_Reward, true);
-						ApplyRewardUI(rewardUIs[i].text_Count, rewardUIs[i].icon_Item, missionBase.rewardTBLData.rewardItemList[i]);
+						var rewardItem = missionBase.rewardTBLData.rewardItemList.ElementAtOrDefault(i);
+						UIUtil.SetActive(rewardUIs[i].go_Reward, rewardItem != null);
+						if(rewardItem != null)
+							ApplyRewardUI(rewardUIs[i].text_Count, rewardUIs[i].icon_Item, rewardItem);
 					}
 				}
 			}
