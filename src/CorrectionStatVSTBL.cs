@@ -39,7 +39,7 @@ public class CorrectionStatVSTBL : Singleton<CorrectionStatVSTBL>, ITable
 		// Unlike its sibling tables, no row count is enforced here, so any length loads.
 		while ((tblReader.ReadLine(out arrayString)))
 		{
-			data.Add(float.Parse(arrayString[0]));
+			data.Add(float.Parse(arrayString[0], System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		tblReader.Close();

@@ -38,7 +38,7 @@ public class DefaultCommonTBL : Singleton<DefaultCommonTBL>, ITable
 
 		while ((tblReader.ReadLine(out arrayString)))
 		{
-			data.Add(float.Parse(arrayString[0]));
+			data.Add(float.Parse(arrayString[0], System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		tblReader.Close();
