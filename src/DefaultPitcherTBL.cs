@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 public class DefaultPitcherTBL : Singleton<DefaultPitcherTBL>, ITable
 {
@@ -38,7 +39,7 @@ public class DefaultPitcherTBL : Singleton<DefaultPitcherTBL>, ITable
 
 		while ((tblReader.ReadLine(out arrayString)))
 		{
-			data.Add(float.Parse(arrayString[0]));
+			data.Add(float.Parse(arrayString[0], CultureInfo.InvariantCulture));
 		}
 
 		tblReader.Close();
