@@ -463,10 +463,9 @@ namespace EventMode.Championship
         // 정렬2
         private int SortByUserMatch(RoundMatch var1, RoundMatch var2)
         {
-            // This is not a consistent ordering when both matches are user matches, since each
-            // compares as smaller than the other.
-            if (var1.isUserMatch) return -1;
-            if (var2.isUserMatch) return 1;
+            // User matches come first; matches of the same kind are ordered by matchNo.
+            if (var1.isUserMatch && !var2.isUserMatch) return -1;
+            if (var2.isUserMatch && !var1.isUserMatch) return 1;
             if (var1.matchNo < var2.matchNo) return -1;
             if (var1.matchNo > var2.matchNo) return 1;
             return 0;
