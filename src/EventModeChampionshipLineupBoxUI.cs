@@ -280,6 +280,7 @@ public class EventModeChampionshipLineupBoxUI : UIManager
 		}
 
 		ApplyString();
+		mCurrPage = Page.Max;
 		ApplyPage(setInfo.activePage);
 		string modeName = EventMode.Utility.GetModeString(setInfo.modeType);
 		toolTipRc.SetDesc(Manage.Utility.GetStringFormat(950551, new object[]{ modeName }));
