@@ -20,7 +20,7 @@ public class EventModeChampionshipRoomSearchBoxUI : UIBase
     private SetInfo setInfo;
 
     /// <summary>
-    /// Always returns null; the popup is reached through MainUI.
+    /// Returns the opened popup, or null if it could not be created.
     /// </summary>
     public static EventModeChampionshipRoomSearchBoxUI Open(SetInfo setInfo)
     {
@@ -35,7 +35,7 @@ public class EventModeChampionshipRoomSearchBoxUI : UIBase
             ui.SetActive(true);
         }
 
-        return null;
+        return ui;
     }
 
     public static void Close()
