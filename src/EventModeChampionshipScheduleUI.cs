@@ -143,7 +143,7 @@ public class EventModeChampionshipScheduleUI : UIBase
 			// Match numbers up to half the round-1 count go on the left side; e.g. with 8 matches,
 			// matches 1 to 4 are left.
 			bool bLeft = (first.matchNo <= centerIndex);
-			offset = (bLeft) ? (0f) : (rt_Contents.rect.width);
+			offset = (bLeft) ? (0f) : (rt_Contents.rect.width - rt_ScrollRect.rect.width);
 
 			rt_Contents.anchoredPosition = new Vector2(-offset, 0f);
 		}
