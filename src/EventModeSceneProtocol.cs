@@ -685,7 +685,10 @@ public class EventModeSceneProtocol : IProtocol
 				setInfo.secondWinnerUserInfo.rewardItemCount	= null != dataSecond ? (long)(champMgr.totalGold * ((double)dataSecond.resultRate * 0.01)) : 0;
 
 				// 결과보상 창이 닫힌 후 결과 씬 갱신
-				setInfo.onClose		= champResScene.OnRewardComplete;
+				EventModeChampionshipResultScene	resScene = champResScene;
+				setInfo.onClose		= null;
+				if (null != resScene)
+					setInfo.onClose	= resScene.OnRewardComplete;
 
 				EventModeChampionshipEndResultBoxUI.Open(setInfo);
 			}
