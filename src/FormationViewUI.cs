@@ -41,7 +41,7 @@ public class FormationViewUI : UIBase
             TeamUnit unit = TeamUnit.Build(setInfo.teamTID);
             if (unit != null)
             {
-                UIUtil.SetActive(uiTeam, false);
+                UIUtil.SetActive(uiTeam, true);
                 uiTeam.Apply(unit);
             }
             else
