@@ -274,6 +274,7 @@ public class Friend : FriendBase
 
         }
         else if (lf.state == FriendState.PointMax ||
+                            lf.state == FriendState.MyPointMax ||
                             lf.state == FriendState.Send ||
                             lf.state == FriendState.Receive)
         {
