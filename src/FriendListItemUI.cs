@@ -280,7 +280,7 @@ public class FriendListItemUI : UIBase
 		switch (purpose)
 		{
 		case Purpose.Default:
-			if (friendData != null || friendData.state == FriendState.PointMax)
+			if (friendData == null || friendData.state != FriendState.PointMax)
 			{
 				return;
 			}
