@@ -122,6 +122,8 @@ public class FriendListItemUI : UIBase
 
 	private void Update()
 	{
+		if (friendData == null)
+			return;
 		if (!isExpire)
 		{
 			isExpire = friendData.expireTimer.isExpire;

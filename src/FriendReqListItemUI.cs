@@ -36,11 +36,11 @@ public class FriendReqListItemUI : UIBase
     {
         // Once expired, the row stops polling the timer and keeps the expired text and disabled
         // buttons; only a new Apply can reset it.
-        if (isExpire)
+        if (isExpire || friendData == null)
             return;
 
-        // Update runs before Apply has set friendData, and after Apply(…, null), so friendData is
-        // assumed non-null here.
+        // Update can run before Apply has set friendData, or after Apply(…, null); the row then
+        // waits without polling until friendData is set.
         isExpire = friendData.expireTimer.isExpire;
 
         // Buttons are reapplied only on the frame the timer first reports expiry, not every frame.
