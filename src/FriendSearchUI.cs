@@ -77,7 +77,10 @@ public class FriendSearchUI : FriendTabUI
     
     void                        Update()
     {
-        // Update runs from the first frame and assumes setInfo is set; before Apply it is null.
+        // Update runs from the first frame; before Apply setInfo is null.
+        if (setInfo == null)
+            return;
+
         if (setInfo.timer.isExpire)
         {
             if (isRefresh)
