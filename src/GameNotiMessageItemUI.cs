@@ -30,14 +30,15 @@ public class GameNotiMessageItemUI : UIBase
 
     public   void                OnClickItem()
     {
-        // The message is removed before moving scenes, and the handler assumes Apply succeeded,
-        // since gameNotiData and tblData are used unchecked.
+        // The message is removed before moving scenes, and the handler assumes Apply was called,
+        // since gameNotiData is used unchecked.
         Singleton<GameNotiManager>.Inst.DelNotiMessage(gameNotiData.notiType);
 
         if (onAction != null)
             onAction();
 
         // 이동
-        AppMove.Action(tblData.moveSceneTID);
+        if (tblData != null)
+            AppMove.Action(tblData.moveSceneTID);
     }
 }
