@@ -87,7 +87,7 @@ public class GamePlayerChangeSubPlayerUI : UIBase
         for (int i = 0; i < item_SubPlayers.Length; i++)
         {
             // Hidden or empty items are skipped, so their marks are left unchanged.
-            if (item_SubPlayers[i].isActive && item_SubPlayers[i].isValid)
+            if (null != item_SubPlayers[i] && item_SubPlayers[i].isActive && item_SubPlayers[i].isValid)
             {
                 int itemCardTID = item_SubPlayers[i].cardTID;
                 item_SubPlayers[i].SetSelect(dstCardTID == itemCardTID, false);
