@@ -152,9 +152,10 @@ public class GameSetting
 
 		pitcherBatterControlType = PITCHER_BATTER_CONTROL_TYPE.Classic;
 
-		// Runs before LoadSetting, so the GraphicSetting key holds the value set above when
-		// loading starts. The write itself triggers the first LoadSetting pass.
-		UpdateSetting(SettingType.GraphicSetting, (int)graphic);
+		// Runs before LoadSetting and only when the GraphicSetting key is missing, so a stored
+		// choice is kept. The write itself triggers the first LoadSetting pass.
+		if (!PlayerPrefs.HasKey(SettingType.GraphicSetting.ToString()))
+			UpdateSetting(SettingType.GraphicSetting, (int)graphic);
 
 		LoadSetting();
 
