@@ -70,7 +70,7 @@ namespace Gong.Mechanism
                     {
                         if (isInFielder) { return HITBALL_CATCH_TYPE.EasyInfieldFly; }
 
-                        float distance = Vector3.Distance(Vector3.zero, Instance.DEFENSE_MANAGER.HIT_CATCH_MANAGER.CatchPos);
+                        float distance = Vector3.Distance(Utility.GetBasePos(MBaseType.Base2), Instance.DEFENSE_MANAGER.HIT_CATCH_MANAGER.CatchPos);
                         if (distance > DDefine.Long_Hit_Dist_From_Base2) { return HITBALL_CATCH_TYPE.EasyOutfieldFly_Long; }
                         return HITBALL_CATCH_TYPE.EasyOutfieldFly_Short;
                     }
