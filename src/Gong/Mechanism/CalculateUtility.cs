@@ -137,8 +137,8 @@ namespace Gong.Mechanism
         /// <returns></returns>
         public static Vector3 AngleToXZNormal(float fAngle)
         {
-            float x = Mathf.Sin(fAngle * Rad2Angle);
-            float z = Mathf.Cos(fAngle * Rad2Angle);
+            float x = Mathf.Sin(fAngle * Radian);
+            float z = Mathf.Cos(fAngle * Radian);
             return new Vector3(x, 0, z);
         }
 
