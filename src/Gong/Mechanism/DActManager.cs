@@ -118,7 +118,7 @@ namespace Gong.Mechanism
 
                 // The X offset is mirrored for left-handers, so the glove side keeps its offset
                 // from the catch point.
-                vPos = CalculateUtility.CalcAdjustXZPosition(vPos, (!player.isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX), 0f);
+                vPos = CalculateUtility.CalcAdjustXZPosition(vPos, (data == null ? 0f : (!player.isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX)), 0f);
                 player.AddActMove(fStartTime, fTime, player.FootStepPos, vPos);
 
                 return fTime;
@@ -263,9 +263,9 @@ namespace Gong.Mechanism
                     {
                         // Here the Z offset is applied both inside CalcAdjustXZPosition and again
                         // through ExtendVector when it is nonzero.
-                        vPos = CalculateUtility.CalcAdjustXZPosition(vPos, (!player.isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX), data.CatchPosAdjustZ);
+                        vPos = CalculateUtility.CalcAdjustXZPosition(vPos, (data == null ? 0f : (!player.isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX)), (data == null ? 0f : data.CatchPosAdjustZ));
 
-                        if (data.CatchPosAdjustZ != 0f)
+                        if (data != null && data.CatchPosAdjustZ != 0f)
                         {
                             vPos = Utility.ExtendVector(player.FootStepPos, vPos, data.CatchPosAdjustZ);
                         }
@@ -284,7 +284,7 @@ namespace Gong.Mechanism
                         // RotateType 1 is the only value that adds that turn.
                         if (player.DefenseRole != E_PLAYER_POSITION.ePP_C)
                         {
-                            switch (data.RotateType)
+                            switch (data != null ? data.RotateType : 0)
                             {
                                 case 1:
                                     player.AddActRotation(fTime - CatchReactionTime, CatchReactionTime, vPos, Vector3.zero);
@@ -582,7 +582,7 @@ namespace Gong.Mechanism
                 Info.Player.AddActRotation(Info.Time - Info.WaitTime, DDefine.Fast_Rotation_Time, Info.Player.FootStepPos, Info.TargetPos, true);
             }
             // 계산상 넘어간 경우 빠르게 처리.
-            if (Info.Time < dManager.CurTime)
+            if (Info.Time < dManager.CurTime && Info.MotionInfo != null)
             {
                 Info.Player.CrossFadeInFixedTime("DEFENDER.DEFENSE.NEW_THROW." + Info.MotionInfo.MotionName, 0.1f, 0, dManager.CurTime - Info.Time);
             }
@@ -1334,7 +1334,7 @@ namespace Gong.Mechanism
                     behav.endPos = feetStep;
                     catchPosition.y = 0f;
 
-                    behav.Player.AddActMove(behav.startTime, 0.2f,
+                    behav.Player.AddActMove(behav.startTime, behav.startTime + 0.2f,
                         behav.Player.FootStepPos,
                         feetStep);
 
