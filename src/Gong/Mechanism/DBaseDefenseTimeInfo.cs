@@ -62,6 +62,8 @@ namespace Gong.Mechanism
             CatcherStealThrow = false;
             RunForTag = false;
             ThrowTargetRunCatch = false;
+            PlayerOnRunningCatch = false;
+            RunCatchMoveVector = Vector3.zero;
             tagNeed = false;
         }
 
