@@ -53,7 +53,7 @@ namespace Gong.Mechanism {
                     }
 
                     // 이미 도착해 있으면.
-                    if ( Vector3.Distance( Player.FootStepPos, endPos ) < 1f ) {
+                    if ( Vector3.Distance( Player.FootStepPos, targetPos ) < 1f ) {
                         endPos = Player.FootStepPos;
                         endTime = startTime;
                     } else {
