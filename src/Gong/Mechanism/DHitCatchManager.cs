@@ -547,7 +547,7 @@ namespace Gong.Mechanism
                     bool minProcess = false;
 
                     // 뜬공에서 캐치할 수 있는 선수들이 내야수, 외야수 동시 존재시 내야수 우선 체크. 조건은 땅위의 충돌이 생김
-                    if (flyBallTargetIndex > 0)
+                    if (flyBallTargetIndex >= 0)
                     {
                         if (flyBallCatchList[flyBallTargetIndex] != null
                             && null != flyBallCatchList[flyBallTargetIndex].Player
