@@ -707,10 +707,10 @@ namespace Gong.Mechanism
                         {
                             DActHeadLook tmp = ActList[act] as DActHeadLook;
 
-                            if (tmp != null)
+                            if (tmp != null && null != Ball)
                             {
-                                // Unlike RotationToBall, this case does not check Ball for null
-                                // before reading its position.
+                                // Like RotationToBall, this case checks Ball for null before
+                                // reading its position.
                                 tmp.Update(fTime, Ball.GetPosition());
                             }
                         }
@@ -897,8 +897,8 @@ namespace Gong.Mechanism
         
         /// <summary>
         /// Average speed needed to cover the distance in the given time. For the pitcher and
-        /// catcher the delay is taken off first. A time equal to the delay, or zero for the others,
-        /// gives infinity, and a time below the delay gives a negative speed.
+        /// catcher the delay is taken off first. A time at or below the delay, or zero for the
+        /// others, gives infinity.
         /// </summary>
         public float GetAverageSpeed(Vector3 StartPos, Vector3 TargetPos, float Time)
         {
@@ -907,7 +907,8 @@ namespace Gong.Mechanism
             if (this.OnDelay)
             {
                 // pitcher, catcher에 대한 딜레이 타임이 있음으로
-                AverageSpeed = Vector3.Distance(StartPos, TargetPos) / (Time - DDefine.Pitcher_Delay);
+                float remainTime = Time - DDefine.Pitcher_Delay;
+                AverageSpeed = remainTime > 0.0f ? Vector3.Distance(StartPos, TargetPos) / remainTime : float.PositiveInfinity;
             }
             else
             {
