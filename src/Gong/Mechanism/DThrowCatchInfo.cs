@@ -49,6 +49,7 @@ namespace Gong.Mechanism
             OnBaseCatch = false;
             Dist = 0f;
             Dir = DEFENSE_DIRECTION.None;
+            DetailDir = DEFENSE_DIRECTION.None;
             CatchAnimationStartTime = 0f;
             throwWide = false;
             catchMiss = false;
