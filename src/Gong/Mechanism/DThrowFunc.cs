@@ -77,15 +77,11 @@ namespace Gong.Mechanism
 
             bool dontThrow = false;
 
-            // An unreachable target (NaN) is rejected only for non-infielders; an infielder keeps
-            // the NaN time and goes on to the angle check.
+            // An unreachable target (NaN) is rejected for every player, infielders included.
             if (float.IsNaN(fTime))
             {
-                if (!Utility.IsInFielder(Player.DefenseRole))
-                {
-                    fTime = float.MaxValue;
-                    dontThrow = true;
-                }
+                fTime = float.MaxValue;
+                dontThrow = true;
             }
 
             if (dontThrow == false)
