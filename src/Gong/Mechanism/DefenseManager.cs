@@ -528,7 +528,8 @@ namespace Gong.Mechanism
 			if (GameController.Instance.INFO_CONTAINER.hitResult == HitResult.Foul ||
 				GameController.Instance.INFO_CONTAINER.hitResult == HitResult.BuntOut ||
 				GameController.Instance.INFO_CONTAINER.hitResult == HitResult.Homerun ||
-				GameController.Instance.INFO_CONTAINER.hitResult == HitResult.GroundDouble) {
+				GameController.Instance.INFO_CONTAINER.hitResult == HitResult.GroundDouble ||
+				HIT_CATCH_MANAGER.SetupDone == false || null == HIT_CATCH_MANAGER.CatchPlayer) {
 				return;
 			}
 
@@ -908,7 +909,9 @@ namespace Gong.Mechanism
 							throwCatchTime = Ball.GetZPosTime(Vector3.Distance(Vector3.zero, realSplineDirection) - 
 								THROW_CATCH_MANAGER.Info.MotionInfo.ZAdjust);
 							DInvokeManager.RemoveInvoke("OnThrowCatch");
-							DInvokeManager.Invoke("OnThrowCatch", new InvokeFunc(OnThrowCatch), throwCatchTime);
+							if (THROW_CATCH_MANAGER.Info.catchMiss == false) {
+								DInvokeManager.Invoke("OnThrowCatch", new InvokeFunc(OnThrowCatch), throwCatchTime);
+							}
 						} break;
 
 						//spline의 중앙 포즈를 신경쓰지 않고 spline 두개를 무조건 이어지게만 만든다.
