@@ -86,7 +86,7 @@ namespace Gong.Mechanism
 
                 // The state machine is reinitialized on every activation, since Animator state can
                 // reset while the object is inactive.
-                if (active)
+                if (active && null != playerAnim.animator)
                     playerAnim.InitStateMachine();
             }
         }

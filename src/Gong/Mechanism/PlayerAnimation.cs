@@ -52,12 +52,15 @@ namespace Gong.Mechanism
         /// <summary>
         /// Order matters here. InitStateMachine reads behaviours from the animator that SetAnimator
         /// assigns. If the source controller is missing, SetAnimator returns false without
-        /// assigning one, so InitStateMachine works on whatever animator was there before.
+        /// assigning one, so InitStateMachine works on whatever animator was there before, or is
+        /// skipped when there was none.
         /// </summary>
         public void Initialize()
         {
             // animator 초기화
-            SetAnimator( Utility.FindSrcAnimator( actor.playerRole ) );
+            if( !SetAnimator( Utility.FindSrcAnimator( actor.playerRole ) ) && animator == null ) {
+                return;
+            }
             // StateMachine 초기화
             InitStateMachine();
         }
