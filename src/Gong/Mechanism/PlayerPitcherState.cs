@@ -194,7 +194,7 @@ namespace Gong.Mechanism
         {
             // During a blend, or after another state has claimed the IK hash, root motion is
             // skipped so two states never move the pitcher at once.
-            if (animator.IsInTransition(layerIndex) || _actor.IKStateMachineHash != stateInfo.shortNameHash)
+            if (animator.IsInTransition(layerIndex) || (_actor != null && _actor.IKStateMachineHash != stateInfo.shortNameHash))
             {
                 return;
             }
