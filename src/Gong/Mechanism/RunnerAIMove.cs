@@ -233,6 +233,7 @@ namespace Gong.Mechanism
         public void SetPath(Vector3 _start, Vector3 _end, AccelRunData _accelRunData, bool _nextIsCurve = false, bool isBatter = false)
         {
             moveEnd = false;
+            isSettingEnd = false;
             startPos = _start;
             accelData = _accelRunData;
             nextIsCurve = _nextIsCurve;
@@ -264,7 +265,7 @@ namespace Gong.Mechanism
             // needMoreAccel is true when the batter reaches the compare point while still
             // accelerating. Otherwise the rest of the distance to the compare point is added at
             // lastSpeed.
-            needMoreAccel = accelData.AccelDistance < targetDist;
+            needMoreAccel = targetDist < accelData.AccelDistance;
             
             if (!needMoreAccel)
             {
@@ -311,7 +312,7 @@ namespace Gong.Mechanism
                 // The second leg is set up only once, on the first frame past path1ReachTime.
                 if (!isSettingEnd)
                 {
-                    SetBatter2ndPath(needMoreAccel, fTime);
+                    SetBatter2ndPath(!needMoreAccel, fTime);
                 }
                 p = startPos + accelDirection * accelData.GetDistanceAtTime(fTime - path1ReachTime, totalReachTime - path1ReachTime);
             }
