@@ -720,7 +720,7 @@ namespace Gong.Mechanism
             }
 
             transform.localPosition = Vector3.zero;
-            transform.rotation = Quaternion.identity;
+            transform.localRotation = Quaternion.identity;
             transform.localScale = new Vector3(1f, 1f, 1f);
         }
 
