@@ -369,6 +369,10 @@ public class GrowthMissionSlotUI : UIBase
 			string exp = Manage.Utility.GetStringFormat(990854, Manage.Utility.GetMoneyText(data.reward.expValue));
 			UIUtil.SetText(label_Reward_Exp, exp);
 		}
+		else
+		{
+			UIUtil.SetActive(label_Reward_Exp, false);
+		}
 	}
 
 	private void SetButtonDesc()
