@@ -313,6 +313,8 @@ public class GrowthMissionUI : MissionUI
         void ClearList()
         {
             if (null != uiScrollRect) { uiScrollRect.RemoveAll(); }
+
+            lstItem.Clear();
         }
 
         public void Apply()
