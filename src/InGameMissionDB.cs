@@ -168,15 +168,15 @@ public class InGameMissionDB : IClientDB
 
 			for (int flagCount = 0; flagCount < lst.Count; flagCount++)
 			{
-				// Only rows whose own flag value equals the group flag are counted here, yet they
-				// keep their list position as key suffix.
+				// Only rows whose own flag value equals the group flag are counted here, and they
+				// are written one after another from position 0.
 				if (lst[flagCount].flag.value == flag)
 				{
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 0), lst[flagCount].tID.value);
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 1), lst[flagCount].count.value);
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 2), lst[flagCount].flag.value);
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 3), nCount);
 					nCount++;
-					PlayerPrefs.SetInt(GetKey(flag, flagCount, 0), lst[flagCount].tID.value);
-					PlayerPrefs.SetInt(GetKey(flag, flagCount, 1), lst[flagCount].count.value);
-					PlayerPrefs.SetInt(GetKey(flag, flagCount, 2), lst[flagCount].flag.value);
-					PlayerPrefs.SetInt(GetKey(flag, flagCount, 3), flagCount);
 				}
 			}
 			PlayerPrefs.SetInt(string.Format("{0}{1}", "InGameMissionCount_", flag), nCount);
