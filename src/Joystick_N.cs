@@ -136,7 +136,7 @@ public class Joystick_N
 
     /// <summary>
     /// Only one touch is handled per frame. Once a touch has been consumed the loop returns, and a
-    /// second Began while a drag is already running also returns at once.
+    /// second Began while a drag is already running is skipped.
     /// </summary>
     private void OnTouchEvent()
     {
@@ -157,7 +157,7 @@ public class Joystick_N
                         // finger that started the drag can move it or end it.
                         if (this.caches.isDragStart)
                         {
-                            return;
+                            break;
                         }
 
                         if (this.onInit != null)
