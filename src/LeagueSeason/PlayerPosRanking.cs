@@ -446,7 +446,8 @@ namespace LeagueSeason
                     }
                     else
                     {
-                        if (posInfo.position == PlayerPosition.P)
+                        if (posInfo.position == PlayerPosition.P || posInfo.position == PlayerPosition.SP
+                            || posInfo.position == PlayerPosition.RP || posInfo.position == PlayerPosition.CP)
                             continue;
                     }
                 }
