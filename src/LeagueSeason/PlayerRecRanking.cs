@@ -84,9 +84,13 @@ namespace LeagueSeason
         {
             this.batterRecords.Clear();
             // teamMgr is only set by Init. After Clear it is null, so a refresh before the next
-            // Init throws NullReferenceException. Every team in teamMgr is gathered here.
+            // Init throws NullReferenceException. Every team of this league in teamMgr is gathered here.
             foreach (Team team in teamMgr.teams)
             {
+                if (team.league != this.league)
+                {
+                    continue;
+                }
                 foreach (BatterRecord batRecord in team.recordInfo.batterRecords)
                 {
                     this.batterRecords.Add(batRecord);
@@ -190,6 +194,10 @@ namespace LeagueSeason
             this.pitcherRecords.Clear();
             foreach (Team team in teamMgr.teams)
             {
+                if (team.league != this.league)
+                {
+                    continue;
+                }
                 foreach (PitcherRecord pitRecord in team.recordInfo.pitcherRecords)
                 {
                     this.pitcherRecords.Add(pitRecord);
