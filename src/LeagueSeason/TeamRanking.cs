@@ -325,8 +325,8 @@ namespace LeagueSeason
         }
 
         /// <summary>
-        /// Renumbers previous and current ranks into the 1-based skip-tie form. Only the first team
-        /// of each distinct value is rewritten; later tied teams keep their old value.
+        /// Renumbers previous and current ranks into the 1-based skip-tie form. Every team of a
+        /// distinct value receives the same renumbered value.
         /// </summary>
         public bool Adjust()
         {
@@ -347,9 +347,9 @@ namespace LeagueSeason
                 {
                     prevRank = rankCount;
                     lastPrevRank = teamRank.prevRanking;
-
-                    teamRank.ApplyPrevRanking(prevRank);
                 }
+
+                teamRank.ApplyPrevRanking(prevRank);
             }
 
             // 팀 순위 재정렬
@@ -366,11 +366,12 @@ namespace LeagueSeason
                 {
                     rank = rankCount;
                     lastRank = teamRank.ranking;
-
-                    // This overload also shifts ranking into prevRanking, replacing the value just
-                    // renumbered above.
-                    teamRank.ApplyTeamRanking(topRankTeam, rank);
                 }
+
+                // Sets ranking and games behind without touching the previous rank renumbered
+                // above.
+                teamRank.ApplyTeamRanking(rank);
+                teamRank.ApplyGameBehind(topRankTeam);
             }
 
             return true;
