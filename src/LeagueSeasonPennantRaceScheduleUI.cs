@@ -110,8 +110,10 @@ public class LeagueSeasonPennantRaceScheduleUI : UIBase
             int roundNo = startRound + i;
 
             LeagueSeason.MatchInfo info = null;
-            // Rows whose round has no user match keep what they showed before.
-            if (scheduleMgr.pennantRace.matchSchedule.GetRoundUserMatch(roundNo, out info))
+            // Rows whose round has no user match are hidden.
+            bool hasMatch = scheduleMgr.pennantRace.matchSchedule.GetRoundUserMatch(roundNo, out info);
+            ui_Items[i].gameObject.SetActive(hasMatch);
+            if (hasMatch)
             {
                 ui_Items[i].Apply(info, userTeamTID);
                 ui_Items[i].OnSelect(ui_Items[i].roundNo == selRound);
