@@ -70,6 +70,7 @@ public class LeagueSeasonTournamentUI : UIBase
     /// </summary>
     private void CalcLoseTeam(LeagueSeason.ScheduleManager scheduleMgr)
     {
+        loseTeams.Clear();
         for (int i = 0; i < 4; ++i)
         {
             var schduleID = (LeagueSeason.SeriesType)(LeagueSeason.SeriesType.PostSeason_C + i);
