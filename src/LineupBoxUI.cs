@@ -203,6 +203,7 @@ public class LineupBoxUI : UIManager
         ApplyString();
 
         // 상단 탭 통합으로 변경 -> 페이지 세팅으로 변경
+        mCurrPage = (int)Page.Max;
         ApplyPage(setInfo.activePage);
     }
 
