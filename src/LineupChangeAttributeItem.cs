@@ -95,7 +95,7 @@ public class LineupChangeAttributeItem : UIBase
                 return ColorSetter.State.Custom0; // 빨강
             }
 
-            if (conditionValue == 0) // 좋음
+            if (conditionValue != 0) // 좋음
             {
                 return ColorSetter.State.Custom1; // 파랑
             }
