@@ -226,6 +226,8 @@ public class LineupChangeCardUI : UIBase
                 return;
             }
 
+            SetActive(true);
+
             if (!attribute.isVaild || attribute.isEmpty)
             {
                 UIUtil.SetActive(text_Empty, true);
