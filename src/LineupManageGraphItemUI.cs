@@ -80,8 +80,8 @@ public class LineupManageGraphItemUI : UIBase
             unitTextTween.onFinish = FinishValueText;
         }
 
-        // Without both tweens it falls through to the static branch, which calls Stop on those
-        // same tweens.
+        // Without both tweens it falls through to the static branch, which calls Stop on whichever
+        // of those tweens are assigned.
         if (unitSliderTween != null && unitTextTween != null && bPlayAnimation == true)
         {
             PlayTween();
@@ -92,8 +92,15 @@ public class LineupManageGraphItemUI : UIBase
             SetColor(fCurrent, fAverage);
             SetText(current);
 
-            unitSliderTween.Stop();
-            unitTextTween.Stop();
+            if (unitSliderTween != null)
+            {
+                unitSliderTween.Stop();
+            }
+
+            if (unitTextTween != null)
+            {
+                unitTextTween.Stop();
+            }
         }
     }
 
