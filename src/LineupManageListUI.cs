@@ -86,7 +86,7 @@ public class LineupManageListUI : UIBase
 
 		unitScroll.RemoveAll();
 
-		for (int i = 0; i < lineups.Count; ++i) {
+		for (int i = 0; lineups != null && i < lineups.Count; ++i) {
 			var item = unitScroll.AddItem<LineupManageListItemUI>();
 			if (item != null) {
 				if (item.cardUI != null) {
