@@ -264,21 +264,23 @@ public class LineupOptimizer
 
             // The third pass takes the best remaining player of any position, sorted again for
             // each slot because earlier picks removed entries.
-            baseList.Sort(CompareForPitcher);
+            pitcherList.Sort(CompareForPitcher);
 
-            // If baseList runs out, the slot stays empty and the staff comes back with fewer than
+            // If pitcherList runs out, the slot stays empty and the staff comes back with fewer than
             // 11 entries. This is not treated as a failure.
-            while (baseList.Count > 0)
+            while (pitcherList.Count > 0)
             {
-                if (!instance.playerUniqueIds.Contains(baseList[0].playerTID))
+                if (!instance.playerUniqueIds.Contains(pitcherList[0].playerTID))
                 {
-                    optimizerData = new OptimizerData(baseList[0], targetPosition, targetSlotIndexArr[i]);
-                    instance.playerUniqueIds.Add(baseList[0].playerTID);
+                    optimizerData = new OptimizerData(pitcherList[0], targetPosition, targetSlotIndexArr[i]);
+                    instance.playerUniqueIds.Add(pitcherList[0].playerTID);
                     newDic.Add(targetSlotIndexArr[i], optimizerData);
-                    baseList.Remove(baseList[0]);
+                    baseList.Remove(pitcherList[0]);
+                    pitcherList.RemoveAt(0);
                     break;
                 }
-                baseList.Remove(baseList[0]);
+                baseList.Remove(pitcherList[0]);
+                pitcherList.RemoveAt(0);
             }
         }
 
