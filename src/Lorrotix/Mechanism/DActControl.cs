@@ -507,13 +507,16 @@ namespace Gong.Mechanism
             End = false;
         }
         /// <summary>
-        /// LookComponent must be non-null here. SetEnd runs from Update even when no component was
+        /// LookComponent may be null here. SetEnd runs from Update even when no component was
         /// given.
         /// </summary>
         public void SetEnd()
         {
             End = true;
-            LookComponent.enabled = false;
+            if (null != LookComponent)
+            {
+                LookComponent.enabled = false;
+            }
         }
         public Vector3 CalcTargetPos(Vector3 targetPos)
         {
