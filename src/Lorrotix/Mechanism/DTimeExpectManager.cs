@@ -302,9 +302,9 @@ namespace Gong.Mechanism
 
                                                                 float motionTime = DThrowFunc.CalcThrowMotionTime(TimeExpectPerBase[(int)MBaseType.BaseH].Target, fromPos, TargetPos);
                                                                 float throwTime;
-                                                                // This passes BaseH as the target-base argument,
-                                                                // while the second-base branch passes Base1.
-                                                                DThrowFunc.CalcThrowTime(TimeExpectPerBase[(int)MBaseType.BaseH].Target, fromPos, TargetPos, (int)MBaseType.BaseH, out throwTime, true);
+                                                                // This passes Base1 as the target-base argument,
+                                                                // as the second-base branch does.
+                                                                DThrowFunc.CalcThrowTime(TimeExpectPerBase[(int)MBaseType.BaseH].Target, fromPos, TargetPos, (int)MBaseType.Base1, out throwTime, true);
                                                                 float myExp = exp_2 + 0.25f + motionTime + throwTime;
                                                                 if (myExp < RemainTo1)
                                                                 {
