@@ -105,11 +105,11 @@ namespace Manage.Player
                 if (card.cardUID == uniqueID)
                 {
                     cards.Remove(card);
-                    break;
+                    return (card);
                 }
             }
 
-            return (card);
+            return (null);
         }
 
         /// <summary>
