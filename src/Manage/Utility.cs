@@ -1251,9 +1251,11 @@ namespace Manage
             // The ratio is clamped to [0, 1], so results stay between 0% and 100%. For example, 3
             // of 8 with precision 0 gives 0.375, which becomes 37 and prints as 37%.
             double up = Mathf.Clamp01((float)minValue / (float)maxValue);
-            // Casting to int truncates instead of rounding, so 0.999 shows as 99% and never as
+            // The scaled value is truncated instead of rounded, so 0.999 shows as 99% and never as
             // 100%.
-            int flag = (int)(up * System.Math.Pow(10, precision) * 100);
+            int flag = (maxValue > 0)
+                ? (int)(System.Math.Min(System.Math.Max(minValue, 0), maxValue) * (long)System.Math.Round(System.Math.Pow(10, precision)) * 100 / maxValue)
+                : (int)(up * System.Math.Pow(10, precision) * 100);
             double multipy = System.Math.Pow(10, -precision);
             double result = flag * multipy;
 
