@@ -21,29 +21,26 @@ namespace Match
 
         /// <summary>
         /// Comparison for List.Sort that puts an incoming pitcher, then any PlayerChange entry,
-        /// ahead of the rest. Only the left item is checked, so it never returns 0, even for the
-        /// same item.
+        /// ahead of the rest. Both items are ranked, so entries of equal rank compare as 0.
         /// </summary>
         public static int SortDefense(ChangeInfo left, ChangeInfo right)
         {
-            if (left.inPlayer.actorPosition == E_PLAYER_POSITION.ePP_P)
-                return -1;
-            if(left.changeType == ChangeType.PlayerChange)
-                return -1;
+            int l = left.inPlayer.actorPosition == E_PLAYER_POSITION.ePP_P ? 0 : (left.changeType == ChangeType.PlayerChange ? 1 : 2);
+            int r = right.inPlayer.actorPosition == E_PLAYER_POSITION.ePP_P ? 0 : (right.changeType == ChangeType.PlayerChange ? 1 : 2);
 
-            return 1;
+            return l.CompareTo(r);
         }
 
         /// <summary>
-        /// Puts an entry whose incoming player is at the batter position first. Only the left item
-        /// is checked, so the order of two such entries is not stable.
+        /// Puts an entry whose incoming player is at the batter position first. Both items are
+        /// checked, but the order of two such entries is not stable.
         /// </summary>
         public static int SortOffense(ChangeInfo left, ChangeInfo right)
         {
-            if (left.inPlayer.actorPosition == E_PLAYER_POSITION.ePP_BATTER)
-                return -1;
+            int l = left.inPlayer.actorPosition == E_PLAYER_POSITION.ePP_BATTER ? 0 : 1;
+            int r = right.inPlayer.actorPosition == E_PLAYER_POSITION.ePP_BATTER ? 0 : 1;
 
-            return 1;
+            return l.CompareTo(r);
         }
 
         public enum ChangeType
