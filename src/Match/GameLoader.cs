@@ -556,9 +556,8 @@ namespace Match
                 if (pData == null || pData.cardTID != data.cardTID)
                 {
                     // Looks the record up with 0 as the first argument. If it is not found, a
-                    // starter record is created from the player list. pData stays null in that
-                    // case, so this first record is logged as an error and not applied; later
-                    // records for the same card then find the new record.
+                    // starter record is created from the player list and this record is applied
+                    // to it.
                     pData = teamRecord.FindPitcherRecord(0, data.cardTID);
                     // 원정팀 게임시작할 때 스타팅으로 SP 를 위한 초기화.
                     // 저장데이터에는 순서정보가 없어서, 원정은 마지막교체, 홈은 낮은번호 처리.
@@ -571,6 +570,7 @@ namespace Match
                             PlayerPosition pos = PlayerPosition.SP;
                             pRecord.SetGamePlay(1);
                             pRecord.SetBaseInfo((int)pos);
+                            pData = pRecord;
                         }
                     }
                 }
