@@ -711,13 +711,15 @@ namespace Match
                 // an escape.
                 if (exValue == -1)
                 {
-                    if (Gong.Mechanism.AIFunc.GetBaseRunnerState() == BaseRunnerState.BaseFull)
+                    if (Gong.Mechanism.AIFunc.GetBaseRunnerState() == BaseRunnerState.BaseFull &&
+                        gMgr.gameInfo.outCount < 3)
                         exValue = 1;
                 }
-                else
+                else if (gMgr.gameInfo.outCount == 3)
                 {
-                    if (gMgr.gameInfo.inningScore == 0 && gMgr.gameInfo.outCount == 3)
+                    if (gMgr.gameInfo.inningScore == 0)
                         AddCount(1);
+                    exValue = -1;
                 }
             }
 
@@ -735,10 +737,11 @@ namespace Match
                         exValue = 1;
                     }
                 }
-                else
+                else if (gMgr.gameInfo.outCount == 3)
                 {
-                    if (gMgr.gameInfo.inningScore == 0 && gMgr.gameInfo.outCount == 3)
+                    if (gMgr.gameInfo.inningScore == 0)
                         AddCount(1);
+                    exValue = -1;
                 }
             }
 
@@ -756,10 +759,11 @@ namespace Match
                         exValue = 1;
                     }
                 }
-                else
+                else if (gMgr.gameInfo.outCount == 3)
                 {
-                    if (gMgr.gameInfo.inningScore == 0 && gMgr.gameInfo.outCount == 3)
+                    if (gMgr.gameInfo.inningScore == 0)
                         AddCount(1);
+                    exValue = -1;
                 }
             }
 
