@@ -112,7 +112,7 @@ namespace Match
 
         /// <summary>
         /// The first draw only decides the side; each coordinate is then shrunk to a tenth and
-        /// added to the edge on that side. For example x = 0.3 with xMax 0.25 becomes 0.03 + 0.25 =
+        /// moved past the edge on that side. For example x = 0.3 with xMax 0.25 becomes 0.03 + 0.25 =
         /// 0.28.
         /// </summary>
         public static Vector2 GetRandomBallPitch()
@@ -127,7 +127,7 @@ namespace Match
             else ret.x = ret.x * 0.1f + strikeZoneSize.xMax;
             // The y side is split at a fixed 0.8 rather than at strikeZoneCenter, so the split
             // follows the zone only while the centre stays near that height.
-            if (ret.y < 0.8f) ret.y = ret.y * 0.1f + strikeZoneSize.yMin;
+            if (ret.y < 0.8f) ret.y = strikeZoneSize.yMin - Mathf.Abs(ret.y) * 0.1f;
             else ret.y = ret.y * 0.1f + strikeZoneSize.yMax;
 
             return ret;
