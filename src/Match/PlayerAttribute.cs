@@ -275,15 +275,14 @@ namespace Match
 
         public PitchCourse GetRandomPitchCourse()
         {
-            // The total covers all nine course weights. The scan below only checks the first
-            // eight, so any roll left over lands on Center, which plays the part of the ninth
-            // band.
+            // The total covers all nine course weights. The scan below checks all nine bands,
+            // so Center is only returned when every weight is zero.
             var total = 0f;
             for (var i = 0; i < 9; i++)
                 total += reportPitcher.courseWeight[i];
 
             var randomSeed = Random.Range(0, total);
-            for (var i = 0; i < 8; i++)
+            for (var i = 0; i < 9; i++)
             {
                 if (randomSeed < reportPitcher.courseWeight[i])
                     return (PitchCourse)i;
