@@ -536,9 +536,9 @@ namespace Match
                     }
                 }
 
-                // batter is overwritten with the bench pick, so when no pick is made, the current
-                // batter is returned if it is still changeable.
-                if (batter.isChangable)
+                // batter is overwritten with the bench pick, so when no pick is made, this row
+                // returns nothing.
+                if (batter != gameMgr.attackTeam.curBatter && batter.isChangable)
                     return batter;
             }
 
@@ -546,8 +546,8 @@ namespace Match
         }
 
         /// <summary>
-        /// AI pinch-runner choice. outPlayer is always left null, so CheckRunner, which needs both
-        /// players to be non-null, never acts on this result.
+        /// AI pinch-runner choice. outPlayer receives the replaced runner, or null when no change
+        /// is made.
         /// </summary>
         public static Player GetRunnerChange(GameManager gameMgr, out Player outPlayer)
         {
@@ -607,6 +607,7 @@ namespace Match
                     continue;
 
                 // 타자 능력치 체크
+                outPlayer = inPlayer;
                 PlayerPosition currentPos = inPlayer.batterPos;
                 for (int j = 0; j < 5; j ++)
                 {
@@ -629,12 +630,12 @@ namespace Match
                     }
                 }
 
-                // When the bench yields nobody, the runner already on base is returned if
-                // changeable.
-                if (inPlayer.isChangable)
+                // When the bench yields nobody, this row returns nothing.
+                if (!inPlayer.Equals(outPlayer) && inPlayer.isChangable)
                     return inPlayer;
             }
 
+            outPlayer = null;
             return null;
         }
 
