@@ -918,9 +918,8 @@ namespace Match
             }
 
             /// <summary>
-            /// Returning true with active false tells the caller a forced state exists without a
-            /// hit, so the normal calculation is skipped and the swing is a miss. Only isHitMiss
-            /// together with isForceHit fills in a hit.
+            /// Returning true with active false tells the caller the forced state is a miss, so the
+            /// normal calculation is skipped. Only isForceHit without isHitMiss fills in a hit.
             /// </summary>
             bool GetHitInfoByGameForce(out HitInfo hitInfo, Player batter, bool isBunt = false)
             {
@@ -929,7 +928,7 @@ namespace Match
                 if (!gameForce.isActive)
                     return false;
 
-                if (!gameForce.hitForce.isHitMiss)
+                if (gameForce.hitForce.isHitMiss)
                     return true;
 
                 if (!gameForce.hitForce.isForceHit)
@@ -1168,10 +1167,10 @@ namespace Match
                     // Rand-zone offsets are measured from the edge of the fixed zone, giving 0 at
                     // the fixed edge and 1 at the rand edge. Fixed and rand widths must differ or
                     // this divides by zero.
-                    float redge                 =   2.0f * hitOffset.x - fixedWidth;
+                    float redge                 =   Mathf.Max(0.0f, 2.0f * Mathf.Abs(hitOffset.x) - fixedWidth);
                     float hRand                 =   redge / (randWidth - fixedWidth);
-                    float vRand                 =   (2.0f * hitOffset.y - fixedHeight) / (randHeight - fixedHeight);
-                    if (batter.isLeftHand == hRand < 0.0f)
+                    float vRand                 =   Mathf.Max(0.0f, 2.0f * Mathf.Abs(hitOffset.y) - fixedHeight) / (randHeight - fixedHeight);
+                    if (batter.isLeftHand == hitOffset.x < 0.0f)
                     {
                         float spotWidthValue    =   DefaultBatterTBL.GetData(DefaultBatterData.HitBallPowerSpotWidthOut);
                         maxValue                =   AddBatterTBL.GetData(AddBatterData.Add_HitBallPowerSpotWidthOut_Max);

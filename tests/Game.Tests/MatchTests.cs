@@ -269,7 +269,7 @@ public class MatchTests
     public void AWatchedGamesHitsAreRecordedByTheBaseReachedAndItsRunsChargedToThePitchers()
     {
         LoadWatchedLeagueGame();
-        UnityEngine.Random.InitState(6);       // a draw with an extra-base hit and a run in its first 20,000 frames (5's, the fielders at their spots, has none)
+        UnityEngine.Random.InitState(3);       // a draw with an extra-base hit and a run in its first 20,000 frames
         try
         {
             var kinds = new[] { BatterRecord.Type.Hit1, BatterRecord.Type.Hit2, BatterRecord.Type.Hit3, BatterRecord.Type.Homerun };
@@ -376,6 +376,7 @@ public class MatchTests
     public void AHomerScoresItsBatterAndItsRunners()
     {
         LoadWatchedLeagueGame();
+        UnityEngine.Random.InitState(1);       // a draw with a homer with runners on
         try
         {
             GameManager gm = null;
@@ -459,7 +460,7 @@ public class MatchTests
     public void AHighlightGamesHomerScoresItsRuns()
     {
         LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
-        UnityEngine.Random.InitState(5);       // a draw whose first replayed homer comes with two on
+        UnityEngine.Random.InitState(2);       // a draw whose first replayed homer comes with two on
         try
         {
             int[] before = null, after = null;
@@ -777,7 +778,7 @@ public class MatchTests
     public void APlayedFlyOnWhichARunnerScoresIsASacrificeFly()
     {
         LoadWatchedLeagueGame();
-        UnityEngine.Random.InitState(1);       // a draw with a fly caught in the 3rd, one out, its runner on third home
+        UnityEngine.Random.InitState(4);       // a draw with a fly caught in the 3rd, one out, its runner on third home
         try
         {
             BatterRecord batter = null;
