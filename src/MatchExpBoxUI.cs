@@ -325,6 +325,11 @@ public class MatchExpBoxUI : UIBase
             {
                 uiScrollRect.RemoveAll();
             }
+
+            if (null != lstItem)
+            {
+                lstItem.Clear();
+            }
         }
         public void Apply(bool isPitcher, List<Match.GameReward.EXP> lst)
         {
