@@ -112,9 +112,8 @@ public class MatchSimulatorHighlight : MatchSimulator
         outRunnerList.Clear();
         Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(OFFENSE_EVENT_TYPE.ClearRunner, -1);
         gameInfo.SetOutCount(0);
-        // The strike count is seeded from the first play's outCount field, not from its
-        // strikeCount.
-        gameInfo.SetStrikeCount(lstHighlightData[0].outCount);
+        // The strike and ball counts are reset for the replay.
+        gameInfo.SetStrikeCount(0);
         gameInfo.SetBallCount(0);
 
         ExceptHighLightScene();
@@ -358,7 +357,7 @@ public class MatchSimulatorHighlight : MatchSimulator
     protected override void OnSituation(GameSituationType type, Player player, int extraValue = 0)
     {
         // The pitch count is computed in both modes. Highlight mode stores it and applies the
-        // stored ball and strike counts when recording later.
+        // stored pitch count when recording later.
         int pitchingCount = CalcPitchCount(type);
 
         if (simulatorType == SimulatorType.Highlight)
@@ -425,9 +424,8 @@ public class MatchSimulatorHighlight : MatchSimulator
             attackTeam.SetBattingOrder(lstHighlightData[i].batterIndex);
 
             Recording(lstHighlightData[i].simResult);
-            // The pitch count is taken from the ball and strike counts stored with each play, not
-            // from the pitchingCount field.
-            pitcher.IncPitchCount(lstHighlightData[i].strikeCount + lstHighlightData[i].ballCount);
+            // The pitch count is taken from the pitchingCount field stored with each play.
+            pitcher.IncPitchCount(lstHighlightData[i].pitchingCount);
 
 			if (attackTeam.isMyTeam || defenseTeam.isMyTeam)
 			{
