@@ -915,15 +915,15 @@ namespace MyClub
         }
 
         /// <summary>
-        /// Copies from info into this object despite the name. The position list is shared by
-        /// reference, while result and sell-type lists are copied item by item.
+        /// Copies from info into this object despite the name. The position, result and sell-type
+        /// lists are copied item by item.
         /// </summary>
         public void CopyTo(AuctionSearchInfo info)
         {
             year = info.year;
             team = info.team;
             kind = info.kind;
-            lstPosition = info.lstPosition;
+            lstPosition = new List<int>(info.lstPosition);
             name = info.name;
 
             lstRes.Clear();
