@@ -54,8 +54,9 @@ namespace MyClub
         // HeadCoach
         public void ApplyHeadCoach(int uID, int expireTime, List<PlayerBase> lst)
         {
-            // The buff is only applied when ApplyCoach accepts the coach, so a rejected coach
-            // leaves the existing buffs untouched.
+            // Any previous coach buff is cleared first, and the new buff is only applied when
+            // ApplyCoach accepts the coach.
+            headCoach.ClearBuff(lst);
             if (headCoach.ApplyCoach(uID, expireTime))
             {
                 Debug.LogFormat("[MyClub] TeamOptionHeadCoach Success! uID : {0}", uID);
