@@ -398,7 +398,9 @@ namespace MyClub
         /// <returns></returns>
         public static int CompareByMatchTime(VersusRecentRecord left, VersusRecentRecord right)
         {
-            if (left.teamInfo == null || right.teamInfo == null) return -1;
+            if (left.teamInfo == null && right.teamInfo == null) return 0;
+            if (left.teamInfo == null) return 1;
+            if (right.teamInfo == null) return -1;
             if (left.teamInfo.matchTime < right.teamInfo.matchTime) return 1;
             if (left.teamInfo.matchTime > right.teamInfo.matchTime) return -1;
             return 0;
@@ -1104,6 +1106,8 @@ namespace MyClub
         {
             // 대전 타입
             lst.Clear();
+            lst.Add(new VersusInfo(VersusType.Action));
+            lst.Add(new VersusInfo(VersusType.Highlight));
 
             // 매치 데이터 
             matchDataMgr.Destroy();
