@@ -24,8 +24,8 @@ public class MyClubCreatePlayerListItemUI : UIBase
 	public Action<PlayerBase> onClickSlot = null;
 
     /// <summary>
-    /// idx sets the alternating row color; pBase may be null for SetPlayer, but SetLineup and
-    /// SetToggle read it without a check.
+    /// idx sets the alternating row color; pBase may be null, in which case SetPlayer, SetLineup
+    /// and SetToggle skip the fields that read it.
     /// </summary>
     public void Apply(int idx, PlayerBase pBase, ToggleGroup toggleGroup)
     {
@@ -58,6 +58,9 @@ public class MyClubCreatePlayerListItemUI : UIBase
 	/// </summary>
 	void SetLineup()
     {
+		if (pBase == null)
+			return;
+
 		if (pBase.isPitcher)
 			UIUtil.SetText(text_Lineup, Manage.Utility.GetLineupPositionPitcherName(pBase.slotIndex));
 		else if (pBase.slotIndex < 9)
@@ -70,7 +73,8 @@ public class MyClubCreatePlayerListItemUI : UIBase
 	{
 		if (null != toggle)
 		{
-            UIUtil.SetToggleName(toggle, !pBase.isPitcher ? Manage.Utility.GetString(900063) : Manage.Utility.GetString(900038));
+            if (null != pBase)
+                UIUtil.SetToggleName(toggle, !pBase.isPitcher ? Manage.Utility.GetString(900063) : Manage.Utility.GetString(900038));
 			toggle.isOn = false;
 			toggle.group = toggleGroup;
 		}
