@@ -210,18 +210,18 @@ public class MyClubManager : Singleton<MyClubManager>
             return;
         }
 
-        // Only the farm staff changes player stats right away, and it is applied to the main
-        // roster here, while ReSettingBuffs applies it to the sub roster.
+        // Only the farm staff changes player stats right away, and it is applied to the sub
+        // roster here, as ReSettingBuffs does.
         teamStaff.ApplyStaff(type, uID, expireTime);
 
         if (type == MyClubStaffConstData.Type.Farm)
         {
-            teamStaff.ApplyFarmBuff(roster.GetMainRosterPlayers());
+            teamStaff.ApplyFarmBuff(roster.GetSubRosterPlayers());
         }
     }
 
     /// <summary>
-    /// The farm slot is reset before its buff is cleared from the main roster.
+    /// The farm slot is reset before its buff is cleared from the sub roster.
     /// </summary>
     public void ClearStorageCoach()
     {
@@ -231,7 +231,7 @@ public class MyClubManager : Singleton<MyClubManager>
         }
 
         teamStaff.farm.Reset();
-        teamStaff.ClearFarm(roster.GetMainRosterPlayers());
+        teamStaff.ClearFarm(roster.GetSubRosterPlayers());
     }
 
     public void ClearTrainingCoach()
