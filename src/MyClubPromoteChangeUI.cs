@@ -55,6 +55,7 @@ public class MyClubPromoteChangeUI : UIBase
 				0 >= selPlayers.Count)
 			{
 				this.isSel = false;
+				SetColor();
 			}
 			else
 			{
