@@ -34,8 +34,8 @@ public class MyClubAuctionBidScene : MyClubSubScene, IScene {
     }
 
     public override void Exit() {
-        // Exit assumes Enter found the sub-scene UI; a null subSceneUI throws here.
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         subSceneUI = null;
         sceneUI.InactiveSubSceneUI<MyClubAuctionBidSceneUI>(MyClubSceneUI.UIType.AuctionBid);
 

@@ -58,7 +58,8 @@ public class MyClubAuctionInterestScene : MyClubSubScene, IScene
 
 	public override void Exit()
 	{
-		subSceneUI.Clear();
+		if (null != subSceneUI)
+			subSceneUI.Clear();
 		subSceneUI = null;
 
 		sceneUI.InactiveSubSceneUI<MyClubAuctionInterestSceneUI>(MyClubSceneUI.UIType.AuctionInterest);

@@ -59,7 +59,8 @@ public class MyClubAuctionRecruitScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         subSceneUI = null;
 
         sceneUI.InactiveSubSceneUI<MyClubAuctionRecruitSceneUI>(MyClubSceneUI.UIType.AuctionRecruit);

@@ -42,7 +42,8 @@ public class MyClubAuctionRegistScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         subSceneUI = null;
 
         sceneUI.InactiveSubSceneUI<MyClubAuctionRegistSceneUI>(MyClubSceneUI.UIType.AuctionRegist);

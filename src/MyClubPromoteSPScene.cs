@@ -35,7 +35,8 @@ public class MyClubPromoteSPScene : MyClubSubScene, IScene
     {
         // Clear runs before the UI is deactivated so its refresh handlers are removed while it is
         // still active.
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         sceneUI.InactiveSubSceneUI<MyClubPromoteSPSceneUI>(MyClubSceneUI.UIType.PromoteSPChange);
         base.Exit();
     }

@@ -32,7 +32,8 @@ public class MyClubPromoteTPScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         sceneUI.InactiveSubSceneUI<MyClubPromoteTPSceneUI>(MyClubSceneUI.UIType.PromoteTPChange);
         base.Exit();
     }

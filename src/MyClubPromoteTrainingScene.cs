@@ -33,7 +33,8 @@ public class MyClubPromoteTrainingScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         sceneUI.InactiveSubSceneUI<MyClubPromoteTrainingSceneUI>(MyClubSceneUI.UIType.PromoteTraining);
         base.Exit();
     }

@@ -43,8 +43,8 @@ public class MyClubRecruitFAPlayerScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        // Assumes Enter found the sub-scene UI; if it was null, this line throws.
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         sceneUI.InactiveSubSceneUI<MyClubRecruitFAPlayerSceneUI>(MyClubSceneUI.UIType.RecruitFAPlayer);
         base.Exit();
     }

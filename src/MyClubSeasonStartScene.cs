@@ -40,7 +40,8 @@ public class MyClubSeasonStartScene : MyClubSubScene
 	public override void Exit()
 	{
 		// 정리
-		subSceneUI.Clear();
+		if (null != subSceneUI)
+			subSceneUI.Clear();
 
 		// UI 비활성화
 		sceneUI.InactiveSubSceneUI<MyClubSeasonStartSceneUI>(MyClubSceneUI.UIType.SeasonStart);

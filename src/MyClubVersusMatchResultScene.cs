@@ -67,7 +67,8 @@ public class MyClubVersusMatchResultScene : MyClubSubScene, IScene
 
 	public override void Exit()
 	{
-		subSceneUI.Clear();
+		if (null != subSceneUI)
+			subSceneUI.Clear();
 		sceneUI.InactiveSubSceneUI<MyClubVersusMatchResultSceneUI>(MyClubSceneUI.UIType.VersusMatchResult);
 		MissionGuideUI.Active();
 

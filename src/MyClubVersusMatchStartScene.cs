@@ -39,7 +39,8 @@ public class MyClubVersusMatchStartScene : MyClubSubScene, IScene
 
 	public override void Exit()
 	{
-		subSceneUI.Clear();
+		if (null != subSceneUI)
+			subSceneUI.Clear();
 		sceneUI.InactiveSubSceneUI<MyClubVersusMatchStartSceneUI>(MyClubSceneUI.UIType.VersusMatchStart);
 
 		base.Exit();

@@ -36,7 +36,8 @@ public class TeamManageLineupScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         sceneUI.InactiveSubSceneUI<TeamManageLineupSceneUI>(MyClubSceneUI.UIType.TeamManageLineup);
 
         base.Exit();

@@ -46,7 +46,8 @@ public class TeamManageOptionScene : MyClubSubScene, IScene
 
     public override void Exit()
     {
-        subSceneUI.Clear();
+        if (null != subSceneUI)
+            subSceneUI.Clear();
         sceneUI.InactiveSubSceneUI<TeamManageOptionSceneUI>(MyClubSceneUI.UIType.TeamManageOption);
         base.Exit();
     }

@@ -45,7 +45,8 @@ public class TeamManageStorageManageScene : MyClubSubScene, IScene
 	{
 		// Clear comes before Inactive so the RefreshUI registration made in Init is dropped while
 		// the UI still exists.
-		subSceneUI.Clear();
+		if (null != subSceneUI)
+			subSceneUI.Clear();
 		sceneUI.InactiveSubSceneUI<TeamManageStorageManageSceneUI>(MyClubSceneUI.UIType.TeamManageStorageManage);
 
 		base.Exit();
