@@ -31,8 +31,7 @@ public class MyClubPromoteTrainerUI : UIBase
 	public void Apply()
 	{
 		// isExpire records that expiry was already handled, so ClearTrainerCoach runs only once.
-		this.isExpire = (false == this.isValid ||
-						true == this.trainer.remainTimer.isExpire);
+		this.isExpire = (false == this.isValid);
 
 		if(null != this.uiToolTip)
 			this.uiToolTip.SetString(931153);

@@ -113,7 +113,7 @@ public class MyClubRecruitFAPlayerSceneUI : UIBase
         // 팀원
         if( staffInfo != null && staffInfo.isVaild == true)
         {
-            isExpireStaff = staffInfo.remainTimer.isExpire;
+            isExpireStaff = false;
         }
         
         // 드로빈 

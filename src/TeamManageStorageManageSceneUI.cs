@@ -163,7 +163,7 @@ public class TeamManageStorageManageSceneUI : UIBase
 	{
 		// Expiry is recomputed on every Apply, so the countdown in Update starts again when a new
 		// valid coach arrives.
-		isExpireStaff = !isVaildStaff || staffInfo.remainTimer.isExpire;
+		isExpireStaff = !isVaildStaff;
 		UIUtil.SetActive(text_Staff, true);
 
 		SetSecond();
