@@ -934,13 +934,16 @@ public class MyClubSceneProtocol : IProtocol
     {
         var serverResult = Net.GProtocol.OnRecv_A_AUCTION_REGIST_LIST(reader);
 
-        MyClubAuctionRegistScene scene = this.scene.sceneMgr.GetCurrentScene<MyClubAuctionRegistScene>(MyClubSubScene.Type.AuctionRegist);
-        if (null != scene)
+        if (serverResult.isOK)
         {
-            if (scene.subSceneUI.isRefreshAction)
-                scene.Refresh();
-            else
-                scene.Apply();
+            MyClubAuctionRegistScene scene = this.scene.sceneMgr.GetCurrentScene<MyClubAuctionRegistScene>(MyClubSubScene.Type.AuctionRegist);
+            if (null != scene)
+            {
+                if (scene.subSceneUI.isRefreshAction)
+                    scene.Refresh();
+                else
+                    scene.Apply();
+            }
         }
         else
         {
@@ -979,9 +982,9 @@ public class MyClubSceneProtocol : IProtocol
                     setInfo.maxPrice = registInfo.maxPrice;
                     setInfo.avgPrice = registInfo.avgPrice;
                     setInfo.onRegist = OnSend_R_AUCTION_REGIST;
+                    setInfo.defaultPrice = registInfo.basePrice;
                     setInfo.inputPrice = setInfo.defaultPrice;
                     setInfo.currentInstant = setInfo.defaultPrice;
-                    setInfo.defaultPrice = registInfo.basePrice;
                 }
                 else
                 {
