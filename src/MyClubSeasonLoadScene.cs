@@ -96,9 +96,9 @@ public class MyClubSeasonLoadScene : MyClubSubScene
             // Once the season is fully loaded, the remaining steps are skipped and it jumps to
             // Complete.
             if (seasonMgr.isLoadComplete) loadState = MyClub.SeasonLoadState.Complete;
-            // Calls loadingUI without a null check, even though the check above allows it to be
+            // Enters loadingUI only when it is present, since the check above allows it to be
             // null.
-            loadingUI.Enter("시즌 경기", "시즌 생성 중");
+            if (null != loadingUI) loadingUI.Enter("시즌 경기", "시즌 생성 중");
 
             seasonMgr.OnLoadState(loadState);
 
