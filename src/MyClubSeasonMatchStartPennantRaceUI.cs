@@ -21,15 +21,17 @@ public class MyClubSeasonMatchStartPennantRaceUI : UIBase {
 
         private PlayerCard_Normal uiCard;
         /// <summary>
-        /// Assumes rankInfo and recordInfo are set once the team is non-null; they are dereferenced
-        /// here without checks.
+        /// rankInfo and recordInfo may still be null; the parts that need them are skipped or fall
+        /// back to defaults.
         /// </summary>
         public void Apply(LeagueSeason.Team team) {
             if (team == null) { return; }
             ApplyTeam(team.teamTID);
             ApplyStarter(team.teamRoster, team.starter, team.recordInfo);
-            ApplyWLD(team.rankInfo.winCount, team.rankInfo.loseCount, team.rankInfo.drawCount);
-            ApplyRecord(team.recordInfo.totalRecord, team.rankInfo);
+            if (team.rankInfo != null) {
+                ApplyWLD(team.rankInfo.winCount, team.rankInfo.loseCount, team.rankInfo.drawCount);
+            }
+            ApplyRecord(team.recordInfo != null ? team.recordInfo.totalRecord : null, team.rankInfo);
             ApplyMyTeam(team.isUserTeam);
         }
 
