@@ -162,7 +162,7 @@ public class MyClubSeasonSeriesResultPostUI : UIBase
 		}
 
 		rewardItem = rewardData.rewardItem.Clone();
-		item_TeamRank.SetReward(rewardData.rewardItem, ColorSetter.State.Normal);
+		item_TeamRank.SetReward(rewardItem, rewardState);
 	}
 	
 	/// <summary>
