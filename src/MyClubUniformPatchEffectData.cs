@@ -14,8 +14,8 @@ public class MyClubUniformPatchEffectData
 		{
 			get
 			{
-				// True only for a negative target TID.
-				return targetTID < 0;
+				// True only for a positive target TID.
+				return targetTID > 0;
 			}
 		}
 	}
