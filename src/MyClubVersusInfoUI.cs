@@ -187,7 +187,7 @@ public class MyClubVersusInfoUI : UIBase
                 {
                     if(isPlacement == false)
                     {
-                        UIUtil.SetActive(ui_Innings[i].button, true);
+                        UIUtil.SetActive(ui_Innings[i].button, i < useInningCount);
                     }
                     else
                     {
