@@ -120,9 +120,9 @@ public class MyClubVersusRecordBatterUI : MyClubVersusRecordSortUI
             case PlayerRecord.B_Balls: records.Sort(BatterRecord.CompareByBalls); break;
             case PlayerRecord.B_BallD: records.Sort(BatterRecord.CompareByBallD); break;
             case PlayerRecord.B_StealTry: records.Sort(BatterRecord.CompareByStealTry); break;
-            // The title column for steals uses B_StealSuccess, which is not among these cases, so
-            // clicking that column does not go through this comparer.
+            // The title column for steals uses B_StealSuccess, which shares this comparer with B_SB.
             case PlayerRecord.B_SB: records.Sort(BatterRecord.CompareByStealSuccess); break;
+            case PlayerRecord.B_StealSuccess: records.Sort(BatterRecord.CompareByStealSuccess); break;
             case PlayerRecord.B_AB: records.Sort(BatterRecord.CompareByAB); break;
             case PlayerRecord.B_HIT: records.Sort(BatterRecord.CompareByHIT); break;
             case PlayerRecord.B_AVG: records.Sort(BatterRecord.CompareByAVG); break;
