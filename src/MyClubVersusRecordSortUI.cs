@@ -139,9 +139,10 @@ public class MyClubVersusRecordSortUI : UIBase
     {
         if (null != uiScrollRect)
         {
-            // Only the scroll rect is emptied; lstItem keeps its entries.
+            // The scroll rect is emptied and lstItem drops its entries with it.
             uiScrollRect.RemoveAll();
         }
+        lstItem.Clear();
     }
 
     /// <summary>
