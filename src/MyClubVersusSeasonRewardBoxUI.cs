@@ -102,6 +102,7 @@ public class MyClubVersusSeasonRewardBoxUI : UIBase
             {
                 UIUtil.SetText(text_Point, data.name);
 
+                UIUtil.SetActive(text_Point, true);
                 UIUtil.SetActive(image_Grade, true);
                 UIUtil.SetImage(image_Grade, MyClub.Utility.GetMyClubAtlas(), data.icon);
             }
