@@ -230,10 +230,9 @@ namespace Net {
 				data.year					= dtTime.Year;
 				data.month					= dtTime.Month;
 				data.day					= dtTime.Day;
-				// The user's score always lands in awayScore and the opponent's in homeScore,
-				// whatever side isHome reports.
-				data.awayScore				= iMyTeamScore;
-				data.homeScore				= iOppTeamScore;
+				// Scores follow the same side assignment as the team TIDs above.
+				data.awayScore				= btUserTeamNo != 0 ? iOppTeamScore	: iMyTeamScore;
+				data.homeScore				= btUserTeamNo != 1 ? iOppTeamScore	: iMyTeamScore;
 				data.state					= btOutCnt;
 				data.pitcherID_W			= iWin;
 				data.pitcherID_L			= iLose;

@@ -138,7 +138,7 @@ public class ModesTests
             scene.sceneUI.quickMatchPrepareUI.onClickRecord();
             FramesUntil(() => scene.sceneUI.recordUI.isActive && mgr.matchRecord[0].lstHistory.Count > 0);
             Assert.Equal(1, mgr.matchRecord[0].lstHistory.Count);
-            Assert.True(mgr.matchRecord[0].lstHistory[0].awayScore >= 20);		// my side's runs set in the 1st
+            Assert.True(mgr.matchRecord[0].lstHistory[0].homeScore >= 20);		// my side's (home) runs set in the 1st
             Assert.Equal((int)QuickMatchRecordItemUI.GameResult.Win, mgr.matchRecord[0].lstHistory[0].state);
             Assert.Equal((1, 0, 0), (mgr.matchRecord[0].win, mgr.matchRecord[0].draw, mgr.matchRecord[0].lose));
             int outs = mgr.data.userPitcherRecord[0][(int)PitcherRecord.Type.Outs];
