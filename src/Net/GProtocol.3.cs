@@ -601,9 +601,8 @@ namespace Net
             champMgr.schedule.Sort();
             //라운드 시작 시간
             var currentRoundTime = reader.ReadDouble();
-            // Dictionary Add throws if this round already has a start time, for example when a
-            // start event repeats.
-            champMgr.roomInfo.roundStartTimes.Add(champMgr.roomInfo.roundNo, System.DateTime.FromOADate(currentRoundTime));
+            // The start time is set by key, so a start event that repeats replaces the stored time.
+            champMgr.roomInfo.roundStartTimes[champMgr.roomInfo.roundNo] = System.DateTime.FromOADate(currentRoundTime);
 
             return Net.Result.OK;
         }
@@ -656,9 +655,9 @@ namespace Net
             champMgr.schedule.Sort();
             //라운드 시작 시간
             var currentRoundTime = reader.ReadDouble();
-            // Add throws if the round's start time is already stored, which happens when an update
-            // keeps the same round number.
-            champMgr.roomInfo.roundStartTimes.Add(nextRoundNo, System.DateTime.FromOADate(currentRoundTime));
+            // The start time is set by key, so an update that keeps the same round number replaces
+            // the stored time.
+            champMgr.roomInfo.roundStartTimes[nextRoundNo] = System.DateTime.FromOADate(currentRoundTime);
 
             return Net.Result.OK;
         }
