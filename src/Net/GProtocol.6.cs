@@ -680,12 +680,12 @@ namespace Net
 		//-------------------------------------------------------
 		public static Result OnSend_R_MISSION_ACHIEVEMENT_REWARD(Achievement.RewardSerialize serialize)
 		{
-			// The protocol is locked before the null check, so a null argument returns Failed and
-			// leaves it locked.
-			if (false == Packet.Lock(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_REWARD))
-				return Result.Locked;
+			// The null check runs before the lock, so a null argument returns Failed without
+			// locking the protocol.
 			if (serialize == null || serialize.lstAchievementInfo == null)
 				return Result.Failed;
+			if (false == Packet.Lock(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_REWARD))
+				return Result.Locked;
 
             WaitingUI.Active(true);
 
@@ -788,9 +788,9 @@ namespace Net
 		{
 			var tID = reader.ReadInt32();
 			var level = reader.ReadByte();
-			// MyClubInfoInit runs only when the info is already valid, which resets existing info
-			// before training is built.
-			if (newCard.IsValidMyClubInfo)
+			// MyClubInfoInit runs only when the info is not yet valid, so training is always
+			// built on initialised info.
+			if (false == newCard.IsValidMyClubInfo)
 				newCard.MyClubInfoInit();
 			
 			newCard.myClubInfo.training.Build(tID, level);
