@@ -1076,7 +1076,11 @@ namespace Net
 
             // 실제 데이터 갯수 체크
             if (lstFriend == null || lstFriend.Count <= 0)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_FRIEND_GIFT_SEND);
+                WaitingUI.Active(false);
                 return Result.OK;
+            }
 
             // 선물 함수갯수 설정
             packet.Serialize((byte)lstFriend.Count);
@@ -1137,7 +1141,11 @@ namespace Net
 
             // 실제 데이터 갯수 체크
             if (lstFriend == null || lstFriend.Count <= 0)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_FRIEND_GIFT_RECV_REWARD);
+                WaitingUI.Active(false);
                 return Result.OK;
+            }
 
             // 선물 함수갯수 설정
             packet.Serialize((byte)lstFriend.Count);
