@@ -935,7 +935,7 @@ namespace Net
                 Match.DataLoader dLoader = new Match.DataLoader();
 
                 // Any nonzero byte means the user has a chance to win, which the server sends from
-                // the sixth inning with one out or more. It is reused below as the all-star flag.
+                // the sixth inning with one out or more.
                 bool isPlayerChance = reader.ReadByte() > (byte)0 ? true : false;   // 플레이어 찬스 여부(6회 원아웃 이상에서 승리 가능한 상태)
                 
                 // The beginning and current play types can differ when the mode changed mid-game.
@@ -985,7 +985,7 @@ namespace Net
                 // team as it is at match start.
                 dLoader.stadiumTID = stadiumTID;                                            //구장 식별자
                 dLoader.isWithDH = true;                                                    //DH제 여부
-            dLoader.isAllStar = isPlayerChance;
+            dLoader.isAllStar = false;
             PlayTypeSettingData playTypeInfo = PlayTypeSettingTBL.GetData(schedule.playInning);
             dLoader.startInning = playTypeInfo == null ? 1 : playTypeInfo.startInning;
             dLoader.endInning = playTypeInfo == null ? 12 : playTypeInfo.endInning;
