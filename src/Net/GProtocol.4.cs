@@ -89,14 +89,22 @@ namespace Net
             writer.Serialize(mvpCardTID);
 
             var userTeamTID = leagueMgr.userTeamTID;
-            // The count byte is roundMatches.Count - 1, one less than the number of entries; it
-            // matches the loop only when exactly one round match involves the user team and is
-            // skipped. With an empty list the byte wraps to 255.
-            writer.Serialize((byte)(match.roundMatches.Count - 1));
+            // The count byte is the number of entries actually written: the user team's games are
+            // skipped and the loop stops at the first invalid result.
+            int entryCount = 0;
             foreach (var info in match.roundMatches)
             {
-                // Stopping at the first invalid result leaves fewer entries than the count byte
-                // announced, so the packet is sent short rather than aborted.
+                if (info.matchResult.isValid == false)
+                    break;
+                if (info.matchInfo.awayTeamID == userTeamTID || info.matchInfo.homeTeamID == userTeamTID)
+                    continue;
+                entryCount++;
+            }
+            writer.Serialize((byte)entryCount);
+            foreach (var info in match.roundMatches)
+            {
+                // Stopping at the first invalid result sends only the entries before it, as the
+                // count byte announced.
                 if (info.matchResult.isValid == false)
                 {
                     Debug.LogError("!!!--ERROR--!!!");

@@ -66,11 +66,14 @@ namespace Net
                 {
                     int teamTID = reader.ReadInt32();
                     Team findTeam = tMgr.FindTeam(teamTID);
-                    // An unknown team skips setting the totals. Its 18 values are still read by
-                    // the next iteration's ReadInt32 calls as if they were a new team ID, so the
-                    // stream stays misaligned.
+                    // An unknown team skips setting the totals, but its 18 values are still read
+                    // so the next team ID lines up in the stream.
                     if (findTeam == null)
+                    {
+                        for (int k = 0; k < 18; k++)
+                            reader.ReadInt32();
                         continue;
+                    }
 
                     TeamTotalRecord teamTotalRecord = findTeam.recordInfo.totalRecord;
                     if (teamTotalRecord == null)
@@ -92,7 +95,11 @@ namespace Net
                     int batterroleTID = reader.ReadInt32();
                     Team findTeam = tMgr.FindTeam(batterroleTID);
                     if (findTeam == null)
+                    {
+                        for (int k = 0; k < 18; k++)
+                            reader.ReadInt32();
                         continue;
+                    }
 
                     TeamTotalRecord teamTotalRecord = findTeam.recordInfo.totalRecord;
                     if (teamTotalRecord == null)
@@ -116,11 +123,15 @@ namespace Net
                     Team findTeam = null;
                     
                     PlayerBase findPlayer = seasonMgr.teamMgr.FindPlayerInTeam(cardTID, out findTeam);
-                    // When a card's team is unknown, this loop and the batter loop stop with break
-                    // instead of continue. Any remaining entries are then left unread in the
-                    // buffer.
+                    // When a card's team is unknown, this loop reads and drops its 18 values and
+                    // moves on, while the batter loop stops with break. Any remaining batter
+                    // entries are then left unread in the buffer.
                     if (findTeam == null)
-                        break;
+                    {
+                        for (int k = 0; k < 18; k++)
+                            reader.ReadInt16();
+                        continue;
+                    }
                     if (findPlayer == null)
                         return new Result((ushort)0, (ushort)1006);
                     PitcherRecord pitcherRecord = new PitcherRecord(findPlayer.cardUID, findPlayer.cardTID, findTeam.teamTID);
@@ -1043,11 +1054,20 @@ namespace Net
 
             int userTeamTID = seasonMgr.userTeamTID;
 
-            // The count byte is roundMatches.Count - 1, one less than the list size, because the
-            // loop skips the user's own match. Example: 5 round matches give a count of 4 and four
-            // entries. If an entry fails isValid, the loop stops early and fewer entries follow
-            // than the count declares.
-            writer.Serialize((byte)(matchPlaying.roundMatches.Count - 1));
+            // The count byte is the number of entries actually written, because the loop skips
+            // the user's own match. Example: 5 round matches give a count of 4 and four
+            // entries. If an entry fails isValid, the loop stops early and the count covers only
+            // the entries before it.
+            int entryCount = 0;
+            foreach (var item in matchPlaying.roundMatches)
+            {
+                if (item.matchResult.isValid == false)
+                    break;
+                if (item.matchInfo.awayTeamID == userTeamTID || item.matchInfo.homeTeamID == userTeamTID)
+                    continue;
+                entryCount++;
+            }
+            writer.Serialize((byte)entryCount);
             foreach (var item in matchPlaying.roundMatches)
             {
                 if (item.matchResult.isValid == false)
