@@ -91,6 +91,7 @@ public class NetworkManager : Singleton<NetworkManager>
     //--------------------------------------------------------------------------------
     //  - Action Queue
     private Queue<NetworkAction> NetworkActionQ = null;
+    private readonly object m_QueueLock = new object();
     //--------------------------------------------------------------------------------
 
     //--------------------------------------------------------------------------------
@@ -443,7 +444,11 @@ public class NetworkManager : Singleton<NetworkManager>
         _ReadPacket(SERVER_TYPE.CSERVER);
         _ReadPacket(SERVER_TYPE.CHAMPSERVER);
         //send..
-        _SendPacketSystem();
+        // The connect callback queues its handshake from a thread-pool thread.
+        lock (m_QueueLock)
+        {
+            _SendPacketSystem();
+        }
         _SendPacket();
         //heartbeat..
         _HeartBeat(fNow);
@@ -451,10 +456,14 @@ public class NetworkManager : Singleton<NetworkManager>
         if (NetworkActionQ == null)
             return null;
 
-        if (NetworkActionQ.Count <= 0)
-            return null;
+        NetworkAction action;
+        lock (m_QueueLock)
+        {
+            if (NetworkActionQ.Count <= 0)
+                return null;
 
-        NetworkAction action = NetworkActionQ.Dequeue();
+            action = NetworkActionQ.Dequeue();
+        }
         if (null != action)
         {
             return action;
@@ -977,7 +986,10 @@ public class NetworkManager : Singleton<NetworkManager>
         action.eAction = eAction;
         action.bResult = bResult;
         action.ServerType = _ServerType;
-        NetworkActionQ.Enqueue(action);
+        lock (m_QueueLock)
+        {
+            NetworkActionQ.Enqueue(action);
+        }
 
         if (eAction == NETWORK_ACTION.eNET_ONDISCONNECT)
         {
@@ -992,7 +1004,10 @@ public class NetworkManager : Singleton<NetworkManager>
         action.ServerType = _ServerType;
         action._buff = _buff;
         action.packetType = packetType;
-        NetworkActionQ.Enqueue(action);
+        lock (m_QueueLock)
+        {
+            NetworkActionQ.Enqueue(action);
+        }
     }
 
     /// <summary>
@@ -1008,13 +1023,16 @@ public class NetworkManager : Singleton<NetworkManager>
         stream.Seek(0, SeekOrigin.Begin);
         stream.Read(send._buff, 0, packetSize);
 
-        if (!bSystem)
+        lock (m_QueueLock)
         {
-            NetworkSendQ.Enqueue(send);
-        }
-        else
-        {
-            NetworkSystemQ.Enqueue(send);
+            if (!bSystem)
+            {
+                NetworkSendQ.Enqueue(send);
+            }
+            else
+            {
+                NetworkSystemQ.Enqueue(send);
+            }
         }
         return true;
     }
@@ -1035,7 +1053,8 @@ public class NetworkManager : Singleton<NetworkManager>
                 
                 UnityEngine.Debug.Log(string.Format("#Network Connected {0}", svr.ConnectServer));
                 svr.OnConnect();
-                PacketWriter wtConnect = PacketEx(PROTOCOL_SYSTEM.NET_CONNECT, PACKET_ENCRYPT_TYPE.pET_NONE);
+                PacketWriter wtConnect = new PacketWriter(this, new MemoryStream(NetworkConstants.DEFAULT_BUFFER_SIZE));
+                wtConnect._HeaderEx((ushort)PROTOCOL_SYSTEM.NET_CONNECT, PACKET_ENCRYPT_TYPE.pET_NONE);
                 byte[] key = svr.CipherKey;
                 Guid guidUuid = new Guid(NetworkConstants.ConnectUUID);
                 wtConnect._Body.Write(guidUuid.ToByteArray(), 0, guidUuid.ToByteArray().Length);
