@@ -282,8 +282,13 @@ public class PitchThrowPointUI_v2 : UIBase, Match.IGameStateUI
                 Vector3 screenPosition = (Vector3)Match.GameUtil.GameWorldToScreen(ReleaseUIPosition);
                 rct_pitchRelease.transform.position = screenPosition;
                 rct_pitchRelease.rotation = Quaternion.Euler(0.0f, 0.0f, ReleaseUIAngle);
+                img_pitcher_release_bad.CrossFadeAlpha(1.0f, 0.0f, false);
+                img_pitcher_release_normal.CrossFadeAlpha(1.0f, 0.0f, false);
+                img_pitcher_release_good.CrossFadeAlpha(1.0f, 0.0f, false);
+                img_pitcher_release_perfect.CrossFadeAlpha(1.0f, 0.0f, false);
+                img_pitcher_release_indicator.CrossFadeAlpha(1.0f, 0.0f, false);
 
-                object_movement.SetActive(true);
+                object_movement.SetActive(false);
                 // Aim input is frozen here; the last world aim point is projected back to the
                 // screen.
                 rct_pitchPoint.position = (Vector3)Match.GameUtil.GameWorldToScreen(pitchPosition);
