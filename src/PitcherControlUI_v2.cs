@@ -162,9 +162,9 @@ public class PitcherControlUI_v2 : CommonControlUI
 
     public void ResetPitches()
     {
-        // The loop bound is the functionItem count, not the pitch-type array length, so
-        // item_pitchType must hold at least that many entries.
-        for (int i = 0; i < (int)functionItem.total; ++i)
+        // The loop bound is the pitch-type array length, so every pitch toggle is synced to the
+        // selection.
+        for (int i = 0; i < item_pitchType.Length; ++i)
         {
             Toggle toggle = item_pitchType[i].toggle_Object;
             if (null != toggle)
