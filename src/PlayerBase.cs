@@ -855,14 +855,14 @@ public partial class PlayerBase
     }
 
     /// <summary>
-    /// Returns true for RTRH and LTRH only.
+    /// Returns true for RTLH and LTLH only.
     /// </summary>
     public bool IsLeftHit()
     {
         switch (playerHand)
         {
-            case PlayerHand.RTRH:
-            case PlayerHand.LTRH:
+            case PlayerHand.RTLH:
+            case PlayerHand.LTLH:
                 return true;
 
             default:
