@@ -32,7 +32,8 @@ public class PlayerBiped
         if( null == hashOrgScale )
             hashOrgScale = new Dictionary<string, PlayerScaleDataItem>();
 
-        // Saved original scales are not cleared here, only the bone map.
+        // Saved original scales are cleared along with the bone map.
+        hashOrgScale.Clear();
         hashBone.Clear();        
         hashBone.Add("Root_Dummy", RootBiped);
         IterateChildren(RootBiped, CHCallBack);
