@@ -149,6 +149,9 @@ public class PlayerCard_Base : UIBase, IPointerDownHandler, IPointerUpHandler, I
         CancelInvoke("OnLongPress");
         LongTouchUI.Inactive();
 
+        if (mLongPress)
+            return;
+
         onClickCard.Invoke(playerBase);
     }
 
@@ -182,6 +185,7 @@ public class PlayerCard_Base : UIBase, IPointerDownHandler, IPointerUpHandler, I
         CancelInvoke("OnLongPress");
         LongTouchUI.Inactive();
 
+        mLongPress = true;
         onLongPress.Invoke(playerBase);
     }
     #endregion
