@@ -52,9 +52,9 @@ public class PlayerDefineKindTBL : Singleton<PlayerDefineKindTBL>, ITable
     /// </summary>
     public void Destroy()
     {
-        // Only the dictionary is cleared; lst keeps its rows, so a later reload appends to it
-        // again.
+        // Both the dictionary and lst are cleared, so a later reload starts empty.
         this.dicData.Clear();
+        this.lst.Clear();
     }
 
     /// <summary>
