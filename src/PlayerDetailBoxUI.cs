@@ -661,6 +661,7 @@ public class PlayerDetailBoxUI : UIManager
 
         // After a team buff expires and is removed, the whole popup is re-applied so the stats
         // reflect the change.
+        currPage = PlayerDetailBoxUI.UIType.Max;
         Apply(setInfo);
     }
 
