@@ -228,9 +228,8 @@ public class PlayerDetailStat_ConditionGraphUI : UIBase
             prevSeries.pointValues.Add(new Vector2((float)i, (float)day.condition));
             currGraph.groups.Add(Manage.Utility.GetString(930733 + (i - 1)));
 
-            // The icon index is i - 1 while the point list includes the dummy point, so each icon
-            // lands one point earlier than its day.
-            SetConditionIcon((i - 1), prevSeries, day.condition);
+            // The icon index is i because the point list includes the dummy point at index 0.
+            SetConditionIcon(i, prevSeries, day.condition);
         }
         UIUtil.SetActive(prevSeries.dataLabelsParent, false);
     }
@@ -262,14 +261,14 @@ public class PlayerDetailStat_ConditionGraphUI : UIBase
                 initValue = new Vector2((float)i, (float)condition.state);
                 currSeries.pointValues.Add(initValue);
                 currGraph.groups.Add(Manage.Utility.GetString(930733 + (i - 1)));
-                SetConditionIcon((i - 1), currSeries, condition.state);
+                SetConditionIcon(i, currSeries, condition.state);
             }
             else
             {
                 initValue = new Vector2((float)i, (float)day.condition);
                 currSeries.pointValues.Add(initValue);
                 currGraph.groups.Add(Manage.Utility.GetString(930733 + (i - 1)));
-                SetConditionIcon((i - 1), currSeries, day.condition);
+                SetConditionIcon(i, currSeries, day.condition);
             }
 
         }
