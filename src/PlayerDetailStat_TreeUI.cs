@@ -72,7 +72,7 @@ public class PlayerDetailStat_TreeUI : UIBase
     private void SetNormalKind(PlayerBase pBase, PlayerData data)
     {
         if (null != uiNormalKind)
-        { uiNormalKind.Apply(pBase.cardKindTID, data); }
+        { uiNormalKind.gameObject.SetActive(true); uiNormalKind.Apply(pBase.cardKindTID, data); }
     }
 
     private void SetList(PlayerBase pBase)
@@ -151,6 +151,9 @@ public class PlayerDetailStat_TreeUI : UIBase
 
     private Dictionary<int, List<PlayerData>> GetTree(PlayerBase pBase)
     {
+        if (null != uiNormalKind)
+        { uiNormalKind.gameObject.SetActive(false); }
+
         List<PlayerData>    players = PlayerTBL.FindUniqueTID(pBase.playerTID);
 
         if (null != players)
