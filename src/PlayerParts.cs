@@ -150,6 +150,7 @@ public class PlayerParts
             }
             // Emptying the dictionary lets the next Initialize build the parts again.
             dicParts.Clear();
+            shadow.Clear();
         }
     }
     #endregion
