@@ -294,7 +294,7 @@ public class PlayerPartsBuilder
                     partsInfos[0] = GetSwitchPartsInfo(partsType.pants, teamParts.uniform[(int)type].lowerNormal, true);
                     partsInfos[1] = GetSwitchPartsInfo(partsType.pants, teamParts.uniform[(int)type].lowerGuardL, false);
                     partsInfos[2] = GetSwitchPartsInfo(partsType.pants, teamParts.uniform[(int)type].lowerGuardR, false);
-                    if(partsInfos[0] != null)
+                    if(partsInfos[0].parts != null)
                     {
                         partsInfos[0].parts.SetActive(active);
                     }
