@@ -138,12 +138,12 @@ public class PlayerSearch : Singleton<PlayerSearch>
 
         /// <summary>
         /// All criteria must match; name compares the lower-cased filter text to the stored name
-        /// exactly.
+        /// ignoring case.
         /// </summary>
         public bool Filtering(Filter filter)
         {
             // found name
-            if (!string.IsNullOrEmpty(filter.name) && filter.name != name)
+            if (!string.IsNullOrEmpty(filter.name) && !string.Equals(filter.name, name, StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }
