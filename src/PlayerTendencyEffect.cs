@@ -110,6 +110,7 @@ public class TendencyManager
 
     public TendencyManager()
     {
+        batterFunc = new TendencyBatter();
     }
 
     /// <summary>
