@@ -103,13 +103,16 @@ public class PopupFrameUI : MonoBehaviour
     }
 
     /// <summary>
-    /// The teamTID and userEmblemTID parameters are not read here; the emblem comes from the
-    /// serialized teamGroupTID field and the icon is always reset to the dummy.
+    /// The userEmblemTID parameter is not read here; the emblem comes from teamTID when non-zero,
+    /// otherwise from the serialized teamGroupTID field, and the icon is always reset to the dummy.
     /// </summary>
     void SetDefault(int titleID, int teamTID, int userEmblemTID)
     {
         SetTitle(titleID);
-        SetTeamLogoByTeamGroupTID(teamGroupTID);
+        if (0 != teamTID)
+            SetTeamLogoByTeamTID(teamTID);
+        else
+            SetTeamLogoByTeamGroupTID(teamGroupTID);
         frameRc.SetIcon(null);
     }
 
