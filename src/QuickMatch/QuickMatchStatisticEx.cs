@@ -75,8 +75,8 @@ namespace QuickMatch
 		}
 		public QuickMatchStatistic RemoveAt(int index)
 		{
-			// The entry is looked up by its index field but removed by list position.
-			QuickMatchStatistic data = Get(index);
+			// The entry is looked up and removed by list position.
+			QuickMatchStatistic data = GetAt(index);
 
 			statistics.RemoveAt(index);
 
