@@ -202,13 +202,13 @@ public class QuickMatchManager  : Singleton<QuickMatchManager>
                 matchDataMgr.setInfo.endInning = playInningData.endInning;
             }
 
-            if ( matchDataMgr.gameLoader != null ) {
-                // playInningData is read here even when the lookup above returned null, so this
-                // step and the next rely on PlayTypeSettingTBL having a row for every play rule.
+            if ( playInningData != null && matchDataMgr.gameLoader != null ) {
+                // This step and the next apply only when PlayTypeSettingTBL has a row for the play
+                // rule.
                 matchDataMgr.gameLoader.playInning = playInningData.startInning;
             }
             
-            this.prevInning = playInningData.startInning;
+            if ( playInningData != null ) this.prevInning = playInningData.startInning;
         }
     }
 
@@ -236,9 +236,9 @@ public class QuickMatchManager  : Singleton<QuickMatchManager>
 
     public void SetTimeTypeByTimeTID( int timeTID )
     {
-        var data = QuickMatchTimeOptionTBL.GetData(timeTID);
-        // The first lookup is by option TID and the fallback by time TID, unlike the weather
-        // version, which looks up both by weather TID.
+        var data = QuickMatchTimeOptionTBL.GetDataByTimeTID(timeTID);
+        // Both lookups are by time TID, like the weather version, which looks up both by
+        // weather TID.
         if ( data == null) {
             data = QuickMatchTimeOptionTBL.GetDataByTimeTID( 0 );
         }
