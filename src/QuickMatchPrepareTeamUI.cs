@@ -200,9 +200,10 @@ public class QuickMatchPrepareTeamUI : UIBase {
 		}
 		unit_Pitcher.Apply(cardTID);
 		PlayerBase playerBase = PlayerFactory.BuildNewCard(cardTID);
-		if (playerBase != null) {
-			unit_Record.Apply(playerBase.realRecord);
+		if (playerBase == null) {
+			return;
 		}
+		unit_Record.Apply(playerBase.realRecord);
 		UIUtil.SetText(text_OVR, string.Format(StringTBL.GetString(934010), playerBase.overall.ToString()));
 		UIUtil.SetText(text_Record_ERA, 934007);
 		UIUtil.SetText(text_Record_W, 934008);
