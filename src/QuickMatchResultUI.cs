@@ -113,8 +113,9 @@ public class QuickMatchResultUI : UIBase
 	{
 		uiMatchResult.SetResult(dataMgr);
 
-		// The button is enabled again here, but the timer and the request count are not reset.
-		btnRematch.interactable = true;
+		// The button is enabled again here only while requests remain; the timer and the request count are not reset.
+		if (RemainRequestCount > 0) btnRematch.interactable = true;
+		else DisableRematchButton();
 		colorSetter.SetColor(ColorSetter.State.Normal);
 	}
 
@@ -130,7 +131,7 @@ public class QuickMatchResultUI : UIBase
 
 		case QuickMatchMode.VS_Random:
 		case QuickMatchMode.VS_Friend:
-			if( null != rematchingButtonTimerEx )
+			if( null != rematchingButtonTimerEx && RemainRequestCount > 0 )
 			{
 				rematchingButtonTimerEx.StartTimer( QuickMatchCommonDefineTBL.GetData(QuickMatchCommonDefineData.REMATCHING_REQUEST_DELAY_TIME), RematchingButtonTimeoutEvent, RematchingButtonTickEvent );
 				RefreshRematchingButton();
