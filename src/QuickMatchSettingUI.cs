@@ -200,6 +200,7 @@ public class QuickMatchSettingUI : UIBase
             dd_PlayType.ClearOptions();
             dd_PlayType.AddOptions(textList);
             dd_PlayType.value = index;
+            if (listPlayType.Count > 0) playTypeOptionTID = listPlayType[index];
         }
 
         if (dd_Weather != null)
@@ -228,6 +229,7 @@ public class QuickMatchSettingUI : UIBase
             dd_Weather.ClearOptions();
             dd_Weather.AddOptions(textList);
             dd_Weather.value = index;
+            if (listWeatherType.Count > 0) weatherOptionTID = listWeatherType[index];
         }
 
         if (dd_Time != null)
@@ -253,6 +255,7 @@ public class QuickMatchSettingUI : UIBase
             dd_Time.ClearOptions();
             dd_Time.AddOptions(textList);
             dd_Time.value = index;
+            if (listTimeType.Count > 0) timeOptionTID = listTimeType[index];
         }
     }
 
