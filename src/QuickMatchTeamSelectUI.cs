@@ -136,10 +136,13 @@ public class QuickMatchTeamSelectUI : UIManager
 
                 this.selectInfo.lstTeams.Add(team);
 
-                // In an event list, a positive startTeamTID never picks a team; a start team is
-                // taken only from isStart rows when the argument is 0 or less. If several rows are
-                // flagged, the last one wins.
-                if (startTeamTID <= 0 && table.isStart)
+                // A matching TID has priority only when it is positive. Otherwise a start team is
+                // taken from isStart rows; if several rows are flagged, the last one wins.
+                if (0 < startTeamTID && team.teamTID == startTeamTID)
+                {
+                    this.selectInfo.startTeam = team;
+                }
+                else if (startTeamTID <= 0 && table.isStart)
                 {
                     this.selectInfo.startTeam = team;
                 }
