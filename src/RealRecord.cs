@@ -124,8 +124,9 @@ public class RealRecord : IRecord
         objRecord.cardTID = cardTID;
         objRecord.teamTID = teamTID;
         objRecord.year = year;
-        // Position and order are not copied, so a clone keeps the defaults they got from the
-        // constructor.
+        // Position and order are copied too, so a clone keeps its pitcher and lineup state.
+        objRecord.position = position;
+        objRecord.order = order;
         for (int i = 0; i < (int)PlayerBaseRecord.Max; ++i)
             objRecord.record[i] = record[i];
     }
