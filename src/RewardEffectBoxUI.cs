@@ -194,14 +194,15 @@ public class RewardEffectBoxUI : UIBase
     {
         // onClose runs after the popup is hidden but before Clear, so the callback can still read
         // mSetInfo.
+        var closingInfo = mSetInfo;
         SetActive(false);
 
-        if (null != mSetInfo.onClose)
-            mSetInfo.onClose();
+        if (null != closingInfo.onClose)
+            closingInfo.onClose();
 
-        // Clears the caller-owned SetInfo in place, so the caller cannot reuse its data after
-        // closing.
-        mSetInfo.Clear();
+        // Clears the caller-owned SetInfo in place, unless onClose opened the popup again on it.
+        if (closingInfo != mSetInfo || !isActive)
+            closingInfo.Clear();
     }
 
     /// <summary>
