@@ -221,8 +221,7 @@ public class RewardItemUI : UIBase, IState
 
     public void OnClickTouch()
     {
-        // The callback runs once per finished, visible slot, so a single tap with three finished
-        // slots invokes it three times with the same type.
+        // The callback runs once per tap when at least one visible slot has finished its animation.
         for (int n = 0; n < uiItems.Length; n++)
         {
             if (uiItems[n].IsPlayingEndAnim())
@@ -231,6 +230,7 @@ public class RewardItemUI : UIBase, IState
                 {
                     onClickTouch(this.setInfo.type);
                 }
+                break;
             }
         }
     }
