@@ -321,13 +321,19 @@ public class Roster
 			}
 
 			// Both cards are re-added only if both removals succeed; if the second removal fails
-			// the source card has already left its list and is not put back.
-			if (RemoveCard(srcPlayer.cardUID, srcRoster) != null &&
-				RemoveCard(dstPlayer.cardUID, dstRoster) != null)
+			// the source card is put back in its own list.
+			if (RemoveCard(srcPlayer.cardUID, srcRoster) != null)
 			{
-				// AddCard also rewrites each card's rosterNO to its new list.
-				AddCard(dstPlayer, srcRoster);
-				AddCard(srcPlayer, dstRoster);
+				if (RemoveCard(dstPlayer.cardUID, dstRoster) != null)
+				{
+					// AddCard also rewrites each card's rosterNO to its new list.
+					AddCard(dstPlayer, srcRoster);
+					AddCard(srcPlayer, dstRoster);
+				}
+				else
+				{
+					AddCard(srcPlayer, srcRoster);
+				}
 			}
 		}
 
