@@ -28,9 +28,8 @@ public class SeasonSeriesPSResultDetailUI : UIBase
 			List<LeagueSeason.MatchInfo> displayMatches = new List<LeagueSeason.MatchInfo>();
 			psSchedule.GatherDisplayMatches(ref displayMatches);
 		
-			// Runs over the larger of the slot count and the match count, so more matches than
-			// text slots would index past text_Results.
-			int minCount = Mathf.Max(text_Results.Length, displayMatches.Count);
+			// Runs over every text slot; slots beyond the match count are hidden.
+			int minCount = text_Results.Length;
 			for (int nI = 0; nI < minCount; nI++)
 			{
 				if (displayMatches.Count <= nI)
