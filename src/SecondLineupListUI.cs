@@ -62,7 +62,11 @@ public class SecondLineupListUI : UIBase
 		{
 			var autoCard = unitScroll.AddItem< SecondLineupCardUI >();
 			if( null != autoCard ) {
-				autoCard.Apply( ( pbList == null || pbList.Count <= i ) ? null : pbList[ i ], bViewMode );
+				var pb = ( pbList == null || pbList.Count <= i ) ? null : pbList[ i ];
+				autoCard.Apply( pb, bViewMode );
+				if( null != pb && setInfo.selectedList.Exists( s => s.cardUID == pb.cardUID ) ) {
+					autoCard.SetSelect( true, Lineup.CardSelect.Normal );
+				}
 				autoCard.onSelectPlayer		= OnSelectPlayer;
 				autoCard.onLongPress		= OnLongPress;
 				autoCard.onSelectEmpty		= OnSelectEmpty;
