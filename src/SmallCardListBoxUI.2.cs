@@ -866,7 +866,8 @@ public partial class SmallCardListBoxUI : UIBase
 
     public void OnClickSort(int index)
     {
-        setInfo.currentSort = index;
+        // With a position filter the dropdown skips sort entries 5 to 8, so its last entry is sort 9.
+        setInfo.currentSort = (ConvertPosition() != PlayerPosition.Max && 5 <= index) ? 9 : index;
         ApplyScroll();
     }
 
@@ -935,7 +936,9 @@ public partial class SmallCardListBoxUI : UIBase
 
             isCountView = true;
             isSortDesc = false;
+            isSelMove = false;
             isUseFilter = true;
+            isLessCounting = true;
 
             isMyPlayer = false;
 
