@@ -158,11 +158,11 @@ public class Spline
             float fBefore = 0f;
             float fFactor = fDelta * (m_OrigNumPoints - 1) - iMarker;
 
-            fBefore = ((m_OrigPoints[iMarker + 2].z - m_OrigPoints[iMarker + 1].z) / (m_OrigPoints[iMarker + 1].z - m_OrigPoints[iMarker].z)) - 1.0f;
+            fBefore = (m_OrigPoints[iMarker + 1].z == m_OrigPoints[iMarker].z) ? 0f : ((m_OrigPoints[iMarker + 2].z - m_OrigPoints[iMarker + 1].z) / (m_OrigPoints[iMarker + 1].z - m_OrigPoints[iMarker].z)) - 1.0f;
 
             Calc.z = m_OrigPoints[iMarker].z + (fFactor * (m_OrigPoints[iMarker + 1].z - m_OrigPoints[iMarker].z) * (1.0f - fBefore * 0.5f * (1.0f - fFactor)));
 
-            fBefore = ((m_OrigPoints[iMarker + 2].y - m_OrigPoints[iMarker + 1].y) / (m_OrigPoints[iMarker + 1].y - m_OrigPoints[iMarker].y)) - 1.0f;
+            fBefore = (m_OrigPoints[iMarker + 1].y == m_OrigPoints[iMarker].y) ? 0f : ((m_OrigPoints[iMarker + 2].y - m_OrigPoints[iMarker + 1].y) / (m_OrigPoints[iMarker + 1].y - m_OrigPoints[iMarker].y)) - 1.0f;
 
             Calc.y = m_OrigPoints[iMarker].y + (fFactor * (m_OrigPoints[iMarker + 1].y - m_OrigPoints[iMarker].y) * (1.0f - fBefore * 0.5f * (1.0f - fFactor)));
         }
