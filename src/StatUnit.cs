@@ -321,8 +321,8 @@ public class StatUnit
         }
 
         // The division is integer division, so rounding sees an already truncated value. For
-        // example, a total of 250 over 3 pitches gives 83.
-        return Manage.Utility.RoundToInt((stat / count));
+        // example, a total of 250 over 3 pitches (6 values) gives 41.
+        return Manage.Utility.RoundToInt((stat / (count * 2)));
     }
 
     public int Get(PitchType pitchType, PitchStatType statType)
