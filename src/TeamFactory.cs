@@ -58,8 +58,9 @@ public static class TeamFactory
                     }
                 }
             }
-            // The entry is added even when the card could not be built.
-            listLineupData.Add(playerBase);
+            // The entry is added only when the card was built.
+            if (null != playerBase)
+                listLineupData.Add(playerBase);
         }
 
         var myTeam = BuildTeam(teamTID, starter, listLineupData);
@@ -567,7 +568,8 @@ public static class TeamFactory
             // Condition
             if (null != playerBase)
                 Manage.Utility.SetPlayerBaseCondition(ref playerBase, LeaguePlayerinfoTBL.GetConditionTID(playerBase.cardTID));
-            listLineupData.Add(playerBase);
+            if (null != playerBase)
+                listLineupData.Add(playerBase);
         }
 
         var myTeam = BuildTeam(teamTID, starter, listLineupData);
@@ -888,7 +890,8 @@ public static class TeamFactory
             // Condition
             if (null != playerBase)
                 Manage.Utility.SetPlayerBaseCondition(ref playerBase, QuickMatchPlayerinfoTBL.GetConditionTID(playerBase.cardTID));
-            listLineupData.Add(playerBase);
+            if (null != playerBase)
+                listLineupData.Add(playerBase);
         }
 
         // A uniform TID of 0 keeps the team's default uniform.
