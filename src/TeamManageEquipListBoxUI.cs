@@ -230,6 +230,7 @@ public class TeamManageEquipListBoxUI : UIBase
         // After a refresh no row is marked as equipped, so the equip button is enabled for any
         // selected row.
         equipUID = 0;
+        if (null != uiScrollRect) { uiScrollRect.RemoveAll(); }
         SetList(equipUID, type, lst);
 
         SetEnableEquip();
