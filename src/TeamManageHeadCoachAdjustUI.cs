@@ -294,8 +294,10 @@ public class TeamManageHeadCoachAdjustUI : UIBase
 
         if(currStatPage != 0)
         {
-            // This uses currEffectData from the last page change, not effectData, so it shows
-            // whatever RefreshCurrentEffectData last stored.
+            // A non-null effectData replaces currEffectData; otherwise this shows whatever
+            // RefreshCurrentEffectData last stored.
+            if (effectData != null)
+                currEffectData = effectData;
             SetAdjustPlayer(currEffectData);
             SetAdjust(kindData.teamTID);
             SetAddStat(currStatPage);
