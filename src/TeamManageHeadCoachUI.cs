@@ -163,8 +163,9 @@ public class TeamManageHeadCoachUI : UIBase
     {
         if(info.isVaild == false)
         {
-            // isAbleCoach is not cleared here, so Update keeps polling any timer left from an
+            // isAbleCoach is cleared here, so Update stops polling any timer left from an
             // earlier valid Apply.
+            isAbleCoach = false;
             NullSetting(true);
             SetMoneyDesc(true);
         }
