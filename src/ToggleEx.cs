@@ -55,8 +55,8 @@ public class ToggleEx : Toggle
         //変わらず初期化されていない
         if (isInit == false)
         {
-            //OFFで処理
-            OnToggle(false);
+            //現在の状態で処理
+            OnToggle(base.isOn);
         }
     }
 
