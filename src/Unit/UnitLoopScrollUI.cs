@@ -64,9 +64,12 @@ namespace Unit
 				if (count <= 1)
 				{
 					unitScroll.SetEnable(false);
+				}
 
-					// 1개일땐, 터치 방지
-					uiSnap.isDragBlocking = true;
+				// 1개일땐, 터치 방지
+				if (null != uiSnap)
+				{
+					uiSnap.isDragBlocking = count <= 1;
 				}
 			}
 			else if (null != uiLoopScroll)
@@ -146,7 +149,7 @@ namespace Unit
 		{
 			// On the last item the next one is forced in first so NextScreen wraps around instead
 			// of stopping.
-			if (uiLoopScroll.IsLastItem())
+			if (null != uiLoopScroll && uiLoopScroll.IsLastItem())
 			{
 				uiLoopScroll.ForceUpdateNextItem();
 			}
