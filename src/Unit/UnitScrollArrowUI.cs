@@ -44,7 +44,7 @@ namespace Unit
 		
 		void FixedUpdate()
 		{
-			if (false == isValid)
+			if (false == isValid || null == targetContent)
 				return;
 
 			UIUtil.SetActive(moreMinObject, IsMoreMin());
