@@ -55,6 +55,7 @@ namespace Unit
             mDrag = true;
             mSendMsg = false;
             mUpdate = true;
+            nearestIndex = -1;
 
             onBeginDrag.Invoke();
         }
