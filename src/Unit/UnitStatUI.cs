@@ -74,16 +74,15 @@ namespace Unit
                 case UnitEnum.PlayerStat.D_Defense:                  { statValue = pBase.GetStat(PlayerStat.D_Defense); } break;
                 case UnitEnum.PlayerStat.D_DF_Stability:             { statValue = pBase.GetStat(PlayerDetailStat.D_STABILITY); } break;
                 case UnitEnum.PlayerStat.D_DF_Agility:               { statValue = pBase.GetStat(PlayerDetailStat.D_AGILITY); } break;
-                // D_Throw reads the D_Defense stat, as P_Mental does below, so both show the
-                // defense value.
-                case UnitEnum.PlayerStat.D_Throw:                    { statValue = pBase.GetStat(PlayerStat.D_Defense); } break;
+                // D_Throw reads the D_Throw stat, as P_Mental reads P_Mental below.
+                case UnitEnum.PlayerStat.D_Throw:                    { statValue = pBase.GetStat(PlayerStat.D_Throw); } break;
                 case UnitEnum.PlayerStat.D_TH_ThrowPower:            { statValue = pBase.GetStat(PlayerDetailStat.D_THROW_POWER); } break;
                 case UnitEnum.PlayerStat.D_TH_ThrowBalance:          { statValue = pBase.GetStat(PlayerDetailStat.D_THROW_BALANCE); } break;
 
                 case UnitEnum.PlayerStat.P_BallPower:                { statValue = pBase.GetStat(PlayerStat.P_BallPower); } break;
                 case UnitEnum.PlayerStat.P_BP_FastBall:              { statValue = pBase.GetStat(PlayerDetailStat.P_BallPower_FastBall); } break;
                 case UnitEnum.PlayerStat.P_BP_Others:                { statValue = pBase.GetStat(PlayerDetailStat.P_BallPower_Others); } break;
-                case UnitEnum.PlayerStat.P_Mental:                   { statValue = pBase.GetStat(PlayerStat.D_Defense); } break;
+                case UnitEnum.PlayerStat.P_Mental:                   { statValue = pBase.GetStat(PlayerStat.P_Mental); } break;
                 case UnitEnum.PlayerStat.P_MT_Balance:               { statValue = pBase.GetStat(PlayerDetailStat.P_Balance); } break;
                 case UnitEnum.PlayerStat.P_MT_PitchControl:          { statValue = pBase.GetStat(PlayerDetailStat.P_PitchControl); } break;
                 case UnitEnum.PlayerStat.P_Control:                  { statValue = pBase.GetStat(PlayerStat.P_Control); } break;
