@@ -176,9 +176,9 @@ namespace Unit
                 if (null != teamMark.marks[i].imgLogo)
                     UIUtil.SetImageWithAtlas(teamMark.marks[i].imgLogo, atlas, fileName);
 
-                // Runs even when imgLogo is null, so isNativeSize must only be set on entries that
+                // Skipped when imgLogo is null, so isNativeSize only takes effect on entries that
                 // have an image.
-                if (teamMark.marks[i].isNativeSize)
+                if (null != teamMark.marks[i].imgLogo && teamMark.marks[i].isNativeSize)
                     teamMark.marks[i].imgLogo.SetNativeSize();
             }
         }
