@@ -53,6 +53,20 @@ public class TableTests
             Assert.Equal(ItemTBL.GetData(tid).itemName, StringTBL.GetString(ItemTBL.GetData(tid).nameStringTID));
     }
 
+    // J23: on a device whose locale writes a decimal comma, the program's load reads the tables'
+    // decimals as the files write them (a point): the pitching distance stays 18.44, not 1844.
+    [Fact]
+    public void DecimalsLoadAsWrittenUnderADecimalCommaLocale()
+    {
+        System.Globalization.CultureInfo keep = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { AppData.Initialize(); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = keep; }
+
+        Assert.Equal(18.44f, DefaultCommonTBL.GetData(DefaultCommonData.Pitching_Distance));
+        Assert.Equal(0.1f, AddBatterTBL.GetData(AddBatterData.Add_GuessBallRange_Max));
+    }
+
     // A missing file fails the table's load and so the program's (AppData, at login); the main
     // menu then loads again (MainMenuScene.Start while AppData is not valid), from empty tables.
     [Fact]
