@@ -596,6 +596,27 @@ public class MyClubTests
 		});
 	}
 
+	// J14: the search box's "pitchers" check picks the pitchers' positions (starter, reliever,
+	// closer) and no fielder's, and the search asks for those.
+	[SkippableFact]
+	public void J14_TheSearchBoxsPitchersCheckPicksOnlyPitchersPositions()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			scene.ChangeSubScene(MyClubSubScene.Type.AuctionRecruit);
+			Settle();
+			scene.sceneMgr.currentObject.subSceneUI.OnClickDetail();
+			AuctionSearchBoxUI search = MainUI.GetUI<AuctionSearchBoxUI>(UI.AuctionSearchBoxUI);
+			AuctionSearchPositionItemUI[] checks = search.GetComponentsInChildren<AuctionSearchPositionItemUI>(true);
+			Array.Find(checks, c => c.KeyType == AuctionSearchPositionItemUI.SearchKeyType.All).OnClickCheck();		// all off
+			Array.Find(checks, c => c.KeyType == AuctionSearchPositionItemUI.SearchKeyType.Pitcher).OnClickCheck();
+			search.OnClickSearch();
+			Settle();
+			Assert.Equal(new List<int> { (int)PlayerPosition.SP, (int)PlayerPosition.RP, (int)PlayerPosition.CP },
+				scene.sceneMgr.currentObject.searchInfo.lstPosition);
+		});
+	}
+
 	/// <summary> The server's auction goods brought to their open or end, ten seconds ago (as their wait or duration would). </summary>
 	static void ShiftAuctions(server::GameServer.Server game, string time)
 	{
