@@ -73,6 +73,29 @@ public class MatchTests
         Assert.NotNull(Gong.Mechanism.DThrowCatchFunc.SelectMotion(info));
     }
 
+    // The batter's run out of the box: he passes the turn point at the batter's compare spot and
+    // heads on to first (the legs were swapped: he stopped short of it), and the same mover runs
+    // his next at-bat the same way (the second leg was never set up again: he ran back to the box).
+    [Fact]
+    public void ABattersRunTurnsTowardFirstOnEachAtBat()
+    {
+        var clock = new CustomTimer();
+        Vector3 at = Vector3.zero;
+        var mover = new Gong.Mechanism.RunnerAIMove_Accel(new GameObject("batter"), clock, (p, force) => at = p);
+        Vector3 first = Gong.Mechanism.Utility.GetBasePos(Gong.Mechanism.MBaseType.Base1);
+        Vector3 turn = Gong.Mechanism.AIFunc.GetBatterComparePos();
+        Vector3 Run()
+        {
+            mover.SetPath(Vector3.zero, first, new Gong.Mechanism.AccelRunData(3f, 7f, 6f), false, true);
+            for (clock.Time = 0.02f; clock.Time <= mover.GetReachTime(); clock.Time += 0.02f)
+                mover.Update();
+            return at;
+        }
+        Vector3 end = Run();
+        Assert.True(Vector3.Distance(end, first) < Vector3.Distance(turn, first), $"ended at {end}");
+        Assert.True(Vector3.Distance(Run(), end) < 0.01f, $"ended at {at} the next time");
+    }
+
     // The count stops at four balls and three strikes; the full-count rule starts every batter at
     // three balls and two strikes.
     [Fact]
