@@ -135,6 +135,26 @@ public class SeasonTests
         Assert.Equal(new[] { 2, 1 }, ranking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_AVG, true, false).Select(r => r.uniqueID));
         Assert.Equal(3, ranking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_HIT, false, false)[0].uniqueID);
     }
+
+    [Fact]
+    public void EachLeaguesRecordRankingTakesOnlyItsOwnTeamsPlayers()
+    {
+        var teams = new TeamManager();
+        teams.Initialize();
+        foreach (var (id, league, hits) in new[] { (101, 1, 5), (201, 2, 9) })
+        {
+            var team = new Team(id, id, new Roster(), league, 0, id == 101);
+            teams.AddTeam(team);
+            team.recordInfo.MakeBatterRecord(id, id, id).SetRecord(BatterRecord.Type.Hit1, hits);
+        }
+
+        var rankings = new PlayerRecRankingEx(2);
+        rankings.Init(teams, 3);
+        rankings.RefreshPlayerRecRanking(101);
+
+        Assert.Equal(new[] { 101 }, rankings.GetRecRanking(1).GetBatterRecordRanking(UnitEnum.PlayerRecord.B_HIT, false, true).Select(r => r.uniqueID));
+        Assert.Equal(new[] { 201 }, rankings.GetRecRanking(2).GetBatterRecordRanking(UnitEnum.PlayerRecord.B_HIT, false, true).Select(r => r.uniqueID));
+    }
 }
 
 public class SeasonSceneTests
