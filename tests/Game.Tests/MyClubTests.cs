@@ -748,6 +748,22 @@ public class MyClubTests
 			Assert.DoesNotContain(me.cards, c => sources.Exists(p => p.cardUID == c.itemTID));
 		});
 	}
+
+	// J15: the farm staff hired on the staff page is the storage's: the lineup's cards get none of
+	// its exp bonus.
+	[SkippableFact]
+	public void J15_TheFarmStaffsBuffIsTheStoragesNotTheLineups()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			scene.ChangeSubScene(MyClubSubScene.Type.TeamManageStaff);
+			Settle();
+			scene.sceneMgr.currentObject.subSceneUI.onClickRecruit(MyClubStaffConstTBL.GetData(1));
+			Settle();
+			Assert.True(myClubMgr.isFarmBuff);
+			Assert.All(myClubMgr.roster.GetMainRosterPlayers(), p => Assert.Equal(0d, p.myClubInfo.staffExpUp));
+		});
+	}
 	// h-card
 	// J15: on the promote pages a card's chosen training (a stat, no detail) raises one of that
 	// stat's detail stats; trained to its last count, its exp bar bought full between trainings,
