@@ -764,6 +764,21 @@ public class MyClubTests
 			Assert.All(myClubMgr.roster.GetMainRosterPlayers(), p => Assert.Equal(0d, p.myClubInfo.staffExpUp));
 		});
 	}
+
+	// J15: a head coach set in place of another (the club's info or the option page's pick) leaves
+	// only its own buff on the lineup's cards: the old coach's is taken off the cards it does not reach.
+	[SkippableFact]
+	public void J15_ANewHeadCoachTakesTheOldOnesBuffOff()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			myClubMgr.ApplyTeamHeadCoach(2, 0);
+			myClubMgr.ApplyTeamHeadCoach(1, 0);
+			TeamHeadCoach coach = myClubMgr.teamOption.headCoach;
+			Assert.All(myClubMgr.roster.GetMainRosterPlayers(), p => Assert.Equal(
+				coach.IsPreferPlayer(p, coach.IsPreferTeam(p) ? coach.preferEff : coach.dispreferEff), p.myClubInfo.isEffHeadCoach));
+		});
+	}
 	// h-card
 	// J15: on the promote pages a card's chosen training (a stat, no detail) raises one of that
 	// stat's detail stats; trained to its last count, its exp bar bought full between trainings,
