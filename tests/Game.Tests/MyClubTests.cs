@@ -870,5 +870,37 @@ public class MyClubTests
 		});
 	}
 
+	// J4: on the storage page, the cards picked (many at a time) stay picked when the list is sorted
+	// by another stat, and a position filter drops the pick with the cards it shows.
+	[SkippableFact]
+	public void J4_StorageCardsPickedStayPickedWhenTheStatSortChanges()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			var me = game.state.accounts[0];
+			int a = game.state.AddCard(me, 10201).itemTID, b = game.state.AddCard(me, 10203).itemTID;
+			scene.sceneProtocol.OnSend_R_MYCLUB_INFO();
+			Settle();
+			scene.sceneProtocol.OnSend_R_MYCLUB_FARM_REGIST(new List<PlayerBase> { myClubMgr.roster.FindCard(a), myClubMgr.roster.FindCard(b) });
+			Settle();
+			scene.ChangeSubScene(MyClubSubScene.Type.TeamManageStorageManage);
+			Settle();
+			var second = ((Component)scene.sceneMgr.currentObject.subSceneUI).GetComponentInChildren<SecondLineupUI>(true);
+			Func<SecondLineupCardUI[]> cards = () => second.GetComponentsInChildren<SecondLineupCardUI>(true).Where(c => c.playerBase != null).ToArray();
+			Assert.Equal(2, cards().Length);
+			foreach (SecondLineupCardUI card in cards())
+				card.onSelectPlayer(card.playerBase);
+			Assert.Equal(2, second.setInfo.selectedList.Count);
+
+			second.GetComponentInChildren<InvenLineupTopUI>(true).OnDropdownStatSorting(1);
+			Assert.Equal(2, second.setInfo.selectedList.Count);
+			Assert.All(cards(), c => Assert.True(c.isSelected, c.playerBase.cardUID.ToString()));
+
+			second.GetComponentInChildren<InvenLineupTopUI>(true).OnDropdownPosSorting(0);
+			Assert.Empty(second.setInfo.selectedList);
+			Assert.All(cards(), c => Assert.False(c.isSelected, c.playerBase.cardUID.ToString()));
+		});
+	}
+
 	static T Private<T>(object owner, string field) => (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 }
