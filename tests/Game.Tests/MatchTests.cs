@@ -508,6 +508,29 @@ public class MatchTests
         }
     }
 
+    // J12, J13, J17: a homer that a highlight game replays is hit out: the at-bat forced to its
+    // homer ends in one (the force's hit was dropped and the forced swing missed, the homer shown
+    // as a strikeout).
+    [Fact]
+    public void AHighlightsReplayedHomerIsHitOut()
+    {
+        LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
+        try
+        {
+            HitResult result = HitResult.None;
+            EachState(60000, last => result != HitResult.None, (gm, last) =>
+            {
+                if (last == GameStateType.TurnEnd && gm.gameInfo.IsNextBatter() && Match.Instance.matchSimulator.GetSimulationData()?.situation == GameSituationType.HR)
+                    result = gm.gameInfo.hitResult;
+            });
+            Assert.Equal(HitResult.Homerun, result);
+        }
+        finally
+        {
+            UnloadGame();
+        }
+    }
+
     // J12, J13, J17: a highlight game's runs follow its plays: a walk puts its batter on, one with
     // the bases loaded forces its run at the walk, a homer scores every runner on and its batter
     // and leaves the bases empty, a pitch not put in play leaves the runners on; the board, the
