@@ -447,6 +447,9 @@ public class StadiumDisplay : UIBase, IGameStateUI
         /// </summary>
         public void Apply(Player player, GameMode gameMode)
         {
+            if (null == player)
+                return;
+
             if (null != rawImage_PlayerPhoto)
             {
                 rawImage_PlayerPhoto.texture = Card.Utility.GetPlayerPhoto(player.playerBase, false);
