@@ -20,14 +20,14 @@ namespace Unit
         {
             if (false == isPlaying) return;     // 재생 중이 아님
 
-            // Dividing by timeScale cancels the game's time scaling. timeValue is progress per
+            // Unscaled delta time ignores the game's time scaling. timeValue is progress per
             // second: 0.5 for a 2-second tween.
-            deltaValue += Time.deltaTime / Time.timeScale * timeValue;  // 진행률 갱신
-            // The clamp makes the last Lerp return exactly endValue, so the equality check below
-            // can end the tween.
+            deltaValue += Time.unscaledDeltaTime * timeValue;  // 진행률 갱신
+            // The clamp caps progress at 1, where endValue is used exactly, so the equality check
+            // below can end the tween.
             deltaValue = Mathf.Min(deltaValue, 1.0f);                       // 진행률 최대 1.0
 
-            float value = Mathf.Lerp(startValue, endValue, deltaValue);     // 선형 보간
+            float value = (deltaValue >= 1.0f) ? endValue : Mathf.Lerp(startValue, endValue, deltaValue);     // 선형 보간
 
             var isFinish = (value == endValue);
 
