@@ -111,11 +111,8 @@ public class AuctionSearchPositionItemUI : UIBase
 	{
 		get
 		{
-			// These four positions count as Pitcher, and every other value counts as Batter.
-			if (Position == PlayerPosition.SP ||
-				Position == PlayerPosition.P ||
-				Position == PlayerPosition.RP ||
-				Position == PlayerPosition.CP )
+			// The pitchers' positions count as Pitcher, and every other value counts as Batter.
+			if (Manage.Utility.IsPitcherPosition(Position))
 			{
 				return PositionType.Pitcher;
 			}

@@ -446,8 +446,7 @@ namespace LeagueSeason
                     }
                     else
                     {
-                        if (posInfo.position == PlayerPosition.P || posInfo.position == PlayerPosition.SP
-                            || posInfo.position == PlayerPosition.RP || posInfo.position == PlayerPosition.CP)
+                        if (Manage.Utility.IsPitcherPosition(posInfo.position))
                             continue;
                     }
                 }
