@@ -91,16 +91,7 @@ namespace Net
             var userTeamTID = leagueMgr.userTeamTID;
             // The count byte is the number of entries actually written: the user team's games are
             // skipped and the loop stops at the first invalid result.
-            int entryCount = 0;
-            foreach (var info in match.roundMatches)
-            {
-                if (info.matchResult.isValid == false)
-                    break;
-                if (info.matchInfo.awayTeamID == userTeamTID || info.matchInfo.homeTeamID == userTeamTID)
-                    continue;
-                entryCount++;
-            }
-            writer.Serialize((byte)entryCount);
+            writer.Serialize((byte)CountReportedResults(match, userTeamTID));
             foreach (var info in match.roundMatches)
             {
                 // Stopping at the first invalid result sends only the entries before it, as the

@@ -1020,6 +1020,23 @@ namespace Net
             return OnSend_N_INGAME_HIGHLIGHT_SKIPPED(PROTOCOL_TYPE.N_SEASON_HIGHLIGHT_INGAME_SKIPPED);
         }
 
+        /// <summary>
+        /// How many round results a match end reports: the other teams' games, up to the first
+        /// invalid result, where the writing loop stops.
+        /// </summary>
+        static int CountReportedResults(MatchPlaying matchPlaying, int userTeamTID)
+        {
+            int count = 0;
+            foreach (var item in matchPlaying.roundMatches)
+            {
+                if (item.matchResult.isValid == false)
+                    break;
+                if (item.matchInfo.IsMatchTeam(userTeamTID) == false)
+                    count++;
+            }
+            return count;
+        }
+
         // 경기 종료
         public static Result OnSend_R_SEASON_MATCH_END()
         {
@@ -1058,16 +1075,7 @@ namespace Net
             // the user's own match. Example: 5 round matches give a count of 4 and four
             // entries. If an entry fails isValid, the loop stops early and the count covers only
             // the entries before it.
-            int entryCount = 0;
-            foreach (var item in matchPlaying.roundMatches)
-            {
-                if (item.matchResult.isValid == false)
-                    break;
-                if (item.matchInfo.awayTeamID == userTeamTID || item.matchInfo.homeTeamID == userTeamTID)
-                    continue;
-                entryCount++;
-            }
-            writer.Serialize((byte)entryCount);
+            writer.Serialize((byte)CountReportedResults(matchPlaying, userTeamTID));
             foreach (var item in matchPlaying.roundMatches)
             {
                 if (item.matchResult.isValid == false)
