@@ -129,8 +129,9 @@ namespace Unit
             setting.finishIndex = NextIndex(setting.index);
 
             SetTexture(setting.index);
-            // Needs Init to have created the material first, or this line throws.
-            targetMtrl.SetFloat("_VarCont1", setting.blendValue);
+            // Skipped until Init has created the material; Update sets the value once initialised.
+            if (null != targetMtrl)
+                targetMtrl.SetFloat("_VarCont1", setting.blendValue);
         }
 
         public void PlayTo(int startIndex, int nextIndex, float timeScale = 1.0f)
@@ -144,7 +145,8 @@ namespace Unit
             setting.finishIndex = nextIndex;
 
             SetTexture(setting.index);
-            targetMtrl.SetFloat("_VarCont1", setting.blendValue);
+            if (null != targetMtrl)
+                targetMtrl.SetFloat("_VarCont1", setting.blendValue);
         }
 
         public void SetTexture(int index)
