@@ -115,8 +115,7 @@ namespace Unit
 
         private void OnDisable()
         {
-            // Stops tweens and clears isPlaying when the object is disabled. Pending delay
-            // coroutines are stopped by Unity when a MonoBehaviour is disabled.
+            // Stops tweens and pending delays and clears isPlaying when the object is disabled.
             Stop();
         }
 
@@ -163,13 +162,13 @@ namespace Unit
         }
 
         /// <summary>
-        /// Only the Scale, Position, Rotation and Color entries are killed. Size and Canvas_A
-        /// tweens are not touched here and keep running. Tweens are killed without completing, so
-        /// OnCompleteTween is not called.
+        /// Every entry type is killed, and a pending delayed start is cancelled. Tweens are killed
+        /// without completing, so OnCompleteTween is not called.
         /// </summary>
         public void Stop()
         {
             isPlaying = false;
+            StopAllCoroutines();
 
             for (int i = 0; i < mList.Count; i++)
             {
@@ -178,6 +177,7 @@ namespace Unit
                     case TweenType.Scale:
                     case TweenType.Position:
                     case TweenType.Rotation:
+                    case TweenType.Size:
                         {
                             // This kills tweens whose target is the RectTransform. If several
                             // entries share one target, the first kill already removes all of
@@ -194,6 +194,15 @@ namespace Unit
                                 // DOColor tweens are registered on the Graphic, so they must be
                                 // killed through the Graphic and not through the RectTransform.
                                 graphic.DOKill(false);
+                            }
+                        }
+                        break;
+                    case TweenType.Canvas_A:
+                        {
+                            CanvasGroup canvasGroup = mList[i].target.GetComponent<CanvasGroup>();
+                            if (null != canvasGroup)
+                            {
+                                canvasGroup.DOKill(false);
                             }
                         }
                         break;
