@@ -74,13 +74,13 @@ namespace User
             List<int> activeFilterList = new List<int>();
             ActiveFilter accumulationFilter = new ActiveFilter();
 
-            // Walks the list rather than the bit flags, so a type whose count has dropped to zero
-            // but is still listed is still returned.
+            // Walks the list rather than the bit flags, skipping a type whose count has dropped to zero
+            // but is still listed.
             for (int index = 0; index < defaultFilter.count; ++index)
             {
                 ActiveFilter.FilterData data = defaultFilter.GetFormIndex(index);
 
-                if (!accumulationFilter.IsActive(data.filterType))
+                if (data.isActive && !accumulationFilter.IsActive(data.filterType))
                 {
                     activeFilterList.Add(data.filterType);
                     accumulationFilter.Add(data.filterType);
@@ -91,7 +91,7 @@ namespace User
             {
                 ActiveFilter.FilterData data = activeFilter.GetFormIndex(index);
 
-                if (!accumulationFilter.IsActive(data.filterType))
+                if (data.isActive && !accumulationFilter.IsActive(data.filterType))
                 {
                     activeFilterList.Add(data.filterType);
                     accumulationFilter.Add(data.filterType);
