@@ -42,9 +42,9 @@ namespace User
         {
             int value = 0;
             MasteryBase list = lstMasteryBase.Find(a => a.listData.TID == (int)effectType);
-            // Assumes skillData is set; entries built by the constructor or Apply always have one
+            // skillData may be null; entries built by the constructor or Apply always have one
             // unless a skill table lookup returned null.
-            if (list != null && list.skillData.level > 0)
+            if (list != null && list.skillData != null && list.skillData.level > 0)
             {
                 value += list.skillData.effectValuePercentage;
             }
@@ -142,7 +142,7 @@ namespace User
             for(int i = 0; i < lstMasteryBase.Count; i += 1)
             {
                 // Owned means the same list is at the given level or higher.
-                if (data.listTID == lstMasteryBase[i].skillData.listTID && data.level <= lstMasteryBase[i].skillData.level)
+                if (lstMasteryBase[i].skillData != null && data.listTID == lstMasteryBase[i].skillData.listTID && data.level <= lstMasteryBase[i].skillData.level)
                 {
                     return true;
                 }
