@@ -44,15 +44,17 @@ namespace User
             }
 
             base.Add(item);
-            // Counted even when base.Add rejects an expired item, and reads tblData without a null
-            // check.
-            filter.Add(item.tblData.filterType);
+            // Counted even when base.Add rejects an expired item; skipped when tblData is null.
+            if (null != item.tblData)
+            {
+                filter.Add(item.tblData.filterType);
+            }
         }
 
         public override bool Remove(int TID)
         {
             SkinBase item = Get(TID);
-            if (null != item)
+            if (null != item && null != item.tblData)
             {
                 // The filter count is lowered before removal so the item's table row is still at
                 // hand.

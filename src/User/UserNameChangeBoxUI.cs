@@ -1093,9 +1093,11 @@ namespace User
 
             base.Add(item);
 
-            // Assumes the table has an entry for the TID; an emblem with no table data throws here
-            // and in Remove.
-            filter.Add(item.tblData.filterType);
+            // An emblem with no table data is kept but not counted in a filter.
+            if (null != item.tblData)
+            {
+                filter.Add(item.tblData.filterType);
+            }
         }
 
         /// <summary>
@@ -1105,7 +1107,7 @@ namespace User
         public override bool Remove(int TID)
         {
             EmblemBase item = Get(TID);
-            if(item != null)
+            if(item != null && item.tblData != null)
             {
                 filter.Remove(item.tblData.filterType);
             }
