@@ -195,7 +195,7 @@ public class UserInfoDetailUI : UIBase
         // The clan button is shown only on the local user's own profile.
         UIUtil.SetActive(btnGoUnion, (setInfo.account.accountID == Singleton<UserInfo>.Inst.accountID));
         // A union UID of 0 means no clan and shows a fixed string instead of a name.
-        UIUtil.SetText(txtUnionName, (setInfo.union.UID != 0) ? Singleton<UserInfo>.Inst.union.name : Manage.Utility.GetString(929103));
+        UIUtil.SetText(txtUnionName, (setInfo.union.UID != 0) ? setInfo.union.name : Manage.Utility.GetString(929103));
     }
 
     /// <summary>
