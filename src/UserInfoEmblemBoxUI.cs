@@ -234,7 +234,6 @@ public class UserInfoEmblemBoxUI : UIBase
         {
             // Listeners are cleared first so that repeated Apply calls do not stack handlers.
             dropdown_Kind.onValueChanged.RemoveAllListeners();
-            dropdown_Kind.onValueChanged.AddListener(OnClickModifyKindFiltter);
             dropdown_Kind.ClearOptions();
 
             List<int> kindTypes = Singleton<UserInfo>.Inst.emblemMgr.GetActiveFilterList();
@@ -254,6 +253,8 @@ public class UserInfoEmblemBoxUI : UIBase
             }
 
             dropdown_Kind.AddOptions(kindStrs);
+            dropdown_Kind.value = selectFilterIndex;
+            dropdown_Kind.onValueChanged.AddListener(OnClickModifyKindFiltter);
         }
     }
 
