@@ -183,7 +183,7 @@ public class UserInfoMasteryUI : UIBase
 				continue;
 			}
 
-			UIUtil.SetActive(masterySlotUIs[i], true);
+			UIUtil.SetActive(masterySlotUIs[masterySlotUIs.Length - 1 - i], true);
 
             int index = page * ITEM_COUNT + i;
             // An index past the end of the list leaves the slot's previous content as it was.
@@ -397,6 +397,7 @@ public class UserInfoMasteryUI : UIBase
 	private void ChangeTab(Mastery.Type type)
 	{
 		currentMasteryType = type;
+		currentPage = 0;
 
 		// Rebuilding the list also updates maxPage before Refresh sets the Prev and Next buttons
 		// for the new tab.
