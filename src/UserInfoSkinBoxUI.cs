@@ -212,7 +212,6 @@ public class UserInfoSkinBoxUI : UIBase
         if (null != dropdown_Kind)
         {
             dropdown_Kind.onValueChanged.RemoveAllListeners();
-            dropdown_Kind.onValueChanged.AddListener(OnClickModifyKindFiltter);
 
             dropdown_Kind.ClearOptions();
 
@@ -232,6 +231,8 @@ public class UserInfoSkinBoxUI : UIBase
             }
 
             dropdown_Kind.AddOptions(filterNameList);
+            dropdown_Kind.value = selectFilterIndex;
+            dropdown_Kind.onValueChanged.AddListener(OnClickModifyKindFiltter);
         }
     }
 
