@@ -71,6 +71,12 @@ public class UserInfoSkinPreviewUI : UIBase
 
         // Old pages are destroyed first; the loop then adds new images where ChildObjects has
         // none.
+        GameObject[] removedPages;
+        scrollSkin.RemoveAllChildren(out removedPages);
+        for (int r = 0; r < removedPages.Length; ++r)
+        {
+            Destroy(removedPages[r]);
+        }
         UIUtil.DestroyChildren(scrollSkin._screensContainer);
 
         skinData = UserSkinListTBL.GetData(skinTID);
