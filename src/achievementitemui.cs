@@ -263,6 +263,11 @@ public class AchievementItemUI : UIBase
     {
         bool isSubUIActive = false;
 
+        if( null == subUIs )
+        {
+            return;
+        }
+
         foreach( var subUI in subUIs )
         {
             if( null != subUI )
