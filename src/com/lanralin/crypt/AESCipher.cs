@@ -115,7 +115,7 @@ namespace com.lanralin.crypt
                 plainBytes = new byte[0];
                 
                 decryptor = rijndael.CreateDecryptor();
-                byte[] cipherBytes = Convert.FromBase64String(text);
+                byte[] cipherBytes = hex2Byte(text);
                 plainBytes = decryptor.TransformFinalBlock(cipherBytes, 0, cipherBytes.Length);                
             }
             catch
