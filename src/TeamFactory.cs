@@ -567,9 +567,10 @@ public static class TeamFactory
 
             // Condition
             if (null != playerBase)
+            {
                 Manage.Utility.SetPlayerBaseCondition(ref playerBase, LeaguePlayerinfoTBL.GetConditionTID(playerBase.cardTID));
-            if (null != playerBase)
                 listLineupData.Add(playerBase);
+            }
         }
 
         var myTeam = BuildTeam(teamTID, starter, listLineupData);
@@ -889,9 +890,10 @@ public static class TeamFactory
 
             // Condition
             if (null != playerBase)
+            {
                 Manage.Utility.SetPlayerBaseCondition(ref playerBase, QuickMatchPlayerinfoTBL.GetConditionTID(playerBase.cardTID));
-            if (null != playerBase)
                 listLineupData.Add(playerBase);
+            }
         }
 
         // A uniform TID of 0 keeps the team's default uniform.
