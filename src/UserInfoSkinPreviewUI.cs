@@ -77,7 +77,6 @@ public class UserInfoSkinPreviewUI : UIBase
         {
             Destroy(removedPages[r]);
         }
-        UIUtil.DestroyChildren(scrollSkin._screensContainer);
 
         skinData = UserSkinListTBL.GetData(skinTID);
         if (skinData != null)
