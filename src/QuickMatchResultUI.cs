@@ -113,7 +113,8 @@ public class QuickMatchResultUI : UIBase
 	{
 		uiMatchResult.SetResult(dataMgr);
 
-		// The button is enabled again here only while requests remain; the timer and the request count are not reset.
+		// The button is enabled again here only while requests remain; the timer and the request
+		// count are not reset.
 		if (RemainRequestCount > 0) btnRematch.interactable = true;
 		else DisableRematchButton();
 		colorSetter.SetColor(ColorSetter.State.Normal);

@@ -74,8 +74,8 @@ namespace User
             List<int> activeFilterList = new List<int>();
             ActiveFilter accumulationFilter = new ActiveFilter();
 
-            // Walks the list rather than the bit flags, skipping a type whose count has dropped to zero
-            // but is still listed.
+            // Walks the list rather than the bit flags, skipping a type whose count has dropped to
+            // zero but is still listed.
             for (int index = 0; index < defaultFilter.count; ++index)
             {
                 ActiveFilter.FilterData data = defaultFilter.GetFormIndex(index);
