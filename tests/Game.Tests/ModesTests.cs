@@ -379,7 +379,7 @@ public class ModesTests
         finally { Done(); }
     }
 
-    // J18 (issue 67): the final between two clients, Rival's (a raw connection) joining the match
+    // J18: the final between two clients, Rival's (a raw connection) joining the match
     // after mine: each gets the one board and its result, and the tournament's prizes are paid once.
     [SkippableFact]
     public void J18_AMatchBetweenTwoClientsServesBothSides()
@@ -425,7 +425,7 @@ public class ModesTests
         finally { Done(); }
     }
 
-    // J18 (issue 70): RivalCup's final entered again from its info while it is on: its round's time
+    // J18: RivalCup's final entered again from its info while it is on: its round's time
     // left is what is left of its inning option's 15 minutes (not 0), its match start is on, and it goes on;
     // the match's exp that takes the account to a level mails that level's gift (its UserLevel row, as the
     // level-up box shows it), received from the mail box.

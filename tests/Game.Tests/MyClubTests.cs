@@ -335,7 +335,7 @@ public class MyClubTests
 		});
 	}
 
-	// J13 (issue 45): the record box's team summary counts a game once, however often the lobby's
+	// J13: the record box's team summary counts a game once, however often the lobby's
 	// info is asked (the result page asks it twice): each reply makes the players' season records anew.
 	[SkippableFact]
 	public void J13_TwoLobbyRepliesCountAGameOnce()
@@ -360,7 +360,7 @@ public class MyClubTests
 		});
 	}
 
-	// J13 (issue 61): the record box's pitcher and batter tabs each show their panel, its players'
+	// J13: the record box's pitcher and batter tabs each show their panel, its players'
 	// season table alone, which the tab's change hid with the other tabs' panels.
 	[SkippableFact]
 	public void J13_TheRecordBoxsPlayerTabsShowTheirSeasonTables()
@@ -420,7 +420,7 @@ public class MyClubTests
 		}
 	}
 
-	// J13 (issue 64): an action match played to its end on the match server counts for the daily
+	// J13: an action match played to its end on the match server counts for the daily
 	// mission 경기 3번 하기 (its count asked after, as the mission box does), as every other mode's game does.
 	[SkippableFact]
 	public void J13_AnActionMatchPlayedToItsEndCountsForTheDailyGameMission()
