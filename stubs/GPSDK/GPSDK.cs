@@ -81,8 +81,8 @@ namespace Gong.Platform
         /// <summary>Signs in with the given service (any other type, such as the last-used one, signs in the guest); returns the type used.</summary>
         public static int Login(int type)
         {
-            string p = type.ToString();
-            getUser().provider = p == "3" || p == "4" || p == "5" ? p : "1";
+            string asked = type.ToString();
+            getUser().provider = asked == "3" || asked == "4" || asked == "5" ? asked : "1";
             SdkRunner.Post(() => GPListener.onFinishedLogin?.Invoke());
             return int.Parse(user.provider);
         }

@@ -367,10 +367,10 @@ namespace UnityEngine
                 }
                 if (done) return;
                 if (!more) { stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator inner) { stack.Push(inner); if (inner is CustomYieldInstruction) { waitFor = inner; return; } continue; }
-                if (y is WaitForSeconds w) { waitFor = w; waitUntil = Time.time + w.seconds; return; }
-                waitFor = y;
+                object yielded = top.Current;
+                if (yielded is IEnumerator inner) { stack.Push(inner); if (inner is CustomYieldInstruction) { waitFor = inner; return; } continue; }
+                if (yielded is WaitForSeconds w) { waitFor = w; waitUntil = Time.time + w.seconds; return; }
+                waitFor = yielded;
                 return;
             }
             if (!done) Stop();

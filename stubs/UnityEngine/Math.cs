@@ -432,9 +432,9 @@ namespace UnityEngine
         public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
         public bool Raycast(Ray ray, out float enter)
         {
-            float a = Vector3.Dot(ray.direction, normal), num = -Vector3.Dot(ray.origin, normal) - distance;
+            float a = Vector3.Dot(ray.direction, normal), toPlane = -Vector3.Dot(ray.origin, normal) - distance;
             if (Mathf.Approximately(a, 0f)) { enter = 0f; return false; }
-            enter = num / a; return enter > 0f;
+            enter = toPlane / a; return enter > 0f;
         }
     }
 }
