@@ -134,12 +134,12 @@ public class AchievementUI : MissionUI
 	{
 		// Branch and item slots are made up front to the table maxima, so a root or branch with
 		// more entries than these would index past the arrays.
-		int num = Singleton<AchievementCategoryTBL>.Inst.branchMaxPerRoot;
-		this.branchUIs = new AchievementBranchUI[num];
+		int maxBranchCount = Singleton<AchievementCategoryTBL>.Inst.branchMaxPerRoot;
+		this.branchUIs = new AchievementBranchUI[maxBranchCount];
 		if (null != this.branchScrollRectUI)
 		{
 			this.branchScrollRectUI.Init();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < maxBranchCount; i++)
 			{
 				this.branchUIs[i] = this.branchScrollRectUI.AddItem<AchievementBranchUI>();
 				if (null != this.branchUIs[i])
@@ -153,12 +153,12 @@ public class AchievementUI : MissionUI
 
 	private void InitItemUIs()
 	{
-		int num = Singleton<AchievementTBL>.Inst.countMaxPerCategory;
-		this.itemUIs = new AchievementItemUI[num];
+		int maxItemCount = Singleton<AchievementTBL>.Inst.countMaxPerCategory;
+		this.itemUIs = new AchievementItemUI[maxItemCount];
 		if (null != this.itemScrollRectUI)
 		{
 			this.itemScrollRectUI.Init();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < maxItemCount; i++)
 			{
 				this.itemUIs[i] = this.itemScrollRectUI.AddItem<AchievementItemUI>();
 				if (null != this.itemUIs[i])
@@ -218,10 +218,10 @@ public class AchievementUI : MissionUI
 	{
 		// With rootDisplayCount 4, index 3 is on the first page, so Prev is disabled; Next is
 		// disabled when the index is on the last page.
-		bool flag = this.rootIndex < this.rootDisplayCount;
-		bool flag2 = (this.rootIndex / this.rootDisplayCount + 1) * this.rootDisplayCount >= this.achievement.lstRoot.Count;
-		UIUtil.SetButtonEnabled(this.button_RootPagePrev, !flag);
-		UIUtil.SetButtonEnabled(this.button_RootPageNext, !flag2);
+		bool isFirstPage = this.rootIndex < this.rootDisplayCount;
+		bool isLastPage = (this.rootIndex / this.rootDisplayCount + 1) * this.rootDisplayCount >= this.achievement.lstRoot.Count;
+		UIUtil.SetButtonEnabled(this.button_RootPagePrev, !isFirstPage);
+		UIUtil.SetButtonEnabled(this.button_RootPageNext, !isLastPage);
 	}
 
 	private void SelectRoot(int rootIndex, int branchIndex = 0, AchievementUI.ScrollUpdateOption updateOption = AchievementUI.ScrollUpdateOption.None)
@@ -297,21 +297,21 @@ public class AchievementUI : MissionUI
 		// Page and first index follow from rootIndex; for example, with 4 per page, index 6 gives
 		// page 1, showing roots 4 to 7.
 		this.rootPage = this.rootIndex / this.rootDisplayCount;
-		int num = this.rootPage * this.rootDisplayCount;
+		int firstRootIndex = this.rootPage * this.rootDisplayCount;
 		int i = 0;
 		while (i < this.rootDisplayCount)
 		{
-			int num2 = num + i;
-			if (num2 >= lstRoot.Count)
+			int slotRootIndex = firstRootIndex + i;
+			if (slotRootIndex >= lstRoot.Count)
 			{
 				break;
 			}
 			if (null != this.rootUIs[i])
 			{
 				AchievementRootUI.SetInfo setInfo = default(AchievementRootUI.SetInfo);
-				setInfo.index = num2;
+				setInfo.index = slotRootIndex;
 				setInfo.onClickRoot = new Action<int>(this.OnClickRoot);
-				setInfo.root = lstRoot[num2];
+				setInfo.root = lstRoot[slotRootIndex];
 				this.rootUIs[i].Apply(setInfo);
 				UIUtil.SetActive(this.rootUIs[i], true);
 			}
@@ -362,8 +362,8 @@ public class AchievementUI : MissionUI
 		{
 			RectTransform viewport = this.branchScrollRectUI.scrollRect.viewport;
 			RectTransform content = this.branchScrollRectUI.scrollRect.content;
-			RectTransform component = this.branchScrollRectUI.itemObject.GetComponent<RectTransform>();
-			this.ForceScrollPosition(viewport, content, component, this.branchIndex);
+			RectTransform itemRect = this.branchScrollRectUI.itemObject.GetComponent<RectTransform>();
+			this.ForceScrollPosition(viewport, content, itemRect, this.branchIndex);
 		}
 		this.UpdateItem(this.currentItemList);
 	}
@@ -378,7 +378,7 @@ public class AchievementUI : MissionUI
 			// table order.
 			var info = from item in lstItem orderby item.state select item;
 			lstItem = info.ToList();
-			int num = 0;
+			int unclearedRow = 0;
 			while (i < lstItem.Count)
 			{
 				if (null != this.itemUIs[i])
@@ -394,8 +394,8 @@ public class AchievementUI : MissionUI
 					}
 					else
 					{
-						sprite = this.sprite_ItemUIBgs[num % 2];
-						num++;
+						sprite = this.sprite_ItemUIBgs[unclearedRow % 2];
+						unclearedRow++;
 					}
 					setInfo.sprite_Bg = sprite;
 					setInfo.onUpdateScroll = new Action<Vector2>(this.OnUpdateScroll);
@@ -423,8 +423,8 @@ public class AchievementUI : MissionUI
 		{
 			RectTransform viewport = this.itemScrollRectUI.scrollRect.viewport;
 			RectTransform content = this.itemScrollRectUI.scrollRect.content;
-			RectTransform component = this.itemScrollRectUI.itemObject.GetComponent<RectTransform>();
-			this.ForceScrollPosition(viewport, content, component, this.itemIndex);
+			RectTransform itemRect = this.itemScrollRectUI.itemObject.GetComponent<RectTransform>();
+			this.ForceScrollPosition(viewport, content, itemRect, this.itemIndex);
 		}
 	}
 
@@ -469,13 +469,13 @@ public class AchievementUI : MissionUI
 	/// </summary>
 	public void FocusCategory(Achievement.Item item)
 	{
-		int num;
-		int num2;
-		int num3;
-		this.FindCategoryIndexFromItem(item, out num, out num2, out num3);
-		this.rootIndex = num;
-		this.branchIndex = num2;
-		this.itemIndex = num3;
+		int foundRootIndex;
+		int foundBranchIndex;
+		int foundItemIndex;
+		this.FindCategoryIndexFromItem(item, out foundRootIndex, out foundBranchIndex, out foundItemIndex);
+		this.rootIndex = foundRootIndex;
+		this.branchIndex = foundBranchIndex;
+		this.itemIndex = foundItemIndex;
 		this.updateOption = AchievementUI.ScrollUpdateOption.LockScrollPosition | AchievementUI.ScrollUpdateOption.Focusing;
 	}
 
@@ -521,10 +521,10 @@ public class AchievementUI : MissionUI
 		// activated.
 		Canvas.ForceUpdateCanvases();
 		Vector2 sizeDelta = content.sizeDelta;
-		float num = sizeDelta.y - viewport.sizeDelta.y;
-		if (item.sizeDelta.y * (float)index > num)
+		float maxScroll = sizeDelta.y - viewport.sizeDelta.y;
+		if (item.sizeDelta.y * (float)index > maxScroll)
 		{
-			content.anchoredPosition = new Vector2(content.anchoredPosition.x, num);
+			content.anchoredPosition = new Vector2(content.anchoredPosition.x, maxScroll);
 		}
 		else
 		{
