@@ -94,17 +94,17 @@ public class InGameMissionDB : IClientDB
 				List<InGameMissionDBData> lst = new List<InGameMissionDBData>();
 				for (int i = 0; i < count; i++)
 				{
-					InGameMissionDBData stringDB = new InGameMissionDBData();
+					InGameMissionDBData mission = new InGameMissionDBData();
 					int tID = PlayerPrefs.GetInt(GetKey(j, i, 0));
 					int value = PlayerPrefs.GetInt(GetKey(j, i, 1));
 					int _flag = PlayerPrefs.GetInt(GetKey(j, i, 2));
 					
-					stringDB.Set(GetKey(j, i, 0), tID,
+					mission.Set(GetKey(j, i, 0), tID,
 						GetKey(j, i, 1), value,
 						GetKey(j, i, 2), _flag,
 						GetKey(j, i, 3), i);
 
-					lst.Add(stringDB);
+					lst.Add(mission);
 				}
 				dicMissions.Add(j, lst);
 			}
@@ -115,17 +115,17 @@ public class InGameMissionDB : IClientDB
 			List<InGameMissionDBData> lst = new List<InGameMissionDBData>();
 			for (int i = 0; i < count; i++)
 			{
-				InGameMissionDBData stringDB = new InGameMissionDBData();
+				InGameMissionDBData mission = new InGameMissionDBData();
 				int tID = PlayerPrefs.GetInt(GetKey(flag, i, 0));
 				int value = PlayerPrefs.GetInt(GetKey(flag, i, 1));
 				int _flag = PlayerPrefs.GetInt(GetKey(flag, i, 2));
 
-				stringDB.Set(GetKey(flag, i, 0), tID,
+				mission.Set(GetKey(flag, i, 0), tID,
 					GetKey(flag, i, 1), value,
 					GetKey(flag, i, 2), _flag,
 					GetKey(flag, i, 3), i);
 
-				lst.Add(stringDB);
+				lst.Add(mission);
 			}
 			dicMissions.Add(flag, lst);
 		}
@@ -146,14 +146,14 @@ public class InGameMissionDB : IClientDB
 				if (lst == null)
 					continue;
 
-				for (int flagCount = 0; flagCount < lst.Count; flagCount++)
+				for (int rowIndex = 0; rowIndex < lst.Count; rowIndex++)
 				{
 					nCount++;
 
-					PlayerPrefs.SetInt(GetKey(j, flagCount, 0), lst[flagCount].tID.value);
-					PlayerPrefs.SetInt(GetKey(j, flagCount, 1), lst[flagCount].count.value);
-					PlayerPrefs.SetInt(GetKey(j, flagCount, 2), lst[flagCount].flag.value);
-					PlayerPrefs.SetInt(GetKey(j, flagCount, 3), flagCount);
+					PlayerPrefs.SetInt(GetKey(j, rowIndex, 0), lst[rowIndex].tID.value);
+					PlayerPrefs.SetInt(GetKey(j, rowIndex, 1), lst[rowIndex].count.value);
+					PlayerPrefs.SetInt(GetKey(j, rowIndex, 2), lst[rowIndex].flag.value);
+					PlayerPrefs.SetInt(GetKey(j, rowIndex, 3), rowIndex);
 					
 				}
 				PlayerPrefs.SetInt(string.Format("{0}{1}", "InGameMissionCount_", j), nCount);
@@ -166,15 +166,15 @@ public class InGameMissionDB : IClientDB
 			if (lst == null)
 				return;
 
-			for (int flagCount = 0; flagCount < lst.Count; flagCount++)
+			for (int rowIndex = 0; rowIndex < lst.Count; rowIndex++)
 			{
 				// Only rows whose own flag value equals the group flag are counted here, and they
 				// are written one after another from position 0.
-				if (lst[flagCount].flag.value == flag)
+				if (lst[rowIndex].flag.value == flag)
 				{
-					PlayerPrefs.SetInt(GetKey(flag, nCount, 0), lst[flagCount].tID.value);
-					PlayerPrefs.SetInt(GetKey(flag, nCount, 1), lst[flagCount].count.value);
-					PlayerPrefs.SetInt(GetKey(flag, nCount, 2), lst[flagCount].flag.value);
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 0), lst[rowIndex].tID.value);
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 1), lst[rowIndex].count.value);
+					PlayerPrefs.SetInt(GetKey(flag, nCount, 2), lst[rowIndex].flag.value);
 					PlayerPrefs.SetInt(GetKey(flag, nCount, 3), nCount);
 					nCount++;
 				}
@@ -242,16 +242,16 @@ public class InGameMissionDB : IClientDB
 		if (dicMissions.ContainsKey(flag))
 			dicMissions.Remove(flag);
 
-		List<InGameMissionDBData> temp = new List<InGameMissionDBData>();
+		List<InGameMissionDBData> missions = new List<InGameMissionDBData>();
 		for (int i = 0; i < lst.Count; i++)
 		{
 			InGameMissionDBData data = lst[i] as InGameMissionDBData;
 			if (data == null)
 				continue;
 
-			temp.Add(data);
+			missions.Add(data);
 		}
-		dicMissions.Add(flag, temp);
+		dicMissions.Add(flag, missions);
 	}
 
 	/// <summary>
@@ -294,12 +294,12 @@ public class InGameMissionDB : IClientDB
 	/// </summary>
 	public List<InGameMissionDBData> GetDicList(int flag)
 	{
-		List < InGameMissionDBData > temp = null;
-		if (false == dicMissions.TryGetValue(flag, out temp))
+		List < InGameMissionDBData > missions = null;
+		if (false == dicMissions.TryGetValue(flag, out missions))
 		{
 
 		}
-		return temp;
+		return missions;
 	}
 
 	/// <summary>
