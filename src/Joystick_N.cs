@@ -140,10 +140,10 @@ public class Joystick_N
     /// </summary>
     private void OnTouchEvent()
     {
-        bool flag = false;
+        bool touchHandled = false;
         for (int i = 0; i < Input.touchCount; i++)
         {
-            if (flag)
+            if (touchHandled)
             {
                 return;
             }
@@ -170,7 +170,7 @@ public class Joystick_N
                             // The touch is consumed even when the stick is unavailable. In that
                             // case result is zeroed and no drag starts, so later Moved events for
                             // this finger do nothing.
-                            flag = true;
+                            touchHandled = true;
                             if (this.options.isAvailable)
                             {
                                 this.caches.isDragStart = true;
@@ -198,7 +198,7 @@ public class Joystick_N
                     {
                         if (touch.fingerId == this.caches.fingerID && this.caches.isDragStart)
                         {
-                            flag = true;
+                            touchHandled = true;
                             if (this.options.isAvailable)
                             {
                                 this.result.inputPosition = touch.position;
@@ -228,7 +228,7 @@ public class Joystick_N
                             // OnRePotiion has to run again before the next drag, or offsets will
                             // be measured from the origin.
                             this.caches.Reset();
-                            flag = true;
+                            touchHandled = true;
                             if (this.onEnd != null)
                             {
                                 // result still holds the last position and direction at this
@@ -251,9 +251,9 @@ public class Joystick_N
     /// </summary>
     private Vector2 GetDeltaPosition()
     {
-        Vector2 a = (this.result == null) ? Vector2.zero : this.result.inputPosition;
-        Vector2 b = this.ConfineController(a);
-        return b - this.caches.centerPosition;
+        Vector2 inputPosition = (this.result == null) ? Vector2.zero : this.result.inputPosition;
+        Vector2 confinedPosition = this.ConfineController(inputPosition);
+        return confinedPosition - this.caches.centerPosition;
     }
 
     /// <summary>
@@ -263,48 +263,48 @@ public class Joystick_N
     /// </summary>
     private StickDirections GetCurrDirection()
     {
-        float num = this.Vector2Angle(this.caches.centerPosition, this.result.inputPosition);
+        float angle = this.Vector2Angle(this.caches.centerPosition, this.result.inputPosition);
         // The distance uses the raw input and not the clamped one, so a finger outside the control
         // rect still gives a direction.
-        float num2 = Vector2.Distance(this.caches.centerPosition, this.result.inputPosition);
-        if (num2 > this.caches.controlRect.width * 0.05f)
+        float distance = Vector2.Distance(this.caches.centerPosition, this.result.inputPosition);
+        if (distance > this.caches.controlRect.width * 0.05f)
         {
-            if (num > 337.5f || num < 22.5f)
+            if (angle > 337.5f || angle < 22.5f)
             {
                 return StickDirections.Right;
             }
 
-            if (num >= 22.5f && num < 67.5f)
+            if (angle >= 22.5f && angle < 67.5f)
             {
                 return StickDirections.Right_Up;
             }
 
-            if (num >= 67.5f && num < 112.5f)
+            if (angle >= 67.5f && angle < 112.5f)
             {
                 return StickDirections.Up;
             }
 
-            if (num >= 112.5f && num < 157.5f)
+            if (angle >= 112.5f && angle < 157.5f)
             {
                 return StickDirections.Left_Up;
             }
 
-            if (num >= 157.5f && num < 202.5f)
+            if (angle >= 157.5f && angle < 202.5f)
             {
                 return StickDirections.Left;
             }
 
-            if (num >= 202.5f && num < 247.5f)
+            if (angle >= 202.5f && angle < 247.5f)
             {
                 return StickDirections.Left_Down;
             }
 
-            if (num >= 247.5f && num < 292.5f)
+            if (angle >= 247.5f && angle < 292.5f)
             {
                 return StickDirections.Down;
             }
 
-            if (num >= 292.5f && num < 337.5f)
+            if (angle >= 292.5f && angle < 337.5f)
             {
                 return StickDirections.Right_Down;
             }
@@ -323,13 +323,13 @@ public class Joystick_N
     {
         Vector2 rhs = pos2 - pos1;
         Vector2 lhs = new Vector2(1f, 0f);
-        float num = Vector2.Angle(rhs, lhs);
+        float angle = Vector2.Angle(rhs, lhs);
         if (Vector3.Cross(rhs, lhs).z > 0f)
         {
-            num = 360f - num;
+            angle = 360f - angle;
         }
 
-        return num;
+        return angle;
     }
 
     private bool IsContain(Vector2 inputPos)
@@ -343,24 +343,24 @@ public class Joystick_N
     /// </summary>
     private Vector2 ConfineController(Vector2 inputPos)
     {
-        Vector2 vector = new Vector2(this.caches.controlRect.x + this.caches.controlRect.width, this.caches.controlRect.y + this.caches.controlRect.height);
+        Vector2 maxCorner = new Vector2(this.caches.controlRect.x + this.caches.controlRect.width, this.caches.controlRect.y + this.caches.controlRect.height);
 
         if (this.caches.controlRect.x > inputPos.x)
         {
             inputPos.x = this.caches.controlRect.x;
         }
-        else if (vector.x < inputPos.x)
+        else if (maxCorner.x < inputPos.x)
         {
-            inputPos.x = vector.x;
+            inputPos.x = maxCorner.x;
         }
 
         if (this.caches.controlRect.y > inputPos.y)
         {
             inputPos.y = this.caches.controlRect.y;
         }
-        else if (vector.y < inputPos.y)
+        else if (maxCorner.y < inputPos.y)
         {
-            inputPos.y = vector.y;
+            inputPos.y = maxCorner.y;
         }
 
         return inputPos;
