@@ -178,10 +178,10 @@ public class LeagueMatchStartPennantRaceUI : UIBase
       {
         PitcherRecord pitcherRecord = recInfo.FindPitcherRecord(byLineupIndex.cardUID, 0);
         // A pitcher with no record yet shows 0-0 and an ERA of 0.00.
-        int num1 = pitcherRecord == null ? 0 : pitcherRecord.GetRecord(PitcherRecord.Type.Win);
-        int num2 = pitcherRecord == null ? 0 : pitcherRecord.GetRecord(PitcherRecord.Type.Lose);
-        float num3 = pitcherRecord == null ? 0.0f : pitcherRecord.ERA;
-        UIUtil.SetText(this.text_StarterRec, Manage.Utility.GetStringFormat(940031, (object) num1, (object) num2, (object) num3.ToString("0.00")));
+        int wins = pitcherRecord == null ? 0 : pitcherRecord.GetRecord(PitcherRecord.Type.Win);
+        int losses = pitcherRecord == null ? 0 : pitcherRecord.GetRecord(PitcherRecord.Type.Lose);
+        float era = pitcherRecord == null ? 0.0f : pitcherRecord.ERA;
+        UIUtil.SetText(this.text_StarterRec, Manage.Utility.GetStringFormat(940031, (object) wins, (object) losses, (object) era.ToString("0.00")));
       }
       // The card is created once and reused on later Apply calls; only the player on it changes.
       if ((UnityEngine.Object) null == (UnityEngine.Object) this.uiCard && (UnityEngine.Object) null != (UnityEngine.Object) this.go_CardRoot)
@@ -201,8 +201,8 @@ public class LeagueMatchStartPennantRaceUI : UIBase
     private void ApplyRecord(TeamTotalRecord teamRec, LeagueSeason.TeamRankInfo rankInfo)
     {
       // A missing rank info shows "-" instead of a number.
-      int num = rankInfo != null ? rankInfo.ranking : -1;
-      UIUtil.SetText(this.text_Rank, Manage.Utility.GetStringFormat(940032, num >= 0 ? (object) num.ToString() : (object) "-"));
+      int ranking = rankInfo != null ? rankInfo.ranking : -1;
+      UIUtil.SetText(this.text_Rank, Manage.Utility.GetStringFormat(940032, ranking >= 0 ? (object) ranking.ToString() : (object) "-"));
       UIUtil.SetText(this.text_AVG, teamRec != null ? teamRec.batterRecords.AVG.ToString("0.000") : "0.000");
       UIUtil.SetText(this.text_Homerun, teamRec != null ? teamRec.batterRecords.GetRecord(BatterRecord.Type.Homerun).ToString() : "0");
       // The fallback ERA has three decimals while a real ERA is shown with two.
