@@ -175,8 +175,8 @@ public class LeagueSeasonAwardRacePageUI : UIBase
             return;
 
         // Shows at most as many rows as there are item slots, even if more rankers come back.
-        int num = Mathf.Min(ui_Items.Length, infos.Count);
-        for (int i = 0; i < num; ++i)
+        int rowCount = Mathf.Min(ui_Items.Length, infos.Count);
+        for (int i = 0; i < rowCount; ++i)
         {
             if (infos.Count <= i)
                 continue;
@@ -196,8 +196,8 @@ public class LeagueSeasonAwardRacePageUI : UIBase
         // After filling rows, the top ranker is selected so the card shows rank one by default;
         // none found hides the card.
         LeagueSeason.TopRankerInfo info = scheduleMgr.playerRecRanking.GetTopPlayer(recType, bRev);
-        PlayerBase tmpPlayer = (info == null) ? null : scheduleMgr.teamMgr.FindPlayerInTeam(info.cardUID);
-        OnSelectPlayer(tmpPlayer);
+        PlayerBase topPlayer = (info == null) ? null : scheduleMgr.teamMgr.FindPlayerInTeam(info.cardUID);
+        OnSelectPlayer(topPlayer);
     }
 
     private void RefreshTitle(UnitEnum.PlayerRecord recType)
@@ -242,8 +242,8 @@ public class LeagueSeasonAwardRacePageUI : UIBase
         if (posInfo == null)
             return;
 
-        int num = Mathf.Min(ui_Items.Length, posInfo.players.Count);
-        for (int i = 0; i < num; ++i)
+        int rowCount = Mathf.Min(ui_Items.Length, posInfo.players.Count);
+        for (int i = 0; i < rowCount; ++i)
         {
             if (posInfo.players.Count <= i)
                 continue;
@@ -260,8 +260,8 @@ public class LeagueSeasonAwardRacePageUI : UIBase
         }
 
         LeagueSeason.PlayerPoint point = posInfo.GetFirstPlayer();
-        PlayerBase tmpPlayer = (point == null) ? null : scheduleMgr.teamMgr.FindPlayerInTeam(point.record.uniqueID);
-        OnSelectPlayer(tmpPlayer);
+        PlayerBase topPlayer = (point == null) ? null : scheduleMgr.teamMgr.FindPlayerInTeam(point.record.uniqueID);
+        OnSelectPlayer(topPlayer);
     }
 
     private void RefreshTitle(PlayerPosition posType)
