@@ -30,7 +30,7 @@ public class DailyMissionSlotGroupUI : UIBase
 		{
 			this.unit_scrollRect.RemoveAll();
 		}
-		int num = 1;
+		int slotOrderNum = 1;
 		for (int i = 0; i < missionList.Count; i++)
 		{
 			if (missionList[i] != null)
@@ -39,14 +39,14 @@ public class DailyMissionSlotGroupUI : UIBase
 				{
 					if (missionList[i].missionState == DailyMission.Item.State.EligibleReward)
 					{
-						this.AddFilledMissionSlots(missionList, i, num);
+						this.AddFilledMissionSlots(missionList, i, slotOrderNum);
 					}
 				}
 				else
 				{
-					this.AddFilledMissionSlots(missionList, i, num);
+					this.AddFilledMissionSlots(missionList, i, slotOrderNum);
 				}
-				num++;
+				slotOrderNum++;
 			}
 		}
 	}

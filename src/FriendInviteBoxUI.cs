@@ -224,9 +224,9 @@ public class FriendInviteBoxUI : UIBase
 	{
 		for (int i = 0; i < button_Tabs.Length; i++)
 		{
-			bool flag = i == (int)mainTab;
-			button_Tabs[i].interactable = !flag;
-			ColorSetterUtil.SetColorSetter(button_Tabs[i], (!flag) ? ColorSetter.State.BtnNormal : ColorSetter.State.BtnSelect);
+			bool isSelected = i == (int)mainTab;
+			button_Tabs[i].interactable = !isSelected;
+			ColorSetterUtil.SetColorSetter(button_Tabs[i], (!isSelected) ? ColorSetter.State.BtnNormal : ColorSetter.State.BtnSelect);
 		}
 	}
 

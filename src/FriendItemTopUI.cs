@@ -28,14 +28,14 @@ public class FriendItemTopUI : UIBase
 
 	private void ApplyConnect(FriendBase friendBase)
 	{
-		bool flag = 0 < friendBase.loginState;
+		bool isOnline = 0 < friendBase.loginState;
 		if (null != toggle_BG)
 		{
-			toggle_BG.isOn = flag;
+			toggle_BG.isOn = isOnline;
 		}
 		if (null != colorSetter)
 		{
-			colorSetter.SetColor(flag ? ColorSetter.State.BtnSelect : ColorSetter.State.BtnNormal);
+			colorSetter.SetColor(isOnline ? ColorSetter.State.BtnSelect : ColorSetter.State.BtnNormal);
 		}
 	}
 

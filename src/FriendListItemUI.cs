@@ -304,26 +304,26 @@ public class FriendListItemUI : UIBase
 
 	private void RefreshInvite()
 	{
-		string text = string.Empty;
+		string buttonName = string.Empty;
 		if (!friendData.inviteExpireTimer.isExpire)
 		{
-			text = Utility.GetStringFormat(950589, friendData.inviteExpireTimer.remainTime.Seconds);
+			buttonName = Utility.GetStringFormat(950589, friendData.inviteExpireTimer.remainTime.Seconds);
 		}
 		else
 		{
 			switch (purpose)
 			{
 			case Purpose.FriendVersus:
-				text = Utility.GetStringFormat(991014);
+				buttonName = Utility.GetStringFormat(991014);
 				break;
 			case Purpose.CustomModeInvite:
-				text = Utility.GetStringFormat(950584);
+				buttonName = Utility.GetStringFormat(950584);
 				break;
 			}
 		}
 		UIUtil.SetText(text_RemainTimer, Utility.GetStringFormat(950591, (int)friendData.inviteExpireTimer.totalSeconds + 1));
 		UIUtil.SetActive(text_RemainTimer, !friendData.inviteExpireTimer.isExpire);
-		UIUtil.SetButtonName(button_FriendVersus, text);
+		UIUtil.SetButtonName(button_FriendVersus, buttonName);
 		UIUtil.SetButtonEnabled(button_FriendVersus, friendData.inviteExpireTimer.isExpire);
 	}
 
