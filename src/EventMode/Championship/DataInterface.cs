@@ -447,10 +447,10 @@ namespace EventMode.Championship
         }
 
         // 정렬1
-        private int SortByMatchNo(RoundMatch var1, RoundMatch var2)
+        private int SortByMatchNo(RoundMatch lhs, RoundMatch rhs)
         {
-            if (var1.matchNo < var2.matchNo) return -1;
-            if (var1.matchNo > var2.matchNo) return 1;
+            if (lhs.matchNo < rhs.matchNo) return -1;
+            if (lhs.matchNo > rhs.matchNo) return 1;
             return 0;
         }
 
@@ -461,13 +461,13 @@ namespace EventMode.Championship
         }
 
         // 정렬2
-        private int SortByUserMatch(RoundMatch var1, RoundMatch var2)
+        private int SortByUserMatch(RoundMatch lhs, RoundMatch rhs)
         {
             // User matches come first; matches of the same kind are ordered by matchNo.
-            if (var1.isUserMatch && !var2.isUserMatch) return -1;
-            if (var2.isUserMatch && !var1.isUserMatch) return 1;
-            if (var1.matchNo < var2.matchNo) return -1;
-            if (var1.matchNo > var2.matchNo) return 1;
+            if (lhs.isUserMatch && !rhs.isUserMatch) return -1;
+            if (rhs.isUserMatch && !lhs.isUserMatch) return 1;
+            if (lhs.matchNo < rhs.matchNo) return -1;
+            if (lhs.matchNo > rhs.matchNo) return 1;
             return 0;
         }
     }
@@ -566,10 +566,10 @@ namespace EventMode.Championship
         }
 
         // 정렬
-        private int SortByRoundNo(Round var1, Round var2)
+        private int SortByRoundNo(Round lhs, Round rhs)
         {
-            if (var1.roundNo < var2.roundNo) return -1;
-            if (var1.roundNo > var2.roundNo) return 1;
+            if (lhs.roundNo < rhs.roundNo) return -1;
+            if (lhs.roundNo > rhs.roundNo) return 1;
             return 0;
         }
     }
