@@ -127,20 +127,20 @@ public class FriendInviteListUI : FriendInviteTabUI
                 if (null != item)
                 {
                     FriendListItemUI.Purpose purpose = FriendListItemUI.Purpose.None;
-                    item.onDetailBox = (arg0) => { OnDetailBox(arg0); };
+                    item.onDetailBox = (accountID) => { OnDetailBox(accountID); };
 
                     switch (setInfo.inviteType)
                     {
                         case FriendInviteBoxUI.InviteType.QuickMatch:
                         {
                             purpose = FriendListItemUI.Purpose.FriendVersus;
-                            item.onInteractFriend = (arg0) => { OnVersusFriend(arg0); };
+                            item.onInteractFriend = (accountID) => { OnVersusFriend(accountID); };
                             break;
                         }
                         case FriendInviteBoxUI.InviteType.Championship:
                         {
                             purpose = FriendListItemUI.Purpose.CustomModeInvite;
-                            item.onInteractFriend = (arg0) => { OnInviteFriend(arg0); };
+                            item.onInteractFriend = (accountID) => { OnInviteFriend(accountID); };
                             break;
                         }
                     }
