@@ -382,14 +382,14 @@ namespace Gong.Mechanism
         public static float DistanceBetweenPointAndLine(Vector3 pointVector, Vector3 lineVectorStart, Vector3 lineVectorEnd)
         {
             //点与线开始位置的夹角
-            float temp1 = CalculateUtility.Vector2Angle(new Vector2(0, 0), new Vector2(pointVector.x, pointVector.z));
+            float pointAngle = CalculateUtility.Vector2Angle(new Vector2(0, 0), new Vector2(pointVector.x, pointVector.z));
             //方位角
             Vector3 dir = lineVectorEnd - lineVectorStart;
             // Both angles are taken from the origin, not from lineVectorStart. The result
             // therefore assumes the line points roughly away from the origin.
-            float temp2 = CalculateUtility.Vector2Angle(new Vector2(0f, 0f), new Vector2(lineVectorEnd.x, lineVectorEnd.z));
+            float lineAngle = CalculateUtility.Vector2Angle(new Vector2(0f, 0f), new Vector2(lineVectorEnd.x, lineVectorEnd.z));
             //线与点的方位角夹角
-            float angle = Mathf.Abs(temp1 - temp2);
+            float angle = Mathf.Abs(pointAngle - lineAngle);
             //点到中心的距离
             float dis = Vector2.Distance(Vector3.zero, new Vector2(pointVector.x, pointVector.z));
 

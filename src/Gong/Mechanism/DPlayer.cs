@@ -809,9 +809,9 @@ namespace Gong.Mechanism
         public float FencePlay_Reach_Time(float FenceHitTime, float FenceHitForce, Vector3 FenceImpactPos, Vector3 TargetPos)
         {
             Vector3 dummy;
-            float temp1;
-            float temp2;
-            return FencePlay_Reach_Time(FenceHitTime, FenceHitForce, FenceImpactPos, TargetPos, out dummy, out temp1, out temp2);
+            float dummyStopTime;
+            float dummyDelay;
+            return FencePlay_Reach_Time(FenceHitTime, FenceHitForce, FenceImpactPos, TargetPos, out dummy, out dummyStopTime, out dummyDelay);
         }
 
         // FencePlay 대기 시간, 위치를 반환하기 위해 2번째 인자를 추가한 버전

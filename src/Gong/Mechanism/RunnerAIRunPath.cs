@@ -67,16 +67,16 @@ namespace Gong.Mechanism
 
         public RunPathData GetPath(runPathType type, int stdBase, int sectionStartBase)
         {
-            Dictionary<int,List<RunPathData>> temp;
-            List<RunPathData> temp2;
-            if(pathHash.TryGetValue(type,out temp))
+            Dictionary<int,List<RunPathData>> pathsByBase;
+            List<RunPathData> paths;
+            if(pathHash.TryGetValue(type,out pathsByBase))
             {
-                if(temp.TryGetValue(stdBase,out temp2))
+                if(pathsByBase.TryGetValue(stdBase,out paths))
                 {
-                    foreach(var kvp in temp2)
+                    foreach(var path in paths)
                     {
-                        if(kvp.sectionStartBase == sectionStartBase)
-                            return kvp;
+                        if(path.sectionStartBase == sectionStartBase)
+                            return path;
                     }
                 }
             }
@@ -86,12 +86,12 @@ namespace Gong.Mechanism
         
         public List<RunPathData> GetPathList(runPathType type, int stdBase)
         {
-            Dictionary<int,List<RunPathData>> temp;
-            List<RunPathData> temp2;
-            if(pathHash.TryGetValue(type,out temp))
+            Dictionary<int,List<RunPathData>> pathsByBase;
+            List<RunPathData> paths;
+            if(pathHash.TryGetValue(type,out pathsByBase))
             {
-                if(temp.TryGetValue(stdBase,out temp2))
-                    return temp2;
+                if(pathsByBase.TryGetValue(stdBase,out paths))
+                    return paths;
             }
 
             
