@@ -1827,12 +1827,12 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
             MissionGrowData mgData = MissionGrowTBL.GetData(packet.seasonTID, packet.tID);
             if (null != mgData)
             {
-                string str1 = string.Empty;
-                string str2 = string.Empty;
-                Mission.Utility.GetGrowthString(mgData, out str1, out str2);
+                string growthName = string.Empty;
+                string growthTarget = string.Empty;
+                Mission.Utility.GetGrowthString(mgData, out growthName, out growthTarget);
 
                 setInfo.missionSetInfo.desc = Utility.GetStringFormat(990862
-                                                       , String.Format("{0} {1}", str1, str2));
+                                                       , String.Format("{0} {1}", growthName, growthTarget));
             }
             setInfo.missionSetInfo.titleID = 990861;
             setInfo.missionSetInfo.type = RewardEffectBoxUI.Type.MissionReward;

@@ -345,11 +345,11 @@ public class GamePlayerChangeUI : UIBase, IGameStateUI
     }
     else
     {
-      string text = Utility.GetString(MakeKey.Key_910220);
+      string message = Utility.GetString(MakeKey.Key_910220);
 
       if (gameMgr.isNetworkGame)
       {
-        text = string.Format("{0}{1}", text, Utility.GetString(MakeKey.Key_910223));
+        message = string.Format("{0}{1}", message, Utility.GetString(MakeKey.Key_910223));
       }
 
       MessageBoxUI.Open(MsgType.OkCancel
@@ -359,7 +359,7 @@ public class GamePlayerChangeUI : UIBase, IGameStateUI
           OnCancel();
         }
       }
-      , text);
+      , message);
     }
   }
 

@@ -368,9 +368,9 @@ namespace Challenge
             {
                 string moneyName = Manage.Utility.GetMoneyString((MoneyType)Singleton<ChallengeManager>.Inst.weeklyList.activeContent.attribute.playCountBuyType);
                 string iUnit = Manage.Utility.GetMoneyText(Singleton<ChallengeManager>.Inst.weeklyList.activeContent.attribute.playCountBuyPrice);
-                string text = Manage.Utility.GetStringFormat(960011, iUnit, moneyName);
+                string message = Manage.Utility.GetStringFormat(960011, iUnit, moneyName);
 
-                MessageBoxUI.Open(MsgType.OkCancel, onResult, text);
+                MessageBoxUI.Open(MsgType.OkCancel, onResult, message);
             }
         }
     }

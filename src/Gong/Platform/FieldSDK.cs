@@ -81,8 +81,8 @@ namespace Gong.Platform
 			DateTime now = DateTime.Now;
 			// Builds today's local date in Korean form, e.g. 2 March of year 2024 gives "2024년 3월
 			// 2일"; month and day are not zero-padded.
-			string text = now.Year + "년 " + now.Month + "월 " + now.Day + "일";
-			string agreementViewText = "[이사만루3] " + text + " 에 게임 이용 약관(광고성 알림 수신 동의 포함)에 동의 하셨습니다.";
+			string dateText = now.Year + "년 " + now.Month + "월 " + now.Day + "일";
+			string agreementViewText = "[이사만루3] " + dateText + " 에 게임 이용 약관(광고성 알림 수신 동의 포함)에 동의 하셨습니다.";
 			GPSDK.ShowAgreementView(agreementViewText);
 		}
 
