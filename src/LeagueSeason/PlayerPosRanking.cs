@@ -363,10 +363,10 @@ namespace LeagueSeason
 
                 // Looked up per team. SP, RP and CP are null outside the all-star ranking, so
                 // pitchers then go only into P.
-                PlayerPosInfo info0 = FindPlayerPosInfo(PlayerPosition.P);
-                PlayerPosInfo info1 = FindPlayerPosInfo(PlayerPosition.SP);
-                PlayerPosInfo info2 = FindPlayerPosInfo(PlayerPosition.RP);
-                PlayerPosInfo info3 = FindPlayerPosInfo(PlayerPosition.CP);
+                PlayerPosInfo pitcherInfo = FindPlayerPosInfo(PlayerPosition.P);
+                PlayerPosInfo starterInfo = FindPlayerPosInfo(PlayerPosition.SP);
+                PlayerPosInfo relieverInfo = FindPlayerPosInfo(PlayerPosition.RP);
+                PlayerPosInfo closerInfo = FindPlayerPosInfo(PlayerPosition.CP);
 
                 foreach (PitcherRecord record in team.recordInfo.pitcherRecords)
                 {
@@ -378,29 +378,29 @@ namespace LeagueSeason
                                 // The same PlayerPoint object goes into both P and SP, so both
                                 // lists share one entry.
                                 PlayerPoint player = PlayerPoint.GetStarterPoint(this.calculator, record, team.rankInfo.gameCount, team.isUserTeam);
-                                if (info0 != null)
-                                    info0.AddPlayer(player);
-                                if (info1 != null)
-                                    info1.AddPlayer(player);
+                                if (pitcherInfo != null)
+                                    pitcherInfo.AddPlayer(player);
+                                if (starterInfo != null)
+                                    starterInfo.AddPlayer(player);
                             }
                             break;
                         case PlayerPosition.RP:
                             {
                                 PlayerPoint player = PlayerPoint.GetRelieferPoint(this.calculator, record, team.rankInfo.gameCount, team.isUserTeam);
-                                if (info0 != null)
-                                    info0.AddPlayer(player);
-                                if (info2 != null)
-                                    info2.AddPlayer(player);
+                                if (pitcherInfo != null)
+                                    pitcherInfo.AddPlayer(player);
+                                if (relieverInfo != null)
+                                    relieverInfo.AddPlayer(player);
                             }
                             break;
                         case PlayerPosition.CP:
                             {
                                 // Closers are scored with the reliever formula and qualification.
                                 PlayerPoint player = PlayerPoint.GetRelieferPoint(this.calculator, record, team.rankInfo.gameCount, team.isUserTeam);
-                                if (info0 != null)
-                                    info0.AddPlayer(player);
-                                if (info3 != null)
-                                    info3.AddPlayer(player);
+                                if (pitcherInfo != null)
+                                    pitcherInfo.AddPlayer(player);
+                                if (closerInfo != null)
+                                    closerInfo.AddPlayer(player);
                             }
                             break;
                     }

@@ -233,7 +233,7 @@ namespace Gong.Platform
 					valueText = string.Format(platformName + "(" + user.uid + ") 계정은\n" + user.platformUID + " 유저키의 게임 데이터를 사용 중인 \n계정이어서 연동이 불가합니다.\n\n" + platformName + "(" + user.uid + ")계정으로\n 게임을 이어서 플레이 하시겠습니까?\n확인을 선택하시면 모든 창을 닫고 로그인 화면으로 이동합니다.");
 				}
 				GPSDK.PushLog("message : " + valueText);
-				MsgType type2 = MsgType.OkCancel;
+				MsgType msgType = MsgType.OkCancel;
 				if (xt == null)
 				{
 					xt = delegate(MsgID msgID)
@@ -252,7 +252,7 @@ namespace Gong.Platform
 						}
 					};
 				}
-				MessageBoxUI.Open(type2, xt, valueText);
+				MessageBoxUI.Open(msgType, xt, valueText);
 			}
 			// The caller's handler runs as soon as the dialog opens, not after the player answers
 			// it.
