@@ -74,12 +74,12 @@ public class FormationListUI : UIBase
             // 불펜(RP, CL) 전용 index는 10
             else if (pBase.position == PlayerPosition.CP)
             {
-                formationUIs[(int)10].Apply(pBase, pBase.position);
+                formationUIs[10].Apply(pBase, pBase.position);
             }
             else
             {
                 // Every pitcher that is neither SP nor CP is listed as a substitute in slot 10.
-                formationUIs[(int)10].ApplySub(pBase);
+                formationUIs[10].ApplySub(pBase);
             }
         }
     }

@@ -104,7 +104,7 @@ public class InvenLineupTopUI : UIBase
         }
         // Only indices 0 to 7 are listed, and names that are null are skipped, so a fielder filter
         // shows 5 options while no filter shows 8.
-        for (int i = 0; i < (int)8; i++)
+        for (int i = 0; i < 8; i++)
         {
             string statName = GetSortName(i, posType);
             if (string.IsNullOrEmpty(statName))

@@ -194,7 +194,7 @@ public class AuctionRegistBoxUI : UIBase
         toggleGroup_RegistTime.SetAllTogglesOff();
         toggleGroup_SaleType.SetAllTogglesOff();
         ActiveToggle(toggles_SaleType, (int)SellType.Bid);
-        ActiveToggle(toggles_RegistTime, (int)0);
+        ActiveToggle(toggles_RegistTime, 0);
     }
 
     public void Apply(SetInfo setInfo)

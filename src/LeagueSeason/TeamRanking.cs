@@ -429,7 +429,7 @@ namespace LeagueSeason
                 int league = team.league;
                 // Zero marks a league-wide group, so a real division numbered 0 cannot be told
                 // apart from one.
-                int division = (false == isDivisionRank) ? (int)0 : team.division;
+                int division = (false == isDivisionRank) ? 0 : team.division;
 
                 rankTeam = new RankGroup(league, division, capacity);
                 this.groupList.Add(rankTeam);
