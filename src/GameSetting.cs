@@ -210,17 +210,17 @@ public class GameSetting
 			case SettingType.GraphicQuality:
 				return (int)gQuality;
 			case SettingType.FrameRate:
-				return (int)framerate;
+				return framerate;
 			case SettingType.Language:
 				return (int)Language;
 			case SettingType.NameLanguage:
 				return (int)Name_Language;
 			case SettingType.StadiumQuality:
-				return (int)gStadiumQuality;
+				return gStadiumQuality;
 			case SettingType.PartsQuality:
-				return (int)gPartsQuality;
+				return gPartsQuality;
 			case SettingType.TouchSens:
-				return (int)touchSens;
+				return touchSens;
 			
 			case SettingType.ShadowType:
 				return (int)shadow;
@@ -231,11 +231,11 @@ public class GameSetting
             case SettingType.GraphicSetting:
                 return (int)graphic;
 			case SettingType.SkinID:
-				return (int)nSkinID;
+				return nSkinID;
 			case SettingType.SkinTime:
-				return (int)nSkinTime;
+				return nSkinTime;
 			case SettingType.MyClub_ConditionBox:
-				return (int)myClub_ConditionClose;
+				return myClub_ConditionClose;
 			case SettingType.OriginalWidth:
 				return originalWidth;
 			case SettingType.OriginalHeight:
@@ -366,7 +366,7 @@ public class GameSetting
 	{
 		// Every write reloads and applies all settings again, so setting one value also resets the
 		// engine frame rate, quality level and tier from storage.
-		PlayerPrefs.SetInt(t.ToString(), (int)nValue);
+		PlayerPrefs.SetInt(t.ToString(), nValue);
 		LoadSetting();
 	}
 	public static void UpdateSetting( SettingType t, float fValue)
@@ -567,7 +567,7 @@ public class GameSetting
 		{
 			gQuality = (GraphicQuality)nRet;
 		}
-		if ( FindSettingInt( SettingType.FrameRate, (int)framerate, out nRet))
+		if ( FindSettingInt( SettingType.FrameRate, framerate, out nRet))
 		{
 			framerate = nRet;
 		}
@@ -579,11 +579,11 @@ public class GameSetting
 		{
 			Name_Language = (LANGUAGE)nRet;
 		}
-		if ( FindSettingInt( SettingType.StadiumQuality, (int)gStadiumQuality, out nRet))
+		if ( FindSettingInt( SettingType.StadiumQuality, gStadiumQuality, out nRet))
 		{
 			gStadiumQuality = nRet;
 		}
-		if ( FindSettingInt( SettingType.PartsQuality, (int)gPartsQuality, out nRet))
+		if ( FindSettingInt( SettingType.PartsQuality, gPartsQuality, out nRet))
 		{
 			gPartsQuality = nRet;
 		}
@@ -652,7 +652,7 @@ public class GameSetting
 		}
 
 		// framerate holds frames per second, a FRAME value such as 60, not an enum index.
-		Application.targetFrameRate = (int)framerate;
+		Application.targetFrameRate = framerate;
 		// -1 is SleepTimeout.NeverSleep, which keeps the screen on.
 		Screen.sleepTimeout = -1;
 
