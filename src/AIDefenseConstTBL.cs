@@ -45,7 +45,7 @@ public class AIDefenseConstTBL : Singleton<AIDefenseConstTBL>, ITable
         {
             for (int i = 0; i < split.Length; i++)
             {
-                if (false == AddData((int)i, float.Parse(split[i], System.Globalization.CultureInfo.InvariantCulture)))
+                if (false == AddData(i, float.Parse(split[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (AIDefenseConstantsType)i);
                 }

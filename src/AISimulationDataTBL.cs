@@ -39,7 +39,7 @@ public class AISimulationDataTBL : Singleton<AISimulationDataTBL>, ITable
         {
             for (int i = 0; i < split.Length; i++)
             {
-                if (false == AddData((int)i, float.Parse(split[i], System.Globalization.CultureInfo.InvariantCulture)))
+                if (false == AddData(i, float.Parse(split[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (AISimulationDataType)i);
                 }

@@ -333,7 +333,7 @@ public class EventModeSceneProtocol : IProtocol
 		if ( !joinResult.isOK ) {
 			// Here the branch is chosen on the server code rather than on returnCode. On a join
 			// time limit the user is sent back to the lobby before the message is shown.
-			ushort code = (ushort)joinResult.server;
+			ushort code = joinResult.server;
 			switch( (Net.ServerCode)code )
 			{
 			case Net.ServerCode.S_CHAMP_JOIN_LIMIT_TIME:

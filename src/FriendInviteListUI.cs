@@ -107,11 +107,11 @@ public class FriendInviteListUI : FriendInviteTabUI
         {
             emptyType = EmptyType.NotHaveAnyFriend;
         }
-        else if (onlineCount <= 0 && rawCount < (int)FriendDefineTBL.GetData(FriendDefineData.ListMax))
+        else if (onlineCount <= 0 && rawCount < FriendDefineTBL.GetData(FriendDefineData.ListMax))
         {
             emptyType = EmptyType.NotOnlineAnyFriendAndPossibleAdding;
         }
-        else if (onlineCount <= 0 && rawCount >= (int)FriendDefineTBL.GetData(FriendDefineData.ListMax))
+        else if (onlineCount <= 0 && rawCount >= FriendDefineTBL.GetData(FriendDefineData.ListMax))
         {
             emptyType = EmptyType.NotOnlineAnyFriendInFull;
         }

@@ -326,7 +326,7 @@ public class AuctionRegistBoxUI : UIBase
         {
             if (i == index)
             {
-                ActiveToggle(toggles_RegistTime, (int)i);
+                ActiveToggle(toggles_RegistTime, i);
                 break;
             }
         }

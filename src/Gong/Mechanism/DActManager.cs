@@ -164,7 +164,7 @@ namespace Gong.Mechanism
                         {
                             // ActStartAdjustDist lengthens or shortens the staging point along the
                             // line from the fielder's feet.
-                            firstTargetPos = Utility.ExtendVector(player.FootStepPos, firstTargetPos, (float)data.ActStartAdjustDist);
+                            firstTargetPos = Utility.ExtendVector(player.FootStepPos, firstTargetPos, data.ActStartAdjustDist);
                         }
 
                         if (data.CatchPosAdjustZ != 0f)
