@@ -152,7 +152,7 @@ public class ChallengeTieBreakDailyMatchResultSceneUI : UIBase
         {
             for(int i = 0; i < records.Length; i++)
             {
-                if ((Challenge.Record)type == records[i].record)
+                if (type == records[i].record)
                 {
                     return records[i];
                 }
@@ -192,7 +192,7 @@ public class ChallengeTieBreakDailyMatchResultSceneUI : UIBase
         {
             SetActive(true);
 
-            if((Challenge.Record)type == Challenge.Record.None)
+            if(type == Challenge.Record.None)
             {
                 SetActive(false);
             }

@@ -583,7 +583,7 @@ namespace Gong.Mechanism
         {
             // The cast assumes currentBase and MBaseType share numbering, so base + 1 is the next
             // base.
-            targetBase = (MBaseType)runner.currentBase + 1;
+            targetBase = runner.currentBase + 1;
             statAttribute = runner.GetAttrib(GetRunType());
             runTime = CalcExpectedRunTime(runner, runner.model.GetPosition(), Utility.GetBasePos(targetBase), true, true);
             return true;
@@ -630,7 +630,7 @@ namespace Gong.Mechanism
                 {
                     // The target is measured from the start base rather than the current one, so a
                     // runner already past the start base is still timed to the next base.
-                    targetBase = (MBaseType)runner.startBase + 1;
+                    targetBase = runner.startBase + 1;
                     statAttribute = runner.GetAttrib(ActorAttributeType.R_AddTime_Groundball);
                     runTime = CalcExpectedRunTime(runner, runner.model.GetPosition(), Utility.GetBasePos(targetBase), false);
 
@@ -653,7 +653,7 @@ namespace Gong.Mechanism
             // 태그업 상황 조건
             if (true == bEnableUseAI && true == IsTagUpScene(runner, Instance.INFO_CONTAINER.isFoul, isNextRunner, Instance.INFO_CONTAINER.hitBallCatchType))
             {
-                targetBase = (MBaseType)runner.startBase + 1;
+                targetBase = runner.startBase + 1;
                 statAttribute = runner.GetAttrib(ActorAttributeType.R_AddTime_Flyball);
                 runTime = CalcExpectedRunTime(runner, runner.model.GetPosition(), Utility.GetBasePos(targetBase), false);
 

@@ -416,7 +416,7 @@ namespace Gong.Mechanism
                                 // value places no restriction.
                                 if (data[i].ConditionParam[j] == 1)
                                 {
-                                    if ((MBaseType)throwInfo.TargetBase != MBaseType.Base1)
+                                    if (throwInfo.TargetBase != MBaseType.Base1)
                                         bMailConditionMet = true;
                                 }
                             }
@@ -426,7 +426,7 @@ namespace Gong.Mechanism
                             {
                                 if (data[i].ConditionParam[j] == 1)
                                 {
-                                    if ((MBaseType)throwInfo.TargetBase != MBaseType.Base2)
+                                    if (throwInfo.TargetBase != MBaseType.Base2)
                                         bMailConditionMet = true;
                                 }
                             }
@@ -436,7 +436,7 @@ namespace Gong.Mechanism
                             {
                                 if (data[i].ConditionParam[j] == 1)
                                 {
-                                    if ((MBaseType)throwInfo.TargetBase != MBaseType.Base3)
+                                    if (throwInfo.TargetBase != MBaseType.Base3)
                                         bMailConditionMet = true;
                                 }
                             }
@@ -446,7 +446,7 @@ namespace Gong.Mechanism
                             {
                                 if (data[i].ConditionParam[j] == 1)
                                 {
-                                    if ((MBaseType)throwInfo.TargetBase != MBaseType.BaseH)
+                                    if (throwInfo.TargetBase != MBaseType.BaseH)
                                         bMailConditionMet = true;
                                 }
                             }

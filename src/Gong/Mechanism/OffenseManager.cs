@@ -244,7 +244,7 @@ namespace Gong.Mechanism
                     case 0:
                         {
                             RunnerAI prevRunner
-                                = this.GetRunner((E_PLAYER_POSITION)runner.playerRole - 1);
+                                = this.GetRunner(runner.playerRole - 1);
 
                             if (null != prevRunner)
                             {
