@@ -63,11 +63,11 @@ public class FormationListUI : UIBase
                 {
                     // Slot 1 always holds pitchers: the slot-0 starter is the main card and the
                     // other SPs are listed under it.
-                    formationUIs[(int)1].Apply(pBase, PlayerPosition.P);
+                    formationUIs[(int)PlayerPosition.P].Apply(pBase, PlayerPosition.P);
                 }
                 else
                 {
-                    formationUIs[(int)1].ApplySub(pBase);
+                    formationUIs[(int)PlayerPosition.P].ApplySub(pBase);
                 }
             }
 

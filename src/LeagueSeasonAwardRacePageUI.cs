@@ -346,7 +346,7 @@ public class LeagueSeasonAwardRacePageUI : UIBase
                 default:
                     // This checks curPage, not pageNo; with MAX_GOLDEN_COUNT 10, curPage never
                     // reaches 10, so the cast uses pageNo.
-                    return (PlayerPosition)((curPage >= 10) ? 13 : pageNo);
+                    return (PlayerPosition)((curPage >= (int)StaticNum.MAX_GOLDEN_COUNT) ? (int)PlayerPosition.Max : pageNo);
             }
         }
 
