@@ -48,7 +48,6 @@ public class AppString : Singleton<AppString>
     /// </summary>
     public static string GetPlayerString(int stringID, int contryType = 0)
     {
-        string text = StringPlayerTBL.GetString(stringID, contryType);
-        return text;
+        return StringPlayerTBL.GetString(stringID, contryType);
     }
 }
