@@ -73,7 +73,7 @@ public class LeagueSeasonTournamentUI : UIBase
         loseTeams.Clear();
         for (int i = 0; i < 4; ++i)
         {
-            var schduleID = (LeagueSeason.SeriesType)(LeagueSeason.SeriesType.PostSeason_C + i);
+            var schduleID = LeagueSeason.SeriesType.PostSeason_C + i;
             int loseTID = scheduleMgr.postSeason.GetTeamIDByResult(schduleID, 1, false);
             if (0 < loseTID)
                 loseTeams.Add(loseTID);

@@ -1475,7 +1475,7 @@ namespace Gong.Mechanism
 
                 // The run-direction enum is assumed to place each base's return-direction value at
                 // an offset of currentBase from Return_RunToH.
-                SetRunDirection((runDirection)(runDirection.Return_RunToH + (int)currentBase));
+                SetRunDirection(runDirection.Return_RunToH + (int)currentBase);
                 runnerMove.curveMove = false;
 
                 // Below home, the runner behind is forced back so two runners do not share this

@@ -288,7 +288,7 @@ namespace Gong.Mechanism
                 // current base, not its target base.
                 if (runner.isAdvance && (runner.motion.reachmotionDist == 0))
                 {
-                    baseType = (MBaseType)(runner.currentBase + 1);
+                    baseType = runner.currentBase + 1;
                 }
                 runner_reach reachType = runner_reach.none;
                 switch (baseType)
