@@ -63,23 +63,23 @@ public class FormationListUI : UIBase
                 {
                     // Slot 1 always holds pitchers: the slot-0 starter is the main card and the
                     // other SPs are listed under it.
-                    formationUIs[(int)1].Apply(pBase, PlayerPosition.P);
+                    formationUIs[(int)PlayerPosition.P].Apply(pBase, PlayerPosition.P);
                 }
                 else
                 {
-                    formationUIs[(int)1].ApplySub(pBase);
+                    formationUIs[(int)PlayerPosition.P].ApplySub(pBase);
                 }
             }
 
             // 불펜(RP, CL) 전용 index는 10
             else if (pBase.position == PlayerPosition.CP)
             {
-                formationUIs[(int)10].Apply(pBase, pBase.position);
+                formationUIs[10].Apply(pBase, pBase.position);
             }
             else
             {
                 // Every pitcher that is neither SP nor CP is listed as a substitute in slot 10.
-                formationUIs[(int)10].ApplySub(pBase);
+                formationUIs[10].ApplySub(pBase);
             }
         }
     }

@@ -194,7 +194,7 @@ public class AuctionRegistBoxUI : UIBase
         toggleGroup_RegistTime.SetAllTogglesOff();
         toggleGroup_SaleType.SetAllTogglesOff();
         ActiveToggle(toggles_SaleType, (int)SellType.Bid);
-        ActiveToggle(toggles_RegistTime, (int)0);
+        ActiveToggle(toggles_RegistTime, 0);
     }
 
     public void Apply(SetInfo setInfo)
@@ -326,7 +326,7 @@ public class AuctionRegistBoxUI : UIBase
         {
             if (i == index)
             {
-                ActiveToggle(toggles_RegistTime, (int)i);
+                ActiveToggle(toggles_RegistTime, i);
                 break;
             }
         }
