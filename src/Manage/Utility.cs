@@ -1233,10 +1233,10 @@ namespace Manage
             // Scales the fraction to a percentage with `precision` extra digits and truncates
             // toward zero. For example, 0.12345 with precision 1 gives 123.45, which becomes 123,
             // and then 12.3%.
-            float temp = value * (float)System.Math.Pow(10, precision) * 100;
-            int flag = (int)temp;
+            float scaled = value * (float)System.Math.Pow(10, precision) * 100;
+            int truncated = (int)scaled;
             double multipy = System.Math.Pow(10, -precision);
-            double result = flag * multipy;
+            double result = truncated * multipy;
 
             string text = "{0:F" + precision + "}%";
             szText = string.Format(text, result);
@@ -1253,11 +1253,11 @@ namespace Manage
             double up = Mathf.Clamp01((float)minValue / (float)maxValue);
             // The scaled value is truncated instead of rounded, so 0.999 shows as 99% and never as
             // 100%.
-            int flag = (maxValue > 0)
+            int truncated = (maxValue > 0)
                 ? (int)(System.Math.Min(System.Math.Max(minValue, 0), maxValue) * (long)System.Math.Round(System.Math.Pow(10, precision)) * 100 / maxValue)
                 : (int)(up * System.Math.Pow(10, precision) * 100);
             double multipy = System.Math.Pow(10, -precision);
-            double result = flag * multipy;
+            double result = truncated * multipy;
 
             string text = "{0:F" + precision + "}%";
             szText = string.Format(text, result);
@@ -1563,9 +1563,9 @@ namespace Manage
             // accExp is the cumulative experience at the end of this level and exp is this level's
             // span, so the difference is the level's starting total. For example, with accExp 1500
             // and exp 500, a total of 1200 gives 200 into the level.
-            long temp = data.accExp - data.exp;
+            long levelStartExp = data.accExp - data.exp;
 
-            return currAccExp - temp;
+            return currAccExp - levelStartExp;
         }
 
         public static float GetCurrLevelExpRate(long currAccExp)
