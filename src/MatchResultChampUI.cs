@@ -68,35 +68,35 @@ public class MatchResultChampUI : UIBase
 		{
 			frameUI.Apply(950092);
 		}
-		int hRCount = GetHRCount(FieldType.Away, dataMgr.gameResult.gameSituation);
-		int hRCount2 = GetHRCount(FieldType.Home, dataMgr.gameResult.gameSituation);
+		int awayCount = GetHRCount(FieldType.Away, dataMgr.gameResult.gameSituation);
+		int homeCount = GetHRCount(FieldType.Home, dataMgr.gameResult.gameSituation);
 		bool isAway = dataMgr.teamMgr.awayTeam.isUserTeam;
-		string empty = string.Empty;
-		string text = Utility.GetStringFormat(950085, GetResString(hRCount, hRCount2, isAway), hRCount, hRCount2);
-		if (hRCount == hRCount2)
+		string winnerName = string.Empty;
+		string text = Utility.GetStringFormat(950085, GetResString(awayCount, homeCount, isAway), awayCount, homeCount);
+		if (awayCount == homeCount)
 		{
-			hRCount = GetHITCount(FieldType.Away, dataMgr.gameResult.gameSituation);
-			hRCount2 = GetHITCount(FieldType.Home, dataMgr.gameResult.gameSituation);
-			text = Utility.GetStringFormat(950086, text, GetResString(hRCount, hRCount2, isAway), hRCount, hRCount2);
-			if (hRCount == hRCount2)
+			awayCount = GetHITCount(FieldType.Away, dataMgr.gameResult.gameSituation);
+			homeCount = GetHITCount(FieldType.Home, dataMgr.gameResult.gameSituation);
+			text = Utility.GetStringFormat(950086, text, GetResString(awayCount, homeCount, isAway), awayCount, homeCount);
+			if (awayCount == homeCount)
 			{
-				hRCount = GetSOCount(FieldType.Away, dataMgr.gameResult.gameSituation);
-				hRCount2 = GetSOCount(FieldType.Home, dataMgr.gameResult.gameSituation);
-				text = Utility.GetStringFormat(950087, text, GetResString(hRCount, hRCount2, isAway), hRCount, hRCount2);
+				awayCount = GetSOCount(FieldType.Away, dataMgr.gameResult.gameSituation);
+				homeCount = GetSOCount(FieldType.Home, dataMgr.gameResult.gameSituation);
+				text = Utility.GetStringFormat(950087, text, GetResString(awayCount, homeCount, isAway), awayCount, homeCount);
 			}
 		}
 		// The winner comes from the last pair compared, and the larger count wins. Away wins any
 		// pair that is not strictly lower, so a tie on all three goes to away. For example, HR 1-1
 		// and hits 5-7 means home wins.
-		if (hRCount < hRCount2)
+		if (awayCount < homeCount)
 		{
-			empty = dataMgr.teamMgr.homeTeam.teamName;
+			winnerName = dataMgr.teamMgr.homeTeam.teamName;
 		}
 		else
 		{
-			empty = dataMgr.teamMgr.awayTeam.teamName;
+			winnerName = dataMgr.teamMgr.awayTeam.teamName;
 		}
-		text = Utility.GetStringFormat(950088, empty, text);
+		text = Utility.GetStringFormat(950088, winnerName, text);
 		UIUtil.SetText(text_Result, text);
 	}
 
@@ -112,20 +112,20 @@ public class MatchResultChampUI : UIBase
 	/// </summary>
 	private string GetResString(int awayCount, int homeCount, bool isAway)
 	{
-		int num = 0;
+		int stringID = 0;
 		if (awayCount == homeCount)
 		{
-			num = 950089;
+			stringID = 950089;
 		}
 		else if (isAway)
 		{
-			num = ((awayCount <= homeCount) ? 950091 : 950090);
+			stringID = ((awayCount <= homeCount) ? 950091 : 950090);
 		}
 		else
 		{
-			num = ((awayCount <= homeCount) ? 950090 : 950091);
+			stringID = ((awayCount <= homeCount) ? 950090 : 950091);
 		}
-		return Utility.GetString(num);
+		return Utility.GetString(stringID);
 	}
 
 	private int GetHRCount(FieldType field, Match.GameSituation situation)
@@ -142,15 +142,15 @@ public class MatchResultChampUI : UIBase
 	private int GetHITCount(FieldType field, Match.GameSituation situation)
 	{
 		Match.InningType type = ((field == FieldType.Away) ? Match.InningType.Top : Match.InningType.Bottom);
-		int num = 0;
+		int hitCount = 0;
 		System.Collections.Generic.List<Match.GameSituationInfo> listByType = situation.GetListByType(Match.GameSituationType.HIT, type);
-		num += listByType.Count;
+		hitCount += listByType.Count;
 		listByType = situation.GetListByType(Match.GameSituationType.HIT_2B, type);
-		num += listByType.Count;
+		hitCount += listByType.Count;
 		listByType = situation.GetListByType(Match.GameSituationType.HIT_3B, type);
-		num += listByType.Count;
+		hitCount += listByType.Count;
 		listByType = situation.GetListByType(Match.GameSituationType.HR, type);
-		return num + listByType.Count;
+		return hitCount + listByType.Count;
 	}
 
 	private int GetSOCount(FieldType field, Match.GameSituation situation)
