@@ -150,17 +150,17 @@ namespace Match
         /// </summary>
         public int MaxBatterOrder(int lineup)
         {
-            int num = 0;
+            int maxOrder = 0;
             for (int i = 0; i < this.playerRecorders.Count; i++)
             {
                 if (lineup == this.playerRecorders[i].batterRecord.lineup)
                 {
                     // Lineup matching ignores isGamePlay, unlike GetBatterByOrder, so players no
                     // longer in play still count toward the highest order.
-                    num = Mathf.Max(num, (int)this.playerRecorders[i].batterRecord.order);
+                    maxOrder = Mathf.Max(maxOrder, (int)this.playerRecorders[i].batterRecord.order);
                 }
             }
-            return num;
+            return maxOrder;
         }
 
         public PlayerRecorder GetBatterByOrder(int lineup, int order)
@@ -180,12 +180,12 @@ namespace Match
         /// </summary>
         public int MaxPitcherOrder()
         {
-            int num = 0;
+            int maxOrder = 0;
             for (int i = 0; i < this.playerRecorders.Count; i++)
             {
-                num = Mathf.Max(num, (int)this.playerRecorders[i].pitcherRecord.order);
+                maxOrder = Mathf.Max(maxOrder, (int)this.playerRecorders[i].pitcherRecord.order);
             }
-            return num;
+            return maxOrder;
         }
 
         public PlayerRecorder GetPitcherByOrder(int order)
