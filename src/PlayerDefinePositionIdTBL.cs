@@ -46,10 +46,10 @@ public class PlayerDefinePositionIdTBL : Singleton<PlayerDefinePositionIdTBL>, I
 		while (tableReader.ReadLine(out value))
 		{
 			PlayerDefinePositionIdData playerDefinePositionIdData = new PlayerDefinePositionIdData();
-			int num = 0;
-			playerDefinePositionIdData.position = ParsePosition(value[num++]);
-			playerDefinePositionIdData.stringTID = int.Parse(value[num++]);
-			playerDefinePositionIdData.commonStrTID = int.Parse(value[num++]);
+			int index = 0;
+			playerDefinePositionIdData.position = ParsePosition(value[index++]);
+			playerDefinePositionIdData.stringTID = int.Parse(value[index++]);
+			playerDefinePositionIdData.commonStrTID = int.Parse(value[index++]);
 			// Dictionary.Add throws on a duplicate position, and every unknown code maps to
 			// PlayerPosition.Max, so two unknown codes in one file also throw.
 			dicData.Add(playerDefinePositionIdData.position, playerDefinePositionIdData);

@@ -66,14 +66,14 @@ public class PlayerDefineTendencyTBL : Singleton<PlayerDefineTendencyTBL>, ITabl
 		while (tableReader.ReadLine(out value))
 		{
 			PlayerDefineTendencyData playerDefineTendencyData = new PlayerDefineTendencyData();
-			int num = 0;
-			playerDefineTendencyData.tendencyTID = int.Parse(value[num++]);
-			playerDefineTendencyData.name = value[num++];
-			playerDefineTendencyData.iconName = value[num++];
-			playerDefineTendencyData.descTID = int.Parse(value[num++]);
-			playerDefineTendencyData.offDefType = int.Parse(value[num++]);
-			playerDefineTendencyData.situationType = int.Parse(value[num++]);
-			playerDefineTendencyData.situationValue = int.Parse(value[num++]);
+			int index = 0;
+			playerDefineTendencyData.tendencyTID = int.Parse(value[index++]);
+			playerDefineTendencyData.name = value[index++];
+			playerDefineTendencyData.iconName = value[index++];
+			playerDefineTendencyData.descTID = int.Parse(value[index++]);
+			playerDefineTendencyData.offDefType = int.Parse(value[index++]);
+			playerDefineTendencyData.situationType = int.Parse(value[index++]);
+			playerDefineTendencyData.situationValue = int.Parse(value[index++]);
 			// Throws on a duplicate tendencyTID.
 			dicData.Add(playerDefineTendencyData.tendencyTID, playerDefineTendencyData);
 		}

@@ -71,11 +71,11 @@ public class PlayerExpTBL : Singleton<PlayerExpTBL>, ITable
 		while (tableReader.ReadLine(out value))
 		{
 			PlayerExpData playerExpData = new PlayerExpData(colCount);
-			int num = 0;
-			playerExpData.TID = int.Parse(value[num++]);
+			int index = 0;
+			playerExpData.TID = int.Parse(value[index++]);
 			for (int i = 0; i < colCount; i++)
 			{
-				playerExpData.exp.Add(int.Parse(value[num++]));
+				playerExpData.exp.Add(int.Parse(value[index++]));
 			}
 			dicData.Add(playerExpData.TID, playerExpData);
 		}
