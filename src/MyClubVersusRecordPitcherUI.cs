@@ -95,11 +95,11 @@ public class MyClubVersusRecordPitcherUI : MyClubVersusRecordSortUI
 			// each refresh.
 			this.records.Reverse();
 		}
-		int num = 0;
+		int order = 0;
 		foreach (PitcherRecord rec in this.records)
 		{
 			// Rank starts at 1 and follows list order, so equal values still get distinct ranks.
-			this.ApplyRecord(++num, rec, true);
+			this.ApplyRecord(++order, rec, true);
 		}
 		this.RefreshUI();
 	}
