@@ -40,8 +40,8 @@ public class UIBGMManager : TSoundManager<BGMSoundType>
         }
         
         // Range(1,3) is exclusive at the top, so the starting type is the enum value 1 or 2.
-        int num = UnityEngine.Random.Range(1, 3);
-        eCurPlayType = (BGMSoundType)num;
+        int startType = UnityEngine.Random.Range(1, 3);
+        eCurPlayType = (BGMSoundType)startType;
 
         return true;
     }
