@@ -162,7 +162,7 @@ namespace Match
 		private Module Create( PlayModuleType type )
 		{
 			// Computed from the shadow setting but not passed to any module.
-			int num = ( GameSetting.GetSetting_Bool( SettingType.RealTimeShadowDrawing ) == true ? 1 : 0 );
+			int shadowDrawing = ( GameSetting.GetSetting_Bool( SettingType.RealTimeShadowDrawing ) == true ? 1 : 0 );
 			
 			switch ( type )
 			{
