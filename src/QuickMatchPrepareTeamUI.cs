@@ -147,8 +147,7 @@ public class QuickMatchPrepareTeamUI : UIBase {
 		UIUtil.SetActive(go_Menu, false);
 		UIUtil.SetText(text_LineupChange, 920012);
 		if (paginationUI != null) {
-			Unit.UnitPaginationUI[] array = paginationUI;
-			foreach (Unit.UnitPaginationUI unitPaginationUI in array) {
+			foreach (Unit.UnitPaginationUI unitPaginationUI in paginationUI) {
 				unitPaginationUI.SetToggleSelect(false);
 			}
 		}
@@ -313,9 +312,9 @@ public class QuickMatchPrepareTeamUI : UIBase {
 		// already matches, so a refresh does not fire add or delete when nothing changed. When the
 		// value does differ, the assignment still raises the event, so OnToggleBookmark runs if it
 		// is wired to this toggle.
-		bool flag = Singleton<QuickMatchManager>.Inst.IsBookmarkID(teamTID);
-		if (flag != toggle_Bookmark.isOn) {
-			toggle_Bookmark.isOn = flag;
+		bool isBookmark = Singleton<QuickMatchManager>.Inst.IsBookmarkID(teamTID);
+		if (isBookmark != toggle_Bookmark.isOn) {
+			toggle_Bookmark.isOn = isBookmark;
 		}
 	}
 
