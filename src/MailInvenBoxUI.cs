@@ -167,9 +167,9 @@ public class MailInvenBoxUI : UIBase {
 		// Button index must match the MainTab value; the selected tab is made non-interactable so
 		// it cannot be pressed again.
 		for (int i=0; i<button_Tabs.Length; ++i) {
-			bool b = i==(int)mainTab;
-			button_Tabs[i].interactable = !b;
-			ColorSetterUtil.SetColorSetter(button_Tabs[i], b ? ColorSetter.State.Btn_On : ColorSetter.State.Btn_Off);
+			bool isSelected = i==(int)mainTab;
+			button_Tabs[i].interactable = !isSelected;
+			ColorSetterUtil.SetColorSetter(button_Tabs[i], isSelected ? ColorSetter.State.Btn_On : ColorSetter.State.Btn_Off);
 		}
 	}
 

@@ -240,11 +240,11 @@ public class MissionBoxUI : UIBase
         {
             if (null != this.button_Tabs[i])
             {
-                bool flag = i == (int)this.setInfo.currentTab;
+                bool isSelected = i == (int)this.setInfo.currentTab;
                 // The selected tab's button is made non-interactable, so clicking it again does
                 // not reload the tab.
-                this.button_Tabs[i].interactable = !flag;
-                ColorSetterUtil.SetColorSetter(this.button_Tabs[i].gameObject, flag ? ColorSetter.State.Abnormal : ColorSetter.State.Normal);
+                this.button_Tabs[i].interactable = !isSelected;
+                ColorSetterUtil.SetColorSetter(this.button_Tabs[i].gameObject, isSelected ? ColorSetter.State.Abnormal : ColorSetter.State.Normal);
             }
         }
     }
