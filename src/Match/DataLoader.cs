@@ -175,12 +175,12 @@ namespace Match
 		/// </summary>
 		private PlayerBase[] BuildLineup(List<xPlayerData> players)
 		{
-			PlayerBase[] array = new PlayerBase[players.Count];
-			for (int i = 0; i < array.Length; i++)
+			PlayerBase[] lineup = new PlayerBase[players.Count];
+			for (int i = 0; i < lineup.Length; i++)
 			{
-				array[i] = players[i].BuildPlayer();
+				lineup[i] = players[i].BuildPlayer();
 			}
-			return array;
+			return lineup;
 		}
 
 		/// <summary>
