@@ -326,25 +326,25 @@ public class MatchResult_RecordUI : UIBase
 		text_MainRecord.text += $"[{GetRecordName(type)}] ";
 		text_MainRecord.text += "\n";
 		// Entries go on one line, split by " / ", and the section ends with a newline.
-		for (int num = 0; num < listByType.Count; num++)
+		for (int i = 0; i < listByType.Count; i++)
 		{
 			if (type == Match.GameSituationType.HR)
 			{
-				if (num != 0)
+				if (i != 0)
 				{
 					text_MainRecord.text += " / ";
 				}
 				// Only home runs pass extraValue to their format string. Other types use a format
 				// with just the player and the inning.
-				text_MainRecord.text += Utility.GetStringFormat(920139, Utility.GetPlayerNameText(listByType[num].cardTID), listByType[num].inning, listByType[num].extraValue);
+				text_MainRecord.text += Utility.GetStringFormat(920139, Utility.GetPlayerNameText(listByType[i].cardTID), listByType[i].inning, listByType[i].extraValue);
 			}
 			else
 			{
-				if (num != 0)
+				if (i != 0)
 				{
 					text_MainRecord.text += " / ";
 				}
-				text_MainRecord.text += Utility.GetStringFormat(920140, Utility.GetPlayerNameText(listByType[num].cardTID), listByType[num].inning);
+				text_MainRecord.text += Utility.GetStringFormat(920140, Utility.GetPlayerNameText(listByType[i].cardTID), listByType[i].inning);
 			}
 		}
 		text_MainRecord.text += "\n";
