@@ -1123,39 +1123,39 @@ namespace Match
             switch (nMotion)
             {
                 case 1://UR
-                    return (int)1;
+                    return 1;
                 case 2://U
-                    return (int)2;
+                    return 2;
                 case 3://UL
-                    return (int)3;
+                    return 3;
                 case 4://TU
-                    return (int)4;
+                    return 4;
                 case 5://TR
-                    return (int)5;
+                    return 5;
                 case 6://TRL
-                    return (int)6;
+                    return 6;
                 case 7://TL
-                    return (int)7;
+                    return 7;
                 case 8://B
-                    return (int)8;
+                    return 8;
                 case 9://BR
-                    return (int)9;
+                    return 9;
                 case 10://BU
-                    return (int)10;
+                    return 10;
                 case 11://BU
-                    return (int)11;
+                    return 11;
                 case 12://BU
-                    return (int)12;
+                    return 12;
                 case 13://BL
-                    return (int)13;
+                    return 13;
                 case 14://LU
-                    return (int)14;
+                    return 14;
                 case 15://L
-                    return (int)15;
+                    return 15;
                 case 16://LB
-                    return (int)16;
+                    return 16;
                 case 17://LB
-                    return (int)17;
+                    return 17;
             }
 
             return 5;
