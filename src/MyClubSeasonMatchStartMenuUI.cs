@@ -55,7 +55,7 @@ public class MyClubSeasonMatchStartMenuUI : UIBase {
         int maxCount = seasonMgr.maxGameCount;
         // Clamping keeps the remaining count within 0..max, e.g. max 144 and gameCount 150 shows
         // 0/144 rather than a negative number.
-        int curCount = Mathf.Clamp(seasonMgr.gameCount, (int)0, maxCount);
+        int curCount = Mathf.Clamp(seasonMgr.gameCount, 0, maxCount);
         UIUtil.SetText(text_GameCount, "{0}/{1}", maxCount - curCount, maxCount);
         
         if (null != slider_GameCount) {

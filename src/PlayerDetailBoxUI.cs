@@ -601,7 +601,7 @@ public class PlayerDetailBoxUI : UIManager
             , (msgID) =>
             {
                 if (msgID == MsgID.Ok)
-                    Singleton<DataGlobalProtocol>.Inst.OnSend_R_MYCLUB_CARD_LOCK(setInfo.pBase.isLock ? (int)0 : (int)1, lst);
+                    Singleton<DataGlobalProtocol>.Inst.OnSend_R_MYCLUB_CARD_LOCK(setInfo.pBase.isLock ? 0 : 1, lst);
             }
             , msgClose
         );

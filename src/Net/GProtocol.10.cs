@@ -35,7 +35,7 @@ namespace Net
 				seasonMgr.gameReward.NewPlayerExp(playerExpCount);
 
 				int rotationStart = (gameTurn - 1);
-				int gameStart = rotationStart % (int)5;
+				int gameStart = rotationStart % 5;
 
 				List<PlayerBase> rosterLineup = myClubMgr.roster.GetPlayers(RosterType.Lineup);
 				for (int i = 0; i < rosterLineup.Count; ++i)
@@ -666,7 +666,7 @@ namespace Net
 				// rotationStart 6 and 6 % 5 = 1, which selects the SP in slot 1. With gameTurn 0
 				// the C# remainder is -1, so no SP matches.
 				int rotationStart = (gameTurn - 1);
-				int gameStart = rotationStart % (int)5;
+				int gameStart = rotationStart % 5;
 
 				List<PlayerBase> rosterLineup = myClubMgr.roster.GetPlayers(RosterType.Lineup);
 				for (int i = 0; i < rosterLineup.Count; ++i)
