@@ -1484,30 +1484,30 @@ namespace MyClub
                 totalSel += selTemp;
 
                 //선수 어빌리티 포인트
-                int detailTemp = 0;
-                int detailTemp2 = 0;
-                int detailTemp3 = 0;
+                int pitcherStatSum = 0;
+                int batterStatSum = 0;
+                int defenceStatSum = 0;
                 
                 // Each loop walks a range of the stat enum and relies on the pitcher, batter and
                 // defence stats being declared in one unbroken block from first to last.
                 for(PlayerDetailStat type = PlayerDetailStat.P_Command_Normal; type <= PlayerDetailStat.P_PitchControl; ++type)
                 {
-                    detailTemp += players[i].GetStat(type, use);
+                    pitcherStatSum += players[i].GetStat(type, use);
                 }
 
                 for(PlayerDetailStat type = PlayerDetailStat.B_ContactHit; type <= PlayerDetailStat.B_Acuity; ++type)
                     {
-                        detailTemp2 += players[i].GetStat(type, use);
+                        batterStatSum += players[i].GetStat(type, use);
                     }
 
                 for(PlayerDetailStat type = PlayerDetailStat.D_STABILITY; type <= PlayerDetailStat.D_THROW_BALANCE; ++type)
                     {
-                        detailTemp3 += players[i].GetStat(type, use);
+                        defenceStatSum += players[i].GetStat(type, use);
                     }
 
-                abilityTemp += (detailTemp + detailTemp2 + detailTemp3); //선수 상세 스텟
+                abilityTemp += (pitcherStatSum + batterStatSum + defenceStatSum); //선수 상세 스텟
                 totalAbility += abilityTemp; //능력부 총합
-                Debug.LogFormat("[MyClub::Trade] CardTID:{0} Total:{1}(C:{2} P:{3} B:{4})", players[i].cardTID, abilityTemp, detailTemp3, detailTemp, detailTemp2);
+                Debug.LogFormat("[MyClub::Trade] CardTID:{0} Total:{1}(C:{2} P:{3} B:{4})", players[i].cardTID, abilityTemp, defenceStatSum, pitcherStatSum, batterStatSum);
 
                 //선수 트레이닝 포인트
                 MyClubTrainingCombinatePointData trainPoint = MyClubTrainingCombinatePointTBL.GetData(players[i].myClubInfo.training.count);
