@@ -1065,17 +1065,17 @@ namespace Net
                 long lMyClubTPmMoney = reader.ReadInt64();
                 userInfo.SetMoney(MoneyType.MyClubTP, lMyClubTPmMoney);
 
-                List<int> lst2 = new List<int>();
+                List<int> uids = new List<int>();
 
                 short cnt = reader.ReadInt16();
                 for (int i = 0; i < cnt; i++)
                 {
-                    lst2.Add(reader.ReadInt32());
+                    uids.Add(reader.ReadInt32());
                 }
 
                 // The caller's list is replaced with a new list of the server's UIDs, not appended
                 // to. On failure, lst and getPoint are left as the caller passed them.
-                lst = lst2;
+                lst = uids;
                 getPoint = reward;
             }
 
@@ -1123,15 +1123,15 @@ namespace Net
                 // balance.
                 userInfo.SetMoney(MoneyType.MyClubSP, remain);
 
-                List<int> lst2 = new List<int>();
+                List<int> uids = new List<int>();
 
                 short cnt = reader.ReadInt16();
                 for (int i = 0; i < cnt; i++)
                 {
-                    lst2.Add(reader.ReadInt32());
+                    uids.Add(reader.ReadInt32());
                 }
 
-                lst = lst2;
+                lst = uids;
             }
 
             return ret;
