@@ -2285,9 +2285,9 @@ namespace Manage
                 return null;
             }
 
-            var tex2 = Singleton<AssetManager>.Inst.LoadAssetRes<Texture2D>(RESOURCE_TYPE.Texture, "TeamMark", "TeamMark430", rescName);
+            var texture = Singleton<AssetManager>.Inst.LoadAssetRes<Texture2D>(RESOURCE_TYPE.Texture, "TeamMark", "TeamMark430", rescName);
 
-            return (tex2 != null) ? tex2 : null;
+            return (texture != null) ? texture : null;
         }
         #endregion
 
