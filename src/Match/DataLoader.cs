@@ -119,13 +119,13 @@ namespace Match
 			}
 			// An unknown uniform TID falls back to the team's default uniform row, which is used
 			// only to fill unset away and home uniforms.
-			UniformListData data2 = UniformListTBL.GetData(teamData.teamUniformTID);
-			if (data2 == null)
+			UniformListData uniformData = UniformListTBL.GetData(teamData.teamUniformTID);
+			if (uniformData == null)
 			{
-				data2 = UniformListTBL.GetData(data.teamUniform);
+				uniformData = UniformListTBL.GetData(data.teamUniform);
 			}
-			TeamGroupData data3 = TeamGroupTBL.GetData(data.teamGroupTID);
-			if (data3 == null)
+			TeamGroupData groupData = TeamGroupTBL.GetData(data.teamGroupTID);
+			if (groupData == null)
 			{
 				Debug.LogErrorFormat("[LOADER] team({0}) group({1}) table find failed!", new object[] { teamData.teamTID, data.teamGroupTID });
 				return false;
@@ -135,17 +135,17 @@ namespace Match
 			teamInfo.userCode = teamData.userID;
 			teamInfo.userEmblemTID = teamData.emblemTID;
 			// An empty custom name falls back to the group's full name from the string table.
-			teamInfo.teamName = !string.IsNullOrEmpty(teamData.teamName) ? teamData.teamName : StringTBL.GetString(data3.teamNameFullNo, 0);
+			teamInfo.teamName = !string.IsNullOrEmpty(teamData.teamName) ? teamData.teamName : StringTBL.GetString(groupData.teamNameFullNo, 0);
 			teamInfo.fieldType = fieldType;
 			teamInfo.teamTID = teamData.teamTID;
-			teamInfo.teamGroupTID = data3.teamGroupNo;
+			teamInfo.teamGroupTID = groupData.teamGroupNo;
 			teamInfo.players = this.BuildLineup(teamData.players);
 			teamInfo.starter = teamData.starter;
 			teamInfo.teamUniformTID = (teamData.teamUniformTID == 0) ? data.teamUniform : teamData.teamUniformTID;
 			// A value of zero or below means unset and takes the uniform row's away TID, or 0 when
 			// no row was found.
-			teamInfo.awayUniformTID = (0 >= teamData.awayUniformTID) ? ((data2 != null) ? data2.awayTID : 0) : teamData.awayUniformTID;
-			teamInfo.homeUniformTID = (0 >= teamData.homeUniformTID) ? ((data2 != null) ? data2.homeTID : 0) : teamData.homeUniformTID;
+			teamInfo.awayUniformTID = (0 >= teamData.awayUniformTID) ? ((uniformData != null) ? uniformData.awayTID : 0) : teamData.awayUniformTID;
+			teamInfo.homeUniformTID = (0 >= teamData.homeUniformTID) ? ((uniformData != null) ? uniformData.homeTID : 0) : teamData.homeUniformTID;
 			teamInfo.countryCode = teamData.countryCode;
 			// The starter index must resolve to a pitcher in the lineup, otherwise the team is not
 			// added.
