@@ -97,10 +97,10 @@ public class MyClubSeasonAutoTool : MonoBehaviour, IControl
                 return gcAuto;
         }
 
-        GameObject go1 = new GameObject("[[_MYCLUB_SEASON_AUTO_TOOL_]]");
-        UnityEngine.Object.DontDestroyOnLoad(go1);
-        GameObjectUtil.AttachObject(go, go1);
-        MyClubSeasonAutoTool ret = go1.AddComponent<MyClubSeasonAutoTool>();
+        GameObject goTool = new GameObject("[[_MYCLUB_SEASON_AUTO_TOOL_]]");
+        UnityEngine.Object.DontDestroyOnLoad(goTool);
+        GameObjectUtil.AttachObject(go, goTool);
+        MyClubSeasonAutoTool ret = goTool.AddComponent<MyClubSeasonAutoTool>();
         gcAuto = ret;
         
         return ret;
