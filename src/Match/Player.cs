@@ -364,13 +364,13 @@ namespace Match
             var filter = new Bit32Flag();
             filter.Active(PlayerBase.Status.Table);
 
-            var s = Utility.RoundToInt(playerBase.GetStat(PlayerDetailStat.P_PitchLimit, filter));
-            var t = Utility.RoundToInt(playerBase.GetStat(PlayerDetailStat.P_PitchLimit));
-            // s is the pitch limit from table data only, t is the full pitch limit with every
-            // status layer applied, so n is the headroom that bonuses add on top of the table
-            // value. Example: t 100, s 80 gives n 20, meaning the first 20 points of in-game
-            // stamina never touch the stored total.
-            var n = t - s;
+            var tableLimit = Utility.RoundToInt(playerBase.GetStat(PlayerDetailStat.P_PitchLimit, filter));
+            var fullLimit = Utility.RoundToInt(playerBase.GetStat(PlayerDetailStat.P_PitchLimit));
+            // tableLimit is the pitch limit from table data only, fullLimit is the full pitch limit
+            // with every status layer applied, so bonusLimit is the headroom that bonuses add on
+            // top of the table value. Example: fullLimit 100, tableLimit 80 gives bonusLimit 20,
+            // meaning the first 20 points of in-game stamina never touch the stored total.
+            var bonusLimit = fullLimit - tableLimit;
 
             var inGameStamina = 0;
 
@@ -381,15 +381,15 @@ namespace Match
 
             useStaminaInGame += inGameStamina;
 
-            var m = useStaminaInGame - n;
-            if (0 < m)
-                useStaminaTotal = playerBase.useStamina + m;
+            var excess = useStaminaInGame - bonusLimit;
+            if (0 < excess)
+                useStaminaTotal = playerBase.useStamina + excess;
 
-            // Fatigue only starts to grow once the stored total is above the table pitch limit s,
-            // and it rises per pitch at a rate that depends on whether the player is at his main
-            // position. It is then capped at PitchingFatigueLimit, so repeated calls can never
-            // push it past that value.
-            if (s < useStaminaTotal)
+            // Fatigue only starts to grow once the stored total is above the table pitch limit
+            // tableLimit, and it rises per pitch at a rate that depends on whether the player is at
+            // his main position. It is then capped at PitchingFatigueLimit, so repeated calls can
+            // never push it past that value.
+            if (tableLimit < useStaminaTotal)
             {
                 if (playerBase.mainPosition == playerBase.position)
                     playerBase.fatigue += count *
@@ -406,10 +406,10 @@ namespace Match
                     (int)DefaultPitcherTBL.GetData(DefaultPitcherData.PitchingFatigueLimit));
             }
 
-            // The clamp runs after the fatigue check on purpose. That way a total above s still
-            // adds fatigue on this call, and only then is it cut back into the range 0 to s for
-            // storage.
-            useStaminaTotal = Mathf.Clamp(useStaminaTotal, 0, s);
+            // The clamp runs after the fatigue check on purpose. That way a total above tableLimit
+            // still adds fatigue on this call, and only then is it cut back into the range 0 to
+            // tableLimit for storage.
+            useStaminaTotal = Mathf.Clamp(useStaminaTotal, 0, tableLimit);
         }
 
         //스위치 히터 체크
