@@ -27,11 +27,11 @@ namespace Match
         /// </summary>
         public static bool ConditionMatchType(CommentarySituation type, int param)
         {
-            if ((int)param == 0)
+            if (param == 0)
             {
                 return true;
             }
-            if ((int)param == 1)
+            if (param == 1)
             {
                 TeamListData teamData = TeamListTBL.GetData(gameMgr.homeTeam.teamInfo.teamTID);
 
@@ -40,7 +40,7 @@ namespace Match
             }
             else
             {
-                if ((int)Instance.dataMgr.setInfo.stadiumTID == (int)param)
+                if (Instance.dataMgr.setInfo.stadiumTID == param)
                 {
                     return true;
                 }
@@ -70,12 +70,12 @@ namespace Match
                 }
             }
 
-            if ((int)param == 0)
+            if (param == 0)
             {
                 return true;
             }
 
-            if ((int)param == 1)
+            if (param == 1)
             {
                 if (preInningScore == 0)
                 {
@@ -84,12 +84,12 @@ namespace Match
             }
             else
             {
-                if ((int)param == 2 && preInningScore > 0)
+                if (param == 2 && preInningScore > 0)
                 {
                     return true;
                 }
 
-                if ((int)param == 3 && preInningScore < 0)
+                if (param == 3 && preInningScore < 0)
                 {
                     return true;
                 }
@@ -143,15 +143,15 @@ namespace Match
                 gameResult = 2;
             }
 
-            if (gameResult == 0 && (int)param == 0)
+            if (gameResult == 0 && param == 0)
             {
                 return true;
             }
-            if (gameResult == 1 && (int)param == 1)
+            if (gameResult == 1 && param == 1)
             {
                 return true;
             }
-            if (gameResult == 2 && (int)param == 2)
+            if (gameResult == 2 && param == 2)
             {
                 return true;
             }
@@ -164,16 +164,16 @@ namespace Match
         public static bool ConditionOutCount(CommentarySituation type, int param)
         {
             int outCount = gameMgr.gameInfo.outCount;
-            if ((int)outCount == 0 && (int)param == 0)
+            if (outCount == 0 && param == 0)
             {
                 return true;
             }
-            if ((int)outCount == 1 && (int)param == 1)
+            if (outCount == 1 && param == 1)
             {
                 return true;
             }
 
-            if ((int)outCount == 2 && (int)param == 2)
+            if (outCount == 2 && param == 2)
             {
                 return true;
             }
@@ -190,34 +190,34 @@ namespace Match
             Player runner2B = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B);
             Player runner3B = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_3B);
 
-            if ((int)param == 1 && runner1B != null && runner2B == null && runner3B == null)
+            if (param == 1 && runner1B != null && runner2B == null && runner3B == null)
             {
                 return true;
             }
-            if ((int)param == 2 && runner1B == null && runner2B != null && runner3B == null)
+            if (param == 2 && runner1B == null && runner2B != null && runner3B == null)
             {
                 return true;
             }
-            if ((int)param == 3 && runner1B == null && runner2B == null && runner3B != null)
-            {
-                return true;
-            }
-
-            if ((int)param == 4 && runner1B != null && runner2B != null && runner3B == null)
-            {
-                return true;
-            }
-            if ((int)param == 5 && runner1B != null && runner2B == null && runner3B != null)
+            if (param == 3 && runner1B == null && runner2B == null && runner3B != null)
             {
                 return true;
             }
 
-            if ((int)param == 6 && runner1B == null && runner2B != null && runner3B != null)
+            if (param == 4 && runner1B != null && runner2B != null && runner3B == null)
+            {
+                return true;
+            }
+            if (param == 5 && runner1B != null && runner2B == null && runner3B != null)
             {
                 return true;
             }
 
-            if ((int)param == 7 && runner1B != null && runner2B != null && runner3B != null)
+            if (param == 6 && runner1B == null && runner2B != null && runner3B != null)
+            {
+                return true;
+            }
+
+            if (param == 7 && runner1B != null && runner2B != null && runner3B != null)
             {
                 return true;
             }
@@ -349,11 +349,11 @@ namespace Match
         {
             int deadRunner = AIFunc.GetRunnerCount(RunnerCountType.dead);
             
-            if ((int)param == 0 && deadRunner == 0)
+            if (param == 0 && deadRunner == 0)
             {
                 return true;
             }
-            if ((int)param == 1 && deadRunner > 0)
+            if (param == 1 && deadRunner > 0)
             {
                 return true;
             }
@@ -369,7 +369,7 @@ namespace Match
                 playerTID = gameMgr.playerMgr.pitcher.playerBase.playerTID;
             }
 
-            if ((int)playerTID == (int)param)
+            if (playerTID == param)
             {
                 return true;
             }
