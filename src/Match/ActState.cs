@@ -871,7 +871,7 @@ namespace Match
                     gameInfc.OnTurnResult(gameInfo.turnResult);
                     // The walk scene is mirrored by the batter's hand. An intentional walk resets
                     // the stealing runners before the walk event moves the runners.
-                    direction.PlayDirection(IngameDirectionType.Balls, (bool)attackTeam.curBatter.isLeftHand, E_PLAYER_POSITION.ePP_BATTER);
+                    direction.PlayDirection(IngameDirectionType.Balls, attackTeam.curBatter.isLeftHand, E_PLAYER_POSITION.ePP_BATTER);
                     break;
                 case HitResult.HitByPitch:
                     gameSound.PlayCommentary(CommentarySituation.HitByPitch);
@@ -881,7 +881,7 @@ namespace Match
                     Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Offense(Gong.Mechanism.OFFENSE_EVENT_TYPE.HitByPitch);
                     gameInfo.turnResult = TurnResult.HitByPitch;
                     gameInfc.OnTurnResult(gameInfo.turnResult);
-                    direction.PlayDirection(IngameDirectionType.HitByPitch, (bool)attackTeam.curBatter.isLeftHand, E_PLAYER_POSITION.ePP_BATTER);
+                    direction.PlayDirection(IngameDirectionType.HitByPitch, attackTeam.curBatter.isLeftHand, E_PLAYER_POSITION.ePP_BATTER);
                     GameSetting.PlayVibrate();
                     break;
             }

@@ -384,8 +384,8 @@ namespace Match
                     {
                         continue;
                     }
-                    id = (int)data.tID.value;
-                    count = (int)data.count.value;
+                    id = data.tID.value;
+                    count = data.count.value;
 
                     gameMission.Add(new InGameMission(id, count));
                 }

@@ -633,7 +633,7 @@ namespace Match
                 camData = new ICameraData[(int)CameraType.Max];
                 autoCamData = new List<ICameraData>();
 
-                var tempCameData = new List<CameraData>() as List<CameraData>;
+                var tempCameData = new List<CameraData>();
                 for (int i = 0; i < (int)CameraType.Max; ++i)
                 {
                     if (!CameraDataTBL.GatherFromTBL((CameraType)i, camLevel, tempCameData))

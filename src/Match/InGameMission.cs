@@ -130,7 +130,7 @@ namespace Match
                     return;
                 }
 
-                type = (TermType)data.type;
+                type = data.type;
                 maxCount = data.count;
                 count = _progressCount;
                 exValue = -1;
@@ -774,7 +774,7 @@ namespace Match
 
                 for (int i = 0; i < 3; i++)
                 {
-                    var runner = Gong.Mechanism.Instance.GetRunner((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
+                    var runner = Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                     if (runner == null)
                         continue;
 
@@ -799,7 +799,7 @@ namespace Match
 
                 for (int i = 0; i < 3; i++)
                 {
-                    var runner = Gong.Mechanism.Instance.GetRunner((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
+                    var runner = Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                     if (runner == null)
                         continue;
 
@@ -821,7 +821,7 @@ namespace Match
 
                 for (int i = 0; i < 3; i++)
                 {
-                    var runner = Gong.Mechanism.Instance.GetRunner((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
+                    var runner = Gong.Mechanism.Instance.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                     if (runner == null)
                         continue;
 

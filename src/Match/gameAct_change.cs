@@ -303,13 +303,13 @@ namespace Match
                     else if (gameKeeper != null && gameInfo.isPlacementMatch == false)
                     {
                         gameSound.PlaySound(EffectSoundType.CallTime);
-                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE((FieldType)defenseTeam.fieldType, changePlayerData);
+                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE(defenseTeam.fieldType, changePlayerData);
                         gameMgr.SetGameState(GameStateType.Pause, true);
                     }
                     else
                     {
                         gameSound.PlaySound( EffectSoundType.CallTime );
-                        ChangePlayer((FieldType)defenseTeam.fieldType, changePlayerData, null);
+                        ChangePlayer(defenseTeam.fieldType, changePlayerData, null);
                         gameMgr.SetGameState(GameStateType.ChangePlayer, false);
                     }
                     return true;
@@ -350,13 +350,13 @@ namespace Match
                     else if (gameKeeper != null)
                     {
                         gameSound.PlaySound(EffectSoundType.CallTime);
-                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE((FieldType)defenseTeam.fieldType, changePlayerData);
+                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE(defenseTeam.fieldType, changePlayerData);
                         gameMgr.SetGameState(GameStateType.Pause, true);
                     }
                     else
                     {
                         gameSound.PlaySound( EffectSoundType.CallTime );
-                        ChangePlayer((FieldType)defenseTeam.fieldType, changePlayerData, null);
+                        ChangePlayer(defenseTeam.fieldType, changePlayerData, null);
                         gameMgr.SetGameState(GameStateType.ChangePlayer, false);
                     }
                     return true;
@@ -396,13 +396,13 @@ namespace Match
                     else if ( gameKeeper != null )
                     {
                         gameSound.PlaySound( EffectSoundType.CallTime );
-                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE( ( FieldType ) attackTeam.fieldType, changePlayerData );
+                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE( attackTeam.fieldType, changePlayerData );
                         gameMgr.SetGameState( GameStateType.Pause, true );
                     }
                     else
                     {
                         gameSound.PlaySound( EffectSoundType.CallTime );
-                        ChangePlayer( ( FieldType ) attackTeam.fieldType, changePlayerData, null );
+                        ChangePlayer( attackTeam.fieldType, changePlayerData, null );
                         gameMgr.SetGameState( GameStateType.ChangePlayer, false );
                     }
                     return true;
@@ -443,13 +443,13 @@ namespace Match
                     else if ( gameKeeper != null )
                     {
                         gameSound.PlaySound( EffectSoundType.CallTime );
-                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE( ( FieldType ) attackTeam.fieldType, changePlayerData );
+                        GameKeeper.OnSend_INGAME_PLAYER_CHANGE( attackTeam.fieldType, changePlayerData );
                         gameMgr.SetGameState( GameStateType.Pause, true );
                     }
                     else
                     {
                         gameSound.PlaySound( EffectSoundType.CallTime );
-                        ChangePlayer( ( FieldType ) attackTeam.fieldType, changePlayerData, null );
+                        ChangePlayer( attackTeam.fieldType, changePlayerData, null );
                         gameMgr.SetGameState( GameStateType.ChangePlayer, false );
                     }
                     return true;
