@@ -2830,7 +2830,7 @@ public class MyClubSceneProtocol : IProtocol
             // The start level is looked up from the previous exp, and the end level is the current
             // account level, so a level-up shows between them.
             setInfo.expSetInfo.startLevel = UserLevelTBL.GetLevel(matchResult.prevExp);
-            setInfo.expSetInfo.endLevel = (int)Singleton<UserInfo>.Inst.account.accountLevel;
+            setInfo.expSetInfo.endLevel = Singleton<UserInfo>.Inst.account.accountLevel;
             setInfo.expSetInfo.titleID = 991401;
             setInfo.expSetInfo.descID = 930372;
             setInfo.expSetInfo.Apply();
@@ -3084,7 +3084,7 @@ public class MyClubSceneProtocol : IProtocol
         setInfo.expSetInfo.endExp = (int)(Singleton<UserInfo>.Inst.account.accountExp - matchResult.prevExp);
         setInfo.expSetInfo.prevExp = matchResult.prevExp;
         setInfo.expSetInfo.startLevel = UserLevelTBL.GetLevel( matchResult.prevExp);
-        setInfo.expSetInfo.endLevel = (int)Singleton<UserInfo>.Inst.account.accountLevel;
+        setInfo.expSetInfo.endLevel = Singleton<UserInfo>.Inst.account.accountLevel;
         setInfo.expSetInfo.titleID = 991401;
         setInfo.expSetInfo.descID = 930371;
         setInfo.expSetInfo.Apply();

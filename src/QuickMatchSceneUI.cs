@@ -1065,7 +1065,7 @@ public class QuickMatchSceneUI : UIManager
                 {
                     // Rematch against a random opponent sends the current rule type; a friend
                     // rematch always sends 8 as the first argument.
-                    Singleton<DataGlobalProtocol>.Inst.OnSend_R_QUICKMATCH_EXERCISE_INVITE((byte)quickMatchMgr.PlayRuleType, (int)quickMatchMgr.opGameIndex, 1 );
+                    Singleton<DataGlobalProtocol>.Inst.OnSend_R_QUICKMATCH_EXERCISE_INVITE((byte)quickMatchMgr.PlayRuleType, quickMatchMgr.opGameIndex, 1 );
                 }
                 else if (id == QuickMatchRequestUI.AnswerID.Cancel)
                 {
@@ -1085,7 +1085,7 @@ public class QuickMatchSceneUI : UIManager
             {
                 if (id == QuickMatchRequestUI.AnswerID.Ok)
                 {
-                    Singleton<DataGlobalProtocol>.Inst.OnSend_R_QUICKMATCH_EXERCISE_INVITE(8, (int)quickMatchMgr.opGameIndex, 1);
+                    Singleton<DataGlobalProtocol>.Inst.OnSend_R_QUICKMATCH_EXERCISE_INVITE(8, quickMatchMgr.opGameIndex, 1);
                 }
                 else if (id == QuickMatchRequestUI.AnswerID.Cancel)
                 {

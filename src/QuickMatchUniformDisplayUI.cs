@@ -46,7 +46,7 @@ public class QuickMatchUniformDisplayUI : UIBase
         var dataTable = ItemTBL.GetData(itemTID);
         if(dataTable != null)
         {
-            UniformListData data = UniformListTBL.GetData((int)dataTable.itemEffectValue);
+            UniformListData data = UniformListTBL.GetData(dataTable.itemEffectValue);
             if(data != null)
             {
                 UIUtil.SetText(text_Desc, data.descriptionTID);

@@ -127,7 +127,7 @@ public class QuickMatchUniformUI : UIBase
 			{
 				// Only the previewed choice is stored here; the team keeps its uniform until apply
 				// is pressed.
-				uniformTID = (int)itemData.itemEffectValue;
+				uniformTID = itemData.itemEffectValue;
 				displayUI.Apply(teamTID, itemTID);
 			}
         }

@@ -97,11 +97,11 @@ public class TeamManageEquipListBoxUI : UIBase
             switch (type)
             {
                 case MyClub.EquipType.Uniform:
-                    UniformListData uniform = UniformListTBL.GetData((int)item.itemData.itemEffectValue);
+                    UniformListData uniform = UniformListTBL.GetData(item.itemData.itemEffectValue);
                     if (uniform != null) { UIUtil.SetText(text_Desc, uniform.descriptionTID); }
                     break;
                 case MyClub.EquipType.Patch:
-                    PatchListData patch = PatchListTBL.GetData((int)item.itemData.itemEffectValue);
+                    PatchListData patch = PatchListTBL.GetData(item.itemData.itemEffectValue);
                     if (patch != null) { UIUtil.SetText(text_Desc, patch.descTID); }
                     break;
             }
