@@ -51,7 +51,7 @@ public class MyClubSeasonMatchResultSceneUI : UIBase
 		if (null != uiMatchResult)
 		{
 		    var match = Singleton<MyClubManager>.Inst.season.scheduleMgr.GetUserMatchPlay();
-			var result = null == match ? null : match.matchResult as Match.GameResult;
+			var result = null == match ? null : match.matchResult;
 			// A side that is not the user's team, or has no match, is labelled "COM" and gets
 			// emblem 0.
 			var accountName = (null == match || !match.awayTeam.isUserTeam) ? "COM" : Singleton<UserInfo>.Inst.accountName;

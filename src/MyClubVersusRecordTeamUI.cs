@@ -317,8 +317,8 @@ public class MyClubVersusRecordTeamUI : UIBase
             }
 
             // 시즌 기록 있다!
-            BatterRecord batter = info.record.teamTotalAllRecords.batterRec as BatterRecord;
-            PitcherRecord pitcher = info.record.teamTotalAllRecords.pitcherRec as PitcherRecord;
+            BatterRecord batter = info.record.teamTotalAllRecords.batterRec;
+            PitcherRecord pitcher = info.record.teamTotalAllRecords.pitcherRec;
 
             // Same column layout and index positions as the season summary.
             SetRecordText(0, info.record.teamTotalAllRecords.count.ToString());

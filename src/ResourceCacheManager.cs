@@ -149,12 +149,12 @@ public class ResourceCacheManager
         if (origObj == null)
             return false;
 
-        GameObject instObj = GameObject.Instantiate(origObj) as GameObject;
+        GameObject instObj = GameObject.Instantiate(origObj);
 
         if (instObj != null)
         {
 			instObj.SetActive(true);
-            this.renderTexMgr = instObj.GetComponent<Gong.RenderTextureBuilder>() as Gong.RenderTextureBuilder;
+            this.renderTexMgr = instObj.GetComponent<Gong.RenderTextureBuilder>();
         }
 
         return true;
@@ -177,12 +177,12 @@ public class ResourceCacheManager
         if (origObj == null)
             return false;
 
-        GameObject instObj = GameObject.Instantiate(origObj) as GameObject;
+        GameObject instObj = GameObject.Instantiate(origObj);
 
         if (instObj != null)
         {
 			instObj.SetActive(true);
-            this.numberTexMgr = instObj.GetComponent<Gong.RenderTextureBuilder>() as Gong.RenderTextureBuilder;
+            this.numberTexMgr = instObj.GetComponent<Gong.RenderTextureBuilder>();
         }
 
         return true;

@@ -48,7 +48,7 @@ public class RightSlideFrameUI : UIBase
         {
             // This assumes the prefab carries a RightSlideFrameRC component. Init is called before
             // the listeners are attached below, because Init is what creates the events.
-            frameRC = (GameObject.Instantiate(prefab) as GameObject).GetComponent<RightSlideFrameRC>();
+            frameRC = GameObject.Instantiate(prefab).GetComponent<RightSlideFrameRC>();
             frameRC.Init();
 
             frameRC.transform.SetParent(this.transform);
