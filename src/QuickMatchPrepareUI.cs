@@ -634,7 +634,7 @@ public class QuickMatchPrepareUI : UIBase
             ColorSetterUtil.SetColorSetter(button_Option, ColorSetter.State.Custom1);
         }
 
-        if ( myTeamField == FieldType.Home && (int)qmState == 0 && quickMatchMgr.MyTeamTID != 0 && quickMatchMgr.OpponentTeamTID != 0)
+        if ( myTeamField == FieldType.Home && qmState == QuickMatch.QuickMatchState.AI && quickMatchMgr.MyTeamTID != 0 && quickMatchMgr.OpponentTeamTID != 0)
         {
             button_Option.interactable = true;
             ColorSetterUtil.SetColorSetter(button_Option, ColorSetter.State.Custom1);

@@ -199,8 +199,8 @@ public static class TeamFactory
             return false;
         }
         aiTeam.myTeam = bPlay;
-        // The user code is fixed by field side: field type 0 gets 101 and any other side gets 102.
-        aiTeam.userCode = (int)fieldType == 0 ? 101 : 102;
+        // The user code is fixed by field side: the away side gets 101 and any other side gets 102.
+        aiTeam.userCode = fieldType == FieldType.Away ? 101 : 102;
         aiTeam.fieldType = fieldType;
 
         // 팀에 필요한 선발 투수
@@ -696,8 +696,8 @@ public static class TeamFactory
             return false;
         }
         aiTeam.myTeam = bPlay;
-        // Field type 0 gets user code 101 and any other side gets 102.
-        aiTeam.userCode = (int)fieldType == 0 ? 101 : 102;
+        // The away side gets user code 101 and any other side gets 102.
+        aiTeam.userCode = fieldType == FieldType.Away ? 101 : 102;
         aiTeam.fieldType = fieldType;
 
         // 팀에 필요한 선발 투수

@@ -173,7 +173,7 @@ namespace Match
             if (data == null) return 0.0f;
 
             //지금 상황
-            int situation = ((int)gameInfo.inningType == 0) ?
+            int situation = (gameInfo.inningType == InningType.Top) ?
                 gameInfo.awayScore - gameInfo.homeScore : gameInfo.homeScore - gameInfo.awayScore;
 
             // 0 means tied, 1 means a positive difference, 2 means a negative one.
