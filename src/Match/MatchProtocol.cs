@@ -158,10 +158,9 @@ namespace Match
 				gameMgr.awayTeam.controlType = ControlType.AI;
 			}
 
-			// A status value of 0 is compared as a raw int rather than through a named
-			// MatchPlayerStatus member. The home and away blocks below mirror each other and
-			// decide which client becomes mainClient and calls OnSynchMatchState.
-			if( 0 == (int)_matchPlayerStatusA )
+			// The home and away blocks below mirror each other and decide which client becomes
+			// mainClient and calls OnSynchMatchState.
+			if( MatchPlayerStatus.Disconnect == _matchPlayerStatusA )
 			{
 				if( gameMgr.awayTeam.isControl || MatchPlayerStatus.View == _matchPlayerStatusB )
 				{
@@ -195,7 +194,7 @@ namespace Match
 			}
 
 
-			if( 0 == (int)_matchPlayerStatusB )
+			if( MatchPlayerStatus.Disconnect == _matchPlayerStatusB )
 			{
 				if( gameMgr.homeTeam.isControl || MatchPlayerStatus.View == _matchPlayerStatusA )
 				{
@@ -643,9 +642,9 @@ namespace Match
 				Gong.Mechanism.Instance.INFO_CONTAINER.SetHitResult( Gong.Mechanism.HitResult.Balls );
 			}
 
-			// Hold base values below 4 are treated as actual bases and enter the Hold state. Any
-			// other value starts the throw directly.
-			if((int)gameInfo.holdBase < 4)
+			// Hold base values below Base_H are treated as actual bases and enter the Hold state.
+			// Any other value starts the throw directly.
+			if(gameInfo.holdBase < BaseType.Base_H)
 			{				
 				Gong.Mechanism.Instance.EVENT_MANAGER.OnEvent_Defense(DEFENSE_EVENT_TYPE.HoldBase, (int)gameInfo.holdBase );
 				gameMgr.SetGameState(GameStateType.Hold);

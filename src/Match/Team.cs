@@ -124,9 +124,9 @@ namespace Match
             if (0 <= template.batterIndex && template.batterIndex < batters.Length)
             {
                 batters[template.batterIndex] = player;
-                // Only batter positions whose enum value is below 13 go into the defender map;
-                // higher values are kept in the batting order alone.
-                if ((int)template.batterPosition < 13)
+                // Only batter positions below Max go into the defender map; other values are kept
+                // in the batting order alone.
+                if (template.batterPosition < PlayerPosition.Max)
                 {
                     if (defender.ContainsKey(template.batterPosition))
                     {

@@ -455,7 +455,7 @@ namespace Net
 					Debug.Break();
 				}
 				// 다음 series 자동 계산
-				if ((int)seriesType < 7)
+				if (seriesType < LeagueSeason.SeriesType.SeriesResult)
 				{
 					seriesType = (LeagueSeason.SeriesType)((int)seriesType + 1);
 				}

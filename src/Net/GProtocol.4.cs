@@ -774,9 +774,9 @@ namespace Net
                     Debug.Break();
                 }
 
-                // Below 7 the schedule moves on to the following series; at 7 or above it stays on
-                // the same series type.
-                if ((int)lastSeriesType < 7)
+                // Before SeriesResult the schedule moves on to the following series; from
+                // SeriesResult on it stays on the same series type.
+                if (lastSeriesType < LeagueSeason.SeriesType.SeriesResult)
                 {
                     lastSeriesType += 1;
                 }
