@@ -58,18 +58,18 @@ public class ShopIntroTBL : Singleton<ShopIntroTBL>, ITable
         while (reader.ReadLine(out each))
         {
             // 각 열을 파싱합니다.
-            ShopIntroData tmp = new ShopIntroData();
+            ShopIntroData row = new ShopIntroData();
             int index = 0;
             // Columns are read by position, so the file's column order must match this sequence; a
             // short row throws IndexOutOfRange.
-            tmp.TID = int.Parse(each[index++]);
-            tmp.introTID = int.Parse(each[index++]);
-            tmp.shopKind = int.Parse(each[index++]);
-            tmp.shopCategory = int.Parse(each[index++]);
+            row.TID = int.Parse(each[index++]);
+            row.introTID = int.Parse(each[index++]);
+            row.shopKind = int.Parse(each[index++]);
+            row.shopCategory = int.Parse(each[index++]);
 
             // Rows are keyed by introTID, not TID, so GetData looks up by intro type; a repeated
             // introTID makes Add throw and aborts the load.
-            dicData.Add(tmp.introTID, tmp);
+            dicData.Add(row.introTID, row);
         }
         reader.Close();
 

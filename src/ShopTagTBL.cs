@@ -58,15 +58,15 @@ public class ShopTagTBL : Singleton<ShopTagTBL>, ITable
         while (reader.ReadLine(out each))
         {
             // 각 열을 파싱합니다.
-            ShopTagData tmp = new ShopTagData();
+            ShopTagData row = new ShopTagData();
             int index = 0;
-            tmp.TID = int.Parse(each[index++]);
-            tmp.name = each[index++];
-            tmp.backColorID = int.Parse(each[index++]);
-            tmp.nameColorID = int.Parse(each[index++]);
+            row.TID = int.Parse(each[index++]);
+            row.name = each[index++];
+            row.backColorID = int.Parse(each[index++]);
+            row.nameColorID = int.Parse(each[index++]);
 
             // A repeated TID makes Dictionary.Add throw and stops loading partway through.
-            dicData.Add(tmp.TID, tmp);
+            dicData.Add(row.TID, row);
         }
         reader.Close();
 

@@ -88,19 +88,19 @@ public class TextUIEffectTBL : Singleton<TextUIEffectTBL>, ITable
         while (reader.ReadLine(out each))
         {
             // 각 열을 파싱합니다.
-            TextUIEffectData tmp = new TextUIEffectData();
+            TextUIEffectData row = new TextUIEffectData();
             int index = 0;
             // The six columns are parsed in this fixed order; every one must be an integer, or
             // int.Parse throws.
-            tmp.TID = int.Parse(each[index++]);
-            tmp.fontSize = int.Parse(each[index++]);
-            tmp.defaultColorTID = int.Parse(each[index++]);
-            tmp.gradientTID = int.Parse(each[index++]);
-            tmp.outlineTID = int.Parse(each[index++]);
-            tmp.shadowTID = int.Parse(each[index++]);
+            row.TID = int.Parse(each[index++]);
+            row.fontSize = int.Parse(each[index++]);
+            row.defaultColorTID = int.Parse(each[index++]);
+            row.gradientTID = int.Parse(each[index++]);
+            row.outlineTID = int.Parse(each[index++]);
+            row.shadowTID = int.Parse(each[index++]);
 
             // TID is the unique key, and a duplicate TID throws during load.
-            dicData.Add(tmp.TID, tmp);
+            dicData.Add(row.TID, row);
         }
         reader.Close();
 

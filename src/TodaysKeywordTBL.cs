@@ -84,15 +84,15 @@ public class TodaysKeywordTBL : Singleton<TodaysKeywordTBL>, ITable
         while (reader.ReadLine(out each))
         {
             // 각 열을 파싱합니다.
-            TodaysKeywordData tmp = new TodaysKeywordData();
+            TodaysKeywordData row = new TodaysKeywordData();
             int index = 0;
-            tmp.TID = int.Parse(each[index++]);
-            tmp.condition = int.Parse(each[index++]);
-            tmp.conditionValue = int.Parse(each[index++]);
-            tmp.keywordListTID = int.Parse(each[index++]);
-            tmp.prob = int.Parse(each[index++]);
+            row.TID = int.Parse(each[index++]);
+            row.condition = int.Parse(each[index++]);
+            row.conditionValue = int.Parse(each[index++]);
+            row.keywordListTID = int.Parse(each[index++]);
+            row.prob = int.Parse(each[index++]);
 
-            dicData.Add(tmp.TID, tmp);
+            dicData.Add(row.TID, row);
         }
         reader.Close();
 
