@@ -102,9 +102,9 @@ public class PlayerConditionTBL : Singleton<PlayerConditionTBL>, ITable
             // given day j.
             for (int j = 0; j < data.weekly.Length; ++j)
             {
-                PlayerConditionData.Weekly tmp = new PlayerConditionData.Weekly(j);
-                tmp.condition = (ConditionState)int.Parse(line[i++]);
-                data.weekly[j] = tmp;
+                PlayerConditionData.Weekly weekly = new PlayerConditionData.Weekly(j);
+                weekly.condition = (ConditionState)int.Parse(line[i++]);
+                data.weekly[j] = weekly;
             }
 
             // A duplicate tID throws from Add.

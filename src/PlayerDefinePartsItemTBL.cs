@@ -96,24 +96,24 @@ public class PlayerDefinePartsItemTBL : Singleton<PlayerDefinePartsItemTBL>, ITa
             data.option = new PartsItemOption[3];
             for (int j = 0; j < data.option.Length; ++j)
             {
-                PartsItemOption tmp = new PartsItemOption();
+                PartsItemOption option = new PartsItemOption();
                 // The quality is read from the file for each block, so option[j] is not tied to
                 // any quality by position.
-                tmp.eOption = (GameSetting.GraphicQuality)int.Parse(line[i++]);
-                tmp.nMaterialCount = int.Parse(line[i++]);
-                tmp.szMaterial1 = line[i++];
-                tmp.szNormal1 = line[i++];
-                tmp.szCube1 = line[i++];
-                tmp.szTexture1Path = line[i++];
-                tmp.szTexture1 = line[i++];
-                tmp.nColor1 = int.Parse(line[i++]);
-                tmp.szMaterial2 = line[i++];
-                tmp.szNormal2 = line[i++];
-                tmp.szCube2 = line[i++];
-                tmp.szTexture2Path = line[i++];
-                tmp.szTexture2 = line[i++];
-                tmp.nColor2 = int.Parse(line[i++]);
-                data.option[j] = tmp;
+                option.eOption = (GameSetting.GraphicQuality)int.Parse(line[i++]);
+                option.nMaterialCount = int.Parse(line[i++]);
+                option.szMaterial1 = line[i++];
+                option.szNormal1 = line[i++];
+                option.szCube1 = line[i++];
+                option.szTexture1Path = line[i++];
+                option.szTexture1 = line[i++];
+                option.nColor1 = int.Parse(line[i++]);
+                option.szMaterial2 = line[i++];
+                option.szNormal2 = line[i++];
+                option.szCube2 = line[i++];
+                option.szTexture2Path = line[i++];
+                option.szTexture2 = line[i++];
+                option.nColor2 = int.Parse(line[i++]);
+                data.option[j] = option;
             }
 
             // A duplicate nPartsTID throws from Add.
