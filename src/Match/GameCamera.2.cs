@@ -47,9 +47,9 @@ public class CameraDataEx : ICameraData
     public CameraDataEx(List<CameraData> datList)
     {
         dataList = new List<CameraData>();
-        foreach(var temp in datList)
+        foreach(var cameraData in datList)
         {
-            dataList.Add(temp);
+            dataList.Add(cameraData);
         }
     }
 
@@ -567,8 +567,8 @@ namespace Match
                 shakeTime -= Time.fixedDeltaTime;
                 // Triangle wave rising from 0 to half the cycle and back. With a 0.15 cycle and
                 // intensity 20, the FOV peaks 1.5 above the original.
-                float temp = shaKeCycletime * 0.5f - Mathf.Abs((shakeTime % shaKeCycletime) - (shaKeCycletime * 0.5f));
-                camera.fieldOfView = originFov + (temp * shake_intensity);
+                float wave = shaKeCycletime * 0.5f - Mathf.Abs((shakeTime % shaKeCycletime) - (shaKeCycletime * 0.5f));
+                camera.fieldOfView = originFov + (wave * shake_intensity);
             }
         }
 
