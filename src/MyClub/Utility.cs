@@ -1390,16 +1390,16 @@ namespace MyClub
         {
             // Expects an 8-digit yyyyMMdd int; fewer digits give all zeros. With 20240315 that
             // gives 2024, 3 and 15.
-            string temp = date.ToString();
-            if (temp.Length < 8)
+            string digits = date.ToString();
+            if (digits.Length < 8)
             {
                 yy = mm = dd = 0;
                 return;
             }
 
-            yy = int.Parse(temp.Substring(0, 4));
-            mm = int.Parse(temp.Substring(4, 2));
-            dd = int.Parse(temp.Substring(6, 2));
+            yy = int.Parse(digits.Substring(0, 4));
+            mm = int.Parse(digits.Substring(4, 2));
+            dd = int.Parse(digits.Substring(6, 2));
         }
 
         /// <summary>
