@@ -869,10 +869,10 @@ public class MatchSimulator
 
     #region Function : Out
     /// <summary>
-    /// Handles runners on an infield grounder with fewer than two out. advance1 and advance2 are
-    /// double-play rolls against the lead forced runner. advance3 and advance4 are try-and-succeed
-    /// rolls for runners who are not forced. All four are rolled up front, whether or not the base
-    /// state uses them.
+    /// Handles runners on an infield grounder with fewer than two out. doublePlay1B and
+    /// doublePlay3B are double-play rolls against the lead forced runner. runner2BAdvances and
+    /// runner3BAdvances are try-and-succeed rolls for runners who are not forced. All four are
+    /// rolled up front, whether or not the base state uses them.
     /// </summary>
     void On_INFIELD_B_OUT(SimulatorStat_B statBatter, SimulatorStat_P statPitcher, SimulatorStat_D statDefender)
     {
@@ -883,16 +883,16 @@ public class MatchSimulator
         float throwPower = statDefender.GetStat(SimStat_D.inF_throwPower);
 
         //선행주자 진루 불가
-        bool advance1 = IsGDP(runner1BRunningSense, statBatter.GetStat(SimStat_B.speed), stability, throwPower);
-        bool advance2 = IsGDP(runner3BRunningSense, statBatter.GetStat(SimStat_B.speed), stability, throwPower);
+        bool doublePlay1B = IsGDP(runner1BRunningSense, statBatter.GetStat(SimStat_B.speed), stability, throwPower);
+        bool doublePlay3B = IsGDP(runner3BRunningSense, statBatter.GetStat(SimStat_B.speed), stability, throwPower);
         //선행주자 진루 가능
-        bool advance3 = IsAdvanceTry2Success(stability, throwPower, runner2BRunningSense);
-        bool advance4 = IsAdvanceTry2Success(stability, throwPower, runner3BRunningSense);
+        bool runner2BAdvances = IsAdvanceTry2Success(stability, throwPower, runner2BRunningSense);
+        bool runner3BAdvances = IsAdvanceTry2Success(stability, throwPower, runner3BRunningSense);
 
         switch (GetBaseOnRunnerState())
         {
             case SimulationRunnerInfo._1B_RUNNER:
-                if (advance1)
+                if (doublePlay1B)
                 {
                     SetRunnerOut(E_PLAYER_POSITION.ePP_RUNNER_1B);
                     simResult = SimulationResult._INFIELD_B_2OUT;
@@ -903,20 +903,20 @@ public class MatchSimulator
                 }
                 break;
             case SimulationRunnerInfo._2B_RUNNER:
-                if (advance3)
+                if (runner2BAdvances)
                 {
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_2B, 3);
                 }
                 break;
             case SimulationRunnerInfo._3B_RUNNER:
-                if (advance4)
+                if (runner3BAdvances)
                 {
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_3B, 4);
                     simResult = SimulationResult._INFIELD_B_OUT_3BASE_2_HOME_1POINT;
                 }
                 break;
             case SimulationRunnerInfo._12B_RUNNER:
-                if (advance1)
+                if (doublePlay1B)
                 {
                     SetRunnerOut(E_PLAYER_POSITION.ePP_RUNNER_1B);
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_2B, 3);
@@ -929,7 +929,7 @@ public class MatchSimulator
                 }
                 break;
             case SimulationRunnerInfo._23B_RUNNER:
-                if (advance4)
+                if (runner3BAdvances)
                 {
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_2B, 3);
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_3B, 4);
@@ -937,7 +937,7 @@ public class MatchSimulator
                 }
                 break;
             case SimulationRunnerInfo._13B_RUNNER:
-                if (advance1)
+                if (doublePlay1B)
                 {
                     //병살
                     SetRunnerOut(E_PLAYER_POSITION.ePP_RUNNER_1B);
@@ -963,14 +963,14 @@ public class MatchSimulator
                 }
                 break;
             case SimulationRunnerInfo._AB_RUNNER:
-                if (advance2)
+                if (doublePlay3B)
                 {
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_1B, 2);
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_2B, 3);
                     SetRunnerOut(E_PLAYER_POSITION.ePP_RUNNER_3B);
                     simResult = SimulationResult._INFIELD_B_2OUT;
                 }
-                else if (advance1)
+                else if (doublePlay1B)
                 {
                     SetRunnerOut(E_PLAYER_POSITION.ePP_RUNNER_1B);
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_2B, 3);
