@@ -50,8 +50,8 @@ public class MissionGuideUI : UIBase
 			return;
 		}
 
-		instance.Apply();
 		instance.SetActive(true);
+		instance.Apply();
 	}
 
 	public static void Refresh()

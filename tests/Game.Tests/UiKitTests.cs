@@ -114,6 +114,15 @@ public class UiKitTests
         Assert.False(box.gameObject.activeSelf);
     }
 
+    // The growth mission guide stays hidden while no growth mission is under way (none loaded yet).
+    [Fact]
+    public void MissionGuideStaysHiddenWithNoGrowthMissionUnderWay()
+    {
+        TestWorld.Started();
+        MissionGuideUI.Active();
+        Assert.False(MissionGuideUI.instance.isActive);
+    }
+
     [Fact]
     public void SoundBreakStopsOnlyOneShotSoundsAndVolumeFollowsTheGroupVolume()
     {
