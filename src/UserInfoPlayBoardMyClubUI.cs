@@ -112,6 +112,7 @@ public class UserInfoPlayBoardMyClubUI : UIBase
 		{
 			UIUtil.SetActive(goMyClubInfo, true);
 			UIUtil.SetActive(goEmptyClub, false);
+			unitTeam.Apply(setInfo.myClubTeamTID);
 			UIUtil.SetText(txtTeamOverall, setInfo.myClubTeamOverall.ToString());
 			actionUI.Apply(setInfo.versus.action);
 			highlightUI.Apply(setInfo.versus.highlight);
