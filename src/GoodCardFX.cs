@@ -216,15 +216,15 @@ public class GoodCardFX : UIBase
 				UIUtil.SetActive(go_GoodFX[i], false);
 			}
 
+			unit_Card.Apply(card);
+			unit_Card.detailCard.transform.localPosition = Vector3.zero;
+
 			// 연출 정보가 없으면.
 			PlayerCardEffectData cardEffect = PlayerCardEffectTBL.GetData(card.cardKindTID);
 			if (cardEffect == null)
 			{
 				return;
 			}
-
-			unit_Card.Apply(card);
-			unit_Card.detailCard.transform.localPosition = Vector3.zero;
 
 			for (int i = 0; i < go_NormalFX.Length; ++i)
 			{
