@@ -908,8 +908,7 @@ namespace MyClub
         public static bool IsAbleSkillLevelUp(int cardKindTID, Attribute data)
         {
 
-            // A failed lookup gives 0 needed points, so the check then only asks for at least 1 SP
-            // in hand.
+            // A failed lookup gives 0 needed points, so the check then passes with any SP in hand.
             int needPoint = GetSkillLevelUpNeedPoint(cardKindTID, data);
 
             return IsAbleSkillLevelUp(needPoint);
@@ -922,9 +921,9 @@ namespace MyClub
         {
             long current = Singleton<UserInfo>.Inst.GetMoney(MoneyType.MyClubSP);
 
-            // The player must keep at least 1 SP after paying; holding exactly the needed amount
-            // is not enough. With 100 SP and a cost of 100 the answer is false.
-            return (current - needPoint >= 1) ? true : false;
+            // Holding exactly the needed amount is enough. With 100 SP and a cost of 100 the answer
+            // is true.
+            return (current - needPoint >= 0) ? true : false;
         }
 
         /// <summary>
