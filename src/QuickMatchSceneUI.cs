@@ -1104,13 +1104,15 @@ public class QuickMatchSceneUI : UIManager
 
     public void OnNewMatch()
     {
+        // The opponent is cleared before ApplyScheduleTeam, so in AI mode the schedule gives the
+        // new match its opponent, and in the other modes none is kept from the previous match.
+        quickMatchMgr.OpponentTeamTID = 0;
         ApplyScheduleTeam();
 
-        // Both ready flags and the opponent are cleared so a new match never starts from the
-        // previous match's ready state.
+        // Both ready flags are cleared so a new match never starts from the previous match's
+        // ready state.
         quickMatchMgr.isMyReady = false;
         quickMatchMgr.isOpponentReady = false;
-        quickMatchMgr.OpponentTeamTID = 0;
 
         // Home is forced after ApplyScheduleTeam, so in AI mode this overrides an Away result from
         // the schedule.

@@ -72,7 +72,8 @@ public class ModesTests
     // J16: the mode select opens the prepare screen of a match against the computer; the schedule
     // gives the opponent of my team, the settings and the uniform are applied, and play loads the
     // match; the game's end goes back to the quick match's result screen, which reports it, and
-    // the records and statistics show it; a new match from the result plays the opponent chosen for it.
+    // the records and statistics show it; a new match from the result is set against the schedule's
+    // opponent again, and plays the opponent chosen for it.
     [SkippableFact]
     public void J16_AQuickMatchIsSetUpAndItsResultShowsInTheRecordsAndStatistics()
     {
@@ -165,11 +166,13 @@ public class ModesTests
             // The record box's G is the team's games, not its players' summed.
             Assert.Equal((2, 2), (mgr.data.userPitcherRecord[0][(int)PitcherRecord.Type.Game], mgr.data.userBatterRecord[0][(int)BatterRecord.Type.Game]));
 
-            // A new match from the result, against the team choose's next team (101, not the
-            // schedule's 102), plays that team's cards, not the last opponent's (10201).
+            // A new match from the result is set against the schedule's opponent (102) again; against
+            // the team choose's previous team (101) instead, it plays that team's cards, not the last
+            // opponent's (10201).
             scene.sceneUI.matchResultUI.OnClickNewMatch();
+            Assert.Equal(102, mgr.OpponentTeamTID);
             scene.sceneUI.OnOpenTeamChoose_A();
-            scene.sceneUI.quickMatchTeamSelectUI.GetComponentInChildren<TeamSelectUI>().OnClickNext();
+            scene.sceneUI.quickMatchTeamSelectUI.GetComponentInChildren<TeamSelectUI>().OnClickPrev();
             scene.sceneUI.quickMatchTeamSelectUI.OnClickSelectTeam();
             Assert.Equal(101, mgr.OpponentTeamTID);
             scene.sceneUI.quickMatchPrepareUI.OnClickPlay();
