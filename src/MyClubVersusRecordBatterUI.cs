@@ -123,6 +123,7 @@ public class MyClubVersusRecordBatterUI : MyClubVersusRecordSortUI
             // The title column for steals uses B_StealSuccess, which shares this comparer with B_SB.
             case PlayerRecord.B_SB: records.Sort(BatterRecord.CompareByStealSuccess); break;
             case PlayerRecord.B_StealSuccess: records.Sort(BatterRecord.CompareByStealSuccess); break;
+            case PlayerRecord.B_Error: records.Sort((l, r) => r.GetRecord(BatterRecord.Type.BError).CompareTo(l.GetRecord(BatterRecord.Type.BError))); break;
             case PlayerRecord.B_AB: records.Sort(BatterRecord.CompareByAB); break;
             case PlayerRecord.B_HIT: records.Sort(BatterRecord.CompareByHIT); break;
             case PlayerRecord.B_AVG: records.Sort(BatterRecord.CompareByAVG); break;

@@ -378,6 +378,28 @@ public class MyClubTests
 		});
 	}
 
+	// J13: the batter table's error title sorts the rows by errors, most first, and again fewest first.
+	[SkippableFact]
+	public void J13_TheBatterTablesErrorTitleSortsItsRowsByErrors()
+	{
+		InClub(true, "MainMenu", (game, scene) =>
+		{
+			scene.sceneProtocol.OnSend_R_VERSUS_RECORD_MATCH_HISTORY((byte)VersusType.Highlight, 1);
+			FramesUntil(() => MainUI.IsActiveUI(UI.MyClubVersusRecordBoxUI), "record box");
+			var box = MainUI.GetUI<MyClubVersusRecordBoxUI>(UI.MyClubVersusRecordBoxUI);
+			box.OnClickBatter();
+			var batters = box.GetComponentInChildren<MyClubVersusRecordBatterUI>();
+			var team = new TeamRecord(1, 101, true);
+			foreach (int errors in new[] { 1, 3, 2 })
+				team.MakeBatterRecord(errors, 10101, 101).SetRecord(BatterRecord.Type.BError, errors);
+			batters.Apply(team);
+			batters.OnClickSortTag(UnitEnum.PlayerRecord.B_Error, null);
+			Assert.Equal(new[] { 3, 2, 1 }, batters.records.Select(r => r.GetRecord(BatterRecord.Type.BError)));
+			batters.OnClickSortTag(UnitEnum.PlayerRecord.B_Error, null);
+			Assert.Equal(new[] { 1, 2, 3 }, batters.records.Select(r => r.GetRecord(BatterRecord.Type.BError)));
+		});
+	}
+
 	// J13: a highlight match made and left in play is asked after by the lobby (930318), whose OK
 	// continues it; quit after an at-bat of the 3rd or later, a new login's lobby continues it with
 	// that half-inning, its outs, the board's runs and the next batter, as its turn ends left them.
