@@ -334,6 +334,8 @@ public class LeagueSeasonPlayerRecordUI : UIBase {
             case UnitEnum.PlayerRecord.P_Balls:
             case UnitEnum.PlayerRecord.P_BallD:
             case UnitEnum.PlayerRecord.P_ERA:
+            case UnitEnum.PlayerRecord.P_WHIP:
+            case UnitEnum.PlayerRecord.P_OBA:
 
             case UnitEnum.PlayerRecord.B_StrikeOut:
             case UnitEnum.PlayerRecord.B_Error:

@@ -249,6 +249,54 @@ public class SeasonSceneTests
         }
     }
 
+    // J12: the season record's pitcher list, on its second page, puts the best WHIP and the best
+    // opponents' average first when their titles are clicked: the lowest, as with ERA.
+    [SkippableFact]
+    public void J12_ThePitcherListSortsWhipAndOpponentsAverageLowestFirst()
+    {
+        var game = MyClubTests.LoggedIn(true);
+        var seasons = Seasons(game);
+        try
+        {
+            EarlierRounds(game, 1);
+            dynamic scene = MyClubTests.ClubScene("MainMenu");
+            var season = Singleton<MyClubManager>.Inst.season;
+            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
+            // Two of the club's pitchers with a game's outs each, 8 hits of 30 batters and 2 of 30.
+            Team team = season.teamMgr.FindTeam(101);
+            foreach (var (slot, hits) in new[] { (0, 8), (1, 2) })
+            {
+                PlayerBase card = team.teamRoster.FindCardByLineupIndex(slot, true);
+                PitcherRecord r = team.recordInfo.FindPitcherRecord(card.cardUID, card.cardTID) ?? team.recordInfo.MakePitcherRecord(card.cardUID, card.cardTID, 101);
+                r.SetRecord(PitcherRecord.Type.Game, 1);
+                r.SetRecord(PitcherRecord.Type.Outs, 27);
+                r.SetRecord(PitcherRecord.Type.PHit, hits);
+                r.SetRecord(PitcherRecord.Type.OpponentBat, 30);
+            }
+            scene.ChangeSubScene(MyClubSubScene.Type.SeasonRecord);
+            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonRecord", "the season record");
+            MyClubSeasonRecordSceneUI recordUI = scene.sceneMgr.currentObject.subSceneUI;
+            recordUI.OnClickTab02();
+            var pitchers = recordUI.GetComponentInChildren<LeagueSeasonPlayerRecordUI>();
+            pitchers.OnClickChangePage();
+            foreach (var (column, rec) in new[] { (7, UnitEnum.PlayerRecord.P_WHIP), (6, UnitEnum.PlayerRecord.P_OBA) })
+            {
+                pitchers.OnClickSort(column);
+                var rows = ((List<LeagueSeasonPlayerRecItemUI.Data>)typeof(LeagueSeasonPlayerRecordUI)
+                    .GetField("filterList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(pitchers))
+                    .Select(d => Manage.Record.Utility.GetRecordValue(rec, d.record)).ToArray();
+                Assert.True(rows.Length >= 2);
+                Assert.Equal(rows.OrderBy(v => v), rows);
+            }
+        }
+        finally
+        {
+            seasons.Remove(game.state.accounts[0].id);
+            game.Stop();
+        }
+    }
+
     // J12: from the club's main menu a season starts at the level chosen on its start page, and the
     // season's load (info, teams, records, round) opens the first round's page; its first game is
     // played in the match scene with its in-game missions, a break day passes, and the others are
