@@ -2969,7 +2969,7 @@ public class MyClubSceneProtocol : IProtocol
 
     public Result OnRecv_A_VERSUS_PLACEMENT_PLAYER_CHANGE (PacketRead reader)
     {
-        var result = GProtocol.OnRecv_E_VERSUS_PLACEMENT_RESULT( reader );
+        var result = GProtocol.OnRecv_A_VERSUS_PLACEMENT_PLAYER_CHANGE( reader );
         if (result.isOK)
         {
 

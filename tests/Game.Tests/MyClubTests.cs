@@ -25,6 +25,17 @@ public class MyClubTests
 		Assert.Equal(0, rec.GetCurrRound(VersusType.Highlight));
 	}
 
+	// The placement's player change is answered with its result code alone: the reply is read so
+	// and its request's lock released (read as the placement's result event it ran past its end).
+	[Fact]
+	public void APlacementPlayerChangeReplyIsReadAsItsOwnAndReleasesItsRequest()
+	{
+		Packet.Lock(Net.PROTOCOL_TYPE.R_VERSUS_PLACEMENT_PLAYER_CHANGE);
+		Net.Result result = new MyClubSceneProtocol().OnRecv_A_VERSUS_PLACEMENT_PLAYER_CHANGE(new PacketRead(BitConverter.GetBytes(0)));
+		Assert.True(result.isOK);
+		Assert.False(Packet.IsLock(Net.PROTOCOL_TYPE.R_VERSUS_PLACEMENT_PLAYER_CHANGE));
+	}
+
 	// Classes looked up by name run once they are in the build (the UI kit they use comes apart).
 	static Type GameType(string name)
 	{
