@@ -164,8 +164,8 @@ public class GameSetting
         UpdateSetting(SettingType.OriginalWidth, Screen.width);
 		UpdateSetting(SettingType.OriginalHeight, Screen.height);
 
-		int width = 0;
-		int height = 0;
+		int width = Screen.width;
+		int height = Screen.height;
 
 		if ( UseGameResolution ) {
 			// Scales to 720 lines high and keeps the aspect ratio, using integer division. A

@@ -259,7 +259,7 @@ namespace UnityEngine
         public static Resolution currentResolution => new Resolution { width = width, height = height };
         public static bool fullScreen { get; set; }
         public static Rect safeArea => new Rect(0, 0, width, height);
-        /// <summary>A size of 0 keeps the screen's own (the game passes 0 by 0 where it keeps the device's resolution).</summary>
+        /// <summary>A size of 0 keeps the screen's own.</summary>
         public static void SetResolution(int w, int h, bool full)
         {
             if (w > 0 && h > 0) { width = w; height = h; }
