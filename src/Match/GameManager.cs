@@ -505,7 +505,7 @@ namespace Match
 					break;
 
 				case GameStateType.Pause:
-					if(gameInfo.isMyPause == false)
+					if(gameInfo.isMyPause == true)
 					{
 						gameInfo.isMyPause = false;
 						matchProtocol.OnSend_N_MATCH_PAUSE(false, awayTeam.isMyTeam);

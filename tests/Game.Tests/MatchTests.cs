@@ -63,6 +63,26 @@ public class MatchTests
         return dataMgr.gameResult;
     }
 
+    // A resync in a network game paused by this player ends his pause (the server is told and the
+    // flag cleared), as his own change would.
+    [Fact]
+    public void AResyncWhileMyPauseEndsIt()
+    {
+        TestWorld.Started();
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(Instance.Initialize(dataMgr, null, true));
+        GameManager gm = Instance.gameMgr;
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        object state = typeof(GameManager).GetProperty("gameState", flags).GetValue(gm);
+        state.GetType().GetProperty("state").SetValue(state, GameStateType.Pause);     // the simulator has no modules to enter it
+        gm.gameInfo.isMyPause = true;
+        gm.OnSynchMatchState();
+        Assert.False(gm.gameInfo.isMyPause);
+    }
+
     // A fielder who catches a relay on the run (a rounding catch) takes the motion row that the
     // code names for it: the throw's start reads the catch's motion (a null one threw in CI).
     [Fact]
