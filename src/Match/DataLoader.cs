@@ -75,6 +75,7 @@ namespace Match
 			setInfo.isWithDH = this.isWithDH;
 			setInfo.isTieBreaking = this.isTieBreaking;
 			setInfo.isPlacementMatch = this.isPlacementMatch;
+			dataMgr.isAllStar = this.isAllStar;
 			// Records are applied before the teams, so recent results are in place even when a
 			// team build fails.
 			this.ApplyRecord(dataMgr, this.awayRecord, true);

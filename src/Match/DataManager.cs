@@ -122,6 +122,7 @@ namespace Match
         public bool Initialize()
         {
             setInfo.Reset();
+            isAllStar = false;
             gameResult.Clear();
 
             teamMgr.Initialize();

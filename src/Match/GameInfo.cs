@@ -42,7 +42,7 @@ namespace Match
         // 타이브레이킹 최애 대결
         public bool isTieBreaking { get; private set; }
 
-        public bool isAllStar { get; private set; }
+        public bool isAllStar { get; internal set; }
 
         // 승강전 매치
         public bool isPlacementMatch { get; private set; }

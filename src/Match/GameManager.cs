@@ -139,6 +139,7 @@ namespace Match
 			
 			//データーの受け取りとデーター初期化
 			gameInfo.Reset(dataMgr.setInfo);
+			gameInfo.isAllStar = dataMgr.isAllStar;
 			gameInfo.ResetHoldCount();
 
 			gameState = new GameState(this);

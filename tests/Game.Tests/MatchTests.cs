@@ -63,6 +63,28 @@ public class MatchTests
         return dataMgr.gameResult;
     }
 
+    // J17: the all-star game set up in the season's match data is played by the all-star rule, each
+    // pitcher changed once he has three outs; the next game set up in the same data is a regular
+    // one, its starter going deep.
+    [Fact]
+    public void AnAllStarGameChangesItsPitcherAfterThreeOutsAndTheNextGameIsRegular()
+    {
+        TestWorld.Started();
+        UnityEngine.Random.InitState(3);
+        var dataMgr = new DataManager(GameMode.League);
+        int MostOuts(bool allStar)
+        {
+            dataMgr.Initialize();
+            if (allStar) dataMgr.isAllStar = true;
+            Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+            Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+            Assert.True(LeagueSeason.Utility.ApplySimulationEx(dataMgr, false));
+            return dataMgr.gameResult.homeTeamRecord.pitcherRecords.Max(r => r.GetRecord(PitcherRecord.Type.Outs));
+        }
+        Assert.InRange(MostOuts(true), 3, 5);
+        Assert.True(MostOuts(false) > 5);
+    }
+
     // A resync in a network game paused by this player ends his pause (the server is told and the
     // flag cleared), as his own change would.
     [Fact]
