@@ -139,6 +139,7 @@ namespace Match
 			
 			//データーの受け取りとデーター初期化
 			gameInfo.Reset(dataMgr.setInfo);
+			gameInfo.isAllStar = dataMgr.isAllStar;
 			gameInfo.ResetHoldCount();
 
 			gameState = new GameState(this);
@@ -505,7 +506,7 @@ namespace Match
 					break;
 
 				case GameStateType.Pause:
-					if(gameInfo.isMyPause == false)
+					if(gameInfo.isMyPause == true)
 					{
 						gameInfo.isMyPause = false;
 						matchProtocol.OnSend_N_MATCH_PAUSE(false, awayTeam.isMyTeam);
