@@ -1868,6 +1868,10 @@ public class MatchSimulator
                 {
                     OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_1B, 2);
                 }
+                else //2루 주자가 3루에 멈춰도 1루 주자는 타자에 밀려 2루 진루
+                {
+                    OnRunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_1B, 2);
+                }
             }
         }
 

@@ -52,6 +52,45 @@ public class MatchTests
         }
     }
 
+    // J17, J21: a simulated single with runners on first and second moves the runner on first to
+    // second as the batter takes first, also when the runner on second stops at third (he stayed
+    // on first, and the batter took his place: a runner lost); singles alone, turn after turn,
+    // each leaves every runner who was on base on a base of his own or home.
+    [Fact]
+    public void ASimulatedSingleMovesTheRunnerOnFirstOnAsTheBatterTakesFirst()
+    {
+        TestWorld.Started();
+        UnityEngine.Random.InitState(3);
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
+        Match.Instance.Loading();
+        var sim = new SinglesSimulator();
+        sim.Initialize(Match.Instance.gameMgr, SimulatorType.Quick);
+        sim.GameStart();
+        GameInfo info = Match.Instance.gameMgr.gameInfo;
+        int OnBase() => new[] { E_PLAYER_POSITION.ePP_RUNNER_1B, E_PLAYER_POSITION.ePP_RUNNER_2B, E_PLAYER_POSITION.ePP_RUNNER_3B }.Count(p => Match.Instance.GetPlayer(p) != null);
+        int loaded = 0;
+        for (int turn = 0; turn < 20 && info.outCount < 3; turn++)
+        {
+            int before = OnBase(), runs = info.awayScore, outs = info.outCount;
+            if (Match.Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) != null && Match.Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B) != null) loaded++;
+            sim.GameUpdate(out SimulationTurnResult _);
+            if (info.outCount == outs)
+                Assert.Equal(before + 1, OnBase() + info.awayScore - runs);
+        }
+        Assert.True(loaded > 0, "a single with runners on first and second");
+    }
+
+    // Every plate appearance a single; no steals.
+    class SinglesSimulator : MatchSimulator
+    {
+        public override void Execute() => OnSingleHitRunnerAdvance(0f, 0f);
+        protected override bool OnStealBase() => false;
+    }
+
     // A league game that the simulator plays between two table lineups (102 away at 101), as the season's simulate pages call it.
     static GameResult SimulateLeagueGame()
     {
