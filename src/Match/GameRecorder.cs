@@ -394,7 +394,7 @@ namespace Match
                                 int minOuts = 15;
                                 
                                     //event_60101
-                                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == QuickMatchMode.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType == PlayRuleType.Inning4 )
+                                if ( Singleton<QuickMatchManager>.Inst != null && Singleton<QuickMatchManager>.Inst.PlayMode == QuickMatchMode.PlayAB && Singleton<QuickMatchManager>.Inst.PlayRuleType != PlayRuleType.Inning9 )
                                     minOuts = 1;
                                 
                                 // A starter needs minOuts outs, normally 15, which is five

@@ -730,6 +730,32 @@ public class MatchTests
         }
     }
 
+    // J16: in a short game of the A/B play (one inning), a side that takes the lead with a reliever
+    // just brought in gives the win to the pitcher before him, the starter, as a change made while
+    // ahead does (the starter needed a long game's 15 outs there: the win went to the reliever).
+    [Fact]
+    public void AShortGamesStarterReplacedBeforeHisSideLeadsGetsTheWin()
+    {
+        TestWorld.Started();
+        Singleton<QuickMatchManager>.Inst.data.playMode = QuickMatchMode.PlayAB;
+        Singleton<QuickMatchManager>.Inst.data.playRuleType = PlayRuleType.Inning1;
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
+        Match.Instance.Loading();
+        Match.Instance.matchSimulator.GameStart();
+        GameManager gm = Match.Instance.gameMgr;
+        Player starter = gm.homeTeam.pitcher, reliever = gm.homeTeam.pitchers.First(p => p.isLineupSubPlayer);
+        starter.recorder.AddRecord(PitcherRecord.Type.Outs, 3);     // the top of the inning
+        GameRecorder.OnChangePlayer(reliever, starter, false);
+        gm.gameInfo.gameScore.SetInningScore(1, InningType.Bottom, 1);
+        gm.gameRecorder.ChangeScore();
+        GameRecorder.OnGameEnd();
+        Assert.Equal(starter.cardTID, gm.gameRecorder.winPitcherUID);
+    }
+
     // J20: a pitcher brought in with a batter up (the change screen's completion; the AI's change
     // as the batter walks up takes the same state) has that batter's at-bat (it went to the pitcher
     // replaced, taken as the batter walked up, with its runs and so the decision).
