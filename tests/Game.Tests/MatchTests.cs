@@ -135,6 +135,34 @@ public class MatchTests
         Assert.True(Vector3.Distance(Run(), end) < 0.01f, $"ended at {at} the next time");
     }
 
+    // A runner sent on a curve with no run path for his bases runs there in a straight line, also
+    // after an earlier run (that run's finished move was kept: he stayed where it ended).
+    [Fact]
+    public void ARunnerSentOnACurveWithNoPathRunsStraightThere()
+    {
+        AppData.Initialize();
+        var actor = new Gong.Mechanism.Actor();
+        actor.SetPlayerPosition(E_PLAYER_POSITION.ePP_RUNNER_1B);
+        var model = new GameObject("runner");
+        var root = new GameObject("Root_Dummy");
+        root.transform.SetParent(model.transform);
+        new GameObject("Bip001 Pelvis").transform.SetParent(root.transform);     // the bone a model is placed by
+        actor.SetPlayerDefault(model, default, false, false, 0, 0, 0);
+        actor.SetRunnerAI();
+        actor.actorAttrib.SetPositionStat(Gong.Mechanism.ActorAttributeType.R_Default_Speed, 7f);
+        Gong.Mechanism.RunnerAI runner = actor.aiRunner;
+        runner.runPath.pathHash.Clear();        // no path rows
+        float Run(Gong.Mechanism.MBaseType from, Gong.Mechanism.MBaseType to)
+        {
+            Vector3 end = Gong.Mechanism.Utility.GetBasePos(to);
+            runner.SetMove(Gong.Mechanism.Utility.GetBasePos(from), end, Gong.Mechanism.runnerMoveType.curve);
+            for (float t = 0.05f; t < 10f; t += 0.05f) { runner.SetTime(t); runner.runnerMove.Update(); }
+            return Vector3.Distance(model.transform.position, end);
+        }
+        Assert.True(Run(Gong.Mechanism.MBaseType.Base1, Gong.Mechanism.MBaseType.Base2) < 1f);
+        Assert.True(Run(Gong.Mechanism.MBaseType.Base2, Gong.Mechanism.MBaseType.Base3) < 1f, "the second run");
+    }
+
     // The count stops at four balls and three strikes; the full-count rule starts every batter at
     // three balls and two strikes.
     [Fact]

@@ -419,9 +419,10 @@ namespace Gong.Mechanism
             else
             {
                 // The curve path is looked up by start base and current base. If there is no path
-                // data, runnerMove keeps its previous object.
+                // data, runnerMove is cleared, so the linear fallback below takes the move.
                 curve_move.SetForecastPath(runPath.GetPathList(runType, (int)startBase));
                 RunPathData pathData = runPath.GetPath(runType, (int)startBase, (int)currentBase);
+                runnerMove = null;
                 if (pathData != null)
                 {
                     curve_move.SetPath(pathData);
@@ -432,8 +433,7 @@ namespace Gong.Mechanism
                 }
             }
 
-            // The linear fallback applies only when no move object has ever been set. A stale
-            // previous move is reused otherwise.
+            // The linear fallback applies when no move object is set: a curve with no path data.
             if (runnerMove == null)
             {
                 SetLinearMove(startPos, endPos, Utility.CalcDistance_ReachTime(startPos, endPos, runSpeed), true, isLookat);
