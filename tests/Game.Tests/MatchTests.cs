@@ -141,14 +141,8 @@ public class MatchTests
     public void ARunnerSentOnACurveWithNoPathRunsStraightThere()
     {
         AppData.Initialize();
-        var actor = new Gong.Mechanism.Actor();
-        actor.SetPlayerPosition(E_PLAYER_POSITION.ePP_RUNNER_1B);
-        var model = new GameObject("runner");
-        var root = new GameObject("Root_Dummy");
-        root.transform.SetParent(model.transform);
-        new GameObject("Bip001 Pelvis").transform.SetParent(root.transform);     // the bone a model is placed by
-        actor.SetPlayerDefault(model, default, false, false, 0, 0, 0);
-        actor.SetRunnerAI();
+        Gong.Mechanism.Actor actor = RunnerActor(E_PLAYER_POSITION.ePP_RUNNER_1B);
+        GameObject model = actor.model.gameObject;
         actor.actorAttrib.SetPositionStat(Gong.Mechanism.ActorAttributeType.R_Default_Speed, 7f);
         Gong.Mechanism.RunnerAI runner = actor.aiRunner;
         runner.runPath.pathHash.Clear();        // no path rows
@@ -161,6 +155,34 @@ public class MatchTests
         }
         Assert.True(Run(Gong.Mechanism.MBaseType.Base1, Gong.Mechanism.MBaseType.Base2) < 1f);
         Assert.True(Run(Gong.Mechanism.MBaseType.Base2, Gong.Mechanism.MBaseType.Base3) < 1f, "the second run");
+    }
+
+    // A runner taken off at a turn's end (out or home: the runner's role to none) leaves the field:
+    // his model is hidden (his slot was emptied first, and the model was left standing).
+    [Fact]
+    public void ARunnerTakenOffAtTheTurnsEndIsHidden()
+    {
+        AppData.Initialize();
+        Gong.Mechanism.Instance.Initialize();
+        Gong.Mechanism.Actor actor = RunnerActor(E_PLAYER_POSITION.ePP_RUNNER_3B);
+        Gong.Mechanism.Instance.OFFENSE_MANAGER.SetRunner(actor.aiRunner);
+        Gong.Mechanism.Instance.OFFENSE_MANAGER.RefreshRunnerRole(E_PLAYER_POSITION.ePP_RUNNER_3B, E_PLAYER_POSITION.ePP_NONE, true);
+        Assert.Null(Gong.Mechanism.Instance.OFFENSE_MANAGER.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_3B));
+        Assert.False(actor.model.gameObject.activeSelf);
+    }
+
+    // A runner's actor with a model (its pelvis bone, by which a model is placed) and its AI.
+    static Gong.Mechanism.Actor RunnerActor(E_PLAYER_POSITION role)
+    {
+        var actor = new Gong.Mechanism.Actor();
+        actor.SetPlayerPosition(role);
+        var model = new GameObject("runner");
+        var root = new GameObject("Root_Dummy");
+        root.transform.SetParent(model.transform);
+        new GameObject("Bip001 Pelvis").transform.SetParent(root.transform);
+        actor.SetPlayerDefault(model, default, false, false, 0, 0, 0);
+        actor.SetRunnerAI();
+        return actor;
     }
 
     // The count stops at four balls and three strikes; the full-count rule starts every batter at

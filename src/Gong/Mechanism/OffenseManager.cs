@@ -370,12 +370,12 @@ namespace Gong.Mechanism
             var srcIndex = AIFunc.ConvertPositionToRunnerIndex(src);
             var dstIndex = AIFunc.ConvertPositionToRunnerIndex(dst);
 
-            // A Destroy destination removes the source runner instead of moving him. The slot is
-            // nulled before DestroyRunner, so DestroyRunner finds nothing to deactivate.
+            // A Destroy destination removes the source runner instead of moving him: DestroyRunner
+            // deactivates him before his slot is nulled.
             if (dstIndex == runnerIndex.Destroy)
             {
-                this.runnerAI[(int)srcIndex] = null;
                 this.DestroyRunner(src);
+                this.runnerAI[(int)srcIndex] = null;
 
                 return;
             }
