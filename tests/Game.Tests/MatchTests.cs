@@ -171,9 +171,11 @@ public class MatchTests
         Assert.False(actor.model.gameObject.activeSelf);
     }
 
-    // A runner's actor with a model (its pelvis bone, by which a model is placed) and its AI.
+    // A runner's actor with a model (its pelvis bone, by which a model is placed) and its AI, out
+    // of any game (an earlier test's simulated game left would hang its effects on the model).
     static Gong.Mechanism.Actor RunnerActor(E_PLAYER_POSITION role)
     {
+        Match.Instance.Destroy();
         var actor = new Gong.Mechanism.Actor();
         actor.SetPlayerPosition(role);
         var model = new GameObject("runner");
