@@ -52,6 +52,45 @@ public class MatchTests
         }
     }
 
+    // J17, J21: a simulated single with runners on first and second moves the runner on first to
+    // second as the batter takes first, also when the runner on second stops at third (he stayed
+    // on first, and the batter took his place: a runner lost); singles alone, turn after turn,
+    // each leaves every runner who was on base on a base of his own or home.
+    [Fact]
+    public void ASimulatedSingleMovesTheRunnerOnFirstOnAsTheBatterTakesFirst()
+    {
+        TestWorld.Started();
+        UnityEngine.Random.InitState(3);
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
+        Match.Instance.Loading();
+        var sim = new SinglesSimulator();
+        sim.Initialize(Match.Instance.gameMgr, SimulatorType.Quick);
+        sim.GameStart();
+        GameInfo info = Match.Instance.gameMgr.gameInfo;
+        int OnBase() => new[] { E_PLAYER_POSITION.ePP_RUNNER_1B, E_PLAYER_POSITION.ePP_RUNNER_2B, E_PLAYER_POSITION.ePP_RUNNER_3B }.Count(p => Match.Instance.GetPlayer(p) != null);
+        int loaded = 0;
+        for (int turn = 0; turn < 20 && info.outCount < 3; turn++)
+        {
+            int before = OnBase(), runs = info.awayScore, outs = info.outCount;
+            if (Match.Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B) != null && Match.Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B) != null) loaded++;
+            sim.GameUpdate(out SimulationTurnResult _);
+            if (info.outCount == outs)
+                Assert.Equal(before + 1, OnBase() + info.awayScore - runs);
+        }
+        Assert.True(loaded > 0, "a single with runners on first and second");
+    }
+
+    // Every plate appearance a single; no steals.
+    class SinglesSimulator : MatchSimulator
+    {
+        public override void Execute() => OnSingleHitRunnerAdvance(0f, 0f);
+        protected override bool OnStealBase() => false;
+    }
+
     // A league game that the simulator plays between two table lineups (102 away at 101), as the season's simulate pages call it.
     static GameResult SimulateLeagueGame()
     {
@@ -136,6 +175,58 @@ public class MatchTests
         Vector3 end = Run();
         Assert.True(Vector3.Distance(end, first) < Vector3.Distance(turn, first), $"ended at {end}");
         Assert.True(Vector3.Distance(Run(), end) < 0.01f, $"ended at {at} the next time");
+    }
+
+    // A runner sent on a curve with no run path for his bases runs there in a straight line, also
+    // after an earlier run (that run's finished move was kept: he stayed where it ended).
+    [Fact]
+    public void ARunnerSentOnACurveWithNoPathRunsStraightThere()
+    {
+        AppData.Initialize();
+        Gong.Mechanism.Actor actor = RunnerActor(E_PLAYER_POSITION.ePP_RUNNER_1B);
+        GameObject model = actor.model.gameObject;
+        actor.actorAttrib.SetPositionStat(Gong.Mechanism.ActorAttributeType.R_Default_Speed, 7f);
+        Gong.Mechanism.RunnerAI runner = actor.aiRunner;
+        runner.runPath.pathHash.Clear();        // no path rows
+        float Run(Gong.Mechanism.MBaseType from, Gong.Mechanism.MBaseType to)
+        {
+            Vector3 end = Gong.Mechanism.Utility.GetBasePos(to);
+            runner.SetMove(Gong.Mechanism.Utility.GetBasePos(from), end, Gong.Mechanism.runnerMoveType.curve);
+            for (float t = 0.05f; t < 10f; t += 0.05f) { runner.SetTime(t); runner.runnerMove.Update(); }
+            return Vector3.Distance(model.transform.position, end);
+        }
+        Assert.True(Run(Gong.Mechanism.MBaseType.Base1, Gong.Mechanism.MBaseType.Base2) < 1f);
+        Assert.True(Run(Gong.Mechanism.MBaseType.Base2, Gong.Mechanism.MBaseType.Base3) < 1f, "the second run");
+    }
+
+    // A runner taken off at a turn's end (out or home: the runner's role to none) leaves the field:
+    // his model is hidden (his slot was emptied first, and the model was left standing).
+    [Fact]
+    public void ARunnerTakenOffAtTheTurnsEndIsHidden()
+    {
+        AppData.Initialize();
+        Gong.Mechanism.Instance.Initialize();
+        Gong.Mechanism.Actor actor = RunnerActor(E_PLAYER_POSITION.ePP_RUNNER_3B);
+        Gong.Mechanism.Instance.OFFENSE_MANAGER.SetRunner(actor.aiRunner);
+        Gong.Mechanism.Instance.OFFENSE_MANAGER.RefreshRunnerRole(E_PLAYER_POSITION.ePP_RUNNER_3B, E_PLAYER_POSITION.ePP_NONE, true);
+        Assert.Null(Gong.Mechanism.Instance.OFFENSE_MANAGER.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_3B));
+        Assert.False(actor.model.gameObject.activeSelf);
+    }
+
+    // A runner's actor with a model (its pelvis bone, by which a model is placed) and its AI, out
+    // of any game (an earlier test's simulated game left would hang its effects on the model).
+    static Gong.Mechanism.Actor RunnerActor(E_PLAYER_POSITION role)
+    {
+        Match.Instance.Destroy();
+        var actor = new Gong.Mechanism.Actor();
+        actor.SetPlayerPosition(role);
+        var model = new GameObject("runner");
+        var root = new GameObject("Root_Dummy");
+        root.transform.SetParent(model.transform);
+        new GameObject("Bip001 Pelvis").transform.SetParent(root.transform);
+        actor.SetPlayerDefault(model, default, false, false, 0, 0, 0);
+        actor.SetRunnerAI();
+        return actor;
     }
 
     // The count stops at four balls and three strikes; the full-count rule starts every batter at
@@ -731,6 +822,32 @@ public class MatchTests
         {
             UnloadGame();
         }
+    }
+
+    // J16: in a short game of the A/B play (one inning), a side that takes the lead with a reliever
+    // just brought in gives the win to the pitcher before him, the starter, as a change made while
+    // ahead does (the starter needed a long game's 15 outs there: the win went to the reliever).
+    [Fact]
+    public void AShortGamesStarterReplacedBeforeHisSideLeadsGetsTheWin()
+    {
+        TestWorld.Started();
+        Singleton<QuickMatchManager>.Inst.data.playMode = QuickMatchMode.PlayAB;
+        Singleton<QuickMatchManager>.Inst.data.playRuleType = PlayRuleType.Inning1;
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
+        Match.Instance.Loading();
+        Match.Instance.matchSimulator.GameStart();
+        GameManager gm = Match.Instance.gameMgr;
+        Player starter = gm.homeTeam.pitcher, reliever = gm.homeTeam.pitchers.First(p => p.isLineupSubPlayer);
+        starter.recorder.AddRecord(PitcherRecord.Type.Outs, 3);     // the top of the inning
+        GameRecorder.OnChangePlayer(reliever, starter, false);
+        gm.gameInfo.gameScore.SetInningScore(1, InningType.Bottom, 1);
+        gm.gameRecorder.ChangeScore();
+        GameRecorder.OnGameEnd();
+        Assert.Equal(starter.cardTID, gm.gameRecorder.winPitcherUID);
     }
 
     // J20: a pitcher brought in with a batter up (the change screen's completion; the AI's change
