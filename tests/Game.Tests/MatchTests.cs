@@ -52,6 +52,17 @@ public class MatchTests
         }
     }
 
+    // A league match of 102 at 101, loaded for a simulator.
+    static void LoadLeagueMatch()
+    {
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
+        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
+        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
+        Match.Instance.Loading();
+    }
+
     // J17, J21: a simulated single with runners on first and second moves the runner on first to
     // second as the batter takes first, also when the runner on second stops at third (he stayed
     // on first, and the batter took his place: a runner lost); singles alone, turn after turn,
@@ -61,12 +72,7 @@ public class MatchTests
     {
         TestWorld.Started();
         UnityEngine.Random.InitState(3);
-        var dataMgr = new DataManager(GameMode.League);
-        dataMgr.Initialize();
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
-        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
-        Match.Instance.Loading();
+        LoadLeagueMatch();
         var sim = new SinglesSimulator();
         sim.Initialize(Match.Instance.gameMgr, SimulatorType.Quick);
         sim.GameStart();
@@ -833,12 +839,7 @@ public class MatchTests
         TestWorld.Started();
         Singleton<QuickMatchManager>.Inst.data.playMode = QuickMatchMode.PlayAB;
         Singleton<QuickMatchManager>.Inst.data.playRuleType = PlayRuleType.Inning1;
-        var dataMgr = new DataManager(GameMode.League);
-        dataMgr.Initialize();
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Away, 102));
-        Assert.True(TeamFactory.BuildLeagueTeam(dataMgr, FieldType.Home, 101));
-        Assert.True(Match.Instance.Initialize(dataMgr, null, true));
-        Match.Instance.Loading();
+        LoadLeagueMatch();
         Match.Instance.matchSimulator.GameStart();
         GameManager gm = Match.Instance.gameMgr;
         Player starter = gm.homeTeam.pitcher, reliever = gm.homeTeam.pitchers.First(p => p.isLineupSubPlayer);
