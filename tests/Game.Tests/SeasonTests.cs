@@ -194,6 +194,17 @@ public class SeasonSceneTests
         return scene;
     }
 
+    // The club's main menu after a login, the season's first rounds reported earlier (as
+    // EarlierRounds), gone to the season's round page.
+    static dynamic RoundPage(server::GameServer.Server game, int rounds)
+    {
+        EarlierRounds(game, rounds);
+        dynamic scene = MyClubTests.ClubScene("MainMenu");
+        scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
+        FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
+        return scene;
+    }
+
     // The rookie season started with the club's team (101) and its first rounds' games played: each
     // started, the club at home scoring 3 in the 1st, its end reported (the turn end's other fields zero).
     static void EarlierRounds(server::GameServer.Server game, int rounds)
@@ -221,12 +232,8 @@ public class SeasonSceneTests
         try
         {
             // An earlier login's first round (its game the round's only one).
-            EarlierRounds(game, 1);
-
-            dynamic scene = MyClubTests.ClubScene("MainMenu");
+            dynamic scene = RoundPage(game, 1);
             var season = Singleton<MyClubManager>.Inst.season;
-            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
             Assert.Equal(2, season.scheduleMgr.roundNumber);
             Assert.True(season.scheduleMgr.pennantRace.matchSchedule.GetRoundUserMatch(1, out MatchInfo first));
             Assert.True(first.isMatchEnd);
@@ -258,11 +265,8 @@ public class SeasonSceneTests
         var seasons = Seasons(game);
         try
         {
-            EarlierRounds(game, 1);
-            dynamic scene = MyClubTests.ClubScene("MainMenu");
+            dynamic scene = RoundPage(game, 1);
             var season = Singleton<MyClubManager>.Inst.season;
-            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
             // Two of the club's pitchers with a game's outs each, 8 hits of 30 batters and 2 of 30.
             Team team = season.teamMgr.FindTeam(101);
             foreach (var (slot, hits) in new[] { (0, 8), (1, 2) })
@@ -490,12 +494,9 @@ public class SeasonSceneTests
         try
         {
             // An earlier login's rounds 1, 3 and 4 (the club's games, the home side scoring 3 in the 1st).
-            EarlierRounds(game, 3);
+            dynamic scene = RoundPage(game, 3);
             // Round 5, a break day, passes at its start; round 6's game, in highlight, goes to the pennant race's result.
-            dynamic scene = MyClubTests.ClubScene("MainMenu");
             var season = Singleton<MyClubManager>.Inst.season;
-            scene.ChangeSubScene(MyClubSubScene.Type.PlaySeason_Pennant);
-            FramesUntil(() => scene.sceneMgr.currentScene.ToString() == "SeasonMatchMain", "the round's page");
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
             UnityEngine.Engine.RegisterScene("GamePlayScene", typeof(GamePlayScene));
             scene.sceneMgr.currentObject.subSceneUI.onMatchStart();
