@@ -151,8 +151,8 @@ public static class MainUI
 	// ******************************************************************************************
 	public static T ActiveUI<T>(UI type, UIResc resc, int depth = 920, bool _active=false, bool _static=false) where T : UIBase
 	{
-		if (null == UIManager.uiMainMgr)
-			Initialize();
+		if (null == UIManager.uiMainMgr && !Initialize())
+			return null;
 		
 		T t = UIManager.uiMainMgr.Active<T>(depth, (int)type,	resc);
 		if (t != null) {
