@@ -14,8 +14,8 @@ public static class MainUI
 	// ******************************************************************************************
 	public static bool Initialize()
 	{
-		// On failure this returns before any static field is set, and callers can retry through
-		// SettingUI or ActiveUI.
+		// On failure SettingUI and ActiveUI set nothing up; a root that a later step leaves invalid
+		// is destroyed by SettingUI before it tries again.
 		GameObject goMain = UIManager.MakeOBJ(new UIResc("In_Common", "MainUI") );
 		if (null == goMain)	{
 			Debug.LogError("[UI] MainUI_UGUI object load failed!");
@@ -69,9 +69,17 @@ public static class MainUI
 		if (null == UIManager.uiMainMgr)
 			return;
 
-		// 메세지UI 와 Waiting UI 를 강제로 지워준다.
+		// The screens kept in static references go with the root, so that SettingUI makes them
+		// again under the next one.
 		MessageUI.main			= null;
 		WaitingUI.main			= null;
+		MainTopUI.instance		= null;
+		BroadcastUI.instance	= null;
+		AlarmBoxUI.instance		= null;
+		TimerBoxUI.main			= null;
+		MessageBoxUI.main		= null;
+		LongTouchUI.instance	= null;
+		MissionGuideUI.instance	= null;
 
 		// 게임 낫 아이콘 Pool
 		Singleton<GameNotiIconUIManager>.Inst.Destroy();
@@ -84,10 +92,13 @@ public static class MainUI
 	// ******************************************************************************************
 	public static void SettingUI()
 	{
-		// Re-creates the whole root if it is missing or reports itself invalid. The return value
-		// is not checked.
-		if (null == UIManager.uiMainMgr || !UIManager.uiMainMgr.isValid)
-			Initialize();
+		// Re-creates the whole root if it is missing or reports itself invalid, destroying the old
+		// one first; without a root nothing is set up.
+		if (null == UIManager.uiMainMgr || !UIManager.uiMainMgr.isValid)	{
+			Destroy();
+			if (!Initialize())
+				return;
+		}
 		
 		#region touch sens
 		UpdateTouchSens();

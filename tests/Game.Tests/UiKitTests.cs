@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -121,6 +122,20 @@ public class UiKitTests
         TestWorld.Started();
         MissionGuideUI.Active();
         Assert.False(MissionGuideUI.instance.isActive);
+    }
+
+    // A main UI that reports itself invalid is destroyed before SettingUI makes the next one, and
+    // the shared screens are made again under the new one.
+    [Fact]
+    public void SettingUIReplacesAnInvalidMainUIAndItsScreens()
+    {
+        TestWorld.Started();
+        UIManager old = UIManager.uiMainMgr;
+        typeof(UIManager).GetField("uiBases", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(old, null);
+        MainUI.SettingUI();
+        Engine.Frame();
+        Assert.False(old);
+        Assert.True(MainTopUI.instance && MainTopUI.instance.transform.root == UIManager.uiMainMgr.transform);
     }
 
     [Fact]
