@@ -1127,8 +1127,9 @@ namespace Gong.Mechanism
             isBaseReach = false;
             AIFunc.RefreshForcePlayer_InPlay(playerRole, false);
 
-            // The runner leaves its start base in the offense's base table before taking its new
-            // base.
+            // Unless a judgement is pending, the runner's slot in the offense's base table is freed:
+            // SetOnBaseRunner finds it by role and reads no base when freeing, so the base he leaves
+            // (his start base or one he reached and runs on from) is free until he reaches the next.
             Instance.OFFENSE_MANAGER.SetOnBaseRunner(startBase, playerRole, isJudgeResultWait, false);
             Instance.OFFENSE_MANAGER.SetAheadBaseRunner(playerRole, targetBase, false);
 
