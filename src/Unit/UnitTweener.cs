@@ -168,6 +168,7 @@ namespace Unit
         public void Stop()
         {
             isPlaying = false;
+            runningCount = 0;
             StopAllCoroutines();
 
             for (int i = 0; i < mList.Count; i++)
@@ -376,6 +377,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DOScale(tweener.vecTo, tweener.duration).OnComplete(OnCompleteTween);
                         }
                     }
@@ -390,6 +392,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DOAnchorPos((Vector2)tweener.vecTo, tweener.duration, true).OnComplete(OnCompleteTween);
                         }
                     }
@@ -402,6 +405,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DORotate(tweener.vecTo, tweener.duration).OnComplete(OnCompleteTween);
                         }
                     }
@@ -420,6 +424,7 @@ namespace Unit
                             }
                             else
                             {
+                                ++runningCount;
                                 graphic.DOColor(color, tweener.duration).OnComplete(OnCompleteTween);
                             }
                         }
@@ -434,6 +439,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DOSizeDelta(tweener.vecTo, tweener.duration, false).OnComplete(OnCompleteTween);
                         }
                     }
@@ -453,6 +459,7 @@ namespace Unit
                             }
                             else
                             {
+                                ++runningCount;
                                 canvasGroup.DOFade(tweener.toColor.colorA, tweener.duration).OnComplete(OnCompleteTween);
                             }
                         }
@@ -498,6 +505,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DOScale(tweener.vecFrom, tweener.duration).OnComplete(OnCompleteTween);
                         }
                     }
@@ -510,6 +518,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DOAnchorPos((Vector2)tweener.vecFrom, tweener.duration, true).OnComplete(OnCompleteTween);
                         }
                     }
@@ -522,6 +531,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DORotate(tweener.vecFrom, tweener.duration).OnComplete(OnCompleteTween);
                         }
                     }
@@ -538,6 +548,7 @@ namespace Unit
                             }
                             else
                             {
+                                ++runningCount;
                                 graphic.DOColor(color, tweener.duration).OnComplete(OnCompleteTween);
                             }
                         }
@@ -551,6 +562,7 @@ namespace Unit
                         }
                         else
                         {
+                            ++runningCount;
                             tweener.target.DOSizeDelta(tweener.vecFrom, tweener.duration, false).OnComplete(OnCompleteTween);
                         }
                     }
@@ -566,6 +578,7 @@ namespace Unit
                             }
                             else
                             {
+                                ++runningCount;
                                 canvasGroup.DOFade(tweener.fromColor.colorA, tweener.duration).OnComplete(OnCompleteTween);
                             }
                         }
@@ -712,10 +725,14 @@ namespace Unit
 
         private void OnCompleteTween()
         {
+            // Each entry's tween calls this as it ends; the run ends, isPlaying turns false and the
+            // callback fires once, when the last of the running tweens has ended.
+            if (--runningCount > 0)
+            {
+                return;
+            }
+
             isPlaying = false;
-            // The callback fires once per finished tween, not once per run, so a list of three
-            // entries raises it three times. isPlaying turns false on the first completion even
-            // while the other entries are still moving.
             if (mLoopType != LoopType.Loop && onTweenComplete != null)
             {
                 onTweenComplete.Action(isForward);
@@ -766,6 +783,10 @@ namespace Unit
         /// use the newer index.
         /// </summary>
         private int argIndex = 0;
+        /// <summary>
+        /// The one-shot tweens started and not yet ended; Stop, which kills them, sets it back to 0.
+        /// </summary>
+        private int runningCount = 0;
         #endregion
     }
 }

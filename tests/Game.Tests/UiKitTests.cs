@@ -123,6 +123,26 @@ public class UiKitTests
         Assert.False(MissionGuideUI.instance.isActive);
     }
 
+    // A tweener played once with two entries of different lengths tells its end once, when the
+    // longer has ended, and plays until then.
+    [Fact]
+    public void TweenerPlayedOnceEndsOnceWhenItsLongestEntryHas()
+    {
+        var tweener = new GameObject("tweener").AddComponent<Unit.UnitTweener>();
+        foreach (float duration in new[] { 0.5f, 1f })
+            tweener.tweenList.Add(new Unit.UnitTweener.TweenData { target = new GameObject("target").AddComponent<RectTransform>(), vecTo = Vector3.one, duration = duration });
+        var ends = new List<bool>();
+        tweener.onTweenComplete.AddListener(ends.Add);
+
+        tweener.PlayForward();
+        Engine.Frames(20);                          // 2/3 s: the short entry has ended
+        Assert.True(tweener.isPlaying);
+        Assert.Empty(ends);
+        Engine.Frames(20);
+        Assert.False(tweener.isPlaying);
+        Assert.Equal(new[] { true }, ends);
+    }
+
     [Fact]
     public void SoundBreakStopsOnlyOneShotSoundsAndVolumeFollowsTheGroupVolume()
     {
