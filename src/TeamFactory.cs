@@ -386,13 +386,13 @@ public static class TeamFactory
             if (PlayerDefinePositionIdTBL.IsBatter(lineupPos))
                 continue;
 
-            // A cardTID of zero or less, or one missing from PlayerTBL, is skipped. Fresh cards
-            // are built from the TID, so only slot, position and condition carry over from the
-            // entry.
+            // A cardTID of zero or less, or one missing from PlayerTBL, is skipped. The entry's
+            // card is cloned, so its training, attributes and club data play, with slot, position
+            // and condition set from the entry.
             var playerData = (cardTID > 0) ? PlayerTBL.GetData(cardTID) : null;
             if (null != playerData)
             {
-                PlayerBase playerBase = PlayerFactory.BuildNewCard(cardTID);
+                PlayerBase playerBase = listLineupData[i].Clone();
                 if (null != playerBase)
                 {
                     playerBase.pitcherIndex = listLineupData[i].pitcherIndex;
@@ -422,7 +422,7 @@ public static class TeamFactory
             var playerData = (cardTID > 0) ? PlayerTBL.GetData(cardTID) : null;
             if (null != playerData)
             {
-                PlayerBase playerFactory = PlayerFactory.BuildNewCard(cardTID);
+                PlayerBase playerFactory = listLineupData[i].Clone();
                 if (null != playerFactory)
                 {
                     playerFactory.batterIndex = listLineupData[i].batterIndex;

@@ -130,6 +130,25 @@ public class MatchTests
         Assert.True(MostOuts(false) > 5);
     }
 
+    // J17: a user's card on an all-star side plays as his roster holds it, its training with it
+    // (the side's players were built afresh from their card TIDs, the training lost).
+    [Fact]
+    public void AnAllStarSidesUserCardKeepsItsTraining()
+    {
+        TestWorld.Started();
+        var roster = new Roster();
+        PlayerBase card = roster.BuildToLineup(7, 10101, 0, PlayerPosition.SP);
+        card.MyClubInfoInit();
+        card.myClubTrainingStatus.Set(PlayerDetailStat.P_PitchControl, 5);
+        var team = new AllStarTeam(201);
+        team.players.Add(new AllStarTeam.Player { cardUID = 7, cardTID = 10101, position = PlayerPosition.SP, lineup = 0 });
+        var dataMgr = new DataManager(GameMode.League);
+        dataMgr.Initialize();
+        Assert.True(TeamFactory.BuildLeagueAllStarTeam(dataMgr, FieldType.Away, roster, team, 1));
+        PlayerBase built = dataMgr.teamMgr.GetTeam(FieldType.Away).players[0];
+        Assert.Equal(card.GetStat(PlayerDetailStat.P_PitchControl), built.GetStat(PlayerDetailStat.P_PitchControl));
+    }
+
     // A resync in a network game paused by this player ends his pause (the server is told and the
     // flag cleared), as his own change would.
     [Fact]
