@@ -92,8 +92,8 @@ namespace User
             }
             Core core = GetCore(masteryBase.masteryType);
             // Level-up is allowed when remaining points are at least the next cost; at max level
-            // the cost is -1, so any non-negative balance passes.
-            return core != null && !(core.remainPoint < masteryBase.nextLevelRequiredPoint);
+            // the cost is -1 (no next level), so it is refused.
+            return core != null && 0 <= masteryBase.nextLevelRequiredPoint && !(core.remainPoint < masteryBase.nextLevelRequiredPoint);
         }
         public void Initialize()
         {
