@@ -248,9 +248,6 @@ public class MatchSimulator
 
         foreach (var elem in team.defender)
         {
-            // The pitcher uses his throwing hand and every other fielder uses his batting hand to
-            // pick the actor's side.
-            bool usePitcherHand = elem.Key == PlayerPosition.P ? MatchUtility.IsLeftPitch(elem.Value.playerBase.pitcherHand) : MatchUtility.IsLeftHand(true, elem.Value.playerBase.batterHand);
             Player player = elem.Value;
             E_PLAYER_POSITION actorPosType = MatchUtility.ConvertPositionType(elem.Key);
             if (player == null)
@@ -258,6 +255,9 @@ public class MatchSimulator
                 continue;
             }
 
+            // The pitcher uses his throwing hand and every other fielder uses his batting hand to
+            // pick the actor's side.
+            bool usePitcherHand = elem.Key == PlayerPosition.P ? MatchUtility.IsLeftPitch(elem.Value.playerBase.pitcherHand) : MatchUtility.IsLeftHand(true, elem.Value.playerBase.batterHand);
             Gong.Mechanism.Actor actor = Gong.Mechanism.Instance.CreateActor(player.isHomeTeam, player.uniqueId, null, actorPosType, usePitcherHand, player.playerBase.pitcherHand, player.GetSpecialMotionName(actorPosType), player.uniformTID, player.playerBase.playerTID, player.playerBase.cardTID);
             elem.Value.Initialize(MatchUtility.ConvertPositionType(elem.Key), usePitcherHand, actor);
             Gong.Mechanism.Instance.SetupAI(actor);

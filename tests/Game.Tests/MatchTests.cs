@@ -97,6 +97,20 @@ public class MatchTests
         protected override bool OnStealBase() => false;
     }
 
+    // J21: a fielding slot with no player in it is passed over as the simulator sets up the
+    // fielders' actors, the others placed (center field's in center field); the empty slot's
+    // player had his hand read before the check for him, and the start threw.
+    [Fact]
+    public void AnEmptyFieldingSlotIsPassedOverAsTheSimulatorStarts()
+    {
+        TestWorld.Started();
+        LoadLeagueMatch();
+        var defender = Match.Instance.gameMgr.homeTeam.defender;
+        defender[PlayerPosition.LF] = null;
+        Match.Instance.matchSimulator.GameStart();
+        Assert.Equal(E_PLAYER_POSITION.ePP_CF, defender[PlayerPosition.CF].actorPosition);
+    }
+
     // A league game that the simulator plays between two table lineups (102 away at 101), as the season's simulate pages call it.
     static GameResult SimulateLeagueGame()
     {
