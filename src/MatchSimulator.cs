@@ -1070,7 +1070,7 @@ public class MatchSimulator
         execute -= per;
 
         //Out 확률
-        batterStatSum = statBatter.CalcStat(SimStat_B.contact, 0.3f) + statBatter.CalcStat(SimStat_B.power, 0.7f) + statBatter.CalcStat(SimStat_B.battingEye, 0.7f);
+        batterStatSum = statBatter.CalcStat(SimStat_B.contact, 0.3f) + statBatter.CalcStat(SimStat_B.power, 0.7f) + statBatter.CalcStat(SimStat_B.battingEye, 0f);
         // The second roll decides grounder versus fly. Below the infield chance it stays an
         // infield grounder, otherwise it becomes an outfield fly.
         pitchStatSum = statPitcher.CalcStat(SimStat_P.pitchControl, 0.3f) + statPitcher.CalcStat(SimStat_P.pitchPower, 0.7f);
@@ -1168,7 +1168,7 @@ public class MatchSimulator
 
         //2루타 확률 계산
         statSum = statBatter.CalcStat(SimStat_B.batControl, 0.4f) + statBatter.CalcStat(SimStat_B.impact, 0.4f) + statBatter.CalcStat(SimStat_B.runningSense, 0.2f);
-        tempStatSum = statPitcher.CalcStat(SimStat_P.pitchPower, 0.4f) + statPitcher.CalcStat(SimStat_P.mental, 1f);
+        tempStatSum = statPitcher.CalcStat(SimStat_P.pitchPower, 0.4f) + statPitcher.CalcStat(SimStat_P.mental, 0.2f);
         SimulationRunnerInfo eBaseOn = GetBaseOnRunnerState();
         if (eBaseOn != SimulationRunnerInfo._NB_RUNNER)
         {

@@ -111,6 +111,47 @@ public class MatchTests
         Assert.Equal(E_PLAYER_POSITION.ePP_CF, defender[PlayerPosition.CF].actorPosition);
     }
 
+    // J21: with every player rated alike, stat for stat, both sides of a roll weigh the same, so
+    // the simulator's outs go on the ground and its hits for two bases at the middle of their
+    // tables' chances: 22.5 of 100 outs (the table's 25 to 20), 21 of 100 hits (30 to 12). The
+    // batter's weights on the grounder roll added to 1.7 and the pitcher's on the double to 1.8
+    // (each side's to 1 elsewhere): the batter always seemed the stronger there (20 of 100) and
+    // the pitcher here (12).
+    [Fact]
+    public void EvenlyRatedSidesGroundOutAndDoubleAtTheirTablesMidpoints()
+    {
+        TestWorld.Started();
+        UnityEngine.Random.InitState(3);
+        var count = new int[(int)GameSituationType.Max];
+        for (int game = 0; game < 200; game++)
+        {
+            LoadLeagueMatch();
+            GameManager gm = Match.Instance.gameMgr;
+            foreach (Player p in new[] { gm.awayTeam, gm.homeTeam }.SelectMany(t => t.batters.Concat(t.pitchers)).Where(p => p != null))
+                p.playerBase.baseStatus.Set(60);
+            var sim = new SituationCounter(count);
+            sim.Initialize(gm, SimulatorType.Quick);
+            sim.Play();
+        }
+        int Count(params GameSituationType[] types) => types.Sum(t => count[(int)t]);
+        float outs = Count(GameSituationType.SO, GameSituationType.GO, GameSituationType.GDP, GameSituationType.AO, GameSituationType.SF);
+        float hits = Count(GameSituationType.HIT, GameSituationType.HIT_2B, GameSituationType.HIT_3B, GameSituationType.HR);
+        Assert.InRange(Count(GameSituationType.GO, GameSituationType.GDP) / outs, 0.2125f, 0.2375f);
+        Assert.InRange(Count(GameSituationType.HIT_2B) / hits, 0.17f, 0.25f);
+    }
+
+    // Counts the situations that the games it plays report.
+    class SituationCounter : MatchSimulator
+    {
+        readonly int[] count;
+        public SituationCounter(int[] count) { this.count = count; }
+        protected override void OnSituation(GameSituationType type, Player player, int extraValue = 0)
+        {
+            count[(int)type]++;
+            base.OnSituation(type, player, extraValue);
+        }
+    }
+
     // A league game that the simulator plays between two table lineups (102 away at 101), as the season's simulate pages call it.
     static GameResult SimulateLeagueGame()
     {
@@ -693,7 +734,7 @@ public class MatchTests
     public void AHighlightGamesWalksAndHomersScoreWhatThePlaysGive()
     {
         LoadWatchedLeagueGame(PlayModuleType.SingleHighlight);
-        UnityEngine.Random.InitState(10);      // a draw with walks with the bases loaded and a homer with runners on
+        UnityEngine.Random.InitState(7);       // a draw with walks with the bases loaded and a homer with runners on
         try
         {
             int[] before = null;
