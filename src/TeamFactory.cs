@@ -107,8 +107,10 @@ public static class TeamFactory
                 if (userCard != null)
                 {
                     // The roster card is cloned so that lineup and condition changes for this
-                    // match never touch the user's own card.
+                    // match never touch the user's own card; a clone shares its card's condition,
+                    // so it is given one of its own.
                     pb = userCard.Clone();
+                    pb.condition = new Condition();
                 }
             }
             else
@@ -614,6 +616,7 @@ public static class TeamFactory
                 if (userCard != null)
                 {
                     pb = userCard.Clone();
+                    pb.condition = new Condition();
                 }
             }
             else

@@ -186,7 +186,8 @@ public class MatchTests
     }
 
     // J17: a user's card on an all-star side plays as his roster holds it, its training with it
-    // (the side's players were built afresh from their card TIDs, the training lost).
+    // (the side's players were built afresh from their card TIDs, the training lost), and the
+    // side's Normal form leaves the roster card's own form as it was.
     [Fact]
     public void AnAllStarSidesUserCardKeepsItsTraining()
     {
@@ -195,6 +196,7 @@ public class MatchTests
         PlayerBase card = roster.BuildToLineup(7, 10101, 0, PlayerPosition.SP);
         card.MyClubInfoInit();
         card.myClubTrainingStatus.Set(PlayerDetailStat.P_PitchControl, 5);
+        card.SetCondition(ConditionState.Best);
         var team = new AllStarTeam(201);
         team.players.Add(new AllStarTeam.Player { cardUID = 7, cardTID = 10101, position = PlayerPosition.SP, lineup = 0 });
         var dataMgr = new DataManager(GameMode.League);
@@ -202,6 +204,8 @@ public class MatchTests
         Assert.True(TeamFactory.BuildLeagueAllStarTeam(dataMgr, FieldType.Away, roster, team, 1));
         PlayerBase built = dataMgr.teamMgr.GetTeam(FieldType.Away).players[0];
         Assert.Equal(card.GetStat(PlayerDetailStat.P_PitchControl), built.GetStat(PlayerDetailStat.P_PitchControl));
+        Assert.Equal(ConditionState.Normal, built.conditionState);
+        Assert.Equal(ConditionState.Best, card.conditionState);
     }
 
     // A resync in a network game paused by this player ends his pause (the server is told and the
